@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CAuditionMode
+{
+    /// <summary>
+    /// ball size
+    /// </summary>
+    public static float BallDiameter = 47;
+}

@@ -1,0 +1,336 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Common.Alert;
+using PrideLor.Client.Data.Item;
+using PrideLor.Client.Data.Player;
+using PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Data.Vehicle;
+using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.ObjectPosition;
+using UnityEngine;
+
+/// <summary>
+/// Preview of a copy of the main player's avatar for exchange items, drawn by its own UI camera.
+/// </summary>
+public class ExchangeMallPreview : MonoBehaviour
+{
+    [SerializeField]
+    GameObject m_GoLoadingPlayer;
+    [SerializeField]
+    Transform m_PlayerTransTL;
+    [SerializeField]
+    Transform m_PlayerTransBR;
+    [SerializeField]
+    Camera m_Camera;
+    [SerializeField]
+    PlayerScrutinizeControl m_PlayerCtrl;
+
+    PlayerBase m_Player;
+    bool m_bIsPerparePlayer;
+    CItemInfo m_LastItemInfo;
+    Vector3 m_ObjectPosition = Vector3.zero;
+
+    CoroutineHelper m_PrepareCor;
+    CoroutineHelper m_ProcDressCor;
+
+    public CItemInfo LastItemInfo
+    {
+        get
+        {
+            return this.m_LastItemInfo;
+        }
+    }
+
+    /// <summary>
+    /// The coroutine helper is created once and restarted on each call.
+    /// </summary>
+    public void Prepare()
+    {
+        if (null == this.m_PrepareCor)
+        {
+            this.m_PrepareCor = new CoroutineHelper(this, this.PreparePlayer);
+        }
+        if (null != this.m_PrepareCor)
+        {
+            this.m_PrepareCor.StartCoroutine(true);
+        }
+    }    
+
+    public void ProcDress(CItemInfo info)
+    {
+        // The latest item is stored before the coroutine starts, so a restart previews the newest
+        // choice.
+        this.m_LastItemInfo = info;
+        if (null == this.m_ProcDressCor)
+        {
+            this.m_ProcDressCor = new CoroutineHelper(this, this.ProcDressPlayer);
+
+        }
+        if (null != this.m_ProcDressCor)
+        {
+            this.m_ProcDressCor.StartCoroutine(true);
+        }
+    }
+
+    public void Clear()
+    {
+        // Vector3.zero means no slot has been registered, so only a real slot is freed.
+        if (m_ObjectPosition != Vector3.zero)
+        {
+            ObjectPositionData.UnRegistModelPosition(m_ObjectPosition);
+        }
+        if (null != this.m_Player)
+        {
+            // The field is cleared first so running coroutines that check it stop touching the
+            // player being destroyed.
+            PlayerBase temp = this.m_Player;
+            this.m_Player = null;
+            temp.DestroyUIRoleCamera();
+            temp.DestroyPlayerImmediate();
+        }
+    }
+
+    IEnumerator PreparePlayer()
+    {
+        this.m_bIsPerparePlayer = true;
+        if (null == this.m_Player)
+        {
+            this.IsShowPlayerLoading(true);
+            // The copy shares the main player's dress; only one is created and later calls reuse
+            // it.
+            this.m_Player = PlayerManager.CopyLogicDress(CommonLogicData.MainPlayer, true);
+            IEnumerator itor = this.m_Player.CreatePhysics(false, PhysicsType.Three);
+            // Creation steps are run by hand, one step per frame.
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            // Each preview model gets its own registered world position, freed again in Clear.
+            this.m_ObjectPosition = ObjectPositionData.RegistModelPosition();
+            this.m_Player.transform.position = this.m_ObjectPosition;
+            // The camera and controller are set up only after the body exists.
+            while (!this.m_Player.BodyCreated)
+            {
+                yield return null;
+            }
+        }
+        if (null != this.m_Player)
+        {
+            this.m_Player.CreateUIRoleCamera
+            (
+                this.m_PlayerTransTL.position,
+                this.m_PlayerTransBR.position,
+                this.m_Camera,
+                new CameraLevel((int)CameraLevel.UIPlayer)
+            );
+        }
+
+        if (null != this.m_PlayerCtrl)
+        {
+            AllPlayBase tempAllBase = new AllPlayBase(this.m_Player);
+            this.m_PlayerCtrl.TargetPlayer = tempAllBase;
+        }
+        this.IsShowPlayerLoading(false);
+        // Ends preparation even if the player was already there; only the camera and controller
+        // are rebuilt.
+        this.m_bIsPerparePlayer = false;        
+    }
+
+    IEnumerator ProcDressPlayer()
+    {
+        if (null != this.m_Player)
+        {
+            CItemInfo itemInfo = this.m_LastItemInfo;
+            if (null != itemInfo)
+            {
+                if ((byte)ItemType.Generic == itemInfo.m_GenericType)
+                {
+                    // A mount-type cloth needs the body image, effects, cloth effects and vehicle
+                    // reverted, in that order, before the new cloth is worn.
+                    if (ItemCloth_Type.MountType == (ItemCloth_Type)this.m_Player.GetClothCategory(itemInfo.m_nType))
+                    {
+                        IEnumerator itor = this.m_Player.ReverBodyToNormalImageAsync();
+                        while (itor.MoveNext())
+                        {
+                            yield return null;
+                        }
+                        itor = this.m_Player.RevertEffectAsync(false);
+                        while (itor.MoveNext())
+                        {
+                            yield return null;
+                        }
+                        itor = this.m_Player.RevertClothEffectAsync();
+                        while (itor.MoveNext())
+                        {
+                            yield return null;
+                        }
+                        itor = this.m_Player.RevertVehicleAsync(false);
+                        while (itor.MoveNext())
+                        {
+                            yield return null;
+                        }
+                        itor = this.m_Player.ChangeNewClothAsync(itemInfo.m_nID, true);
+                        while (itor.MoveNext())
+                        {
+                            yield return null;
+                        }
+                    }
+                    else
+                    {
+                        IEnumerator itor = this.m_Player.ChangeNewClothAsync(itemInfo.m_nID, true);
+                        while (itor.MoveNext())
+                        {
+                            yield return null;
+                        }
+                    }
+                }
+                else if((byte)ItemType.Gene == itemInfo.m_GenericType)
+                {
+                    GenePartSex curGenePartSex = GenePartSex.Female;
+                    // The two CopyDance model types use the Girl gene set; all others use Female.
+                    if((PlayerModelType.XyCopyDance == (PlayerModelType)m_Player.ModelType) || 
+                        (PlayerModelType.WyCopyDance == (PlayerModelType)m_Player.ModelType))
+                    {
+                        curGenePartSex = GenePartSex.Girl;
+                    }
+                    GeneInfo geneInfo = GeneDataMgr.GetGeneInfo(itemInfo.m_nType, curGenePartSex);
+
+                    if (null != geneInfo)
+                    {
+                        GeneInfo mountGeneInfo = new GeneInfo();
+                        // Category 4 is a mount: its ResID holds an item id string that is split
+                        // out to find the mount data.
+                        if (4 == geneInfo.m_GeneCategory)
+                        {
+                            string mountStr;
+                            int mountType;
+                            CommonFunc.SplitStr(geneInfo.m_ResID, out mountStr, out mountType);
+
+                            if (!String.IsNullOrEmpty(mountStr))
+                            {
+                                // Ids above GENE_NEW_BASE_VALUE are used as they are; smaller ones
+                                // are mapped through ClothesDataMgr first.
+                                int oldValue = Convert.ToInt32(mountStr);
+                                int newValue = 0;
+
+                                if (oldValue > GlobalValue.GENE_NEW_BASE_VALUE)
+                                {
+                                    newValue = oldValue;
+                                }
+                                else
+                                {
+                                    newValue = (int)ClothesDataMgr.GetGeneItemID(oldValue);
+                                }
+
+                                Item itemData = ItemDataMgr.Instance.GetItem(newValue);
+                                if (null != itemData)
+                                {
+                                    mountGeneInfo = MountDataMgr.GetMountInfo(itemData.AdditionId);
+                                }
+                            }
+                            else
+                            {
+                                Debug.LogError("ResourceID type is invalid : " + geneInfo.m_ID);
+                            }
+                        }
+
+                        if (21 == geneInfo.m_GeneCategory)
+                        {
+                            m_Player.ChangeFace(geneInfo.m_ResID);
+                        }
+                        else if (22 == geneInfo.m_GeneCategory)
+                        {
+                            m_Player.ChangeHair(null, geneInfo.m_ResID);
+                            if (geneInfo.ContainEffect)
+                            {
+                                m_Player.ChangeHairEffect(geneInfo.EffectResID);
+                            }
+                        }
+                        else if (23 == geneInfo.m_GeneCategory)
+                        {
+                            m_Player.ChangeMouth(geneInfo.m_ResID);
+                        }
+                        else if (4 == geneInfo.m_GeneCategory)
+                        {
+                            IEnumerator itor = null;
+                            VehicleInfo mountInfo = new VehicleInfo();                            
+                            if(null != mountGeneInfo)
+                            {
+                                // With no mount data an empty VehicleInfo is still ridden.
+                                mountInfo = new VehicleInfo(mountGeneInfo);
+                                mountInfo.GeneID = geneInfo.m_ID;
+                            }
+                            itor = m_Player.RidingAsync(mountInfo);
+                            while(itor.MoveNext())
+                            {
+                                yield return null;
+                            }
+                        }
+                    }
+                }
+                else if ((byte)ItemType.BlueShining == itemInfo.m_GenericType)
+                {
+                    IEnumerator itor = this.ShowShiningJewelryAnimation(itemInfo);
+                    while (itor.MoveNext())
+                    {
+                        yield return null;
+                    }
+                }
+            }
+        }
+    }
+
+    IEnumerator ShowShiningJewelryAnimation(CItemInfo itemInfo)
+    {
+        string actionName = ShiningJewelryDataMgr.GetShiningJewelryName(itemInfo.m_nType);
+        IEnumerator itor = null;
+        // The animation plays only when the role style is a PlayerWorldStyle; other styles get
+        // nothing.
+        if ((m_Player.RoleStyle as PlayerWorldStyle) != null)
+        {
+            PlayerWorldStyle style = (PlayerWorldStyle)m_Player.RoleStyle;
+            itor = style.PrepareSingleAnition(actionName, WrapMode.Once, (int)PlayerAnimation.ePlayerAnimIndex.Interlude1);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }                                  
+        }
+    }
+
+    IEnumerator RevertPlayer()
+    {
+        if (null != this.m_Player)
+        {
+            IEnumerator itor = this.m_Player.ReverBodyToNormalImageAsync();
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            itor = this.m_Player.RevertEffectAsync(false);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            itor = this.m_Player.RevertClothEffectAsync();
+            while (itor.MoveNext())
+            {
+            	yield return null;
+            }
+            itor = this.m_Player.RevertVehicleAsync(false);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+        }
+    }
+
+    void IsShowPlayerLoading(bool isShow)
+    {
+        if (null != this.m_GoLoadingPlayer)
+        {
+            this.m_GoLoadingPlayer.gameObject.SetActive(isShow);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// None 0, CountReward 1, TimeReward 2; reordering members changes these numbers.
+    /// </summary>
+    public enum FundRewardType : byte
+    {
+        None,   
+        CountReward,    
+        TimeReward, 
+    }
+}

@@ -1,0 +1,16 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// Has no success member; the zero value, UsingNonePose, is itself a failure reason.
+    /// </summary>
+    public enum GroupAmusePosedFail : byte
+    {
+        UsingNonePose,   
+        NotInRoom,   
+        UsingLockedPose, 
+        UsingSamePose,   
+        Busyness,    
+    }
+}

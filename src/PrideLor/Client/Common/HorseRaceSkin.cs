@@ -1,0 +1,14 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// Common 0, Love 1, Shout 2, numbered in declaration order.
+    /// </summary>
+    public enum HorseRaceSkin : byte
+    {
+        Common, 
+        Love,   
+        Shout,  
+    }
+}

@@ -1,0 +1,16 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// Numbered apart from Pay_Type: GoldCoin is 2 here, while GlodCoin is 3 there.
+    /// </summary>
+    public enum Money_Type : byte
+    {
+        None, 
+        MB,  
+        GoldCoin,   
+        MBbind, 
+        Max,
+    }
+}

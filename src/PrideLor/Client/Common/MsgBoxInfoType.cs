@@ -1,0 +1,14 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// None 0, Message 1, Function 2.
+    /// </summary>
+    public enum MsgBoxInfoType : byte
+    {
+        None,
+        Message,    
+        Function,   
+    }
+}

@@ -1,0 +1,12 @@
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// Small is 0 and Big is 1.
+    /// </summary>
+    public enum PhotoType : byte
+    {
+        Small,
+
+        Big
+    }
+}

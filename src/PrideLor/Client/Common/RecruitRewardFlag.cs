@@ -1,0 +1,14 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// UnReward 0, HaveReward 1, UnRecivied 2.
+    /// </summary>
+    public enum RecruitRewardFlag : byte
+    {
+        UnReward,   
+        HaveReward, 
+        UnRecivied, 
+    }
+}

@@ -1,0 +1,15 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// Max 3 is one past Audience.
+    /// </summary>
+    public enum RoleRoomType : byte
+    {
+        None,
+        Dancer,  
+        Audience,    
+        Max,
+    }
+}

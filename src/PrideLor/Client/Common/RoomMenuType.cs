@@ -1,0 +1,21 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// KickOut is 8; Max 9 is one past it.
+    /// </summary>
+    public enum RoomMenuType : byte
+    {
+        ViewCard,   
+        AddFriend,  
+        AddCouple,  
+        AddBlack,   
+        Chat,       
+        AddToDanceGroup,   
+        Interaction,   
+        SetHost,       
+        KickOut,
+        Max,
+    }
+}

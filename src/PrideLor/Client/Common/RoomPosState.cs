@@ -1,0 +1,13 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// Open is 0, so an unset slot state reads Open.
+    /// </summary>
+    public enum RoomPosState : byte
+    {
+        Open,       
+        Close,      
+    }
+}

@@ -1,0 +1,30 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// Numbered apart from RoomQuitToOther: Lantern is 2 here and 3 there.
+    /// </summary>
+    public enum RoomQuitTo : byte
+    {
+        Lobby,   
+        World,      
+        Lantern,    
+        Fairy,      
+        GroupAmuseLobby,    
+        CatWalkBackStage,   
+        FriendRoom, 
+        CatWalkPhoto,   
+        CatWalkPK,
+    }
+
+    public enum RoomQuitToOther : byte
+    {
+        Unknown,
+        World,
+        AmusementHall,
+        Lantern,
+        FriendFollow,
+        CatWalkBackStage,
+    }
+}

@@ -1,0 +1,15 @@
+using LovePlay.RPC;
+
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// None 0 is the zero value; Max 3 is one past Female.
+    /// </summary>
+    public enum Sex_Type : byte
+    {
+        None,//无性别
+        Male,    
+        Female,
+        Max,
+    }
+}

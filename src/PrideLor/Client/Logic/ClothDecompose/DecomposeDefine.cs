@@ -1,0 +1,3 @@
+namespace PrideLor.Client.Logic.ClothDecompose
+{
+}

@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data.Room;
+using PrideLor.Client.Data.Video;
+using PrideLor.Client.Data.Studio;
+using PrideLor.Client.Data;
+using PrideLor.Client.Data.Role;
+using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Game.Party;
+using PrideLor.Client.Logic.Loading;
+using PrideLor.Client.Logic.Room;
+using PrideLor.Client.Logic.Studio;
+using PrideLor.Client.Logic.Studio.Curtain;
+using PrideLor.Client.Logic.Studio.SilentDisco;
+using PrideLor.Client.Tutorial.Task;
+using PrideLor.Client.Tutorial;
+using PrideLor.Client.UILogic.UICommon;
+using PrideLor.Client.Logic.Game;
+using UnityStandardAssets.ImageEffects;
+
+namespace PrideLor.Client.Logic.Scene
+{
+    /// <summary>
+    /// Scene contract for the studio: seating, group action positions, new players and curtain
+    /// sequencing.
+    /// </summary>
+    public abstract class IStudioScene : IScenceType
+    {
+        public abstract void PlayGroupActionPostion();
+        public abstract void ResetPlayerPostion();
+        public abstract void NewPlayerEnter(StudioPlayerInfo info, bool bNewStyle);
+        public abstract void ChangePosition(byte nPos, PlayerBase player);
+        public abstract void ToSequenceCurtain(StudioType studioType);
+        /// <summary>
+        /// Gives the curtain id that comes next in the sequence, for use with ChangeCurtain.
+        /// </summary>
+        public abstract UInt16 GetNextCurtainID();
+        public abstract void ChangeCurtain(StudioType studioType, UInt16 curtainID);
+    }
+}
