@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LoveScript;
 
 namespace PrideLor.Client.Common
 {

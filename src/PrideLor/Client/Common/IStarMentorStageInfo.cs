@@ -1,4 +1,3 @@
-using LoveScript;
 
 namespace PrideLor.Client.Common
 {

@@ -1,4 +1,3 @@
-using LovePlay.RPC;
 using UnityEngine;
 
 

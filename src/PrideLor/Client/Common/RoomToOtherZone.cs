@@ -1,4 +1,3 @@
-using LovePlay.RPC;
 
 namespace PrideLor.Client.Common
 {
