@@ -9,7 +9,6 @@ using PrideLor.Client.Network.Charge;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.Gene;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Network.HeartBeat;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Network.Login;
 using PrideLor.Client.Network.Mail;
@@ -22,7 +21,6 @@ using PrideLor.Client.Network.SwitchLine;
 using PrideLor.Client.Network.NewGuide;
 using PrideLor.Client.Network.Chat;
 using PrideLor.Client.Network.Medal;
-using PrideLor.Client.Network.HorseRaceLamp;
 using PrideLor.Client.Network.Couple;
 using PrideLor.Client.Network.Wedding;
 using PrideLor.Client.Network.Puzzle;
@@ -33,12 +31,10 @@ using PrideLor.Client.Network.AntiAddictionTip;
 using PrideLor.Client.Network.Share;
 using PrideLor.Client.Network.MonthCard;
 using PrideLor.Client.Network.Currency;
-using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Handbook;
 using PrideLor.Client.Network.RedEnvelope;
 using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Network.MagicArray;
-using PrideLor.Client.Network.Intimacy;
 using PrideLor.Client.Network.StarShow;
 using PrideLor.Client.Network.Pose;
 using PrideLor.Client.Network.Visitor;
@@ -60,7 +56,7 @@ namespace PrideLor.Client.Network
 	/// BuilderFactory should run before incoming data is decoded, because an id with no line here
 	/// gets no creator from this method.
 	/// </summary>
-	public class MsgFactoryBuilder
+	public partial class MsgFactoryBuilder
 	{
 		/// <summary>
 		/// 构建消息工厂

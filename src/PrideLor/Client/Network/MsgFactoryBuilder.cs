@@ -1,6 +1,3 @@
-using LD_PlayMakerPTC;
-using Network;
-using Twinkle;
 using UnityEngine;
 namespace PrideLor.Client.Network
 {

@@ -5,7 +5,6 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.CatWalk;
 using System.Collections.Generic;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.NetHelper;
 using PrideLor.Client.Network.Medal;
 
 namespace PrideLor.Client.Network.Amusement

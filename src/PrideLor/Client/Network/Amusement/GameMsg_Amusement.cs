@@ -3,7 +3,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using System.Collections.Generic;
-using PrideLor.Client.NetHelper;
 
 namespace PrideLor.Client.Network.Amusement
 {

@@ -1,6 +1,5 @@
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Network.Task;
 
 namespace PrideLor.Client.Network.Couple
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Network;
-using PrideLor.Client.Common.BasicClass;
 using PrideLor.Client.Common;
-using PrideLor.Client.Common.UI;
 using PrideLor.Client.Common.Json;
 
 namespace PrideLor.Client.Network.Couple

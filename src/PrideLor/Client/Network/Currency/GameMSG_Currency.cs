@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Network;
-using PrideLor.Client.Common.Utility;
 
 namespace PrideLor.Client.Network.Currency
 {

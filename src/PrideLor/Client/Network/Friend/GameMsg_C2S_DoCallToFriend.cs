@@ -1,5 +1,3 @@
-using Network;
-using ProtoBuf;
 using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Friend
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Network;
 
 using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Friend

@@ -1,5 +1,3 @@
-using Network;
-using ProtoBuf;
 namespace PrideLor.Client.Network.Friend
 {
    public class GameMsg_C2S_GetNearbyPlayers: GameMsgBase

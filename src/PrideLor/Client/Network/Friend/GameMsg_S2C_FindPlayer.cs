@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Network;
-using ProtoBuf;
 
 using PrideLor.Client.Common;
 

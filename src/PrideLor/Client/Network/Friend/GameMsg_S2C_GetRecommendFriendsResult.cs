@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Network;
 
 using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Friend

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Network;
 namespace PrideLor.Client.Network.Friend
 {
    public class GameMsg_S2C_NearbyPlayers: GameMsgBase

@@ -1,8 +1,5 @@
-using Network;
 
 using PrideLor.Client.Common;
-using PrideLor.Client.Network.Role;
-using ProtoBuf;
 
 
 namespace PrideLor.Client.Network.Gene

@@ -1,4 +1,3 @@
-using Network;
 using PrideLor.Client.Common;
 
 namespace PrideLor.Client.Network.Gene

@@ -1,9 +1,7 @@
 using System;
-using Network;
 
 using PrideLor.Client.Common;
 
-using ProtoBuf;
 
 namespace PrideLor.Client.Network.Gene
 {

@@ -1,4 +1,3 @@
-using Network;
 
 namespace PrideLor.Client.Network.Guide
 {

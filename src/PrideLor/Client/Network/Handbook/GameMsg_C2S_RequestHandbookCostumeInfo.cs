@@ -1,4 +1,3 @@
-using Network;
 namespace PrideLor.Client.Network.Handbook
 {
    public  class GameMsg_C2S_RequestHandbookCostumeInfo:GameMsgBase

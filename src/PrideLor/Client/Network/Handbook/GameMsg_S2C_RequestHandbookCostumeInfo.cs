@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Network;
 namespace PrideLor.Client.Network.Handbook
 {
     public class GameMsg_S2C_RequestHandbookCostumeInfo : GameMsgBase

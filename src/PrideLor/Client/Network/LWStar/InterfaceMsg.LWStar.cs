@@ -1,21 +1,10 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using System.Linq;
-using PrideLor.Client.Interface;
-using PrideLor.Client.Dress;
 using UnityEngine;
-using PrideLor.Client.EquipGene;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Network.CityCreator;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Runtime;
-using PrideLor.Client.Runtime.Resource;
-using PrideLor.Client.Table;
-using MClientNameSpace.NetConfig;
-using PrideLor.Client.Data.EntityData;
-using PrideLor.Client.Data.EntityData.DanceGame;
 namespace PrideLor.Client.Network.LWStar
 {
     #region 监票员

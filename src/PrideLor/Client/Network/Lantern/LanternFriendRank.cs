@@ -1,4 +1,3 @@
-using NetWork;
 
 namespace PrideLor.Client.Network.Lantern
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Mall;
-using NetWork;
 using UnityEngine;
 
 namespace PrideLor.Client.Network.Lantern

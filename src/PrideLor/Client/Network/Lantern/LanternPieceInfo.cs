@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NetWork;
 using PrideLor.Client.Network.Item;
 
 namespace PrideLor.Client.Network.Lantern

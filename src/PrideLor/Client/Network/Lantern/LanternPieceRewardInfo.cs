@@ -1,5 +1,4 @@
 using System;
-using NetWork;
 
 namespace PrideLor.Client.Network.Lantern
 {

@@ -1,5 +1,4 @@
 using PrideLor.Client.Network.Mall;
-using NetWork;
 
 namespace PrideLor.Client.Network.Lantern
 {

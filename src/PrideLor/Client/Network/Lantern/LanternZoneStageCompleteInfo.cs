@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Network.Item;
-using NetWork;
 
 namespace PrideLor.Client.Network.Lantern
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Logic.LuckyToFlip;
-using LitJson;
 using PrideLor.Client.Common;
-using PrideLor.Client.ECS;
 // 翻牌抽奖接口
 
 namespace PrideLor.Client.Network.LuckyToFlip

@@ -1,8 +1,6 @@
 using UnityEngine;
-using LitJson;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using PrideLor.Client.ECS;
 
 /// <summary>
 /// 魔法阵接口

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PrideLor.Client.Data.MonthCard;
 using PrideLor.Client.Network;
 
 namespace PrideLor.Client.Network.MonthCard

@@ -1,4 +1,3 @@
-using PrideLor.Client.Engine;
 using PrideLor.Client.Data;
 
 namespace PrideLor.Client.Network.MsgBox

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using Module.Log;
 namespace PrideLor.Client.Network.Player
 {
 	/// <summary>

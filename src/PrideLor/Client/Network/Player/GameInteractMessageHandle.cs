@@ -1,7 +1,5 @@
 using System;
 using PrideLor.Client.Common;
-using Protocol.Json;
-using PlayerData;
 
 namespace PrideLor.Client.Network.Player
 {

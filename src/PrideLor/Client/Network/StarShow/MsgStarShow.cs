@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using PrideLor.ClientSocket;
 using PrideLor.Client.Network.Item;
 
 namespace PrideLor.Client.Network.StarShow

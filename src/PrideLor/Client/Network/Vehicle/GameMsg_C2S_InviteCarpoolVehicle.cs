@@ -1,4 +1,3 @@
-using PrideLor.Client.Network.Common;
 using System;
 using System.Collections.Generic;
 

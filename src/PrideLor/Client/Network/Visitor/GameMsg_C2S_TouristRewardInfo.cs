@@ -1,4 +1,3 @@
-using PrideLor.Client.Network.Common;
 
 namespace PrideLor.Client.Network.Visitor
 {

@@ -1,4 +1,3 @@
-using PrideLor.Client.Network.Common;
 using System.Collections.Generic;
 
 namespace PrideLor.Client.Network.Wedding

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using NetDef = PrideLor.Client.Network;
 
 namespace PrideLor.Client.Network.Wedding
 {
@@ -10,7 +11,7 @@ namespace PrideLor.Client.Network.Wedding
         /// <summary>
         /// Outgoing request only. It has no CreateMsg factory because the client never decodes it.
         /// </summary>
-        public GameMsg_C2S_GetCoupleInfo() : base(PrideLor.Client.Common.GameMsgType.MSG_C2S_GetCoupleInfo)
+        public GameMsg_C2S_GetCoupleInfo() : base(GameMsgType.MSG_C2S_GetCoupleInfo)
         {	
 		}
         public override bool doEncode(NetDef.NetWriteBuffer DataOut)
@@ -24,7 +25,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public WeddingBlessCardInfo m_BlessCardInfo = new WeddingBlessCardInfo();
 
-        public GameMsg_S2C_GetCoupleInfoResult() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_GetCoupleInfoResult)
+        public GameMsg_S2C_GetCoupleInfoResult() : base(GameMsgType.MSG_S2C_GetCoupleInfoResult)
         {
         }
 
@@ -48,7 +49,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public uint coupleID;
 
-        public GameMsg_C2S_GetBlessingValue():base(PrideLor.Client.Common.GameMsgType.MSG_C2S_GetBlessingValue)
+        public GameMsg_C2S_GetBlessingValue():base(GameMsgType.MSG_C2S_GetBlessingValue)
         {
 		}
         public override bool doEncode(NetDef.NetWriteBuffer DataOut)
@@ -64,7 +65,7 @@ namespace PrideLor.Client.Network.Wedding
         public ushort m_nCurrentLine;
         public string m_nCurrentLineName;
 
-        public GameMsg_S2C_GetBlessingValueResult():base(PrideLor.Client.Common.GameMsgType.MSG_S2C_GetBlessingValueResult)
+        public GameMsg_S2C_GetBlessingValueResult():base(GameMsgType.MSG_S2C_GetBlessingValueResult)
         {
 
         }
@@ -91,7 +92,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public uint coupleID;
 
-        public GameMsg_C2S_BlessingPair():base(PrideLor.Client.Common.GameMsgType.MSG_C2S_BlessingPair)
+        public GameMsg_C2S_BlessingPair():base(GameMsgType.MSG_C2S_BlessingPair)
         {
 		}
 
@@ -104,7 +105,7 @@ namespace PrideLor.Client.Network.Wedding
 
     public class GameMsg_S2C_BlessingPairSuc : NetDef.GameMsgBase
     {
-        public GameMsg_S2C_BlessingPairSuc() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_BlessingPairSuc)
+        public GameMsg_S2C_BlessingPairSuc() : base(GameMsgType.MSG_S2C_BlessingPairSuc)
         {
 		}
 		/// <summary>
@@ -126,7 +127,7 @@ namespace PrideLor.Client.Network.Wedding
         public uint m_nCoupleID;
         public uint m_nRedEnvelopeValue;
 
-        public GameMsg_C2S_MoneyBlessingPair():base(PrideLor.Client.Common.GameMsgType.MSG_C2S_MoneyBlessingPair)
+        public GameMsg_C2S_MoneyBlessingPair():base(GameMsgType.MSG_C2S_MoneyBlessingPair)
         {
 
         }
@@ -145,7 +146,7 @@ namespace PrideLor.Client.Network.Wedding
 
     public class GameMsg_S2C_MoneyBlessingPairSuc : NetDef.GameMsgBase
     {
-        public GameMsg_S2C_MoneyBlessingPairSuc() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_MoneyBlessingPairSuc)
+        public GameMsg_S2C_MoneyBlessingPairSuc() : base(GameMsgType.MSG_S2C_MoneyBlessingPairSuc)
         {
 		}
 
@@ -164,7 +165,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public string m_errorCode = string.Empty;
 
-        public GameMsg_S2C_BlessingError() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_BlessingError)
+        public GameMsg_S2C_BlessingError() : base(GameMsgType.MSG_S2C_BlessingError)
         {
 		}
 
@@ -185,7 +186,7 @@ namespace PrideLor.Client.Network.Wedding
 
         public uint m_RoleID;
         
-		public GameMsg_C2S_GetPersonInfo():base(PrideLor.Client.Common.GameMsgType.MSG_C2S_GetPersonInfo)
+		public GameMsg_C2S_GetPersonInfo():base(GameMsgType.MSG_C2S_GetPersonInfo)
         {
         
 		}
@@ -202,7 +203,7 @@ namespace PrideLor.Client.Network.Wedding
 
         public PersonInfo personInfo = new PersonInfo();
 
-		public GameMsg_S2C_GetPersonInfoResult():base(PrideLor.Client.Common.GameMsgType.MSG_S2C_GetPersonInfoResult)
+		public GameMsg_S2C_GetPersonInfoResult():base(GameMsgType.MSG_S2C_GetPersonInfoResult)
         {
 		}
 
@@ -224,7 +225,7 @@ namespace PrideLor.Client.Network.Wedding
 
         public uint m_PairID;
         
-		public GameMsg_C2S_GetCoupleRedEnvelopeGiftInfo():base(PrideLor.Client.Common.GameMsgType.MSG_C2S_GetCoupleRedEnvelopeGiftInfo)
+		public GameMsg_C2S_GetCoupleRedEnvelopeGiftInfo():base(GameMsgType.MSG_C2S_GetCoupleRedEnvelopeGiftInfo)
         {
         
 		}
@@ -241,7 +242,7 @@ namespace PrideLor.Client.Network.Wedding
         public uint m_nRedEnvelopeCount;
 		public List<WeddingGiftInfo> m_WeddingGiftList = new List<WeddingGiftInfo>();
 		
-		public GameMsg_S2C_GetCoupleRedEnvelopeGiftInfoResult():base(PrideLor.Client.Common.GameMsgType.MSG_S2C_GetCoupleRedEnvelopeGiftInfoResult)
+		public GameMsg_S2C_GetCoupleRedEnvelopeGiftInfoResult():base(GameMsgType.MSG_S2C_GetCoupleRedEnvelopeGiftInfoResult)
         {
 		}
 
@@ -313,7 +314,7 @@ namespace PrideLor.Client.Network.Wedding
     /// </summary>
     public class GameMsg_C2S_WeddingRingAction : NetDef.GameMsgBase
     {
-        public GameMsg_C2S_WeddingRingAction() : base(PrideLor.Client.Common.GameMsgType.MSG_C2S_WeddingRingAction)
+        public GameMsg_C2S_WeddingRingAction() : base(GameMsgType.MSG_C2S_WeddingRingAction)
         {
         }
 
@@ -327,7 +328,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public uint m_nRoleID;
         public int m_strAction;
-        public GameMsg_S2C_SyncWeddingRingAction() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_SyncWeddingRingAction)
+        public GameMsg_S2C_SyncWeddingRingAction() : base(GameMsgType.MSG_S2C_SyncWeddingRingAction)
         {
 
         }
@@ -353,7 +354,7 @@ namespace PrideLor.Client.Network.Wedding
 
         public bool m_bSpecial;
         public int m_nIndex;
-        public GameMsg_C2S_GetWeddingRing():base(PrideLor.Client.Common.GameMsgType.MSG_C2S_GetWeddingRing)
+        public GameMsg_C2S_GetWeddingRing():base(GameMsgType.MSG_C2S_GetWeddingRing)
         {
 		}
 
@@ -374,7 +375,7 @@ namespace PrideLor.Client.Network.Wedding
         public bool m_bSpecial;
         public int m_nIndex;
 
-		public GameMsg_S2C_GetWeddingRingResult():base(PrideLor.Client.Common.GameMsgType.MSG_S2C_GetWeddingRingResult)
+		public GameMsg_S2C_GetWeddingRingResult():base(GameMsgType.MSG_S2C_GetWeddingRingResult)
         {
 		}
 
@@ -402,7 +403,7 @@ namespace PrideLor.Client.Network.Wedding
 
         public bool m_bSpecial;
         public int m_nIndex;
-        public GameMsg_C2S_LevelUpWeddingRing():base(PrideLor.Client.Common.GameMsgType.MSG_C2S_LevelUpWeddingRing)
+        public GameMsg_C2S_LevelUpWeddingRing():base(GameMsgType.MSG_C2S_LevelUpWeddingRing)
         {
 		}
 
@@ -420,7 +421,7 @@ namespace PrideLor.Client.Network.Wedding
         public bool m_bSpecial;
         public int m_nIndex;
 
-		public GameMsg_S2C_LevelUpWeddingRingResult():base(PrideLor.Client.Common.GameMsgType.MSG_S2C_LevelUpWeddingRingResult)
+		public GameMsg_S2C_LevelUpWeddingRingResult():base(GameMsgType.MSG_S2C_LevelUpWeddingRingResult)
         {
 		}
 
@@ -446,7 +447,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public uint m_nTitleId;
         public List<int> m_listClothTime;
-        public GameMsg_C2S_ExchangeWeddingDress():base(PrideLor.Client.Common.GameMsgType.MSG_C2S_ExchangeWeddingDress)
+        public GameMsg_C2S_ExchangeWeddingDress():base(GameMsgType.MSG_C2S_ExchangeWeddingDress)
         {
 		}
 
@@ -481,7 +482,7 @@ namespace PrideLor.Client.Network.Wedding
 	{
         public int m_nError;
 
-		public GameMsg_S2C_ExchangeWeddingDressResult():base(PrideLor.Client.Common.GameMsgType.MSG_S2C_ExchangeWeddingDressResult)
+		public GameMsg_S2C_ExchangeWeddingDressResult():base(GameMsgType.MSG_S2C_ExchangeWeddingDressResult)
         {
 		}
 
@@ -503,7 +504,7 @@ namespace PrideLor.Client.Network.Wedding
     /// </summary>
     public class GameMsg_C2S_RequestStartWedding : NetDef.GameMsgBase
     {
-        public GameMsg_C2S_RequestStartWedding() : base(PrideLor.Client.Common.GameMsgType.MSG_C2S_RequestStartWedding)
+        public GameMsg_C2S_RequestStartWedding() : base(GameMsgType.MSG_C2S_RequestStartWedding)
         {
         }
 
@@ -518,7 +519,7 @@ namespace PrideLor.Client.Network.Wedding
         public byte m_ErrorType;
         public string m_Error = string.Empty;
 
-        public GameMsg_S2C_RequestStartWeddingFail() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_RequestStartWeddingFail)
+        public GameMsg_S2C_RequestStartWeddingFail() : base(GameMsgType.MSG_S2C_RequestStartWeddingFail)
         {
         }
 
@@ -544,7 +545,7 @@ namespace PrideLor.Client.Network.Wedding
         public byte m_ErrorType;
         public string m_Error = string.Empty;
 
-        public GameMsg_S2C_AutoStartWeddingFail() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_AutoStartWeddingFail)
+        public GameMsg_S2C_AutoStartWeddingFail() : base(GameMsgType.MSG_S2C_AutoStartWeddingFail)
         {
         }
 
@@ -569,7 +570,7 @@ namespace PrideLor.Client.Network.Wedding
         public uint m_BlessValue;
 
         public GameMsg_S2C_NotifyWeddingStart()
-            : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_NotifyWeddingStart)
+            : base(GameMsgType.MSG_S2C_NotifyWeddingStart)
         {
         }
 
@@ -599,7 +600,7 @@ namespace PrideLor.Client.Network.Wedding
         public uint m_Time;
         public string m_strLineName = string.Empty;
 
-        public GameMsg_S2C_NotifyWeddingPerpare() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_NotifyWeddingPerpare)
+        public GameMsg_S2C_NotifyWeddingPerpare() : base(GameMsgType.MSG_S2C_NotifyWeddingPerpare)
         {
         }
 
@@ -626,7 +627,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public EWeddingRoomQuitTo m_HallId;
 
-        public GameMsg_C2S_QuitWeddingRoom() : base(PrideLor.Client.Common.GameMsgType.MSG_C2S_QuitWeddingRoom)
+        public GameMsg_C2S_QuitWeddingRoom() : base(GameMsgType.MSG_C2S_QuitWeddingRoom)
         {
         }
 
@@ -645,7 +646,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public EWeddingRoomQuitTo m_HallId;
 
-        public GameMsg_S2C_QuitWeddingRoomSuc() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_QuitWeddingRoomSuc)
+        public GameMsg_S2C_QuitWeddingRoomSuc() : base(GameMsgType.MSG_S2C_QuitWeddingRoomSuc)
         {
         }
 
@@ -668,7 +669,7 @@ namespace PrideLor.Client.Network.Wedding
         public byte m_ErrorType;
         public string m_Error = string.Empty;
 
-        public GameMsg_S2C_QuitWeddingRoomFail() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_QuitWeddingRoomFail)
+        public GameMsg_S2C_QuitWeddingRoomFail() : base(GameMsgType.MSG_S2C_QuitWeddingRoomFail)
         {
         }
 
@@ -689,7 +690,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public WeddingRoomPlayer m_PlayerInfo = new WeddingRoomPlayer();
 
-        public GameMsg_S2C_EnterWeddingPlayer() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_EnterWeddingPlayer)
+        public GameMsg_S2C_EnterWeddingPlayer() : base(GameMsgType.MSG_S2C_EnterWeddingPlayer)
         {
         }
 
@@ -712,7 +713,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public uint m_QuitPlayerId;
 
-        public GameMsg_S2C_QuitWeddingPlayer() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_QuitWeddingPlayer)
+        public GameMsg_S2C_QuitWeddingPlayer() : base(GameMsgType.MSG_S2C_QuitWeddingPlayer)
         {
         }
 
@@ -732,7 +733,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public string m_NewPwd = string.Empty;
 
-        public GameMsg_C2S_ChangeWeddingRoomPwd() : base(PrideLor.Client.Common.GameMsgType.MSG_C2S_ChangeWeddingRoomPwd)
+        public GameMsg_C2S_ChangeWeddingRoomPwd() : base(GameMsgType.MSG_C2S_ChangeWeddingRoomPwd)
         {
         }
 
@@ -751,7 +752,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public string m_NewPwd = string.Empty;
 
-        public GameMsg_S2C_ChangeWeddingRoomPwdSuc() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_ChangeWeddingRoomPwdSuc)
+        public GameMsg_S2C_ChangeWeddingRoomPwdSuc() : base(GameMsgType.MSG_S2C_ChangeWeddingRoomPwdSuc)
         {
         }
 
@@ -771,7 +772,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public string m_Error = string.Empty;
 
-        public GameMsg_S2C_ChangeWeddingRoomPwdFail() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_ChangeWeddingRoomPwdFail)
+        public GameMsg_S2C_ChangeWeddingRoomPwdFail() : base(GameMsgType.MSG_S2C_ChangeWeddingRoomPwdFail)
         {
         }
 
@@ -795,7 +796,7 @@ namespace PrideLor.Client.Network.Wedding
         public uint m_RoleId;
         public byte m_PlayerType;
 
-        public GameMsg_C2S_SetWeddingPlayerType() : base(PrideLor.Client.Common.GameMsgType.MSG_C2S_SetWeddingPlayerType)
+        public GameMsg_C2S_SetWeddingPlayerType() : base(GameMsgType.MSG_C2S_SetWeddingPlayerType)
         {
         }
 
@@ -812,7 +813,7 @@ namespace PrideLor.Client.Network.Wedding
         public uint m_RoleId;
         public byte m_PlayerType;
 
-        public GameMsg_S2C_SetWeddingPlayerTypeSuc() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_SetWeddingPlayerTypeSuc)
+        public GameMsg_S2C_SetWeddingPlayerTypeSuc() : base(GameMsgType.MSG_S2C_SetWeddingPlayerTypeSuc)
         {
         }
 
@@ -833,7 +834,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public string m_Error = string.Empty;
 
-        public GameMsg_S2C_SetWeddingPlayerTypeFail() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_SetWeddingPlayerTypeFail)
+        public GameMsg_S2C_SetWeddingPlayerTypeFail() : base(GameMsgType.MSG_S2C_SetWeddingPlayerTypeFail)
         {
         }
 
@@ -854,7 +855,7 @@ namespace PrideLor.Client.Network.Wedding
         public uint m_RoleId;
         public byte m_PlayerType;
 
-        public GameMsg_S2C_NotifyChangeWeddingPlayerType() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_NotifyChangeWeddingPlayerType)
+        public GameMsg_S2C_NotifyChangeWeddingPlayerType() : base(GameMsgType.MSG_S2C_NotifyChangeWeddingPlayerType)
         {
         }
 
@@ -875,7 +876,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public uint m_RoleId;
 
-        public GameMsg_C2S_KickWeddingPlayer() : base(PrideLor.Client.Common.GameMsgType.MSG_C2S_KickWeddingPlayer)
+        public GameMsg_C2S_KickWeddingPlayer() : base(GameMsgType.MSG_C2S_KickWeddingPlayer)
         {
         }
 
@@ -890,7 +891,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public uint m_RoleId;
 
-        public GameMsg_S2C_KickWeddingPlayerSuc() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_KickWeddingPlayerSuc)
+        public GameMsg_S2C_KickWeddingPlayerSuc() : base(GameMsgType.MSG_S2C_KickWeddingPlayerSuc)
         {
         }
 
@@ -911,7 +912,7 @@ namespace PrideLor.Client.Network.Wedding
         public byte m_ErrorType;
         public string m_Error = string.Empty;
 
-        public GameMsg_S2C_KickWeddingPlayerFail() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_KickWeddingPlayerFail)
+        public GameMsg_S2C_KickWeddingPlayerFail() : base(GameMsgType.MSG_S2C_KickWeddingPlayerFail)
         {
         }
 
@@ -932,7 +933,7 @@ namespace PrideLor.Client.Network.Wedding
     {
         public bool m_IsValid;
 
-        public GameMsg_S2C_WeddingRoomStateChanged() : base(PrideLor.Client.Common.GameMsgType.MSG_S2C_WeddingRoomStateChanged)
+        public GameMsg_S2C_WeddingRoomStateChanged() : base(GameMsgType.MSG_S2C_WeddingRoomStateChanged)
         {
         }
 

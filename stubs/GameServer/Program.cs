@@ -1,0 +1,176 @@
+// Stands in for the game server: a console program on 127.0.0.1 that speaks the client's framing
+// (ushort message type, int body length, body) with the client's own NetReadBuffer, NetWriteBuffer
+// and GameMsgType. It prints every message the client sends and sends only what it is told to, one
+// command a line on standard input or in the file named on the command line:
+//   send MSG_NAME u8:1 u16:2 u32:3 i32:-4 i64:5 f:1.5 b:1 str:text
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using PrideLor.Client.Data.Setting;
+using PrideLor.Client.Network;
+
+class Program
+{
+    static object s_Lock = new object();
+    static NetworkStream s_Client = null;
+
+    static void Main(string[] args)
+    {
+        ServerSetting.InitServerSetting(FindAssetDir());
+        int port = ServerSetting.ServerPort;
+        TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+        listener.Start();
+        Console.WriteLine("GameServer listening on 127.0.0.1:" + port);
+        Thread accept = new Thread(() => Accept(listener));
+        accept.IsBackground = true;
+        accept.Start();
+
+        TextReader commands = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+        string line;
+        while ((line = commands.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+            {
+                continue;
+            }
+            try
+            {
+                Command(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.Message);
+            }
+        }
+        // Commands are done; keep serving the client until the process is stopped.
+        Thread.Sleep(Timeout.Infinite);
+    }
+
+    // Servers.ini is looked for in assets/ under the working directory, then above the program.
+    static string FindAssetDir()
+    {
+        string dir = Directory.GetCurrentDirectory();
+        if (!File.Exists(Path.Combine(dir, "assets", "Servers.ini")))
+        {
+            dir = AppContext.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "assets", "Servers.ini")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            }
+        }
+        return Path.Combine(dir ?? ".", "assets") + Path.DirectorySeparatorChar;
+    }
+
+    static void Accept(TcpListener listener)
+    {
+        while (true)
+        {
+            TcpClient client = listener.AcceptTcpClient();
+            Console.WriteLine("client connected from " + client.Client.RemoteEndPoint);
+            lock (s_Lock)
+            {
+                s_Client = client.GetStream();
+                Monitor.PulseAll(s_Lock);
+            }
+            Thread read = new Thread(() => Read(client));
+            read.IsBackground = true;
+            read.Start();
+        }
+    }
+
+    static void Read(TcpClient client)
+    {
+        NetworkStream stream = client.GetStream();
+        byte[] head = new byte[6];
+        try
+        {
+            while (true)
+            {
+                ReadFull(stream, head);
+                NetReadBuffer headBuf = new NetReadBuffer(head);
+                GameMsgType type = (GameMsgType)headBuf.GetUShort();
+                byte[] body = new byte[headBuf.GetInt()];
+                ReadFull(stream, body);
+                Console.WriteLine("recv " + type + " (" + (ushort)type + ") " + body.Length + " bytes: " + BitConverter.ToString(body));
+            }
+        }
+        catch (Exception)
+        {
+            Console.WriteLine("client disconnected");
+        }
+        lock (s_Lock)
+        {
+            if (s_Client == stream)
+            {
+                s_Client = null;
+            }
+        }
+    }
+
+    static void ReadFull(NetworkStream stream, byte[] data)
+    {
+        int read = 0;
+        while (read < data.Length)
+        {
+            int n = stream.Read(data, read, data.Length - read);
+            if (n <= 0)
+            {
+                throw new EndOfStreamException();
+            }
+            read += n;
+        }
+    }
+
+    // "send MSG_NAME field..." waits for a client, then sends the message framed as the client frames.
+    static void Command(string line)
+    {
+        string[] words = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words[0] != "send" || words.Length < 2)
+        {
+            throw new FormatException("unknown command: " + line);
+        }
+        GameMsgType type;
+        if (!Enum.TryParse(words[1], out type) || !Enum.IsDefined(typeof(GameMsgType), type))
+        {
+            throw new FormatException("unknown message type: " + words[1]);
+        }
+        NetWriteBuffer body = new NetWriteBuffer();
+        for (int i = 2; i < words.Length; i++)
+        {
+            int colon = words[i].IndexOf(':');
+            string kind = colon < 0 ? words[i] : words[i].Substring(0, colon);
+            string value = colon < 0 ? "" : words[i].Substring(colon + 1);
+            switch (kind)
+            {
+                case "u8": body.PutByte(byte.Parse(value)); break;
+                case "u16": body.PutUShort(ushort.Parse(value)); break;
+                case "i16": body.PutShort(short.Parse(value)); break;
+                case "u32": body.PutUInt(uint.Parse(value)); break;
+                case "i32": body.PutInt(int.Parse(value)); break;
+                case "i64": body.PutInt64(long.Parse(value)); break;
+                case "f": body.PutFloat(float.Parse(value, System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "b": body.PutBool(value == "1" || value == "true"); break;
+                case "str": body.PutString(value); break;
+                default: throw new FormatException("unknown field: " + words[i]);
+            }
+        }
+        NetWriteBuffer packet = new NetWriteBuffer();
+        packet.PutUShort((ushort)type);
+        packet.PutInt(body.Length);
+        byte[] head = packet.ToArray();
+        byte[] data = body.ToArray();
+        lock (s_Lock)
+        {
+            while (s_Client == null)
+            {
+                Monitor.Wait(s_Lock);
+            }
+            s_Client.Write(head, 0, head.Length);
+            s_Client.Write(data, 0, data.Length);
+        }
+        Console.WriteLine("sent " + type + " (" + (ushort)type + ") " + data.Length + " bytes: " + BitConverter.ToString(data));
+    }
+}
