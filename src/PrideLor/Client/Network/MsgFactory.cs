@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using UnityEngine;
 
 namespace PrideLor.Client.Network
 {
     /// <summary>
     /// Builds an empty message for a message type, from the creators MsgFactoryBuilder.BuilderFactory
-    /// registers. A type with no creator gives null.
+    /// registers. A type with no creator gives null; a type registered twice keeps the later
+    /// creator and logs an error.
     /// </summary>
     public static class MsgFactory
     {
@@ -13,6 +15,10 @@ namespace PrideLor.Client.Network
 
         public static void AddProductLine(CallbackReturn<GameMsgBase> creator, GameMsgType type)
         {
+            if (m_FactoryDic.ContainsKey(type))
+            {
+                Debug.LogError("register repeat message create func, msg type: " + type);
+            }
             m_FactoryDic[type] = creator;
         }
 

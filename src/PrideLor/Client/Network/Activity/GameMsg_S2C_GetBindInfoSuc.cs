@@ -1,0 +1,19 @@
+namespace PrideLor.Client.Network.Activity
+{
+    /// <summary>
+    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
+    /// message type only.
+    /// </summary>
+    public class GameMsg_S2C_GetBindInfoSuc : GameMsgBase
+    {
+        public GameMsg_S2C_GetBindInfoSuc()
+            : base(GameMsgType.MSG_S2C_GetBindInfoSuc)
+        {
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_GetBindInfoSuc();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace PrideLor.Client.Network.DanceGroup
+{
+    /// <summary>
+    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
+    /// message type only.
+    /// </summary>
+    public class GameMsg_S2C_SyncDanceGroupIdolInfo : GameMsgBase
+    {
+        public GameMsg_S2C_SyncDanceGroupIdolInfo()
+            : base(GameMsgType.MSG_S2C_SyncDanceGroupIdolInfo)
+        {
+        }
+    }
+}

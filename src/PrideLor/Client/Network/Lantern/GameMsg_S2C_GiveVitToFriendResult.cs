@@ -1,0 +1,19 @@
+namespace PrideLor.Client.Network.Lantern
+{
+    /// <summary>
+    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
+    /// message type only.
+    /// </summary>
+    public class GameMsg_S2C_GiveVitToFriendResult : GameMsgBase
+    {
+        public GameMsg_S2C_GiveVitToFriendResult()
+            : base(GameMsgType.MSG_S2C_GiveVitToFriendResult)
+        {
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_GiveVitToFriendResult();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace PrideLor.Client.Network.Medal
+{
+    /// <summary>
+    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
+    /// message type only.
+    /// </summary>
+    public class GameMSg_S2C_GetMedalConditionInfo : GameMsgBase
+    {
+        public GameMSg_S2C_GetMedalConditionInfo()
+            : base(GameMsgType.MSG_S2C_MEDAL_CONDITIONINFO)
+        {
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMSg_S2C_GetMedalConditionInfo();
+        }
+    }
+}

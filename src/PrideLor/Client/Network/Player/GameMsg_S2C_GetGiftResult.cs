@@ -1,0 +1,19 @@
+namespace PrideLor.Client.Network.Player
+{
+    /// <summary>
+    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
+    /// message type only.
+    /// </summary>
+    public class GameMsg_S2C_GetGiftResult : GameMsgBase
+    {
+        public GameMsg_S2C_GetGiftResult()
+            : base(GameMsgType.MSG_S2C_GetGiftResult)
+        {
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_GetGiftResult();
+        }
+    }
+}
