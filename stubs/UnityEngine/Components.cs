@@ -278,6 +278,21 @@ namespace UnityEngine
         }
     }
 
+    public struct LayerMask
+    {
+        public int value;
+
+        public static implicit operator int(LayerMask mask)
+        {
+            return mask.value;
+        }
+
+        public static implicit operator LayerMask(int value)
+        {
+            return new LayerMask { value = value };
+        }
+    }
+
     public static class GL
     {
         public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor)
