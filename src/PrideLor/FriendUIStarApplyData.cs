@@ -1,4 +1,3 @@
-using Protocol;
 using PrideLor.Client.Common;
 
 

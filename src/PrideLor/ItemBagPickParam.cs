@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
-using PrideLor.Client.Framework.Pair;
-using PrideLor.Framework.Pair;
 using PrideLor.Client.Common;
 
 namespace PrideLor

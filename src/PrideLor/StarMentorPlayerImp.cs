@@ -25,7 +25,7 @@ namespace PrideLor
                     set;
                 }
 
-                public Protocol.Sex_Type SexType
+                public Sex_Type SexType
                 {
                     get;
                     set;

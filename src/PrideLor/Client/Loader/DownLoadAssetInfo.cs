@@ -1,5 +1,4 @@
 using UnityEngine;
-using zlib;
 using PrideLor.Client.Common;
 
 namespace PrideLor.Client.Loader{

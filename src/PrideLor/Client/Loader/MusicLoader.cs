@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using PrideLor.Client.Common;
 using UnityEngine;
 using PrideLor.Client.Common.Messengers;
-using Download;
 
 
 namespace PrideLor.Client.Loader

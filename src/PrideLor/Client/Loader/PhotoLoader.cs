@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.IO;
-using Download;
 using PrideLor.Client.Common;
 using UnityEngine;
 

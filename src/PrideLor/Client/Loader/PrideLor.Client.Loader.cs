@@ -3,18 +3,19 @@ namespace PrideLor.Client.Loader
     using PrideLor.Client.Common;
 
     /// <summary>
-    /// Explicit values from 0 to 7. MAX is 8, one past AssetBundle.
+    /// Explicit values from 0 to 8. MAX is 9, one past ChildRoleSkeleton.
     /// </summary>
     public enum DownLoadAssetType : byte
     {
         None = 0,
         ConfigVersion = 1,
-        AssetConfig = 2,
+        ConfigText = 2,
         Texture = 3,
-        Text = 4,
+        Txt = 4,
         Audio = 5,
         Movie = 6,
         AssetBundle = 7,
-        MAX = 8
+        ChildRoleSkeleton = 8,
+        MAX = 9
     }
 }

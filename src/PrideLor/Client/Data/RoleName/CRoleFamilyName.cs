@@ -1,4 +1,3 @@
-using PrideLor.Client.Model.Bean;
 using PrideLor.Client.Common;
 
 
