@@ -1,12 +1,14 @@
 using System;
 using System.Text;
+using UnityEngine;
 
 namespace PrideLor.Client.Common
 {
     /// <summary>
     /// Reads a static data table from a byte buffer: little-endian numbers, and strings as UTF-8
-    /// bytes, either of a given length or after a ushort length. A read past the end gives 0 (or an
-    /// empty string) and leaves a ref target as it was.
+    /// bytes, either of a given length or after a ushort length (ReadString2 reads the same way as
+    /// ReadString). A read past the end gives 0 (or an empty string) and leaves a ref target as it
+    /// was.
     /// </summary>
     public class XQFileStream
     {
@@ -133,10 +135,27 @@ namespace PrideLor.Client.Common
             return true;
         }
 
+        public bool ReadString2(ref string value, int length)
+        {
+            return ReadString(ref value, length);
+        }
+
         public string ReadString()
         {
             string value = string.Empty;
             ReadString(ref value, ReadUShort());
+            return value;
+        }
+
+        /// <summary>
+        /// Two floats, x then y.
+        /// </summary>
+        public Vector2 ReadVector2()
+        {
+            if (!_Has(8))
+                return Vector2.zero;
+            Vector2 value = new Vector2(BitConverter.ToSingle(m_Buffer, m_nPos), BitConverter.ToSingle(m_Buffer, m_nPos + 4));
+            m_nPos += 8;
             return value;
         }
     }

@@ -82,6 +82,7 @@ namespace PrideLor.Client.Data
         private static CStarShowFanDataMgr s_StarShowFanDataMgr = new CStarShowFanDataMgr();
 
         private static CResDataMgr s_ResDataMgr = new CResDataMgr();
+        private static Studio.CStudioInfoManager s_StudioInfoMgr = new Studio.CStudioInfoManager();
 
         private static ChildDataMgr s_ChildDataMgr = new ChildDataMgr();
         private static CLWStarDataMgr s_LWStarDataMgr = new CLWStarDataMgr();
@@ -127,6 +128,7 @@ namespace PrideLor.Client.Data
         public static CRechargeRebateMgr ReChargeRebateMgr { get { return s_RechargeRebateMgr; } }
         public static CStarShowFanDataMgr StarShowFanDataMgr { get { return s_StarShowFanDataMgr; } }
         public static CResDataMgr ResDataMgr { get { return s_ResDataMgr; } }
+        public static Studio.CStudioInfoManager StudioInfoMgr { get { return s_StudioInfoMgr; } }
 
         public static CLWStarDataMgr LWStarDataMgr { get { return s_LWStarDataMgr; } }
 

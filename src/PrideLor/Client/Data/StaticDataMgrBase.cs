@@ -69,7 +69,7 @@ namespace PrideLor.Client.Data
 		}
 		protected void _Load<T>(XQFileStream file, XQHashtable hash) where T : IStaticDataBase, new()
 		{
-			_Load (file, hash, null);
+			_Load<T> (file, hash, null);
 		}
 		protected void _Load<T>(XQFileStream file, List<T> list, System.Action<T, ushort> action) where T : IStaticDataBase, new()
 		{

@@ -90,7 +90,7 @@ namespace PrideLor.Client.Data.StarShow
                 CRewardInfo rewardInfo = new CRewardInfo();
                 if (rewardInfo.Load(file))
                 {
-                    m_RewardInfo.Add(Sex_Type.ST_MALE, rewardInfo);
+                    m_RewardInfo.Add(Sex_Type.Male, rewardInfo);
                 }
                 else
                 {
@@ -101,7 +101,7 @@ namespace PrideLor.Client.Data.StarShow
                 rewardInfo = new CRewardInfo();
                 if (rewardInfo.Load(file))
                 {
-                    m_RewardInfo.Add(Sex_Type.ST_FEMALE, rewardInfo);
+                    m_RewardInfo.Add(Sex_Type.Female, rewardInfo);
                 }
                 else
                 {

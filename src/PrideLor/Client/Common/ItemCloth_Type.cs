@@ -1,0 +1,71 @@
+namespace PrideLor.Client.Common
+{
+    /// <summary>
+    /// Cloth slots, laid out like PetCloth_Type: Hair 0 to Skin 15, then Transform and Suit, the
+    /// tattoos and the leg wear. Max (and ItemCloth_Amount) is the slot count; Begin and Null are
+    /// one below the first slot. The names after Max are the cloth categories the shop and
+    /// handbook screens name.
+    /// </summary>
+    public enum ItemCloth_Type
+    {
+        ItemCloth_Type_Begin = -1,
+        ItemCloth_Type_Null = -1,
+        ItemCloth_Type_Hair = 0,
+        ItemCloth_Type_Face = 1,
+        ItemCloth_Type_Body = 2,
+        ItemCloth_Type_Gloves = 3,
+        ItemCloth_Type_Leg = 4,
+        ItemCloth_Type_Cap = 5,
+        ItemCloth_Type_Facial_Content = 6,
+        ItemCloth_Type_Shoulders = 7,
+        ItemCloth_Type_Wing = 8,
+        ItemCloth_Type_LeftHand = 9,
+        ItemCloth_Type_RightHand = 10,
+        ItemCloth_Type_Wrist = 11,
+        ItemCloth_Type_Hip = 12,
+        ItemCloth_Type_Socks = 13,
+        ItemCloth_Type_Feet = 14,
+        ItemCloth_Type_Skin = 15,
+        ItemCloth_Type_Transform = 16,
+        ItemCloth_Type_Suit = 17,
+        ItemCloth_Type_TattooArm = 18,
+        ItemCloth_Type_TattooLeg = 19,
+        ItemCloth_Type_TattooBody = 20,
+        ItemCloth_Type_LegWear = 21,
+        ItemCloth_Type_Max = 22,
+        ItemCloth_Amount = 22,
+
+        ItemCloth_Hair,
+        ItemCloth_Coat,
+        ItemCloth_Jacket,
+        ItemCloth_Trousers,
+        ItemCloth_Shoe,
+        ItemCloth_Cap,
+        ItemCloth_Glasses,
+        ItemCloth_Wing,
+        ItemCloth_Do_Necklace,
+        ItemCloth_Do_Earring,
+        ItemCloth_Do_Badge,
+        ItemCloth_Do_BadgeRing,
+        ItemCloth_MarryRing,
+        ItemCloth_Vehicle_Foot,
+        ItemCloth_Vehicle_Horse,
+        ItemCloth_Vehicle_Tank,
+        ItemCloth_Vehicle_Motorcycle,
+        ItemCloth_Vehicle_AirCraft,
+        ItemCloth_Other,
+        ICs_TopClothes,
+        ICs_BottomClothes,
+        ICT_JJShangYi,
+        ICT_JJKuzi,
+        ICT_XYShangYi,
+        ICT_XYKuzi,
+        ICT_YYShangYi,
+        ICT_YYKuzi,
+        ICT_TZShangYi,
+        ICT_TZKuZi,
+        ICLOTH_TYPE_BACKPACK,
+        ICLOTH_TYPE_HELPING_HAND,
+        MountType,
+    }
+}

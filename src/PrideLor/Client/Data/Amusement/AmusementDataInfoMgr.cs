@@ -1,0 +1,9 @@
+namespace PrideLor.Client.Data.Amusement
+{
+    /// <summary>
+    /// Amusement scene and interaction tables.
+    /// </summary>
+    public class AmusementDataInfoMgr : StaticDataMgrBase
+    {
+    }
+}

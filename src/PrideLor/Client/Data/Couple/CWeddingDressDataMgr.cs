@@ -1,0 +1,9 @@
+namespace PrideLor.Client.Data.Couple
+{
+    /// <summary>
+    /// Wedding dress table.
+    /// </summary>
+    public class CWeddingDressDataMgr : StaticDataMgrBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrideLor.Client.Data.Couple
+{
+    /// <summary>
+    /// Couple animation table.
+    /// </summary>
+    public class CoupleAnimationDataInfoMgr : StaticDataMgrBase
+    {
+    }
+}

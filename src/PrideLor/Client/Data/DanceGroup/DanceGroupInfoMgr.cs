@@ -1,0 +1,9 @@
+namespace PrideLor.Client.Data.DanceGroup
+{
+    /// <summary>
+    /// Dance group table.
+    /// </summary>
+    public class DanceGroupInfoMgr : StaticDataMgrBase
+    {
+    }
+}

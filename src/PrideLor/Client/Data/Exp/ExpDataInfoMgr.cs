@@ -1,0 +1,9 @@
+namespace PrideLor.Client.Data.Exp
+{
+    /// <summary>
+    /// Experience table.
+    /// </summary>
+    public class ExpDataInfoMgr : StaticDataMgrBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrideLor.Client.Data.MiShu
+{
+    /// <summary>
+    /// The older quest table.
+    /// </summary>
+    public class CQuestMan : StaticDataMgrBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrideLor.Client.Data.MiShu
+{
+    /// <summary>
+    /// The quest table manager.
+    /// </summary>
+    public class QuestMan : StaticDataMgrBase
+    {
+    }
+}

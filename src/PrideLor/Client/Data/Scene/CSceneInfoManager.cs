@@ -1,0 +1,9 @@
+namespace PrideLor.Client.Data.Scene
+{
+    /// <summary>
+    /// The scene table.
+    /// </summary>
+    public class CSceneInfoManager : StaticDataMgrBase
+    {
+    }
+}
