@@ -1,0 +1,457 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Role;
+
+/// <summary>
+/// A role in a scene: its attributes, items and genes, the style (behaviour set) it is in, its
+/// title, its body and the cameras that show it in the UI. Body, cloth and vehicle art is loaded
+/// by the asset side; where no art is there the parts stay empty.
+/// </summary>
+public class PlayerBase : MonoBehaviour
+{
+    protected PlayerAttr m_RoleAttr;
+    protected PlayerItem m_RoleItem;
+    protected PlayerGene m_RoleGene;
+    protected PlayerStyle m_RoleStyle;
+    protected PlayerStyleType m_CurrentStyle = PlayerStyleType.None;
+    protected PlayerTitleBase m_RoleTitle;
+    protected GameObject m_RoleBody;
+    protected PlayerPivot m_RolePivot;
+    protected MovementMotor m_MovementMotor;
+    protected PlayerMoveType m_PlayerMoveType;
+    protected GameObject m_UIRoleCamera;
+    protected GameObject m_UIHalfBodyCamera;
+    protected bool m_bIsToShow = true;
+    protected bool m_bBodyCreated;
+    protected bool m_bShowVehicle = true;
+
+    private Transform m_CachedTransform;
+    private GameObject m_CachedGameObject;
+
+    public GameLayer m_CurrentPlayerLayer = GameLayer.Player;
+    public bool IgnoreSync;
+    public bool IsShowDefault;
+    public bool NeedCacheDefault;
+    public bool useLightProb;
+
+    #region Proprety
+
+    public Transform cachedTransform
+    {
+        get
+        {
+            if (m_CachedTransform == null)
+            {
+                m_CachedTransform = transform;
+            }
+            return m_CachedTransform;
+        }
+    }
+
+    public GameObject cachedGameObject
+    {
+        get
+        {
+            if (m_CachedGameObject == null)
+            {
+                m_CachedGameObject = gameObject;
+            }
+            return m_CachedGameObject;
+        }
+    }
+
+    public PlayerAttr RoleAttr
+    {
+        get { return m_RoleAttr; }
+        set { m_RoleAttr = value; }
+    }
+
+    public PlayerItem RoleItem
+    {
+        get { return m_RoleItem; }
+        set { m_RoleItem = value; }
+    }
+
+    public PlayerGene RoleGene
+    {
+        get { return m_RoleGene; }
+        set { m_RoleGene = value; }
+    }
+
+    public PlayerStyle RoleStyle
+    {
+        get { return m_RoleStyle; }
+    }
+
+    /// <summary>
+    /// Switching the style puts the player's style component of that type in charge; the old one
+    /// is removed from duty.
+    /// </summary>
+    public PlayerStyleType CurrentStyle
+    {
+        get { return m_CurrentStyle; }
+        set
+        {
+            if (m_CurrentStyle == value && m_RoleStyle != null)
+            {
+                return;
+            }
+            m_CurrentStyle = value;
+
+            PlayerStyle newStyle = null;
+            PlayerStyle[] styles = GetComponents<PlayerStyle>();
+            for (int i = 0; i < styles.Length; ++i)
+            {
+                if (styles[i].StyleType == value)
+                {
+                    newStyle = styles[i];
+                    break;
+                }
+            }
+            if (m_RoleStyle != null && m_RoleStyle != newStyle)
+            {
+                m_RoleStyle.BeRemoved();
+            }
+            m_RoleStyle = newStyle;
+        }
+    }
+
+    public PlayerTitleBase RoleTitle
+    {
+        get { return m_RoleTitle; }
+        set { m_RoleTitle = value; }
+    }
+
+    public GameObject RoleBody
+    {
+        get { return m_RoleBody; }
+        set { m_RoleBody = value; }
+    }
+
+    public PlayerPivot RolePivot
+    {
+        get
+        {
+            if (m_RolePivot == null)
+            {
+                m_RolePivot = GetComponentInChildren<PlayerPivot>();
+            }
+            return m_RolePivot;
+        }
+    }
+
+    public MovementMotor MovementMotor
+    {
+        get
+        {
+            if (m_MovementMotor == null)
+            {
+                m_MovementMotor = GetComponent<MovementMotor>();
+            }
+            return m_MovementMotor;
+        }
+    }
+
+    public PlayerMoveType PlayerMoveType
+    {
+        get { return m_PlayerMoveType; }
+        set { m_PlayerMoveType = value; }
+    }
+
+    public bool BodyCreated
+    {
+        get { return m_bBodyCreated; }
+    }
+
+    /// <summary>
+    /// Whether the player is to be seen; hiding it hides the body and the title with it.
+    /// </summary>
+    public bool IsToShow
+    {
+        get { return m_bIsToShow; }
+        set
+        {
+            m_bIsToShow = value;
+            if (m_RoleBody != null)
+            {
+                m_RoleBody.SetActive(value);
+            }
+            if (m_RoleTitle != null)
+            {
+                m_RoleTitle.EnableTitle(value);
+            }
+        }
+    }
+
+    public GameObject UIRoleCamera
+    {
+        get { return m_UIRoleCamera; }
+    }
+    #endregion
+
+    #region Create and destroy
+
+    public IEnumerator CreatePhysics(bool bMainPlayer)
+    {
+        return CreatePhysics(bMainPlayer, PhysicsType.Player);
+    }
+
+    /// <summary>
+    /// Builds the body of the player. The body is ready (BodyCreated) when this ends.
+    /// </summary>
+    public virtual IEnumerator CreatePhysics(bool bMainPlayer, PhysicsType physicsType)
+    {
+        if (m_RoleBody == null)
+        {
+            m_RoleBody = new GameObject("RoleBody");
+            m_RoleBody.transform.parent = cachedTransform;
+        }
+        m_bBodyCreated = true;
+        if (m_RoleStyle != null)
+        {
+            m_RoleStyle.OnBodyCreated();
+        }
+        yield break;
+    }
+
+    public IEnumerator DestroyPlayer()
+    {
+        DestroyPlayerImmediate();
+        yield break;
+    }
+
+    public virtual void DestroyPlayerImmediate()
+    {
+        DestroyUIRoleCamera();
+        DestroyUIHalfBodyCamera();
+        if (m_RoleStyle != null)
+        {
+            m_RoleStyle.BeRemoved();
+            m_RoleStyle = null;
+        }
+        m_bBodyCreated = false;
+        Destroy(cachedGameObject);
+    }
+    #endregion
+
+    #region Body, cloth and vehicle
+
+    public void SetBodyPartState(ItemCloth_Type partType, bool bShow)
+    {
+    }
+
+    public IEnumerator UnloadBodyPartAsync(ItemCloth_Type partType, bool bRevertDefault, bool bShowLoading)
+    {
+        yield break;
+    }
+
+    public IEnumerator UnloadClothEffect(ItemCloth_Type partType)
+    {
+        yield break;
+    }
+
+    public IEnumerator RevertBodyAsync()
+    {
+        return RevertBodyAsync(false);
+    }
+
+    public IEnumerator RevertBodyAsync(bool bShowLoading)
+    {
+        yield break;
+    }
+
+    public IEnumerator RevertEffectAsync()
+    {
+        return RevertEffectAsync(false);
+    }
+
+    public IEnumerator RevertEffectAsync(bool bShowLoading)
+    {
+        yield break;
+    }
+
+    public IEnumerator RevertClothEffectAsync()
+    {
+        yield break;
+    }
+
+    public IEnumerator ReverBodyToNormalImageAsync()
+    {
+        yield break;
+    }
+
+    public IEnumerator RevertVehicleAsync()
+    {
+        return RevertVehicleAsync(false);
+    }
+
+    public IEnumerator RevertVehicleAsync(bool bShowLoading)
+    {
+        yield break;
+    }
+
+    public IEnumerator LoadVehicleAsync(uint vehicleID, bool bShowLoading)
+    {
+        yield break;
+    }
+
+    public IEnumerator UnloadVehicleAsync(bool bShowLoading)
+    {
+        yield break;
+    }
+
+    public void EnableLightProb(bool bEnable)
+    {
+        useLightProb = bEnable;
+    }
+
+    public void ShowVehicle(bool bShow)
+    {
+        m_bShowVehicle = bShow;
+    }
+    #endregion
+
+    #region Layer and UI cameras
+
+    /// <summary>
+    /// Moves the player from one layer to another; NONE as the old layer moves it from any layer.
+    /// </summary>
+    public void ChangeCurrentLayer(GameLayer newLayer, GameLayer oldLayer)
+    {
+        if (oldLayer != GameLayer.NONE && m_CurrentPlayerLayer != oldLayer)
+        {
+            return;
+        }
+        m_CurrentPlayerLayer = newLayer;
+        SetLayer(cachedTransform, (int)newLayer);
+    }
+
+    private static void SetLayer(Transform trans, int layer)
+    {
+        trans.gameObject.layer = layer;
+        for (int i = 0; i < trans.childCount; ++i)
+        {
+            SetLayer(trans.GetChild(i), layer);
+        }
+    }
+
+    public void CreateUIRoleCamera(Vector3 posTL, Vector3 posBR, Camera uiCamera)
+    {
+        CreateUIRoleCamera(posTL, posBR, uiCamera, new CameraLevel(CameraLevel.UIPlayer), GameLayer.Player_UI, 20.0f);
+    }
+
+    public void CreateUIRoleCamera(Vector3 posTL, Vector3 posBR, Camera uiCamera, CameraLevel level)
+    {
+        CreateUIRoleCamera(posTL, posBR, uiCamera, level, GameLayer.Player_UI, 20.0f);
+    }
+
+    /// <summary>
+    /// Shows the player in the screen rectangle from posTL to posBR of uiCamera, through a camera
+    /// of its own that sees only the given layer.
+    /// </summary>
+    public void CreateUIRoleCamera(Vector3 posTL, Vector3 posBR, Camera uiCamera, CameraLevel level, GameLayer layer, float fov)
+    {
+        if (m_UIRoleCamera == null)
+        {
+            m_UIRoleCamera = new GameObject("UIRoleCamera");
+            m_UIRoleCamera.AddComponent<Camera>();
+        }
+        ChangeCurrentLayer(layer, GameLayer.NONE);
+        UpdateUIRoleCamera(posTL, posBR, uiCamera, level, layer);
+    }
+
+    public void UpdateUIRoleCamera(Vector3 posTL, Vector3 posBR, Camera uiCamera, GameLayer layer)
+    {
+        UpdateUIRoleCamera(posTL, posBR, uiCamera, new CameraLevel(CameraLevel.UIPlayer), layer);
+    }
+
+    public void UpdateUIRoleCamera(Vector3 posTL, Vector3 posBR, Camera uiCamera, CameraLevel level, GameLayer layer)
+    {
+        if (m_UIRoleCamera == null || uiCamera == null)
+        {
+            return;
+        }
+        Camera camera = m_UIRoleCamera.GetComponent<Camera>();
+        Vector3 tl = uiCamera.WorldToViewportPoint(posTL);
+        Vector3 br = uiCamera.WorldToViewportPoint(posBR);
+        camera.rect = new Rect(tl.x, br.y, br.x - tl.x, tl.y - br.y);
+        camera.cullingMask = 1 << (int)layer;
+        camera.depth = uiCamera.depth + level.Level.x;
+    }
+
+    public void DestroyUIRoleCamera()
+    {
+        if (m_UIRoleCamera != null)
+        {
+            Destroy(m_UIRoleCamera);
+            m_UIRoleCamera = null;
+        }
+    }
+
+    public void CreateUIHalfBodyCamera(Vector3 posTL, Vector3 posBR, Camera uiCamera, float fOffset)
+    {
+        if (m_UIHalfBodyCamera == null)
+        {
+            m_UIHalfBodyCamera = new GameObject("UIHalfBodyCamera");
+            m_UIHalfBodyCamera.AddComponent<Camera>();
+        }
+    }
+
+    public void DestroyUIHalfBodyCamera()
+    {
+        if (m_UIHalfBodyCamera != null)
+        {
+            Destroy(m_UIHalfBodyCamera);
+            m_UIHalfBodyCamera = null;
+        }
+    }
+    #endregion
+
+    #region VIP, emoji and chat
+
+    public void SetRoleAttrVIPInfo(bool bIsVIP, ushort nVIPLevel)
+    {
+        if (m_RoleAttr != null)
+        {
+            m_RoleAttr.IsVIP = bIsVIP;
+            m_RoleAttr.VIPLevel = nVIPLevel;
+        }
+    }
+
+    public void RefreshVIPIcon()
+    {
+        if (m_RoleTitle != null && m_RoleAttr != null)
+        {
+            m_RoleTitle.SetVIPIcon(m_RoleAttr.IsVIP, m_RoleAttr.VIPLevel);
+        }
+    }
+
+    public void RefreshVIPAnimation()
+    {
+        if (m_RoleStyle != null)
+        {
+            m_RoleStyle.RefreshVIPAnimation();
+        }
+    }
+
+    public void HidePlayerEmoji()
+    {
+        PlayerEmoji emoji = GetComponentInChildren<PlayerEmoji>();
+        if (emoji != null)
+        {
+            emoji.gameObject.SetActive(false);
+        }
+    }
+
+    public void HideChatBubble()
+    {
+        ChatBubble bubble = GetComponentInChildren<ChatBubble>();
+        if (bubble != null)
+        {
+            bubble.gameObject.SetActive(false);
+        }
+    }
+    #endregion
+}

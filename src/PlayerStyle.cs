@@ -1,0 +1,145 @@
+using UnityEngine;
+using System.Collections;
+using PrideLor.Client.Common;
+
+/// <summary>
+/// The behaviour set of a player in one kind of scene (world, room, wedding and so on): which
+/// animations it has, how it moves and what it shows. The player switches between its styles
+/// through PlayerBase.CurrentStyle.
+/// </summary>
+public class PlayerStyle : MonoBehaviour
+{
+    private PlayerBase m_OwnerPlayer;
+    private Animation m_OwnerAni;
+
+    public PlayerBase OwnerPlayer
+    {
+        get
+        {
+            if (m_OwnerPlayer == null)
+            {
+                m_OwnerPlayer = GetComponent<PlayerBase>();
+            }
+            return m_OwnerPlayer;
+        }
+    }
+
+    public Animation OwnerAni
+    {
+        get
+        {
+            if (m_OwnerAni == null && OwnerPlayer != null && OwnerPlayer.RoleBody != null)
+            {
+                m_OwnerAni = OwnerPlayer.RoleBody.GetComponent<Animation>();
+            }
+            return m_OwnerAni;
+        }
+    }
+
+    public bool HasVehicle
+    {
+        get { return OwnerPlayer != null && OwnerPlayer.RoleAttr != null && OwnerPlayer.RoleAttr.VehicleID != 0; }
+    }
+
+    public virtual PlayerStyleType StyleType
+    {
+        get { return PlayerStyleType.None; }
+    }
+
+    public virtual PlayerMoveType StyleMoveType
+    {
+        get { return PlayerMoveType.Walk; }
+    }
+
+    public virtual bool NeedChatBubble
+    {
+        get { return true; }
+    }
+
+    public virtual bool CanMove
+    {
+        get { return false; }
+    }
+
+    protected virtual bool IsExistAni
+    {
+        get { return false; }
+    }
+
+    /// <summary>
+    /// Seconds of standing still before an idle variation is played.
+    /// </summary>
+    protected virtual float WaitTime
+    {
+        get { return 0f; }
+    }
+
+    void Awake()
+    {
+        OnAwake();
+    }
+
+    void Update()
+    {
+        OnUpdate();
+    }
+
+    public virtual void OnAwake()
+    {
+    }
+
+    public virtual void ReAwake()
+    {
+    }
+
+    public virtual void OnUpdate()
+    {
+    }
+
+    public virtual void OnBodyCreated()
+    {
+        if (IsExistAni)
+        {
+            InitAnimation();
+        }
+        AddWalkAnimation();
+    }
+
+    public virtual void BeRemoved()
+    {
+        RemoveWalkAnimation();
+        RemoveMovingScript();
+    }
+
+    protected virtual void InitAnimation()
+    {
+    }
+
+    protected virtual void CollectPlayMaker()
+    {
+    }
+
+    public virtual void AddWalkAnimation()
+    {
+    }
+
+    public virtual void RemoveWalkAnimation()
+    {
+    }
+
+    public virtual void AddMovingScript()
+    {
+    }
+
+    public virtual void RemoveMovingScript()
+    {
+    }
+
+    public virtual void RandomStandAni()
+    {
+    }
+
+    public virtual void RefreshVIPAnimation()
+    {
+    }
+}

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using UnityEngine;
+using PrideLor.Client.Network.Item;
+
+namespace PrideLor.Client.Logic.Role
+{
+    /// <summary>
+    /// A role's attributes as the server gives them: who it is, its look, money, level, VIP state,
+    /// line, place in the scene and vehicle.
+    /// </summary>
+    public class PlayerAttr
+    {
+        public uint RoleID;
+        public string RoleName = string.Empty;
+        public bool IsBoy;
+        public bool DanceSexIsBoy;
+        public byte SkinColor;
+        public ushort TransformID;
+        public string Signature = string.Empty;
+        public byte Constellation;
+        public bool IsCanChangeXingzuo;
+        public uint RoleCreateTime;
+
+        public ushort Level;
+        public uint Exp;
+        public uint Pt;
+        public uint Money;
+        public uint PtBind;
+        public uint FashionValue;
+        public int BadgeGridNum;
+        public ushort FunUnLockID;
+        public bool HasFirstReCharge;
+
+        public bool IsVIP;
+        public ushort VIPLevel;
+
+        public int CurLineID;
+        public string CurLineName = string.Empty;
+        public bool EnableAudition;
+
+        public Vector3 RolePosition;
+        public float RoleOrient;
+        public uint VehicleID;
+        public int VehiclePos;
+
+        private List<GuideType> m_FinishedGuides = new List<GuideType>();
+
+        public bool HasFinishGuide(GuideType guide)
+        {
+            return m_FinishedGuides.Contains(guide);
+        }
+    }
+}
