@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// The root behaviour of the scene now loaded; there is one at a time, CSceneBehaviour.Current.
+/// </summary>
+public class CSceneBehaviour : SceneBehaviourBase
+{
+    private static CSceneBehaviour s_Current;
+
+    public static CSceneBehaviour Current
+    {
+        get { return s_Current; }
+    }
+
+    void Awake()
+    {
+        s_Current = this;
+    }
+
+    void OnDestroy()
+    {
+        if (s_Current == this)
+        {
+            s_Current = null;
+        }
+    }
+
+    /// <summary>
+    /// Sent when the player enters the scene: the current scene behaviours take the player in.
+    /// </summary>
+    void PlayerEnterScene(bool bNewStyle)
+    {
+        if (CurScene != null)
+        {
+            StartCoroutine(CurScene.IEPlayerEnterScene(bNewStyle));
+        }
+    }
+}
