@@ -1,0 +1,106 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Room;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Gene;
+using PrideLor.Client.Network.Player;
+
+namespace PrideLor.Client.Logic.Role
+{
+    /// <summary>
+    /// 角色: genes of the players in sight, and the main player's signature and constellation.
+    /// </summary>
+    public class RoleLogic : BaseLogic
+    {
+        public RoleLogic(NetMsgObserver netObserver) : base(netObserver)
+        {
+        }
+
+        public static RoleLogic CreateLogic(NetMsgObserver netObserver)
+        {
+            return new RoleLogic(netObserver);
+        }
+
+        public override void RegistNetMessage()
+        {
+            base.RegistNetMessage();
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AddGeneNew, OnAddGene);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_DelGeneNew, OnDelGene);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ResetGeneNew, OnResetGene);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeSignatureRes, OnChangeSignature);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeConstellationRes, OnChangeConstellation);
+        }
+
+        /// <summary>
+        /// The main player, else a player in the current room; null when the role is not in sight.
+        /// </summary>
+        private static PlayerBase GetPlayer(uint roleID)
+        {
+            if (CommonLogicData.IsMainPlayer(roleID))
+            {
+                return CommonLogicData.MainPlayer;
+            }
+            return RoomData.GetRoomPlayerByID(roleID);
+        }
+
+        private void OnAddGene(GameMsgBase msg)
+        {
+            GameMsg_S2C_AddGene res = msg as GameMsg_S2C_AddGene;
+            if (res != null)
+            {
+                PlayerBase player = GetPlayer(res.m_nRoleID);
+                if (player != null && player.RoleGene != null)
+                {
+                    player.RoleGene.AddGene(res.m_GeneData);
+                }
+            }
+        }
+
+        private void OnDelGene(GameMsgBase msg)
+        {
+            GameMsg_S2C_DelGene res = msg as GameMsg_S2C_DelGene;
+            if (res != null)
+            {
+                PlayerBase player = GetPlayer(res.m_nRoleID);
+                if (player != null && player.RoleGene != null)
+                {
+                    player.RoleGene.DelGene(res.m_nGeneID);
+                }
+            }
+        }
+
+        private void OnResetGene(GameMsgBase msg)
+        {
+            GameMsg_S2C_ResetGene res = msg as GameMsg_S2C_ResetGene;
+            if (res != null)
+            {
+                PlayerBase player = GetPlayer(res.m_nRoleID);
+                if (player != null && player.RoleGene != null)
+                {
+                    player.RoleGene.ResetGene(res.m_nGeneID, res.m_nParam2);
+                }
+            }
+        }
+
+        private void OnChangeSignature(GameMsgBase msg)
+        {
+            GameMsg_S2C_ChangeSignature res = msg as GameMsg_S2C_ChangeSignature;
+            // 0 is success; the stored signature changes only then.
+            if (res != null && res.m_nRes == 0 && CommonLogicData.MainPlayer != null)
+            {
+                CommonLogicData.MainPlayer.RoleAttr.Signature = res.m_str;
+            }
+        }
+
+        private void OnChangeConstellation(GameMsgBase msg)
+        {
+            GameMsg_S2C_ChangeConstellationRes res = msg as GameMsg_S2C_ChangeConstellationRes;
+            if (res != null && res.m_nRes == (byte)ChangeConstellationResult.CHANGECONSTELLATION_SUCCESS && CommonLogicData.MainPlayer != null)
+            {
+                PlayerAttr attr = CommonLogicData.MainPlayer.RoleAttr;
+                attr.Constellation = res.m_constellation;
+                // The constellation can be changed once (CHANGECONSTELLATION_CANNOT_CHANGE after).
+                attr.IsCanChangeXingzuo = false;
+            }
+        }
+    }
+}
