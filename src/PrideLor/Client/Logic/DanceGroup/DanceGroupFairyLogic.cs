@@ -1,0 +1,46 @@
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.DanceGroup;
+
+namespace PrideLor.Client.Logic.DanceGroup
+{
+    /// <summary>
+    /// 探险岛: the fairy land config and state, kept in DanceGroupFairyData for the fairy screen.
+    /// </summary>
+    public class DanceGroupFairyLogic : BaseLogic
+    {
+        public DanceGroupFairyLogic(NetMsgObserver netObserver) : base(netObserver)
+        {
+        }
+
+        public static DanceGroupFairyLogic CreateLogic(NetMsgObserver netObserver)
+        {
+            return new DanceGroupFairyLogic(netObserver);
+        }
+
+        public override void RegistNetMessage()
+        {
+            base.RegistNetMessage();
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLAND_CONFIG, OnFairyConfig);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLandStateNotify, OnFairyState);
+        }
+
+        private void OnFairyConfig(GameMsgBase msg)
+        {
+            GameMsg_S2C_FairyConfig res = msg as GameMsg_S2C_FairyConfig;
+            if (res != null)
+            {
+                DanceGroupFairyData.m_nMaxLevel = res.m_nMaxLevel;
+            }
+        }
+
+        private void OnFairyState(GameMsgBase msg)
+        {
+            GameMsg_S2C_FairyStateNotify res = msg as GameMsg_S2C_FairyStateNotify;
+            if (res != null)
+            {
+                DanceGroupFairyData.m_FairyState = (FairyState)res.m_nState;
+                DanceGroupFairyData.m_nCurLevelId = res.m_nCurLevel;
+            }
+        }
+    }
+}
