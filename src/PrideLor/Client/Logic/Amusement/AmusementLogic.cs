@@ -1,4 +1,5 @@
 using PrideLor.Client.Data.Tips;
+using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Amusement;
 

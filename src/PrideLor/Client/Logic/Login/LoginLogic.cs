@@ -1,5 +1,6 @@
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Loading;
+using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Login;
 
