@@ -1,0 +1,77 @@
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Lantern;
+
+namespace PrideLor.Client.Logic.Lantern
+{
+    /// <summary>
+    /// Puts the lantern replies that no screen stores into LanternData: the lobby summary, the
+    /// many-player stage result, the sweep result, the crystal offer and the friends' vitality
+    /// list. The lantern screens redraw from LanternData on the same replies.
+    /// </summary>
+    public class LanternLogic : BaseLogic
+    {
+        public LanternLogic(NetMsgObserver netObserver)
+            : base(netObserver)
+        {
+        }
+
+        public static LanternLogic CreateLogic(NetMsgObserver netObserver)
+        {
+            return new LanternLogic(netObserver);
+        }
+
+        public override void RegistNetMessage()
+        {
+            base.RegistNetMessage();
+
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetLanternSimpleInfo, OnGetLanternSimpleInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LanternStageMultiEnd, OnLanternStageMultiEnd);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuickFinishParcloseSuc, OnQuickFinishParcloseSuc);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult, OnGetVipBuyCrystalInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetFriendContactInfoResult, OnGetFriendContactInfo);
+        }
+
+        private void OnGetLanternSimpleInfo(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetLanternSimpleInfo info = msg as GameMsg_S2C_GetLanternSimpleInfo;
+            if (info != null)
+            {
+                LanternData.SetLanternVitInfo(info.m_nOnceGetVitNum, info.m_nDailyMaxGetVitNum, info.m_nGetVitNum, info.m_nGiveGetVitResetTime);
+                LanternData.SetLanternTenTimeInfo(info.m_nCurMoneyType, info.m_nCurMoneyCount, info.m_nNextMoneyType, info.m_nNextMoneyCount, info.m_nTenTimeResetTime);
+                LanternData.m_InstanceZoneList = info.m_StageList;
+                LanternData.m_MyBestZone = info.m_nBestZone;
+                LanternData.m_MyBestStage = info.m_nBestStage;
+                LanternData.SerializeGuide(info.m_LastGuide);
+                LanternData.SerializeSweepInfo(info.m_SweepSwitch, info.m_SweepTicketId, info.m_SweepTicketCount);
+            }
+        }
+
+        private void OnLanternStageMultiEnd(GameMsgBase msg)
+        {
+            LanternData.SetMutliStageEndData(msg as GameMsg_S2C_LanternStageMultiEnd);
+        }
+
+        private void OnQuickFinishParcloseSuc(GameMsgBase msg)
+        {
+            LanternData.OnQuickFinishParcloseSuc(msg as GameMsg_S2C_QuickFinishParcloseSuc);
+        }
+
+        private void OnGetVipBuyCrystalInfo(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetVipBuyCrystalInfoResult res = msg as GameMsg_S2C_GetVipBuyCrystalInfoResult;
+            if (res != null)
+            {
+                LanternData.SerializeVipBuyCrystalInfo(res);
+            }
+        }
+
+        private void OnGetFriendContactInfo(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetFriendContactInfoResult res = msg as GameMsg_S2C_GetFriendContactInfoResult;
+            if (res != null)
+            {
+                LanternData.SetLanternVitFriendInfo(res);
+            }
+        }
+    }
+}

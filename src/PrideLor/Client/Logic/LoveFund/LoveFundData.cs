@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Network.LoveFund;
+
+namespace PrideLor.Client.Logic.LoveFund
+{
+    /// <summary>
+    /// The love fund as the server reports it: its price and return, the reward table, the
+    /// number of investors, and the player's own investment.
+    /// </summary>
+    public class LoveFundData
+    {
+        public static uint InvestNeedCount = 0;
+        public static uint InvestRewardCount = 0;
+        public static List<FundRewardBaseInfo> m_FundRewardInfoList = new List<FundRewardBaseInfo>();
+        public static uint AllCount = 0;
+        public static bool IsNewFund = false;
+        public static FundInvestState CurInvestState = FundInvestState.NotInvest;
+        public static long InvestTimeLength = 0;
+
+        public static FundRewardBaseInfo GetBaseInfoByIndex(uint index)
+        {
+            for (int i = 0; i < m_FundRewardInfoList.Count; i++)
+            {
+                if (m_FundRewardInfoList[i].m_nFundRewardIndex == index)
+                {
+                    return m_FundRewardInfoList[i];
+                }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Medal;
+
+namespace PrideLor.Client.Logic.Medal
+{
+    /// <summary>
+    /// Keeps the medal score, its rule text and the finished medals in MedalData; the medal
+    /// screens show them when the same replies reach them.
+    /// </summary>
+    public class MedalLogic : BaseLogic
+    {
+        public MedalLogic(NetMsgObserver netObserver)
+            : base(netObserver)
+        {
+        }
+
+        public static MedalLogic CreateLogic(NetMsgObserver netObserver)
+        {
+            return new MedalLogic(netObserver);
+        }
+
+        public override void RegistNetMessage()
+        {
+            base.RegistNetMessage();
+
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetMedalScore, OnGetMedalScore);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MEDALSCORE_DESCRIBE, OnGetMedalScoreDescribe);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCompleteMedal, OnGetCompleteMedal);
+        }
+
+        private void OnGetMedalScore(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetMedalScore res = msg as GameMsg_S2C_GetMedalScore;
+            if (res != null)
+            {
+                MedalData.MedalScore = res.m_nScore;
+                MedalData.HasGetScore = true;
+            }
+        }
+
+        private void OnGetMedalScoreDescribe(GameMsgBase msg)
+        {
+            GameMsg_S2C_MedalScoreDescribe res = msg as GameMsg_S2C_MedalScoreDescribe;
+            if (res != null)
+            {
+                MedalData.ScoreDescribe = res.m_StrDescribe;
+                MedalData.HasGetDescribe = true;
+            }
+        }
+
+        private void OnGetCompleteMedal(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetCompleteMedal res = msg as GameMsg_S2C_GetCompleteMedal;
+            if (res != null)
+            {
+                MedalData.m_CompleteMedalIDList = res.m_CompleteMedalIDList;
+            }
+        }
+    }
+}
