@@ -4,11 +4,14 @@ namespace PrideLor.Client.Network
 {
     /// <summary>
     /// The processors one owner (a NetMonoBehaviour and the logics it hands the observer to) has
-    /// registered. NetworkMgr gives each message to the observers that are enabled, and an observer
-    /// calls every processor registered for the message's type, in the order they were added.
+    /// registered. Each message NetworkMgr takes goes to the observers that are enabled, in the
+    /// order they were enabled, and an observer calls every processor registered for the
+    /// message's type, in the order they were added.
     /// </summary>
     public class NetMsgObserver
     {
+        private static List<NetMsgObserver> s_Enabled = new List<NetMsgObserver>();
+
         private List<NetMsgProcessorPair> m_Processors = new List<NetMsgProcessorPair>();
 
         public void AddNetMsgProcessor(GameMsgType MsgType, NetMsgProcessor processor)
@@ -23,23 +26,32 @@ namespace PrideLor.Client.Network
 
         public void Enable()
         {
-            NetworkMgr.AddObserver(this);
+            if (!s_Enabled.Contains(this))
+            {
+                s_Enabled.Add(this);
+            }
         }
 
         public void Disable()
         {
-            NetworkMgr.RemoveObserver(this);
+            s_Enabled.Remove(this);
         }
 
-        internal void ProcessMsg(GameMsgBase Msg)
+        /// <summary>
+        /// Copies are walked, so a processor may enable, disable or add processors meanwhile.
+        /// </summary>
+        internal static void ProcessMsg(GameMsgBase Msg)
         {
-            // A copy, so a processor may add processors while the message is handed out.
-            NetMsgProcessorPair[] pairs = m_Processors.ToArray();
-            for (int i = 0; i < pairs.Length; i++)
+            NetMsgObserver[] observers = s_Enabled.ToArray();
+            for (int i = 0; i < observers.Length; i++)
             {
-                if (pairs[i].getMsgType() == Msg.MsgType)
+                NetMsgProcessorPair[] pairs = observers[i].m_Processors.ToArray();
+                for (int j = 0; j < pairs.Length; j++)
                 {
-                    pairs[i].getProcessor()(Msg);
+                    if (pairs[j].getMsgType() == Msg.MsgType)
+                    {
+                        pairs[j].getProcessor()(Msg);
+                    }
                 }
             }
         }

@@ -14,8 +14,8 @@ namespace PrideLor.Client.Network
     /// a ushort message type, an int body length and the body (NetWriteBuffer byte order). A
     /// background thread reads packets and queues them; ProcessNetwork, called each frame on the
     /// main thread, builds each message through MsgFactory, decodes it and hands it to the enabled
-    /// observers. The connection's opening or failure comes as GAMEMSG_SYSTEM_connect, its loss as
-    /// GAMEMSG_SYSTEM_disconnect.
+    /// NetMsgObservers. The connection's opening or failure comes as GAMEMSG_SYSTEM_connect, its
+    /// loss as GAMEMSG_SYSTEM_disconnect.
     /// </summary>
     public static class NetworkMgr
     {
@@ -30,7 +30,6 @@ namespace PrideLor.Client.Network
 
         private static object s_Lock = new object();
         private static Queue<Packet> s_Received = new Queue<Packet>();
-        private static List<NetMsgObserver> s_Observers = new List<NetMsgObserver>();
         private static TcpClient s_Client = null;
         private static NetworkStream s_Stream = null;
         private static int s_nConnection = 0;
@@ -155,25 +154,8 @@ namespace PrideLor.Client.Network
                         continue;
                     }
                 }
-                NetMsgObserver[] observers = s_Observers.ToArray();
-                for (int i = 0; i < observers.Length; i++)
-                {
-                    observers[i].ProcessMsg(msg);
-                }
+                NetMsgObserver.ProcessMsg(msg);
             }
-        }
-
-        internal static void AddObserver(NetMsgObserver observer)
-        {
-            if (!s_Observers.Contains(observer))
-            {
-                s_Observers.Add(observer);
-            }
-        }
-
-        internal static void RemoveObserver(NetMsgObserver observer)
-        {
-            s_Observers.Remove(observer);
         }
 
         private static void Close()
