@@ -87,6 +87,11 @@ namespace UnityEngine
             return m_GameObject.GetComponentsInChildren(type, includeInactive);
         }
 
+        public T[] GetComponents<T>()
+        {
+            return m_GameObject.GetComponents<T>();
+        }
+
         public T[] GetComponentsInChildren<T>()
         {
             return m_GameObject.GetComponentsInChildren<T>();

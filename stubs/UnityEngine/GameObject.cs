@@ -176,6 +176,13 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<Component> found = new List<Component>();
+            Collect(typeof(T), found, false, true);
+            return Cast<T>(found.ToArray());
+        }
+
         public T[] GetComponentsInChildren<T>()
         {
             return GetComponentsInChildren<T>(false);

@@ -18,6 +18,11 @@ namespace UnityEngine
             m_Content.Add(new StringContent(value), fieldName);
         }
 
+        public void AddField(string fieldName, int i)
+        {
+            AddField(fieldName, i.ToString());
+        }
+
         public void AddBinaryData(string fieldName, byte[] contents)
         {
             m_Content.Add(new ByteArrayContent(contents), fieldName, fieldName + ".dat");
