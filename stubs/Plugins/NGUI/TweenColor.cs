@@ -20,7 +20,7 @@ public class TweenColor : UITweener
         UIWidget widget = GetComponent<UIWidget>();
         if (widget != null)
         {
-            widget.color = Color.Lerp(from, to, factor);
+            widget.color = from + (to - from) * factor;
         }
     }
 }

@@ -76,9 +76,9 @@ public class iTween : MonoBehaviour
     /// <summary>Stops the tweens whose kind ("moveto", "scaleto", "rotateto") starts with type.</summary>
     public static void Stop(GameObject target, string type)
     {
-        foreach (iTween tween in target.GetComponents<iTween>())
+        foreach (iTween tween in target.GetComponentsInChildren<iTween>(true))
         {
-            if ((tween.m_Type + "to").StartsWith(type.ToLowerInvariant()))
+            if (tween.gameObject == target && (tween.m_Type + "to").StartsWith(type.ToLowerInvariant()))
             {
                 tween.m_Stopped = true;
                 Destroy(tween);
