@@ -4,6 +4,7 @@ using Xunit;
 
 namespace PrideLor.Client.Tests.Plugins
 {
+    [Collection("Engine")]
     public class PlayMakerActionTests
     {
         private static PlayMakerFSM MakeFsm(GameObject go, FsmStateAction action)
