@@ -93,13 +93,6 @@ namespace HutongGames.PlayMaker
 
         private void SwitchState(string name)
         {
-            if (ActiveState != null)
-            {
-                foreach (FsmStateAction action in ActiveState.Actions)
-                {
-                    action.OnExit();
-                }
-            }
             FsmState state = States.Find(s => s.Name == name);
             ActiveState = state;
             if (state == null)

@@ -1,7 +1,6 @@
 // Stand-in for PlayMaker's FsmStateAction (HutongGames.PlayMaker): the base of an action that a
 // state runs; OnEnter on entering the state, OnUpdate and OnLateUpdate each frame until the action
-// calls Finish, OnExit on leaving.
-using UnityEngine;
+// calls Finish.
 
 namespace HutongGames.PlayMaker
 {
@@ -24,10 +23,6 @@ namespace HutongGames.PlayMaker
         }
 
         public virtual void OnLateUpdate()
-        {
-        }
-
-        public virtual void OnExit()
         {
         }
 
