@@ -182,6 +182,13 @@ namespace UnityEngine
             Play(animation, mode);
         }
 
+        public AnimationState CrossFadeQueued(string animation)
+        {
+            // No poses are blended here, so a queued fade starts the state at once.
+            Play(animation, PlayMode.StopSameLayer);
+            return this[animation];
+        }
+
         public void Blend(string animation, float targetWeight)
         {
             AnimationState state = this[animation];

@@ -25,6 +25,10 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
+            if (ReferenceEquals(this, other))
+            {
+                return true;
+            }
             Object o = other as Object;
             if (other != null && o == null)
             {
