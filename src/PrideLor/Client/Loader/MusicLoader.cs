@@ -63,7 +63,7 @@ namespace PrideLor.Client.Loader
             {
                 //用于下载Music
                 DownLoadAudioExData daed = new DownLoadAudioExData(threeD, m_extensionType);
-                DownLoadPack downloadPack = WWWDownLoader.InsertDownLoad(strName, CommonValue.NetMusicDir + strName, DownLoadAssetType.Audio, null, daed, DownLoadOrderType.AddHeadRun);
+                DownLoadPack downloadPack = WWWDownLoader.InsertDownLoad(strName, CommonValue.NetMusicDir + strName, DownLoadAssetType.Audio, null, daed, DownLoadOrderType.Head);
                 if (downloadPack != null)
                 {
                     while (!downloadPack.AssetReady)
@@ -87,7 +87,7 @@ namespace PrideLor.Client.Loader
                 DownLoadAudioExData daed = new DownLoadAudioExData(threeD, m_extensionType);
                 // Downloaded clips come from the pack and are never added to mMusicMap, so later
                 // loaders do not share them.
-                DownLoadPack downloadPack = WWWDownLoader.InsertDownLoad(strName, CommonValue.NetMusicDir + strName, DownLoadAssetType.Audio, null, daed, DownLoadOrderType.AddHeadRun);
+                DownLoadPack downloadPack = WWWDownLoader.InsertDownLoad(strName, CommonValue.NetMusicDir + strName, DownLoadAssetType.Audio, null, daed, DownLoadOrderType.Head);
                 if (downloadPack != null)
                 {
                     while (!downloadPack.AssetReady)

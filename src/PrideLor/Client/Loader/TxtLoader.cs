@@ -42,7 +42,7 @@ namespace PrideLor.Client.Loader
 			{
                 // The download URL is the network directory followed by the file name. The
                 // coroutine yields each frame until the pack reports AssetReady.
-                DownLoadPack pack = WWWDownLoader.InsertDownLoad(m_FileName, m_netAssetDir + m_FileName, DownLoadAssetType.Txt, null, null, DownLoadOrderType.Instant);
+                DownLoadPack pack = WWWDownLoader.InsertDownLoad(m_FileName, m_netAssetDir + m_FileName, DownLoadAssetType.Txt, null, null, DownLoadOrderType.Head);
                 if (pack != null)
                 {
                     while (!pack.AssetReady)

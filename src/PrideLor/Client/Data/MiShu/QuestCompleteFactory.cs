@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.LogicObejct;
-using PrideLor.Client.MapObject;
-using PrideLor.Client.UI;
 
 namespace PrideLor.Client.Data.MiShu
 {

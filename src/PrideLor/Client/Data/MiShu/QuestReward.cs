@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.MapObject;
-using PrideLor.Client.ApplicationManager;
 using PrideLor.Client.Data;
 
 namespace PrideLor.Client.Data.MiShu
