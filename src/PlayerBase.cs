@@ -374,9 +374,11 @@ public class PlayerBase : MonoBehaviour
             return;
         }
         Camera camera = m_UIRoleCamera.GetComponent<Camera>();
-        Vector3 tl = uiCamera.WorldToViewportPoint(posTL);
-        Vector3 br = uiCamera.WorldToViewportPoint(posBR);
-        camera.rect = new Rect(tl.x, br.y, br.x - tl.x, tl.y - br.y);
+        Vector3 tl = uiCamera.WorldToScreenPoint(posTL);
+        Vector3 br = uiCamera.WorldToScreenPoint(posBR);
+        float width = uiCamera.pixelWidth;
+        float height = uiCamera.pixelHeight;
+        camera.rect = new Rect(tl.x / width, br.y / height, (br.x - tl.x) / width, (tl.y - br.y) / height);
         camera.cullingMask = 1 << (int)layer;
         camera.depth = uiCamera.depth + level.Level.x;
     }

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Helpers the screens share: fonts and sprite sizes, text widths, PlayMaker lookups, files and
+/// analytics events.
+/// </summary>
+public class GlobalFunc
+{
+    /// <summary>
+    /// Puts the game's font on the labels under the object. The stand-in has no font asset, so the
+    /// labels keep the font they have.
+    /// </summary>
+    public static void SetFont(GameObject go)
+    {
+    }
+
+    /// <summary>
+    /// The scale that shows the sprite at its size in the atlas; one when the sprite is not there.
+    /// </summary>
+    public static Vector3 SpriteScale(UIAtlas atlas, string spriteName)
+    {
+        UIAtlas.Sprite sprite = atlas != null ? atlas.GetSprite(spriteName) : null;
+        if (sprite == null)
+        {
+            return Vector3.one;
+        }
+        return new Vector3(sprite.outer.width, sprite.outer.height, 1f);
+    }
+
+    /// <summary>
+    /// A wide (CJK) character is fontWidth wide, any other half of that.
+    /// </summary>
+    public static float GetStringWidth(string text, float fontWidth)
+    {
+        float width = 0f;
+        if (string.IsNullOrEmpty(text))
+        {
+            return width;
+        }
+        for (int i = 0; i < text.Length; ++i)
+        {
+            width += text[i] > 0xFF ? fontWidth : fontWidth / 2f;
+        }
+        return width;
+    }
+
+    /// <summary>
+    /// Adds to the list the FSMs whose name ends with the given name.
+    /// </summary>
+    public static void CollectPlayMaker(PlayMakerFSM[] fsms, List<PlayMakerFSM> list, string nameEnd)
+    {
+        if (fsms == null || list == null)
+        {
+            return;
+        }
+        for (int i = 0; i < fsms.Length; ++i)
+        {
+            if (fsms[i] != null && fsms[i].FsmName != null && fsms[i].FsmName.EndsWith(nameEnd))
+            {
+                list.Add(fsms[i]);
+            }
+        }
+    }
+
+    public static bool ExistInFile(string dir, string fileName)
+    {
+        return File.Exists(Path.Combine(dir, fileName));
+    }
+
+    /// <summary>
+    /// Counts an analytics event; the stand-in has no analytics service and logs it.
+    /// </summary>
+    public static void SendUmengEventName(string eventName)
+    {
+        Debug.Log("Analytics event " + eventName);
+    }
+}
