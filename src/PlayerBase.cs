@@ -242,6 +242,25 @@ public class PlayerBase : MonoBehaviour
     {
     }
 
+    public IEnumerator LoadBodyPartAsync(uint itemID, ItemCloth_Type partType, string resName, List<uint> excludeItems)
+    {
+        return LoadBodyPartAsync(itemID, partType, resName, excludeItems, false);
+    }
+
+    /// <summary>
+    /// Puts the item's body part on; the part's art is loaded by name, and the items it leaves
+    /// out come off.
+    /// </summary>
+    public IEnumerator LoadBodyPartAsync(uint itemID, ItemCloth_Type partType, string resName, List<uint> excludeItems, bool bShowLoading)
+    {
+        yield break;
+    }
+
+    public IEnumerator LoadClothEffect(uint effectID, ItemCloth_Type partType, int clothColor)
+    {
+        yield break;
+    }
+
     public IEnumerator UnloadBodyPartAsync(ItemCloth_Type partType, bool bRevertDefault, bool bShowLoading)
     {
         yield break;

@@ -1,9 +1,118 @@
+using System;
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Item;
+using PrideLor.Client.Network.Player;
+
 namespace PrideLor.Client.Logic.Role
 {
     /// <summary>
-    /// The items a role owns and wears.
+    /// The items a role owns and wears, each in a column at an index: the bag columns hold what it
+    /// owns, the player columns what it wears.
     /// </summary>
     public class PlayerItem
     {
+        protected List<CItemBase> m_Items = new List<CItemBase>();
+        protected List<ClothEffectSevenColorProgress> m_ListSevenColorInfo = new List<ClothEffectSevenColorProgress>();
+
+        public uint CurRingId;
+        public bool NeedArrangeItem;
+
+        /// <summary>
+        /// ushort item count, then per item: ushort column, ushort index, uint item type, ushort
+        /// count, int matune (seconds left, -1 for ever). An item of a type the item table lacks
+        /// is skipped.
+        /// </summary>
+        public virtual void SerializeItem(NetReadBuffer DataIn)
+        {
+            m_Items.Clear();
+            ushort num = DataIn.GetUShort();
+            for (int i = 0; i < num; i++)
+            {
+                ushort column = DataIn.GetUShort();
+                ushort index = DataIn.GetUShort();
+                uint type = DataIn.GetUInt();
+                ushort count = DataIn.GetUShort();
+                int matune = DataIn.GetInt();
+                CItemBase item = CItemBase.CreateItem(StaticData.ItemDataMgr != null ? StaticData.ItemDataMgr.GetByID(type) : null);
+                if (item != null)
+                {
+                    item.m_nColumn = column;
+                    item.m_nIndex = index;
+                    item.m_nCount = count;
+                    item.m_nMatune = matune;
+                    m_Items.Add(item);
+                }
+            }
+        }
+
+        public CItemBase GetItemByPos(Item_Column column, int index)
+        {
+            return m_Items.Find(item => item.m_nColumn == (ushort)column && item.m_nIndex == index);
+        }
+
+        public List<CItemBase> GetItemList(Item_Column column)
+        {
+            return m_Items.FindAll(item => item.m_nColumn == (ushort)column);
+        }
+
+        public CItemBase GetItemByType(uint itemType)
+        {
+            return m_Items.Find(item => item.ItemType == itemType);
+        }
+
+        /// <summary>
+        /// How many of the type the role has, in every column.
+        /// </summary>
+        public uint GetAllItemTotalCount(uint itemType)
+        {
+            uint total = 0;
+            for (int i = 0; i < m_Items.Count; i++)
+            {
+                if (m_Items[i].ItemType == itemType)
+                {
+                    total += m_Items[i].m_nCount;
+                }
+            }
+            return total;
+        }
+
+        /// <summary>
+        /// Takes out of the column the items the filter picks.
+        /// </summary>
+        public void RemoveItemByPos(Item_Column column, Predicate<CItemBase> filter)
+        {
+            m_Items.RemoveAll(item => item.m_nColumn == (ushort)column && filter(item));
+        }
+
+        /// <summary>
+        /// The cloth worn at the part.
+        /// </summary>
+        public CEquipItem GetCurrentEquip(ItemCloth_Type partType)
+        {
+            return m_Items.Find(item => item.m_nColumn == (ushort)Item_Column.ItemPlayerColumn_Cloth
+                && item is CEquipItem && ((CEquipItem)item).GetClothPos() == (int)partType) as CEquipItem;
+        }
+
+        public bool HasTransformCloth()
+        {
+            return GetItemList(Item_Column.ItemPlayerColumn_ClothTransform).Count > 0;
+        }
+
+        /// <summary>
+        /// The type of the wedding ring worn, 0 for none.
+        /// </summary>
+        public uint GetWeddingRingID()
+        {
+            CItemBase ring = GetItemByPos(Item_Column.ItemPlayerColumn_WeddingRing, 0);
+            return ring != null ? ring.ItemType : 0;
+        }
+
+        public ClothEffectSevenColorProgress GetClothEffectSevenColorProgress(uint suitId)
+        {
+            return m_ListSevenColorInfo.Find(info => info.m_SuitId == suitId);
+        }
     }
 }
