@@ -12,6 +12,12 @@ public class PlayerStyle : MonoBehaviour
     private PlayerBase m_OwnerPlayer;
     private Animation m_OwnerAni;
 
+    /// <summary>
+    /// Seconds left before the next idle variation, and the time between two.
+    /// </summary>
+    protected float m_Interval;
+    protected float m_IntervalDuration;
+
     public PlayerBase OwnerPlayer
     {
         get
@@ -39,6 +45,11 @@ public class PlayerStyle : MonoBehaviour
     public bool HasVehicle
     {
         get { return OwnerPlayer != null && OwnerPlayer.RoleAttr != null && OwnerPlayer.RoleAttr.VehicleID != 0; }
+    }
+
+    protected string Hello
+    {
+        get { return "Hello"; }
     }
 
     public virtual PlayerStyleType StyleType
@@ -141,5 +152,43 @@ public class PlayerStyle : MonoBehaviour
 
     public virtual void RefreshVIPAnimation()
     {
+    }
+
+    public void PlaySingleAnimation(string aniName)
+    {
+        if (OwnerAni != null && OwnerAni.GetClip(aniName) != null)
+        {
+            OwnerAni.CrossFade(aniName);
+        }
+    }
+
+    public void PlayMoveAnimation(AniMoveState moveState)
+    {
+        PlaySingleAnimation(moveState.ToString());
+    }
+
+    /// <summary>
+    /// Plays the animation once, then goes on to the target.
+    /// </summary>
+    protected void PlayAnimationEndBlendToTarget(string aniName, string targetName)
+    {
+        if (OwnerAni != null && OwnerAni.GetClip(aniName) != null)
+        {
+            OwnerAni.CrossFade(aniName);
+            OwnerAni.CrossFadeQueued(targetName);
+        }
+    }
+
+    protected void PlayAnimationEndBlendToStand(string aniName)
+    {
+        PlayAnimationEndBlendToTarget(aniName, AniMoveState.Stand.ToString());
+    }
+
+    public void ReleaseSingleExtraAni(string aniName)
+    {
+        if (OwnerAni != null && OwnerAni.GetClip(aniName) != null)
+        {
+            OwnerAni.RemoveClip(aniName);
+        }
     }
 }
