@@ -1,5 +1,4 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Manager;
 
 /// <summary>
 /// Base for windows that always report the Menu UI type.

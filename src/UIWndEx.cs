@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Manager;
 
 public abstract class UIWndEx : UIWnd 
 {
