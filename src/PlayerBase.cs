@@ -242,6 +242,25 @@ public class PlayerBase : MonoBehaviour
     {
     }
 
+    public IEnumerator LoadBodyPartAsync(uint itemID, ItemCloth_Type partType, string resName, List<uint> excludeItems)
+    {
+        return LoadBodyPartAsync(itemID, partType, resName, excludeItems, false);
+    }
+
+    /// <summary>
+    /// Puts the item's body part on; the part's art is loaded by name, and the items it leaves
+    /// out come off.
+    /// </summary>
+    public IEnumerator LoadBodyPartAsync(uint itemID, ItemCloth_Type partType, string resName, List<uint> excludeItems, bool bShowLoading)
+    {
+        yield break;
+    }
+
+    public IEnumerator LoadClothEffect(uint effectID, ItemCloth_Type partType, int clothColor)
+    {
+        yield break;
+    }
+
     public IEnumerator UnloadBodyPartAsync(ItemCloth_Type partType, bool bRevertDefault, bool bShowLoading)
     {
         yield break;
@@ -374,9 +393,11 @@ public class PlayerBase : MonoBehaviour
             return;
         }
         Camera camera = m_UIRoleCamera.GetComponent<Camera>();
-        Vector3 tl = uiCamera.WorldToViewportPoint(posTL);
-        Vector3 br = uiCamera.WorldToViewportPoint(posBR);
-        camera.rect = new Rect(tl.x, br.y, br.x - tl.x, tl.y - br.y);
+        Vector3 tl = uiCamera.WorldToScreenPoint(posTL);
+        Vector3 br = uiCamera.WorldToScreenPoint(posBR);
+        float width = uiCamera.pixelWidth;
+        float height = uiCamera.pixelHeight;
+        camera.rect = new Rect(tl.x / width, br.y / height, (br.x - tl.x) / width, (tl.y - br.y) / height);
         camera.cullingMask = 1 << (int)layer;
         camera.depth = uiCamera.depth + level.Level.x;
     }
