@@ -4,7 +4,8 @@ using PrideLor.Client.Network.Friend;
 namespace PrideLor.Client.Logic.Friend
 {
     /// <summary>
-    /// 好友: the friend limit and the search settings, kept in FriendData for the friend screens.
+    /// 好友: the black list's arrival, the friend limit and the search settings, kept in FriendData
+    /// for the friend screens.
     /// </summary>
     public class FriendLogic : BaseLogic
     {
@@ -20,8 +21,17 @@ namespace PrideLor.Client.Logic.Friend
         public override void RegistNetMessage()
         {
             base.RegistNetMessage();
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BlackList, OnBlackList);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ResultFriendNum, OnFriendNum);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FindPlayerSetting, OnFindPlayerSetting);
+        }
+
+        private void OnBlackList(GameMsgBase msg)
+        {
+            if (msg as GameMsg_S2C_BlackList != null)
+            {
+                FriendData.m_hasRecBlackData = true;
+            }
         }
 
         private void OnFriendNum(GameMsgBase msg)

@@ -1,4 +1,5 @@
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Gene;
@@ -7,7 +8,8 @@ using PrideLor.Client.Network.Player;
 namespace PrideLor.Client.Logic.Role
 {
     /// <summary>
-    /// 角色: genes of the players in sight, and the main player's signature and constellation.
+    /// 角色: a failed role creation, genes of the players in sight, and the main player's signature
+    /// and constellation.
     /// </summary>
     public class RoleLogic : BaseLogic
     {
@@ -23,6 +25,7 @@ namespace PrideLor.Client.Logic.Role
         public override void RegistNetMessage()
         {
             base.RegistNetMessage();
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_CreateRoleFail, OnCreateRoleFail);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AddGeneNew, OnAddGene);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_DelGeneNew, OnDelGene);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ResetGeneNew, OnResetGene);
@@ -40,6 +43,14 @@ namespace PrideLor.Client.Logic.Role
                 return CommonLogicData.MainPlayer;
             }
             return RoomData.GetRoomPlayerByID(roleID);
+        }
+
+        private void OnCreateRoleFail(GameMsgBase msg)
+        {
+            if (msg as GameMsg_S2C_CreateRoleFail != null)
+            {
+                MsgWaitMgr.StopWaiting();
+            }
         }
 
         private void OnAddGene(GameMsgBase msg)
