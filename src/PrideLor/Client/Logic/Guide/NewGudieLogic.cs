@@ -4,8 +4,9 @@ using PrideLor.Client.Network.NewGuide;
 namespace PrideLor.Client.Logic.Guide
 {
     /// <summary>
-    /// 新手引导: the unlocked functions and the guide reward into NewGuideData, and the guide step
-    /// request that the guide manager sends.
+    /// 新手引导: the guide step, the unlocked functions and the guide reward into NewGuideData, and
+    /// the guide step request that the guide manager sends. The screens that also take the guide
+    /// step only read NewGuideData, and entering the world waits for it.
     /// </summary>
     public class NewGudieLogic : BaseLogic
     {
@@ -21,6 +22,7 @@ namespace PrideLor.Client.Logic.Guide
         public override void RegistNetMessage()
         {
             base.RegistNetMessage();
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GuideStepRes, OnGuideStepRes);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AllUnlockFuncdata, OnAllUnlockFuncData);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ShowUnlockFunc, OnShowUnlockFunc);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetGuideReward, OnGetGuideReward);
@@ -35,6 +37,15 @@ namespace PrideLor.Client.Logic.Guide
             msg.m_GuideID = guideID;
             msg.m_nIndex = index;
             NetworkMgr.SendMsg(msg);
+        }
+
+        private void OnGuideStepRes(GameMsgBase msg)
+        {
+            GameMsg_S2C_GuideStepRes res = msg as GameMsg_S2C_GuideStepRes;
+            if (res != null)
+            {
+                NewGuideData.InitNewGuideData(res);
+            }
         }
 
         private void OnAllUnlockFuncData(GameMsgBase msg)
