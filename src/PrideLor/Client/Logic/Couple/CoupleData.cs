@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using PrideLor.Client.Network.Couple;
+
+namespace PrideLor.Client.Logic.Couple
+{
+    /// <summary>
+    /// 情侣数据: the main player's couple, the pair id and the couple's photo wall.
+    /// </summary>
+    public class CoupleData
+    {
+        public static CoupleInfo m_MyCoupleInfo = new CoupleInfo();
+        public static bool m_HasCouple = false;
+        public static uint m_pairId = 0;
+        private static MsgPhotoWallInfo m_PhotoWallInfo = new MsgPhotoWallInfo();
+
+        public static string CoupleName
+        {
+            get { return m_MyCoupleInfo.m_CoupleName; }
+        }
+
+        public static uint CoupleRoleId
+        {
+            get { return m_MyCoupleInfo.m_CoupleRoleId; }
+        }
+
+        public static uint SmallRoleId
+        {
+            get { return m_MyCoupleInfo.m_nSmallRoleId; }
+        }
+
+        public static MsgPhotoWallInfo GetPhotoWallInfo()
+        {
+            return m_PhotoWallInfo;
+        }
+
+        public static PhotoWallConfig GetPhotoWallConfigByID(int styleID)
+        {
+            return m_PhotoWallInfo.GetPhotoWallConfigByID(styleID);
+        }
+
+        /// <summary>
+        /// The unlocked frames of a photo wall style; null when none is unlocked.
+        /// </summary>
+        public static List<int> GetUnlockFrame(int styleID)
+        {
+            List<int> frames = null;
+            if (m_PhotoWallInfo.m_dicUnlockFrame != null)
+            {
+                m_PhotoWallInfo.m_dicUnlockFrame.TryGetValue(styleID, out frames);
+            }
+            return frames;
+        }
+
+        public static void BeCouple(CoupleInfo info, uint pairId)
+        {
+            m_MyCoupleInfo = info;
+            m_pairId = pairId;
+            m_HasCouple = true;
+        }
+
+        public static void BeSeparate()
+        {
+            m_MyCoupleInfo = new CoupleInfo();
+            m_pairId = 0;
+            m_HasCouple = false;
+        }
+
+        public static void BeMarried(uint weddingDate)
+        {
+            m_MyCoupleInfo.m_HasMarried = true;
+            m_MyCoupleInfo.m_WeddingDate = weddingDate;
+        }
+
+        public static void UpdateIntimacy(uint intimacy)
+        {
+            m_MyCoupleInfo.m_Intimacy = intimacy;
+        }
+
+        public static void UpdateCoupleTitle(byte title, uint intimacy)
+        {
+            m_MyCoupleInfo.m_CoupleTitle = title;
+            m_MyCoupleInfo.m_Intimacy = intimacy;
+        }
+
+        public static void UpdateCoupleName(string name)
+        {
+            m_MyCoupleInfo.m_CoupleName = name;
+        }
+
+        public static void ClearCoupleCache()
+        {
+            BeSeparate();
+            // Clear keeps the wall styles' config, which does not change with the player.
+            m_PhotoWallInfo.Clear();
+        }
+    }
+}
