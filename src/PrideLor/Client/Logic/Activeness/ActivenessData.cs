@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
-using LogicManager;
 
 namespace PrideLor.Client.Logic.Activeness {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
-using PrideLor.Client.Common.DebugUtility;
 
 namespace PrideLor.Client.Logic.LevelUp
 {

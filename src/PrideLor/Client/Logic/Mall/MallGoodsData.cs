@@ -11,8 +11,6 @@ using PrideLor.Client.MonoBehaviours.Utils;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Mall;
 using PrideLor.Client.Network.Readable;
-using PrideLor.Client.UIInterface;
-using PrideLor.Client.UIInterface.Misc;
 using UnityEngine;
 
 namespace PrideLor.Client.Logic.Mall

@@ -1,7 +1,5 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Configuration;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.UIInterface;
 
 namespace PrideLor.Client.Logic.Mall
 {

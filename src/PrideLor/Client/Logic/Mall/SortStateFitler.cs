@@ -1,4 +1,3 @@
-using PrideLor.Client.Network.Readable;
 
 
 namespace PrideLor.Client.Logic.Mall
