@@ -1,6 +1,8 @@
 using UnityEngine;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Quest;
+using PrideLor.Client.Network.MiShu;
+using PrideLor.Client.Data.MiShu;
+using PrideLor.Client.Logic.MiShu;
 
 namespace PrideLor.Client.Logic.Quest
 {
@@ -35,7 +37,7 @@ namespace PrideLor.Client.Logic.Quest
             GameMsg_S2C_GetFresherQuestRewardSuc smsg = msg as GameMsg_S2C_GetFresherQuestRewardSuc;
             // A reward confirmation only marks the quest as rewarded and leaves its stored
             // progress unchanged.
-            FresherQuestData.SetQuestState(smsg.m_nQuestID, QuestState.QS_REWARDED);
+            FresherQuestData.SetQuestState(smsg.m_nQuestID, (byte)QuestState.HaveAward);
         }
 
         private void OnUnRewardFresherQuest(GameMsgBase msg)
