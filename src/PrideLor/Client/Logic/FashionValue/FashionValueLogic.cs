@@ -1,6 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Player;
+using PrideLor.Client.Network.Lantern;
 
 namespace PrideLor.Client.Logic.FashionValue
 {

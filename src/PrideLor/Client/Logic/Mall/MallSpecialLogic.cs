@@ -1,11 +1,11 @@
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Mall;
 
 namespace PrideLor.Client.Logic.Mall
 {
     /// <summary>
-    /// Keeps the sale state of the special mall's limited-edition and group-buying pages in
-    /// MallSpecialData; the pages refresh from it when the same replies reach them.
+    /// The special mall's logic. The limited-edition, group-buying and auction replies carry no
+    /// content the client can read yet, so it registers nothing of its own; MallSpecialData keeps
+    /// the sale state the special mall's pages read and counts its countdown down.
     /// </summary>
     public class MallSpecialLogic : BaseLogic
     {
@@ -17,34 +17,6 @@ namespace PrideLor.Client.Logic.Mall
         public static MallSpecialLogic CreateLogic(NetMsgObserver netObserver)
         {
             return new MallSpecialLogic(netObserver);
-        }
-
-        public override void RegistNetMessage()
-        {
-            base.RegistNetMessage();
-
-            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestLimitedEditionListRes, OnLimitedEditionList);
-            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestGroupBuyingListRes, OnGroupBuyingList);
-        }
-
-        private void OnLimitedEditionList(GameMsgBase msg)
-        {
-            GameMsg_S2C_RequestLimitedEditionListRes res = msg as GameMsg_S2C_RequestLimitedEditionListRes;
-            if (res != null)
-            {
-                MallSpecialData.m_LimitedEditionState = res.m_nState;
-                MallSpecialData.m_LimitedEditionTitle = res.m_strTitle;
-                MallSpecialData.m_LimitedEditionCD = res.m_nCountDown;
-            }
-        }
-
-        private void OnGroupBuyingList(GameMsgBase msg)
-        {
-            GameMsg_S2C_RequestGroupBuyingListRes res = msg as GameMsg_S2C_RequestGroupBuyingListRes;
-            if (res != null)
-            {
-                MallSpecialData.m_GroupBuyingState = res.m_nState;
-            }
         }
     }
 }
