@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Data.Code;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Activeness;
 using PrideLor.Client.Logic.Loading;

@@ -10,7 +10,6 @@ using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Network.Spec;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.ObjectPosition;
 

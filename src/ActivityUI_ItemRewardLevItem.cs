@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Common.GlobalUIEvent;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.Characters;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
 

@@ -1,15 +1,11 @@
 using System;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Common.GlobalUIEvent;
 
 using PrideLor.Client.Data.Tips;
 
-using PrideLor.Client.Data.Avatar;
-using PrideLor.Client.Logic.Emcee;
 using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.Characters;
 using PrideLor.Client.Logic.Billing;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity; 

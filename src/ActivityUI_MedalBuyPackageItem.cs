@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Common.GlobalUIEvent; 
 using PrideLor.Client.Network.Activity; 
 using PrideLor.Client.Network.Medal;
 using PrideLor.Client.Logic.Medal;
@@ -12,7 +11,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Billing;
-using PrideLor.Client.Data.StaticData;
 /// <summary>
 /// One reward level: condition, claim button and the medal icons it grants, with icon nodes pooled
 /// and reused between pages.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.SceneUI;
 
 /// <summary>
 /// Lays out the invitation event panel top-down: labels are stacked by a running y offset, then

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Amusement;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;

@@ -6,7 +6,6 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Download;
 
 /// <summary>
 /// Room hall window: owns the create, password and find sub-panels and routes room list, create and

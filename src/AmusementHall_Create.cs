@@ -1,5 +1,4 @@
 using UnityEngine;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Amusement;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.ThemeCheck;

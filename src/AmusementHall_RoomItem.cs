@@ -3,7 +3,6 @@ using System.Collections;
 using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Amusement;
 using PrideLor.Client.Data.Transform;
 using PrideLor.Client.Logic.VIP;

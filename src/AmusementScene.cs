@@ -5,13 +5,11 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network.Amusement;
-using PrideLor.Client.Data.StaticData;
 using System;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Network.CatWalk;
-using PrideLor.Client.Logic.DanceSync;
 using PrideLor.Client.Logic.Vehicle;
 
 public class AmusementScene : IAmusementScene

@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Amusement;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;

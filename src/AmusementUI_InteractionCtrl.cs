@@ -8,7 +8,6 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 乐园互动界面UI类

@@ -3,20 +3,15 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using PrideLor.Client.Config;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.ScriptableObject;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
-using PrideLor.Client.Logic.Confirm;
 using PrideLor.Client.Logic.DanceGroup;
-using PrideLor.Client.Logic.User;
 using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Network.Couple;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.SystemSetting;
-using PrideLor.Client.Util;
 using UnityEngine;
 
 #endregion

@@ -3,14 +3,11 @@
 using System;
 using System.Collections;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.ScriptableObject;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
-using PrideLor.Client.Logic.User;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network.Amusement;
-using PrideLor.Client.ObjectPool;
 
 #endregion
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;

@@ -9,7 +9,6 @@ using PrideLor.Client.Data.TableData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.Announcement;
-using PrideLor.Client.Logic.Global;
 using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;

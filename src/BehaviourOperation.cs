@@ -1,6 +1,5 @@
 using Garmenia.PlayMaker;
 using HutongGames.PlayMaker;
-using HutongGames.PlayMaker.Actions;
 using PrideLor.Client.Common;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using PrideLor.Client.Arena;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.DanceGroup;

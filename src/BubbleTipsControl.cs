@@ -1,5 +1,4 @@
 using UnityEngine;
-using PrideLor.Client.Logic.GameState;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 

@@ -1,4 +1,3 @@
-using JSonClass;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.BusinessCard;

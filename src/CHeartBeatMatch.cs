@@ -2,16 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client;
 using PrideLor.Client.Common;
-using PrideLor.Client.Common.MatchElement;
 using PrideLor.Client.Data.Setting;
-using PrideLor.Client.Db;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Player;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Paygw.Game;
-using PrideLor.Client.Sound;
 using PrideLor.Client.UI;
 
 public class CHeartBeatMatch : CMatchBase

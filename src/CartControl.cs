@@ -5,7 +5,6 @@ using System.Text;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Logic.Experience;

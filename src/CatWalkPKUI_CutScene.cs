@@ -1,7 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Common;
-using PrideLor.Client.Audio;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.CatWalk;

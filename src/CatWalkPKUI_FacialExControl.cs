@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using EngineCore;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Common;
-using PrideLor.Client.Panel;
 using PrideLor.Client.Network.CatWalk;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic;

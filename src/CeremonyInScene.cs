@@ -16,7 +16,6 @@ using PrideLor.Client.Data.Shop;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Network.DanceGroup;
-using PrideLor.Client.Data.Ceremony;
 
 /// <summary>
 /// Loads the applicant and rookie avatars onto their ceremony stands, hides the main player while

@@ -16,7 +16,6 @@ using PrideLor.Client.Data.Shop;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Network.DanceGroup;
-using PrideLor.Client.Data.Ceremony;
 
 /// <summary>
 /// Places lobby avatars. The main player and new arrivals use the first stand point; other players

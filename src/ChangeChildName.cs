@@ -7,7 +7,6 @@ using PrideLor.Client.Network.Child;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.GUI.Window;
 
 public class ChangeChildName : MonoBehaviour 
 {

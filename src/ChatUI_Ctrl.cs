@@ -6,7 +6,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Shop;
 using PrideLor.Client.Data.Chat;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;

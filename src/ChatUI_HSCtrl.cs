@@ -1,10 +1,6 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Chat;
-using PrideLor.Client.Logic.ChatWordFilter;
 using PrideLor.Client.Logic.DanceGroup;
-using PrideLor.Client.Logic.Element;
-using PrideLor.Client.Logic.Excitation;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.Login;
@@ -12,12 +8,8 @@ using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Shop;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.CatWalk;
-using PrideLor.Client.Logic.Session;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Chat;
-using PrideLor.Client.Network.Session;
-using PrideLor.Client.Procedure;
-using PrideLor.Client.Utility.Timer;
 using PrideLor.Client.Common.Messengers;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using PrideLor.Client.Data.Chat;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
 using UnityEngine;
 

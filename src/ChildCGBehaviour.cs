@@ -1,5 +1,4 @@
 using UnityEngine;
-using PrideLor.Client.Data.Config;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic;
 

@@ -9,7 +9,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Logic.Couple;
-using PrideLor.Client.Logic.CSV;
 using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Tips;

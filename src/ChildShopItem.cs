@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Network.Mall;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;

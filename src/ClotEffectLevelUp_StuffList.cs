@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Data.Cloth;
-using PrideLor.Client.Data.Equip;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network.Item;
 

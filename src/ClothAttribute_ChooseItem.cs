@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 
 /// <summary>

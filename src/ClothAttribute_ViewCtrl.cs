@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Handbook;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Data.Resource;
 using PrideLor.Client.Data.Cloth;
 using System;
 

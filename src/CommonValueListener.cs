@@ -1,17 +1,6 @@
 using PrideLor.Client.Common;
-using Lib.Core;
-using GameProject.Temp;
-using Logic;
-using GameProject.Lib.Enum;
-using Network;
-using PrideLor.Client.Logic.Graphics;
-using ProjectCommon;
-using PrideLor.Client.Phone;
 using PrideLor.Client.Data.Setting;
-using PrideLor.Client.Data.StaticData;
-using PrideLor.Client.Logic.Story;
 using PrideLor.Client.Logic.Third;
-using PrideLor.Client.User;
 using UnityEngine;
 
 public class CommonValueListener

@@ -10,7 +10,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.DanceGroup;
 
 /// <summary>

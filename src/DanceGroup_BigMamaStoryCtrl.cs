@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.DanceGroup;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Music;
 using PrideLor.Client.Logic.Loading;
 
 /// <summary>

@@ -5,7 +5,6 @@ using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Chat;
 using UnityEngine;
-using PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 表情列表

@@ -11,7 +11,6 @@ using PrideLor.Client.Logic.Third;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.SystemSetting;
-using PrideLor.Client.Network.Third;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Common.Signal;
-using PrideLor.Client.Logic.CentralSystem.CentralAlert;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;

@@ -1,8 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Common.Singleton;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.CentralSystem.CentralQuest;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;

@@ -1,9 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Logic.Friend;
-using PrideLor.Client.Logic.Mission;
 using PrideLor.Client.Network.Friend;
-using PrideLor.Client.Network.Mission;
 using UnityEngine;
 
 

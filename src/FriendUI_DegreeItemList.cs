@@ -1,13 +1,10 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.Tables;
 using PrideLor.Client.Logic.Friend;
-using PrideLor.Client.Logic.Mission;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Network.Chat;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.Mail;
-using PrideLor.Client.Network.Mission;
 using UnityEngine;
 
 /// <summary>

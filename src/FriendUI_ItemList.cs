@@ -6,8 +6,6 @@ using PrideLor.Client.Network.Friend;
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Logic.Friend;
-using PrideLor.Client.Logic.UI.Data;
-using PrideLor.Client.Logic.MessageTransmit.UIMessageMgr;
 
 /// <summary>
 /// Scrolling list of friend rows for one FriendType; each row cell is a FriendUI_Item fed with one

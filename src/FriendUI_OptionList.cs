@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Diplay;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Tips;

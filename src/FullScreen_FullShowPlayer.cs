@@ -1,12 +1,10 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.PreView;
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Full-screen viewer for one player's character; ShowPlayer and HidePlayer must be paired, since

@@ -3,7 +3,6 @@ using UnityEngine;
 using PrideLor.Client.Data.TableData;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Data.Item;

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.Player;
-using Network;
-using PrideLor.Client.User;
-using Data;
-using Packet.LW;
 
 /// <summary>
 /// 玩家头像管理器。头像需要统一注册管理。

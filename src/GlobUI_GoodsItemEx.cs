@@ -1,15 +1,11 @@
 using UnityEngine;
 
-using PrideLor.Client.Logic.StageMode;
 using PrideLor.Client.Logic.Task;
 using PrideLor.Client.Logic.Role;
-using PrideLor.Client.Logic.Stage;
 using PrideLor.Client.Logic.Item;
 using PrideLor.Client.UI;
 using PrideLor.Client.Common;
-using PrideLor.Client.Argument;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 
 /// <summary>

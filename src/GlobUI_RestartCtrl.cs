@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using PrideLor.Client.Logic.StageMode;
-using PrideLor.Client.Logic.Stage;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Logic.Scene;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.SystemSetting;
-using PrideLor.Client.Proto;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Logic.Amusement;

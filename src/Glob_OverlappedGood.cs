@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.Tag;
 using PrideLor.Client.Common;
 
 /// <summary>

@@ -3,7 +3,6 @@ using PrideLor.Client.Loader;
 using System;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 需要性别图片的用到这个

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.Game.Mall;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Mall;
 

@@ -8,9 +8,7 @@ using PrideLor.Client.Network.Handbook;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.UI;
-using PrideLor.Client.Logic.UI.UIUtil;
 using PrideLor.Client.Logic.Scene;
-using PrideLor.Client.Logic.Scene.Preview;
 
 /// <summary>
 /// Drives the rhythm tutorial as a fixed script of dialogue indices 0 to 14; each index maps to one

@@ -5,7 +5,6 @@ using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Handbook;
 using PrideLor.Client.Logic.Cloth;
-using PrideLor.Client.Network.Cloth;
 
 public class HandbookUI_ClothEffectCtrl: MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.Notify;
 using PrideLor.Client.Network;
 using UnityEngine;
 

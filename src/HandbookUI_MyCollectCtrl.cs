@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Data.Handbook;
-using PureMVC.Interfaces;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Handbook;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.Handbook;
 

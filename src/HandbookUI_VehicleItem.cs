@@ -1,7 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Data.Vehicle;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Handbook;
 
 public class HandbookUI_VehicleItem : OverlappedItemBase

@@ -4,8 +4,6 @@ using PrideLor.Client;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Database;
-using PrideLor.Client.Data.System;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Room;
 

@@ -3,7 +3,6 @@ using PrideLor.Client;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Database;
 using PrideLor.Client.Logic.Room;
 
 /// <summary>

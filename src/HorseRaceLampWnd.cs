@@ -1,13 +1,10 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData.Manager;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Network.Item;
-using LRUCache;
 using UnityEngine;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.HorseRaceLamp;
 public class HorseRaceLampWnd : UIWnd

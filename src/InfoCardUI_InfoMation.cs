@@ -6,7 +6,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.LWStar;
 

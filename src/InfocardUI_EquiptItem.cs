@@ -5,7 +5,6 @@ using PrideLor.Client.Loader;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.StaticData;
 
 public class InfocardUI_EquiptItem : DragpanelItem
 {

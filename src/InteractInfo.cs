@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Amusement;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Network.Medal;

@@ -14,12 +14,10 @@ using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic.Itembag;
 using PrideLor.Client.Logic.Loading;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Logic.Room;
-using PrideLor.Client.Network.Room.Data;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.CoolDownData;
 

@@ -4,8 +4,6 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Data;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.Base;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Controls;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;

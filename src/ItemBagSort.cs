@@ -5,8 +5,6 @@ using UnityEngine;
 
 using PrideLor.Client.Controls;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Data.StaticData;
-using PrideLor.Client.Data.Base;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 

@@ -9,7 +9,6 @@ using PrideLor.Client.Controls;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.OutLook;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.VIP;
 

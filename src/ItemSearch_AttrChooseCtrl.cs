@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 ///属性选取单元  ItemSearch_AttrChooseCtrl
 /// 一个Ctrl管理多个数据项的选取

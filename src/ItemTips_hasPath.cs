@@ -4,9 +4,7 @@ using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Common;
-using PrideLor.Client.Interface;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Managers;
 
 /// <summary>
 /// 获取途径来源界面

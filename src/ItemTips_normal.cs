@@ -3,10 +3,7 @@ using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Common;
-using PrideLor.Client.Interface;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Managers;
-using PrideLor.Client.Common.Param;
 
 /// <summary>
 /// 物品详情界面

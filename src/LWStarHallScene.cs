@@ -14,10 +14,8 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network.Duet;
 using PrideLor.Client.Data.Shop;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.AnimCameraMgr;
 using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Network.LWStar;
-using PrideLor.Client.Data.Dance;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Scene;
 

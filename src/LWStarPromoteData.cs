@@ -6,7 +6,6 @@ using LogicData = PrideLor.Client.Data.LWStar;
 using PrideLor.Client;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Common;
-using PrideLor.Client.Common.Proto;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Resource;
 using PrideLor.Client.Network.Item;

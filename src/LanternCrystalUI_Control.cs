@@ -6,7 +6,6 @@ using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
-using PrideLor.Client.Data.Friends;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Lantern;
 

@@ -7,7 +7,6 @@ using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
-using PrideLor.Client.Data.Friends;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Lantern;

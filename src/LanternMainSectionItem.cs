@@ -1,14 +1,10 @@
-using PrideLor.Client.AudioLogic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Data.Mall;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Model;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Network.Mall;
-using PrideLor.Client.Network.Tips;
 using UnityEngine;
 
 /// <summary>

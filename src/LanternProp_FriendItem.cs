@@ -1,7 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Common;

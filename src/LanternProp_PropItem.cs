@@ -1,7 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using System.Collections.Generic;
 
 /// <summary>

@@ -15,7 +15,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.StaticData;
 
 public class LanternShop_Control : UIMenuWnd, IUISearchHandler
 {

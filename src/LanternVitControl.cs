@@ -8,8 +8,6 @@ using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Logic.Diagnosis;
-using PrideLor.Client.Network.CRSLight;
 
 /// <summary>
 /// Stamina gift panel: loads friend contacts, switches between the send and accept lists, and keeps

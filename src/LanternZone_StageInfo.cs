@@ -3,13 +3,11 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Model;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Logic.Player;
 using PrideLor.Client.Logic.Room;
 
 /// <summary>

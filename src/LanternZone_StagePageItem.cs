@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.GlobalValue;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Loader;
 

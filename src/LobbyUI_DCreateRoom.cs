@@ -1,11 +1,7 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.Network;
-using PrideLor.Client.Logic.Pattern;
-using PrideLor.Client.Logic.Sound;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.ThemeCheck;

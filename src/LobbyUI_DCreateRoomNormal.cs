@@ -1,12 +1,8 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.VIP;
-using PrideLor.Client.Logic.Network;
-using PrideLor.Client.Logic.Pattern;
-using PrideLor.Client.Logic.Sound;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.VIP;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.Network;
 using PrideLor.Client.Network;
 
 public class LobbyUI_DMatchModeItem : MonoBehaviour

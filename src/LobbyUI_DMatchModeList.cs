@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 
 [RequireComponent(typeof(UISimpleGrid))]

@@ -1,15 +1,12 @@
 using System;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Const;
 using PrideLor.Client.Logic.Invitee;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Data.Model;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Common.Event;
 
 public class LobbyUI_DRoomInvitee : UIWnd
 {

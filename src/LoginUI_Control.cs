@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Network;
 using PrideLor.Client.Common.Json;

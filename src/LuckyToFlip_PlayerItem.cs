@@ -1,7 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Network.LuckyToFlip;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Network.LuckyToFlip;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 
 /// <summary>

@@ -5,13 +5,9 @@ using PrideLor.Client.Logic.MagicArray;
 using PrideLor.Client.Network.MagicArray;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Mall;
-using PrideLor.Client.Network.MallSystem;
-using PrideLor.Client.Network.SystemSetting.SystemManager;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Network.MsgHandlers;
 using PrideLor.Client.Network;
 
 /// <summary>

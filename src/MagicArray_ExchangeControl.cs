@@ -6,7 +6,6 @@ using PrideLor.Client.Logic.MagicArray;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Loading;

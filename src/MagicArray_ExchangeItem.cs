@@ -2,7 +2,6 @@ using UnityEngine;
 using PrideLor.Client.Network.MagicArray;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.MagicArray;
 using PrideLor.Client.Logic.Tips;

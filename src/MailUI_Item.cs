@@ -1,5 +1,4 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Network.MiscSvrCmd;
 using PrideLor.Client.Network.Mail;
 using UnityEngine;
 using PrideLor.Client.Data.Tips;

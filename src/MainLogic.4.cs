@@ -3,7 +3,6 @@ using System.Collections;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Chat;
-using TownsSDSmall;
 using PrideLor.Client.Network.Couple;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Network.Wedding;

@@ -2,9 +2,7 @@ using UnityEngine;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.UI;
-using PrideLor.Client.Network.Navigation;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.Attribute;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.Item;
@@ -14,8 +12,6 @@ using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Network.Share;
 using PrideLor.Client.Logic.Share;
 using PrideLor.Client.Logic.Reward;
-using PrideLor.Client.Network.Task;
-using PrideLor.Client.Logic.Royalty;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Logic.DanceGroup;
@@ -24,16 +20,13 @@ using PrideLor.Client.Network.CatWalk;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Network.Lantern;
-using PrideLor.Client.Network.GMSystem;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Logic.Vehicle;
-using PrideLor.Client.Logic.Character;
 using PrideLor.Client.Logic.Charge;
 using PrideLor.Client.Network.Currency;
 using System.Text;
 using PrideLor.Client.Logic.GameSetting;
 using PrideLor.Client.Logic.Scene;
-using PrideLor.Client.Logic.PersonalDance;
 
 public partial class MainLogic : NetMonoBehaviour
 {

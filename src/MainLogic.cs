@@ -4,35 +4,23 @@ using System.Collections;
 using System.Collections.Generic;
 
 using PrideLor.Client.Common;
-using PrideLor.Client.Tools;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Logic.Item;
-using PrideLor.Client.Logic.CommonLogicData;
-using PrideLor.Client.Logic.GameDefine;
 using PrideLor.Client.Data.Setting;
-using PrideLor.Client.Data.Common;
-using PrideLor.Client.Data.GameConst;
-using PrideLor.Client.Data.SceneDefine;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Logic.HandleFriends;
-using PrideLor.Client.Network.SessionAttribute;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Network.PlayerObject;
 using PrideLor.Client.Logic.Dance;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Logic.Lantern;
-using PrideLor.Client.Data.FurnitureDefine;
-using PrideLor.Client.Data.SkinDefine;
 using PrideLor.Client.Logic.ClothDecompose;
-using PrideLor.Client.Logic.Menu;
 using PrideLor.Client.Logic.BusinessCard;
 
 public partial class MainLogic : NetMonoBehaviour

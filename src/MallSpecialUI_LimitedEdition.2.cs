@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.GroupBuying;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Loading;
@@ -14,7 +13,6 @@ using UnityEngine;
 using DG.Tweening;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Logic.Mall.Extension;
 
 /// <summary>
 /// Screen for the limited-edition shop page: requests item pages and buys from the server and turns

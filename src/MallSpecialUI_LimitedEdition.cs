@@ -9,7 +9,6 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.StaticData;
 
 
 /// <summary>

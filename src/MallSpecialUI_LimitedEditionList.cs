@@ -1,8 +1,6 @@
-using PrideLor.Client.Data.GroupBuying;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Mall;
-using PrideLor.Client.Logic.Misc;
 using PrideLor.Client.Network.Mall;
 using UnityEngine;
 

@@ -6,10 +6,8 @@ using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Chat;
-using PrideLor.Client.Logic.Interact;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Wedding;
-using PrideLor.Client.Network.WorldNetWork;
 using UnityEngine;
 
 /// <summary>

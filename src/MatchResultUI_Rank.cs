@@ -4,7 +4,6 @@ using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network.Gene;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.Transform;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.VIP;
 

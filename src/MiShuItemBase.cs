@@ -2,7 +2,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.Prefab;
-using PrideLor.Client.Logic.Token;
 using PrideLor.Client.Data.MiShu;
 using PrideLor.Client;
 using PrideLor.Client.Logic.MiShu;

@@ -8,12 +8,10 @@ using PrideLor.Client.Network.Room;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Data.Model;
 using PrideLor.Client.Data.Scene;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Music;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Submit;
 
 public class MusicChooseUI_Control : UIWnd
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Data.Model;
-using PrideLor.Client.Data.StaticData;
 
 public class MusicChooseUI_ModeList : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Common.Data;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Tips;
@@ -9,12 +8,9 @@ using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.SystemSetting;
-using PrideLor.Client.Network.Third;
 using PrideLor.Client.Logic.Third;
 using UnityEngine;
 using PrideLor.Client.Logic.VIP;
-using PlayerAnim;
-using WMPlayer;
 
 /// <summary>
 /// List row for one nearby player; Init fills the labels and a click hands a FriendInfo built from

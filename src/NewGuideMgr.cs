@@ -3,7 +3,6 @@ using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.Prefab;
-using PrideLor.Client.Logic.UISystem;
 using UnityEngine;
 
 /// <summary>

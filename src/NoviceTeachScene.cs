@@ -1,4 +1,3 @@
-using Logic.CGDrama.Data;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;

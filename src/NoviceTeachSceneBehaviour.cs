@@ -1,5 +1,3 @@
-using PrideLor.Client.Data.WindowData;
-using PrideLor.Client.Logic.Window;
 using UnityEngine;
 
 public class NoviceTeachSceneBehaviour : MonoBehaviour

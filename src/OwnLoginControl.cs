@@ -6,7 +6,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Login;
-using PrideLor.Client.Network.Master;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;
@@ -14,7 +13,6 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Third;
 using PrideLor.Client.Logic.Ress;
-using PrideLor.Client.Audio;
 using PrideLor.Client.Data.Setting;
 
 public class OwnLoginControl : UIWnd

@@ -6,16 +6,12 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.GeneBuilder;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Couple;
 using PrideLor.Client.Network.Wedding;
-using PrideLor.Client.Network.Vip;
 using PrideLor.Client.Network.Child;
-using PrideLor.Client.Network.Purchase;
-using PrideLor.Client.Logic.Graffitti;
 using PrideLor.Client.Logic.Child;
 
 public class PersonalBoard_ShowControl : NetMonoBehaviour

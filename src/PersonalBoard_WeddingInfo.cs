@@ -4,14 +4,12 @@ using UnityEngine;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Couple;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Couple;
 using PrideLor.Client.Network.Common;
-using PrideLor.Client.Network.WeddingRing;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Wedding;
 

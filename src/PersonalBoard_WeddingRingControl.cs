@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.WeddingRing;
 using PrideLor.Client.Network.Common;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Common;

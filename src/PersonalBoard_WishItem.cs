@@ -1,9 +1,7 @@
 using System;
-using GameFramework.Msg;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Tips;

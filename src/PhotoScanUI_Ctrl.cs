@@ -5,7 +5,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Third;
-using PrideLor.Client.UI.LoadWeb;
 
 /// <summary>
 /// Shows a player's full-size photo, displaying the small one first while the big one downloads

@@ -6,7 +6,6 @@ using UnityEngine;
 
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using PrideLor.Client.Common;
-using PrideLor.Client.Defines;
 using PrideLor.Client.Network;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Network.Couple;

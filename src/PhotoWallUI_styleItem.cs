@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Couple;
-using PrideLor.Client.Logic.Items;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Loading;
 using UnityEngine;

@@ -5,7 +5,6 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.VIP;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Buff;
 using PrideLor.Client.Logic;

@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Logic.Objects;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Role;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Setting;
 

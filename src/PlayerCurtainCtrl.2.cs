@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Logic.Role;
-using Account;
 
 public class PlayerCurtainCtrl : IPlayerCurtainCtrl
 {   

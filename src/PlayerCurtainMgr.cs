@@ -6,7 +6,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Msg;
 using Object = UnityEngine.Object;
 
 public class PlayerCurtainMgr : PlayerCurtainMgrBase

@@ -1,8 +1,5 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.Divorce;
 using PrideLor.Client.Logic.Studio;
-using PrideLor.Client.Logic.Studio.Achievement;
-using PrideLor.Client.Logic.Studio.Curtain;
 using PrideLor.Client.Loader;
 using UnityEngine;
 using PrideLor.Client.Data.Role;

@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.BigEmoji;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Chat;

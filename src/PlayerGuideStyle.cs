@@ -6,21 +6,10 @@ using System.Diagnostics;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Common.LogicElement;
-using PrideLor.Client.Logic.CommonLogic;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Common.Facebook;
-using PrideLor.Client.Common.LogicElement.Guide;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Network.Badge;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Data.UI;
-using PrideLor.Client.Data.CacheData;
-using PrideLor.Client.Common.Global;
-using PrideLor.Client.Data.Guide;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Star;
-using Data.Battle;
 
 public class PlayerGuideStyle : PlayerStyle
 {

@@ -5,16 +5,9 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Prefab;
-using PrideLor.Client.Logic.Effect;
-using PrideLor.Client.Common.DataSignal;
-using PrideLor.Client.Common.ThreadAync;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Network.Protocol;
-using PrideLor.Client.Storys;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using System.Collections.Generic;
-using PrideLor.Client.StoryLogic;
 using PrideLor.Client.Data.Tips;
 
 /// <summary>

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 using PrideLor.Client.Common;
-using PrideLor.Client.Storys;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Protocol;
 
 /// <summary>
 /// Loads an idle clip plus a set of loop poses. The idle clip is blended under whichever loop pose

@@ -9,8 +9,6 @@ using PrideLor.Client.Data.Role;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Studio;
 using PrideLor.Client.Logic.Room;
-using PrideLor.Client.Data.Achieve;
-using PrideLor.Client.Tutorial;
 
 /// <summary>
 /// Studio style: adds a greeting clip, pose clips and a child drag collider, and removes them all

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Medal;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.GeneEffect;
@@ -11,7 +10,6 @@ using PrideLor.Client.Data.Title;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Role;
-using PrideLor.Client.Const;
 using PrideLor.Client.Network.Player;
 // 玩家名字板
 public class PlayerTitle : MonoBehaviour,PlayerTitleBase

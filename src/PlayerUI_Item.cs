@@ -6,7 +6,6 @@ using PrideLor.Client.Logic.Third;
 using PrideLor.Client.Loader;
 using UnityEngine;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Third;
 using System;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.SystemSetting;

@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Transform;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Logic.InnerBuy;
 using UnityEngine;
 
 /// <summary>

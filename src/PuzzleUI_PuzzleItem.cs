@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Puzzle;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Rank;
 using PrideLor.Client.Logic.Role;
-using PrideLor.Client.Logic.Role.PlayerItem;
 using PrideLor.Client.Network.Ranking;
 using UnityEngine;
 

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Logic.Rank;
-using PrideLor.Client.Logic.Card;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Resource;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Cloth;
 
 /// <summary>

@@ -6,7 +6,6 @@ using PrideLor.Client.Resource;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Cloth;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Network;
 using System.Collections.Generic;

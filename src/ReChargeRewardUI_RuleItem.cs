@@ -2,7 +2,6 @@ using UnityEngine;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Charge;
 using System.Text;
-using PrideLor.Client.Data.UITipsCsh;
 using PrideLor.Client.Network.Charge;
 using PrideLor.Client.Data.Tips;
 public class ReChargeRewardUI_RuleItem : DragpanelItem

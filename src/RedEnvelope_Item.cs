@@ -4,7 +4,6 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.RedEnvelope;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Notice;
 
 /// <summary>
 /// RedEnvelope_Item

@@ -7,10 +7,8 @@ using PrideLor.Client.Network.RedPacket;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.RedPacket;
 using PrideLor.Client.Logic.MsgBox;
-using PrideLor.Client.Data.MasterDB;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.Chatbar.Unity;
 
 using UnityEngine;
 

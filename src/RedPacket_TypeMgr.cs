@@ -5,7 +5,6 @@ using PrideLor.Client.Network.RedPacket;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.CartLogic;
 
 /// <summary>
 /// 类型切换

@@ -3,7 +3,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using System.Collections;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.Capture;
 using PrideLor.Client.Network.Item;
 using System.Collections.Generic;
 

@@ -1,9 +1,6 @@
 using System;
 using PrideLor.Client.Common;
 using UnityEngine;
-using PrideLor.Client.Graphics;
-using PrideLor.Client.Logic.Graphics;
-using PrideLor.Client.Logic.Graphics.Play;
 
 #region 公共变量定义
 

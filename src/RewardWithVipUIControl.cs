@@ -10,7 +10,6 @@ using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Common.Messengers;
-using BinBoolArray;
 using PrideLor.Client.Logic.Medal;
 
 

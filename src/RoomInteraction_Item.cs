@@ -1,15 +1,11 @@
 using UnityEngine;
 using PrideLor.Client.Logic.Room;
-using PrideLor.Singleton;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Amusement;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.Room.Amusement;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Network;
-using IntegerList;
 using System.Collections.Generic;
 using PrideLor.Client.Loader;
 /// <summary>

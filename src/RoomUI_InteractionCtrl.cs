@@ -1,10 +1,8 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Amusement;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.DownLoad;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Room;

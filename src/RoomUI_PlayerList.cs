@@ -1,7 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Room;
-using PrideLor.Client.Network.InteractionSystem;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Network.SystemSetting;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.DanceGroup;
-using PrideLor.Client.Logic.CodeMessage;
-using PrideLor.Client.Network.InteractionSystem;
 
 /// <summary>
 /// Action menu for one other player; it copies the target's details at show time so later clicks do

@@ -6,7 +6,6 @@ using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Couple;
-using PrideLor.Client.Logic.Club;
 using PrideLor.Client.Common.Messengers;
 
 public class SceneBehaviourHandler : MonoBehaviour

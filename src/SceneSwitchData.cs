@@ -1,4 +1,3 @@
-using PrideLor.Client.Logic.ConfigCenter;
 
 /// <summary>
 /// State is static, so only one switch is tracked at a time; BeginSwitch overwrites any type

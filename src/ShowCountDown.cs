@@ -1,8 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Room;
-using PrideLor.Client.Logic.LobbyMgr;
-using PrideLor.Client.Logic.Room.RoomMgr;
 
 /// <summary>
 /// Shows the seconds part of the remaining wait, counting down only while the label is enabled.

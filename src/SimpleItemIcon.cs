@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 
 using UnityEngine;
 

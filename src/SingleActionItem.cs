@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 
 public class SingleActionItem : OverlappedItemBase
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Item;

@@ -11,10 +11,8 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.RPCStruct;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.StarShow;
-using PrideLor.Client.Network.Tips;
 using PrideLor.Client.Network.Mall;
 using PrideLor.Client.Network.SystemSetting;
 

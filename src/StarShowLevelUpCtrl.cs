@@ -1,16 +1,12 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.Config;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.StarShow;
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Data.StarShow;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Common.UI;
-using PrideLor.Client.Logic.Resources;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.StarShow;
 

@@ -1,23 +1,17 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Sound;
 using PrideLor.Client.Network.StarShow;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Logic;
 using PrideLor.Client.Resource;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.DownLoad;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Data.Vehicle;
-using PrideLor.Client.Data.Gene;
-using PrideLor.Client.Data.StaticData.Gene;
 using PrideLor.Client.Data.Tips;
 
 /// <summary>

@@ -5,20 +5,15 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.StarShow;
-using PrideLor.Client.Data.StaticData;
-using PrideLor.Client.Network.MsgCS;
 using PrideLor.Client.Network.StarShow;
-using PrideLor.Client.Network.MsgSC;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.StarShow;
 using PrideLor.Client.Data.Setting;
 using System;
-using PrideLor.Client.Network.MsgSC.StarShow;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.Role.Animation;
 
 public class StarShowPraiseFlowerCtrl : NetMonoBehaviour
 {

@@ -6,7 +6,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 动感星球排行奖励界面单元项

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using HutongGames.PlayMaker;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.PlayerData;
 using PrideLor.Client.Data.StarShow;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;

@@ -7,7 +7,6 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.StarShow;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Common;

@@ -15,7 +15,6 @@ using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Data.StarShow;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Logic.MediaPlayer;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic;

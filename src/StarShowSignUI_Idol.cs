@@ -4,7 +4,6 @@ using UnityEngine;
 using PrideLor.Client.Network.StarShow;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
-using PrideLor.Client.Network.StarShow.Msg;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Network.SystemSetting;
 

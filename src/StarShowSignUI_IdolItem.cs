@@ -5,7 +5,6 @@ using PrideLor.Client.Network.StarShow;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.CheckunWord;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.SystemSetting;
 

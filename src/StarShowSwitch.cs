@@ -3,8 +3,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.MusicLogic;
-using PrideLor.Client.Data.MusicData;
 
 /// <summary>
 /// Sliding tab menu that switches between sign-up, suggestions and interaction, and shows or hides

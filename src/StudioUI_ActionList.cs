@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Studio;
-using PrideLor.Client.Data.StaticData;
 
 using UnityEngine;
 

@@ -12,13 +12,11 @@ using PrideLor.Client.Network.Share;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Studio;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.Guide;
-using PrideLor.Client.Logic.PlayerModule;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Tips;
 

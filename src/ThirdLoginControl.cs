@@ -11,8 +11,6 @@ using PrideLor.Client.Logic.Tips;
 using System.Text.RegularExpressions;
 using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Logic.Login;
-using PrideLor.Client.Network.Navigate;
-using PrideLor.Client.Data.PlayerData;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Third;
 using System.Collections;

@@ -3,7 +3,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.UIData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.ClothDecompose;
 using PrideLor.Client.Logic.Tips;

@@ -8,7 +8,6 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.ClothDecompose;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic.Prefab;

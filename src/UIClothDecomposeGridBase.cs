@@ -5,7 +5,6 @@ using PrideLor.Client.Logic.ClothDecompose;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Prefab;
 
 /// <summary>

@@ -5,7 +5,6 @@ using PrideLor.Client.Network.Item;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.ClothDecompose;
-using PrideLor.Client.Logic.ItemLogic;
 
 /// <summary>
 /// One cell of the outfit list, either picked for breaking down (check mode) or clicked to preview,

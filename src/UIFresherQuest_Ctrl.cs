@@ -2,7 +2,6 @@ using UnityEngine;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.MiShu;
 using PrideLor.Client.Network.MiShu;
-using PrideLor.Client.Network.Reward;
 using PrideLor.Client.Logic.Loading;
 using System.Collections.Generic;
 using PrideLor.Client.Logic.Tips;

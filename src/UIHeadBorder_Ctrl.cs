@@ -6,7 +6,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.HeadBorder;
 
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Logic.Loading;

@@ -5,8 +5,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Data.StaticData;
-using PrideLor.Client.Data.CommonData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Logic.Tips;
@@ -14,9 +12,6 @@ using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Logic.Mall.TryOn;
-using PrideLor.Client.Common.Trade;
-using PrideLor.Client.Logic.Trade;
 
 public class UIItemBagPickGrid_ItemCtrl : MonoBehaviour, IUISearchHandler, IUpdatePageHandler, IItemBagFilterHandler
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.LWStar;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Tips;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using PrideLor.Client.Network.LWStar;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Tips;

@@ -1,11 +1,9 @@
 using UnityEngine;
 using PrideLor.Client.Data.LWStar;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.LWStar;
-using PrideLor.Client.Managers;
 using PrideLor.Client.Data;
 
 public class UILWStar_LotteryViewCtrl : MonoBehaviour ,ILWStarPartyShow

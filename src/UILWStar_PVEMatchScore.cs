@@ -2,7 +2,6 @@ using System.Collections;
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Home;
 using PrideLor.Client.Logic.LWStar;
 using UnityEngine;
 

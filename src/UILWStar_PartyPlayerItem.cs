@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Title;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Prefab;

@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.LWStar;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Network.LWStar;

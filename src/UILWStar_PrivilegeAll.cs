@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Logic.LWStar;
-using PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Ability book list: asks the server for ability info on open; the grid is filled later through

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using PrideLor.Client;
 using PrideLor.Client.Common;
-using PrideLor.Client.Component;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.LWStar;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Framework.CommonLibrary;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Data.LWStar;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Item;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using com.nucleus.idl;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.LWStar;
@@ -6,10 +5,8 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Prefab;
-using PrideLor.Client.Logic.Data;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.LWStar;
-using PrideLor.HotUpdate.PrideLorMsgHandler;
 
 /// <summary>
 /// Coordinates the event book screen: switches between the all-events and my-events tabs and

@@ -1,6 +1,5 @@
 using PrideLor.Client;
 using PrideLor.Client.Common;
-using PrideLor.Client.Component;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network.LWStar;
 using System;

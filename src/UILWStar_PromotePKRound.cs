@@ -1,10 +1,8 @@
 using UnityEngine;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Title;
 using System.Collections;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Home;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 

@@ -1,4 +1,3 @@
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Title;
 using PrideLor.Client.Logic.LWStar;
 using UnityEngine;

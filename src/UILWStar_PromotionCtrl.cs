@@ -11,7 +11,6 @@ using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Prefab;

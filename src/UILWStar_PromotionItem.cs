@@ -4,7 +4,6 @@ using PrideLor.Client.Data.LWStar;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.LWStar;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.nucleus.idl;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data;

@@ -1,4 +1,3 @@
-using PrideLor.Client.Logic.MiniGame;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.StarMentor;
 using PrideLor.Client.Network.Music;
 using PrideLor.Client.Data.Model;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
 

@@ -9,7 +9,6 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.StarMentor;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Common.Platform;
 
 public class UIStarMentorCtrl : UIWndEx
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using PrideLor.Client.Data.Task;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.StarMentor;

@@ -4,7 +4,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.StarMentor;
-using PrideLor.Client.Network.Family;
 using PrideLor.Client.Logic.StarMentor;
 using PrideLor.Client.Data.Tips;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.StarMentor;
-using PrideLor.Client.Network.Family;
 
 public class UIStarMentorMentorItem : OverlappedItemBase
 {

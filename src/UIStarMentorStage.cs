@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.CSNetSend;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.StarMentor;
 using PrideLor.Client.Logic.Tips;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Splits the agreement text into pages that each fit the label's line width times its maximum line

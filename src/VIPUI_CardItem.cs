@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 
 /// <summary>

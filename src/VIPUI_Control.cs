@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Common.UIComponent;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Logic.VIP;

@@ -7,7 +7,6 @@ using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Data.Vehicle;

@@ -6,14 +6,12 @@ using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Logic.Vehicle;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Prefab;
-using PrideLor.Client.Logic.Tips.OperNotify;
 
 
 public class Vehicle_ReceiveWnd : UIWnd

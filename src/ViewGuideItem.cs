@@ -1,5 +1,4 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Events.UIEvent.UIArgs;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Couple;

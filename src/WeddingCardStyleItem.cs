@@ -8,7 +8,6 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.Loading;
-using PrideLor.Client.Logic.Playback;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Wedding;

@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Logic.Player;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.Event;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Tips;
 

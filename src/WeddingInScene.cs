@@ -7,12 +7,10 @@ using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Wedding;
-using PrideLor.Client.Protocol;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.GeneEffect;
 using HutongGames.PlayMaker;
 

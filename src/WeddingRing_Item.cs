@@ -1,11 +1,9 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Couple;
-using PrideLor.Client.Data.StaticData.Couple;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Common;
 using PrideLor.Client.Logic.Role;

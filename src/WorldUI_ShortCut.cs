@@ -31,7 +31,6 @@ using PrideLor.Client.Network.LuckyToFlip;
 using PrideLor.Client.Network.MagicArray;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Network.SystemSetting;
-using PrideLor.Client.Network.Welfare;
 using PrideLor.Client.Network.VIP;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Network.LoveFund;

@@ -189,6 +189,12 @@ namespace UnityEngine
             return this[animation];
         }
 
+        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode)
+        {
+            Play(animation, mode);
+            return this[animation];
+        }
+
         public void Blend(string animation, float targetWeight)
         {
             AnimationState state = this[animation];

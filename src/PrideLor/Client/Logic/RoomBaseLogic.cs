@@ -4,7 +4,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Global;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Scene;
@@ -12,11 +11,7 @@ using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Resource;
-using PrideLor.Client.RoomCtrl;
 using PrideLor.Client.UI;
-using PrideLor.Client.UI.ChatBubble;
-using PrideLor.Client.UI.Widget;
-using PrideLor.Client.Role;
 
 namespace PrideLor.Client.Logic
 {

@@ -1,5 +1,4 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.PlayerAccount;
 using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.Item;
 using System;

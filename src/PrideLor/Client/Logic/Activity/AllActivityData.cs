@@ -8,7 +8,6 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Logic.Announcement;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.Activity
 {

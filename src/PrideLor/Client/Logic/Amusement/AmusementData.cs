@@ -1,9 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Vehicle;
-using PrideLor.Client.Lib;
 using PrideLor.Client.Data;
 using UnityEngine;
-using GS;
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Network;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.Child
 {

@@ -13,8 +13,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.ClothDecompose;
 using PrideLor.Client.Network.Item;
 
-using PrideLor.Client.Data.StaticData;
-using PrideLor.Client.Data.Enums;
 using PrideLor.Client.Network.VIP;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Role;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
-using PrideLor.Client.Network.Bag;
 using PrideLor.Client.Network.Child;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 
 using PrideLor.Client.Common;
-using PrideLor.Client.Module;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Item;
@@ -14,14 +13,10 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Data;
 using PrideLor.Client.Logic.Role;
-using PrideLor.Client.Data.Mall;
-using PrideLor.Client.Logic.Theme;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Itembag;
 using PrideLor.Client.Network;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Data.StaticData;
-using PrideLor.Client.Logic.StoryTask;
 
 namespace PrideLor.Client.Logic.LWStar
 {

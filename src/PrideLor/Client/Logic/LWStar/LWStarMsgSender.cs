@@ -1,18 +1,11 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.LWStar;
-using PrideLor.Client.Data.SearchMatch;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Room;
-using PrideLor.Client.Logic.SearchMatch;
 using PrideLor.Client.Logic.Shop;
-using PrideLor.Client.Logic.Star;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Channel;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Network.SearchMatch;
-using PrideLor.Client.Network.Star;
 using System.Collections.Generic;
 namespace PrideLor.Client.Logic.LWStar
 {

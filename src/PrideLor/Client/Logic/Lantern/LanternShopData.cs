@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Network;

@@ -4,13 +4,10 @@ using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Logic.Cloth;
-using PrideLor.Client.MonoBehaviours.Utils;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Mall;
-using PrideLor.Client.Network.Readable;
 using UnityEngine;
 
 namespace PrideLor.Client.Logic.Mall

@@ -6,10 +6,8 @@ using PrideLor.Client.Data;
 using PrideLor.Client.Data.MiShu;
 using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Scene;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.Resource;
 
 namespace PrideLor.Client.Logic.MiShu
 {

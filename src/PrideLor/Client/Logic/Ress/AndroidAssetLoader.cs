@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.AndroidAssetConfig;
 using UnityEngine;
 
 namespace PrideLor.Client.Logic.Ress

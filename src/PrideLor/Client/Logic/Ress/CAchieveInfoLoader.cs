@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using UnityEngine;
-using PrideLor.Client.Data.Achieve;
 
 namespace PrideLor.Client.Logic.Ress
 {

@@ -13,7 +13,6 @@ using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.Amusement;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Amusement;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Pose;
@@ -22,7 +21,6 @@ using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Vehicle;
-using PrideLor.Client.Logic.Yard;
 using PrideLor.Client.Logic.Reward;
 
 

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Account;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Logic.Guide;
@@ -19,7 +18,6 @@ using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Network.SwitchLine;
 using RoomTips = PrideLor.Client.Data.Tips.SystemTips;
 using PrideLor.Client.Network.Amusement;
-using PrideLor.Client.Logic.Theme;
 using PrideLor.Client.Network.CatWalk;
 using PrideLor.Client.Network.Child;
 

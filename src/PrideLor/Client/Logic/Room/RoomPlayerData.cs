@@ -1,5 +1,3 @@
-using PrideLor.Client.RoomCtrl;
-using PrideLor.Client.Role;
 
 namespace PrideLor.Client.Logic.Room
 {

@@ -1,23 +1,13 @@
 using System;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.Room;
-using PrideLor.Client.Data.Video;
 using PrideLor.Client.Data.Studio;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Role;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Game.Party;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Studio;
-using PrideLor.Client.Logic.Studio.Curtain;
-using PrideLor.Client.Logic.Studio.SilentDisco;
-using PrideLor.Client.Tutorial.Task;
-using PrideLor.Client.Tutorial;
-using PrideLor.Client.UILogic.UICommon;
-using PrideLor.Client.Logic.Game;
-using UnityStandardAssets.ImageEffects;
 
 namespace PrideLor.Client.Logic.Scene
 {

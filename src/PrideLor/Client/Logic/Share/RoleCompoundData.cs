@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.Capture;
 using PrideLor.Client.Loader;
 
 

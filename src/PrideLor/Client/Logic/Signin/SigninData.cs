@@ -7,7 +7,6 @@ using PrideLor.Client.Network.SignIn;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network.VIP;
-using PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.Signin {
     /// <summary>

@@ -1,17 +1,9 @@
-using Activity.Base;
-using Client.MessageBox.Tips;
-using Client.Network.GMCMD.REQ;
-using Client.Util;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
-using PrideLor.Client.Network.Friend.REQ;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Network.ShopInfo;
 using PrideLor.Client.Network.StarMentor;
-using NetClientInterface.Delegate;
-using StillAliveTemplates;
 
 namespace PrideLor.Client.Logic.StarMentor
 {

@@ -3,7 +3,6 @@ using PrideLor.Client.Network.StarShow;
 using PrideLor.Client.Network;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Tables;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Logic.Tips;
 

@@ -8,12 +8,9 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.Tools;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Cloth;
-using PrideLor.Client.Logic.Stock;
 
 namespace PrideLor.Client.Logic.StarShow
 {

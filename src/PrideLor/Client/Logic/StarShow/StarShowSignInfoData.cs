@@ -8,7 +8,6 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network.VIP;
 using PrideLor.Client.Data.StarShow;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.MiShu;
 using PrideLor.Client.Common.Messengers;

@@ -7,7 +7,6 @@ using PrideLor.Client.Network.VIP;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.MiShu;
-using PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.VIP
 {

@@ -16,7 +16,6 @@ using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Mall;
 using PrideLor.Client.Network.Medal;
 using PrideLor.Client.Network.Wedding;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Data.Item;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.Invitation;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Logic.Visitor;

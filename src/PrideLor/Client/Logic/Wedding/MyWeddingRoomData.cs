@@ -9,14 +9,10 @@ using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Network.Gene;
-using PrideLor.Client.Data.Wedding;
-using PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.GeneEffect;
 using PrideLor.Client.Data.Vehicle;
-using PrideLor.Client.Log;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Logic.StaticData;
 using PrideLor.Client.Logic.Vehicle;
 
 namespace PrideLor.Client.Logic.Wedding

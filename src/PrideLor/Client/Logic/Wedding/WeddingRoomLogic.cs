@@ -3,7 +3,6 @@ using UnityEngine;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Wedding;
 using PrideLor.Client.Common;
-using PrideLor.Client.Log;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Child;

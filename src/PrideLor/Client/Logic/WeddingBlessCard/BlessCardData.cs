@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using PrideLor.Client.Network.Wedding;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Couple;
-using PrideLor.Client.Logic.MarryHouse;
 using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.Tips;

@@ -1,15 +1,12 @@
 using PrideLor.Client.Data;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Loading;
-using PrideLor.Client.Logic.MarryHouse;
 using PrideLor.Client.Logic.Couple;
-using PrideLor.Client.Logic.Message;
 using PrideLor.Client.Network.Wedding;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.UI;
 using PrideLor.Client.Logic.Common;
-using PrideLor.Client.Logic.Skill;
 using PrideLor.Client.Logic.Activity;
 
 namespace PrideLor.Client.Logic.WeddingBlessCard

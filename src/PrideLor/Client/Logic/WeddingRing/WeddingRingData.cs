@@ -4,7 +4,6 @@ using PrideLor.Client.Data.Couple;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Couple;
-using PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.WeddingRing
 {
