@@ -1,9 +1,95 @@
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+
 namespace PrideLor.Client.Data.Amusement
 {
     /// <summary>
-    /// Amusement scene and interaction tables.
+    /// The amusement tables: scenes, VIP room styles by rank, interactions by id, the pick-up
+    /// points and the fashion levels.
     /// </summary>
     public class AmusementDataInfoMgr : StaticDataMgrBase
     {
+        private List<AmusementSceneData> m_SceneList = new List<AmusementSceneData>();
+        private Dictionary<uint, AmusementVIPRoomStyle> m_VIPRoomStyleDic = new Dictionary<uint, AmusementVIPRoomStyle>();
+        private Dictionary<byte, CAmusementInteractionInfo> m_InteractDic = new Dictionary<byte, CAmusementInteractionInfo>();
+        private List<AmusementPickUpItemInfo> m_PickUpItemList = new List<AmusementPickUpItemInfo>();
+        private AmusementLimitInfo m_LimitInfo = new AmusementLimitInfo();
+
+        public List<AmusementPickUpItemInfo> AmusementPickUpItemInfo
+        {
+            get { return m_PickUpItemList; }
+        }
+
+        public AmusementLimitInfo LimitInfo
+        {
+            get { return m_LimitInfo; }
+        }
+
+        public List<AmusementSceneData> GetAllAmusementSceneList()
+        {
+            return m_SceneList;
+        }
+
+        public AmusementSceneData GetCrossLineAmusementSceneByID(byte sceneID)
+        {
+            return m_SceneList.Find(scene => scene.m_bCrossLine && scene.m_SceneID == sceneID);
+        }
+
+        public AmusementSceneData GetNoCrossLineAmusementSceneByID(byte sceneID)
+        {
+            return m_SceneList.Find(scene => !scene.m_bCrossLine && scene.m_SceneID == sceneID);
+        }
+
+        /// <summary>
+        /// A scene that needs a VIP rank; false for an unknown scene.
+        /// </summary>
+        public bool IsVIPRoom(byte sceneID)
+        {
+            AmusementSceneData scene = m_SceneList.Find(s => s.m_SceneID == sceneID);
+            return scene != null && scene.m_vipRank > 0;
+        }
+
+        public AmusementVIPRoomStyle GetVIPRoomStyleInfoByID(uint vipRank)
+        {
+            AmusementVIPRoomStyle style = null;
+            m_VIPRoomStyleDic.TryGetValue(vipRank, out style);
+            return style;
+        }
+
+        public CAmusementInteractionInfo GetAmusementInteractInfoByID(byte actionID)
+        {
+            CAmusementInteractionInfo info = null;
+            m_InteractDic.TryGetValue(actionID, out info);
+            return info;
+        }
+
+        public List<CAmusementInteractionInfo> GetAmusementInteractInfoListByType(AmusementInteractActionType type)
+        {
+            List<CAmusementInteractionInfo> list = new List<CAmusementInteractionInfo>();
+            foreach (CAmusementInteractionInfo info in m_InteractDic.Values)
+            {
+                if (info.m_ActionType == type)
+                {
+                    list.Add(info);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The interactions whose ids are not in the list given.
+        /// </summary>
+        public List<CAmusementInteractionInfo> GetAmusementInteractInfoList(List<byte> exceptIDs)
+        {
+            List<CAmusementInteractionInfo> list = new List<CAmusementInteractionInfo>();
+            foreach (CAmusementInteractionInfo info in m_InteractDic.Values)
+            {
+                if (exceptIDs == null || !exceptIDs.Contains(info.ID))
+                {
+                    list.Add(info);
+                }
+            }
+            return list;
+        }
     }
 }

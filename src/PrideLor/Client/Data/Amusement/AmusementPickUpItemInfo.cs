@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace PrideLor.Client.Data.Amusement
+{
+    /// <summary>
+    /// A point of a scene where an item can be picked up: the scene, the model shown and where.
+    /// </summary>
+    public class AmusementPickUpItemInfo
+    {
+        public int ID;
+        public uint m_ModelID;
+        public Vector3 Pos;
+    }
+}

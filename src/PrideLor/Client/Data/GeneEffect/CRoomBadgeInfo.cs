@@ -1,0 +1,12 @@
+namespace PrideLor.Client.Data.GeneEffect
+{
+    /// <summary>
+    /// How a room's badge dresses its lobby item: foreground, background and text background.
+    /// </summary>
+    public class CRoomBadgeInfo
+    {
+        public CSpriteInfo m_Foreground = new CSpriteInfo();
+        public CSpriteInfo m_Background = new CSpriteInfo();
+        public CSpriteInfo m_TxtBackground = new CSpriteInfo();
+    }
+}
