@@ -1,9 +1,32 @@
+using System.Collections.Generic;
+
 namespace PrideLor.Client.Data.Handbook
 {
     /// <summary>
-    /// Handbook table.
+    /// The handbook table by cloth item, and the sprite of each cloth attribute.
     /// </summary>
     public class CHandbookInfoMgr : StaticDataMgrBase
     {
+        private Dictionary<uint, CHandbookInfo> m_HandbookDic = new Dictionary<uint, CHandbookInfo>();
+        private Dictionary<byte, string> m_AttrSpriteDic = new Dictionary<byte, string>();
+
+        /// <summary>
+        /// Null for a cloth not in the handbook.
+        /// </summary>
+        public CHandbookInfo GetHandBookInfo(uint itemType)
+        {
+            CHandbookInfo info = null;
+            m_HandbookDic.TryGetValue(itemType, out info);
+            return info;
+        }
+
+        /// <summary>
+        /// Empty for an unknown attribute.
+        /// </summary>
+        public string GetAttrSpriteNameByID(byte attrID)
+        {
+            string name = null;
+            return m_AttrSpriteDic.TryGetValue(attrID, out name) ? name : string.Empty;
+        }
     }
 }
