@@ -459,19 +459,23 @@ public class PlayerBase : MonoBehaviour
 
     public void HidePlayerEmoji()
     {
-        PlayerEmoji emoji = GetComponentInChildren<PlayerEmoji>();
-        if (emoji != null)
-        {
-            emoji.gameObject.SetActive(false);
-        }
+        SendToParts("HidePlayerEmoji");
     }
 
     public void HideChatBubble()
     {
-        ChatBubble bubble = GetComponentInChildren<ChatBubble>();
-        if (bubble != null)
+        SendToParts("HideChatBubble");
+    }
+
+    /// <summary>
+    /// Tells the parts under the player (its emoji, its chat bubble) to do something.
+    /// </summary>
+    private void SendToParts(string methodName)
+    {
+        Transform trans = cachedTransform;
+        for (int i = 0; i < trans.childCount; ++i)
         {
-            bubble.gameObject.SetActive(false);
+            trans.GetChild(i).gameObject.BroadcastMessage(methodName, SendMessageOptions.DontRequireReceiver);
         }
     }
     #endregion

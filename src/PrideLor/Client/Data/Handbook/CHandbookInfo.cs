@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace PrideLor.Client.Data.Handbook
+{
+    /// <summary>
+    /// One item of the handbook: the item, where it is got, and the clothes recommended with it
+    /// for boys and for girls.
+    /// </summary>
+    public class CHandbookInfo
+    {
+        public uint mItemType;
+        public string mStrGetWay = string.Empty;
+        public List<uint> mMaleRecommendedGroups = new List<uint>();
+        public List<uint> mFemaleRecommendedGroups = new List<uint>();
+    }
+}
