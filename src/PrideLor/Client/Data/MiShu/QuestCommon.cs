@@ -1,7 +1,5 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.PlayerAccount;
 using PrideLor.Client.Logic.Chat;
-using PrideLor.Client.Logic.Item;
 using System;
 
 namespace PrideLor.Client.Data.MiShu
