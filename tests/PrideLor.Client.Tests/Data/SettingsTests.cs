@@ -30,6 +30,7 @@ namespace PrideLor.Client.Tests.Data
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + "/";
             Directory.CreateDirectory(dir);
             File.WriteAllText(dir + "PlayerSetting.ini", "[ClothEffectLevel]\nEffectLevel=50\n[DownLoad]\nChatPhoto=2\n");
+            typeof(PlayerSetting).GetField("s_PlayerSetting", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             PlayerSetting.InitPlayerSetting(dir);
 
             Assert.Equal(50, PlayerSetting.ClothEffectLevel);
