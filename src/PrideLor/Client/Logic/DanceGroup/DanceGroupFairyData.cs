@@ -1,3 +1,5 @@
+using PrideLor.Client.Common;
+
 namespace PrideLor.Client.Logic.DanceGroup
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
 

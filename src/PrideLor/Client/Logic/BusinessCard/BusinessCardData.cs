@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Network.BusinessCard;
+
+namespace PrideLor.Client.Logic.BusinessCard
+{
+    /// <summary>
+    /// 名片数据: every card the game has, the cards the main player has unlocked and the card worn
+    /// for each card type.
+    /// </summary>
+    public class BusinessCardData
+    {
+        private static BusinessCardBaseConfig[] m_Configs = new BusinessCardBaseConfig[0];
+        private static List<uint> m_UnlockedCards = new List<uint>();
+        private static BusinessCardEquip m_Equip = new BusinessCardEquip();
+
+        public static Dictionary<EBusinessCardType, uint> CurrentEquitCard
+        {
+            get { return m_Equip; }
+        }
+
+        public static void SetConfigs(BusinessCardBaseConfig[] configs)
+        {
+            m_Configs = configs ?? new BusinessCardBaseConfig[0];
+        }
+
+        public static void SetCardInfo(BuinessCardUnlockInfo[] unlocked, BusinessCardEquip equip)
+        {
+            m_UnlockedCards = new List<uint>();
+            for (int i = 0; unlocked != null && i < unlocked.Length; i++)
+            {
+                m_UnlockedCards.Add(unlocked[i].m_nID);
+            }
+            m_Equip = equip ?? new BusinessCardEquip();
+        }
+
+        /// <summary>
+        /// The cards of one type, in the order the server sent them.
+        /// </summary>
+        public static BusinessCardBaseConfig[] GetConfigList(EBusinessCardType type)
+        {
+            return System.Array.FindAll(m_Configs, config => config.m_nType == type);
+        }
+
+        public static uint GetEquipId(EBusinessCardType type)
+        {
+            uint id = 0;
+            m_Equip.TryGetValue(type, out id);
+            return id;
+        }
+
+        public static bool IsUnlock(uint id)
+        {
+            return m_UnlockedCards.Contains(id);
+        }
+
+        /// <summary>
+        /// The prefab of a card as its owner sees it (isMy) or as others see it; empty for an
+        /// unknown card.
+        /// </summary>
+        public static string GetPrefabName(uint id, EBusinessCardType type, bool isMy)
+        {
+            BusinessCardBaseConfig config = System.Array.Find(m_Configs, c => c.m_nID == id && c.m_nType == type);
+            if (config == null)
+            {
+                return string.Empty;
+            }
+            return isMy ? config.m_MyPrefabName : config.m_OtherPrefabName;
+        }
+
+        public static void ClearData()
+        {
+            m_UnlockedCards = new List<uint>();
+            m_Equip = new BusinessCardEquip();
+        }
+    }
+}
