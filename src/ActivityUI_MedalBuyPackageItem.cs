@@ -49,14 +49,14 @@ public class ActivityUI_MedalBuyPackageItem : MonoBehaviour
     /// 勋章预制
     /// </summary>
     [SerializeField]
-    MedalUI_MedalInfoCardEquipItem m_preMedalIconItem;
+    MedalUI_MedalEquipItem m_preMedalIconItem;
 
     #endregion
 
     private BuyItemGotMedalRewardData m_curRewardData = null;
     private int m_nUsePos = 0;
     private ActivityCenterUI_Control m_Control;
-    List<MedalUI_MedalInfoCardEquipItem> m_ListItem = new List<MedalUI_MedalInfoCardEquipItem>();
+    List<MedalUI_MedalEquipItem> m_ListItem = new List<MedalUI_MedalEquipItem>();
 
     void Start()
     {
@@ -68,9 +68,9 @@ public class ActivityUI_MedalBuyPackageItem : MonoBehaviour
     /// 获取可用节点
     /// </summary>
     /// <returns></returns>
-    MedalUI_MedalInfoCardEquipItem GetEmptyItemNode()
+    MedalUI_MedalEquipItem GetEmptyItemNode()
     {
-        MedalUI_MedalInfoCardEquipItem returnObj = null;
+        MedalUI_MedalEquipItem returnObj = null;
         // The pool only grows: a new node is created only when every existing one is in use, and
         // is added to the grid once.
         if(m_ListItem.Count <= m_nUsePos)
@@ -79,7 +79,7 @@ public class ActivityUI_MedalBuyPackageItem : MonoBehaviour
             if (go!=null)
             {
                 go.transform.localScale = Vector3.one;
-                returnObj = go.GetComponent<MedalUI_MedalInfoCardEquipItem>();
+                returnObj = go.GetComponent<MedalUI_MedalEquipItem>();
 
                 m_ListItem.Add(returnObj);
                 m_Grid.AddItemToGrid(go);

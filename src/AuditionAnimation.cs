@@ -114,7 +114,7 @@ public class AuditionAnimation : MonoBehaviour
     /// <summary>
     /// Result
     /// </summary>
-    private AuditionResult mResult = new AuditionResult();
+    private TranditionalResult mResult = new TranditionalResult();
 
     /// <summary>
     /// *speed not to complicate

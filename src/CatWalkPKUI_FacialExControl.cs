@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using EngineCore;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.CatWalk;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EngineCore;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Data.Tips;
 

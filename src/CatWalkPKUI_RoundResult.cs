@@ -7,7 +7,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.CatWalk;
-using EngineCore;
 using PrideLor.Client.Logic.Tips;
 
 /// <summary>
