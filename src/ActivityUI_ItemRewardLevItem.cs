@@ -4,7 +4,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;

@@ -2,7 +2,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.Billing;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.Activity;
 

@@ -4,9 +4,7 @@ using PrideLor.Client.Common;
 
 using PrideLor.Client.Data.Tips;
 
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.Billing;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity; 
 using PrideLor.Client.Network.Medal; 

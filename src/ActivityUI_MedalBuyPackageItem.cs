@@ -10,7 +10,6 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.Billing;
 /// <summary>
 /// One reward level: condition, claim button and the medal icons it grants, with icon nodes pooled
 /// and reused between pages.

@@ -7,7 +7,6 @@ using PrideLor.Client.Logic.Medal;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network.Medal;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Logic.Billing;
 using PrideLor.Client.Logic.Activity;
 
 /// <summary>

@@ -4,13 +4,10 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.GameSetting;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Login;
-using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.Third;
-using PrideLor.Client.Logic.ExtraRes;
 using PrideLor.Client.Data.Setting;
 
 /// <summary>

@@ -7,7 +7,6 @@ using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Data.Amusement;
-using PrideLor.Client.Network.Common;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;

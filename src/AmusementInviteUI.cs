@@ -2,12 +2,10 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
-using PrideLor.Client.Logic.Invitee;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Amusement;
-using PrideLor.Client.Network.Common;
 using UnityEngine;
 
 public class AmusementInvite_Control : UIWnd

@@ -4,7 +4,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
-using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Vehicle;

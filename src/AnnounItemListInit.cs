@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PrideLor.Client.Data.TableData;
 using PrideLor.Client.Common;
 
 public class AnnounItemListInit : MonoBehaviour

@@ -4,7 +4,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Data.TableData;
 using PrideLor.Client.Data.Item;
 
 public class AnnounPicture : CacheItemBase

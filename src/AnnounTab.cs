@@ -5,14 +5,11 @@ using UnityEngine;
 
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
-using PrideLor.Client.Data.TableData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.Announcement;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
-using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic;
 
 public class AnnounTab : MonoBehaviour

@@ -4,7 +4,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Logic.Guide;
-using PrideLor.Client.Logic.CommonData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 

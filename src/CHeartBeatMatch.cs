@@ -7,7 +7,6 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.UI;
 
 public class CHeartBeatMatch : CMatchBase
 {

@@ -16,7 +16,6 @@ using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.VIP;
-using PrideLor.Client.Network.SystemSetting;
 
 /// <summary>
 /// 购物车容器

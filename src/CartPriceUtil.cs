@@ -3,7 +3,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.Experience;
 using PrideLor.Client.Network.Mall;
-using PrideLor.Client.Network.SystemSetting;
 using UnityEngine;
 
 /// <summary>

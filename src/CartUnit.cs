@@ -5,7 +5,6 @@ using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Experience;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Mall;
-using PrideLor.Client.Network.SystemSetting;
 using UnityEngine;
 
 /// <summary>

@@ -12,7 +12,6 @@ using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic.CatWalk;
-using PrideLor.Client.Logic.Item;
 
 /// <summary>
 /// Window listing a role's saved outfit slots; one hidden player model is shared by every slot

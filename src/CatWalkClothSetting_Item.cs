@@ -4,7 +4,6 @@ using PrideLor.Client.Network.Item;
 using System.Collections.Generic;
 using System.Collections;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Data.Tips;
 

@@ -5,7 +5,6 @@ using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.Login;
 using PrideLor.Client.Logic.Room;
-using PrideLor.Client.Logic.Shop;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Network;

@@ -3,10 +3,8 @@ using PrideLor.Client.Network.Child;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.CoolDownData;
 using PrideLor.Client.Logic.Tips;
 /// <summary>
 /// Item_孩子背包

@@ -10,7 +10,6 @@ using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Child;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Network.SystemSetting;
 
 public class ChildManager
 {

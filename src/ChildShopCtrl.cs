@@ -9,14 +9,12 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Logic.Couple;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Child;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Mall;
-using PrideLor.Client.Network.SystemSetting;
 using UnityEngine;
 
 public class ChildShopCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
