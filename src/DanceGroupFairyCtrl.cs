@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.DanceGroup;

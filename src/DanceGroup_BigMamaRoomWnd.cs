@@ -10,6 +10,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Common.Messengers;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.DanceGroup;
 
 /// <summary>

@@ -5,11 +5,6 @@ using UnityEngine;
 /// <summary>
 /// 策划要求游戏自定义的一个提示框，大厅的资源
 /// </summary>
-public enum DownLoadTipsBoxType
-{ 
-    Update,//需要款新
-    DownLoad//需要下载
-}
 public class DownLoadTipsBoxControl : MonoBehaviour
 {
     [SerializeField]

@@ -5,6 +5,7 @@ using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Chat;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 表情列表

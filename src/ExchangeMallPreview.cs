@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.ObjectPosition;

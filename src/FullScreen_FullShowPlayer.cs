@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Full-screen viewer for one player's character; ShowPlayer and HidePlayer must be paired, since

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.Player;
 
 /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.UI;
 using PrideLor.Client.Loader;

@@ -6,6 +6,7 @@ using PrideLor.Client.Logic.Item;
 using PrideLor.Client.UI;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 
 /// <summary>

@@ -3,6 +3,7 @@ using PrideLor.Client.Loader;
 using System;
 using UnityEngine;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 需要性别图片的用到这个

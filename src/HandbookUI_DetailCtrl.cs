@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Data.Handbook;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;

@@ -5,6 +5,7 @@ using PrideLor.Client.Common;
 using UnityEngine;
 using PrideLor.Client.Data.Handbook;
 using PrideLor.Client.Logic.ObjectPosition;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Common.Messengers;

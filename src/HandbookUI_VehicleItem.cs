@@ -1,6 +1,7 @@
 using UnityEngine;
 using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Data.Vehicle;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Handbook;
 
 public class HandbookUI_VehicleItem : OverlappedItemBase

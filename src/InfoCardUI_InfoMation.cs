@@ -6,6 +6,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.LWStar;
 

@@ -5,6 +5,7 @@ using PrideLor.Client.Loader;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 public class InfocardUI_EquiptItem : DragpanelItem
 {

@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Amusement;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Network.Medal;

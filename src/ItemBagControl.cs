@@ -14,6 +14,7 @@ using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic.Itembag;
 using PrideLor.Client.Logic.Loading;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Room;

@@ -4,6 +4,7 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Data;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Controls;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 ///属性选取单元  ItemSearch_AttrChooseCtrl
 /// 一个Ctrl管理多个数据项的选取

@@ -22,6 +22,7 @@ public enum FairyGuideStep : byte
     Shuffle,
     CheckScore,
     SceneOperator,
+    Finish,
 };
 
 /// <summary>
