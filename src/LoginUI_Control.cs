@@ -13,6 +13,7 @@ using PrideLor.Client.Logic.Third;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.ExtraRes;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Login screen controller: shows the poster, loads required data and the user agreement, chooses a
