@@ -182,6 +182,19 @@ namespace UnityEngine
             Play(animation, mode);
         }
 
+        public AnimationState CrossFadeQueued(string animation)
+        {
+            // No poses are blended here, so a queued fade starts the state at once.
+            Play(animation, PlayMode.StopSameLayer);
+            return this[animation];
+        }
+
+        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode)
+        {
+            Play(animation, mode);
+            return this[animation];
+        }
+
         public void Blend(string animation, float targetWeight)
         {
             AnimationState state = this[animation];

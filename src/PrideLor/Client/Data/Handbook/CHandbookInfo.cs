@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Data.Handbook
 {
     /// <summary>
-    /// One item of the handbook: the item, where it is got, and the clothes recommended with it
-    /// for boys and for girls.
+    /// One cloth of the handbook: the item, where it is got, and the clothes recommended with it
+    /// for a boy and for a girl.
     /// </summary>
     public class CHandbookInfo
     {
