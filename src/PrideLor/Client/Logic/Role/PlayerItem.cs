@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data;
-using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Player;
 
@@ -10,43 +8,16 @@ namespace PrideLor.Client.Logic.Role
 {
     /// <summary>
     /// The items a role owns and wears, each in a column at an index: the bag columns hold what it
-    /// owns, the player columns what it wears.
+    /// owns, the player columns what it wears. Reading them from the server is in PlayerItem.2.cs,
+    /// apart, because it needs the item table (StaticData) and the rest must not wait for it.
     /// </summary>
-    public class PlayerItem
+    public partial class PlayerItem
     {
         protected List<CItemBase> m_Items = new List<CItemBase>();
         protected List<ClothEffectSevenColorProgress> m_ListSevenColorInfo = new List<ClothEffectSevenColorProgress>();
 
         public uint CurRingId;
         public bool NeedArrangeItem;
-
-        /// <summary>
-        /// ushort item count, then per item: ushort column, ushort index, uint item type, ushort
-        /// count, int matune (seconds left, -1 for ever). An item of a type the item table lacks
-        /// is skipped.
-        /// </summary>
-        public virtual void SerializeItem(NetReadBuffer DataIn)
-        {
-            m_Items.Clear();
-            ushort num = DataIn.GetUShort();
-            for (int i = 0; i < num; i++)
-            {
-                ushort column = DataIn.GetUShort();
-                ushort index = DataIn.GetUShort();
-                uint type = DataIn.GetUInt();
-                ushort count = DataIn.GetUShort();
-                int matune = DataIn.GetInt();
-                CItemBase item = CItemBase.CreateItem(StaticData.ItemDataMgr != null ? StaticData.ItemDataMgr.GetByID(type) : null);
-                if (item != null)
-                {
-                    item.m_nColumn = column;
-                    item.m_nIndex = index;
-                    item.m_nCount = count;
-                    item.m_nMatune = matune;
-                    m_Items.Add(item);
-                }
-            }
-        }
 
         public CItemBase GetItemByPos(Item_Column column, int index)
         {
