@@ -2,14 +2,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using UnityEngine;
 
-/// <summary>
-/// 策划要求游戏自定义的一个提示框，大厅的资源
-/// </summary>
-public enum DownLoadTipsBoxType
-{ 
-    Update,//需要款新
-    DownLoad//需要下载
-}
 public class DownLoadTipsBoxControl : MonoBehaviour
 {
     [SerializeField]

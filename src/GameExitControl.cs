@@ -2,16 +2,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 /// <summary>
-/// 提示框类型
-/// </summary>
-public enum GameExitBoxType
-{
-    Default,//显示默认提示
-    NetUpdate, //显示检查更新提示
-    NetDownLoad //显示下载提示
-}
-
-/// <summary>
 /// 游戏退出操作
 /// </summary>
 public class GameExitControl : MonoBehaviour
