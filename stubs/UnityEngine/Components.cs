@@ -27,6 +27,11 @@ namespace UnityEngine
             get { return GetComponent<Animation>(); }
         }
 
+        public Rigidbody rigidbody
+        {
+            get { return GetComponent<Rigidbody>(); }
+        }
+
         public AudioSource audio
         {
             get { return GetComponent<AudioSource>(); }
@@ -104,12 +109,20 @@ namespace UnityEngine
         public Transform[] bones = new Transform[0];
     }
 
+    public struct Bounds
+    {
+        public Vector3 center;
+        public Vector3 size;
+    }
+
     public class Mesh : Object
     {
+        public Bounds bounds;
     }
 
     public class MeshFilter : Component
     {
+        public Mesh sharedMesh;
     }
 
     public class ParticleSystem : Component
