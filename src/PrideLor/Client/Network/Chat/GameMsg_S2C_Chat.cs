@@ -52,8 +52,8 @@ namespace PrideLor.Client.Network.Chat
         private void ParseFlag(ChatReceiveFlag flag)
         {
             // Each flag is tested on its own bit, so both may be true together.
-            this.m_bIsVoice = (flag & ChatReceiveFlag.IsVoice) == ChatReceiveFlag.IsVoice;
-            this.m_IsDanceGroupAnnouncement = (flag & ChatReceiveFlag.IsDanceAnnouncement) == ChatReceiveFlag.IsDanceAnnouncement;
+            this.m_bIsVoice = (flag & ChatReceiveFlag.VoiceChat) == ChatReceiveFlag.VoiceChat;
+            this.m_IsDanceGroupAnnouncement = (flag & ChatReceiveFlag.DanceGroupAnnouncement) == ChatReceiveFlag.DanceGroupAnnouncement;
         }
 
         public static GameMsgBase CreateMsg()

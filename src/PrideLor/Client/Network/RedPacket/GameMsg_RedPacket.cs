@@ -97,7 +97,7 @@ namespace PrideLor.Client.Network.RedPacket
 			m_AggreConsump = DataIn.GetUInt();
 
 			// The two progress lists are not tagged with a type; the first one always goes to
-			// Blessing and the second to GoldenBlessing.
+			// BlessingWord and the second to BlessingLucky, the types the screens look them up by.
 			m_BlessingProgress = new Dictionary<RedPacketType, List<UInt32>>();
 			size = DataIn.GetUShort();
 			List<UInt32> progressList = new List<UInt32>((int)size);
@@ -105,7 +105,7 @@ namespace PrideLor.Client.Network.RedPacket
 			{
 				progressList.Add(DataIn.GetUInt());
 			}
-			m_BlessingProgress.Add(RedPacketType.Blessing, progressList);
+			m_BlessingProgress.Add(RedPacketType.BlessingWord, progressList);
 			size = DataIn.GetUShort();
 			List<UInt32> goldProgressList = new List<UInt32>((int)size);
 			for (int i = 0; i < size; i++) 
@@ -113,7 +113,7 @@ namespace PrideLor.Client.Network.RedPacket
 				goldProgressList.Add(DataIn.GetUInt());
 			
 			}
-			m_BlessingProgress.Add(RedPacketType.GoldenBlessing, goldProgressList);
+			m_BlessingProgress.Add(RedPacketType.BlessingLucky, goldProgressList);
 			return true;
 		}
 	}
@@ -206,7 +206,7 @@ namespace PrideLor.Client.Network.RedPacket
 	{ 
 		public GameMsg_S2C_SendRedPacket() : base(GameMsgType.MSG_S2C_SendRedPacket) {} 
 
-		public RedPacketError m_Error = RedPacketError.ERROR_NONE;
+		public RedPacketError m_Error = RedPacketError.RedPacket_Success;
 		public RedPacketType m_Type = RedPacketType.None;
 		public UInt32 m_Progress = 0;
 
