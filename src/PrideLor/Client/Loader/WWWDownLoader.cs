@@ -143,8 +143,9 @@ namespace PrideLor.Client.Loader
             {
                 return;
             }
+            // A finish callback may remove its download, so the queue is walked on a copy.
             int running = 0;
-            foreach (DownLoadPack pack in s_Queue)
+            foreach (DownLoadPack pack in s_Queue.ToArray())
             {
                 if (!pack.AssetReady && (pack.IsRunning || running < MaxRunning))
                 {
