@@ -2,6 +2,7 @@ using System.IO;
 using System.Text;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Studio;
+using PrideLor.Client.Loader;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Data
@@ -32,6 +33,46 @@ namespace PrideLor.Client.Tests.Data
             CStudioInfoManager mgr = new CStudioInfoManager();
             Assert.True(mgr.LoadStudioInfo(file));
             Assert.Equal("curtain_a", mgr.GetStudioBGByID(7).m_strTexture);
+        }
+
+        // A table the server lists in another version than the client's comes from the net folder,
+        // through the download queue; one it lists in the same version is read from the local copy.
+        [Fact]
+        public void TxtLoaderDownloadsOnlyWhatTheServerUpdated()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + "/";
+            Directory.CreateDirectory(dir + "net");
+            File.WriteAllText(dir + "a.txt", "local a");
+            File.WriteAllText(dir + "b.txt", "local b");
+            File.WriteAllText(dir + "net/a.txt", "new a");
+            File.WriteAllText(dir + "net/b.txt", "new b");
+            File.WriteAllText(dir + "client.cfg", "a.txt=1\nb.txt=1\n");
+            try
+            {
+                WWWDownLoaderConfig.IsDownLoadOpen = true;
+                WWWDownLoaderConfig.ParseClientResourcesConfig(dir, "client.cfg");
+                WWWDownLoaderConfig.HasParseClientConfig = true;
+                WWWDownLoaderConfig.ParseServerResourcesConfig("server.cfg", "a.txt=2\nb.txt=1\n");
+                WWWDownLoaderConfig.HasParseServerConfig = true;
+                WWWDownLoaderConfig.CheckResVersion();
+
+                Assert.Equal("new a", Read(dir, "a.txt"));
+                Assert.Equal("local b", Read(dir, "b.txt"));
+            }
+            finally
+            {
+                WWWDownLoaderConfig.IsDownLoadOpen = false;
+            }
+        }
+
+        private static string Read(string dir, string fileName)
+        {
+            TxtLoader loader = new TxtLoader(dir, dir, dir, dir, dir + "net/", fileName);
+            var itor = loader.LoadTxtConfig();
+            while (itor.MoveNext())
+            {
+            }
+            return Encoding.UTF8.GetString(loader.TxtBytes);
         }
     }
 }
