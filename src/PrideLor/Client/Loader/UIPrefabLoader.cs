@@ -96,7 +96,7 @@ namespace PrideLor.Client.Loader
 
             private bool NeedLoad
             {
-                get { return m_AssetState == AssetState.Init || m_AssetState == AssetState.HasRelease; }
+                get { return m_AssetState == AssetState.Waitting || m_AssetState == AssetState.HasRelease; }
             }
 
             private bool Already
