@@ -1054,6 +1054,13 @@ namespace PrideLor.Client.Common
         CardStyleBtn,
         PhotoWall,
         CardGuideFinish,
+        SelectRing,
+        OpenBlessCard,
+        WriteBlessInfo,
+        SendBraggingRights,
+        ResearchInvite,
+        InviteBridesmaid,
+        TransferHouse,
         Max,
     }
 

@@ -191,7 +191,7 @@ namespace PrideLor.Client.Logic.WeddingBlessCard
 			if (m_SortStyleList != null && m_BlessCardInfo != null)
 			{
 				// Both keys ascending: unlocked (0) before locked (1), then lower intimacy first.
-				m_SortStyleList.Sort(new SortComparer<BlessCardStyleInfo>(sortComparer:new bool[]{false,false},getComparables:new GetComparable<BlessCardStyleInfo>[]{IsUnlocked,SortByIntimacy}));
+				m_SortStyleList.Sort(new SortComparer<BlessCardStyleInfo>(reverseArr:new bool[]{false,false},getIComparableArr:new GetComparable<BlessCardStyleInfo>[]{IsUnlocked,SortByIntimacy}));
 				//选中的卡片放到第一个位置;
 				if (m_CardStyleInfoDic != null && m_CardStyleInfoDic.ContainsKey(m_BlessCardInfo.m_StyleId))
 				{
