@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Loading;
-using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Gene;
 using PrideLor.Client.Network.Player;
@@ -8,8 +7,7 @@ using PrideLor.Client.Network.Player;
 namespace PrideLor.Client.Logic.Role
 {
     /// <summary>
-    /// 角色: a failed role creation, genes of the players in sight, and the main player's signature
-    /// and constellation.
+    /// 角色: a failed role creation, and the main player's genes, signature and constellation.
     /// </summary>
     public class RoleLogic : BaseLogic
     {
@@ -34,15 +32,11 @@ namespace PrideLor.Client.Logic.Role
         }
 
         /// <summary>
-        /// The main player, else a player in the current room; null when the role is not in sight.
+        /// The main player when the gene message is about it; null for any other role.
         /// </summary>
         private static PlayerBase GetPlayer(uint roleID)
         {
-            if (CommonLogicData.IsMainPlayer(roleID))
-            {
-                return CommonLogicData.MainPlayer;
-            }
-            return RoomData.GetRoomPlayerByID(roleID);
+            return CommonLogicData.IsMainPlayer(roleID) ? CommonLogicData.MainPlayer : null;
         }
 
         private void OnCreateRoleFail(GameMsgBase msg)
