@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// FashionValueLogic, its reader: the main player's new fashion value.
     /// </summary>
     public class GameMsg_S2C_RefreshFashionValue : GameMsgBase
     {
+        public uint m_nFashionValue;
+
         public GameMsg_S2C_RefreshFashionValue()
             : base(GameMsgType.MSG_S2C_RefreshFashionValue)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nFashionValue = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
