@@ -85,9 +85,16 @@ namespace PrideLor.Client.Logic.Cloth
         private void OnUpdateClothGroupRes(GameMsgBase msg)
         {
             GameMsg_S2C_UpdateClothGroupRes res = msg as GameMsg_S2C_UpdateClothGroupRes;
-            if (res != null && !string.IsNullOrEmpty(res.m_strError))
+            if (res != null)
             {
-                TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent(res.m_strError), null);
+                if (string.IsNullOrEmpty(res.m_strError))
+                {
+                    ClothGroupData.m_dicClothGroupItems[res.m_nUpdateGroup] = res.m_listClothInfo;
+                }
+                else
+                {
+                    TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent(res.m_strError), null);
+                }
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Cloth;
@@ -48,9 +49,9 @@ namespace PrideLor.Client.Logic.Itembag
             {
                 return false;
             }
-            foreach (ClothGroupInfo group in ClothGroupData.m_listClothGroup)
+            foreach (List<ClothGroupItemInfo> group in ClothGroupData.m_dicClothGroupItems.Values)
             {
-                foreach (ClothGroupItemInfo cloth in group.m_listClothItem)
+                foreach (ClothGroupItemInfo cloth in group)
                 {
                     if (cloth.m_nItemID == itemBase.ItemType)
                     {
