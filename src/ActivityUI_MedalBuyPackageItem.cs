@@ -10,6 +10,7 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Tips;
+using static PrideLor.Client.Data.StaticData;
 /// <summary>
 /// One reward level: condition, claim button and the medal icons it grants, with icon nodes pooled
 /// and reused between pages.

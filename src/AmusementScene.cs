@@ -5,6 +5,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network.Amusement;
+using static PrideLor.Client.Data.StaticData;
 using System;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;

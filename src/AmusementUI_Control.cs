@@ -9,6 +9,7 @@ using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Transform;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Logic.Amusement;

@@ -4,6 +4,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Loader;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 
 public class AnnounPicture : CacheItemBase

@@ -5,6 +5,7 @@ using System.Text;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Logic.Experience;

@@ -6,6 +6,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Chat;
 using PrideLor.Client.Logic.Chat;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Chat;

@@ -5,6 +5,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Logic.Couple;

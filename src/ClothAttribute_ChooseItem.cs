@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Handbook;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.Cloth;
