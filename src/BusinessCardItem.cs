@@ -141,7 +141,7 @@ public class BusinessCardItem : OverlappedItemBase
 	{
 		// The reply arrives as the unlock-card message, which BusinessCardMain also handles to
 		// refresh its tips.
-		MsgSender.SendMsg (new GameMsg_C2S_ActiveUnLockBuinessCard ((GameMsg_C2S_ActiveUnLockBuinessCard msg) => {
+		MsgSender.SendMsg (new Callback<GameMsg_C2S_ActiveUnLockBuinessCard> ((GameMsg_C2S_ActiveUnLockBuinessCard msg) => {
 			if (null != msg)
 			{
 				msg.m_nCardID = m_Id;

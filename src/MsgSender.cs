@@ -1,0 +1,24 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Loading;
+using PrideLor.Client.Network;
+
+/// <summary>
+/// Sends a request in one call: makes the message, lets the caller fill it, sends it, and waits
+/// (the wait UI) for the answers named.
+/// </summary>
+public static class MsgSender
+{
+    public static void SendMsg<T>(Callback<T> fill, params GameMsgType[] waitFor) where T : GameMsgBase, new()
+    {
+        T msg = new T();
+        if (fill != null)
+        {
+            fill(msg);
+        }
+        NetworkMgr.SendMsg(msg);
+        if (waitFor != null && waitFor.Length > 0)
+        {
+            MsgWaitMgr.StartWaiting(waitFor);
+        }
+    }
+}
