@@ -19,6 +19,8 @@ using PrideLor.Client.Logic.CatWalk;
 /// </summary>
 public class CatWalkClothSetting_Control : UIWnd
 {
+    public override UIFlag UIID { get { return UIFlag.ui_catwalkclothsetting; } }
+
     [SerializeField]
     private UIFullScreenPreviewPlayer m_UIFullScreenPreviewPlayer;
     [SerializeField]
