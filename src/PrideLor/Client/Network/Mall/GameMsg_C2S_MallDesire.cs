@@ -2,13 +2,21 @@ namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
     /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// message type and the item type wished for (MallUtil.OnDesire, DesireControl).
     /// </summary>
     public class GameMsg_C2S_MallDesire : GameMsgBase
     {
+        public uint nTypeID;
+
         public GameMsg_C2S_MallDesire()
             : base(GameMsgType.MSG_C2S_MALL_DESIRE)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(nTypeID);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
