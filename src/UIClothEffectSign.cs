@@ -3,19 +3,19 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Item;
 
 /// <summary>
-/// The mark on an item's icon that shows the cloth carries an effect; it is hidden for an item
-/// without one.
+/// The mark on an item cell telling that the cloth carries a cloth effect. Showing it for no item,
+/// or for an item without an effect, hides it.
 /// </summary>
 public class UIClothEffectSign : MonoBehaviour
 {
     public void Show(CItemInfo itemInfo)
     {
-        gameObject.SetActive(itemInfo != null && itemInfo.m_nClothEffect > 0);
+        gameObject.SetActive(itemInfo != null && itemInfo.m_nClothEffect != 0);
     }
 
-    public void Show(CItemBase item)
+    public void Show(CItemBase itemBase)
     {
-        Show(item != null ? item.ItemInfo : null);
+        Show(itemBase != null ? itemBase.ItemInfo : null);
     }
 
     public void Hide()
