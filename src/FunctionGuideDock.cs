@@ -11,7 +11,7 @@ public class FunctionGuideDock : MonoBehaviour
     /// <summary>
     /// 引导界面显示类型
     /// </summary>
-    public FunctionGuideShowType m_GuideDockType = FunctionGuideShowType.TextDialog;
+    public FunctionGuideShowType m_GuideDockType = FunctionGuideShowType.Dialog;
 
     /// <summary>
     /// 箭头的Transform
@@ -57,7 +57,7 @@ public class FunctionGuideDock : MonoBehaviour
 
     public void ShowGuide(string tips, bool canStop, IFunctionHandler handler, string addTxt)
     {
-        if (m_GuideDockType == FunctionGuideShowType.TextDialog)
+        if (m_GuideDockType == FunctionGuideShowType.Dialog)
         {
             DynamicPrefabMgr.Instance.FunctionGuide.ShowGuide(tips, canStop, handler, addTxt, m_UseOwnOffset, m_Offset);
         }

@@ -55,7 +55,8 @@ public enum EItemSearchFilter
     VEHICLE = 10,
     WINGONLY = 11,
     HANDONLY = 12,
-    Max = 13,
+    TATTOO = 13,
+    Max = 14,
 }
 
 public enum FunctionType : byte

@@ -199,22 +199,22 @@ public class GlobUI_GoodsItem : DragpanelItem
     #region 初始化各种货币
     public void InitGrowth(int growth)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_GROWTH, growth);
+        InitGlobItem(ItemNumerical_Type.VipGrowth, growth);
     }
 
     public void InitExp(int nExp)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_EXP, nExp);
+        InitGlobItem(ItemNumerical_Type.EXP, nExp);
     }
 
     public void InitMcoin(int mcoin)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_MCOIN, mcoin);
+        InitGlobItem(ItemNumerical_Type.MCoin, mcoin);
     }
 
     public void InitMbindcoin(int mbCoin)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_MBINDCOIN, mbCoin);
+        InitGlobItem(ItemNumerical_Type.MBCoin, mbCoin);
     }
 
     public void InitMoney(int money)
@@ -224,7 +224,7 @@ public class GlobUI_GoodsItem : DragpanelItem
 
     public void InitMoney(int money, bool isShowName)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_MONEY, money, isShowName);
+        InitGlobItem(ItemNumerical_Type.Money, money, isShowName);
     }
     #endregion
 

@@ -33,40 +33,40 @@ public class GoToTargetControl : MonoBehaviour
                 // once.
                 s_JumpDic = new Dictionary<JumpType, Callback>();
 
-                s_JumpDic.Add(JumpType.try_dance, SwitchToActivity);
-                s_JumpDic.Add(JumpType.amusement_center, SwitchToAmusement);
-                s_JumpDic.Add(JumpType.cat_treasure, SwitchToCatTreasure);
-                s_JumpDic.Add(JumpType.dance_group, SwitchToDanceGroup);
+                s_JumpDic.Add(JumpType.Target_Activity, SwitchToActivity);
+                s_JumpDic.Add(JumpType.Target_Amusement, SwitchToAmusement);
+                s_JumpDic.Add(JumpType.Target_CatTreasure, SwitchToCatTreasure);
+                s_JumpDic.Add(JumpType.Target_DanceGroup, SwitchToDanceGroup);
                 // Both lobby kinds share SwitchToLobby and differ only in the room type passed as
                 // extra data.
-                s_JumpDic.Add(JumpType.playtogether, () => SwitchToLobby(LobbyRoomType.NormalRoom));
-                s_JumpDic.Add(JumpType.magic, SwitchToMagicArray);
+                s_JumpDic.Add(JumpType.Target_Lobby, () => SwitchToLobby(LobbyRoomType.NormalRoom));
+                s_JumpDic.Add(JumpType.Target_MagicArray, SwitchToMagicArray);
 
-                s_JumpDic.Add(JumpType.mall, SwitchToMall);
-                s_JumpDic.Add(JumpType.puzzle, SwitchToPuzzle);
-                s_JumpDic.Add(JumpType.rank_list, SwitchToRanking);
-                s_JumpDic.Add(JumpType.setting, SwitchToSetting);
+                s_JumpDic.Add(JumpType.Target_Mall, SwitchToMall);
+                s_JumpDic.Add(JumpType.Target_Puzzle, SwitchToPuzzle);
+                s_JumpDic.Add(JumpType.Target_Ranking, SwitchToRanking);
+                s_JumpDic.Add(JumpType.Target_Setting, SwitchToSetting);
                 // The tutorial jump opens the game settings on the operation-guide page rather
                 // than a separate UI.
-                s_JumpDic.Add(JumpType.tutorial, SwitchToTutorial);  //新手引导对应游戏设置中的操作说明
-                s_JumpDic.Add(JumpType.fresher_quest, SwitchToSevenGoal);
-                s_JumpDic.Add(JumpType.fresher_reward, SwitchToSevenReward);
+                s_JumpDic.Add(JumpType.Target_SettingTutorial, SwitchToTutorial);  //新手引导对应游戏设置中的操作说明
+                s_JumpDic.Add(JumpType.Target_SevenGoal, SwitchToSevenGoal);
+                s_JumpDic.Add(JumpType.Target_SevenReward, SwitchToSevenReward);
 
-                s_JumpDic.Add(JumpType.signin, SwitchToSignIn);
-                s_JumpDic.Add(JumpType.starshow, SwitchToStarShow);
-                s_JumpDic.Add(JumpType.vip, SwitchToVIP);
-                s_JumpDic.Add(JumpType.wedding, SwitchToWedding);
-                s_JumpDic.Add(JumpType.welfare, SwitchToWelfare);
-                s_JumpDic.Add(JumpType.world, SwitchToWorld);
+                s_JumpDic.Add(JumpType.Target_SignIn, SwitchToSignIn);
+                s_JumpDic.Add(JumpType.Target_StarShow, SwitchToStarShow);
+                s_JumpDic.Add(JumpType.Target_VIP, SwitchToVIP);
+                s_JumpDic.Add(JumpType.Target_Wedding, SwitchToWedding);
+                s_JumpDic.Add(JumpType.Target_Welfare, SwitchToWelfare);
+                s_JumpDic.Add(JumpType.Target_World, SwitchToWorld);
 
 
                 //新跳转
-                s_JumpDic.Add(JumpType.starshow_mall, SwitchToStarShowMall);
-                s_JumpDic.Add(JumpType.special_mall, SwitchToSpecialMall);
-                s_JumpDic.Add(JumpType.lantern_mall, SwitchToLanternMall);
-                s_JumpDic.Add(JumpType.dancegroup_mall, SwitchToDancGroupMall);
+                s_JumpDic.Add(JumpType.Target_StarShowMall, SwitchToStarShowMall);
+                s_JumpDic.Add(JumpType.Target_SpecialMall, SwitchToSpecialMall);
+                s_JumpDic.Add(JumpType.Target_LanternMall, SwitchToLanternMall);
+                s_JumpDic.Add(JumpType.Target_DancGroupMall, SwitchToDancGroupMall);
 
-                s_JumpDic.Add(JumpType.lanterntogether, () => SwitchToLobby(LobbyRoomType.LanternRoom));
+                s_JumpDic.Add(JumpType.Target_LanternLobby, () => SwitchToLobby(LobbyRoomType.LanternRoom));
 
             }
             return s_JumpDic;

@@ -86,12 +86,12 @@ public class GuideArrowControl : MonoBehaviour
         m_ArrowTrans.localRotation = Quaternion.Euler(0f, 0f, 0f);
         m_ArrowTrans.localScale = Vector3.one;
 
-        if (arrowDir == GuideArrowDir.DEFAULT)
+        if (arrowDir == GuideArrowDir.L2R)
         {
             m_ArrowSpriteLR.gameObject.SetActive(true);
             m_ArrowSpriteTtoB.gameObject.SetActive(false);
             m_ArrowSpriteBtoT.gameObject.SetActive(false);
-            // DEFAULT reuses the left-right sprite turned 180 degrees about y, so the tween target
+            // L2R reuses the left-right sprite turned 180 degrees about y, so the tween target
             // and tip offset are mirrored compared with R2L (-20 against 20, 30 against -30).
             m_TransArrowGroup.localRotation = Quaternion.Euler(0f, -180f, 0f);
             m_ArrowTween.to = new Vector3(-20f, 0f, -10f);
