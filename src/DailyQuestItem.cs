@@ -185,7 +185,7 @@ public class DailyQuestItem : MiShuItemBase
                     && m_CurQuestDoc.Complete != null
                     && RoomData.RoomType == CreateRoomType.Normal
                     && RoomData.IsHost
-                    && m_CurQuestDoc.Complete.ContainsKey(Quest_Complete_Type.UseMusic))
+                    && m_CurQuestDoc.Complete.ContainsKey(Quest_Complete_Type.Quest_Complete_UseMusic))
                 {
                     UIUtils.SetActive(m_GetMusicBtn, true);
 
@@ -493,9 +493,9 @@ public class DailyQuestItem : MiShuItemBase
         QuestCompleteUseMusic tempComplete = null;
         if (m_CurQuestDoc != null && m_CurQuestDoc.Complete != null)
         {
-            if (m_CurQuestDoc.Complete.ContainsKey(Quest_Complete_Type.UseMusic))
+            if (m_CurQuestDoc.Complete.ContainsKey(Quest_Complete_Type.Quest_Complete_UseMusic))
             {
-                tempComplete = m_CurQuestDoc.Complete[Quest_Complete_Type.UseMusic] as QuestCompleteUseMusic;
+                tempComplete = m_CurQuestDoc.Complete[Quest_Complete_Type.Quest_Complete_UseMusic] as QuestCompleteUseMusic;
             }
         }
 
@@ -508,9 +508,9 @@ public class DailyQuestItem : MiShuItemBase
             mSongID = (short)tempInfo.MusicID;
 
             //get the condition Song Level
-            if (tempInfo.MusicQuest.ContainsKey(Quest_Complete_Type.Diff))
+            if (tempInfo.MusicQuest.ContainsKey(Quest_Complete_Type.Music_Complete_Diff))
             {
-                MusicCompleteDiff gameDiff = tempInfo.MusicQuest[Quest_Complete_Type.Diff] as MusicCompleteDiff;
+                MusicCompleteDiff gameDiff = tempInfo.MusicQuest[Quest_Complete_Type.Music_Complete_Diff] as MusicCompleteDiff;
                 if (gameDiff != null)
                 {
                     mSongLevel = (byte)gameDiff.Diff;
@@ -518,9 +518,9 @@ public class DailyQuestItem : MiShuItemBase
             }
 
             //get the condition  scene
-            if (tempInfo.MusicQuest.ContainsKey(Quest_Complete_Type.Model))
+            if (tempInfo.MusicQuest.ContainsKey(Quest_Complete_Type.Music_Complete_Model))
             {
-                MusicCompleteModel condScene = tempInfo.MusicQuest[Quest_Complete_Type.Model] as MusicCompleteModel;
+                MusicCompleteModel condScene = tempInfo.MusicQuest[Quest_Complete_Type.Music_Complete_Model] as MusicCompleteModel;
                 if (condScene != null)
                 {
                     mSongMode = (byte)condScene.Model;
@@ -528,9 +528,9 @@ public class DailyQuestItem : MiShuItemBase
             }
 
             //get the condition scene id
-            if (tempInfo.MusicQuest.ContainsKey(Quest_Complete_Type.SceneID))
+            if (tempInfo.MusicQuest.ContainsKey(Quest_Complete_Type.Music_Complete_Scene))
             {
-                MusicCompleteScene condScene = tempInfo.MusicQuest[Quest_Complete_Type.SceneID] as MusicCompleteScene;
+                MusicCompleteScene condScene = tempInfo.MusicQuest[Quest_Complete_Type.Music_Complete_Scene] as MusicCompleteScene;
                 if (condScene != null)
                 {
                     mSceneID = (byte)condScene.SceneID;

@@ -245,7 +245,7 @@ public class DanceGroup_BigMamaStoryCtrl : MonoBehaviour
 							, null
 							);
 
-						itor = tempPlayer.CreatePhysics(false, PhysicsType.BigMaMa, tempID);
+						itor = tempPlayer.CreatePhysics(false, PhysicsType.NPCBigMama, tempID);
 						while (itor.MoveNext())
 							yield return null;
 				
@@ -263,7 +263,7 @@ public class DanceGroup_BigMamaStoryCtrl : MonoBehaviour
 			{
 				// 玩家自己
 				PlayerBase tempPlayer = PlayerManager.CopyLogicDress(CommonLogicData.MainPlayer, true);
-				itor = tempPlayer.CreatePhysics(false, PhysicsType.MainPlayer);
+				itor = tempPlayer.CreatePhysics(false, PhysicsType.Player);
 				while (itor.MoveNext())
 					yield return null;
 				

@@ -99,7 +99,7 @@ public class ExchangeMallPreview : MonoBehaviour
             // The copy shares the main player's dress; only one is created and later calls reuse
             // it.
             this.m_Player = PlayerManager.CopyLogicDress(CommonLogicData.MainPlayer, true);
-            IEnumerator itor = this.m_Player.CreatePhysics(false, PhysicsType.Three);
+            IEnumerator itor = this.m_Player.CreatePhysics(false, PhysicsType.Player);
             // Creation steps are run by hand, one step per frame.
             while (itor.MoveNext())
             {

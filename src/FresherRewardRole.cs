@@ -79,7 +79,7 @@ public class FresherRewardRole : MonoBehaviour
         mModelPlayer.gameObject.name = "UI_FresherRewardRole";
         mModelPlayer.cachedTransform.position = ObjectPositionData.RegistModelPosition();
         
-        IEnumerator itor = mModelPlayer.CreatePhysics(false, PhysicsType.eLowStandard);
+        IEnumerator itor = mModelPlayer.CreatePhysics(false, PhysicsType.Player);
         while (itor.MoveNext())
         {
             yield return null;

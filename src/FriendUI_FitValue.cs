@@ -124,7 +124,7 @@ public class FriendUI_FitValue : MonoBehaviour {
 	{
 		if(m_Photo !=null)
 		{
-			IEnumerator itor = m_Photo.LoadPhoto(roleId,Sex_Type.Male,PhotoType.SIZE_160);
+			IEnumerator itor = m_Photo.LoadPhoto(roleId,Sex_Type.Male,PhotoType.Big);
 			while(itor.MoveNext())
 			{
 				yield return null;

@@ -119,7 +119,7 @@ public class Glob_UIPhoto : MonoBehaviour
         m_RoleID = roleID;
         m_SexType = sexType;
 
-        if (m_SexType == Sex_Type.Hide)
+        if (m_SexType == Sex_Type.None)
         {
             // A hidden sex shows the male default image.
             m_SexType = Sex_Type.Male;

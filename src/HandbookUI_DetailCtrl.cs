@@ -310,7 +310,7 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
                 }
                 else
                 {
-                    itor = mPlayer.CreatePhysics(false, PhysicsType.PhysicsMode_AllOff);
+                    itor = mPlayer.CreatePhysics(false, PhysicsType.Player);
                     while (itor.MoveNext())
                     {
                         yield return null;

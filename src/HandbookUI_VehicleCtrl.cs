@@ -164,7 +164,7 @@ public class HandbookUI_VehicleCtrl : MonoBehaviour, IUISearchHandler
 				mNpcOne = CreatePlayer(isBoy, uint.MaxValue, "NpcOne");
                 // Each MoveNext runs one step of the loading enumerator, with a yield in between
                 // so loading is spread over frames; the position is set only once physics exist.
-                itor = mNpcOne.CreatePhysics(false, PrideLor.Client.Common.PhysicsType.ShowPlayer);
+                itor = mNpcOne.CreatePhysics(false, PrideLor.Client.Common.PhysicsType.Player);
 				while (itor.MoveNext ())
 				{
 					yield return null;
@@ -179,7 +179,7 @@ public class HandbookUI_VehicleCtrl : MonoBehaviour, IUISearchHandler
                 {
                     //创建乘客
                     mNpcTwo = CreatePlayer(isBoy, uint.MaxValue - 1, "NpcTwo");
-                    itor = mNpcTwo.CreatePhysics(false, PrideLor.Client.Common.PhysicsType.ShowPlayer);
+                    itor = mNpcTwo.CreatePhysics(false, PrideLor.Client.Common.PhysicsType.Player);
                     while (itor.MoveNext())
                     {
                         yield return null;
@@ -204,7 +204,7 @@ public class HandbookUI_VehicleCtrl : MonoBehaviour, IUISearchHandler
                     cameraPos = mHandbookVehicleInfo.CameraInitPos;
                 }
                 AllPlayBase tempAllBase = new AllPlayBase(mNpcOne, null);
-				mFullShowPlayer.ShowPlayer(tempAllBase, FullBack, PlayerStyleType.Ride_HandBook, 1, cameraPos,mFiled);
+				mFullShowPlayer.ShowPlayer(tempAllBase, FullBack, PlayerStyleType.Handbook, 1, cameraPos,mFiled);
 
                 PlayMakerFSM[] fsms = mNpcOne.GetComponentsInChildren<PlayMakerFSM>();
                 List<PlayMakerFSM> fsmList = new List<PlayMakerFSM>();

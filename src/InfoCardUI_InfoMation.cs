@@ -199,7 +199,7 @@ public class InfocardUI_Infomation : MonoBehaviour
 	{
         if ( null != this.mRolePhoto )
         {
-            IEnumerator itor = this .mRolePhoto.LoadPhoto(roleId,Sex_Type.NONE,PhotoType.Small) ;
+            IEnumerator itor = this .mRolePhoto.LoadPhoto(roleId,Sex_Type.None,PhotoType.Small) ;
             while(itor.MoveNext() )
             {
                 yield return null;
