@@ -1,0 +1,33 @@
+using PrideLor.Client.Common.Messengers;
+using UnityEngine;
+using Xunit;
+
+namespace PrideLor.Client.Tests.ScreensLM
+{
+    public class LoadingControlTests
+    {
+        [Fact]
+        public void TheLoadingScreenStaysUntilEveryShowIsHidden()
+        {
+            LoadingControl loading = new GameObject("Loading").AddComponent<LoadingControl>();
+            try
+            {
+                Messenger<bool>.Broadcast("SHOW_LOADING", true);
+                Messenger<bool>.Broadcast("SHOW_LOADING", true);
+                Messenger<bool>.Broadcast("SHOW_LOADING", false);
+                Assert.True(loading.gameObject.activeSelf);
+
+                Messenger<bool>.Broadcast("SHOW_LOADING", false);
+                Assert.False(loading.gameObject.activeSelf);
+
+                Messenger<bool>.Broadcast("SHOW_LOADING", true);
+                Messenger.Broadcast("HIDE_VIOLENTLY");
+                Assert.False(loading.gameObject.activeSelf);
+            }
+            finally
+            {
+                Object.DestroyImmediate(loading.gameObject);
+            }
+        }
+    }
+}
