@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Lets the player look a role over in a UI window: dragging turns the target role round, and the
-/// offset moves the role's camera away from its usual place.
+/// Lets the player look a preview model over: dragging on this widget turns the target about its
+/// up axis. Offset moves the target's preview camera away from where it
+/// was made.
 /// </summary>
 public class PlayerScrutinizeControl : MonoBehaviour
 {
@@ -11,6 +12,8 @@ public class PlayerScrutinizeControl : MonoBehaviour
 
     private AllPlayBase m_TargetPlayer;
     private Vector3 m_Offset = Vector3.zero;
+    private GameObject m_Camera;
+    private Vector3 m_CameraPos;
 
     public AllPlayBase TargetPlayer
     {
@@ -18,29 +21,17 @@ public class PlayerScrutinizeControl : MonoBehaviour
         set
         {
             m_TargetPlayer = value;
-            MoveCamera(m_Offset);
+            ApplyOffset();
         }
     }
 
-    /// <summary>
-    /// The role camera's shift from where the role put it.
-    /// </summary>
     public Vector3 Offset
     {
         get { return m_Offset; }
         set
         {
-            MoveCamera(value - m_Offset);
             m_Offset = value;
-        }
-    }
-
-    private void MoveCamera(Vector3 shift)
-    {
-        GameObject roleCamera = m_TargetPlayer != null ? m_TargetPlayer.GetRoleCameraObj() : null;
-        if (roleCamera != null)
-        {
-            roleCamera.transform.localPosition += shift;
+            ApplyOffset();
         }
     }
 
@@ -51,5 +42,21 @@ public class PlayerScrutinizeControl : MonoBehaviour
         {
             target.Rotate(0f, -delta.x * m_RotateSpeed, 0f);
         }
+    }
+
+    private void ApplyOffset()
+    {
+        GameObject cameraObj = m_TargetPlayer != null ? m_TargetPlayer.GetRoleCameraObj() : null;
+        if (cameraObj == null)
+        {
+            return;
+        }
+        // The camera's own place is kept the first time it is seen; the offset is measured from it.
+        if (cameraObj != m_Camera)
+        {
+            m_Camera = cameraObj;
+            m_CameraPos = cameraObj.transform.localPosition;
+        }
+        cameraObj.transform.localPosition = m_CameraPos + m_Offset;
     }
 }
