@@ -2,6 +2,7 @@ using UnityEngine;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using System.Collections.Generic;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Row for one helper item, showing how many the player owns and allowing a buy.

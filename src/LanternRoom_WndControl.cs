@@ -14,6 +14,7 @@ using PrideLor.Client.Network.Room;
 using PrideLor.Client.Network.SystemSetting;
 using System.Collections;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 
 public class LanternRoom_WndControl : NetMonoBehaviour
 {

@@ -15,6 +15,7 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Data;
+using static PrideLor.Client.Data.StaticData;
 
 public class LanternShop_Control : UIMenuWnd, IUISearchHandler
 {

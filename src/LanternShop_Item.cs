@@ -2,6 +2,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Network.Lantern;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// One reward slot on a shop page; slots are pooled, so OnHideItem must return every widget to its

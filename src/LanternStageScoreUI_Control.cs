@@ -18,6 +18,7 @@ using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Friend;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Result window for a finished lantern stage. Reads everything from LanternData, so that data must

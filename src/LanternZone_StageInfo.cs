@@ -9,6 +9,7 @@ using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Room;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Stage detail panel for the lantern mode. InitStageInfo must run before the buttons are used,

@@ -9,6 +9,7 @@ using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.ThemeCheck;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Lantern;
+using static PrideLor.Client.Data.StaticData;
 
 //增加大舞台和vip的
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 [RequireComponent(typeof(UISimpleGrid))]
 public class LobbyUI_DMatchModeList : MonoBehaviour

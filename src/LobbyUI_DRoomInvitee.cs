@@ -7,6 +7,7 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Data.Model;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 public class LobbyUI_DRoomInvitee : UIWnd
 {

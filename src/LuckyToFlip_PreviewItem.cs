@@ -1,6 +1,7 @@
 using UnityEngine;
 using PrideLor.Client.Network.LuckyToFlip;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Card for one possible reward, showing either an item or an amount of currency.

@@ -9,6 +9,7 @@ using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Summoning window: draws once or ten times, paid by owned items, a free draw or currency, and

@@ -13,6 +13,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Setting;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Panel controller for the token exchange: owns the name and count labels, asks the server for the

@@ -8,6 +8,7 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
 using System.Collections.Generic;
 using PrideLor.Client.Network;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// One offer row: shows the reward and token price, and enables the button only when the player

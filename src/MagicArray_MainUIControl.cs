@@ -11,6 +11,7 @@ using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Transform;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 
 
 public class MagicArray_MainUIControl : MonoBehaviour, IDragMoveComponentHandler

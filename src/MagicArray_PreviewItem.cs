@@ -4,6 +4,7 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.MagicArray;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 魔法阵预览界面

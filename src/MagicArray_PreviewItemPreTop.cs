@@ -5,6 +5,7 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Network.MagicArray;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 魔法阵预览界面

@@ -9,6 +9,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 
 /// <summary>

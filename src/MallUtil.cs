@@ -9,6 +9,7 @@ using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Mall;
 using PrideLor.Client.Network.VIP;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Static helpers for the mall: option labels, discounts, per-type good maps, price tiers, tag

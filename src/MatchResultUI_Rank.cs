@@ -6,6 +6,7 @@ using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.Transform;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.VIP;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// One row of the post-match ranking list: name, score, experience, grade badge, buff badges and

@@ -12,6 +12,7 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Music;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 public class MusicChooseUI_Control : UIWnd
 {

@@ -3,6 +3,7 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Data.Model;
+using static PrideLor.Client.Data.StaticData;
 
 public class MusicChooseUI_ModeList : MonoBehaviour
 {

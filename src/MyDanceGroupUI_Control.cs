@@ -16,6 +16,7 @@ using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Network.SwitchLine;
 using PrideLor.Client.Logic.Loading;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Controller for the my-dance-group window. Owns the tab panels and subpanels, sends the group

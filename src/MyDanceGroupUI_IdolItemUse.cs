@@ -3,6 +3,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Amount picker for an idol gift: typing, or holding the add button to count up to the owned
