@@ -2,6 +2,9 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using UnityEngine;
 
+/// <summary>
+/// 策划要求游戏自定义的一个提示框，大厅的资源
+/// </summary>
 public class DownLoadTipsBoxControl : MonoBehaviour
 {
     [SerializeField]
