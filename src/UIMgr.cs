@@ -159,19 +159,21 @@ public class UIMgr
     }
 
     /// <summary>
-    /// Hides hideID, then shows showID with exData; closing showID later returns to preID.
+    /// Hides hideID, then shows showID with exData; closing showID later returns to preID. When
+    /// showID has no window, nothing is hidden.
     /// </summary>
     public static void ShowUISync(UIFlag showID, UIFlag preID, object exData, UIFlag hideID)
     {
+        UIWnd wnd = GetOrCreateUIWnd(showID);
+        if (wnd == null)
+        {
+            return;
+        }
         if (hideID != UIFlag.none && hideID != showID)
         {
             HideUI(hideID);
         }
-        UIWnd wnd = GetOrCreateUIWnd(showID);
-        if (wnd != null)
-        {
-            ShowWnd(wnd, preID, exData);
-        }
+        ShowWnd(wnd, preID, exData);
     }
 
     public static IEnumerator ShowUIAsync(UIFlag showID)
@@ -199,10 +201,14 @@ public class UIMgr
         {
             yield return null;
         }
+        UIWnd wnd = GetUIWnd(showID);
+        if (wnd == null)
+        {
+            yield break;
+        }
 
         ShowUISync(showID, preID, exData, hideID);
 
-        UIWnd wnd = GetUIWnd(showID);
         while (wnd != null && IsUIShowing(showID) && !wnd.ReadyShow)
         {
             yield return null;
@@ -238,6 +244,10 @@ public class UIMgr
         while (itor.MoveNext())
         {
             yield return null;
+        }
+        if (GetUIWnd(showID) == null)
+        {
+            yield break;
         }
 
         List<UIFlag> showing = new List<UIFlag>(s_ShowList);
