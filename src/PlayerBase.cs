@@ -319,6 +319,25 @@ public class PlayerBase : MonoBehaviour
     }
     #endregion
 
+    #region Body size
+
+    /// <summary>
+    /// The body's scale; boys stand at 1.058, everyone else at 1.
+    /// </summary>
+    public void InitBodySize(float fScale)
+    {
+        ChangeBodySizeScale(fScale);
+    }
+
+    public void ChangeBodySizeScale(float fScale)
+    {
+        if (m_RoleBody != null)
+        {
+            m_RoleBody.transform.localScale = Vector3.one * fScale;
+        }
+    }
+    #endregion
+
     #region Layer and UI cameras
 
     /// <summary>
@@ -441,6 +460,17 @@ public class PlayerBase : MonoBehaviour
         if (m_RoleStyle != null)
         {
             m_RoleStyle.RefreshVIPAnimation();
+        }
+    }
+
+    /// <summary>
+    /// Moves the title's particles in the render queue by the offset.
+    /// </summary>
+    public void SetTitleParticleQueue(int offset)
+    {
+        if (m_RoleTitle != null)
+        {
+            m_RoleTitle.SetParticleQueue(offset);
         }
     }
 
