@@ -1,0 +1,86 @@
+using System.Collections;
+using UnityEngine;
+using PrideLor.Client.Data.Tips;
+
+namespace PrideLor.Client.Logic.Ress
+{
+    /// <summary>
+    /// Loads what the client needs, in its stages: the version tip and the resources needed before
+    /// login (the tips table, read from the shipped StaticData folder), then the UI and the client's
+    /// own resources. UI art is engine assets, which are not here.
+    /// </summary>
+    public class ClientResourcesMgr
+    {
+        private const string TIPS_FILE = "systemtips.txt";
+
+        private static bool s_bTipsLoaded;
+        private static bool s_bAlreadyInitRequiredRes;
+
+        public static bool AlreadyInitRequiredRes
+        {
+            get { return s_bAlreadyInitRequiredRes; }
+        }
+
+        private static string StaticDataDir
+        {
+            get { return Application.streamingAssetsPath + "/StaticData/"; }
+        }
+
+        /// <summary>
+        /// The loaders start from nothing loaded.
+        /// </summary>
+        public static void InitGameLoader()
+        {
+            s_bTipsLoaded = false;
+            s_bAlreadyInitRequiredRes = false;
+        }
+
+        private static IEnumerator LoadTips()
+        {
+            if (s_bTipsLoaded)
+            {
+                yield break;
+            }
+            string dir = StaticDataDir;
+            IEnumerator itor = new SystemTipsLoader().Load(dir, dir, dir, dir, string.Empty, TIPS_FILE);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            s_bTipsLoaded = true;
+        }
+
+        /// <summary>
+        /// The version line is in the tips table.
+        /// </summary>
+        public static IEnumerator LoadVersionTip()
+        {
+            return LoadTips();
+        }
+
+        public static IEnumerator LoadRequiredResource()
+        {
+            IEnumerator itor = LoadTips();
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            s_bAlreadyInitRequiredRes = true;
+        }
+
+        public static IEnumerator LoadClientResource()
+        {
+            return LoadRequiredResource();
+        }
+
+        public static IEnumerator LoadUIResource()
+        {
+            yield break;
+        }
+
+        public static IEnumerator LoadCommonUI()
+        {
+            yield break;
+        }
+    }
+}
