@@ -42,6 +42,11 @@ public class UIDraggablePanel : MonoBehaviour
         }
     }
 
+    public void MoveRelative(Vector3 relative)
+    {
+        MoveRelative(relative, true);
+    }
+
     public void MoveRelative(Vector3 relative, bool updateScrollbars)
     {
         cachedTransform.localPosition += relative;
