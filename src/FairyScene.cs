@@ -7,12 +7,8 @@ using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network;
-using PrideLor.Client.Logic.Video;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Logic.BeautyCase;
 using PrideLor.Client.Common;
-using PrideLor.Client.Network.Duet;
-using PrideLor.Client.Data.Shop;
 using PrideLor.Client.Data.Tips;
 
 public class FairyScene : IScenceType

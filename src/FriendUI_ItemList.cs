@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.Friend;
 using UnityEngine;

@@ -8,7 +8,6 @@ using PrideLor.Client.Network.Room;
 using UnityEngine;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Loading;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Network;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Friend;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;

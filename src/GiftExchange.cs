@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using PrideLor.Client.Data.TableData;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;

@@ -4,21 +4,16 @@ using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.UI;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.Shop;
-using PrideLor.Client.Logic.Task;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Friend;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.BusinessCard;
-using PrideLor.Client.Logic.Dance;
 
 /// <summary>
 /// 通用item组件

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-using PrideLor.Client.Logic.Task;
 using PrideLor.Client.Logic.Role;
-using PrideLor.Client.Logic.Item;
-using PrideLor.Client.UI;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using static PrideLor.Client.Data.StaticData;

@@ -7,7 +7,6 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Handbook;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Loading;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Logic.Scene;
 
 /// <summary>

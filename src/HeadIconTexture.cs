@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using EngineCore;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;

@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
-using PrideLor.Client.Logic.Common;
 using PrideLor.Client.Data.Scene;
 using PrideLor.Client.Logic.Room;
 

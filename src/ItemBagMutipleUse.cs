@@ -5,7 +5,6 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Data;
 using PrideLor.Client.Common;
 using static PrideLor.Client.Data.StaticData;
-using PrideLor.Client.Controls;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Loading;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using PrideLor.Client.Controls;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;

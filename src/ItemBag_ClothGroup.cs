@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Controls;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;

@@ -5,7 +5,6 @@ using UnityEngine;
 
 using PrideLor.Client.Data.Cloth;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Controls;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Common;

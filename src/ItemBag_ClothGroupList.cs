@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using PrideLor.Client.Controls;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Common;
