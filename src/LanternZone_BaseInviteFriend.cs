@@ -34,7 +34,7 @@ public class LanternZone_BaseInviteFriend : MonoBehaviour
 
         if (m_FriendGrid != null)
         {
-            m_FriendGrid.RefreshGrid<FriendInfo>(showList, this);
+            m_FriendGrid.RefreshGrid<FriendInfo>(showList, this, null);
         }
     }
 

@@ -1199,18 +1199,4 @@ public class LuckyToFlip_Control : UIWnd
 
 #region 颜色分层的相关数据
 
-/// <summary>
-/// One band of the score bar. The factor range is [m_MinFactor, m_MaxFactor) over 0..1, and the
-/// entries are checked in array order.
-/// </summary>
-[Serializable]
-public struct ColorLayer
-{
-    public Color m_Color;
-    public float m_MinFactor;
-    public float m_MaxFactor;
-
-    public Color m_LabelColor;
-    public Color m_LabelOutlineColor;
-};
 #endregion
