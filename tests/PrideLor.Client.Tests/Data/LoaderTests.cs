@@ -1,15 +1,16 @@
 using System.IO;
 using System.Text;
-using PrideLor.Client.Common;
-using PrideLor.Client.Data.Studio;
+using PrideLor.Client.Data;
 using PrideLor.Client.Loader;
+using PrideLor.Client.Logic.Ress;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Data
 {
     public class LoaderTests
     {
-        // A binary table read with XQFileStream: the first row of an id is kept, a repeat is dropped.
+        // A binary table through its StaticDataLoader into StaticData: the first row of an id is kept,
+        // a repeat is dropped.
         [Fact]
         public void StudioTablesLoadFromBytes()
         {
@@ -27,12 +28,9 @@ namespace PrideLor.Client.Tests.Data
             {
                 w.Write((ushort)0);
             }
-            XQFileStream file = new XQFileStream();
-            file.Open(ms.ToArray());
+            new StudioDataLoader().LoadDataFromBuffer(ms.ToArray());
 
-            CStudioInfoManager mgr = new CStudioInfoManager();
-            Assert.True(mgr.LoadStudioInfo(file));
-            Assert.Equal("curtain_a", mgr.GetStudioBGByID(7).m_strTexture);
+            Assert.Equal("curtain_a", StaticData.StudioInfoMgr.GetStudioBGByID(7).m_strTexture);
         }
 
         // A table the server lists in another version than the client's comes from the net folder,
