@@ -268,6 +268,14 @@ public enum EMallGuideStep : byte
     MallGuide_Pay,
     Dialog_MallGudie_5,
     Dialog_MallGudie_6,
+    OpenMall,
+    GetCloth,
+    ChooseClothLevel,
+    ChooseCloth,
+    BuyCloth,
+    ChooseHair,
+    BuyHair,
+    Close,
 }
 
 public enum EMiShuGuideStep : byte
@@ -283,6 +291,12 @@ public enum EMiShuGuideStep : byte
     Dialog_MiShuGuide_4,
     MiShuGuide_PushFunction,        //引导党徽任务处理
     Dialog_MiShuGuide_5,
+    OpenMiShu,
+    OpenMizhenji,
+    OpenBuedKeji,
+    SelectGrilfiendMiShu,
+    GrilFiend2Mizhen,
+    Collectgirlfriend,
 
 }
 
@@ -292,6 +306,9 @@ public enum ETheEndGuideStep : byte
     EndGuide_OnClickMiShu,          //引导打开秘书界面
     Dialog_TheEndGuide_1,
     TheEndGuide_JumpBtn,
+    Dialog_TheEndGuide_2,
+    Dialog_TheEndGuide_3,
+    Dialog_TheEndGuide_4,
 }
 
 public enum EItemBagGuideStep : byte
@@ -303,6 +320,11 @@ public enum EItemBagGuideStep : byte
     ItemBagGuide_Item,              //引导点击身体格子
     ItemBagGuide_SaveGroups,        //引导点击保存形象组
     Dialog_ItemBagGuide_2,           //点击确定处理
+    OpenBag,
+    BagHair,
+    BagDress,
+    Dialog_ItemBagGuide_3,
+    Tryon,
 }
 
 /// <summary>
@@ -780,6 +802,13 @@ public enum EHaveADanceStep : byte
     Dialog_DanceStep_4,             //点击确定处理
     DanceStep_GuideStart,           //引导开始游戏
     Dialog_DanceStep_5,             //点击确定处理
+    TouchFriend,
+    InviteDance,
+    TouchFriend_2,
+    Dance,
+    ShowDanceRank,
+    EnterDanceLevel1,
+    EnterDanceLevel2,
 }
 #endregion
 
