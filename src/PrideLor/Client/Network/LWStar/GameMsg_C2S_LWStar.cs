@@ -8,7 +8,7 @@ namespace PrideLor.Client.Network.LWStar
 		public uint m_nPartyDuration;
 		public uint m_nMusicDuration;
 		public uint m_nDanceDuration;
-		public System.Collections.Generic.List<PrideLor.Client.Common.LotteryInfo> m_listLotteryInfo;
+		public System.Collections.Generic.List<LotteryInfo> m_listLotteryInfo;
 		public uint m_nBaseScore;
 		public uint m_nClickScore;
 		public uint m_nComboScore;
@@ -29,12 +29,12 @@ namespace PrideLor.Client.Network.LWStar
 				m_nDanceDuration = DataIn.GetUInt();
 				// The list is recreated on every decode, so a zero count gives an empty list, not
 				// null.
-				m_listLotteryInfo = new System.Collections.Generic.List<PrideLor.Client.Common.LotteryInfo>();
-				PrideLor.Client.Common.LotteryInfo oInfo = null;
+				m_listLotteryInfo = new System.Collections.Generic.List<LotteryInfo>();
+				LotteryInfo oInfo = null;
 				ushort nCount = DataIn.GetUShort();
 				for (int i = 0; i < nCount; ++i)
 				{
-					oInfo = new PrideLor.Client.Common.LotteryInfo();
+					oInfo = new LotteryInfo();
 					oInfo.DoDecode(DataIn);
 					m_listLotteryInfo.Add(oInfo);
 				}
