@@ -12,6 +12,9 @@ namespace PrideLor.Client.Network.Amusement
     //多人游戏房间玩家信息
     public class AmusementPlayer : RoomPlayerInfo
     {
+        public int m_PoseAniID;
+        public int m_ItemIndex;
+
         /// <summary>
         /// Leaves every field at its default so DoDecode or a factory can fill it.
         /// </summary>

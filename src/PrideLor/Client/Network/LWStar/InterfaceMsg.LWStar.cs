@@ -5,6 +5,7 @@ using System.Linq;
 using UnityEngine;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Room;
+using static PrideLor.Client.Data.StaticData;
 namespace PrideLor.Client.Network.LWStar
 {
     #region 监票员
