@@ -2,6 +2,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
+using PrideLor.Client.Logic.Invitee;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
