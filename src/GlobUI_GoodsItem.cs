@@ -4,21 +4,16 @@ using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.UI;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.Shop;
-using PrideLor.Client.Logic.Task;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Friend;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.BusinessCard;
-using PrideLor.Client.Logic.Dance;
 
 /// <summary>
 /// 通用item组件
@@ -199,22 +194,22 @@ public class GlobUI_GoodsItem : DragpanelItem
     #region 初始化各种货币
     public void InitGrowth(int growth)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_GROWTH, growth);
+        InitGlobItem(ItemNumerical_Type.VipGrowth, growth);
     }
 
     public void InitExp(int nExp)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_EXP, nExp);
+        InitGlobItem(ItemNumerical_Type.EXP, nExp);
     }
 
     public void InitMcoin(int mcoin)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_MCOIN, mcoin);
+        InitGlobItem(ItemNumerical_Type.MCoin, mcoin);
     }
 
     public void InitMbindcoin(int mbCoin)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_MBINDCOIN, mbCoin);
+        InitGlobItem(ItemNumerical_Type.MBCoin, mbCoin);
     }
 
     public void InitMoney(int money)
@@ -224,7 +219,7 @@ public class GlobUI_GoodsItem : DragpanelItem
 
     public void InitMoney(int money, bool isShowName)
     {
-        InitGlobItem(ItemNumerical_Type.INT_ITEM_MONEY, money, isShowName);
+        InitGlobItem(ItemNumerical_Type.Money, money, isShowName);
     }
     #endregion
 
