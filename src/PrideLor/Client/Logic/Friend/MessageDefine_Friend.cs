@@ -1,28 +1,5 @@
 namespace PrideLor.Client.Logic.Friend
 {
-    /// <summary>
-    /// Values are implicit, starting at 0; inserting a member would renumber every one after it.
-    /// </summary>
-    public enum FriendType : byte
-    {
-        FriendList,             // 好友列表
-        BlackList,              // 黑名单列表
-        PlayerMate,             // 伙伴列表
-        ChatFriend,             // 密聊列表
-        ChatContent,            // 密聊中人
-        FindPlayer,
-        NearPlayerList,             // 附近人
-    }
-    /// <summary>
-    /// Max counts the search modes, so it is not a valid search type.
-    /// </summary>
-    public enum FindFriendType : byte
-    {
-        ID,   // 按ID搜索
-        Name,       // 按昵称搜索
-        Max
-    }
-
     public enum FriendTempType : byte
     {
         PlayMate,
