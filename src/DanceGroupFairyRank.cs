@@ -1,4 +1,5 @@
 using UnityEngine;
+using PrideLor.Client.Common;
 
 /// <summary>
 /// 仙境榜: the current or the previous ranking of the fairy land, and on the previous one the

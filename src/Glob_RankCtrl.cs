@@ -56,7 +56,7 @@ public class Glob_RankCtrl : MonoBehaviour
         {
             // The sprite patterns reach each rank item as its controller, to pick a single-rank or
             // range sprite name.
-            m_GridRankList.RefreshGrid(RankInfos, SpriteNamePatterns);
+            m_GridRankList.RefreshGrid(RankInfos, SpriteNamePatterns, null);
         }
 
         UIUtils.LabelShow(m_LblRule, Rule);

@@ -96,7 +96,7 @@ public class Glob_RankItem : OverlappedItemBase
             if(m_RewardList != rewards)
             {
                 m_RewardList = rewards;
-                m_RewardGrid.RefreshGrid(m_RewardList, m_Content);
+                m_RewardGrid.RefreshGrid(m_RewardList, m_Content, null);
             }
             else
             {

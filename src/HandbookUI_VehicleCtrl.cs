@@ -146,7 +146,7 @@ public class HandbookUI_VehicleCtrl : MonoBehaviour, IUISearchHandler
 			// has a list to filter.
 			if(mHandbookVehicleInfoList == null)
 				mHandbookVehicleInfoList = new List<CHandbookVehicleInfo>();
-			mOverlapgrid.RefreshGrid(mHandbookVehicleInfoList, this);
+			mOverlapgrid.RefreshGrid(mHandbookVehicleInfoList, this, null);
 		}
 	}
 	
@@ -291,7 +291,7 @@ public class HandbookUI_VehicleCtrl : MonoBehaviour, IUISearchHandler
 		}
 		if(mOverlapgrid != null)
 		{
-			mOverlapgrid.RefreshGrid(newInfo, this);
+			mOverlapgrid.RefreshGrid(newInfo, this, null);
 		}
 	}
 	
