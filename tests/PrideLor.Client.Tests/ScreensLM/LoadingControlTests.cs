@@ -1,3 +1,4 @@
+using System.Reflection;
 using PrideLor.Client.Common.Messengers;
 using UnityEngine;
 using Xunit;
@@ -28,6 +29,25 @@ namespace PrideLor.Client.Tests.ScreensLM
             {
                 Object.DestroyImmediate(loading.gameObject);
             }
+        }
+
+        [Fact]
+        public void TheLoadingDotsGrowEveryHalfSecondAndStartAgainAfterThree()
+        {
+            GameObject go = new GameObject("LoadingPoint");
+            UILabel label = go.AddComponent<UILabel>();
+            LoadingPointLabel point = go.AddComponent<LoadingPointLabel>();
+            typeof(LoadingPointLabel).GetField("m_LabelPoint", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(point, label);
+
+            Engine.Tick(0.1f);
+            Assert.Equal("..", label.text);
+            Engine.Tick(0.3f);
+            Assert.Equal("..", label.text);
+            Engine.Tick(0.3f);
+            Assert.Equal("...", label.text);
+            Engine.Tick(0.6f);
+            Assert.Equal(".", label.text);
+            Object.Destroy(go);
         }
     }
 }
