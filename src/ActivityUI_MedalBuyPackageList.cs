@@ -7,6 +7,7 @@ using PrideLor.Client.Logic.Medal;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network.Medal;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Activity;
 
 /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Data.Tips;

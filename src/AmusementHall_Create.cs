@@ -1,4 +1,5 @@
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Amusement;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.ThemeCheck;

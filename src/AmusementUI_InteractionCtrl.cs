@@ -8,6 +8,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 乐园互动界面UI类

@@ -2,6 +2,7 @@ using UnityEngine;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;

@@ -1,4 +1,5 @@
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Logic.Friend;

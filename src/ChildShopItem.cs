@@ -1,5 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Network.Mall;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;

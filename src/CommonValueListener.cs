@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Third;
 using UnityEngine;
 

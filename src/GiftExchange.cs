@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Logic.Tips;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Data.Item;

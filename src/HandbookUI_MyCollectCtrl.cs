@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using PrideLor.Client.Data.Handbook;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Handbook;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.Handbook;
 

@@ -5,6 +5,7 @@ using UnityEngine;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.HorseRaceLamp;
 public class HorseRaceLampWnd : UIWnd

@@ -2,6 +2,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Data.Scene;
 using PrideLor.Client.Logic.Room;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Wedding scene type that reacts when a new wedding room player enters the scene.

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using PrideLor.Client.Network.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Common;

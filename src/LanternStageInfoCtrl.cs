@@ -1,4 +1,5 @@
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Network.Lantern;
 using System.Collections.Generic;

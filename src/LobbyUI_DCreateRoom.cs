@@ -1,6 +1,7 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Guide;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Network.Lantern;

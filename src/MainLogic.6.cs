@@ -58,6 +58,7 @@ using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Logic.AntiAddictionTip;
 using PrideLor.Client.Logic.LuckyToFlip;
 using PrideLor.Client.Logic.VIP;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Music;
 using PrideLor.Client.Network.SystemSetting;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Data.Buff;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Title;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;

@@ -4,6 +4,7 @@ using UnityEngine;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Couple;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.WeddingBlessCard;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Loader;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Common;

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Tips;

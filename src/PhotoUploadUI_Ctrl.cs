@@ -6,6 +6,7 @@ using UnityEngine;
 
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;

@@ -5,6 +5,7 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.VIP;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Buff;
 using PrideLor.Client.Logic;

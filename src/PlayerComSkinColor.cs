@@ -3,6 +3,7 @@ using UnityEngine;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Setting;
 

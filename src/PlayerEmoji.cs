@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.BigEmoji;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Chat;

@@ -7,6 +7,7 @@ using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using System.Collections.Generic;
 using PrideLor.Client.Data.Tips;
 

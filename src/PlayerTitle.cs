@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Loader;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Medal;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.GeneEffect;

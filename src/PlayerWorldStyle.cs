@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Transform;
 using PrideLor.Client.Loader;
 using UnityEngine;

@@ -10,6 +10,7 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Logic.Puzzle;
 using PrideLor.Client.Network.Item;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Puzzle;
 using PrideLor.Client.Logic;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
 
 /// <summary>

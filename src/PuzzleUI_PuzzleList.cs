@@ -6,6 +6,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Reward;
 
 /// <summary>

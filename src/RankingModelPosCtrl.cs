@@ -4,6 +4,7 @@ using PrideLor.Client.Logic.Rank;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Resource;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Cloth;
 
 /// <summary>

@@ -6,6 +6,7 @@ using PrideLor.Client.Resource;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Cloth;
 
 /// <summary>

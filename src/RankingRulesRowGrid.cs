@@ -1,6 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Network;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using UnityEngine;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Amusement;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Room;

@@ -1,6 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 
 using UnityEngine;
 

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 
 public class SingleActionItem : OverlappedItemBase
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Item;

@@ -5,6 +5,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Data.StarShow;
 using PrideLor.Client.Logic;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network;

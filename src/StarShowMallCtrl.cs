@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.StarShow;
 using PrideLor.Client.Common;

@@ -5,6 +5,7 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.StarShow;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.StarShow;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.StarShow;

@@ -6,6 +6,7 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 动感星球排行奖励界面单元项

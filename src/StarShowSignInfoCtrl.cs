@@ -7,6 +7,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.StarShow;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Common;

@@ -15,6 +15,7 @@ using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Data.StarShow;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Logic.MediaPlayer;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Studio;
+using static PrideLor.Client.Data.StaticData;
 
 using UnityEngine;
 

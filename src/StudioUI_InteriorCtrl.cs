@@ -12,6 +12,7 @@ using PrideLor.Client.Network.Share;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Studio;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Chat;

@@ -8,6 +8,7 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.ClothDecompose;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic.Prefab;

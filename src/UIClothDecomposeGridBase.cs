@@ -5,6 +5,7 @@ using PrideLor.Client.Logic.ClothDecompose;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Prefab;
 
 /// <summary>

@@ -11,6 +11,7 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Data.Amusement;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Tips;
 

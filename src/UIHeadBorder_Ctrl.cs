@@ -1,5 +1,6 @@
 ///  @ UIHeadBorder_Ctrl.cs
 
+using static PrideLor.Client.Data.StaticData;
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Common;

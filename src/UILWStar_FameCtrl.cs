@@ -1,4 +1,5 @@
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.LWStar;

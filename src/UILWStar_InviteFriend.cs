@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Friend;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.LWStar;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Tips;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using PrideLor.Client.Network.LWStar;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Tips;

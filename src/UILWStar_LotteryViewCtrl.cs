@@ -1,5 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Data.LWStar;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Text;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.LWStar;

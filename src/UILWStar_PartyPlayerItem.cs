@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Title;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Prefab;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Logic.LWStar;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Ability book list: asks the server for ability info on open; the grid is filled later through

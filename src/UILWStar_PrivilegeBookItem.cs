@@ -2,6 +2,7 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Data.LWStar;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Item;
 using System.Collections.Generic;

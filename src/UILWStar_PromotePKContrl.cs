@@ -4,6 +4,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.LWStar;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Network;

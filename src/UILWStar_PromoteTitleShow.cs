@@ -1,3 +1,4 @@
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Title;
 using PrideLor.Client.Logic.LWStar;
 using UnityEngine;

@@ -11,6 +11,7 @@ using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Loader;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Prefab;

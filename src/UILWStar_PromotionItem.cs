@@ -4,6 +4,7 @@ using PrideLor.Client.Data.LWStar;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.LWStar;
 
 /// <summary>

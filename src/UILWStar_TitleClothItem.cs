@@ -5,6 +5,7 @@ using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.LWStar;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Item;

@@ -5,6 +5,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.StarMentor;
 using PrideLor.Client.Network.Music;
 using PrideLor.Client.Data.Model;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
 

@@ -7,6 +7,7 @@ using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Model;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.LWStar;

@@ -6,6 +6,7 @@ using System.Text;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Wedding;
 using PrideLor.Client.Network.Item;

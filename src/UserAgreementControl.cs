@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Splits the agreement text into pages that each fit the label's line width times its maximum line

@@ -1,5 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 
 /// <summary>

@@ -6,6 +6,7 @@ using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Data.Vehicle;

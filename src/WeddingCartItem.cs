@@ -3,6 +3,7 @@ using UnityEngine;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
 using System.Collections.Generic;

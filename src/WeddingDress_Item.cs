@@ -1,4 +1,5 @@
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Title;
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;

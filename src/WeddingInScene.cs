@@ -11,6 +11,7 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.GeneEffect;
 using HutongGames.PlayMaker;
 

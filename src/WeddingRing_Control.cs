@@ -6,6 +6,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.ActionEffect;
 using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Couple;

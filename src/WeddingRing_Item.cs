@@ -1,6 +1,7 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Couple;

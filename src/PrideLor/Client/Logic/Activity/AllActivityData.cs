@@ -8,6 +8,7 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Logic.Announcement;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.Activity
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.Child
 {

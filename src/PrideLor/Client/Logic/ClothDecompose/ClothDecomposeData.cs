@@ -1,6 +1,7 @@
 namespace PrideLor.Client.Logic.ClothDecompose
 {
 
+using static PrideLor.Client.Data.StaticData;
 using System;
 using System.Text;
 using System.Collections.Generic;

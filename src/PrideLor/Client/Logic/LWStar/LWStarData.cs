@@ -17,6 +17,7 @@ using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Itembag;
 using PrideLor.Client.Network;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.LWStar
 {

@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.LWStar;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Shop;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Network;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Network.Mall;
 

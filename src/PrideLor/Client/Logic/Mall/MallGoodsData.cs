@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Network;

@@ -7,6 +7,7 @@ using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Music;
 using PrideLor.Client.Data.Scene;
+using static PrideLor.Client.Data.StaticData;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
+using PrideLor.Client.Data.AndroidAssetConfig;
 using UnityEngine;
 
 namespace PrideLor.Client.Logic.Ress

@@ -13,6 +13,7 @@ using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.Amusement;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Amusement;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Pose;

@@ -7,6 +7,7 @@ using PrideLor.Client.Network.SignIn;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network.VIP;
+using static PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.Signin {
     /// <summary>

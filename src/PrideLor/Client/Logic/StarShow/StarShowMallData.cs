@@ -10,6 +10,7 @@ using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Cloth;
 
 namespace PrideLor.Client.Logic.StarShow

@@ -8,6 +8,7 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network.VIP;
 using PrideLor.Client.Data.StarShow;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.MiShu;
 using PrideLor.Client.Common.Messengers;

@@ -7,6 +7,7 @@ using PrideLor.Client.Network.VIP;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.MiShu;
+using static PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.VIP
 {

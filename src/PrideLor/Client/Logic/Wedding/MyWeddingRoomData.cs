@@ -9,6 +9,7 @@ using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Network.Gene;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.GeneEffect;
 using PrideLor.Client.Data.Vehicle;

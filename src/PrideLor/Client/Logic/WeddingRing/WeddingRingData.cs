@@ -4,6 +4,7 @@ using PrideLor.Client.Data.Couple;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Couple;
+using static PrideLor.Client.Data.StaticData;
 
 namespace PrideLor.Client.Logic.WeddingRing
 {
