@@ -287,7 +287,7 @@ public class RoomSceneBehaviourHandler : MonoBehaviour
                 uint mainPlayerRoleId = CoupleData.m_MyCoupleInfo.m_CoupleRoleId;
                 if (mainPlayerRoleId == partner.RoleAttr.RoleID || mainPlayerRoleId == m_Player.RoleAttr.RoleID)
                 {
-                    Messenger<int>.Broadcast("QuestCoupleSceneEffect", 0, MessengerMode.DONT_CHECK_INVALID);
+                    Messenger<int>.Broadcast("QuestCoupleSceneEffect", 0, MessengerMode.DONT_REQUIRE_LISTENER);
                     m_strCoupleEffect = "pr_skzt_couple_effect";
                     EffectLoader.LoadEffectAsync(m_strCoupleEffect, CallBackSceneEffect);
                 }

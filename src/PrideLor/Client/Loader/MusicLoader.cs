@@ -75,7 +75,7 @@ namespace PrideLor.Client.Loader
                 }
                 WWWDownLoader.RemoveDownLoad(strName);
             }
-            Messenger.Broadcast("LOAD_ONEASSET_FINISH", MessengerMode.ADD_OPTION);
+            Messenger.Broadcast("LOAD_ONEASSET_FINISH", MessengerMode.DONT_REQUIRE_LISTENER);
         }
         public IEnumerator LoadMusicSync(bool threeD)
         {
@@ -129,7 +129,7 @@ namespace PrideLor.Client.Loader
                         yield return null;
                 }
             }
-            Messenger.Broadcast("LOAD_ONEASSET_FINISH", MessengerMode.ADD_OPTION);
+            Messenger.Broadcast("LOAD_ONEASSET_FINISH", MessengerMode.DONT_REQUIRE_LISTENER);
         }
 
 

@@ -776,19 +776,19 @@ namespace PrideLor.Client.Logic.Lantern
         {
             if (step == LanternGuideSmallStep.CreateRoomFinished)
             {
-                Messenger<uint>.Broadcast("QuestFunction", (uint)MyQuestHandler.LanternClickRoom, MessengerMode.DontRequireListener);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)MyQuestHandler.LanternClickRoom, MessengerMode.DONT_REQUIRE_LISTENER);
             }
             else if (step == LanternGuideSmallStep.MultiIntro4)
             {
-                Messenger<uint>.Broadcast("QuestFunction", (uint)MyQuestHandler.LanternMultiIntroFinished, MessengerMode.DontRequireListener);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)MyQuestHandler.LanternMultiIntroFinished, MessengerMode.DONT_REQUIRE_LISTENER);
             }
             else if (step == LanternGuideSmallStep.MallGuideEnd)
             {
-                Messenger<uint>.Broadcast("QuestFunction", (uint)MyQuestHandler.LanternExchangeIntroFinished, MessengerMode.DontRequireListener);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)MyQuestHandler.LanternExchangeIntroFinished, MessengerMode.DONT_REQUIRE_LISTENER);
             }
             else if (step == LanternGuideSmallStep.SingleLanternRoom)
             {
-                Messenger<uint>.Broadcast("QuestFunction", (uint)MyQuestHandler.LanternClickSingleRoom, MessengerMode.DontRequireListener);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)MyQuestHandler.LanternClickSingleRoom, MessengerMode.DONT_REQUIRE_LISTENER);
             }
         }
         /// <summary>
