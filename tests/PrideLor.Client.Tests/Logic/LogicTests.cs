@@ -8,11 +8,7 @@ using PrideLor.Client.Logic.Login;
 using PrideLor.Client.Logic.Mail;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.BusinessCard;
-using PrideLor.Client.Network.Friend;
-using PrideLor.Client.Network.Login;
 using PrideLor.Client.Network.Mail;
-using PrideLor.Client.Network.Player;
 using UnityEngine;
 using Xunit;
 
@@ -31,7 +27,7 @@ namespace PrideLor.Client.Tests.Logic
             Messenger.AddListener("MSGWAIT_STOP", onStop);
             NetWriteBuffer body = new NetWriteBuffer();
             body.PutByte(1);
-            LogicNet.Deliver(new GameMsg_S2C_CheckActiveRes(), body);
+            LogicNet.Deliver(GameMsgType.MSG_ACCOUNT_CheckActivateResult, body);
             Messenger.RemoveListener("MSGWAIT_STOP", onStop);
             observer.Disable();
             Assert.True(stopped);
@@ -50,12 +46,12 @@ namespace PrideLor.Client.Tests.Logic
             NetWriteBuffer refused = new NetWriteBuffer();
             refused.PutByte(1);
             refused.PutString("refused");
-            LogicNet.Deliver(new GameMsg_S2C_ChangeSignature(), refused);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_ChangeSignatureRes, refused);
             Assert.Equal(string.Empty, player.RoleAttr.Signature);
             NetWriteBuffer accepted = new NetWriteBuffer();
             accepted.PutByte(0);
             accepted.PutString("hello");
-            LogicNet.Deliver(new GameMsg_S2C_ChangeSignature(), accepted);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_ChangeSignatureRes, accepted);
             CommonLogicData.MainPlayer = null;
             observer.Disable();
             Assert.Equal("hello", player.RoleAttr.Signature);
@@ -83,7 +79,7 @@ namespace PrideLor.Client.Tests.Logic
                 body.PutUInt(0);
             }
             body.PutByte(0);
-            LogicNet.Deliver(new GameMsg_S2C_GetMailBox(), body);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_GETMAILBOX, body);
             observer.Disable();
             List<MailBaseInfo> mails = MailData.GetBaseMailsSorted();
             Assert.Equal(new long[] { 200, 100 }, mails.ConvertAll(mail => mail.m_nMailID).ToArray());
@@ -96,7 +92,7 @@ namespace PrideLor.Client.Tests.Logic
             FriendLogic.CreateLogic(observer).RegistNetMessage();
             observer.Enable();
             FriendData.ClearFriendCache();
-            LogicNet.Deliver(new GameMsg_S2C_BlackList(), new NetWriteBuffer());
+            LogicNet.Deliver(GameMsgType.MSG_S2C_BlackList, new NetWriteBuffer());
             observer.Disable();
             Assert.True(FriendData.m_hasRecBlackData);
         }
@@ -112,7 +108,7 @@ namespace PrideLor.Client.Tests.Logic
             body.PutFloat(30f);
             body.PutUShort(2);
             body.PutUShort(0);
-            LogicNet.Deliver(new GameMsg_S2C_GetRecommendFriendsResult(), body);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_GetRecommendFriendsResult, body);
             observer.Disable();
             Assert.Equal(2, FriendRecommendData.m_nRefreshChance);
             FriendRecommendData.UpdateCDTime(40f);
@@ -132,7 +128,7 @@ namespace PrideLor.Client.Tests.Logic
             body.PutUInt(11);
             body.PutUInt(0);
             body.PutUInt(31);
-            LogicNet.Deliver(new GameMsg_S2C_BusinessCardRequireInfo(), body);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_BusinessCardRequireCardInfo, body);
             observer.Disable();
             Assert.True(BusinessCardData.IsUnlock(11));
             Assert.False(BusinessCardData.IsUnlock(31));
