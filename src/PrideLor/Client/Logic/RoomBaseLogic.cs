@@ -10,8 +10,6 @@ using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Resource;
-using PrideLor.Client.UI;
 
 namespace PrideLor.Client.Logic
 {

@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.MediaPlayer;
-using PrideLor.Client.UI;
 
 namespace PrideLor.Client.Logic
 {
