@@ -11,19 +11,5 @@ namespace PrideLor.Client.Logic.MsgBox
         None        = 0,            // 没有任何的内容
         Message     = 1,            // 仅仅是一条文本
         Function    = 2,            // 包含其他的操作(功能跳转)
-        Call,
-        Chat,
-        CONFIRM,
-        Custom,
-        MsgboxInfoType_lwstar,
-        Notice,
-        Notify,
-        OK,
-        OkAndCancel,
-        RewardBringUp,
-        Tips,
-        UIMessageBox,
-        UI_Button,
-        Vehicle,
     }
 }
