@@ -76,7 +76,7 @@ namespace PrideLor.Client.Logic.ClothDecompose
             GameMsg_S2C_DecomposeResult msg = Msg as GameMsg_S2C_DecomposeResult;
             if (msg != null)
             {
-                if (msg.m_Error != EClothDecomposeError.EClothDecomposeError_Scuess)
+                if (msg.m_Error != Common.EClothDecomposeError.EClothDecomposeError_Scuess)
                 {
                     // Tip text is looked up by error code. For example, code 3 gives the key
                     // "ClothDecompose_DecomposeRes_3", so each error value needs a matching tips
