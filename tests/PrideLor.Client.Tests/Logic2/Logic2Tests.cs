@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
+using PrideLor.Client.Data.Setting;
+using PrideLor.Client.Logic.Announcement;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Logic.Handbook;
+using PrideLor.Client.Logic.LoveFund;
 using PrideLor.Client.Logic.Puzzle;
 using PrideLor.Client.Logic.RedEnvelope;
 using PrideLor.Client.Network;
@@ -12,14 +17,14 @@ using PrideLor.Client.Network.Handbook;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Puzzle;
 using PrideLor.Client.Network.RedEnvelope;
+using PrideLor.Client.Tests.Logic;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Logic2
 {
     /// <summary>
-    /// Each test hands a logic a server message the way the network does: framed (ushort type,
-    /// int body length, body), built by MsgFactory from the head, decoded, and given to the
-    /// enabled observers as NetworkMgr.ProcessNetwork does.
+    /// Each test hands a logic server messages as the network does (LogicNet, or a loopback
+    /// server through NetworkMgr) and checks its data, its events or its requests on the wire.
     /// </summary>
     public class Logic2Tests : IDisposable
     {
@@ -48,7 +53,7 @@ namespace PrideLor.Client.Tests.Logic2
                 body.PutByte(3);
                 body.PutString("");
                 body.PutUShort(0);
-                Deliver(GameMsgType.MSG_S2C_SelectClothGroupRes, GameMsg_S2C_SelectClothGroupRes.CreateMsg, body);
+                LogicNet.Deliver(new GameMsg_S2C_SelectClothGroupRes(), body);
             }
             finally
             {
@@ -70,7 +75,7 @@ namespace PrideLor.Client.Tests.Logic2
             {
                 NetWriteBuffer body = new NetWriteBuffer();
                 body.PutString("Lily");
-                Deliver(GameMsgType.MSG_S2C_NewRedEnvelopeNotice, GameMsg_S2C_NewRedEnvelopeNotice.CreateMsg, body);
+                LogicNet.Deliver(new GameMsg_S2C_NewRedEnvelopeNotice(), body);
             }
             finally
             {
@@ -113,13 +118,63 @@ namespace PrideLor.Client.Tests.Logic2
             Assert.Equal(9, HandbookData.GetCollectmount(1002));
         }
 
+        [Fact]
+        public void ChangedAnnouncementsAreAskedForWithTheHeldVersion()
+        {
+            AnnouncementLogic.CreateLogic(m_Observer).RegistNetMessage();
+            AnnouncementData.AnnounceVersion = 7;
+            using (Loopback server = new Loopback(m_Observer))
+            {
+                server.Send(GameMsgType.MSG_S2C_AnnoucementUpdated, new NetWriteBuffer());
+                Assert.Equal(7, server.Request(GameMsgType.MSG_C2S_GetAnnouncement).GetInt());
+
+                NetWriteBuffer body = new NetWriteBuffer();
+                body.PutInt(8);
+                body.PutUShort(1);
+                body.PutInt(101);
+                body.PutByte(0);
+                body.PutString("title");
+                body.PutString("content");
+                body.PutString("date");
+                body.PutBool(false);
+                body.PutByte(0);
+                body.PutUShort(0);
+                body.PutByte(0);
+                server.Send(GameMsgType.MSG_S2C_UpdateAnnouncement, body);
+            }
+
+            Assert.Equal(8, AnnouncementData.AnnounceVersion);
+            Assert.Equal(1, AnnouncementData.NotReadCount);
+        }
+
+        [Fact]
+        public void LoveFundKeepsTheInvestorCountOnlyWithoutErrorAndAsksForRewards()
+        {
+            LoveFundLogic.CreateLogic(m_Observer).RegistNetMessage();
+            using (Loopback server = new Loopback(m_Observer))
+            {
+                NetWriteBuffer body = new NetWriteBuffer();
+                body.PutByte(0);
+                body.PutUInt(12);
+                server.Send(GameMsgType.MSG_S2C_InvestorsCountResult, body);
+                body = new NetWriteBuffer();
+                body.PutByte(1);
+                body.PutUInt(99);
+                server.Send(GameMsgType.MSG_S2C_InvestorsCountResult, body);
+                Assert.Equal(12u, LoveFundData.AllCount);
+
+                LoveFundLogic.RequestReceiveReward(3);
+                Assert.Equal(3u, server.Request(GameMsgType.MSG_C2S_GetInvestmentReward).GetUInt());
+            }
+        }
+
         private void FillPiece(int puzzleID, int pieceIndex, int completeTime)
         {
             NetWriteBuffer body = new NetWriteBuffer();
             body.PutInt(puzzleID);
             body.PutInt(pieceIndex);
             body.PutInt(completeTime);
-            Deliver(GameMsgType.MSG_S2C_FillPuzzleSuc, GameMsg_S2C_FillPuzzleSuc.CreateMsg, body);
+            LogicNet.Deliver(new GameMsg_S2C_FillPuzzleSuc(), body);
         }
 
         private void SendHandbookPart(uint itemType, uint collected, bool isEnd)
@@ -131,19 +186,82 @@ namespace PrideLor.Client.Tests.Logic2
             body.PutUInt(0);
             body.PutUInt(collected);
             body.PutBool(isEnd);
-            Deliver(GameMsgType.MSG_S2C_RequestHandbookCostumeInfo, GameMsg_S2C_RequestHandbookCostumeInfo.CreateMsg, body);
+            LogicNet.Deliver(new GameMsg_S2C_RequestHandbookCostumeInfo(), body);
         }
 
-        private static void Deliver(GameMsgType type, CallbackReturn<GameMsgBase> creator, NetWriteBuffer body)
+        /// <summary>
+        /// Plays the server on a loopback socket: NetworkMgr connects to it, what it sends goes
+        /// through ProcessNetwork to the observer, and what the client sends is read back.
+        /// </summary>
+        private class Loopback : IDisposable
         {
-            MsgFactory.AddProductLine(creator, type);
-            NetWriteBuffer packet = new NetWriteBuffer();
-            packet.PutUShort((ushort)type);
-            packet.PutInt(body.Length);
-            NetReadBuffer head = new NetReadBuffer(packet.ToArray());
-            GameMsgBase msg = MsgFactory.CreateMsg((GameMsgType)head.GetUShort());
-            Assert.True(msg.decodeMessage(new NetReadBuffer(body.ToArray(), 0, head.GetInt())));
-            typeof(NetMsgObserver).GetMethod("ProcessMsg", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { msg });
+            private TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
+            private NetMsgObserver m_Observer;
+            private TcpClient m_Server;
+            private NetworkStream m_Stream;
+            private GameMsgType m_Arrived;
+
+            public Loopback(NetMsgObserver observer)
+            {
+                m_Observer = observer;
+                m_Listener.Start();
+                ServerSetting.ServerIP = "127.0.0.1";
+                ServerSetting.ServerPort = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+                NetworkMgr.InitNetwork();
+                NetworkMgr.ReConnectNet();
+                m_Server = m_Listener.AcceptTcpClient();
+                m_Stream = m_Server.GetStream();
+                Send(GameMsgType.MSG_SYSTEM_Connect, null);
+            }
+
+            public void Dispose()
+            {
+                m_Server.Close();
+                m_Listener.Stop();
+            }
+
+            /// <summary>
+            /// Sends the message (a null body only waits) and runs ProcessNetwork until a message
+            /// of its type has passed the observer's processors.
+            /// </summary>
+            public void Send(GameMsgType type, NetWriteBuffer body)
+            {
+                m_Observer.AddNetMsgProcessor(type, msg => m_Arrived = msg.MsgType);
+                m_Arrived = (GameMsgType)ushort.MaxValue;
+                if (body != null)
+                {
+                    NetWriteBuffer packet = new NetWriteBuffer();
+                    packet.PutUShort((ushort)type);
+                    packet.PutInt(body.Length);
+                    m_Stream.Write(packet.ToArray(), 0, packet.Length);
+                    m_Stream.Write(body.ToArray(), 0, body.Length);
+                }
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (m_Arrived != type)
+                {
+                    Assert.True(DateTime.Now < end, "timed out waiting for " + type);
+                    NetworkMgr.ProcessNetwork();
+                    Thread.Sleep(5);
+                }
+            }
+
+            public NetReadBuffer Request(GameMsgType type)
+            {
+                NetReadBuffer head = new NetReadBuffer(Read(6));
+                Assert.Equal(type, (GameMsgType)head.GetUShort());
+                return new NetReadBuffer(Read(head.GetInt()));
+            }
+
+            private byte[] Read(int count)
+            {
+                byte[] data = new byte[count];
+                int read = 0;
+                while (read < count)
+                {
+                    read += m_Stream.Read(data, read, count - read);
+                }
+                return data;
+            }
         }
     }
 }
