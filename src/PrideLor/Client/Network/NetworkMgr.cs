@@ -36,8 +36,13 @@ namespace PrideLor.Client.Network
         private static bool s_bFactoryBuilt = false;
         private static GameMsg_C2S_Login s_LoginMsg = null;
 
+        /// <summary>
+        /// Points ServerSetting at the shipped Servers.ini (in the streaming assets) before anything
+        /// reads it, and registers every message class with MsgFactory once.
+        /// </summary>
         public static void InitNetwork()
         {
+            ServerSetting.InitServerSetting(Application.streamingAssetsPath + "/");
             if (!s_bFactoryBuilt)
             {
                 MsgFactoryBuilder.BuilderFactory();
