@@ -60,6 +60,34 @@ namespace PrideLor.Client.Tests.Network
             }
         }
 
+        [Fact]
+        public void ServerClosingTheConnectionGivesDisconnect()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            ServerSetting.ServerIP = "127.0.0.1";
+            ServerSetting.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            NetworkMgr.InitNetwork();
+            NetMsgObserver observer = new NetMsgObserver();
+            bool connected = false;
+            bool lost = false;
+            observer.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_Connect, msg => connected = true);
+            observer.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_Disconnect, msg => lost = true);
+            observer.Enable();
+            try
+            {
+                NetworkMgr.ReConnectNet();
+                listener.AcceptTcpClient().Close();
+                Pump(() => lost);
+                Assert.True(connected);
+            }
+            finally
+            {
+                observer.Disable();
+                listener.Stop();
+            }
+        }
+
         private static void Pump(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
