@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Item
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from MainLogic, which reads it: the main player's
+    /// money now.
     /// </summary>
     public class GameMsg_S2C_RefreshMoney : GameMsgBase
     {
+        public uint nMoney;
+
         public GameMsg_S2C_RefreshMoney()
             : base(GameMsgType.MSG_S2C_RefreshMoney)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            nMoney = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Item
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from MainLogic, which reads it: the main player's
+    /// bound points now.
     /// </summary>
     public class GameMsg_S2C_RefreshPtBind : GameMsgBase
     {
+        public uint nPtBind;
+
         public GameMsg_S2C_RefreshPtBind()
             : base(GameMsgType.MSG_S2C_RefreshPtBind)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            nPtBind = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
