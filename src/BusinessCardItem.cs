@@ -159,5 +159,5 @@ public class BusinessCardItem : OverlappedItemBase
 	private BusinessCardEditorCtrl m_List;
 	private uint m_Id = 0;
 	private EBusinessCardType m_CardType = EBusinessCardType.Max;
-	private EBusinessCardConditionType m_ConditionType = EBusinessCardConditionType.Null;
+	private EBusinessCardConditionType m_ConditionType = EBusinessCardConditionType.None;
 }
