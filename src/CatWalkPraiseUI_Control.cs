@@ -104,7 +104,7 @@ public class CatWalkPraiseUI_Control : MonoBehaviour {
         // tip; results for other roles are ignored.
         if (praiseResult != null && CommonLogicData.MainPlayerID == praiseResult.PraiseRoleId) {
             RefreshUI(true);
-            if (praiseResult.Error == GameMsg_S2C_TShow_PraiseResult.PraiseError.Success) {
+            if (praiseResult.Error == CatWalkPraiseRes.Scuess) {
                 if (mFloatUpPrefab != null) {
                     mFloatUpPrefab.OnInitUI(1);
                 }
@@ -121,12 +121,12 @@ public class CatWalkPraiseUI_Control : MonoBehaviour {
         if (resut != null) {
             // Any successful call-for-praise, by anyone, replays the praise hint tween; only the
             // caller's own result refreshes the button.
-            if (resut.Error == GameMsg_S2C_TShow_CallPraiseResult.CallPraiseError.Success) {
+            if (resut.Error == CatWalkPraiseRes.Scuess) {
                 UIUtils.ReExecuteUITweener(mTweenTipsPraise);
             }
             if (resut.CallPraiseRoleId == CommonLogicData.MainPlayerID) {
                 RefreshUI(false);
-                if (resut.Error != GameMsg_S2C_TShow_CallPraiseResult.CallPraiseError.Success) {
+                if (resut.Error != CatWalkPraiseRes.Scuess) {
                     TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("CatWalkPraise_Res_" + (int)resut.Error));
                 }
             }
