@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using PrideLor.Client.Common.Json;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Screens1
 {
-    public class ServerListTests
+    public class ScreensABCTests
     {
         // The login server list: recommended (section 1) first, then hot (2), then the rest, each by
         // id from high to low; the first upload endpoint and the version are kept.
@@ -36,6 +37,24 @@ namespace PrideLor.Client.Tests.Screens1
             Assert.Equal(AuditionBallType.None, CAuditionBallType.GetBallType(5));
             Assert.False(CAuditionBallType.IsValid(CAuditionBallType.GetBallType(0)));
             Assert.True(CAuditionBallType.IsValid(AuditionBallType.SuperUp));
+        }
+
+        // The check-all state follows the shown list: it turns on when the last shown item is
+        // checked, off when one is unchecked, and checks kept over a new list count against it.
+        [Fact]
+        public void CheckAllFollowsTheShownList()
+        {
+            List<bool> changes = new List<bool>();
+            CheckHelper<int> helper = new CheckHelper<int>();
+            helper.RegestAllCheckChange(b => changes.Add(b));
+            helper.ShowList = new List<int> { 1, 2 };
+            helper.SetChecked(new List<int> { 1, 2 }, true);
+            helper.SetChecked(2, false);
+            helper.SetChecked(2, true);
+            helper.ShowList = new List<int> { 2, 3 };
+
+            Assert.Equal(new[] { true, false, true, false }, changes.ToArray());
+            Assert.Equal(2, helper.CheckedCount);
         }
     }
 }
