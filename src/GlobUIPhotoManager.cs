@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Network.Player;
+using PrideLor.Client.Common;
 
 /// <summary>
 /// 玩家头像管理器。头像需要统一注册管理。
