@@ -1,4 +1,5 @@
 using UnityEngine;
+using PrideLor.Client.Common;
 using PrideLor.Client.Logic.DanceGroup;
 
 /// <summary>

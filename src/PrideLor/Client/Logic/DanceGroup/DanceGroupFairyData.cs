@@ -11,5 +11,25 @@ namespace PrideLor.Client.Logic.DanceGroup
         public static int m_nMaxLevel = 0;
         public static FairyState m_FairyState = FairyState.None;
         public static int m_nCurLevelId = 0;
+        public static FairyGuideStep m_CurGuideStep = FairyGuideStep.None;
+        public static bool m_HasLastReward = false;
+        public static int m_nLeftChallenge = 0;
+        public static int m_nMaxChallenge = 0;
+
+        /// <summary>
+        /// The challenges left today, as the server last told.
+        /// </summary>
+        public static int GetLeftChallege()
+        {
+            return m_nLeftChallenge;
+        }
+
+        /// <summary>
+        /// The challenges a day gives.
+        /// </summary>
+        public static int GetMaxChallenge()
+        {
+            return m_nMaxChallenge;
+        }
     }
 }

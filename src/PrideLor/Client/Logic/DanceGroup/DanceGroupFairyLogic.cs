@@ -23,6 +23,7 @@ namespace PrideLor.Client.Logic.DanceGroup
             base.RegistNetMessage();
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLAND_CONFIG, OnFairyConfig);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLandStateNotify, OnFairyState);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLandChanllegeTimesNotify, OnFairyChallengeNotify);
         }
 
         private void OnFairyConfig(GameMsgBase msg)
@@ -31,6 +32,16 @@ namespace PrideLor.Client.Logic.DanceGroup
             if (res != null)
             {
                 DanceGroupFairyData.m_nMaxLevel = res.m_nMaxLevel;
+                DanceGroupFairyData.m_nMaxChallenge = res.m_nDefaultChallengeCount;
+            }
+        }
+
+        private void OnFairyChallengeNotify(GameMsgBase msg)
+        {
+            GameMsg_S2C_FairyChanllegeNotify res = msg as GameMsg_S2C_FairyChanllegeNotify;
+            if (res != null)
+            {
+                DanceGroupFairyData.m_nLeftChallenge = res.m_nChanllegeCount;
             }
         }
 
