@@ -188,6 +188,7 @@ namespace PrideLor.Client.Data.Item
         public bool IsItemCloth_Type_RightHand() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_RightHand); }
         public bool IsItemCloth_Type_Wrist() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Wrist); }
         public bool IsItemCloth_Type_Hip() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Hip); }
+        public bool IsOther() { return IsClothOf(ItemCloth_Type.ItemCloth_Other); }
         public bool IsItemCloth_Type_Socks() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Socks); }
         public bool IsItemCloth_Type_Feet() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Feet); }
         public bool IsItemCloth_Type_Skin() { return IsClothOf(ItemCloth_Type.ItemCloth_Type_Skin); }

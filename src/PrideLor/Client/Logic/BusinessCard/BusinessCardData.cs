@@ -68,6 +68,24 @@ namespace PrideLor.Client.Logic.BusinessCard
             return isMy ? config.m_MyPrefabName : config.m_OtherPrefabName;
         }
 
+        /// <summary>
+        /// A card shown as an item (a reward cell): its name, icon and valid time; null for an
+        /// unknown card.
+        /// </summary>
+        public static PrideLor.Client.Data.Item.CItemInfo CreateCardItemInfo(uint id)
+        {
+            BusinessCardBaseConfig config = System.Array.Find(m_Configs, c => c.m_nID == id);
+            if (config == null)
+            {
+                return null;
+            }
+            PrideLor.Client.Data.Item.CItemInfo info = new PrideLor.Client.Data.Item.CItemInfo();
+            info.m_strName = config.m_nName;
+            info.m_strIcon = config.m_IconName;
+            info.m_nMatune = (int)config.m_nAging;
+            return info;
+        }
+
         public static void ClearData()
         {
             m_UnlockedCards = new List<uint>();
