@@ -1,14 +1,34 @@
+using System.Collections.Generic;
+
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line; one page of the
+    /// lobby's room list, read as the lobby reads it.
     /// </summary>
     public class GameMsg_S2C_GetRoomListRes : GameMsgBase
     {
+        public ushort m_nCurPage;
+        public ushort m_nTotalCount;
+        public List<RoomBriefInfo> m_RoomInfoList = new List<RoomBriefInfo>();
+
         public GameMsg_S2C_GetRoomListRes()
             : base(GameMsgType.MSG_S2C_GetRoomListRes)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nCurPage = DataIn.GetUShort();
+            m_nTotalCount = DataIn.GetUShort();
+            ushort count = DataIn.GetUShort();
+            for (int i = 0; i < count; ++i)
+            {
+                RoomBriefInfo info = new RoomBriefInfo();
+                info.DoDecode(DataIn);
+                m_RoomInfoList.Add(info);
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
