@@ -4,7 +4,13 @@ using PrideLor.Client.Logic.Lantern;
 public enum LanternTweenAlphaType
 {
     TAT_Null = 0,
-    TAT_SceneFadeOut
+    TAT_SceneFadeOut,
+    eTTA_init,
+    Image,
+    BookSpine,
+    MagicBook,
+    SectionBg,
+    SectionBtn
 }
 
 /// <summary>

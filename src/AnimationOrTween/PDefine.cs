@@ -458,16 +458,6 @@ public enum LanternEnterZoneType : byte
 };
 
 
-public enum LanternTweenAlphaType : byte
-{
-    None            = 0,    //默认不需要
-    PictureUI       = 1,    //写真Panel的渐变组件
-    PictureList     = 2,    //写真面板列表
-    MainCoverUI     = 3,    //主界面的渐变组件
-    SectionUI       = 4,    //节目展示面板渐变组件
-    SectionList     = 5,    //节目展示面板列表渐变组件
-};
-
 /// <summary>
 /// Max is the number of subsection kinds (2).
 /// </summary>
