@@ -4,7 +4,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Network;
