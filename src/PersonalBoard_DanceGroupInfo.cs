@@ -9,6 +9,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 /// <summary>
 /// Shows the player's own dance group: badge texture, text fields and a badge effect loaded
 /// asynchronously.

@@ -12,7 +12,6 @@ using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.PlayerBuff;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.SystemSetting;
@@ -20,6 +19,7 @@ using PrideLor.Client.Network.Player;
 using PrideLor.Client.Data.Transform;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.HeadBorder;
+using static PrideLor.Client.Data.StaticData;
 
 public class PersonalBoard_PersonInfo : MonoBehaviour 
 {

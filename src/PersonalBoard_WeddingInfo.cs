@@ -9,7 +9,6 @@ using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Couple;
-using PrideLor.Client.Network.Common;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Wedding;
 

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Common;
 
 /// <summary>
 /// Drives the paged ring list: collects the rings of the page a unit asks for, fills the unit once

@@ -4,6 +4,7 @@ using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// One ring cell in the list: name, required intimacy and icon, plus a tip shown while it is

@@ -5,6 +5,7 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// A pooled row in the wish grid showing one wished item; the same instance is reused for different

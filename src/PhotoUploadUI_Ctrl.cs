@@ -12,6 +12,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.HeadBorder;
 using PrideLor.Client.Logic.Third;
 using PrideLor.Client.Network.SystemSetting;
+using static PrideLor.Client.Data.StaticData;
 
 
 /// <summary>

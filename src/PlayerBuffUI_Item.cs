@@ -9,6 +9,7 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Buff;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// One row of the active-buff list, pooled and re-initialized through InitInfo.

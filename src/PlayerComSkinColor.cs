@@ -5,6 +5,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Setting;
+using static PrideLor.Client.Data.StaticData;
 
 
 public class PlayerComSkinColor

@@ -2,7 +2,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Studio;
 using PrideLor.Client.Loader;
 using UnityEngine;
-using PrideLor.Client.Data.Role;
 using PrideLor.Client.Data;
 
 /// <summary>

@@ -7,6 +7,7 @@ using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Chat;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 玩家表情包

@@ -9,6 +9,7 @@ using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Item;
 using System.Collections.Generic;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Briefly swaps one garment on the owner for a picked-up item, shows the rarity effect and reward

@@ -5,7 +5,6 @@ using PrideLor.Client.Loader;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PrideLor.Client.Data.Role;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Studio;
 using PrideLor.Client.Logic.Room;

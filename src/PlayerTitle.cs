@@ -11,6 +11,7 @@ using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network.Player;
+using static PrideLor.Client.Data.StaticData;
 // 玩家名字板
 public class PlayerTitle : MonoBehaviour,PlayerTitleBase
 {

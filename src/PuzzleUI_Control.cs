@@ -13,6 +13,7 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Logic.Puzzle;
 using PrideLor.Client.Network.Item;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Payload passed through the yes/no tips box to DoOpenPiece. m_IsUniversal selects spending the

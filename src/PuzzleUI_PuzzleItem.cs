@@ -6,6 +6,7 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Puzzle;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Loader;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 拼图界面,拼图单个实例

@@ -7,6 +7,7 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Reward;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// list

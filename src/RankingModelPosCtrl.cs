@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Logic.Rank;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Resource;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Cloth;
 

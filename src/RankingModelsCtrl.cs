@@ -3,7 +3,6 @@ using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Rank;
-using PrideLor.Client.UI;
 using System;
 using UnityEngine;
 using System.Collections;

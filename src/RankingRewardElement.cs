@@ -1,12 +1,11 @@
 using UnityEngine;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Resource;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Cloth;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// One reward entry in a rank row: icon, name and a count or duration label, reused by the drag

@@ -1,10 +1,10 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Network;
 using System.Collections.Generic;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 
 public class RankingRulesRowGrid : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Common;
 using PrideLor.Client;
 using PrideLor.Client.Network.Item;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using PrideLor.Client;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 

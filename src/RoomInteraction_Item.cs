@@ -8,6 +8,7 @@ using PrideLor.Client.Network.Room;
 using PrideLor.Client.Network;
 using System.Collections.Generic;
 using PrideLor.Client.Loader;
+using static PrideLor.Client.Data.StaticData;
 /// <summary>
 /// 公用交互动作中的交互动作对象
 /// </summary>

@@ -7,13 +7,13 @@ using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Network.Medal;
 using PrideLor.Client.Network.Vehicle;
 using System.Collections.Generic;
 using UnityEngine;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Drives the room interaction flow: picking an action for another player, the accept or refuse
