@@ -146,21 +146,6 @@ public enum RainbowBeatType : byte
     Ignore = 8,
 }
 
-/// <summary>
-/// The ranking codes run contiguously from 0 to 7.
-/// </summary>
-public enum RankingType : byte
-{
-    ShopaHolic = 0,
-    TrumpetKing = 1,
-    UpgradeTopMan = 2,
-    HonorDance = 3,
-    StarCouple = 4,
-    Collector = 5,
-    ShiningStar = 6,
-    MedalPoints = 7,
-}
-
 public enum VisitorTipsType
 {
     None = 0,

@@ -47,6 +47,23 @@ public class GlobalFunc
     }
 
     /// <summary>
+    /// The text cut to what fits maxWidth at fontWidth (GetStringWidth), with "..." where it was cut.
+    /// </summary>
+    public static string ProcessPartialText(string text, float fontWidth, float maxWidth)
+    {
+        if (GetStringWidth(text, fontWidth) <= maxWidth)
+        {
+            return text;
+        }
+        int length = text.Length;
+        while (length > 0 && GetStringWidth(text.Substring(0, length), fontWidth) > maxWidth)
+        {
+            --length;
+        }
+        return text.Substring(0, length) + "...";
+    }
+
+    /// <summary>
     /// Adds to the list the FSMs whose name ends with the given name.
     /// </summary>
     public static void CollectPlayMaker(PlayMakerFSM[] fsms, List<PlayMakerFSM> list, string nameEnd)

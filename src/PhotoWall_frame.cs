@@ -79,7 +79,7 @@ public class PhotoWall_frame : MonoBehaviour, INeedPhotoLoaderHelp
         if (FrameInfo.State == EPhotoFrameState.eEmpty)
         {
             // Empty frames show the add image only in edit mode.
-            LoadTex(Mode == EPhotoWallMode.eMode_edit ? AddTexStr : EmptyTexStr);
+            LoadTex(Mode == EPhotoWallMode.eSelf ? AddTexStr : EmptyTexStr);
         }
         else if (FrameInfo.State == EPhotoFrameState.eLock)
         {

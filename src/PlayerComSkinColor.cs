@@ -140,7 +140,7 @@ public class PlayerComSkinColor
         // outfit without a skin item falls through to config.
         if (mPlayerItems != null && !mPlayerItems.HasTransformCloth())
         {
-            CEquipItem equip = mPlayerItems.GetDefaultEquip(ItemCloth_Type.ItemCloth_Type_Skin);
+            CEquipItem equip = mPlayerItems.GetCurrentEquip(ItemCloth_Type.ItemCloth_Type_Skin);
             if (equip != null)
             {
                 skinItemID = equip.ItemInfo.m_nType;

@@ -13,7 +13,7 @@ using PrideLor.Client.Network;
 
 public class PlayerGuideStyle : PlayerStyle
 {
-    ContinuousBeatBonus m_CurrentEffectLv = ContinuousBeatBonus.NONE;
+    ContinuousBeatBonus m_CurrentEffectLv = ContinuousBeatBonus.None;
     private float m_fAniScale = 0.0f;
     private List<PlayMakerFSM> m_DanceEffectPlayMakerFsm = new List<PlayMakerFSM>();
 
@@ -118,7 +118,7 @@ public class PlayerGuideStyle : PlayerStyle
         {
             // Dropping below GOOD stops effects only if one was playing. It also removes the
             // notice component added in OnShowDance.
-            if (m_CurrentEffectLv != ContinuousBeatBonus.NONE)
+            if (m_CurrentEffectLv != ContinuousBeatBonus.None)
             {
                 SendEventByMaker("StopEffect");
 

@@ -50,7 +50,7 @@ public class PlayerLoaderHelper
         }
 
         // Each call passes its own item list, so a second request dresses from that list only.
-        m_PrepareCor.StartCoroutine(itemInfoList);
+        m_PrepareCor.StartCoroutine(itemInfoList, true);
     }
 
     // 卸载pb界面

@@ -11,5 +11,6 @@ namespace PrideLor.Client.Common
         NPCDancePartner,
         NPCLantern,
         NPCBigMama,
+        Medium,
     }
 }

@@ -27,6 +27,7 @@ namespace PrideLor.Client.Common
         Interaction,
         Novice,
         Review,
-        PickUpItem  //神秘之门关卡
+        PickUpItem,  //神秘之门关卡
+        Divorce,
     }
 }

@@ -11,6 +11,7 @@ namespace PrideLor.Client.Logic.Guide
         T2B,
         B2T,
         None,
+        ButtonTop,
     }
 
     public enum FunctionGuideShowType:byte
