@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.GeneEffect;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Network;
@@ -9,7 +10,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static PrideLor.Client.Data.StaticData;
 /// <summary>
 /// Shows the player's own dance group: badge texture, text fields and a badge effect loaded
 /// asynchronously.

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Data.Buff;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Title;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
@@ -19,7 +20,6 @@ using PrideLor.Client.Network.Player;
 using PrideLor.Client.Data.Transform;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.HeadBorder;
-using static PrideLor.Client.Data.StaticData;
 
 public class PersonalBoard_PersonInfo : MonoBehaviour 
 {

@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Tips;
-using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// A pooled row in the wish grid showing one wished item; the same instance is reused for different

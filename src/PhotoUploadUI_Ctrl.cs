@@ -6,13 +6,13 @@ using UnityEngine;
 
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.HeadBorder;
 using PrideLor.Client.Logic.Third;
 using PrideLor.Client.Network.SystemSetting;
-using static PrideLor.Client.Data.StaticData;
 
 
 /// <summary>

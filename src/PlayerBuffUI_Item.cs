@@ -5,11 +5,11 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.VIP;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Buff;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Tips;
-using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// One row of the active-buff list, pooled and re-initialized through InitInfo.

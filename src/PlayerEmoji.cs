@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.BigEmoji;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Chat;
@@ -7,7 +8,6 @@ using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Chat;
 using UnityEngine;
-using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// 玩家表情包

@@ -7,9 +7,9 @@ using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using System.Collections.Generic;
 using PrideLor.Client.Data.Tips;
-using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Briefly swaps one garment on the owner for a picked-up item, shows the rarity effect and reward

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Loader;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Medal;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.GeneEffect;
@@ -11,7 +12,6 @@ using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network.Player;
-using static PrideLor.Client.Data.StaticData;
 // 玩家名字板
 public class PlayerTitle : MonoBehaviour,PlayerTitleBase
 {

@@ -10,10 +10,10 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.ObjectPosition;
 using PrideLor.Client.Logic.Puzzle;
 using PrideLor.Client.Network.Item;
-using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Payload passed through the yes/no tips box to DoOpenPiece. m_IsUniversal selects spending the

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Network.Puzzle;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Loader;
 using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Loader;
 
 /// <summary>
 /// 拼图界面,拼图单个实例

@@ -6,8 +6,8 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Reward;
 using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Logic.Reward;
 
 /// <summary>
 /// list

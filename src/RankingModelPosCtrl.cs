@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PrideLor.Client.Logic.Rank;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Cloth;
 
 /// <summary>

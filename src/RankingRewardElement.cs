@@ -4,8 +4,8 @@ using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.Cloth;
 using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Data.Cloth;
 
 /// <summary>
 /// One reward entry in a rank row: icon, name and a count or duration label, reused by the drag

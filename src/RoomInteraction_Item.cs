@@ -2,13 +2,13 @@ using UnityEngine;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Amusement;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Network;
 using System.Collections.Generic;
 using PrideLor.Client.Loader;
-using static PrideLor.Client.Data.StaticData;
 /// <summary>
 /// 公用交互动作中的交互动作对象
 /// </summary>

@@ -1,6 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Amusement;
+using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.MediaPlayer;
@@ -13,7 +14,6 @@ using PrideLor.Client.Network.Medal;
 using PrideLor.Client.Network.Vehicle;
 using System.Collections.Generic;
 using UnityEngine;
-using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Drives the room interaction flow: picking an action for another player, the accept or refuse
