@@ -8,7 +8,6 @@ using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Network.Medal;
