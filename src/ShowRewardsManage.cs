@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.MsgBox;
+using MsgBoxInfoType = PrideLor.Client.Logic.MsgBox.MsgBoxInfoType;
+
+namespace PrideLor.Client.Logic.Reward;
 
 /// <summary>
 /// One pending notice: either a window shown with m_ObjData or a message-box entry with
@@ -18,7 +21,7 @@ class QueueInfo
 /// <summary>
 /// 显示奖励信息管理类
 /// </summary>
-public class ShowRewardsManage
+public class ShowRewardMgr
 {
     /// <summary>
     /// Per-window queues, consumed from the end, so index 0 is the last to be shown.
