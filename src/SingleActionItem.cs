@@ -3,7 +3,6 @@ using PrideLor.Client.Data.Pose;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Common;
 using PrideLor.Client.Logic.Pose;
 using PrideLor.Client.Logic.Tips;
 using System;

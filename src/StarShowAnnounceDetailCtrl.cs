@@ -9,7 +9,6 @@ using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.StarShow;

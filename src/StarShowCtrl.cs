@@ -7,7 +7,6 @@ using PrideLor.Client.Data;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Network;
-using PrideLor.Client.Utils;
 using PrideLor.Client.Data.Tips;
 
 /// <summary>

@@ -6,7 +6,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.StarShow;

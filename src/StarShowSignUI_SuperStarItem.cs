@@ -9,7 +9,6 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.StarShow;
-using PrideLor.Client.Utils;
 
 /// <summary>
 /// One idol cell inside a page. It shows score, fan count, name and photo, and acts as a radio

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Studio;
-using PrideLor.Client.Logic.UI;
 using UnityEngine;
 
 /// <summary>

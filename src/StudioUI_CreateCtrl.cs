@@ -5,7 +5,6 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.CommonData;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
