@@ -53,7 +53,7 @@ namespace PrideLor.Client.Tests.Logic2
                 body.PutByte(3);
                 body.PutString("");
                 body.PutUShort(0);
-                LogicNet.Deliver(new GameMsg_S2C_SelectClothGroupRes(), body);
+                LogicNet.Deliver(new GameMsg_S2C_SelectClothGroupRes().MsgType, body);
             }
             finally
             {
@@ -75,7 +75,7 @@ namespace PrideLor.Client.Tests.Logic2
             {
                 NetWriteBuffer body = new NetWriteBuffer();
                 body.PutString("Lily");
-                LogicNet.Deliver(new GameMsg_S2C_NewRedEnvelopeNotice(), body);
+                LogicNet.Deliver(new GameMsg_S2C_NewRedEnvelopeNotice().MsgType, body);
             }
             finally
             {
@@ -174,7 +174,7 @@ namespace PrideLor.Client.Tests.Logic2
             body.PutInt(puzzleID);
             body.PutInt(pieceIndex);
             body.PutInt(completeTime);
-            LogicNet.Deliver(new GameMsg_S2C_FillPuzzleSuc(), body);
+            LogicNet.Deliver(new GameMsg_S2C_FillPuzzleSuc().MsgType, body);
         }
 
         private void SendHandbookPart(uint itemType, uint collected, bool isEnd)
@@ -186,7 +186,7 @@ namespace PrideLor.Client.Tests.Logic2
             body.PutUInt(0);
             body.PutUInt(collected);
             body.PutBool(isEnd);
-            LogicNet.Deliver(new GameMsg_S2C_RequestHandbookCostumeInfo(), body);
+            LogicNet.Deliver(new GameMsg_S2C_RequestHandbookCostumeInfo().MsgType, body);
         }
 
         /// <summary>
