@@ -10,7 +10,6 @@ using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Tips;
@@ -28,9 +27,7 @@ using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Network.Mall;
 using PrideLor.Client.Logic.Chat;
-using PrideLor.Client.Logic.Common;
 using PrideLor.Client.Logic.VIP;
-using PrideLor.Client.Utils;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Network.Couple;
 using PrideLor.Client.Logic.Couple;
@@ -41,7 +38,6 @@ using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.MsgBox;
 using Scene = PrideLor.Client.Logic.Scene;
 using Common = PrideLor.Client.Logic.Common;
-using PrideLor.Client.Logic.Title;
 using PrideLor.Client.Logic.Visitor;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Pose;
@@ -50,7 +46,6 @@ using PrideLor.Client.Logic.StarMentor;
 using PrideLor.Client.Network.StarMentor;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Logic.ObjectPosition;
-using PrideLor.Client.Logic.AntiAddictionTip;
 
 public partial class MainLogic : NetMonoBehaviour
 {

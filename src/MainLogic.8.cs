@@ -13,7 +13,6 @@ using PrideLor.Client.Network.Chat;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Mail;
 using PrideLor.Client.Logic.Login;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.Chat;
@@ -21,24 +20,18 @@ using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Logic.LevelUp;
 using PrideLor.Client.Logic.Medal;
-using PrideLor.Client.Logic.Shop;
-using PrideLor.Client.Logic.Task;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Tips;
 
-using PrideLor.Client.Data.Shop;
 using PrideLor.Client.Data.Setting;
 
 
 using PrideLor.Client.Logic.Charge;
-using PrideLor.Client.Logic.CoolDownData;
-using PrideLor.Client.Data.Ranking;
 using PrideLor.Client.Logic.Rank;
 using PrideLor.Client.Logic.PlayerBuff;
 
 using PrideLor.Client.Logic.Lantern;
-using PrideLor.Client.Utils;
 using CommonMsg = PrideLor.Client.Logic.MsgBox.MsgBoxConst;
 using CommData = PrideLor.Client.Logic.CommonLogicData;
 

@@ -1,12 +1,10 @@
 using UnityEngine;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.SystemSetting;
-using PrideLor.Client.UI;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Network.Share;
@@ -25,7 +23,6 @@ using PrideLor.Client.Logic.Vehicle;
 using PrideLor.Client.Logic.Charge;
 using PrideLor.Client.Network.Currency;
 using System.Text;
-using PrideLor.Client.Logic.GameSetting;
 using PrideLor.Client.Logic.Scene;
 
 public partial class MainLogic : NetMonoBehaviour
