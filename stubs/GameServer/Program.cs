@@ -2,7 +2,8 @@
 // (ushort message type, int body length, body) with the client's own NetReadBuffer, NetWriteBuffer
 // and GameMsgType. It prints every message the client sends and sends only what it is told to, one
 // command a line on standard input or in the file named on the command line:
-//   send MSG_NAME u8:1 u16:2 u32:3 i32:-4 i64:5 f:1.5 b:1 str:text
+//   send MSG_NAME u8:1 u16:2 i16:-2 u32:3 i32:-4 i64:5 f:1.5 b:1 str:text hex:0A0B
+// (str: a ushort byte count and UTF-8; hex: the bytes as they are).
 using System;
 using System.IO;
 using System.Net;
@@ -154,6 +155,7 @@ class Program
                 case "f": body.PutFloat(float.Parse(value, System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "b": body.PutBool(value == "1" || value == "true"); break;
                 case "str": body.PutString(value); break;
+                case "hex": for (int j = 0; j + 1 < value.Length; j += 2) body.PutByte(Convert.ToByte(value.Substring(j, 2), 16)); break;
                 default: throw new FormatException("unknown field: " + words[i]);
             }
         }
