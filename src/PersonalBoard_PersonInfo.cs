@@ -13,7 +13,6 @@ using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.PlayerBuff;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.SystemSetting;

@@ -1,8 +1,6 @@
 using UnityEngine;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
-using PrideLor.Client.Resource;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data;
