@@ -6,6 +6,7 @@ using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
+using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;

@@ -23,6 +23,7 @@ using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Logic.MsgBox;
+using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Child;
 using PrideLor.Client.Logic.MiShu;
 using HutongGames.PlayMaker;

@@ -11,6 +11,7 @@ using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Network.Couple;
 using PrideLor.Client.Network.Friend;
+using PrideLor.Client.Network.SystemSetting;
 using UnityEngine;
 
 #endregion

@@ -11,6 +11,7 @@ using PrideLor.Client.Logic.Announcement;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Network.SystemSetting;
 
 public class AnnounTab : MonoBehaviour
 {

@@ -5,6 +5,7 @@ using PrideLor.Client.Logic.BusinessCard;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.BusinessCard;
+using PrideLor.Client.Network.SystemSetting;
 using UnityEngine;
 
 /// <summary>

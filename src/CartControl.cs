@@ -16,6 +16,7 @@ using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Tips;
+using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.VIP;
 
 /// <summary>

@@ -3,6 +3,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.Experience;
 using PrideLor.Client.Network.Mall;
+using PrideLor.Client.Network.SystemSetting;
 using UnityEngine;
 
 /// <summary>

@@ -5,6 +5,7 @@ using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Experience;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Mall;
+using PrideLor.Client.Network.SystemSetting;
 using UnityEngine;
 
 /// <summary>

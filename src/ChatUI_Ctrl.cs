@@ -11,6 +11,7 @@ using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Chat;
 using PrideLor.Client.Logic.Loading;
+using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Logic;

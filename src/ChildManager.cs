@@ -10,6 +10,7 @@ using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Child;
 using PrideLor.Client.Data.Item;
+using PrideLor.Client.Network.SystemSetting;
 
 public class ChildManager
 {

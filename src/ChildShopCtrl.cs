@@ -16,6 +16,7 @@ using PrideLor.Client.Network.Child;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Mall;
 using UnityEngine;
+using PrideLor.Client.Network.SystemSetting;
 
 public class ChildShopCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
 {
