@@ -63,7 +63,7 @@ public class EmojiItem : OverlappedItemBase
                 {
                     // The atlas isn't loaded yet; the coroutine loads it asynchronously and sets
                     // the sprite when done.
-                    LoadAtalasCor.StartCoroutine();
+                    LoadAtalasCor.StartCoroutine(true);
                 }
             }
             else
