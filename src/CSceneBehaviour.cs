@@ -7,9 +7,20 @@ public class CSceneBehaviour : SceneBehaviourBase
 {
     private static CSceneBehaviour s_Current;
 
+    [SerializeField]
+    private PlayMakerFSM[] m_DanceEffect = new PlayMakerFSM[0];
+
     public static CSceneBehaviour Current
     {
         get { return s_Current; }
+    }
+
+    /// <summary>
+    /// The scene's dance effects, one a dancer position.
+    /// </summary>
+    public PlayMakerFSM[] DanceEffect
+    {
+        get { return m_DanceEffect; }
     }
 
     void Awake()

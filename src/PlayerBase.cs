@@ -19,6 +19,7 @@ public class PlayerBase : MonoBehaviour
     protected PlayerTitleBase m_RoleTitle;
     protected GameObject m_RoleBody;
     protected MovementMotor m_MovementMotor;
+    protected PlayerPivot m_RolePivot;
     protected PlayerMoveType m_PlayerMoveType;
     protected GameObject m_UIRoleCamera;
     protected GameObject m_UIHalfBodyCamera;
@@ -138,6 +139,18 @@ public class PlayerBase : MonoBehaviour
                 m_MovementMotor = GetComponent<MovementMotor>();
             }
             return m_MovementMotor;
+        }
+    }
+
+    public PlayerPivot RolePivot
+    {
+        get
+        {
+            if (m_RolePivot == null)
+            {
+                m_RolePivot = GetComponent<PlayerPivot>();
+            }
+            return m_RolePivot;
         }
     }
 
