@@ -26,7 +26,7 @@ public class OneYuanPage : OverlappedItemBase
         
         if (null != pageGrid)
         {
-            pageGrid.RefreshGrid(Items);
+            pageGrid.RefreshGrid(Items, null);
             pageGrid.ShowPage(0);
         }
     }

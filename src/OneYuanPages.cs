@@ -45,7 +45,7 @@ public class OneYuanPages : MonoBehaviour
 
         if (null != pageGrid)
         {
-            pageGrid.RefreshGrid(list);
+            pageGrid.RefreshGrid(list, null);
             pageGrid.ShowPage(0);
         }
     }
