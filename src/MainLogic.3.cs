@@ -49,7 +49,6 @@ using PrideLor.Client.Logic.Loading;
 
 public partial class MainLogic : NetMonoBehaviour
 {
-	private static PrideLor.Client.Common.Callback m_OnGetInfoCardCb;
 
 	public static void OnPressEsc()
 	{

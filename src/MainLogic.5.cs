@@ -37,7 +37,6 @@ using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.MsgBox;
 using Scene = PrideLor.Client.Logic.Scene;
-using Common = PrideLor.Client.Logic.Common;
 using PrideLor.Client.Logic.Visitor;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Pose;
