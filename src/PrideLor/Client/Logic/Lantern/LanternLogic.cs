@@ -1,4 +1,5 @@
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.Lantern;
 
 namespace PrideLor.Client.Logic.Lantern
