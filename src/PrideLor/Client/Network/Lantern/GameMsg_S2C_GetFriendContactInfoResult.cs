@@ -1,4 +1,4 @@
-namespace PrideLor.Client.Network.Friend
+namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
     /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
