@@ -1,14 +1,24 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from Loading_StageCtrl, which reads it: how far
+    /// a player in the room has come loading the dance.
     /// </summary>
     public class GameMsg_S2C_LoadingStartRoomProgress : GameMsgBase
     {
+        public uint m_nRoleID;
+        public byte m_nRate;
+
         public GameMsg_S2C_LoadingStartRoomProgress()
             : base(GameMsgType.MSG_S2C_LoadingStartRoomProgress)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nRoleID = DataIn.GetUInt();
+            m_nRate = DataIn.GetByte();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
