@@ -1,0 +1,14 @@
+namespace PrideLor.Client.Network.Activity
+{
+    /// <summary>
+    /// Missing from the first commit and written from its senders (MainLogic): asks for the bind
+    /// activation info; it has no body.
+    /// </summary>
+    public class GameMsg_C2S_GetBindActivationInfo : GameMsgBase
+    {
+        public GameMsg_C2S_GetBindActivationInfo()
+            : base(GameMsgType.MSG_C2S_GetBindActivationInfo)
+        {
+        }
+    }
+}
