@@ -1,0 +1,14 @@
+namespace PrideLor.Client.Network
+{
+    /// <summary>
+    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): stops waiting for
+    /// a match; it has no body.
+    /// </summary>
+    public class GameMsg_C2S_CancelMatch : GameMsgBase
+    {
+        public GameMsg_C2S_CancelMatch()
+            : base(GameMsgType.MSG_C2S_CancelMatch)
+        {
+        }
+    }
+}

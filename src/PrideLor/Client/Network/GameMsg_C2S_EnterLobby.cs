@@ -1,0 +1,14 @@
+namespace PrideLor.Client.Network
+{
+    /// <summary>
+    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): the player opens
+    /// the lobby; it has no body.
+    /// </summary>
+    public class GameMsg_C2S_EnterLobby : GameMsgBase
+    {
+        public GameMsg_C2S_EnterLobby()
+            : base(GameMsgType.MSG_C2S_EnterLobby)
+        {
+        }
+    }
+}

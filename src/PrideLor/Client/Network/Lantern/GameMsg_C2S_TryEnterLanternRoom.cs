@@ -1,0 +1,26 @@
+namespace PrideLor.Client.Network.Lantern
+{
+    /// <summary>
+    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): asks to enter a
+    /// lantern room by its id, to dance or to watch.
+    /// </summary>
+    public class GameMsg_C2S_TryEnterLanternRoom : GameMsgBase
+    {
+        public uint m_nRoomID;
+        public bool m_bAudience;
+        public byte m_nPhoneOS;
+
+        public GameMsg_C2S_TryEnterLanternRoom()
+            : base(GameMsgType.MSG_C2S_TryEnterLanternRoom)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nRoomID);
+            DataOut.PutBool(m_bAudience);
+            DataOut.PutByte(m_nPhoneOS);
+            return true;
+        }
+    }
+}
