@@ -17,6 +17,7 @@ using PrideLor.Client.Network.CatWalk;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.Share;
 using PrideLor.Client.Logic.Share;
+using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Vehicle;
 using PrideLor.Client.Network.Vehicle;

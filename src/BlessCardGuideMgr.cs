@@ -4,6 +4,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Logic.Guide;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 

@@ -14,6 +14,7 @@ using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.Room;
+using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Logic.Friend;
