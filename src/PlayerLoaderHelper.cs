@@ -90,7 +90,7 @@ public class PlayerLoaderHelper
         m_PlayerModel.IsToShow = false;
 
         // 创建pb
-        IEnumerator itor = m_PlayerModel.CreatePhysics();
+        IEnumerator itor = m_PlayerModel.CreatePhysics(false);
         // Nested steps are drained by hand, yielding one frame per step, so long loads spread
         // across frames.
         while(itor.MoveNext())
