@@ -18,7 +18,6 @@ public class PlayerBase : MonoBehaviour
     protected PlayerStyleType m_CurrentStyle = PlayerStyleType.None;
     protected PlayerTitleBase m_RoleTitle;
     protected GameObject m_RoleBody;
-    protected PlayerPivot m_RolePivot;
     protected MovementMotor m_MovementMotor;
     protected PlayerPivot m_RolePivot;
     protected PlayerMoveType m_PlayerMoveType;
@@ -129,18 +128,6 @@ public class PlayerBase : MonoBehaviour
     {
         get { return m_RoleBody; }
         set { m_RoleBody = value; }
-    }
-
-    public PlayerPivot RolePivot
-    {
-        get
-        {
-            if (m_RolePivot == null)
-            {
-                m_RolePivot = GetComponentInChildren<PlayerPivot>();
-            }
-            return m_RolePivot;
-        }
     }
 
     public MovementMotor MovementMotor
