@@ -66,7 +66,7 @@ public class SceneBehaviourHandler : MonoBehaviour
             // Any BehaviourID not listed here does nothing except the title hiding below.
             switch (iBehaviourID)
             {
-                case (byte)BehaviourID.PlayerOnDevice:
+                case (byte)BehaviourID.PlayerMoveAndAnimation:
                     // Only the local player's own use notifies the UI. Other players riding the
                     // same device must not open it.
                     if (m_Player.RoleAttr.RoleID == AmusementData.m_MeInfo.m_RoleId)
@@ -93,7 +93,7 @@ public class SceneBehaviourHandler : MonoBehaviour
 
                     break;
 
-                case (byte)BehaviourID.PlayerOnDeviceWithAni:
+                case (byte)BehaviourID.PlayerOneShotAnimation:
                     if (m_Player.RoleAttr.RoleID == AmusementData.m_MeInfo.m_RoleId)
                     {
                         gameObject.SendMessage("PrepareUseAmusementItem", m_SceneItem.SceneBehaviour.BehaviourUIType, SendMessageOptions.DontRequireReceiver);
@@ -102,7 +102,7 @@ public class SceneBehaviourHandler : MonoBehaviour
                     PlayerOneShotAnimationBehaviour(param.m_Duration);
                     break;
 
-                case (byte)BehaviourID.PlayerOnDevicePartner:
+                case (byte)BehaviourID.PlayerExpressLoveOnDevice:
                     if (m_Player.RoleAttr.RoleID == AmusementData.m_MeInfo.m_RoleId)
                     {
                         gameObject.SendMessage("PrepareUseAmusementItem", m_SceneItem.SceneBehaviour.BehaviourUIType, SendMessageOptions.DontRequireReceiver);
@@ -142,7 +142,7 @@ public class SceneBehaviourHandler : MonoBehaviour
 
             switch (iBehaviourID)
             {
-                case (byte)BehaviourID.PlayerOnDevice:
+                case (byte)BehaviourID.PlayerMoveAndAnimation:
                     if (m_SceneItem.IsTransport)
                     {
                         DisPlayerFollowDevice();
@@ -166,7 +166,7 @@ public class SceneBehaviourHandler : MonoBehaviour
                     }
                     break;
 
-                case (byte)BehaviourID.PlayerOnDeviceWithAni:
+                case (byte)BehaviourID.PlayerOneShotAnimation:
                     DisPlayerOneShotAnimationBehaviour();
 
                     if (m_Player.RoleAttr.RoleID == AmusementData.m_MeInfo.m_RoleId)
@@ -175,7 +175,7 @@ public class SceneBehaviourHandler : MonoBehaviour
                     }
                     break;
 
-                case (byte)BehaviourID.PlayerOnDevicePartner:
+                case (byte)BehaviourID.PlayerExpressLoveOnDevice:
                     DisPlayerMoveAndAnimation();
 
                     if (m_Player.RoleAttr.RoleID == AmusementData.m_MeInfo.m_RoleId)

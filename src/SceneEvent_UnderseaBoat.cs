@@ -87,7 +87,7 @@ public class SceneEvent_UnderseaBoat : MonoBehaviour, ISceneEventHandle, ISceneT
 	{
 		if (CSceneBehaviour.Current != null)
 		{
-			ISceneEventItem item = CSceneBehaviour.Current.GetSceneEventItemByID((byte)AmusementEvent.Underseaboat);
+			ISceneEventItem item = CSceneBehaviour.Current.GetSceneEventItemByID((byte)AmusementEvent.UnderseaBoat);
 			if (item != null)
 			{
 				m_UnderseaBoatAni = item.Go.GetComponent<Animation>();

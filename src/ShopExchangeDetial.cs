@@ -178,7 +178,7 @@ public class ShopExchangeDetial : MonoBehaviour
             {
                 m_ListItemRequest[tempIndex].gameObject.SetActive(true);
                 // Group contribution is shown as a numeric item, not through an item ID.
-                m_ListItemRequest[tempIndex].InitGlobItem(ItemNumerical_Type.DGExploit, (int)requestContribution);
+                m_ListItemRequest[tempIndex].InitGlobItem(ItemNumerical_Type.Contribution, (int)requestContribution);
             }
 
             if (tempIndex < m_ListLabelItemCount.Count && null != m_ListLabelItemCount[tempIndex])

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.MsgBox;
-using MsgBoxInfoType = PrideLor.Client.Logic.MsgBox.MsgBoxInfoType;
 
 namespace PrideLor.Client.Logic.Reward;
 
