@@ -23,6 +23,11 @@ using PrideLor.Client.Logic.Tips;
 
 public class StudioUI_InteriorCtrl : UIWnd, ISingleActionHandler
 {
+    public override UIFlag UIID
+    {
+        get { return UIFlag.ui_studio_interior; }
+    }
+
     #region CopyBackStage
     [SerializeField]
     private UILabel m_StudioNameLabel;
@@ -1159,7 +1164,7 @@ public class StudioUI_InteriorCtrl : UIWnd, ISingleActionHandler
     {
         GlobalFunc.GetOtherPlayerInfo(msg);
     }
-    public void OnClickItem(PrideLor.Client.Data.Pose.PoseInfo info)
+    public void OnPoseSingleAction(PrideLor.Client.Data.Pose.PoseInfo info)
     {
         if (CanPlaySingle())
         {
