@@ -5,6 +5,7 @@ using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Title;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Data.Title;
 using PrideLor.Client.Loader;

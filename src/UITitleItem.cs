@@ -3,6 +3,7 @@ using UnityEngine;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Title;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Title;
 
 
 /// <summary>

@@ -7,6 +7,7 @@ using PrideLor.Client.Data;
 using PrideLor.Client.Data.VIP;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Tips;
+using PrideLor.Client.Logic.ThemeCheck;
 
 public class WaitRoomHall_typeItem : MonoBehaviour 
 {

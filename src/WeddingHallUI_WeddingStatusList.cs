@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 
+using PrideLor.Client.Data.Ranking;
 using PrideLor.Client.Network.Wedding;
 
 using UnityEngine;

@@ -1,5 +1,6 @@
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Data.Ranking;
 using PrideLor.Client.Loader;
 using UnityEngine;
 using PrideLor.Client.Common;
