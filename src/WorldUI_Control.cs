@@ -6,7 +6,6 @@ using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.AntiAddictionTip;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Guide;
-using PrideLor.Client.Logic.GameSetting;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.MediaPlayer;
