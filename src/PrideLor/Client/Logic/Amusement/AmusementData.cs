@@ -15,7 +15,6 @@ using PrideLor.Client.Data.Amusement;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Pose;
-using PrideLor.Client.Logic.ThemeCheck;
 
 namespace PrideLor.Client.Logic.Amusement
 {

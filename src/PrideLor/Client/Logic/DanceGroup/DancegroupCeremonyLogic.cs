@@ -7,7 +7,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.MsgBox;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Network.Child;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Logic.Scene;

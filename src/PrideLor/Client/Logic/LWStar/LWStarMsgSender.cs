@@ -3,7 +3,6 @@ using PrideLor.Client.Data.LWStar;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Room;
-using PrideLor.Client.Logic.Shop;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Network.Room;
@@ -46,7 +45,7 @@ namespace PrideLor.Client.Logic.LWStar
             {
                 m_nPrivilegeID = privilegeID,
                 m_nRoleID = roleID,
-                m_nLotteryItemId = (int)index,
+                m_nLotteryItemId = index,
                 m_nIsRespone = isRespone
             });
             MsgWaitMgr.StartWaiting(GameMsgType.MSG_C2S_UsePrivilege);

@@ -2,7 +2,6 @@ using System;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.Role;
 
 namespace PrideLor.Client.Logic.Room
 {

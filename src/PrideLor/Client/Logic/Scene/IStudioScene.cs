@@ -3,7 +3,6 @@ using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Studio;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.Role;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Room;

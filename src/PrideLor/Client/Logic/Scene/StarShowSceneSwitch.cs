@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using PrideLor.Client.UI;
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.StarShow;

@@ -104,7 +104,7 @@ namespace PrideLor.Client.Logic.StarShow
 
             // Locked means the player's fashion value is below the requirement. Equal is not
             // locked: with 300 owned and 300 required, the entry is open.
-            int nAdd = CommonLogic.GetFashionValue();
+            uint nAdd = CommonLogic.GetFashionValue();
             return (nAdd < info.m_nFashion);
         }
 

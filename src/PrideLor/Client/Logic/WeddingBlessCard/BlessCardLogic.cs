@@ -5,8 +5,6 @@ using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Network.Wedding;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.UI;
-using PrideLor.Client.Logic.Common;
 using PrideLor.Client.Logic.Activity;
 
 namespace PrideLor.Client.Logic.WeddingBlessCard
