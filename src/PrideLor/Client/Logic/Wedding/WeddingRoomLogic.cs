@@ -74,7 +74,7 @@ namespace PrideLor.Client.Logic.Wedding
 
             if (msg != null && msg.m_GetChildInfo != null)
             {
-                PrideLor.Client.Logic.PlayerBase ParentPlayer = null;
+                PlayerBase ParentPlayer = null;
                 for (int i = 0; i < MyWeddingRoomData.m_WeddingInPlayer.Count; i++)
                 {
                     PlayerBase temrPlayer = MyWeddingRoomData.m_WeddingInPlayer[i];

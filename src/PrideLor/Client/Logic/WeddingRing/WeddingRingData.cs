@@ -327,7 +327,7 @@ namespace PrideLor.Client.Logic.WeddingRing
 			{
 				// Ascending by intimacy, with ties broken by Index. This order defines which ring
 				// becomes claimable next.
-				m_CommonRingList.Sort(new SortComparer<WeddingCommonRing>(sortComparer: new bool[]{false,false},getComparables: new GetComparable<WeddingCommonRing>[]{SortByIntimacy,GetIndex}));
+				m_CommonRingList.Sort(new SortComparer<WeddingCommonRing>(reverseArr: new bool[]{false,false},getIComparableArr: new GetComparable<WeddingCommonRing>[]{SortByIntimacy,GetIndex}));
 			}
 		}
 
@@ -335,7 +335,7 @@ namespace PrideLor.Client.Logic.WeddingRing
 		{
 			if(m_SpecialRingList != null)
 			{
-				m_SpecialRingList.Sort(new SortComparer<WeddingSpecialRing>(sortComparer: new bool[]{false},getComparables: new GetComparable<WeddingSpecialRing>[]{GetSpecialIndex}));
+				m_SpecialRingList.Sort(new SortComparer<WeddingSpecialRing>(reverseArr: new bool[]{false},getIComparableArr: new GetComparable<WeddingSpecialRing>[]{GetSpecialIndex}));
 			}
 		}
 
