@@ -327,6 +327,8 @@ namespace PrideLor.Client.Network
         MSG_C2S_ReplyCarpoolVehicle,
         MSG_C2S_ReplyRequestEnterDanceGroup,
         MSG_C2S_ReplyRequestListEnterDanceGroup,
+        MSG_C2S_ReportEffectChange,
+        MSG_C2S_ReportRoundMark,
         MSG_C2S_RequestBuyCrystal,
         MSG_C2S_RequestBuyItemGotMedalReward,
         MSG_C2S_RequestCallMagicArray,
