@@ -1,0 +1,26 @@
+namespace PrideLor.Client.Network.Lantern
+{
+    /// <summary>
+    /// Missing from the first commit and written from its senders (the lantern screens): asks for a
+    /// zone's stages, of the main or themed plot.
+    /// </summary>
+    public class GameMsg_C2S_RequestZoneStageInfo : GameMsgBase
+    {
+        public bool m_IsMainStage;
+        public byte m_ZoneIndex;
+        public byte m_StageIndex;
+
+        public GameMsg_C2S_RequestZoneStageInfo()
+            : base(GameMsgType.MSG_C2S_RequestZoneStageInfo)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutBool(m_IsMainStage);
+            DataOut.PutByte(m_ZoneIndex);
+            DataOut.PutByte(m_StageIndex);
+            return true;
+        }
+    }
+}
