@@ -6,7 +6,6 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Common;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Couple;
 
