@@ -96,7 +96,7 @@ namespace PrideLor.Client.Logic.Visitor
             // With no item list, only currency is shown, if any.
             if(null != ItemList)
             {
-                param.SetReward<RewardItemElem>(ItemList);
+                param.SetReward(ItemList);
             }
 
             if (Money > 0)
@@ -132,10 +132,10 @@ namespace PrideLor.Client.Logic.Visitor
                     // can be shown later.
                     if (CommonLogicData.UnityLogic.IsUIShowing(UIFlag.ui_world))
                     {
-                        if(CommonValue.PlatformID == Platform_Type.DDL || CommonValue.PlatformID == Platform_Type.IOS)
+                        if(CommonValue.PlatformID == PrideLor.Client.Common.Platform_Type.DDL || CommonValue.PlatformID == PrideLor.Client.Common.Platform_Type.IOS)
                         {
                             VisitorTipsParam param = new VisitorTipsParam();
-                            param.tipsType = VisitorTipsType.LoginSuc;
+                            param.tipsType = PrideLor.Client.Common.VisitorTipsType.LoginSuc;
                             CommonLogicData.UnityLogic.ShowUISync(UIFlag.ui_vistiortips, param);
                         }
                     }
