@@ -142,7 +142,7 @@ public class ChatLogic : BaseLogic
     void OnChangeChatSkin(GameMsgBase Msg)
     {
         GameMsg_S2C_ChangeChatSkin realMsg = Msg as GameMsg_S2C_ChangeChatSkin;
-        if (realMsg != null && realMsg.m_nRes == ChatSkinRepCode.Success)
+        if (realMsg != null && realMsg.m_nRes == ChatChangeSkinRes.Success)
         {
             ChatData.RefreshUsingSkin(realMsg.m_nChannel, realMsg.m_nSkinId, ChatSkinStatus.Using);
         }

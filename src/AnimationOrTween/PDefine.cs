@@ -1199,6 +1199,7 @@ namespace PrideLor.Client.Common
         System = 6,
         Admin = 7,
         Max = 8,
+        All = 9,            // the chat window's tab of all channels, not a channel itself
     }
 
     //聊天皮肤解锁状态
