@@ -5,6 +5,7 @@ using PrideLor.Client.Network.NewGuide;
 using PrideLor.Client.Logic.MiShu;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.Puzzle;
+using SystemSetting = PrideLor.Client.Network.SystemSetting;
 
 namespace PrideLor.Client.Logic.Guide
 {

@@ -1,0 +1,15 @@
+namespace PrideLor.Client.Logic.Studio
+{
+    /// <summary>
+    /// Missing from the first commit and written from its callers: one player of the studio, with
+    /// the seat the studio scene puts them on and their host flag and state.
+    /// </summary>
+    public class StudioPlayerInfo
+    {
+        public PlayerBase m_Player;
+        public byte m_Position;
+        public bool m_bHost;
+        public byte m_State;
+        public string m_strRoleName = string.Empty;
+    }
+}
