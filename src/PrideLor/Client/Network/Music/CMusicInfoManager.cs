@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+
+namespace PrideLor.Client.Network.Music
+{
+    /// <summary>
+    /// Missing from the first commit and written from its callers: the songs by ID, and the
+    /// recommended boards the server sends with the role (a count, then each CMusicBoard) until
+    /// the connection is dropped.
+    /// </summary>
+    public class CMusicInfoManager
+    {
+        private static CMusicInfoManager s_MusicDataMgr = new CMusicInfoManager();
+
+        private Dictionary<ushort, CMusicInfo> m_MusicInfoDic = new Dictionary<ushort, CMusicInfo>();
+        private Dictionary<ushort, CMusicBoard> m_MusicBoardDic = new Dictionary<ushort, CMusicBoard>();
+
+        public static CMusicInfoManager MusicDataMgr
+        {
+            get { return s_MusicDataMgr; }
+        }
+
+        /// <summary>
+        /// Null for an ID not in the table.
+        /// </summary>
+        public CMusicInfo GetMusicByID(ushort musicID)
+        {
+            CMusicInfo info = null;
+            m_MusicInfoDic.TryGetValue(musicID, out info);
+            return info;
+        }
+
+        public void LoadBoard(NetReadBuffer dataIn)
+        {
+            m_MusicBoardDic.Clear();
+            if (dataIn == null)
+            {
+                return;
+            }
+            ushort count = dataIn.GetUShort();
+            for (int i = 0; i < count; ++i)
+            {
+                CMusicBoard board = new CMusicBoard();
+                board.Load(dataIn);
+                m_MusicBoardDic[board.m_nMusicID] = board;
+            }
+        }
+
+        public void DestoryBoard()
+        {
+            m_MusicBoardDic.Clear();
+        }
+    }
+}
