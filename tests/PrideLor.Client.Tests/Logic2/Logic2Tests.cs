@@ -9,14 +9,12 @@ using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Announcement;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Logic.Handbook;
+using PrideLor.Client.Logic.Itembag;
 using PrideLor.Client.Logic.LoveFund;
 using PrideLor.Client.Logic.Puzzle;
 using PrideLor.Client.Logic.RedEnvelope;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Handbook;
-using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Puzzle;
-using PrideLor.Client.Network.RedEnvelope;
 using PrideLor.Client.Tests.Logic;
 using Xunit;
 
@@ -41,6 +39,28 @@ namespace PrideLor.Client.Tests.Logic2
         }
 
         [Fact]
+        public void BagConfigFillsItemBagData()
+        {
+            ItemBagLogic.CreateLogic(m_Observer).RegistNetMessage();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutInt(4);
+            body.PutInt(300);
+            foreach (byte b in System.Text.Encoding.UTF8.GetBytes("bag help"))
+            {
+                body.PutByte(b);
+            }
+            body.PutByte(0);
+            body.PutInt(2);
+            body.PutInt(50);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_SyncBagConfig, body);
+
+            Assert.Equal(300, ItemBagData.m_StorageCapacity);
+            Assert.Equal("bag help", ItemBagData.mBagDescribe);
+            Assert.Equal(2, ItemBagData.mAddStorageCapacityCurrencyType);
+            Assert.Equal(50, ItemBagData.mAddStorageCapacityCurrencyValue);
+        }
+
+        [Fact]
         public void SelectedClothGroupBecomesCurrentAndIsAnnounced()
         {
             ClothGroupLogic.CreateLogic(m_Observer).RegistNetMessage();
@@ -53,7 +73,7 @@ namespace PrideLor.Client.Tests.Logic2
                 body.PutByte(3);
                 body.PutString("");
                 body.PutUShort(0);
-                LogicNet.Deliver(new GameMsg_S2C_SelectClothGroupRes().MsgType, body);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_SelectClothGroupRes, body);
             }
             finally
             {
@@ -75,7 +95,7 @@ namespace PrideLor.Client.Tests.Logic2
             {
                 NetWriteBuffer body = new NetWriteBuffer();
                 body.PutString("Lily");
-                LogicNet.Deliver(new GameMsg_S2C_NewRedEnvelopeNotice().MsgType, body);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_NewRedEnvelopeNotice, body);
             }
             finally
             {
@@ -174,7 +194,7 @@ namespace PrideLor.Client.Tests.Logic2
             body.PutInt(puzzleID);
             body.PutInt(pieceIndex);
             body.PutInt(completeTime);
-            LogicNet.Deliver(new GameMsg_S2C_FillPuzzleSuc().MsgType, body);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_FillPuzzleSuc, body);
         }
 
         private void SendHandbookPart(uint itemType, uint collected, bool isEnd)
@@ -186,7 +206,7 @@ namespace PrideLor.Client.Tests.Logic2
             body.PutUInt(0);
             body.PutUInt(collected);
             body.PutBool(isEnd);
-            LogicNet.Deliver(new GameMsg_S2C_RequestHandbookCostumeInfo().MsgType, body);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_RequestHandbookCostumeInfo, body);
         }
 
         /// <summary>
