@@ -2,7 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Role;
+using PrideLor.Client.Network.Activity;
 
 /// <summary>
 /// Makes the players from their brief attributes (and their genes) and keeps the ones it made.
@@ -123,6 +125,27 @@ public class PlayerManager
             player.IsToShow = bVisible;
         }
         return player;
+    }
+
+    /// <summary>
+    /// The main player, from the role's block ("RoleAttr": id, name, sex, skin colour) of the enter
+    /// message; it lives across scenes. Null when the block was not sent.
+    /// </summary>
+    public static PlayerBase CreateMainPlayerLogic(GameMsg_S2C_CreateRoleSuc msg)
+    {
+        NetReadBuffer buf = msg.GetPacketBuffer("RoleAttr");
+        if (buf == null)
+        {
+            Debug.LogError("PlayerManager.CreateMainPlayerLogic no role attributes");
+            return null;
+        }
+        BriefAttr briefAttr = new BriefAttr();
+        briefAttr.m_nRoleID = buf.GetUInt();
+        briefAttr.m_strRoleName = buf.GetPerfixString();
+        briefAttr.m_bIsBoy = buf.GetBool();
+        briefAttr.m_nSkinColor = buf.GetByte();
+        CommonLogicData.MainPlayer = CreateLogic(null, briefAttr, true, null, null, true);
+        return CommonLogicData.MainPlayer;
     }
 
     public static void DestroyPlayersData()

@@ -13,6 +13,7 @@ namespace PrideLor.Client.Loader
         private string m_ResuceName;
         private string m_ChildPath;
         private GameObject m_Prefab;
+        private static List<ModelLoader> s_AllModel = new List<ModelLoader>();
 
         private ModelLoader(string strFileName, string childPath)
         {
@@ -22,7 +23,20 @@ namespace PrideLor.Client.Loader
 
         public static ModelLoader GetModelLoader(string strFileName, string childPath)
         {
-            return new ModelLoader(strFileName, childPath);
+            ModelLoader loader = new ModelLoader(strFileName, childPath);
+            s_AllModel.Add(loader);
+            return loader;
+        }
+
+        /// <summary>
+        /// Releases every loader still held, as on quit.
+        /// </summary>
+        public static void ReleaseAllModel()
+        {
+            foreach (ModelLoader loader in s_AllModel.ToArray())
+            {
+                loader.Release();
+            }
         }
 
         public IEnumerator LoadModel()
@@ -63,6 +77,7 @@ namespace PrideLor.Client.Loader
 
         public void Release()
         {
+            s_AllModel.Remove(this);
             m_Prefab = null;
         }
     }

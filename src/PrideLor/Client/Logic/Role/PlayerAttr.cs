@@ -24,6 +24,7 @@ namespace PrideLor.Client.Logic.Role
         public ushort Level;
         public uint Exp;
         public uint Pt;
+        public uint PtTotal;
         public uint Money;
         public uint PtBind;
         public uint FashionValue;
