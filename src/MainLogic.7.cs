@@ -21,6 +21,7 @@ using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.Quest;
 using PrideLor.Client.Network.Amusement;
+using AmusementActionParamType = PrideLor.Client.Network.Amusement.AmusementAction;
 using PrideLor.Client.Network.Activity;
 using PrideLor.Client.Network.Charge;
 using PrideLor.Client.Network.CatWalk;

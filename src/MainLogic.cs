@@ -8,6 +8,7 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Ress;
+using AndroidAssetLoader = PrideLor.Client.Loader.AndroidAssetLoader;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Network.SystemSetting;

@@ -17,6 +17,7 @@ namespace PrideLor.Client.Network
         MSG_ACCOUNT_CheckActivateResult,
         MSG_ACCOUNT_CreateAccountResult,
         MSG_ACCOUNT_HeartBeatRequest,
+        MSG_ACCOUNT_HeartBeatResponse,
         MSG_ACCOUNT_NotActivated,
         MSG_ACCOUNT_QuickCreateAccoout,
         MSG_ACCOUNT_QuickCreateAccooutResult,
