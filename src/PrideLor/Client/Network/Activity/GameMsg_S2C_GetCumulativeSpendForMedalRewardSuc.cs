@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
+    /// which reads it: the spend-for-medal reward level given.
     /// </summary>
     public class GameMsg_S2C_GetCumulativeSpendForMedalRewardSuc : GameMsgBase
     {
+        public byte n_nLevel;
+
         public GameMsg_S2C_GetCumulativeSpendForMedalRewardSuc()
             : base(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            n_nLevel = DataIn.GetByte();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

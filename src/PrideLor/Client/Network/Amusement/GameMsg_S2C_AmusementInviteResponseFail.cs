@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Amusement
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
+    /// which reads it: why the answer to an amusement invitation failed, as a tips key.
     /// </summary>
     public class GameMsg_S2C_AmusementInviteResponseFail : GameMsgBase
     {
+        public string m_strError = string.Empty;
+
         public GameMsg_S2C_AmusementInviteResponseFail()
             : base(GameMsgType.MSG_S2C_AmuseInviteeFail)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strError = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
+    /// which reads it: the result of inviting a member (EInviteDanceGroupMemberResult).
     /// </summary>
     public class GameMsg_S2C_InviteDanceGroupMemberResult : GameMsgBase
     {
+        public byte m_nError;
+
         public GameMsg_S2C_InviteDanceGroupMemberResult()
             : base(GameMsgType.MSG_S2C_InviteDanceGroupMemberResult)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nError = DataIn.GetByte();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

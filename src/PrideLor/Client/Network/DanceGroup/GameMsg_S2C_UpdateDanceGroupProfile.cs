@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
+    /// which reads it: the dance group's new profile.
     /// </summary>
     public class GameMsg_S2C_UpdateDanceGroupProfile : GameMsgBase
     {
+        public string m_NewProfile = string.Empty;
+
         public GameMsg_S2C_UpdateDanceGroupProfile()
             : base(GameMsgType.MSG_S2C_UpdateDanceGroupProfile)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_NewProfile = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
