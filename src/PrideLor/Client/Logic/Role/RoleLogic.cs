@@ -29,6 +29,7 @@ namespace PrideLor.Client.Logic.Role
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ResetGeneNew, OnResetGene);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeSignatureRes, OnChangeSignature);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeConstellationRes, OnChangeConstellation);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SerializeItemInfo, OnSerializeItemInfo);
         }
 
         /// <summary>
@@ -44,6 +45,15 @@ namespace PrideLor.Client.Logic.Role
             if (msg as GameMsg_S2C_CreateRoleFail != null)
             {
                 MsgWaitMgr.StopWaiting();
+            }
+        }
+
+        private void OnSerializeItemInfo(GameMsgBase msg)
+        {
+            Network.Item.GameMsg_S2C_SerializeItemInfo res = msg as Network.Item.GameMsg_S2C_SerializeItemInfo;
+            if (res != null)
+            {
+                RoleData.AddItemData(res);
             }
         }
 
