@@ -308,12 +308,12 @@ public partial class MainLogic : NetMonoBehaviour
         GameMsg_S2C_GetInvitationInviterRewardSuc msg = bMsg as GameMsg_S2C_GetInvitationInviterRewardSuc;
         if (msg != null)
         {
-            // m_nType is cast straight to RecruitRewardType. Any value other than Accumulation
+            // m_nType is cast straight to RecruitRewardType. Any value other than Acclumulate
             // gets the cycle text.
             RecruitRewardType currType = ((RecruitRewardType)msg.m_nType);
             // The reward is marked as taken before the tip is shown.
             RecruitData.UpdateRewardInfo(currType, msg.m_nLevel, RecruitRewardFlag.HaveReward);
-            if (currType == RecruitRewardType.Accumulation)
+            if (currType == RecruitRewardType.Acclumulate)
             {
                 // The first format slot is given an empty string, and the count goes into the
                 // second slot.
