@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace PrideLor.Client.Network.VIP
+{
+    /// <summary>
+    /// Missing from the first commit and written from UCVIPData, its user: one UC VIP level's
+    /// cached reward state, and its reward details once they have been asked for.
+    /// </summary>
+    public class UCVIPInfo
+    {
+        public int mLevel;
+        public int mLowLevel;
+        public UCVIPRewardStatus mStatus;
+        public List<RewardItemElem> mRewardItems;
+    }
+}
