@@ -9,6 +9,7 @@ namespace PrideLor.Client.Data.Handbook
     {
         private Dictionary<uint, CHandbookInfo> m_HandbookDic = new Dictionary<uint, CHandbookInfo>();
         private Dictionary<byte, string> m_AttrSpriteDic = new Dictionary<byte, string>();
+        private Dictionary<byte, List<byte>> m_GroupAttrDic = new Dictionary<byte, List<byte>>();
 
         /// <summary>
         /// Null for a cloth not in the handbook.
@@ -27,6 +28,16 @@ namespace PrideLor.Client.Data.Handbook
         {
             string name = null;
             return m_AttrSpriteDic.TryGetValue(attrID, out name) ? name : string.Empty;
+        }
+
+        /// <summary>
+        /// The attribute ids of one attribute group; empty for an unknown group, as its callers
+        /// walk the list without a null check.
+        /// </summary>
+        public List<byte> GetGroupAttrIDByGroupID(byte groupID)
+        {
+            List<byte> ids = null;
+            return m_GroupAttrDic.TryGetValue(groupID, out ids) ? ids : new List<byte>();
         }
     }
 }

@@ -71,7 +71,7 @@ namespace PrideLor.Client.Logic.Child
 			get
 			{
 				// Lazy fill: when the dictionary is empty, an empty master list is created for
-				// every category from ChildAll up to EnumEnd. Any access through this property
+				// every category from ChildAll up to COUNT. Any access through this property
 				// after Clear therefore recreates them.
 				if (s_dicDataByGoodsType.Count == 0)
 				{
@@ -175,7 +175,7 @@ namespace PrideLor.Client.Logic.Child
 		private static void InitGoodsTypeDic()
 		{
 			s_dicDataByGoodsType.Clear();
-			for (GoodsType i = GoodsType.ChildAll; i < GoodsType.EnumEnd; i++)
+			for (GoodsType i = GoodsType.ChildAll; i < GoodsType.COUNT; i++)
 			{
 				ChildShopItemDataKey key = new ChildShopItemDataKey((byte)i, 0);
                 List<PrideLor.Client.Network.Mall.MallGood> list = new List<PrideLor.Client.Network.Mall.MallGood>();

@@ -13,41 +13,39 @@ namespace PrideLor.Client.Logic.Mall {
 		/// once here.
 		/// </summary>
 		public MallUICategoryInfoFactory(){
-			m_DicMallUICategoryInfo.Add(MallUICategory.ALL,new MallUICategoryInfoAll());
-			m_DicMallUICategoryInfo.Add(MallUICategory.NEW,new MallUICategoryInfoNew());
-			m_DicMallUICategoryInfo.Add(MallUICategory.HOT,new MallUICategoryInfoHot());
-			m_DicMallUICategoryInfo.Add(MallUICategory.REBATE,new MallUICategoryInfoRebate());
-			m_DicMallUICategoryInfo.Add(MallUICategory.GOLD, new MallUICategoryInfoGold());
+			m_DicMallUICategoryInfo.Add(MallUICategory.All,new MallUICategoryInfoAll());
+			m_DicMallUICategoryInfo.Add(MallUICategory.New,new MallUICategoryInfoNew());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Hot,new MallUICategoryInfoHot());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Rebate,new MallUICategoryInfoRebate());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Gold, new MallUICategoryInfoGold());
 
-			m_DicMallUICategoryInfo.Add(MallUICategory.CLOTH,new MallUICategoryInfoCloth());
-			m_DicMallUICategoryInfo.Add(MallUICategory.HAIR,new MallUICategoryInfoHair());
-			m_DicMallUICategoryInfo.Add(MallUICategory.COAT,new MallUICategoryInfoCoat());
-			m_DicMallUICategoryInfo.Add(MallUICategory.PANT,new MallUICategoryInfoPant());
-			m_DicMallUICategoryInfo.Add(MallUICategory.SHOES,new MallUICategoryInfoShoes());
-			m_DicMallUICategoryInfo.Add(MallUICategory.DECS,new MallUICategoryInfoDecs());
-			m_DicMallUICategoryInfo.Add(MallUICategory.BADGE, new MallUICategoryInfoBadge());
-            m_DicMallUICategoryInfo.Add(MallUICategory.OTHER,new MallUICategoryInfoOther());
-            m_DicMallUICategoryInfo.Add(MallUICategory.WING, new MallUICategoryInfoWing());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Cloth,new MallUICategoryInfoCloth());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Hair,new MallUICategoryInfoHair());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Coat,new MallUICategoryInfoCoat());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Pant,new MallUICategoryInfoPant());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Shoes,new MallUICategoryInfoShoes());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Decs,new MallUICategoryInfoDecs());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Badge, new MallUICategoryInfoBadge());
+            m_DicMallUICategoryInfo.Add(MallUICategory.Other,new MallUICategoryInfoOther());
+            m_DicMallUICategoryInfo.Add(MallUICategory.Wing, new MallUICategoryInfoWing());
             m_DicMallUICategoryInfo.Add(MallUICategory.WeddingRing, new MallUICategoryInfoWeddingRing());
-            m_DicMallUICategoryInfo.Add(MallUICategory.PROP,new MallUICategoryInfoProp());
-			m_DicMallUICategoryInfo.Add(MallUICategory.PRECIOUS,new MallUICategoryInfoPrecious());
-            m_DicMallUICategoryInfo.Add(MallUICategory.TATTOO, new MallUICategoryInfoTattoo());
-			m_DicMallUICategoryInfo.Add (MallUICategory.LIMIT,new MallUICategoryInfoLimit());
+            m_DicMallUICategoryInfo.Add(MallUICategory.Prop,new MallUICategoryInfoProp());
+			m_DicMallUICategoryInfo.Add(MallUICategory.Precious,new MallUICategoryInfoPrecious());
+            m_DicMallUICategoryInfo.Add(MallUICategory.Tattoo, new MallUICategoryInfoTattoo());
+			m_DicMallUICategoryInfo.Add (MallUICategory.Limit,new MallUICategoryInfoLimit());
 
-			m_DicMallUICategoryInfo.Add (MallUICategory.CHILDALL,new MallUICategoryInfoChildAll());
-			m_DicMallUICategoryInfo.Add(MallUICategory.CHILDNEW,new MallUICategoryInfoChildNew());
-			m_DicMallUICategoryInfo.Add(MallUICategory.CHILDHOT,new MallUICategoryInfoChildHot());
-			m_DicMallUICategoryInfo.Add(MallUICategory.CHILDREBATE,new MallUICategoryInfoChildRebate());
-			// The CHILDGOLD tab uses the child recommend info, so it shows ChildRecommend goods
-			// under the coupon title.
-			m_DicMallUICategoryInfo.Add(MallUICategory.CHILDGOLD,new MallUICategoryInfoChildRecommend());
+			m_DicMallUICategoryInfo.Add (MallUICategory.ChildAll,new MallUICategoryInfoChildAll());
+			m_DicMallUICategoryInfo.Add(MallUICategory.ChildNew,new MallUICategoryInfoChildNew());
+			m_DicMallUICategoryInfo.Add(MallUICategory.ChildHot,new MallUICategoryInfoChildHot());
+			m_DicMallUICategoryInfo.Add(MallUICategory.ChildRebate,new MallUICategoryInfoChildRebate());
+			m_DicMallUICategoryInfo.Add(MallUICategory.ChildDeduction,new MallUICategoryInfoChildRecommend());
 
-			m_DicMallUICategoryInfo.Add(MallUICategory.CHILDHAIR,new MallUICategoryInfoChildHair());
-			m_DicMallUICategoryInfo.Add(MallUICategory.CHILDFACE,new MallUICategoryInfoChildFace());
-			m_DicMallUICategoryInfo.Add(MallUICategory.CHILDCLOTH,new MallUICategoryInfoChildCloth());
-			m_DicMallUICategoryInfo.Add(MallUICategory.CHILDOTHER,new MallUICategoryInfoChildOther());
-			m_DicMallUICategoryInfo.Add(MallUICategory.CHILDPROPS,new MallUICategoryInfoChildProps());
-			m_DicMallUICategoryInfo.Add (MallUICategory.CHILDPRECIOUS,new MallUICategoryInfoChildPrecious());
+			m_DicMallUICategoryInfo.Add(MallUICategory.ChildHair,new MallUICategoryInfoChildHair());
+			m_DicMallUICategoryInfo.Add(MallUICategory.ChildFace,new MallUICategoryInfoChildFace());
+			m_DicMallUICategoryInfo.Add(MallUICategory.ChildCloth,new MallUICategoryInfoChildCloth());
+			m_DicMallUICategoryInfo.Add(MallUICategory.ChildOther,new MallUICategoryInfoChildOther());
+			m_DicMallUICategoryInfo.Add(MallUICategory.ChildProps,new MallUICategoryInfoChildProps());
+			m_DicMallUICategoryInfo.Add (MallUICategory.ChildPrecious,new MallUICategoryInfoChildPrecious());
 		}
 
 		/// <summary>

@@ -825,7 +825,7 @@ namespace PrideLor.Client.Logic.Mall
                 dicTempHotCommend.Add(i, commendInfo);
             }
            
-            s_dicHotCommendGoods.Add(Sex_Type.BOY,dicTempHotCommend);
+            s_dicHotCommendGoods.Add(Sex_Type.Male,dicTempHotCommend);
 
             Dictionary<uint, CHotCommend> dicTempHotCommendGarl = new Dictionary<uint, CHotCommend>();
 
@@ -838,7 +838,7 @@ namespace PrideLor.Client.Logic.Mall
                 dicTempHotCommendGarl.Add(i, commendInfo);
             }
 
-            s_dicHotCommendGoods.Add(Sex_Type.GIRL, dicTempHotCommendGarl);
+            s_dicHotCommendGoods.Add(Sex_Type.Female, dicTempHotCommendGarl);
         }
 
         //轮循输出热门推荐

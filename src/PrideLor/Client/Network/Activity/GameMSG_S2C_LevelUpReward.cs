@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from VIPLogic, its reader: the VIP level just
+    /// reached, whose level-up reward the client shows.
     /// </summary>
     public class GameMSG_S2C_LevelUpReward : GameMsgBase
     {
+        public ushort m_nVIPLevel;
+
         public GameMSG_S2C_LevelUpReward()
             : base(GameMsgType.MSG_S2C_LevelUpReward)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nVIPLevel = DataIn.GetUShort();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

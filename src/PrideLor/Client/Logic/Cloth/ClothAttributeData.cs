@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using PrideLor.Client.Network.Mall;
+
+namespace PrideLor.Client.Logic.Cloth
+{
+    /// <summary>
+    /// Missing from the first commit and written from MallGoodsData, its caller here: picks the
+    /// goods whose cloth carries a given attribute (the item's m_ClothAttr).
+    /// </summary>
+    public class ClothAttributeData
+    {
+        /// <summary>
+        /// Keeps the order of the list; goods without item info or attribute are left out.
+        /// </summary>
+        public static List<MallGood> GetMallGoodListByAttr(List<MallGood> goodsList, byte nAttr)
+        {
+            List<MallGood> list = new List<MallGood>();
+            for (int i = 0; i < goodsList.Count; i++)
+            {
+                MallGood good = goodsList[i];
+                if (good != null && good.m_ItemInfo != null && good.m_ItemInfo.m_ClothAttr != null &&
+                    good.m_ItemInfo.m_ClothAttr.m_nAttrID == nAttr)
+                {
+                    list.Add(good);
+                }
+            }
+            return list;
+        }
+    }
+}
