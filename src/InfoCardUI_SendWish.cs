@@ -82,7 +82,7 @@ public class InfocardUI_SendWish : MonoBehaviour
 		}
 		
 		m_SendItemMap = goodMap;
-		m_SendItem = MallBase.GetFirstGood(m_SendItemMap);
+		m_SendItem = MallUtil.GetFirstGood(m_SendItemMap);
 		if(m_SendItem != null && m_SendItem.m_ItemInfo != null && m_SendItem.IsValid() &&
 			m_SendItemMap != null && m_SendItemMap.Count > 0)
 		{

@@ -1,0 +1,13 @@
+namespace PrideLor.Client.Network.Mall
+{
+    /// <summary>
+    /// Missing from the first commit and written from MallUtil.SendGood, its reader: a good given
+    /// to another role, with the giver's message.
+    /// </summary>
+    public class SendGoodInfo
+    {
+        public uint m_nDestRoleID;
+        public MallGood aGood;
+        public string strInfo = string.Empty;
+    }
+}
