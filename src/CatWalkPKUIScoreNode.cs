@@ -3,7 +3,7 @@ using PrideLor.Client.Network.CatWalk;
 
 /// <summary>
 /// One side of the catwalk PK score board: the dance group with its round wins, and the member on
-/// stage with the score.
+/// stage with the score (the cloth score with its bonus, and the praise).
 /// </summary>
 public class CatWalkPKUIScoreNode : MonoBehaviour
 {
@@ -17,7 +17,7 @@ public class CatWalkPKUIScoreNode : MonoBehaviour
     private UILabel m_LabelMemberScore;
 
     private CatWalkBattleGroupInfo m_GroupInfo;
-    private PrideLor.Client.Logic.CatWalk.CatWalkBattlePlayerInfo m_PlayerInfo;
+    private CatWalkBattlePlayerInfo m_PlayerInfo;
 
     public bool IsGroupEmpty
     {
@@ -39,7 +39,7 @@ public class CatWalkPKUIScoreNode : MonoBehaviour
         RefreshTeamScore();
     }
 
-    public void InitMemberInfo(PrideLor.Client.Logic.CatWalk.CatWalkBattlePlayerInfo playerInfo)
+    public void InitMemberInfo(CatWalkBattlePlayerInfo playerInfo)
     {
         m_PlayerInfo = playerInfo;
         if (m_LabelMemberName != null)
@@ -61,7 +61,7 @@ public class CatWalkPKUIScoreNode : MonoBehaviour
     {
         if (m_LabelMemberScore != null)
         {
-            m_LabelMemberScore.text = m_PlayerInfo != null ? ((int)m_PlayerInfo.m_nTotalScore).ToString() : string.Empty;
+            m_LabelMemberScore.text = m_PlayerInfo != null ? m_PlayerInfo.CalcedScore.ToString() : string.Empty;
         }
     }
 }
