@@ -209,7 +209,7 @@ public class LoginUI_Control : MonoBehaviour
         // A server with state 1 only shows its description in a box; login does not start for it.
         if (m_CurServer != null && m_CurServer.m_ServerState == 1)
         {
-            GameExitControl.ShowYesBox(m_CurServer.m_ServerDes);
+            GameExitControl.ShowYesBox(m_CurServer.m_ServerDes, null);
         }
         else
         {
