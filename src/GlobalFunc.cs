@@ -64,6 +64,14 @@ public class GlobalFunc
     }
 
     /// <summary>
+    /// The size the text prints at in the game's font (GlobalValue.s_UIFont).
+    /// </summary>
+    public static Vector2 GetStringPrintedSize(string text, bool encoding = false)
+    {
+        return GlobalValue.s_UIFont.CalculatePrintedSize(text, encoding, UIFont.SymbolStyle.None);
+    }
+
+    /// <summary>
     /// Adds to the list the FSMs whose name ends with the given name.
     /// </summary>
     public static void CollectPlayMaker(PlayMakerFSM[] fsms, List<PlayMakerFSM> list, string nameEnd)
