@@ -7,7 +7,6 @@ using PrideLor.Client.Network.Friend;
 using UnityEngine;
 using PrideLor.Client.Data.Tips;
 
-using WndMgr = PrideLor.Client.Logic.Wnd.WndMgr;
 
 /// <summary>
 /// One row in the invite list. It shows the name, remaining invite count, fit degree or star lock,

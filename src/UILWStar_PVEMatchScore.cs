@@ -5,7 +5,6 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.LWStar;
 using UnityEngine;
 
-using WndMgr = PrideLor.Client.Logic.Wnd.WndMgr;
 
 public class UILWStar_PVEMatchScore : UIWnd
 {
