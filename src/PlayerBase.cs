@@ -291,6 +291,14 @@ public class PlayerBase : MonoBehaviour
         yield break;
     }
 
+    /// <summary>
+    /// Puts the cloth effect setting on the effects worn; the effects come with the cloth art, so
+    /// without it there is nothing to change.
+    /// </summary>
+    public void ChangeClothEffect()
+    {
+    }
+
     public IEnumerator RevertClothEffectAsync()
     {
         yield break;

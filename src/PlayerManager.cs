@@ -125,6 +125,17 @@ public class PlayerManager
         return player;
     }
 
+    /// <summary>
+    /// Runs the handler on each player made here.
+    /// </summary>
+    public static void HandlePlayers(Callback<PlayerBase> handler)
+    {
+        for (int i = 0; i < s_Players.Count; ++i)
+        {
+            handler(s_Players[i]);
+        }
+    }
+
     public static void DestroyPlayersData()
     {
         for (int i = 0; i < s_Players.Count; ++i)
