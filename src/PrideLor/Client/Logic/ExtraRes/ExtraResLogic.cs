@@ -1,5 +1,6 @@
 using System.Collections;
 using PrideLor.Client.Common;
+using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;
 
@@ -7,7 +8,7 @@ namespace PrideLor.Client.Logic.ExtraRes
 {
     /// <summary>
     /// The extra resource package: its version is read at login; in the world the player is asked
-    /// once to download a newer one; the download runs on the platform bridge
+    /// once to download a newer one when extra downloads are open; the download runs on the platform bridge
     /// (CommonValue.ExtraResLogic), whose finish or cancel is passed on to the registered listeners
     /// with whether a newer package is still there.
     /// </summary>
@@ -25,7 +26,7 @@ namespace PrideLor.Client.Logic.ExtraRes
 
         public bool NeedCheckExtraRes()
         {
-            return !m_HasChecked && CommonValue.ExtraResLogic.HasNewExtra();
+            return SystemSetting.IsExtraDownLoadOpened() && !m_HasChecked && CommonValue.ExtraResLogic.HasNewExtra();
         }
 
         public void CheckExtraRes(Callback onCheckEnd)
