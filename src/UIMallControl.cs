@@ -18,6 +18,7 @@ using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.WeddingRing;
 using PrideLor.Client.Logic.Guide;
+using NewGuideStep = PrideLor.Client.Common.NewGuideStep;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Data.Tips;

@@ -3,6 +3,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Guide;
+using NewGuideStep = PrideLor.Client.Common.NewGuideStep;
 using UnityEngine;
 using PrideLor.Client.Network;
 using PrideLor.Client.Logic.DanceGroup;

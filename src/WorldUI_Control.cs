@@ -6,6 +6,7 @@ using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.AntiAddictionTip;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Guide;
+using NewGuideStep = PrideLor.Client.Common.NewGuideStep;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.MediaPlayer;
