@@ -1,6 +1,5 @@
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Data.Ranking;
 using PrideLor.Client.Loader;
 using UnityEngine;
 using PrideLor.Client.Common;
