@@ -289,6 +289,18 @@ namespace UnityEngine
         public static void IgnoreLayerCollision(int layer1, int layer2)
         {
         }
+
+        /// <summary>No colliders are simulated, so a line never hits anything.</summary>
+        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        public Vector3 point;
     }
 
     public struct LayerMask
