@@ -208,7 +208,7 @@ public partial class MainLogic : NetMonoBehaviour
 	{
 		// The guest sign-in info request also goes out for non-visitors who still have a visitor
 		// reward to show.
-		if (ThirdData.CurUserType == UserType.Visitor || VisitorRewardData.NeedShowReward)
+		if (ThirdData.CurUserType == UserType.VisitorUser || VisitorRewardData.NeedShowReward)
 		{
 			GameMsg_C2S_GuestSignInfo gameMsg_C2S_GuestSignInfo = new GameMsg_C2S_GuestSignInfo();
 			gameMsg_C2S_GuestSignInfo.m_UserType = 50;
@@ -238,7 +238,7 @@ public partial class MainLogic : NetMonoBehaviour
 		MsgSender.SendMsg<GameMsg_C2S_SendFlipCardConfig>(null, new GameMsgType[0]);
 		MsgSender.SendMsg<GameMsg_C2S_CallInfoReq>(null, new GameMsgType[0]);
 		MsgSender.SendMsg<GameMsg_C2S_RequireBuinessCardInfo>(null, new GameMsgType[0]);
-		if (ThirdData.CurUserType == UserType.Visitor)
+		if (ThirdData.CurUserType == UserType.VisitorUser)
 		{
 			GameMsg_C2S_TouristRewardInfo msg10 = new GameMsg_C2S_TouristRewardInfo();
 			NetworkMgr.SendMsg(msg10);
@@ -658,7 +658,7 @@ public partial class MainLogic : NetMonoBehaviour
 				string[] array = new string[2];
 				array[1] = MyDanceGroupData.m_MyGroupInfo.m_strGroupName;
 				string tipsContent = SystemTips.GetTipsContent("DanceGroup_EnterGroup", array);
-				ChatData.AddChatHint(ChatChannel.GroupDance, tipsContent);
+				ChatData.AddChatHint(ChatChannel.DanceGroup, tipsContent);
 			}
 			// This is a direct cast, so a main player that is not a NewPlayer throws here instead
 			// of reaching the null check.

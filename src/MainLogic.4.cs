@@ -47,7 +47,7 @@ public partial class MainLogic : NetMonoBehaviour
             MyDanceGroupData.RemoveGroupInfo();
             DanceGroupBigMamaData.ClearBigMamaInfo();
             string hintStr = SystemTips.GetTipsContent("DanceGroup_QuitAlready");
-            ChatData.AddChatHint(ChatChannel.cc_DanceGroup, hintStr);
+            ChatData.AddChatHint(ChatChannel.DanceGroup, hintStr);
         }
     }
 
@@ -58,7 +58,7 @@ public partial class MainLogic : NetMonoBehaviour
         // The message payload is not used, so this runs the same whatever message arrives.
         string[] param = new string[2] { "", MyDanceGroupData.m_MyGroupInfo.m_strGroupName };//这个消息属于自己也能收到的, 这时自己已退出,故参数1传空
         string hintStr = SystemTips.GetTipsContent("DanceGroup_BeKickOut", param);
-        ChatData.AddChatHint(ChatChannel.cc_DanceGroup, hintStr);
+        ChatData.AddChatHint(ChatChannel.DanceGroup, hintStr);
         // Clearing comes after the hint is built because the hint needs the old group name.
         // Quitting, being kicked and the group being dismissed all clear both the group info and
         // the big mama info.
@@ -71,7 +71,7 @@ public partial class MainLogic : NetMonoBehaviour
         MyDanceGroupData.RemoveGroupInfo();
         DanceGroupBigMamaData.ClearBigMamaInfo();
         string hintStr = SystemTips.GetTipsContent("DanceGroup_BeDismissed");
-        ChatData.AddChatHint(ChatChannel.cc_DanceGroup, hintStr);
+        ChatData.AddChatHint(ChatChannel.DanceGroup, hintStr);
     }
 
     /// <summary>
@@ -133,7 +133,7 @@ public partial class MainLogic : NetMonoBehaviour
                 // the data when the lookup runs.
                 string[] param = new string[2] { "", MyDanceGroupData.GetMemberNameById(rec.m_MemberInfo.m_nRoleId) };
                 string hintStr = SystemTips.GetTipsContent("DanceGroup_MemberEnter", param);
-                ChatData.AddChatHint(ChatChannel.cc_System, hintStr);
+                ChatData.AddChatHint(ChatChannel.System, hintStr);
             }
         }
     }
@@ -170,7 +170,7 @@ public partial class MainLogic : NetMonoBehaviour
                     //退出舞团成员
                     string[] param = new string[2] { "", MyDanceGroupData.GetMemberNameById(rec.m_nListRoleIDs[i]) };
                     string hintStr = SystemTips.GetTipsContent("DanceGroup_MemberQuit", param);
-                    ChatData.AddChatHint(ChatChannel.cc_System, hintStr);
+                    ChatData.AddChatHint(ChatChannel.System, hintStr);
                 }
                 MyDanceGroupData.RemoveMemberInfo(rec.m_nListRoleIDs[i]);
             }

@@ -510,7 +510,7 @@ public partial class MainLogic : NetMonoBehaviour
                 ba.m_bIsBoy = false;
                 ba.m_nSkinColor = 1;
                 CommonLogicData.NpcPlayer = PlayerManager.CreateLogic(ba, true);
-                itor = CommonLogicData.NpcPlayer.CreatePhysics(true, PhysicsType.NPC);
+                itor = CommonLogicData.NpcPlayer.CreatePhysics(true, PhysicsType.NPCGuide);
                 while (itor.MoveNext())
                     yield return null;
             }
@@ -636,7 +636,7 @@ public partial class MainLogic : NetMonoBehaviour
     {
         // Visitors cannot recharge. A prompt is shown only on the DDL and IOS platforms, and on
         // other platforms nothing happens.
-        if (ThirdData.CurUserType == UserType.Visitor)
+        if (ThirdData.CurUserType == UserType.VisitorUser)
         {
             if (PCommonLogic.PlatformID == Platform_Type.DDL
                     || PCommonLogic.PlatformID == Platform_Type.IOS)

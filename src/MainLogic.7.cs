@@ -338,7 +338,7 @@ public partial class MainLogic : NetMonoBehaviour
     void OnUpgradeInstanller(GameMsgBase msg)
     {
         // If the player confirms this yes/no box, OnDownPackageCallBk starts the package download.
-        GameExitControl.ShowYesNoBox(SystemTips.GetTipsContent("UpdateResource_DownTips", new string[] { string.Empty, CommonValue.PackageSize }), OnDownPackageCallBk);
+        GameExitControl.ShowYesNoBox(SystemTips.GetTipsContent("UpdateResource_DownTips", new string[] { string.Empty, CommonValue.PackageSize }), OnDownPackageCallBk, null);
 
     }
 
@@ -610,7 +610,7 @@ public partial class MainLogic : NetMonoBehaviour
         GameMsg_S2C_GetUCVIPRewardSuc recvMsg = msg as GameMsg_S2C_GetUCVIPRewardSuc;
         if(recvMsg != null)
         {
-            UCVIPData.getInstance().RefreshVIPItem(recvMsg.mLevel, UCVIPRewardStatus.REWARD_IsTake);//已领取
+            UCVIPData.getInstance().RefreshVIPItem(recvMsg.mLevel, UCVIPRewardStatus.HaveReward);//已领取
 
             TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("UcVIPReward_Already"));
         }

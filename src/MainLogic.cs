@@ -529,6 +529,6 @@ public partial class MainLogic : NetMonoBehaviour
 
     private void OnDownLoadTipBox(Callback funOK, Callback funNO)
     {
-        GameExitControl.ShowYesNoBox(GameExitBoxType.downLoadBox, funOK, funNO);
+        GameExitControl.ShowYesNoBox(GameExitBoxType.NetDownLoad, funOK, funNO);
     }
 }

@@ -25,5 +25,6 @@ namespace PrideLor.Client.Common
         Lantern,
         FriendFollow,
         CatWalkBackStage,
+        BigMamaHall,
     }
 }

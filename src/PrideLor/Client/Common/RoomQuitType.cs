@@ -23,5 +23,6 @@ namespace PrideLor.Client.Common
         OutDanceGroup,  
         DestoryByHost,  
         FriendFollow,   
+        InvalidCeremony,
     }
 }

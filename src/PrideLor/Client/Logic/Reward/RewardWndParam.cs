@@ -12,7 +12,7 @@ namespace PrideLor.Client.Logic.Reward
     {
         public RewardWndType m_type = RewardWndType.None;
         public string m_str = string.Empty;
-        public string m_ReservedData = string.Empty;
+        public object m_ReservedData = string.Empty;
         public bool m_PlayAni;
         public Callback m_OnHideReward;
 
