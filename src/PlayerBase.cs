@@ -216,6 +216,15 @@ public class PlayerBase : MonoBehaviour
         yield break;
     }
 
+    /// <summary>
+    /// The main player's body, in the style it enters the world with.
+    /// </summary>
+    public IEnumerator CreateMainPlayerPhysics(PlayerStyleType styleType)
+    {
+        CurrentStyle = styleType;
+        return CreatePhysics(true);
+    }
+
     public IEnumerator DestroyPlayer()
     {
         DestroyPlayerImmediate();

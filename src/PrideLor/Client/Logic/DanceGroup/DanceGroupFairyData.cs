@@ -31,5 +31,19 @@ namespace PrideLor.Client.Logic.DanceGroup
         {
             return m_nMaxChallenge;
         }
+
+        /// <summary>
+        /// Back to nothing known, as before the server's first report (on logout).
+        /// </summary>
+        public static void ClearAllData()
+        {
+            m_nMaxLevel = 0;
+            m_FairyState = FairyState.None;
+            m_nCurLevelId = 0;
+            m_CurGuideStep = FairyGuideStep.None;
+            m_HasLastReward = false;
+            m_nLeftChallenge = 0;
+            m_nMaxChallenge = 0;
+        }
     }
 }
