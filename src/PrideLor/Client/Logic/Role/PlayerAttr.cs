@@ -26,6 +26,7 @@ namespace PrideLor.Client.Logic.Role
         public uint Pt;
         public uint PtTotal;
         public uint Money;
+        public uint Change;
         public uint PtBind;
         public uint FashionValue;
         public int BadgeGridNum;
