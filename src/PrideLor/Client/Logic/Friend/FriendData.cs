@@ -14,6 +14,8 @@ namespace PrideLor.Client.Logic.Friend
         public static List<FriendInfo> m_FriendList = new List<FriendInfo>();
         public static List<FriendInfo> m_BlackList = new List<FriendInfo>();
         public static bool m_hasRecBlackData = false;
+        public static List<NearbyPlayer> m_nearbyPlayerList = new List<NearbyPlayer>();
+        public static UnityEngine.Vector2 m_OwnPlayerPostion;
         public static ushort m_nMaxFriendCount = 0;
         public static List<SearchItemInfo> m_SearchFirst = new List<SearchItemInfo>();
         public static Dictionary<FindFriendNameType, List<SearchItemInfo>> m_DicSearchSecondLevel = new Dictionary<FindFriendNameType, List<SearchItemInfo>>();
