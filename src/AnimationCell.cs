@@ -34,6 +34,11 @@ public class AnimationCell
         return m_Animation.GetClip(name);
     }
 
+    public void DestroyClip(string name)
+    {
+        m_Animation.DestroyClip(name);
+    }
+
     public void Rewind()
     {
         m_Animation.Rewind();
