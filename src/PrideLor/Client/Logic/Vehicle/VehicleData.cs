@@ -16,6 +16,7 @@ using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Mall;
 using PrideLor.Client.Network.Medal;
 using PrideLor.Client.Network.Wedding;
+using PrideLor.Client.Data;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Data.Item;
