@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Logic.MsgBox;
+using PrideLor.Client.Logic.Visitor;
 using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.MsgBox;
@@ -52,6 +53,26 @@ namespace PrideLor.Client.Tests.Logic
             Assert.Null(MsgBoxData.GetSnsListRange(2, 5));
             Assert.Equal(1, MsgBoxData.NewCountAll);
             MsgBoxData.ClearMsgBoxCache();
+        }
+        [Fact]
+        public void TouristRewardIsKeptOnlyWhenTheClaimSucceeds()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            VisitorLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            foreach (byte result in new byte[] { 3, 0 })
+            {
+                NetWriteBuffer body = new NetWriteBuffer();
+                body.PutByte(result);
+                body.PutUShort(0);
+                body.PutInt(50 + result);
+                body.PutInt(7);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_GetTouristRewardSuc, body);
+                Assert.Equal(result, VisitorRewardData.ResultType);
+                Assert.Equal(result == 0 ? 50 : 0, VisitorRewardData.Money);
+            }
+            observer.Disable();
+            VisitorRewardData.ClearVisitorData();
         }
     }
 }
