@@ -441,7 +441,7 @@ public partial class MainLogic : NetMonoBehaviour
             {
                 m_nQuitType = (int)RoomQuitType.InvalidCeremony
                 ,
-                m_nQuitTo = RoomQuitToOther.BigMamaHall
+                m_nQuitTo = (byte)RoomQuitToOther.BigMamaHall
             });
         }
     }
