@@ -642,7 +642,7 @@ public partial class MainLogic : NetMonoBehaviour
                     || PCommonLogic.PlatformID == Platform_Type.IOS)
             {
                 VisitorTipsParam param = new VisitorTipsParam();
-                param.tipsType = VisitorTipsType.Recharge;
+                param.tipsType = PrideLor.Client.Common.VisitorTipsType.Recharge;
                 UIMgr.ShowUISync(UIFlag.ui_vistiortips, param);
             }
         }

@@ -756,29 +756,29 @@ public partial class MainLogic : NetMonoBehaviour
         {
             PrideLor.Client.Network.Player.GameMSG_S2C_OptionSettingSuc optionSettingMsg = msg as PrideLor.Client.Network.Player.GameMSG_S2C_OptionSettingSuc;
             
-            GameSettingType gameSettingType = (GameSettingType)optionSettingMsg.m_nOption;
+            PrideLor.Client.Common.GameSettingType gameSettingType = (PrideLor.Client.Common.GameSettingType)optionSettingMsg.m_nOption;
 
             switch(gameSettingType)
             {
-                case GameSettingType.AcceptInviteRoom:
+                case PrideLor.Client.Common.GameSettingType.AcceptInviteRoom:
                     if(PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)PlayerSettingType.ReceiveFromFriend))
                     {
                         PlayerSetting.m_SomePlayerSetting[(byte)PlayerSettingType.ReceiveFromFriend] = optionSettingMsg.m_bState;
                     }
                    break;
-                case GameSettingType.LBS:
+                case PrideLor.Client.Common.GameSettingType.LBS:
 					if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)PlayerSettingType.ShowTransmit))
 					{
 						PlayerSetting.m_SomePlayerSetting[(byte)PlayerSettingType.ShowTransmit] = optionSettingMsg.m_bState;
 					}
                    break;
-                case GameSettingType.RefuseStrangerChat:
+                case PrideLor.Client.Common.GameSettingType.RefuseStrangerChat:
                     if(PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)PlayerSettingType.NoTempFriendChat))
                     {
                         PlayerSetting.m_SomePlayerSetting[(byte)PlayerSettingType.NoTempFriendChat] = optionSettingMsg.m_bState;
                     }
                     break;
-                case GameSettingType.IntimateAsk:
+                case PrideLor.Client.Common.GameSettingType.IntimateAsk:
                     if(PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)PlayerSettingType.PetLevelUp))
                     {
                         PlayerSetting.m_SomePlayerSetting[(byte)PlayerSettingType.PetLevelUp] = optionSettingMsg.m_bState;
