@@ -1,14 +1,24 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers
+    /// (MainLogic, MyDanceGroupUI_Control): the result of renaming the dance group (0: done; 7: the item is missing) and the new name.
     /// </summary>
     public class GameMsg_S2C_RequestChangeDanceGroupNameResult : GameMsgBase
     {
+        public byte m_nResult;
+        public string m_strNewName = string.Empty;
+
         public GameMsg_S2C_RequestChangeDanceGroupNameResult()
             : base(GameMsgType.MSG_S2C_RequestChangeDanceGroupNameResult)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nResult = DataIn.GetByte();
+            m_strNewName = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
