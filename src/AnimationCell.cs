@@ -18,15 +18,7 @@ public class AnimationCell
 
     public void AddClip(AnimationClip clip, string name, WrapMode wrapMode, int layer, float weight)
     {
-        if (clip == null)
-        {
-            return;
-        }
-        m_Animation.AddClip(clip, name);
-        AnimationState state = m_Animation[name];
-        state.wrapMode = wrapMode;
-        state.layer = layer;
-        state.weight = weight;
+        m_Animation.AddClip(clip, name, wrapMode, layer, weight);
     }
 
     public AnimationClip GetClip(string name)

@@ -21,6 +21,24 @@ public static class AnimationExtension
     }
 
     /// <summary>
+    /// Adds the clip under the name with its wrap mode, layer, weight and speed; a missing clip
+    /// adds nothing.
+    /// </summary>
+    public static void AddClip(this Animation ani, AnimationClip clip, string newName, WrapMode wrapMode, int layer, float weight = 1f, float speed = 1f)
+    {
+        if (clip == null)
+        {
+            return;
+        }
+        ani.AddClip(clip, newName);
+        AnimationState state = ani[newName];
+        state.wrapMode = wrapMode;
+        state.layer = layer;
+        state.weight = weight;
+        state.speed = speed;
+    }
+
+    /// <summary>
     /// A move state's clip goes by the state's name.
     /// </summary>
     public static void DestroyClip(this Animation ani, AniMoveState state)
