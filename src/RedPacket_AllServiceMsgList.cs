@@ -113,7 +113,7 @@ public class RedPacket_AllServiceMsgList : NetMonoBehaviour
         if (m_AllServiceWord != null)
         {
             string filterStr = null;
-            CChatDenyMgr.HasChatDeny(text, ref filterStr, ref m_HasDeny);
+            CChatDenyMgr.HasChatDeny(text, out filterStr, out m_HasDeny);
             m_AllServiceWord.text = filterStr;
         }
     }
