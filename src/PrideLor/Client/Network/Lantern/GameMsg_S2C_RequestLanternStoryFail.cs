@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
+    /// which reads it: the story type whose request failed.
     /// </summary>
     public class GameMsg_S2C_RequestLanternStoryFail : GameMsgBase
     {
+        public byte m_StoryType;
+
         public GameMsg_S2C_RequestLanternStoryFail()
             : base(GameMsgType.MSG_S2C_RequestLanternStoryFail)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_StoryType = DataIn.GetByte();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
+    /// which reads it: the stage the main player is on, as completed so far.
     /// </summary>
     public class GameMsg_S2C_SendZoneStageInfo : GameMsgBase
     {
+        public LanternZoneStageCompleteInfo m_StageInfo = new LanternZoneStageCompleteInfo();
+
         public GameMsg_S2C_SendZoneStageInfo()
             : base(GameMsgType.MSG_S2C_SendZoneStageInfo)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_StageInfo.DoDecode(DataIn);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
