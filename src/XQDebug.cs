@@ -7,6 +7,7 @@ using UnityEngine;
 public class XQDebug
 {
     private static string s_LogFile = null;
+    private static readonly object s_Lock = new object();
 
     public static void InitLogFile(string file)
     {
@@ -23,7 +24,11 @@ public class XQDebug
             {
                 line += stackTrace + "\n";
             }
-            File.AppendAllText(s_LogFile, line);
+            // The network thread logs too, so writes are taken one at a time.
+            lock (s_Lock)
+            {
+                File.AppendAllText(s_LogFile, line);
+            }
         }
     }
 }
