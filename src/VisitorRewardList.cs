@@ -4,7 +4,6 @@ using PrideLor.Client.Logic.Visitor;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using System.Collections.Generic;
-using PrideLor.Client.Logic.CommonData;
 
 public class VisitorRewardList : MonoBehaviour 
 {

@@ -30,7 +30,7 @@ public class VisitorTipsControl : UIWnd
     [SerializeField]
     private Vector3 m_PosCenter = Vector3.zero;
 
-    private VisitorTipsType m_VistiorType;
+    private PrideLor.Client.Common.VisitorTipsType m_VistiorType;
 
     private VisitorTipsParam m_VisitorInfo = new VisitorTipsParam();
 
@@ -48,7 +48,7 @@ public class VisitorTipsControl : UIWnd
             if (m_VisitorInfo != null)
             {
                 VisitorRewardData.NeedCallBack = true;
-                if (m_VisitorInfo.tipsType == VisitorTipsType.LoginSuc)
+                if (m_VisitorInfo.tipsType == PrideLor.Client.Common.VisitorTipsType.LoginSuc)
                 {
                     // After the login prompt appears once, NeedShowTips is turned off.
                     VisitorRewardData.NeedShowTips = false;
@@ -67,11 +67,11 @@ public class VisitorTipsControl : UIWnd
         base.OnHideWnd();
     }
   
-    private void ShowVisitorTips(VisitorTipsType tipsType)
+    private void ShowVisitorTips(PrideLor.Client.Common.VisitorTipsType tipsType)
     {
-        if (tipsType == VisitorTipsType.LoginSuc)
+        if (tipsType == PrideLor.Client.Common.VisitorTipsType.LoginSuc)
         {
-            m_VistiorType = VisitorTipsType.LoginSuc;
+            m_VistiorType = PrideLor.Client.Common.VisitorTipsType.LoginSuc;
             m_Titlelbl.text = SystemTips.GetTipsContent("VistiorTips_LoginTitle");
             m_TipsPartOne.text = SystemTips.GetTipsContent("VistiorTips_LoginTips");
             m_TipsPartTwo.text = SystemTips.GetTipsContent("VistiorTips_LoginPartTwo");
@@ -83,9 +83,9 @@ public class VisitorTipsControl : UIWnd
             // shows close instead and centers bind.
             m_BindBtn.transform.localPosition = m_Posleft;
         }
-          else if (tipsType == VisitorTipsType.Recharge)
+          else if (tipsType == PrideLor.Client.Common.VisitorTipsType.Recharge)
         {
-            m_VistiorType = VisitorTipsType.Recharge;
+            m_VistiorType = PrideLor.Client.Common.VisitorTipsType.Recharge;
             m_Titlelbl.text = SystemTips.GetTipsContent("VistiorTips_RechargeTitle");
             m_TipsPartOne.text = SystemTips.GetTipsContent("VistiorTips_RechargeTips");
             m_TipsPartTwo.text = SystemTips.GetTipsContent("VistiorTips_RechargePartTwo");

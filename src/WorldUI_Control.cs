@@ -302,7 +302,7 @@ public class WorldUI_Control : UIMenuWnd
             if (PCommonLogic.PlatformID == Platform_Type.LORDAFEN || PCommonLogic.PlatformID == Platform_Type.IOS)
             {
                 VisitorTipsParam visitorData = new VisitorTipsParam();
-                visitorData.tipsType = VisitorTipsType.LoginSuc;
+                visitorData.tipsType = PrideLor.Client.Common.VisitorTipsType.LoginSuc;
                 IEnumerator itor = UIMgr.ShowUIAsync(UIFlag.ui_vistiortips, visitorData);
                 while (itor.MoveNext())
                 {
