@@ -3,7 +3,7 @@ namespace PrideLor.Client.Data.MiShu
     /// <summary>
     /// The older quest table.
     /// </summary>
-    public class CQuestMan : StaticDataMgrBase
+    public partial class CQuestMan : StaticDataMgrBase
     {
     }
 }

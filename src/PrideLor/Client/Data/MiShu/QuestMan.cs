@@ -3,7 +3,7 @@ namespace PrideLor.Client.Data.MiShu
     /// <summary>
     /// The quest table manager.
     /// </summary>
-    public class QuestMan : StaticDataMgrBase
+    public partial class QuestMan : StaticDataMgrBase
     {
     }
 }

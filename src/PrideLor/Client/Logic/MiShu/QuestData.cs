@@ -259,7 +259,7 @@ namespace PrideLor.Client.Logic.MiShu
                     m_sTaskOptions[i].Clear();
                     // The All option is put back first on every rebuild, so the filter always
                     // offers an unfiltered choice.
-                    m_sTaskOptions[i].Add(EKindType.All);
+                    m_sTaskOptions[i].Add(EKindType.None);
                 }
                     
 

@@ -1,0 +1,32 @@
+using PrideLor.Client.Common;
+
+namespace PrideLor.Client.Data.MiShu
+{
+    /// <summary>
+    /// Goal: buy items a number of times, read as a uint target.
+    /// </summary>
+    public class QuestCompleteBuyItem : IQuestComplete
+    {
+        private uint m_Count;
+
+        public static IQuestComplete Create()
+        {
+            return new QuestCompleteBuyItem();
+        }
+
+        public override Quest_Complete_Type CompleteType
+        {
+            get { return Quest_Complete_Type.Quest_Complete_BuyItem; }
+        }
+
+        public override void Load(XQFileStream xFs)
+        {
+            m_Count = xFs.ReadUInt();
+        }
+
+        public override int GetCompleteTarget(QuestItem item)
+        {
+            return (int)m_Count;
+        }
+    }
+}
