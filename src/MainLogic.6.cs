@@ -51,6 +51,7 @@ using PrideLor.Client.Logic.Rank;
 using PrideLor.Client.Logic.Pose;
 using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Logic.LuckyToFlip;
+using PrideLor.Client.Logic.OldUserLegalize;
 using PrideLor.Client.Logic.VIP;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
