@@ -37,6 +37,7 @@ using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Logic.MsgBox;
 using Scene = PrideLor.Client.Logic.Scene;
+using PrideLor.Client.Logic.Title;
 using PrideLor.Client.Logic.Visitor;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Pose;
@@ -45,6 +46,7 @@ using PrideLor.Client.Logic.StarMentor;
 using PrideLor.Client.Network.StarMentor;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Logic.ObjectPosition;
+using PrideLor.Client.Logic.AntiAddictionTip;
 
 public partial class MainLogic : NetMonoBehaviour
 {

@@ -28,6 +28,8 @@ using PrideLor.Client.Network.CatWalk;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Network.Room;
+using PrideLor.Client.Logic.AntiAddictionTip;
+using PrideLor.Client.Logic.ExtraRes;
 using PrideLor.Client.Network.AntiAddictionTip;
 using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.Prefab;

@@ -28,6 +28,7 @@ using PrideLor.Client.Data.Setting;
 
 
 using PrideLor.Client.Logic.Charge;
+using PrideLor.Client.Logic.CoolDownData;
 using PrideLor.Client.Logic.Rank;
 using PrideLor.Client.Logic.PlayerBuff;
 
