@@ -1166,13 +1166,13 @@ public class WorldUI_ShortCut : NetMonoBehaviour
         UIMgr.ShowUISync(UIFlag.ui_cattreasure, UIFlag.ui_world, UIFlag.ui_world);
 		// The "new" marker is cleared on the server and locally only if it is present and set, so
 		// repeated opens send nothing.
-		if (PlayerSetting.FunctionIsNewDic.ContainsKey((byte)FunctionType.CatTreasure) && PlayerSetting.FunctionIsNewDic[(byte)FunctionType.CatTreasure])
+		if (PlayerSetting.FunctionIsNewDic.ContainsKey((byte)ShowNewFunction.CatTreasure) && PlayerSetting.FunctionIsNewDic[(byte)ShowNewFunction.CatTreasure])
 		{
             NetworkMgr.SendMsg(new GameMSG_C2S_CloseNewFuntionPoint
             {
-                m_FunctionType = (byte)FunctionType.CatTreasure,
+                m_FunctionType = (byte)ShowNewFunction.CatTreasure,
             });
-			PlayerSetting.FunctionIsNewDic[(byte)FunctionType.CatTreasure] = false;
+			PlayerSetting.FunctionIsNewDic[(byte)ShowNewFunction.CatTreasure] = false;
 		}
     }
 
@@ -1183,13 +1183,13 @@ public class WorldUI_ShortCut : NetMonoBehaviour
     private void OnGetHeadlineInfoRes(GameMsgBase msg)
     {
         // Receiving the headline reply counts as opening star show for the new-function marker.
-        if (PlayerSetting.FunctionIsNewDic.ContainsKey((byte)FunctionType.StarShow) && PlayerSetting.FunctionIsNewDic[(byte)FunctionType.StarShow])
+        if (PlayerSetting.FunctionIsNewDic.ContainsKey((byte)ShowNewFunction.StarShow) && PlayerSetting.FunctionIsNewDic[(byte)ShowNewFunction.StarShow])
         {
             NetworkMgr.SendMsg(new GameMSG_C2S_CloseNewFuntionPoint
             {
-                m_FunctionType = (byte)FunctionType.StarShow,
+                m_FunctionType = (byte)ShowNewFunction.StarShow,
             });
-            PlayerSetting.FunctionIsNewDic[(byte)FunctionType.StarShow] = false;
+            PlayerSetting.FunctionIsNewDic[(byte)ShowNewFunction.StarShow] = false;
         }
     }
 
@@ -1296,9 +1296,9 @@ public class WorldUI_ShortCut : NetMonoBehaviour
 	private void ShowNewSprite()
 	{
 		//炫星秀
-		if (PlayerSetting.FunctionIsNewDic.ContainsKey((byte)FunctionType.StarShow) && m_StarShowEffectCtrl != null)
+		if (PlayerSetting.FunctionIsNewDic.ContainsKey((byte)ShowNewFunction.StarShow) && m_StarShowEffectCtrl != null)
 		{
-			m_StarShowEffectCtrl.OpenNewSprite(PlayerSetting.FunctionIsNewDic[(byte)FunctionType.StarShow]);
+			m_StarShowEffectCtrl.OpenNewSprite(PlayerSetting.FunctionIsNewDic[(byte)ShowNewFunction.StarShow]);
 		}
 		else
 		{
@@ -1308,9 +1308,9 @@ public class WorldUI_ShortCut : NetMonoBehaviour
 		}
 
         //猫猫宝物
-        if (PlayerSetting.FunctionIsNewDic.ContainsKey((byte)FunctionType.CatTreasure) && m_CatTreasureEffectCtrl != null)
+        if (PlayerSetting.FunctionIsNewDic.ContainsKey((byte)ShowNewFunction.CatTreasure) && m_CatTreasureEffectCtrl != null)
         {
-            m_CatTreasureEffectCtrl.OpenNewSprite(PlayerSetting.FunctionIsNewDic[(byte)FunctionType.CatTreasure]);
+            m_CatTreasureEffectCtrl.OpenNewSprite(PlayerSetting.FunctionIsNewDic[(byte)ShowNewFunction.CatTreasure]);
         }
         else
         {
