@@ -8,6 +8,7 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Login;
 using PrideLor.Client.Logic.Third;
+using PrideLor.Client.Logic.ExtraRes;
 using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Data.Setting;
 

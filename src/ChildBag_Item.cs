@@ -5,6 +5,7 @@ using PrideLor.Client.Network.Item;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Tips;
+using PrideLor.Client.Logic.CoolDownData;
 using PrideLor.Client.Logic.Tips;
 /// <summary>
 /// Item_孩子背包

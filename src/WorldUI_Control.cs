@@ -10,6 +10,7 @@ using NewGuideStep = PrideLor.Client.Common.NewGuideStep;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.MediaPlayer;
+using PrideLor.Client.Logic.OldUserLegalize;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Signin;

@@ -33,6 +33,7 @@ using PrideLor.Client.Network.AntiAddictionTip;
 using PrideLor.Client.Network.Share;
 using PrideLor.Client.Network.MonthCard;
 using PrideLor.Client.Network.Currency;
+using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Handbook;
 using PrideLor.Client.Network.RedEnvelope;
 using PrideLor.Client.Network.Vehicle;
