@@ -681,7 +681,7 @@ namespace PrideLor.Client.Logic.Activity
         {
             bool hasExchange = false;
 
-            if (activityType == (byte)ActivityType.Coin)
+            if (activityType == (byte)ActivityType.Activity_ItemReward)
             {
                 hasExchange = HasItemReward();
             }
@@ -695,27 +695,27 @@ namespace PrideLor.Client.Logic.Activity
 
             switch (activityType)
             {
-                case (byte)ActivityType.Pearl:
+                case (byte)ActivityType.Activity_SpendReward:
                     hasReward = HadSpendReward();
                 break;
 
-                case (byte)ActivityType.Charge:
+                case (byte)ActivityType.Activity_ChargeReward:
                     hasReward = HasChargeReward();
                 break;
 
-                case (byte)ActivityType.OnLineTime:
+                case (byte)ActivityType.Activity_OnLineTime:
                     hasReward = HasOnLineTimeReward();
                 break;
 
-                case (byte)ActivityType.BuyItemGetMedal:
+                case (byte)ActivityType.Activity_MedalBuyPackage:
                     hasReward = HasMedalBuyReward();
                 break;
 
-                case (byte)ActivityType.SpendForMedal:
+                case (byte)ActivityType.Activity_SpendMedalReward:
                     hasReward = HasSpendMedalReward();
                 break;
 
-                case (byte)ActivityType.ExpenseAndRecharge:
+                case (byte)ActivityType.Activity_ExpenseAndRecharge:
                     hasReward = HasRechargeSpendReward();
                     break;
 

@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line;
+    /// its body is the invitation code activity.
     /// </summary>
     public class GameMsg_S2C_GetBindInfoSuc : GameMsgBase
     {
+        public BindInvCodeActivityInfo m_BindInvitationCode = new BindInvCodeActivityInfo();
+
         public GameMsg_S2C_GetBindInfoSuc()
             : base(GameMsgType.MSG_S2C_GetBindInfoSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_BindInvitationCode.doDecode(DataIn);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

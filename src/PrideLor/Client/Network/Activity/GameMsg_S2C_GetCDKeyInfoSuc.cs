@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line;
+    /// its body is the CD key activity.
     /// </summary>
     public class GameMsg_S2C_GetCDKeyInfoSuc : GameMsgBase
     {
+        public CDKeyActivityInfo m_CDKey = new CDKeyActivityInfo();
+
         public GameMsg_S2C_GetCDKeyInfoSuc()
             : base(GameMsgType.MSG_S2C_GetCDKeyInfoSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_CDKey.doDecode(DataIn);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
