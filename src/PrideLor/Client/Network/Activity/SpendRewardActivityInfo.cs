@@ -4,11 +4,13 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// The cumulative spend rebate: the amount spent so far and the rebate tiers. After the
-    /// header: the total, then a ushort count of tiers.
+    /// The cumulative spend rebate: its kind (1 or 2, which the tier text tells apart), the
+    /// amount spent so far and the rebate tiers. After the header: kind, total, then a ushort count
+    /// of tiers.
     /// </summary>
     public class SpendRewardActivityInfo : CActivityCommonInfo
     {
+        public byte m_type;
         public int m_nSpendGrandTotal;
         public List<SpendRewardInfo> m_ListSpendInfo = new List<SpendRewardInfo>();
 
@@ -17,6 +19,7 @@ namespace PrideLor.Client.Network.Activity
             base.doDecode(DataIn);
             if (CheckSelfActivityType())
             {
+                m_type = DataIn.GetByte();
                 m_nSpendGrandTotal = DataIn.GetInt();
                 m_ListSpendInfo.Clear();
                 ushort count = DataIn.GetUShort();
