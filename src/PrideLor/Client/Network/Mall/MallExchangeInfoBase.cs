@@ -16,6 +16,14 @@ namespace PrideLor.Client.Network.Mall
         public uint m_nGoldCoin;
         public bool m_nAlreadyHave;
 
+        /// <summary>
+        /// The id of the item the entry gives.
+        /// </summary>
+        public uint ExchangeItemId
+        {
+            get { return m_ExchangeItem.m_nItemID; }
+        }
+
         public virtual bool AlreadyHave
         {
             get { return m_nAlreadyHave; }
