@@ -2,7 +2,7 @@
 namespace PrideLor.Client.Common
 {
     /// <summary>
-    /// Implicit values: MallIntro is 11, SingleIntro 19 and Max 28; inserting a step shifts every
+    /// Implicit values: MallIntro is 11, SingleIntro 20 and Max 29; inserting a step shifts every
     /// later number.
     /// </summary>
     public enum LanternGuideSmallStep : byte
@@ -25,6 +25,7 @@ namespace PrideLor.Client.Common
 
         //商城引导
         MallIntro,
+        ChangeMoveForward,
         MallMedal,
         MallFistItem,
         MallExchange,
