@@ -169,7 +169,7 @@ namespace PrideLor.Client.Logic.Wedding
         public static WeddingRoomPlayer CreateNPCMinister()
         {
             WeddingRoomPlayer guest = new WeddingRoomPlayer();
-            guest.m_PlayerType = (byte)WeddingPlayerType.WeddingPlayerType_Minister;
+            guest.m_PlayerType = (byte)WeddingPlayerType.Minister;
             guest.m_RoleSex = 1;
             guest.m_RoleName = PrideLor.Client.Data.Tips.SystemTips.GetTipsContent("Wedding_MinisterName");
 			m_GuestList.Add(guest);
@@ -505,7 +505,7 @@ namespace PrideLor.Client.Logic.Wedding
                 WeddingRoomPlayer guest = m_GuestList[i];
                 if (guest != null)
                 {
-                    SetWeddingPlayerType(guest.m_RoleId, (byte)WeddingPlayerType.WeddingPlayerType_Normal);
+                    SetWeddingPlayerType(guest.m_RoleId, (byte)WeddingPlayerType.Guest);
                 }
                 else
                 {
@@ -721,9 +721,9 @@ namespace PrideLor.Client.Logic.Wedding
                 }
 
                 player.transform.localScale = Vector3.one;
-                if (guest.m_PlayerType == (int)WeddingPlayerType.WeddingPlayerType_Groom
-                    || guest.m_PlayerType == (int)WeddingPlayerType.WeddingPlayerType_Bride
-                    || guest.m_PlayerType == (int)WeddingPlayerType.WeddingPlayerType_Minister)
+                if (guest.m_PlayerType == (int)WeddingPlayerType.Groom
+                    || guest.m_PlayerType == (int)WeddingPlayerType.Bride
+                    || guest.m_PlayerType == (int)WeddingPlayerType.Minister)
                 {
                     itor = player.UnloadBodyPartAsync(ItemCloth_Type.ItemCloth_Type_LeftHand, true, false);
                     while (itor.MoveNext())

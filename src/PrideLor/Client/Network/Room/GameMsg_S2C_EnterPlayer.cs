@@ -1,14 +1,23 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from RoomLogic, which reads it: a player who
+    /// entered the room, with the seat taken.
     /// </summary>
     public class GameMsg_S2C_EnterPlayer : GameMsgBase
     {
+        public RoomPlayerInfo m_PlayerInfo;
+
         public GameMsg_S2C_EnterPlayer()
             : base(GameMsgType.MSG_S2C_EnterPlayer)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_PlayerInfo = new RoomPlayerInfo();
+            m_PlayerInfo.doDecode(DataIn);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
