@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from RoomLogic, which reads it: the room's new
+    /// dance mode (a RoomDanceMode byte).
     /// </summary>
     public class GameMsg_S2C_SwitchRoomTeamModeSuc : GameMsgBase
     {
+        public byte m_TeamType;
+
         public GameMsg_S2C_SwitchRoomTeamModeSuc()
             : base(GameMsgType.MSG_S2C_SwitchRoomTeamModeSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_TeamType = DataIn.GetByte();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -8,5 +8,11 @@ namespace PrideLor.Client.Network.Room
     {
         public uint m_nRoleID;
         public byte m_eRoomTeamColor;
+
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_nRoleID = DataIn.GetUInt();
+            m_eRoomTeamColor = DataIn.GetByte();
+        }
     }
 }

@@ -7,5 +7,11 @@ namespace PrideLor.Client.Network.Room
     {
         public byte m_eRoomTeamColor;
         public int m_TeamMark;
+
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_eRoomTeamColor = DataIn.GetByte();
+            m_TeamMark = DataIn.GetInt();
+        }
     }
 }
