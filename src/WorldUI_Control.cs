@@ -10,6 +10,7 @@ using NewGuideStep = PrideLor.Client.Common.NewGuideStep;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.MediaPlayer;
+using PrideLor.Client.Logic.OldUserLegalize;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Signin;
@@ -302,7 +303,7 @@ public class WorldUI_Control : UIMenuWnd
             if (PCommonLogic.PlatformID == Platform_Type.LORDAFEN || PCommonLogic.PlatformID == Platform_Type.IOS)
             {
                 VisitorTipsParam visitorData = new VisitorTipsParam();
-                visitorData.tipsType = VisitorTipsType.LoginSuc;
+                visitorData.tipsType = PrideLor.Client.Common.VisitorTipsType.LoginSuc;
                 IEnumerator itor = UIMgr.ShowUIAsync(UIFlag.ui_vistiortips, visitorData);
                 while (itor.MoveNext())
                 {
