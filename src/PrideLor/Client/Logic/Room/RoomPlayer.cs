@@ -30,6 +30,10 @@ namespace PrideLor.Client.Logic.Room
         public int m_ItemIndex;
         public int m_PoseAniID;
         public bool m_IsInviter;
+        // The vehicle the player rides, its owner and the seat in it; the vehicle logic updates them.
+        public uint m_nCurVehicleID;
+        public uint m_nCurVehicleOwnerID;
+        public int m_nCurVehiclePos;
 
         public void Serialize(RoomPlayerInfo info)
         {
@@ -46,6 +50,9 @@ namespace PrideLor.Client.Logic.Room
             IsVIP = info.m_IsVIP;
             VIPLevel = info.m_VIPLevel;
             m_LanternInfo = info.m_LanternInfo;
+            m_nCurVehicleID = info.m_nCurVehicleID;
+            m_nCurVehicleOwnerID = info.m_nCurVehicleOwnerID;
+            m_nCurVehiclePos = info.m_nCurVehiclePos;
         }
 
         /// <summary>
@@ -69,8 +76,8 @@ namespace PrideLor.Client.Logic.Room
                 attr.m_nEffectId = (byte)m_Info.m_DanceGroupEffectId;
                 attr.m_nTransformId = m_Info.m_nTransformId;
                 attr.m_nSkinCandyColor = m_Info.m_nSkinCandyColor;
-                attr.m_nVehicleID = m_Info.m_nCurVehicleOwnerID == RoleID ? m_Info.m_nCurVehicleID : 0;
-                attr.m_nVehiclePos = m_Info.m_nCurVehiclePos;
+                attr.m_nVehicleID = m_nCurVehicleOwnerID == RoleID ? m_nCurVehicleID : 0;
+                attr.m_nVehiclePos = m_nCurVehiclePos;
                 for (int i = 0; i < m_Info.m_listMedalInfo.Count; ++i)
                 {
                     byte nMedalType = (byte)m_Info.m_listMedalInfo[i].m_nType;
