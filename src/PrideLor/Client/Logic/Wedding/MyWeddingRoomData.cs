@@ -303,7 +303,7 @@ namespace PrideLor.Client.Logic.Wedding
                     {
                         // The scene id is set before AddPassenger, presumably so the seat is
                         // recorded for the wedding-out scene.
-                        VehicleData.m_SceneID = (uint)SceneTransType.SceneTransType_WeddingOut;
+                        VehicleData.m_SceneID = (ushort)SceneMove.WeddingOut;
                         VehicleData.AddPassenger(tempGuest.m_RoleId, tempGuest.m_nCurVehicleOwnerID);
                         if (tempGuest.m_RoleId != tempGuest.m_nCurVehicleOwnerID)
                         {
