@@ -244,6 +244,7 @@ namespace PrideLor.Client.Network
         MSG_C2S_InviteCarpoolVehicle,
         MSG_C2S_InviteDanceGroupMember,
         MSG_C2S_InviteStarFriend,
+        MSG_C2S_InviteeResponse,
         MSG_C2S_InvitingFriend,
         MSG_C2S_InvitingMentor,
         MSG_C2S_ItemAward,

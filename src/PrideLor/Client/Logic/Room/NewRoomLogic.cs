@@ -40,7 +40,7 @@ namespace PrideLor.Client.Logic.Room
 			// A message of any other type casts to null and is dropped without switching scene.
 			if( res != null )
 			{
-				SceneSwitchMgr.TrySwitch(new RoomSceneSwitch((CreateRoomType)res.m_RoomType, res.m_RoomInfo));
+				SceneSwitchMgr.TrySwitch(new RoomSceneSwitch((PrideLor.Client.Common.CreateRoomType)res.m_RoomType, res.m_RoomInfo));
 			}
 		}
 	}

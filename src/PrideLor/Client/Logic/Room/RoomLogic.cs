@@ -536,7 +536,7 @@ namespace PrideLor.Client.Logic.Room
 				else
 				{
                     RoomData.RecordItemUseState(result.m_nRoleID, result.m_nDeviceID);
-                    RoomData.DoActionUseItem(result.m_nRoleID, result.m_nDeviceID);
+                    RoomData.DoActionUseItem(result.m_nRoleID, result.m_nDeviceID, 0, 0, false);
 				}
 			}
         }
@@ -566,7 +566,7 @@ namespace PrideLor.Client.Logic.Room
 
                 if (parent != null)
                 {
-                    CommonLogicData.UnityLogic.CreatChildByMsg(msg.m_GetChildInfo, parent, GameLayer.Player, ChildStageState.Normal, true); 
+                    CommonLogicData.UnityLogic.CreatChildByMsg(msg.m_GetChildInfo, parent, GameLayer.Player, ChildStageState.Normal, true, false); 
                 }
             }
         }
