@@ -124,6 +124,90 @@ namespace PrideLor.Client.Data.MiShu
             return m_ConditionTypes.Contains(Quest_Condition_Type.Quest_Condition_ChargeVersion);
         }
 
+        /// <summary>
+        /// The rewards for a player of that sex, in table order: CQuestItem for items (of the
+        /// sex's list), CQuestNumerical for amounts, QuestMedalItem for medals and
+        /// QuestCardFrameItem for card frames; each marked VIP when it comes from the VIP reward.
+        /// </summary>
+        public List<object> GetRewardInfoList(Sex_Type sex)
+        {
+            List<object> list = new List<object>();
+            bool isBoy = sex == Sex_Type.Male;
+            for (int i = 0; i < m_Rewards.Count; ++i)
+            {
+                IQuestReward reward = m_Rewards[i];
+                Quest_Reward_Type type = reward.RewardType;
+                if (type == Quest_Reward_Type.Quest_Reward_Item || type == Quest_Reward_Type.Quest_VipReward_Item)
+                {
+                    bool isVIP = type == Quest_Reward_Type.Quest_VipReward_Item;
+                    Dictionary<uint, CQuestItem> items = isVIP ? ((QuestVipRewardItem)reward).GetDicQuestItem(isBoy) : ((QuestRewardItem)reward).GetDicQuestItem(isBoy);
+                    foreach (CQuestItem item in items.Values)
+                    {
+                        item.m_IsVIP = isVIP;
+                        list.Add(item);
+                    }
+                }
+                else if (type == Quest_Reward_Type.Quest_Reward_Medal || type == Quest_Reward_Type.Quest_VipReward_Medal)
+                {
+                    QuestMedalItem medal = new QuestMedalItem();
+                    medal.m_MedalId = (int)(uint)reward.Value;
+                    medal.m_IsVIP = type == Quest_Reward_Type.Quest_VipReward_Medal;
+                    list.Add(medal);
+                }
+                else if (type == Quest_Reward_Type.Quest_Reward_CardFrame)
+                {
+                    List<QuestCardFrameItem> frames = reward.Value as List<QuestCardFrameItem>;
+                    if (null != frames)
+                    {
+                        list.AddRange(frames.ConvertAll(frame => (object)frame));
+                    }
+                }
+                else
+                {
+                    CQuestNumerical numerical = new CQuestNumerical();
+                    numerical.m_ItemType = GetNumericalType(type);
+                    numerical.m_nValue = System.Convert.ToInt32(reward.Value);
+                    numerical.m_IsVIP = type >= Quest_Reward_Type.Quest_VipReward_Exp && type <= Quest_Reward_Type.Quest_VipReward_BindMCoin;
+                    list.Add(numerical);
+                }
+            }
+            return list;
+        }
+
+        private static ItemNumerical_Type GetNumericalType(Quest_Reward_Type type)
+        {
+            switch (type)
+            {
+                case Quest_Reward_Type.Quest_Reward_Exp:
+                case Quest_Reward_Type.Quest_VipReward_Exp:
+                    return ItemNumerical_Type.EXP;
+                case Quest_Reward_Type.Quest_Reward_Money:
+                case Quest_Reward_Type.Quest_VipReward_Money:
+                    return ItemNumerical_Type.Money;
+                case Quest_Reward_Type.Quest_Reward_Honor:
+                case Quest_Reward_Type.Quest_VipReward_Honor:
+                    return ItemNumerical_Type.Honor;
+                case Quest_Reward_Type.Quest_Reward_Contribution:
+                case Quest_Reward_Type.Quest_VipReward_Contribution:
+                    return ItemNumerical_Type.Contribution;
+                case Quest_Reward_Type.Quest_Reward_VipValue:
+                case Quest_Reward_Type.Quest_VipReward_VipValue:
+                    return ItemNumerical_Type.VipValue;
+                case Quest_Reward_Type.Quest_Reward_Intimacy:
+                case Quest_Reward_Type.Quest_VipReward_Intimacy:
+                    return ItemNumerical_Type.Intimacy;
+                case Quest_Reward_Type.Quest_Reward_BindMCoin:
+                case Quest_Reward_Type.Quest_VipReward_BindMCoin:
+                    return ItemNumerical_Type.MBCoin;
+                case Quest_Reward_Type.Quest_Activeness:
+                    return ItemNumerical_Type.Activeness;
+                case Quest_Reward_Type.Quest_Reward_Charm:
+                    return ItemNumerical_Type.CharmValue;
+                default:
+                    return ItemNumerical_Type.None;
+            }
+        }
+
         private static List<uint> GetItemIDs(List<IQuestComplete> items)
         {
             List<uint> ids = new List<uint>();
