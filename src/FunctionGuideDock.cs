@@ -55,7 +55,7 @@ public class FunctionGuideDock : MonoBehaviour
     public Vector3 m_GuideArrowOffset = Vector3.zero;
 
 
-    public void ShowGuide(string tips, bool canStop, IFunctionHandler handler, string addTxt)
+    public void ShowGuide(string tips, bool canStop, IFunctionHandler handler = null, string addTxt = null)
     {
         if (m_GuideDockType == FunctionGuideShowType.Dialog)
         {

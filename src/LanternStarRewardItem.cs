@@ -1,4 +1,5 @@
 using UnityEngine;
+using PrideLor.Client.Network;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Logic.Lantern;
 
