@@ -5,7 +5,6 @@ using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.Tips;
-using PrideLor.Client.Logic.UI;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network;
