@@ -185,6 +185,17 @@ public class PlayerBase : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Shows or hides the title alone; the room curtain hides it while it plays.
+    /// </summary>
+    public void ShowTitle(bool bShow)
+    {
+        if (m_RoleTitle != null)
+        {
+            m_RoleTitle.EnableTitle(bShow);
+        }
+    }
+
     public GameObject UIRoleCamera
     {
         get { return m_UIRoleCamera; }
@@ -356,10 +367,10 @@ public class PlayerBase : MonoBehaviour
     /// </summary>
     public void InitBodySize(float fScale)
     {
-        ChangeBodySizeScale(fScale);
+        SetBodyScale(fScale);
     }
 
-    public void ChangeBodySizeScale(float fScale)
+    public void SetBodyScale(float fScale)
     {
         if (m_RoleBody != null)
         {
