@@ -19,76 +19,6 @@ public enum BagType
     MAX = 4,
 }
 
-/// <summary>
-/// The explicit values 0 to 9 fix each item's position.
-/// </summary>
-public enum DragSettingItems : byte
-{
-    RejectMessage = 0,
-    FixedCamera = 1,
-    EmptyScene = 2,
-    MoneyFirst = 3,
-    AcceptInviteRoom = 4,
-    ClothEffectControl = 5,
-    WorldMapEffect = 6,
-    WorldMapGyro = 7,
-    ShareLocation = 8,
-    NetWorkType = 9,
-}
-
-/// <summary>
-/// This filter has two more entries than ItemBagFilter, WINGONLY and HANDONLY, so the two cannot be
-/// cast into each other past VEHICLE.
-/// </summary>
-public enum EItemSearchFilter
-{
-    ALL = 0,
-    HAIR = 1,
-    JACKET = 2,
-    PANT = 3,
-    SHOES = 4,
-    PROPS = 5,
-    BADGE = 6,
-    HANDWING = 7,
-    WEDDINGRING = 8,
-    OTHER = 9,
-    VEHICLE = 10,
-    WINGONLY = 11,
-    HANDONLY = 12,
-    TATTOO = 13,
-    Max = 14,
-}
-
-public enum FunctionType : byte
-{
-    None = 0,
-    VIP = 1,
-}
-
-public enum GameSettingType : byte
-{
-    None = 0,
-    AcceptInviteRoom = 1,
-    LBS = 2,
-    WifiDownload = 3,
-}
-
-public enum ItemBagFilter : byte
-{
-    ALL = 0,
-    HAIR = 1,
-    JACKET = 2,
-    PANT = 3,
-    SHOES = 4,
-    PROPS = 5,
-    BADGE = 6,
-    HANDWING = 7,
-    WEDDINGRING = 8,
-    OTHER = 9,
-    VEHICLE = 10,
-    Max = 11,
-}
-
 public enum OpenEggType : byte
 {
     None = 0,
@@ -146,9 +76,3 @@ public enum RainbowBeatType : byte
     Ignore = 8,
 }
 
-public enum VisitorTipsType
-{
-    None = 0,
-    LoginSuc = 1,
-    Recharge = 2,
-}

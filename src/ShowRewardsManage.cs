@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.MsgBox;
+using PrideLor.Client.Network.VIP;
 
 namespace PrideLor.Client.Logic.Reward;
 
