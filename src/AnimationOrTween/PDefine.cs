@@ -1402,6 +1402,10 @@ namespace PrideLor.Client.Common
         Run,                                // 奔跑
         Win,                                // 成功
         Lose,                               // 失败
+        Reception,
+        Jump,
+        I1Dance,
+        I2Dance,
     }
 
     public enum ChildAnimationMode : byte
