@@ -11,6 +11,12 @@ using PrideLor.Client.Logic.Role;
 /// </summary>
 public class PlayerBase : MonoBehaviour
 {
+    /// <summary>
+    /// The role camera's place as CreateUIRoleCamera makes it; screens measure their camera
+    /// offsets from it.
+    /// </summary>
+    public static readonly Vector3 DEFAULT_CAMERA_POS = Vector3.zero;
+
     protected PlayerAttr m_RoleAttr;
     protected PlayerItem m_RoleItem;
     protected PlayerGene m_RoleGene;
