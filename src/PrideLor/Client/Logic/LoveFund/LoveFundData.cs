@@ -18,6 +18,32 @@ namespace PrideLor.Client.Logic.LoveFund
         public static FundInvestState CurInvestState = FundInvestState.NotInvest;
         public static long InvestTimeLength = 0;
 
+        /// <summary>
+        /// The smallest investor count of the reward table above AllCount; once every count is
+        /// reached, the largest one; 0 for an empty table.
+        /// </summary>
+        public static uint NextTarget
+        {
+            get
+            {
+                uint next = 0;
+                uint max = 0;
+                for (int i = 0; i < m_FundRewardInfoList.Count; i++)
+                {
+                    uint need = m_FundRewardInfoList[i].m_nNeedPeolpleCount;
+                    if (need > AllCount && (next == 0 || need < next))
+                    {
+                        next = need;
+                    }
+                    if (need > max)
+                    {
+                        max = need;
+                    }
+                }
+                return next != 0 ? next : max;
+            }
+        }
+
         public static FundRewardBaseInfo GetBaseInfoByIndex(uint index)
         {
             for (int i = 0; i < m_FundRewardInfoList.Count; i++)
