@@ -8,6 +8,7 @@ namespace PrideLor.Client.Data.Cloth
     /// </summary>
     public class ClothEffectSealInfo
     {
+        public uint ItemType;
         public ushort Level;
         public uint SuitID;
         public Dictionary<ItemCloth_Type, uint> m_EffectIDs = new Dictionary<ItemCloth_Type, uint>();
