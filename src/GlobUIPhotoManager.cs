@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Network;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Common;
 
