@@ -13,6 +13,14 @@ namespace PrideLor.Client.Logic.OneYuan
         public static CUnitaryBuyInfo m_BuyInfo = null;
 
         /// <summary>
+        /// The one-yuan icon shows while an offer is on (a type other than None).
+        /// </summary>
+        public static bool IsShowIcon()
+        {
+            return OneYuanType != EUnitaryType.eUnitaryType_None;
+        }
+
+        /// <summary>
         /// The offer's rewards in the order of EOneYuanItemType: experience, bound coin and money
         /// where they are more than 0, then the items, then the clothes. Empty with no offer.
         /// </summary>
