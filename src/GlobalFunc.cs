@@ -9,6 +9,38 @@ using UnityEngine;
 public class GlobalFunc
 {
     /// <summary>
+    /// The text of an exchange confirm: each item as count and name, then the gold coin, M coin
+    /// and bound M coin amounts above 0, in the outer exchange tip.
+    /// </summary>
+    public static string GetExchangeTips(List<PrideLor.Client.Network.RewardItemElem> itemList, uint goldCoin = 0, uint mbCount = 0, uint bindMbCount = 0)
+    {
+        System.Text.StringBuilder tips = new System.Text.StringBuilder();
+        if (itemList != null)
+        {
+            for (int i = 0; i < itemList.Count; i++)
+            {
+                PrideLor.Client.Network.RewardItemElem rewardItem = itemList[i];
+                PrideLor.Client.Data.Item.CItemInfo itemInfo = rewardItem != null ? PrideLor.Client.Data.StaticData.ItemDataMgr.GetByID(rewardItem.m_nItemID) : null;
+                if (itemInfo != null)
+                {
+                    tips.Append(PrideLor.Client.Data.Tips.SystemTips.GetTipsContent("Exchange_TipsInner", new string[] { string.Empty, rewardItem.m_nCount.ToString(), itemInfo.m_strName }));
+                    tips.Append(PrideLor.Client.Data.Tips.SystemTips.GetTipsContent("All_DunHao"));
+                }
+            }
+        }
+        uint[] amounts = new uint[] { goldCoin, mbCount, bindMbCount };
+        string[] names = new string[] { "Goods_Gold", "Goods_Mcoin", "Goods_MbindCoin" };
+        for (int i = 0; i < amounts.Length; i++)
+        {
+            if (amounts[i] > 0)
+            {
+                tips.Append(PrideLor.Client.Data.Tips.SystemTips.GetTipsContent("StarShowUnlockAction_MoneyColorDefine", new string[] { string.Empty, amounts[i].ToString(), PrideLor.Client.Data.Tips.SystemTips.GetTipsContent(names[i]) }));
+            }
+        }
+        return PrideLor.Client.Data.Tips.SystemTips.GetTipsContent("Exchange_TipsOuter", new string[] { string.Empty, tips.ToString() });
+    }
+
+    /// <summary>
     /// Puts the game's font on the labels under the object. The stand-in has no font asset, so the
     /// labels keep the font they have.
     /// </summary>
