@@ -134,6 +134,12 @@ namespace UnityEngine
             m_States.Add(s);
         }
 
+        /// <summary>The frame range only trims poses, which are not kept here.</summary>
+        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame)
+        {
+            AddClip(clip, newName);
+        }
+
         public void RemoveClip(string clipName)
         {
             m_States.RemoveAll(s => s.name == clipName);
