@@ -3,4 +3,5 @@
 /// </summary>
 public class NewPlayer : PlayerBase
 {
+    public NewChild BringChild;
 }

@@ -268,6 +268,13 @@ public class PlayerBase : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// The grow-in animation of the Wing and Hip extras after a curtain; no extras are loaded here.
+    /// </summary>
+    public void PlayTransitionAni()
+    {
+    }
+
     public IEnumerator LoadBodyPartAsync(uint itemID, ItemCloth_Type partType, string resName, List<uint> excludeItems)
     {
         return LoadBodyPartAsync(itemID, partType, resName, excludeItems, false);
@@ -363,6 +370,14 @@ public class PlayerBase : MonoBehaviour
     public void ShowVehicle(bool bShow)
     {
         m_bShowVehicle = bShow;
+    }
+
+    /// <summary>
+    /// The loaded vehicle's object; null while no vehicle art is loaded.
+    /// </summary>
+    public GameObject GetVehicleMainGo()
+    {
+        return null;
     }
     #endregion
 
