@@ -297,6 +297,11 @@ public class PlayerBase : MonoBehaviour
         yield break;
     }
 
+    public IEnumerator UnloadEffectPartAsync(ushort geneID, bool bShowLoading)
+    {
+        yield break;
+    }
+
     public IEnumerator RevertBodyAsync()
     {
         return RevertBodyAsync(false);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using PrideLor.Client.Common;
+using PrideLor.Client.Data.Vehicle;
 
 /// <summary>
 /// The behaviour set of a player in one kind of scene (world, room, wedding and so on): which
@@ -190,5 +191,19 @@ public class PlayerStyle : MonoBehaviour
         {
             OwnerAni.RemoveClip(aniName);
         }
+    }
+
+    /// <summary>
+    /// Seats the player on the owner's vehicle at the given place and plays the vehicle's standby
+    /// animation; the clip comes with the vehicle art, so without it nothing plays.
+    /// </summary>
+    public IEnumerator AddVehicleAnimationWithInfo(uint ownerID, int vehiclePos, VehicleInfo info)
+    {
+        if (OwnerPlayer != null && OwnerPlayer.RoleAttr != null)
+        {
+            OwnerPlayer.RoleAttr.VehiclePos = vehiclePos;
+        }
+        PlaySingleAnimation(info.m_strStandbyAniName);
+        yield break;
     }
 }

@@ -1,5 +1,6 @@
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Medal;
+using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Logic.Vehicle;
 
 namespace PrideLor.Client.Logic.Vehicle {
