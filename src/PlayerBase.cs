@@ -388,6 +388,11 @@ public class PlayerBase : MonoBehaviour
             m_RoleBody.transform.localScale = Vector3.one * fScale;
         }
     }
+
+    public void ChangeBodySizeScale(float fScale)
+    {
+        SetBodyScale(fScale);
+    }
     #endregion
 
     #region Layer and UI cameras
