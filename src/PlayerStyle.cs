@@ -206,4 +206,24 @@ public class PlayerStyle : MonoBehaviour
         PlaySingleAnimation(info.m_strStandbyAniName);
         yield break;
     }
+
+    /// <summary>
+    /// A passenger takes the animation of the owner's vehicle at its place.
+    /// </summary>
+    public void ChangeOtherVehicleAnimation(uint vehicleID, int vehiclePos, uint ownerID)
+    {
+        VehicleInfo info = PrideLor.Client.Data.StaticData.VehicleMgr.GetVehicleInfoByID(vehicleID);
+        if (info != null)
+        {
+            StartCoroutine(AddVehicleAnimationWithInfo(ownerID, vehiclePos, info));
+        }
+    }
+
+    /// <summary>
+    /// Off the vehicle: the passenger stands again.
+    /// </summary>
+    public void ChangeOtherVehicleAnimation()
+    {
+        PlayMoveAnimation(AniMoveState.Stand);
+    }
 }

@@ -29,6 +29,14 @@ namespace PrideLor.Client.Logic.Role
             return m_Items.FindAll(item => item.m_nColumn == (ushort)column);
         }
 
+        /// <summary>
+        /// The vehicles the role owns.
+        /// </summary>
+        public List<CItemBase> GetVehicleList()
+        {
+            return m_Items.FindAll(item => item.IsVehicle());
+        }
+
         public CItemBase GetItemByType(uint itemType)
         {
             return m_Items.Find(item => item.ItemType == itemType);

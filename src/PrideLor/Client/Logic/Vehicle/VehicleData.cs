@@ -535,7 +535,7 @@ namespace PrideLor.Client.Logic.Vehicle {
                 if (player.MovementMotor != null) {
                     // The passenger is moved by following the owner's transform rather than by its
                     // own movement.
-                    player.MovementMotor.SetFollowTarget(owner.transform);
+                    player.MovementMotor.SetFollowTarget(owner.transform, 0f, 0f, null);
                     if (m_SceneID == MAP_ID) {
                         IAmusementScene _amusementScene = GetAmusementScene();
                         if (_amusementScene != null) {
@@ -576,7 +576,7 @@ namespace PrideLor.Client.Logic.Vehicle {
                 if (player.MovementMotor != null) {
                     // Following must end before the speed reset, or the player would keep trailing
                     // the owner.
-                    player.MovementMotor.SetFollowTarget(null);
+                    player.MovementMotor.SetFollowTarget(null, 0f, 0f, null);
                     player.MovementMotor.ChangeMoveSpeed(0);
                 }
                 PlayerMoveController _playerMove = player.gameObject.GetComponent<PlayerMoveController>();
