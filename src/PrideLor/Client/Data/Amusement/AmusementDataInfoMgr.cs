@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using PrideLor.Client.Common.Messengers;
 
 namespace PrideLor.Client.Data.Amusement
 {
@@ -23,6 +24,28 @@ namespace PrideLor.Client.Data.Amusement
         public AmusementLimitInfo LimitInfo
         {
             get { return m_LimitInfo; }
+        }
+
+        /// <summary>
+        /// Tells the amusement screen to show the controls of a device (an interaction or a
+        /// vehicle), or its room controls again.
+        /// </summary>
+        public void ChangeToDeviceUI(BehaviourUIType behaviourUIType)
+        {
+            Messenger<BehaviourUIType>.Broadcast("AMUSEMENT_CHANGE_TO_DEVICE_UI", behaviourUIType, MessengerMode.DONT_REQUIRE_LISTENER);
+        }
+
+        public void ChangeToRoomUI()
+        {
+            Messenger.Broadcast("AMUSEMENT_CHANGE_TO_ROOM_UI", MessengerMode.DONT_REQUIRE_LISTENER);
+        }
+
+        /// <summary>
+        /// Tells the screens whether the main player rides another's vehicle.
+        /// </summary>
+        public void ChangeVehicleUI(bool onVehicle)
+        {
+            Messenger<bool>.Broadcast("VEHICLE_CHANGE_UI", onVehicle, MessengerMode.DONT_REQUIRE_LISTENER);
         }
 
         public List<AmusementSceneData> GetAllAmusementSceneList()
