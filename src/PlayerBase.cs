@@ -304,6 +304,11 @@ public class PlayerBase : MonoBehaviour
         yield break;
     }
 
+    public IEnumerator UnloadEffectPartAsync(ushort geneID, bool bShowLoading)
+    {
+        yield break;
+    }
+
     public IEnumerator RevertBodyAsync()
     {
         return RevertBodyAsync(false);
@@ -397,6 +402,11 @@ public class PlayerBase : MonoBehaviour
         {
             m_RoleBody.transform.localScale = Vector3.one * fScale;
         }
+    }
+
+    public void ChangeBodySizeScale(float fScale)
+    {
+        SetBodyScale(fScale);
     }
     #endregion
 
