@@ -6,6 +6,7 @@ using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Network.Medal;
+using PrideLor.Client.Network.Vehicle;
 
 /// <summary>
 /// Runs one paired interaction between two players: aligns them, swaps their style to the
