@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using PrideLor.Client.Common;
 
 namespace PrideLor.Client.Data.MiShu
@@ -6,10 +5,8 @@ namespace PrideLor.Client.Data.MiShu
     /// <summary>
     /// Goal: obtain the listed items.
     /// </summary>
-    public class QuestCompleteObtainItem : IQuestComplete
+    public class QuestCompleteObtainItem : QuestCompleteItemList
     {
-        private List<IQuestComplete> m_Items = new List<IQuestComplete>();
-
         public static IQuestComplete Create()
         {
             return new QuestCompleteObtainItem();
@@ -18,25 +15,6 @@ namespace PrideLor.Client.Data.MiShu
         public override Quest_Complete_Type CompleteType
         {
             get { return Quest_Complete_Type.Quest_Complete_ObtainItem; }
-        }
-
-        public List<IQuestComplete> Items
-        {
-            get { return m_Items; }
-        }
-
-        /// <summary>
-        /// A ushort count, then that many item entries, each reading its own record.
-        /// </summary>
-        public override void Load(XQFileStream xFs)
-        {
-            ushort count = xFs.ReadUShort();
-            for (ushort i = 0; i < count; ++i)
-            {
-                IQuestComplete item = QuestCompleteFactory.Instance.Create(Quest_Complete_Type.Quest_Complete_Item);
-                item.Load(xFs);
-                m_Items.Add(item);
-            }
         }
     }
 }
