@@ -24,6 +24,24 @@ namespace PrideLor.Client.Network.Activity
         public string m_HotPicName = string.Empty;
         public bool m_hasRead;
 
+        public CActivityCommonInfo()
+        {
+        }
+
+        /// <summary>
+        /// A copy of another activity's header, for the activity page's lists.
+        /// </summary>
+        protected CActivityCommonInfo(CActivityCommonInfo info)
+        {
+            m_ActivityType = info.m_ActivityType;
+            m_PictureName = info.m_PictureName;
+            m_Weight = info.m_Weight;
+            m_ActivityOpen = info.m_ActivityOpen;
+            m_IsHot = info.m_IsHot;
+            m_HotPicName = info.m_HotPicName;
+            m_hasRead = info.m_hasRead;
+        }
+
         public virtual void doDecode(NetReadBuffer DataIn)
         {
             m_ActivityType = DataIn.GetByte();
