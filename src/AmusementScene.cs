@@ -215,14 +215,14 @@ public class AmusementScene : IAmusementScene
             {
                 this.m_AmusementEventHandleTypeDic = new Dictionary<AmusementEvent, Type>();
                 this.m_AmusementEventHandleTypeDic[AmusementEvent.MerryGoRound] = typeof(SceneEvent_MerryGoRound);
-                this.m_AmusementEventHandleTypeDic[AmusementEvent.MeleeCarrousel] = typeof(SecenEvent_ExtraExp);
-                this.m_AmusementEventHandleTypeDic[AmusementEvent.Swing] = typeof(SceneEvent_PushSwing);
+                this.m_AmusementEventHandleTypeDic[AmusementEvent.ExtraExp] = typeof(SecenEvent_ExtraExp);
+                this.m_AmusementEventHandleTypeDic[AmusementEvent.PushSwing] = typeof(SceneEvent_PushSwing);
                 this.m_AmusementEventHandleTypeDic[AmusementEvent.UnderseaBoat] = typeof(SceneEvent_UnderseaBoat);
                 this.m_AmusementEventHandleTypeDic[AmusementEvent.MiniTrain] = typeof(SceneEvent_Transport);
-                // Motorcycle and double dance reuse the merry-go-round handler type, but each
+                // The pendulum ride and swing carousel reuse the merry-go-round handler type, but each
                 // event gets its own component instance and its own Init call.
-                this.m_AmusementEventHandleTypeDic[AmusementEvent.MotorcycleDance] = typeof(SceneEvent_MerryGoRound);
-                this.m_AmusementEventHandleTypeDic[AmusementEvent.DoubleDance] = typeof(SceneEvent_MerryGoRound);
+                this.m_AmusementEventHandleTypeDic[AmusementEvent.PendulumRide] = typeof(SceneEvent_MerryGoRound);
+                this.m_AmusementEventHandleTypeDic[AmusementEvent.SwingCarousel] = typeof(SceneEvent_MerryGoRound);
             }
 
             Type comType = null;

@@ -39,6 +39,25 @@ public static class AnimationExtension
     }
 
     /// <summary>
+    /// Adds the clip under the name and sets its state as the param says; returns that state, or
+    /// null for a missing clip.
+    /// </summary>
+    public static AnimationState AddClip(this Animation ani, AnimationClip clip, string newName, AnimStateParam param)
+    {
+        if (clip == null)
+        {
+            return null;
+        }
+        ani.AddClip(clip, newName);
+        AnimationState state = ani[newName];
+        if (param != null)
+        {
+            param.Apply(state);
+        }
+        return state;
+    }
+
+    /// <summary>
     /// A move state's clip goes by the state's name.
     /// </summary>
     public static void DestroyClip(this Animation ani, AniMoveState state)

@@ -15,6 +15,7 @@ using PrideLor.Client.Data.Amusement;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Pose;
+using PrideLor.Client.Logic.ThemeCheck;
 
 namespace PrideLor.Client.Logic.Amusement
 {
@@ -429,21 +430,21 @@ namespace PrideLor.Client.Logic.Amusement
                 evt_UB.m_Duration += UnityEngine.Time.deltaTime;
             }
 
-            if (m_EventDic.ContainsKey(AmusementEvent.Submarine))
+            if (m_EventDic.ContainsKey(AmusementEvent.MiniTrain))
             {
-                // Submarine events are read as the undersea boat parameter type. The as cast
+                // Mini train events are read as the undersea boat parameter type. The as cast
                 // yields null if the stored type differs.
-                AmusementEventParam_UnderseaBoat evt_UB = m_EventDic[AmusementEvent.Submarine] as AmusementEventParam_UnderseaBoat;
+                AmusementEventParam_UnderseaBoat evt_UB = m_EventDic[AmusementEvent.MiniTrain] as AmusementEventParam_UnderseaBoat;
                 evt_UB.m_Duration += UnityEngine.Time.deltaTime;
             }
-            if (m_EventDic.ContainsKey(AmusementEvent.OldMerryGoRoundA))
+            if (m_EventDic.ContainsKey(AmusementEvent.PendulumRide))
             {
-                AmusementEventParam_MerryGoRound evtMGR = m_EventDic[AmusementEvent.OldMerryGoRoundA] as AmusementEventParam_MerryGoRound;
+                AmusementEventParam_MerryGoRound evtMGR = m_EventDic[AmusementEvent.PendulumRide] as AmusementEventParam_MerryGoRound;
                 evtMGR.m_Duration += UnityEngine.Time.deltaTime;
             }
-            if (m_EventDic.ContainsKey(AmusementEvent.OldMerryGoRoundB))
+            if (m_EventDic.ContainsKey(AmusementEvent.SwingCarousel))
             {
-                AmusementEventParam_MerryGoRound evtMGR = m_EventDic[AmusementEvent.OldMerryGoRoundB] as AmusementEventParam_MerryGoRound;
+                AmusementEventParam_MerryGoRound evtMGR = m_EventDic[AmusementEvent.SwingCarousel] as AmusementEventParam_MerryGoRound;
                 evtMGR.m_Duration += UnityEngine.Time.deltaTime;
             }
         }
@@ -955,12 +956,12 @@ namespace PrideLor.Client.Logic.Amusement
                 AmusementActionParam tempParam = m_ActionList[i];
                 if (tempParam != null)
                 {
-                    if (tempParam.ActionType == AmusementActionType.UseItem)//道具
+                    if (tempParam.ActionType == AmusementAction.UseItem)//道具
                     {
                         AmusementActionParam_UseItem temp = (AmusementActionParam_UseItem)tempParam;
                         RecordItemUseState(temp.m_RoleID, temp.m_ItemIndex);
                     }
-                    else if (tempParam.ActionType == AmusementActionType.StopUseItem)//取消道具交互
+                    else if (tempParam.ActionType == AmusementAction.StopUseItem)//取消道具交互
                     {
                         AmusementActionParam_StopUseItem temp = (AmusementActionParam_StopUseItem)tempParam;
                         RemoveItemUseState(temp.m_RoleID);
@@ -976,22 +977,22 @@ namespace PrideLor.Client.Logic.Amusement
                 AmusementActionParam tempParam = m_ActionList[i];
                 if (tempParam != null)
                 {
-                    if (tempParam.ActionType == AmusementActionType.Pose)//姿势（暂时只有财源广进）
+                    if (tempParam.ActionType == AmusementAction.Pose)//姿势（暂时只有财源广进）
                     {
                         AmusementActionParam_Pose temp = (AmusementActionParam_Pose)tempParam;
                         DoActionPose(temp.m_RoleID, temp.m_PoseAniID);
                     }
-                    else if (tempParam.ActionType == AmusementActionType.StopPose)//取消姿势（暂时只有财源广进）
+                    else if (tempParam.ActionType == AmusementAction.StopPose)//取消姿势（暂时只有财源广进）
                     {
                         AmusementActionParam_StopPose temp = (AmusementActionParam_StopPose)tempParam;
                         StopActionPose(temp.m_RoleID);
                     }
-                    else if (tempParam.ActionType == AmusementActionType.UseItem)//道具
+                    else if (tempParam.ActionType == AmusementAction.UseItem)//道具
                     {
                         AmusementActionParam_UseItem temp = (AmusementActionParam_UseItem)tempParam;
                         DoActionUseItem(temp.m_RoleID, temp.m_ItemIndex, temp.m_PartnerType, temp.m_Duration, temp.m_bIsInviter);
                     }
-                    else if (tempParam.ActionType == AmusementActionType.StopUseItem)//取消道具交互
+                    else if (tempParam.ActionType == AmusementAction.StopUseItem)//取消道具交互
                     {
                         AmusementActionParam_StopUseItem temp = (AmusementActionParam_StopUseItem)tempParam;
                         StopActionUseItem(temp.m_RoleID);

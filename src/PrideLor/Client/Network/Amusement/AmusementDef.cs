@@ -14,6 +14,7 @@ namespace PrideLor.Client.Network.Amusement
     {
         public int m_PoseAniID;
         public int m_ItemIndex;
+        public bool m_IsInviter;
 
         /// <summary>
         /// Leaves every field at its default so DoDecode or a factory can fill it.
