@@ -7,6 +7,7 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Amusement;
 using UnityEngine;
 using PrideLor.Client.Logic.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Window that shows an incoming ride or device request and sends back one accept or refuse for the

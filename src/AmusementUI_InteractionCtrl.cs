@@ -8,7 +8,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Data.Tips;
-using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Data;
 
 /// <summary>
 /// 乐园互动界面UI类
@@ -128,7 +128,7 @@ public class AmusementUI_InteractionCtrl : MonoBehaviour
 
         if (amusementInteractioInfoList != null)
         {
-            m_OverlappedGrid.RefreshGrid<CAmusementInteractionInfo>(amusementInteractioInfoList, this);
+            m_OverlappedGrid.RefreshGrid<CAmusementInteractionInfo>(amusementInteractioInfoList, this, null);
         }
     }
 

@@ -6,6 +6,7 @@ using PrideLor.Client.Network.Player;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Tips;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Fly/walk toggle button. It works only when the client's default move type is Fly; otherwise the

@@ -8,6 +8,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Network.Amusement;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Drives the carousel from server events, keeping its Animation and its PlayMaker state machine in

@@ -4,6 +4,7 @@ using PrideLor.Client.Network.Amusement;
 using PrideLor.Client.Common;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Moves a transport between docks by handing the target dock and elapsed time to its PlayMaker

@@ -5,6 +5,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Network.Amusement;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Drives the undersea boat between its two docks, switching fog and on-device UI for the local

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Network.Friend;
-using PrideLor.Client.Logic.CommonData;
 
 public class Vehicle_InviteItem : DragpanelItem
 {

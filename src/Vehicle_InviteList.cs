@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Network.Friend;
-using PrideLor.Client.Logic.CommonData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Wedding;

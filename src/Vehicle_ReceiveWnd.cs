@@ -1,6 +1,5 @@
 using UnityEngine;
 using PrideLor.Client.Network.Friend;
-using PrideLor.Client.Logic.CommonData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Wedding;

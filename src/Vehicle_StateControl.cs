@@ -1,11 +1,11 @@
 using UnityEngine;
 using PrideLor.Client.Logic.Vehicle;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.CommonData;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Network.Medal;
+using static PrideLor.Client.Data.StaticData;
 
 
 public class Vehicle_StateControl : NetMonoBehaviour

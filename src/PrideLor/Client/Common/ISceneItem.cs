@@ -10,6 +10,7 @@ namespace PrideLor.Client.Common
     {
         int ItemIndex { get; }
         byte DeviceID { get; }
+        AmusementDevice DeviceType { get; }
         byte InviteType { get; set; }
         bool IsTransport { get; }
         bool NeedKinematic { get; }

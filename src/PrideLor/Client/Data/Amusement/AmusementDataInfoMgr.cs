@@ -48,6 +48,35 @@ namespace PrideLor.Client.Data.Amusement
             Messenger<bool>.Broadcast("VEHICLE_CHANGE_UI", onVehicle, MessengerMode.DONT_REQUIRE_LISTENER);
         }
 
+        /// <summary>
+        /// Shows or hides the controls of the device the main player rides.
+        /// </summary>
+        public void ChangeOnDeviceUI(bool show)
+        {
+            Messenger<bool>.Broadcast("AMUSEMENT_CHANGE_ON_DEVICE_UI", show, MessengerMode.DONT_REQUIRE_LISTENER);
+        }
+
+        /// <summary>
+        /// Forbids (or allows again) inviting others onto the devices of the items given.
+        /// </summary>
+        public void ChangeDeviceInviteBtn(List<int> itemIndexes, bool forbidden)
+        {
+            Messenger<List<int>, bool>.Broadcast("AMUSEMENT_CHANGE_DEVICE_INVITE_BUTTON", itemIndexes, forbidden, MessengerMode.DONT_REQUIRE_LISTENER);
+        }
+
+        /// <summary>
+        /// Asks the amusement screen to end the main player's pose.
+        /// </summary>
+        public void RequestStopPose()
+        {
+            Messenger.Broadcast("AMUSEMENT_REQUEST_STOP_POST", MessengerMode.DONT_REQUIRE_LISTENER);
+        }
+
+        public void ShowPhotoMode(bool isShow)
+        {
+            Messenger<bool>.Broadcast("AMUSEMENT_SHOW_PHOTO_MODE", isShow, MessengerMode.DONT_REQUIRE_LISTENER);
+        }
+
         public List<AmusementSceneData> GetAllAmusementSceneList()
         {
             return m_SceneList;

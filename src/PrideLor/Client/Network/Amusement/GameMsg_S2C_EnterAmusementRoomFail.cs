@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Amusement
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers:
+    /// the error tip's key.
     /// </summary>
     public class GameMsg_S2C_EnterAmusementRoomFail : GameMsgBase
     {
+        public string m_strError;
+
         public GameMsg_S2C_EnterAmusementRoomFail()
             : base(GameMsgType.MSG_S2C_EnterAmuseRoomFail)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strError = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
