@@ -264,7 +264,7 @@ public class SceneEvent_MerryGoRound : MonoBehaviour, ISceneEventHandle, ISceneE
 	private IEnumerator PlayMusic(string music)
 	{
 		m_MusicLoader = new MusicLoader(music, CommonValue.AudioExtensionType, CommonValue.AudioType);
-		IEnumerator itor = m_MusicLoader.LoadMusicSync();
+		IEnumerator itor = m_MusicLoader.LoadMusicSync(false);
 		while (itor.MoveNext())
 		{
 			yield return null;

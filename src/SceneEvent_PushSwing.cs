@@ -176,7 +176,7 @@ public class SceneEvent_PushSwing : MonoBehaviour, ISceneEventHandle
 		if (!string.IsNullOrEmpty(music))
 		{
 			m_MusicLoader = new MusicLoader(music, CommonValue.AudioExtensionType, CommonValue.AudioType);
-			IEnumerator itor = m_MusicLoader.LoadMusicSync();
+			IEnumerator itor = m_MusicLoader.LoadMusicSync(false);
 			while (itor.MoveNext())
 			{
 				yield return null;

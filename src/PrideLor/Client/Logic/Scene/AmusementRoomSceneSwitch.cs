@@ -1,0 +1,91 @@
+using System.Collections;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data;
+using PrideLor.Client.Data.Amusement;
+using PrideLor.Client.Logic.Amusement;
+using PrideLor.Client.Network.Amusement;
+
+namespace PrideLor.Client.Logic.Scene
+{
+    /// <summary>
+    /// Missing from the first commit and written from its callers (MainLogic) and the amusement
+    /// data it drives: the switch into an amusement room's scene. Without a room info the room
+    /// already taken in (a cat-walk room) is used.
+    /// </summary>
+    public class AmusementRoomSceneSwitch : SceneSwitchBase
+    {
+        private const string DefaultSceneName = "AmusementScene";
+
+        private AmusementRoomInfo m_RoomInfo;
+
+        public AmusementRoomSceneSwitch()
+        {
+        }
+
+        public AmusementRoomSceneSwitch(AmusementRoomInfo roomInfo)
+        {
+            m_RoomInfo = roomInfo;
+        }
+
+        public override bool IsCreatingScene
+        {
+            set
+            {
+                if (value && m_RoomInfo != null)
+                {
+                    AmusementData.SerializeAmusementRoom(m_RoomInfo);
+                }
+                AmusementData.m_IsCreatingRoom = value;
+            }
+        }
+
+        public override string SceneName
+        {
+            get
+            {
+                AmusementSceneData scene = StaticData.AmusementMgr.GetAllAmusementSceneList().Find(s => s.m_SceneID == AmusementData.m_SceneId);
+                return scene != null && !string.IsNullOrEmpty(scene.m_SceneName) ? scene.m_SceneName : DefaultSceneName;
+            }
+        }
+
+        public override IEnumerator CreateScenePlayer()
+        {
+            IEnumerator itor = AmusementData.CreateAllAmusementPlayer();
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            itor = AmusementData.CheckAllAmusePlayerVehicle();
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+        }
+
+        /// <summary>
+        /// The room screen first; then what the room held when the player came in: the devices'
+        /// invite types, the running events and the players' actions and poses.
+        /// </summary>
+        public override IEnumerator PrepareUIAndData()
+        {
+            IEnumerator itor = UIMgr.ShowUIAsync(UIFlag.ui_amusementroom, null);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            UIMgr.SetMainUI(UIFlag.ui_amusementroom);
+
+            AmusementData.SetAllDeviceInviteType();
+            if (AmusementData.m_isCatWalk)
+            {
+                AmusementData.DoAllCatWalkAmusementAction();
+                AmusementData.DoAllCatWalkAmusementPose();
+            }
+            else
+            {
+                AmusementData.DoAllAmusementEvent();
+                AmusementData.DoAllAmusementAction();
+            }
+        }
+    }
+}
