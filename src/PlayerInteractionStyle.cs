@@ -74,7 +74,7 @@ public class PlayerInteractionStyle:PlayerStyle
                 {
                     if (null != m_EffectDic[k])
                         Object.Destroy(m_EffectDic[k]);
-                    EffectLoader.ReleaseEffect(k);
+                    EffectLoader.ReleaseEffect(k, null);
                 }
             }
             m_EffectDic.Clear();
