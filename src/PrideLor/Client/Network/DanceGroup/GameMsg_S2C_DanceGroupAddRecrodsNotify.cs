@@ -1,14 +1,21 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// One new record of the group.
     /// </summary>
     public class GameMsg_S2C_DanceGroupAddRecrodsNotify : GameMsgBase
     {
+        public DanceGroupRecordInfo m_RecordInfo = new DanceGroupRecordInfo();
+
         public GameMsg_S2C_DanceGroupAddRecrodsNotify()
             : base(GameMsgType.MSG_S2C_DanceGroupAddRecordsNotify)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_RecordInfo.doDecode(DataIn);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

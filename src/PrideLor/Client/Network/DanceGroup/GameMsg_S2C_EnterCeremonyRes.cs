@@ -1,14 +1,26 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// The error type; on success the ceremony room follows.
     /// </summary>
     public class GameMsg_S2C_EnterCeremonyRes : GameMsgBase
     {
+        public byte m_nErrorType;
+        public CeremonyRoomInfo m_CeremonyRoomInfo = new CeremonyRoomInfo();
+
         public GameMsg_S2C_EnterCeremonyRes()
             : base(GameMsgType.MSG_S2C_EnterCeremonyRes)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nErrorType = DataIn.GetByte();
+            if (m_nErrorType == 0)
+            {
+                m_CeremonyRoomInfo.DoDecode(DataIn);
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,21 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// The big mama activity's new state.
     /// </summary>
     public class GameMsg_S2C_NoticeBigMamaState : GameMsgBase
     {
+        public byte m_nState;
+
         public GameMsg_S2C_NoticeBigMamaState()
             : base(GameMsgType.MSG_S2C_NoticeBigMamaState)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nState = DataIn.GetByte();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

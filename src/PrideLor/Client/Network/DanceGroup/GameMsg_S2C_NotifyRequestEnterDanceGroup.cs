@@ -1,14 +1,21 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// A new application to join the group.
     /// </summary>
     public class GameMsg_S2C_NotifyRequestEnterDanceGroup : GameMsgBase
     {
+        public ApplyMemberInfo m_ApplyInfo = new ApplyMemberInfo();
+
         public GameMsg_S2C_NotifyRequestEnterDanceGroup()
             : base(GameMsgType.MSG_S2C_NotifyRequestEnterDanceGroup)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_ApplyInfo.doDecode(DataIn);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,23 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// The error, then the favour the idol gained.
     /// </summary>
     public class GameMsg_S2C_SupportIdolRes : GameMsgBase
     {
+        public byte m_nError;
+        public int m_nFavor;
+
         public GameMsg_S2C_SupportIdolRes()
             : base(GameMsgType.MSG_S2C_SupportIdolRes)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nError = DataIn.GetByte();
+            m_nFavor = DataIn.GetInt();
+            return true;
         }
     }
 }

@@ -1,14 +1,21 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// The result of the request, as the other dance-group results carry it.
     /// </summary>
     public class GameMsg_S2C_UpdateDanceGroupAnnouncementResult : GameMsgBase
     {
+        public ushort m_nResult;
+
         public GameMsg_S2C_UpdateDanceGroupAnnouncementResult()
             : base(GameMsgType.MSG_S2C_UpdateDanceGroupAnnouncementResult)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nResult = DataIn.GetUShort();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
