@@ -7,7 +7,6 @@ using PrideLor.Client;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Resource;
 using PrideLor.Client.Network.Item;
 using UnityEngine;
 

@@ -23,6 +23,7 @@ namespace PrideLor.Client.Common
         AmuseRoom,				//玩乐房
         LWStarPVERoom,			//Lw只有PVE房间
         StarMentor,             //星眸计划专用房
+        Theme,
     }
     #endregion
 

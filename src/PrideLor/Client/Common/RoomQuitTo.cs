@@ -15,6 +15,7 @@ namespace PrideLor.Client.Common
         FriendRoom, 
         CatWalkPhoto,   
         CatWalkPK,
+        DanceGroupRoom,
     }
 
     public enum RoomQuitToOther : byte

@@ -24,5 +24,6 @@ namespace PrideLor.Client.Common
         DestoryByHost,  
         FriendFollow,   
         InvalidCeremony,
+        JumpRoom,
     }
 }

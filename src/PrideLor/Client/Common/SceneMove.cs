@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Common
 {
 	/// <summary>
-	/// None 0 through Fairyland 8; Max 9 is one past the last.
+	/// None 0 through Yard 9; Max 10 is one past the last.
 	/// </summary>
 	public enum SceneMove
 	{
@@ -14,6 +14,7 @@ namespace PrideLor.Client.Common
 		CommonRoom,
         MagicClamp,
         Fairyland,
+        Yard,
         Max
 	}
 }

@@ -34,6 +34,11 @@ namespace PrideLor.Client.Logic.Room
         public uint m_nCurVehicleID;
         public uint m_nCurVehicleOwnerID;
         public int m_nCurVehiclePos;
+        // Where the player stands in the room scene and which way it faces.
+        public float m_fPosX;
+        public float m_fPosY;
+        public float m_fPosZ;
+        public float m_fOrient;
 
         public void Serialize(RoomPlayerInfo info)
         {
@@ -53,6 +58,10 @@ namespace PrideLor.Client.Logic.Room
             m_nCurVehicleID = info.m_nCurVehicleID;
             m_nCurVehicleOwnerID = info.m_nCurVehicleOwnerID;
             m_nCurVehiclePos = info.m_nCurVehiclePos;
+            m_fPosX = info.m_fPosX;
+            m_fPosY = info.m_fPosY;
+            m_fPosZ = info.m_fPosZ;
+            m_fOrient = info.m_fOrient;
         }
 
         /// <summary>
