@@ -1440,5 +1440,26 @@ namespace PrideLor.Client.Network
         S2C_SHAKE_HANDS,
         S2C_STAR_FRIEND_PROGRESS,
         S2C_StarShow_Exchange_Item_Succeed,
+
+        // Ids of the requests that the dance group screens send, after all the others, so no id
+        // above moves.
+        MSG_C2S_RequestEnterCeremony,
+        MSG_C2S_RequestQuitCeremony,
+        MSG_C2S_RequestFightBigMama,
+        MSG_C2S_RequestGetBigMamaReward,
+        MSG_C2S_RequestBigMamaStageInfo,
+        MSG_C2S_RequestChangeDanceGroupName,
+        MSG_C2S_RequestUpgradeGroup,
+        MSG_C2S_RequestContribute,
+        MSG_C2S_SwitchLine,
+
+        // Ids of the requests that the room window sends.
+        MSG_C2S_KickPlayer,
+        MSG_C2S_PromoteRoomHost,
+        MSG_C2S_ChangeRoleRoomType,
+        MSG_C2S_ChangeRoleRoomState,
+        MSG_C2S_SwitchRoomTeamMode,
+        MSG_C2S_GetInviteeList,
+        MSG_C2S_InvitePlayer,
     }
 }
