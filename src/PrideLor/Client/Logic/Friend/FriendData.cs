@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
 
 namespace PrideLor.Client.Logic.Friend
@@ -19,6 +20,35 @@ namespace PrideLor.Client.Logic.Friend
         public static ushort m_nMaxFriendCount = 0;
         public static List<SearchItemInfo> m_SearchFirst = new List<SearchItemInfo>();
         public static Dictionary<FindFriendNameType, List<SearchItemInfo>> m_DicSearchSecondLevel = new Dictionary<FindFriendNameType, List<SearchItemInfo>>();
+        public static FindFriendType m_searchCurrentType = FindFriendType.ID;
+        public static byte[] m_searchCurrentItems = new byte[(int)FindFriendNameType.Max];
+        public static List<FriendInfo> m_PlayMateList = new List<FriendInfo>();
+        public static List<FriendInfo> m_ChatMateList = new List<FriendInfo>();
+
+        /// <summary>
+        /// The friends by the call (form of address) they were given; friends with no call (0) are
+        /// in no group.
+        /// </summary>
+        public static Dictionary<ushort, List<FriendInfo>> m_FriendCallMap
+        {
+            get
+            {
+                Dictionary<ushort, List<FriendInfo>> map = new Dictionary<ushort, List<FriendInfo>>();
+                foreach (FriendInfo info in m_FriendList)
+                {
+                    if (info.m_bCallToID == 0)
+                    {
+                        continue;
+                    }
+                    if (!map.ContainsKey(info.m_bCallToID))
+                    {
+                        map.Add(info.m_bCallToID, new List<FriendInfo>());
+                    }
+                    map[info.m_bCallToID].Add(info);
+                }
+                return map;
+            }
+        }
 
         public static FriendInfo GetFriend(uint roleID)
         {
@@ -67,6 +97,62 @@ namespace PrideLor.Client.Logic.Friend
             return info != null ? GetFriendDisplayName(info) : roleName;
         }
 
+        /// <summary>
+        /// The sex of a friend or black-listed player; defaultSex for anyone else.
+        /// </summary>
+        public static Sex_Type GetFrindSexType(uint roleID, Sex_Type defaultSex = Sex_Type.None)
+        {
+            FriendInfo info = GetFriend(roleID) ?? GetBlackFriend(roleID);
+            return info != null ? (Sex_Type)info.m_nSex : defaultSex;
+        }
+
+        /// <summary>
+        /// The friend's list rows of a temporary list (play mates or chat mates) from the server's
+        /// online info.
+        /// </summary>
+        public static void SetTempList(FriendTempType type, List<FriendMsgOnlineInfo> players)
+        {
+            List<FriendInfo> list = new List<FriendInfo>();
+            for (int i = 0; players != null && i < players.Count; i++)
+            {
+                FriendInfo info = new FriendInfo();
+                info.SetFriendMsgInfo(players[i]);
+                list.Add(info);
+            }
+            if (type == FriendTempType.PlayMate)
+            {
+                m_PlayMateList = list;
+            }
+            else if (type == FriendTempType.ChatMate)
+            {
+                m_ChatMateList = list;
+            }
+        }
+
+        public static void RequestRemoveFriend(uint roleID)
+        {
+            NetworkMgr.SendMsg(new GameMsg_C2S_RemoveFriend() { m_nRoleID = roleID });
+        }
+
+        public static void SendFriendFollowTryEnterRoomMsg(uint roleID)
+        {
+            GameMsg_C2S_FriendFollowTryEnterRoom msg = new GameMsg_C2S_FriendFollowTryEnterRoom();
+            msg.m_nPhoneOS = (byte)CommonValue.PhoneOS;
+            msg.m_nFollowRoleId = roleID;
+            NetworkMgr.SendMsg(msg);
+        }
+
+        /// <summary>
+        /// Follows a friend into a room that asked for its password.
+        /// </summary>
+        public static void SendFriendFollowEnterRoomMsg(string pwd, uint roleID)
+        {
+            GameMsg_C2S_FriendFollowEnterRoom msg = new GameMsg_C2S_FriendFollowEnterRoom();
+            msg.m_nFollowRoleId = roleID;
+            msg.m_strRoomPwd = pwd;
+            NetworkMgr.SendMsg(msg);
+        }
+
         public static void ClearFriendCache()
         {
             m_FriendList = new List<FriendInfo>();
@@ -75,6 +161,10 @@ namespace PrideLor.Client.Logic.Friend
             m_nMaxFriendCount = 0;
             m_SearchFirst = new List<SearchItemInfo>();
             m_DicSearchSecondLevel = new Dictionary<FindFriendNameType, List<SearchItemInfo>>();
+            m_searchCurrentType = FindFriendType.ID;
+            m_searchCurrentItems = new byte[(int)FindFriendNameType.Max];
+            m_PlayMateList = new List<FriendInfo>();
+            m_ChatMateList = new List<FriendInfo>();
         }
     }
 }

@@ -1,11 +1,13 @@
+using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
 
 namespace PrideLor.Client.Logic.Friend
 {
     /// <summary>
-    /// 好友: the black list's arrival, the friend limit and the search settings, kept in FriendData
-    /// for the friend screens.
+    /// 好友: the black list's arrival, the friend limit, the search settings and the temporary lists,
+    /// kept in FriendData; the friend circle in FriendCircleData; the star friend tables and
+    /// progress in FriendStarData; all for the friend screens.
     /// </summary>
     public class FriendLogic : BaseLogic
     {
@@ -24,6 +26,12 @@ namespace PrideLor.Client.Logic.Friend
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BlackList, OnBlackList);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ResultFriendNum, OnFriendNum);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FindPlayerSetting, OnFindPlayerSetting);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetTempListPlayerInfoSuc, OnTempListPlayerInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FriendCircleConfigInfo, OnFriendCircleConfig);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FriendCircleInfo, OnFriendCircleInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_CallInfoRes, OnCallInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StarFriendConfig, OnStarFriendConfig);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_StarFriendProgress, OnStarFriendProgress);
         }
 
         private void OnBlackList(GameMsgBase msg)
@@ -50,6 +58,60 @@ namespace PrideLor.Client.Logic.Friend
             {
                 FriendData.m_SearchFirst = res.m_SearchFirst;
                 FriendData.m_DicSearchSecondLevel = res.m_DicSearchSecondLevel;
+            }
+        }
+
+        private void OnTempListPlayerInfo(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetTempListPlayerOnlineInfoSuc res = msg as GameMsg_S2C_GetTempListPlayerOnlineInfoSuc;
+            if (res != null)
+            {
+                FriendData.SetTempList((FriendTempType)res.m_nListType, res.m_PlayerList);
+            }
+        }
+
+        private void OnFriendCircleConfig(GameMsgBase msg)
+        {
+            GameMsg_S2C_FriendCircleConfigInfo res = msg as GameMsg_S2C_FriendCircleConfigInfo;
+            if (res != null)
+            {
+                FriendCircleData.SetConfig(res.m_FriendRelationList, res.m_FriendCallInfoList);
+            }
+        }
+
+        private void OnFriendCircleInfo(GameMsgBase msg)
+        {
+            GameMsg_S2C_FriendCircleInfo res = msg as GameMsg_S2C_FriendCircleInfo;
+            if (res != null)
+            {
+                FriendCircleData.SetCircleInfo(res.m_CircleInfoList);
+            }
+        }
+
+        private void OnCallInfo(GameMsgBase msg)
+        {
+            GameMsg_S2C_CallInfoRes res = msg as GameMsg_S2C_CallInfoRes;
+            if (res != null)
+            {
+                FriendCircleData.DoCallNum = res.m_DoCallNum;
+            }
+        }
+
+        private void OnStarFriendConfig(GameMsgBase msg)
+        {
+            GameMsg_S2C_StarFriendConfig res = msg as GameMsg_S2C_StarFriendConfig;
+            if (res != null)
+            {
+                FriendStarData.SetConfig(res);
+            }
+        }
+
+        private void OnStarFriendProgress(GameMsgBase msg)
+        {
+            GameMsg_S2C_StarFriendProgress res = msg as GameMsg_S2C_StarFriendProgress;
+            if (res != null)
+            {
+                FriendStarData.SetProgress(res.m_ProgressData);
             }
         }
     }
