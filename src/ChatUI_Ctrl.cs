@@ -1359,9 +1359,9 @@ public class ChatUI_Ctrl : UIWnd
 
     private void InitAuto()
     {
-        // Auto-speech is loaded from file only when it is still in its None state. It always
+        // Auto-speech is loaded from file only when it is still in its Stop state. It always
         // starts paused when the window opens.
-        if (ChatData.CurrentState == AutoSpeechState.None)
+        if (ChatData.CurrentState == AutoSpeechState.Stop)
         {
             PlayerBase pPlayer = CommonLogicData.MainPlayer;
             if (pPlayer != null && pPlayer.RoleAttr != null)

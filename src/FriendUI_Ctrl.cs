@@ -413,7 +413,7 @@ public class FriendUI_Ctrl : UIWnd
         {
             // On success the batch panel slides back only if it was open. Then the pending change
             // data is cleared and the friend list is rebuilt.
-            if ((byte)pMsg.m_nError == (byte)FriendGroupError.NoError)
+            if ((byte)pMsg.m_nError == (byte)FriendGroupError.Success)
             {
                 if (IsGrouping)
                 {

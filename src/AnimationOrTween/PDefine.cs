@@ -1200,6 +1200,7 @@ namespace PrideLor.Client.Common
         Admin = 7,
         Max = 8,
         All = 9,            // the chat window's tab of all channels, not a channel itself
+        Hint = 10,          // the client's own hints in the chat window, not a channel itself
     }
 
     //聊天皮肤解锁状态

@@ -224,6 +224,7 @@ namespace PrideLor.Client.Common
         FindPlayer,
         NearPlayerList,
         FriendCircle,
+        None,
     }
     public enum FriendTempType : byte
     {

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace PrideLor.Client.Data.Scene
 {
     /// <summary>
@@ -5,5 +7,16 @@ namespace PrideLor.Client.Data.Scene
     /// </summary>
     public class CSceneInfoManager : StaticDataMgrBase
     {
+        private Dictionary<byte, CSceneInfo> m_Scenes = new Dictionary<byte, CSceneInfo>();
+
+        /// <summary>
+        /// The scene of an id; null for an id the table does not have.
+        /// </summary>
+        public CSceneInfo GetSceneByID(byte sceneID)
+        {
+            CSceneInfo info = null;
+            m_Scenes.TryGetValue(sceneID, out info);
+            return info;
+        }
     }
 }

@@ -62,6 +62,11 @@ namespace PrideLor.Client.Logic.MsgBox
             s_MsgList[s_MsgList.Count - 1].m_FunctionName = strFunction;
         }
 
+        public static void RemoveMsg(MsgBoxInfo info)
+        {
+            s_MsgList.Remove(info);
+        }
+
         public static bool IsInShow(UIFlag flag)
         {
             return UIMgr.IsUIShowing(flag);

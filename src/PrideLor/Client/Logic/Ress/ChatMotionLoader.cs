@@ -18,7 +18,7 @@ namespace PrideLor.Client.Logic.Ress
         {
             // Motions go into the shared StaticData chat motion manager; with no manager the
             // buffer is ignored after logging.
-            CChatMotionMgr chatMotionMgr = StaticData.ChatMotionMgr;
+            CChatMotionMgr chatMotionMgr = StaticData.ChatDataMgr;
             if (chatMotionMgr != null)
             {
                 XQFileStream xqFileStream = new XQFileStream();
