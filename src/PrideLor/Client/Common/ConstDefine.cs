@@ -225,6 +225,7 @@ namespace PrideLor.Client.Common
         FindPlayer,
         NearPlayerList,
         FriendCircle,
+        None,
     }
     public enum FriendTempType : byte
     {
