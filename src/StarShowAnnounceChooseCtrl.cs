@@ -244,7 +244,7 @@ public class StarShowAnnounceChooseCtrl : NetMonoBehaviour
             List<FriendInfo> allFriends = StarShowData.GetFilteredFriend(m_Ctrl.CurInfo);
             if (m_FriendGrid != null)
             {
-                m_FriendGrid.RefreshGrid(allFriends, this);
+                m_FriendGrid.RefreshGrid(allFriends, this, null);
             }
         }
     }

@@ -146,7 +146,7 @@ public class StarShowAnnounceCtrl : StarShowTableBase {
         GameMsg_S2C_StarShow_GetAnnRewardsRes getAnnRewardRes = Msg as GameMsg_S2C_StarShow_GetAnnRewardsRes;
         if (getAnnRewardRes != null)
         {
-            if (getAnnRewardRes.m_AnnRewardsRes == (byte)GET_COMPLETED_ANN_RES.SUCCESS)
+            if (getAnnRewardRes.m_AnnRewardsRes == StarShowGetAnnRewardsRes.Success)
             {
                 OnTabMy();
             }
@@ -163,7 +163,7 @@ public class StarShowAnnounceCtrl : StarShowTableBase {
         GameMsg_S2C_StarShow_QuickFinishRes quickFinishRes = Msg as GameMsg_S2C_StarShow_QuickFinishRes;
         if (quickFinishRes != null)
         {
-            if (quickFinishRes.m_QuickFinishRes == (byte)QUICK_FINISH_ANN_RES.SUCCESS)
+            if (quickFinishRes.m_QuickFinishRes == StarShowQuickFinishRes.Success)
             {
                 OnTabMy();
             }
@@ -179,7 +179,7 @@ public class StarShowAnnounceCtrl : StarShowTableBase {
         GameMsg_S2C_StarShow_ExecuteRes executeRes = Msg as GameMsg_S2C_StarShow_ExecuteRes;
         if (executeRes != null)
         {
-            if (executeRes.m_ExecuteRes == (byte)EXECUTE_RES.SUCCESS)
+            if (executeRes.m_ExecuteRes == StarShowExecuteRes.Success)
             {
                 ExecuteAnnSuc();
             }

@@ -277,7 +277,7 @@ public class StarShowMyAnnounceItem : StarShowAnnItemBase
 	{
 		if(m_Ctrl != null)
 		{
-			m_Ctrl.FinishGuide(StarShowGuideStep.AnnQuickConfirm);
+			m_Ctrl.FinishGuide(StarShowGuideStep.AnnQuick);
 
 			if (m_Info != null)
 			{

@@ -308,7 +308,7 @@ public class StarShowOfficeAnnounceItem : StarShowAnnItemBase
 	        {
 	            // The inner null check repeats the outer one. ShowDetail runs before the guide
 	            // step is finished.
-	            m_Ctrl.FinishGuide(PrideLor.Client.Common.StarShowGuideStep.AnnGuide, m_GuideDock);
+	            m_Ctrl.FinishGuide(PrideLor.Client.Common.StarShowGuideStep.AnnChoose, m_GuideDock);
 	        }
 	    } 
 	}

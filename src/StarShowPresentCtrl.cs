@@ -45,7 +45,7 @@ public class StarShowPresentCtrl : MonoBehaviour
             {
                 tempList = new List<ItemBriefInfo>();
             }
-            m_PresentGrid.RefreshGrid(tempList, this);
+            m_PresentGrid.RefreshGrid(tempList, this, null);
         }
     }
 

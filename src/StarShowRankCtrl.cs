@@ -82,7 +82,7 @@ public class StarShowRankCtrl : MonoBehaviour
 		{
 			// Both tabs load the same StarShowData.RankIndexList; only the rule text and shown
 			// objects change.
-			m_GridRankList.RefreshGrid(StarShowData.RankIndexList);
+			m_GridRankList.RefreshGrid(StarShowData.RankIndexList, null, null);
 		}
 		if (m_LblRule != null)
 		{

@@ -125,7 +125,7 @@ public class StarShowRankItem : OverlappedItemBase
                     m_RewardDataList.Add(emptyItem);
             }
         }
-        m_RowGrid.RefreshGrid(m_RewardDataList);
+        m_RowGrid.RefreshGrid(m_RewardDataList, null, null);
     }
 
     private void SetIndex(uint formIndex, uint toIndex)

@@ -5,7 +5,7 @@ using PrideLor.Client.Common;
 /// One table of the star show window (headline, agent, announcements, moments): StarShowCtrl keeps
 /// them by TabType, shows the one whose tab is picked with its data and hides the one it leaves.
 /// </summary>
-public class StarShowTableBase : MonoBehaviour
+public class StarShowTableBase : NetMonoBehaviour
 {
     [SerializeField]
     private StarShowTabType m_TabType = StarShowTabType.None;

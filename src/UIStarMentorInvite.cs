@@ -52,7 +52,7 @@ public class UIStarMentorInvite : UIBaseBehavior
 
 			IStarMentorPlayer[] players = data.Players;
 			if (m_Grid != null)
-				m_Grid.RefreshGrid(players, this);
+				m_Grid.RefreshGrid(players, this, null);
 
 			RefreshFreeTag();
 			RefreshConfirmButton();
@@ -162,7 +162,7 @@ public class UIStarMentorInvite : UIBaseBehavior
 		{
 			// The refreshed list is shown without clearing m_SelectedPlayer, so a selection that
 			// is no longer listed still enables Confirm.
-			m_Grid.RefreshGrid(msg.m_Players, this);
+			m_Grid.RefreshGrid(msg.m_Players, this, null);
 
 			RefreshFreeTag();
 		}

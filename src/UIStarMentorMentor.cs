@@ -79,7 +79,7 @@ public class UIStarMentorMentor : UIBaseBehavior
 		// 15 ranks with 3 slots give the grid 12, and a list that fits the slots gives it null.
 		ranks = total > maxTop ? ranks.GetRange(maxTop, total - maxTop) : null;
 		if (m_Grids != null)
-			m_Grids.RefreshGrid(ranks, this);
+			m_Grids.RefreshGrid(ranks, this, null);
 
 		UIUtils.LabelShow(m_LblMyRank, rank != null ? rank.m_Rank.ToString() :  SystemTips.GetTipsContent("StarMentor_NotOnList"));
 		UIUtils.SetActive(m_GoBtnRule, StarMentorData.IsActive);

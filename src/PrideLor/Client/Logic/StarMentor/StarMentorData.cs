@@ -233,7 +233,7 @@ namespace PrideLor.Client.Logic.StarMentor
             }
             // The local player fills its own seat, replacing any entry already there, with a
             // warning.
-            StarMentorPlayerPos pos = IsHost ? StarMentorPlayerPos.HOST : StarMentorPlayerPos.CLIENT;
+            StarMentorPlayerPos pos = IsHost ? StarMentorPlayerPos.Host : StarMentorPlayerPos.Friend;
             if (players.ContainsKey(pos))
             {
                 Debug.LogWarning("StarMentorData.SerializeParcloseData players already contains pos:" + pos);

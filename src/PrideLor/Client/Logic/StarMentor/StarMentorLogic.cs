@@ -83,7 +83,7 @@ namespace PrideLor.Client.Logic.StarMentor
             GameMsg_S2C_SMAcceptOrRefuseResult msg = Msg as GameMsg_S2C_SMAcceptOrRefuseResult;
             // A success reply shows nothing; any other result becomes a tip keyed by its numeric
             // code, e.g. result 3 looks up "StarMentor_Accept_Res_3".
-            if (msg != null && msg.m_Result != DefValue.Result.Suc)
+            if (msg != null && msg.m_Result != StarMentorResult.Success)
             {
                 TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarMentor_Accept_Res_" + (int)msg.m_Result));
             }
@@ -105,7 +105,7 @@ namespace PrideLor.Client.Logic.StarMentor
             GameMsg_S2C_SMRefreshMentorResult msg = Msg as GameMsg_S2C_SMRefreshMentorResult;
             if (msg != null)
             {
-                if (msg.m_Result == DefValue.Result.Suc)
+                if (msg.m_Result == StarMentorResult.Success)
                 {
                     StarMentorData.OnRefreshSuc();
                 }
@@ -133,7 +133,7 @@ namespace PrideLor.Client.Logic.StarMentor
             GameMsg_S2C_SMInvitingFriendResult msg = Msg as GameMsg_S2C_SMInvitingFriendResult;
             if (msg != null)
             {
-                if (msg.m_Result == DefValue.Result.Suc)
+                if (msg.m_Result == StarMentorResult.Success)
                 {
                     StarMentorData.SerializePlayer(StarMentorPlayerPos.Friend, msg.m_Player);
                 }
@@ -166,7 +166,7 @@ namespace PrideLor.Client.Logic.StarMentor
             GameMsg_S2C_SMSyncParcloseInfo msg = Msg as GameMsg_S2C_SMSyncParcloseInfo;
             if (msg != null)
             {
-                StarMentorData.SerializeParcloseData(msg.m_Info, msg.m_PlayerDic);
+                StarMentorData.SerializeParcloseData(msg.m_Info, msg.m_PlayerDic, false);
             }
         }
 
@@ -197,7 +197,7 @@ namespace PrideLor.Client.Logic.StarMentor
             GameMsg_S2C_SMOpenBoxResult msg = Msg as GameMsg_S2C_SMOpenBoxResult;
             if (msg != null)
             {
-                if (msg.m_Result == DefValue.Result.Suc)
+                if (msg.m_Result == StarMentorResult.Success)
                 {
                     RewardWndParam param = new RewardWndParam();
                     param.m_type = RewardWndType.SMOpenBox;

@@ -478,7 +478,8 @@ namespace PrideLor.Client.Logic.StarShow
 
             if (player != null)
             {
-                player.transform.position = ObjectPositionData.UnRegistModelPosition(s_RegistPos);
+                ObjectPositionData.UnRegistModelPosition(s_RegistPos);
+                player.transform.position = Vector3.zero;
             }
         }
 
@@ -746,7 +747,7 @@ namespace PrideLor.Client.Logic.StarShow
 
                     if (id > 0 && count > 0)
                     {
-                        result.Add(new ItemBriefInfo(id, count));
+                        result.Add(new ItemBriefInfo(id, count, 0));
                     }
                 }
             }
@@ -2090,8 +2091,8 @@ namespace PrideLor.Client.Logic.StarShow
         }
 
         /// <summary>
-        /// Moves one step along SortedGuideStep and stays put at End. From None or Max, IndexOf
-        /// gives -1, so this moves to Begin.
+        /// Moves one step along SortedGuideStep and stays put at Max. From None, IndexOf gives -1,
+        /// so this moves to the first step.
         /// </summary>
         public static void GoToNextGuide()
         {
@@ -2108,7 +2109,7 @@ namespace PrideLor.Client.Logic.StarShow
 
         /// <summary>
         /// The only place the guide order is defined; the range checks in IsGuideBetween depend on
-        /// it. Dialog_10 is not in the list, so it compares as -1.
+        /// it. The steps follow the enum's order, None left out (it compares as -1) and Max last.
         /// </summary>
         private static List<StarShowGuideStep> SortedGuideStep
         {
@@ -2117,35 +2118,13 @@ namespace PrideLor.Client.Logic.StarShow
                 if (s_SortedGuideStep == null)
                 {
                     s_SortedGuideStep = new List<StarShowGuideStep>();
-                    s_SortedGuideStep.Add(StarShowGuideStep.Begin);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_1);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_2);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_3);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_4);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_5);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_6);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_7);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_8);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_9);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_11);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_12);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_13);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_14);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_15);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_16);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_17);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_18);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_19);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_20);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_OfficeAnn);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_21);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_22);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_23);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_24);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_25);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_26);
-                    s_SortedGuideStep.Add(StarShowGuideStep.Dialog_27);
-                    s_SortedGuideStep.Add(StarShowGuideStep.End);
+                    foreach (StarShowGuideStep step in System.Enum.GetValues(typeof(StarShowGuideStep)))
+                    {
+                        if (step != StarShowGuideStep.None)
+                        {
+                            s_SortedGuideStep.Add(step);
+                        }
+                    }
                 }
 
                 return s_SortedGuideStep;
@@ -2190,11 +2169,11 @@ namespace PrideLor.Client.Logic.StarShow
         }
 
         /// <summary>
-        /// The bounds are exclusive, so Begin and End themselves do not count as guiding.
+        /// The bounds are exclusive, so None and Max themselves do not count as guiding.
         /// </summary>
         public static bool IsGuiding()
         {
-            return IsGuideBetween(StarShowGuideStep.Begin, StarShowGuideStep.End, false);
+            return IsGuideBetween(StarShowGuideStep.None, StarShowGuideStep.Max, false);
         }
 
         public static bool IsGuidingDialog(StarShowGuideStep step)
@@ -2204,27 +2183,27 @@ namespace PrideLor.Client.Logic.StarShow
 
         public static bool IsGuidingAgent()
         {
-            return IsGuideBetween(StarShowGuideStep.Dialog_3, StarShowGuideStep.Dialog_8);
+            return IsGuideBetween(StarShowGuideStep.TabAgent, StarShowGuideStep.DialogAgent2);
         }
 
         public static bool IsGuidingAnn()
         {
-            return IsGuideBetween(StarShowGuideStep.Dialog_9, StarShowGuideStep.Dialog_19);
+            return IsGuideBetween(StarShowGuideStep.TabAnn, StarShowGuideStep.AnnAward);
         }
 
         public static bool IsGuidingOfficeAnn()
         {
-            return IsGuideBetween(StarShowGuideStep.Dialog_9, StarShowGuideStep.Dialog_15);
+            return IsGuideBetween(StarShowGuideStep.TabAnn, StarShowGuideStep.AnnExcute);
         }
 
         public static bool IsGuidingMyAnn()
         {
-            return IsGuideBetween(StarShowGuideStep.Dialog_16, StarShowGuideStep.Dialog_19);
+            return IsGuideBetween(StarShowGuideStep.MyAnn, StarShowGuideStep.AnnAward);
         }
 
         public static bool IsGuidingMall()
         {
-            return IsGuideBetween(StarShowGuideStep.Dialog_21, StarShowGuideStep.Dialog_26);
+            return IsGuideBetween(StarShowGuideStep.MallOpen, StarShowGuideStep.ExchangeClose);
         }
 
         /// <summary>
@@ -2250,8 +2229,7 @@ namespace PrideLor.Client.Logic.StarShow
         }
 
         /// <summary>
-        /// Compares positions in SortedGuideStep. Steps not in the list, such as None and Max, rank
-        /// before Begin.
+        /// Compares positions in SortedGuideStep. None, not in the list, ranks before every step.
         /// </summary>
         private static int CompareGuideStep(StarShowGuideStep step1, StarShowGuideStep step2)
         {
@@ -2263,7 +2241,7 @@ namespace PrideLor.Client.Logic.StarShow
             return 0;
         }
         /// <summary>
-        /// Starts a guide only when none is running, beginning at the step after Begin.
+        /// Starts a guide only when none is running, beginning at the first step.
         /// </summary>
         public static void StartReguide()
         {
@@ -2271,7 +2249,7 @@ namespace PrideLor.Client.Logic.StarShow
             {
                 if (SortedGuideStep != null)
                 {
-                    int nextIndex = SortedGuideStep.IndexOf(StarShowGuideStep.Begin) + 1;
+                    int nextIndex = SortedGuideStep.IndexOf(StarShowGuideStep.None) + 1;
 
                     if (nextIndex < SortedGuideStep.Count)
                     {

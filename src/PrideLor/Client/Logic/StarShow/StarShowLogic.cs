@@ -157,7 +157,7 @@ namespace PrideLor.Client.Logic.StarShow
         {
             GameMsg_S2C_StarShow_InviteAcceptedRes S2C_InviteAcceptedResMsg = Msg as GameMsg_S2C_StarShow_InviteAcceptedRes;
             // A failed acceptance changes nothing and shows no tip.
-            if (S2C_InviteAcceptedResMsg != null && S2C_InviteAcceptedResMsg.m_nAcceptedRes == SS_INVITE_RES.SUCCESS)
+            if (S2C_InviteAcceptedResMsg != null && S2C_InviteAcceptedResMsg.m_nAcceptedRes == StarShowInviteAcceptedRes.Success)
             {
                 StarShowData.SerializeInviteAccepted(S2C_InviteAcceptedResMsg.m_nFriendID);
             }
@@ -168,7 +168,7 @@ namespace PrideLor.Client.Logic.StarShow
             GameMsg_S2C_StarShow_InviteRes S2C_InviteResMsg = Msg as GameMsg_S2C_StarShow_InviteRes;
             // Only a successful invite is recorded, together with the invite time the server sent.
             // A failed invite is ignored without a message.
-            if (S2C_InviteResMsg != null && S2C_InviteResMsg.m_InviteRes == SS_INVITE_RES.SUCCESS)
+            if (S2C_InviteResMsg != null && S2C_InviteResMsg.m_InviteRes == StarShowInviteRes.Success)
             {
                 StarShowData.SerializeInvite(S2C_InviteResMsg.m_nFriendID, S2C_InviteResMsg.m_nInviteTime);
             }
@@ -189,7 +189,7 @@ namespace PrideLor.Client.Logic.StarShow
         {
             GameMsg_S2C_StarShow_ReceiveRes S2C_ReceiveResMsg = Msg as GameMsg_S2C_StarShow_ReceiveRes;
             // Only SUCCESS is applied; every other receive result is dropped without a tip.
-            if (S2C_ReceiveResMsg != null && S2C_ReceiveResMsg.m_ReceiveRes == SS_RECEIVE_RES.SUCCESS)
+            if (S2C_ReceiveResMsg != null && S2C_ReceiveResMsg.m_ReceiveRes == StarShowReceiveRes.Success)
             {
                 StarShowData.SerializeReceive(S2C_ReceiveResMsg.m_Info);
             }
@@ -198,7 +198,7 @@ namespace PrideLor.Client.Logic.StarShow
         private void OnGuestRes(GameMsgBase Msg)
         {
             GameMsg_S2C_StarShow_GuestRes S2C_GuestResMsg = Msg as GameMsg_S2C_StarShow_GuestRes;
-            if (S2C_GuestResMsg != null && S2C_GuestResMsg.m_nGuestRes == SS_GUEST_RES.SUCCESS)
+            if (S2C_GuestResMsg != null && S2C_GuestResMsg.m_nGuestRes == StarShowGuestRes.Success)
             {
                 StarShowData.SerializeGuest(S2C_GuestResMsg.m_FriendId);
             }
@@ -235,7 +235,7 @@ namespace PrideLor.Client.Logic.StarShow
         private void OnQuickFinishRes(GameMsgBase Msg)
         {
             GameMsg_S2C_StarShow_QuickFinishRes S2C_QuickFinishMsg = Msg as GameMsg_S2C_StarShow_QuickFinishRes;
-            if (S2C_QuickFinishMsg != null && S2C_QuickFinishMsg.m_QuickFinishRes == SS_QUICK_FINISH_RES.SUCCESS)
+            if (S2C_QuickFinishMsg != null && S2C_QuickFinishMsg.m_QuickFinishRes == StarShowQuickFinishRes.Success)
             {
                 // The announcement is marked finished only on SUCCESS, and it is found by its
                 // string id.
@@ -263,7 +263,7 @@ namespace PrideLor.Client.Logic.StarShow
             GameMsg_S2C_StarShow_GetAnnRewardsRes S2C_AnnRewardsRes = Msg as GameMsg_S2C_StarShow_GetAnnRewardsRes;
             // Any result other than SUCCESS leaves the announcement, the refresh time and the
             // clock unchanged.
-            if (S2C_AnnRewardsRes != null && S2C_AnnRewardsRes.m_AnnRewardsRes == SS_GETANN_REWARDS_RES.SUCCESS)
+            if (S2C_AnnRewardsRes != null && S2C_AnnRewardsRes.m_AnnRewardsRes == StarShowGetAnnRewardsRes.Success)
             {
                 StarShowData.SerializeAnnRewards(S2C_AnnRewardsRes.m_StrId, S2C_AnnRewardsRes.m_FriendArr);
                 StarShowData.SerializeVarietyRefreshEndTime(S2C_AnnRewardsRes.m_nRefreshEndTime);
@@ -283,7 +283,7 @@ namespace PrideLor.Client.Logic.StarShow
         {
             GameMsg_S2C_StarShow_ExecuteRes S2C_ExecuteRes = Msg as GameMsg_S2C_StarShow_ExecuteRes;
             // The execute index and each friend's count are applied only on SUCCESS.
-            if (S2C_ExecuteRes != null && S2C_ExecuteRes.m_ExecuteRes == SS_EXECUTE_RES.SUCCESS)
+            if (S2C_ExecuteRes != null && S2C_ExecuteRes.m_ExecuteRes == StarShowExecuteRes.Success)
                 StarShowData.SerializeExecute(S2C_ExecuteRes.m_nIndex, S2C_ExecuteRes.m_FriendsHasCountDic);
         }
 

@@ -1215,55 +1215,13 @@ namespace PrideLor.Client.Logic.StarShow
                 {
                     sSortStarShowSignUpGuideList = new List<EStarShowSignUpGuideStep>();
 
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.SignUp);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddPhotoPlayer);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoicePlayerPhoto);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddConstellation);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceConstellation);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddBirthday);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceBirthday);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddSoundType);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceSoundType);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.SaveInfo);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.PointSignInfo);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddPhotoSingInfo);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceSignInfoPhoto);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddIntroduction);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceIntroduction);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddCastableDisplay);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceCastableDisplay);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddBind);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceBind);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddWiki);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceWiki);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddQuality);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceQuality);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddFinishCreate);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.FinishCreate);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.VariousSwitchBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.CheckInfoBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.InfoReturnBackBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceVariousCamera);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.PlayIdol);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.FinishPlayIdol);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ThreePointSwitchBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.PositionSwitchBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.InActionSwitchBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.InViewSwitchBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.InPhotoSwitchBtn);                    
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.InTouchSwitchBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceTouchPart);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceTouchAction);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.AddTouchVoice);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.RecordTouchVoice);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.SaveTouchVoice);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.InPraiseSwitchBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoicePraiseAction);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.InFlowerSwitchBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.ChoiceFlowerAction);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.FinishSwitchBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.PublishBtn);
-                    sSortStarShowSignUpGuideList.Add(EStarShowSignUpGuideStep.FinishSign);
+                    foreach (EStarShowSignUpGuideStep step in System.Enum.GetValues(typeof(EStarShowSignUpGuideStep)))
+                    {
+                        if (step != EStarShowSignUpGuideStep.None)
+                        {
+                            sSortStarShowSignUpGuideList.Add(step);
+                        }
+                    }
                 }
                 return sSortStarShowSignUpGuideList;
             }
