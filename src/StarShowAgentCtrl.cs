@@ -273,7 +273,7 @@ public class StarShowAgentCtrl : StarShowTableBase, IStarShowGreetHandle
         GameMsg_S2C_StarShow_LevelUpRes msg = Msg as GameMsg_S2C_StarShow_LevelUpRes;
         if(msg != null)
         {
-            if(msg.m_nResult == StarShowUpgradeRes.Success)
+            if(msg.m_nResult == StarShowLevelUpRes.Success)
             {
                 // On success the level is read again from StarShowData instead of from the
                 // message.

@@ -139,7 +139,7 @@ public class StarShowAnnounceChooseItem : OverlappedItemBase
             else
             {
                 uint friendId = m_FriendInfo.m_nRoleID;
-                IEnumerator itor = m_Photo.LoadPhoto(friendId, GetSexTypeById(friendId));
+                IEnumerator itor = m_Photo.LoadPhoto(friendId, GetSexTypeById(friendId), PhotoType.Small);
                 while (itor.MoveNext())
                 {
                     yield return null;

@@ -73,7 +73,7 @@ public class StarShowAnnounceDetailItem : MonoBehaviour
 			else
 			{
 				uint id = info.m_nRoleID;
-				IEnumerator itor = m_Photo.LoadPhoto(id, FriendData.GetFrindSexType(id), PhotoType.Normal);
+				IEnumerator itor = m_Photo.LoadPhoto(id, FriendData.GetFrindSexType(id), PhotoType.Small);
 				// Steps the photo loader one frame at a time, so it stops when this coroutine is
 				// stopped.
 				while (itor.MoveNext())

@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.StarShow;
@@ -120,7 +121,7 @@ public class StarShowHeadlineCtrl : StarShowTableBase
         GameMsg_S2C_StarShow_SaveClothRes msg = Msg as GameMsg_S2C_StarShow_SaveClothRes;
         if (null != msg)
         {
-            if (StarShowSaveClothRes.StarShowSaveCloth_Success == msg.m_nSaveClothRes)
+            if (StarShowSaveClothRes.Success == msg.m_nSaveClothRes)
             {
                 StarShowMsgSender.SendHeadlineMsg();
                 PrideLor.Client.Logic.Tips.TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarShow_SaveCloth_Suc"), OnSaveClothSuc);
@@ -215,7 +216,7 @@ public class StarShowHeadlineCtrl : StarShowTableBase
         {
             if (null != m_TransPhoto)
             {
-                PhotoCaptureControl.AttachPhotoCapture(m_TransPhoto, false, null, null, ShareUIFlag.only_save_pic);
+                PhotoCaptureControl.AttachPhotoCapture(m_TransPhoto, false, null, null, ShareUIFlag.None);
             }
             m_NeedRefresh = false;
             int nCountDownSecond = StarShowData.CountDown;
@@ -360,7 +361,7 @@ public class StarShowHeadlineCtrl : StarShowTableBase
             }
             else
             {
-                StarShowData.ShowChooseCloth(msg.m_StarShowSignInfo.m_StrTitle);
+                StarShowData.ShowChooseCloth(msg.m_StarShowSignInfo.m_StrTitle, null);
             }
             m_MainCtrl.ShowSignUpGuide();
         }

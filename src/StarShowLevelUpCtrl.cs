@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using PrideLor.Client.Data.StarShow;
 using PrideLor.Client.Logic;
 using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Data;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network;
@@ -159,7 +160,7 @@ public class StarShowLevelUpCtrl : NetMonoBehaviour
     private void OnModelUpgradeRes(GameMsgBase Msg)
     {
         GameMsg_S2C_StarShow_LevelUpRes res = Msg as GameMsg_S2C_StarShow_LevelUpRes;
-        if (res != null && res.m_nResult == SC_Operation_Result.OP_RESULT_SUCC)
+        if (res != null && res.m_nResult == StarShowLevelUpRes.Success)
         {
             RewardWndParam rewardParam = new RewardWndParam();
             rewardParam.m_type = RewardWndType.StarShowLevelUpSuc;

@@ -370,7 +370,7 @@ public class StarShowMallCtrl : UIMenuWnd , IOnSortHandle<SortType>,IUISearchHan
         {
             IsShowPlayerLoading(true);
             m_Player = PlayerManager.CopyLogicDress(CommonLogicData.MainPlayer);
-            IEnumerator itor = m_Player.CreatePhysics(false, PhysicsType.Kinematic);
+            IEnumerator itor = m_Player.CreatePhysics(false, PhysicsType.Player);
             while (itor.MoveNext())
             {
                 yield return null;
@@ -532,7 +532,7 @@ public class StarShowMallCtrl : UIMenuWnd , IOnSortHandle<SortType>,IUISearchHan
     public void OnMallUICategoryChange(MallUICategory type)
     {
         string tips = null;
-        if (type == MallUICategory.MallUICategory_All)
+        if (type == MallUICategory.All)
         {
             // 所有
             StarShowMallData.RefreshAllType();
@@ -569,7 +569,7 @@ public class StarShowMallCtrl : UIMenuWnd , IOnSortHandle<SortType>,IUISearchHan
         if (m_ExchangeDetial != null)
         {
             m_ExchangeDetial.gameObject.SetActive(true);
-            m_ExchangeDetial.InitExchangeDetial(m_Info, 0, MallType.StarShow);
+            m_ExchangeDetial.InitExchangeDetial(m_Info, 0, MallType.StarShow, null);
         }
     }
     #endregion

@@ -88,7 +88,7 @@ public class StarShowMomentItem : OverlappedItemBase
 				m_GoDetail.SetActive(false);	
 			}
 			bool _CanReceive = StarShowData.GetStarShowFriendCanReceiveById (m_Info.m_nRoleID);
-			bool _HasInvited =  StarShowData.GetStarShowFriendHasInvitedById (m_Info.m_nRoleID);
+			bool _HasInvited =  StarShowData.GetStarShowFriendHasInvitedById (m_Info.m_nRoleID, null);
 			if (m_GoReceive != null)
 			{
 				m_GoReceive.SetActive(_CanReceive);
@@ -115,7 +115,7 @@ public class StarShowMomentItem : OverlappedItemBase
 	{
 		if (m_Info != null && m_Photo != null)
 		{
-			var itor = m_Photo.LoadPhoto(m_Info.m_nRoleID, (Sex_Type)m_Info.m_nSex, PhotoType.PT_Half);
+			var itor = m_Photo.LoadPhoto(m_Info.m_nRoleID, (Sex_Type)m_Info.m_nSex, PhotoType.Big);
 			while (itor.MoveNext())
 			{
 				yield return 0;

@@ -12,6 +12,7 @@ using PrideLor.Client.Data.StarShow;
 using PrideLor.Client.Data.Setting;
 using System;
 using PrideLor.Client.Logic;
+using MediaPlayer = PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Data.Tips;

@@ -109,7 +109,7 @@ public class StarShowRankItem : OverlappedItemBase
         }
         if (reward.BindMoney > 0)
         {
-            KeyValuePair<ItemNumerical_Type, int> data = new KeyValuePair<ItemNumerical_Type, int>(ItemNumerical_Type.BindMoney, reward.BindMoney);
+            KeyValuePair<ItemNumerical_Type, int> data = new KeyValuePair<ItemNumerical_Type, int>(ItemNumerical_Type.MBCoin, reward.BindMoney);
             m_RewardDataList.Add(data);
         }
         //---奖励道具

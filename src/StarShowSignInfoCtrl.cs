@@ -8,6 +8,7 @@ using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.StarShow;
 using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Common;
@@ -80,7 +81,7 @@ public class StarShowSignInfoCtrl : NetMonoBehaviour
 
         if (m_Player != null)
         {
-            IEnumerator itor = m_Player.CreatePhysics(false, PhysicsType.PlayerStudio);
+            IEnumerator itor = m_Player.CreatePhysics(false, PhysicsType.Player);
             while (itor.MoveNext())
             {
                 yield return null;

@@ -852,7 +852,7 @@ public class StarShowSignUICtrl : NetMonoBehaviour
             // reaches the current load.
             m_ShowPlayerAsynCor = new CoroutineHelper<StarShowClothGroupWithBriefAttr>(MainCoroutine.mainCoroutine, ShowPlayer);
         }
-        m_ShowPlayerAsynCor.StartCoroutine(clothGroupWithAttr);
+        m_ShowPlayerAsynCor.StartCoroutine(clothGroupWithAttr, true);
     }
 
 
@@ -971,7 +971,7 @@ public class StarShowSignUICtrl : NetMonoBehaviour
         }
         if (mPlayer != null)
         {
-            itor = mPlayer.CreatePhysics(false, PhysicsType.PLAYER_SHOW_RIGIDBODY);
+            itor = mPlayer.CreatePhysics(false, PhysicsType.Player);
             while (itor.MoveNext())
                 yield return null;
             // The model is placed at the position registered in InitUIView.

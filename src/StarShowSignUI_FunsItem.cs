@@ -207,7 +207,7 @@ public class StarShowSignUI_FunsItem : DragpanelItem
         if (mPhoto != null && mFunOnlineInfo != null)
         {
             // The photo loader's enumerator is driven one step per frame from this coroutine.
-            IEnumerator itor = mPhoto.LoadPhoto(mFunOnlineInfo.m_nRoleId, PrideLor.Client.Common.Sex_Type.Male, PrideLor.Client.Common.PhotoType.Head);
+            IEnumerator itor = mPhoto.LoadPhoto(mFunOnlineInfo.m_nRoleId, PrideLor.Client.Common.Sex_Type.Male, PrideLor.Client.Common.PhotoType.Small);
 
             while (itor.MoveNext())
             {

@@ -110,8 +110,8 @@ public class StarShowSignUI_IdolItem : DragpanelItem
         if (mSingleIdolInfo != null)
         {
             mFunCountLabel.text = mSingleIdolInfo.m_nFunsCount.ToString();
-            mPraiseLabel.text = mSingleIdolInfo.m_nPraise.ConvertIntToString();
-            mFlowerLabel.text = mSingleIdolInfo.m_nFlower.ConvertIntToString();
+            mPraiseLabel.text = StarShowSignInfoData.ConvertIntToString(mSingleIdolInfo.m_nPraise);
+            mFlowerLabel.text = StarShowSignInfoData.ConvertIntToString(mSingleIdolInfo.m_nFlower);
 
             HandleOfflineTip();
             HandleScore();
@@ -193,7 +193,7 @@ public class StarShowSignUI_IdolItem : DragpanelItem
             if(mSingleIdolInfo.IsOnline)
             {
                 mScoreTrans.gameObject.SetActive(true);
-                ScoreStr = mSingleIdolInfo.m_nScore.ConvertIntToString();
+                ScoreStr = StarShowSignInfoData.ConvertIntToString(mSingleIdolInfo.m_nScore);
             }
             else
             {
@@ -220,7 +220,7 @@ public class StarShowSignUI_IdolItem : DragpanelItem
     {
         if (mPhoto != null && mSingleIdolInfo != null)
         {
-            IEnumerator itor = mPhoto.LoadPhoto(mSingleIdolInfo.m_nRoleId, Sex_Type.ST_MALE, PhotoType.PT_BRIEF);
+            IEnumerator itor = mPhoto.LoadPhoto(mSingleIdolInfo.m_nRoleId, Sex_Type.Male, PhotoType.Small);
             while (itor.MoveNext())
             {
                 yield return null;

@@ -192,7 +192,7 @@ public class StarShowSignUI_JoinInfo : AStarShowBaseUI
             {
                 Sex_Type roleSexType = mainP.RoleAttr.IsBoy ? Sex_Type.Male : Sex_Type.Female;
 
-                itor = mMyHead.LoadPhoto(mainP.RoleAttr.RoleID, roleSexType);
+                itor = mMyHead.LoadPhoto(mainP.RoleAttr.RoleID, roleSexType, PhotoType.Small);
                 while (itor.MoveNext())
                 {
                     yield return null;
@@ -219,7 +219,7 @@ public class StarShowSignUI_JoinInfo : AStarShowBaseUI
                 {
                     mPrePlayer.SetActive(true);
                 }
-                itor = mPreHead.LoadPhoto(m_StarShowSignInfo.m_nPreRoleID);
+                itor = mPreHead.LoadPhoto(m_StarShowSignInfo.m_nPreRoleID, Sex_Type.None, PhotoType.Small);
                 while (itor.MoveNext())
                 {
                     yield return null;
@@ -227,7 +227,7 @@ public class StarShowSignUI_JoinInfo : AStarShowBaseUI
             }
             // The first-place head is advanced only one step here, not run to completion like the
             // other two.
-            itor = mFirstHead.LoadPhoto(m_StarShowSignInfo.m_nFirstRoleID, Sex_Type.Female);
+            itor = mFirstHead.LoadPhoto(m_StarShowSignInfo.m_nFirstRoleID, Sex_Type.Female, PhotoType.Small);
             if (itor.MoveNext())
             {
                 yield return null;

@@ -73,7 +73,7 @@ public class StarShowSignUI_SuperStarItem : DragpanelItem
         IEnumerator itor = null;
         if (mPhoto != null && mSuperInfo != null)
         {
-            itor = mPhoto.LoadPhoto(mSuperInfo.m_nRoleId, Sex_Type.SEX_NONE, PhotoType.PT_PANEL);
+            itor = mPhoto.LoadPhoto(mSuperInfo.m_nRoleId, Sex_Type.None, PhotoType.Big);
             while (itor.MoveNext())
                 yield return null;
         }

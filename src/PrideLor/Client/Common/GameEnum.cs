@@ -553,6 +553,7 @@ public enum EStarShowSuggestType : byte
     EStarShowSuggestType_Friend = 0,
     EStarShowSuggestType_SuperStar,
     EStarShowSuggestType_NewStar,
+    EStarShowSuggestType_Invalid,
 };
 
 public enum EStarShowSupportType : byte
