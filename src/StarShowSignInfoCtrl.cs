@@ -198,9 +198,9 @@ public class StarShowSignInfoCtrl : NetMonoBehaviour
         GameMsg_S2C_StarShow_SaveClothRes msg = Msg as GameMsg_S2C_StarShow_SaveClothRes;
         if (msg != null)
         {
-            if (msg.m_nSaveClothRes == (byte)UnicastMessage.OK)
+            if (msg.m_nSaveClothRes == StarShowSaveClothRes.Success)
             {
-                StarShowData.SendSignUpMsg();
+                StarShowMsgSender.SendSignUpMsg();
             }
         }
     }

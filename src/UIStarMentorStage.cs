@@ -261,9 +261,8 @@ public class UIStarMentorStage : UIBaseBehavior
         GameMsg_S2C_SMSelectMentorResult gameMsg = Msg as GameMsg_S2C_SMSelectMentorResult;
         if (gameMsg != null)
         {
-            // The select result is compared with the invite enum, and failures reuse the invite
-            // tip keys.
-            if(gameMsg.m_Result == (byte)EInvitingFriendResult.EIFR_Success)
+            // Failures reuse the invite tip keys.
+            if(gameMsg.m_Result == StarMentorResult.Success)
             {
                 RefreshPlayer(StarMentorPlayerPos.Mentor);
             }
@@ -271,7 +270,7 @@ public class UIStarMentorStage : UIBaseBehavior
             {
                 // Tip key is built from the numeric result, e.g. result 3 gives
                 // "StarMentor_Invite_Res_3".
-                TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarMentor_Invite_Res_" + gameMsg.m_Result, gameMsg.Name));
+                TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarMentor_Invite_Res_" + (int)gameMsg.m_Result, gameMsg.Name));
             }
         }
     }
@@ -284,9 +283,9 @@ public class UIStarMentorStage : UIBaseBehavior
             // The friend seat is refreshed on every result, so a failure also clears the waiting
             // state shown.
             RefreshPlayer(StarMentorPlayerPos.Friend);
-            if (gameMsg.m_Result != (byte)EInvitingFriendResult.EIFR_Success)
+            if (gameMsg.m_Result != StarMentorResult.Success)
             {
-                TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarMentor_Invite_Res_" + gameMsg.m_Result, gameMsg.Name));
+                TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarMentor_Invite_Res_" + (int)gameMsg.m_Result, gameMsg.Name));
             }
         }
     }
