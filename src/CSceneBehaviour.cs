@@ -37,6 +37,18 @@ public class CSceneBehaviour : SceneBehaviourBase
     }
 
     /// <summary>
+    /// The camera's fade-in as a CG starts: the scene camera plays its animation.
+    /// </summary>
+    public void CameraShowTime()
+    {
+        CSceneCamera sceneCamera = CameraControl as CSceneCamera;
+        if (sceneCamera != null && sceneCamera.CameraAni != null)
+        {
+            sceneCamera.CameraAni.Play();
+        }
+    }
+
+    /// <summary>
     /// Sent when the player enters the scene: the current scene behaviours take the player in.
     /// </summary>
     void PlayerEnterScene(bool bNewStyle)

@@ -992,6 +992,9 @@ namespace PrideLor.Client.Common
         /// Move is defined as Stand + 1, which gives 1. Reordering Stand would move it as well.
         /// </summary>
         Move = Stand + 1,
+        Idle,
+        Walk,
+        Run,
     };
 
     /// <summary>

@@ -93,7 +93,8 @@ namespace PrideLor.Client.Common
     {
         QuitTo_World,               //退出到陌生人世界
         QuitTo_LanternWorld,        //退出到灯笼世界
-        QuitTo_FriendFollow        //退出到好友跟随，和好友在一起
+        QuitTo_FriendFollow,       //退出到好友跟随，和好友在一起
+        ECRQI_None
     }
     #endregion
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
+using PrideLor.Client.Data.Item;
 
 namespace PrideLor.Client.Logic.Reward
 {
@@ -26,6 +27,25 @@ namespace PrideLor.Client.Logic.Reward
             if (rewards != null)
             {
                 m_ListRewardElem.AddRange(rewards);
+            }
+        }
+
+        /// <summary>
+        /// Items from a table's reward list show as the same elements as a message's.
+        /// </summary>
+        public void SetReward(List<CItemReward> rewards)
+        {
+            m_ListRewardElem.Clear();
+            if (rewards != null)
+            {
+                foreach (CItemReward item in rewards)
+                {
+                    RewardItemElem elem = new RewardItemElem();
+                    elem.m_nItemID = item.ItemId;
+                    elem.m_nCount = item.Count;
+                    elem.m_nMatune = item.Matune;
+                    m_ListRewardElem.Add(elem);
+                }
             }
         }
 
