@@ -481,7 +481,7 @@ public class PlayerTitle : MonoBehaviour,PlayerTitleBase
     public void SetWeddingPlayerType(byte type, string name)
     {
         string title = string.Empty;
-        if (type > (byte)E_WeddingPlayerType.None && type < (byte)E_WeddingPlayerType.Max)
+        if (type > (byte)WeddingPlayerType.None && type < (byte)WeddingPlayerType.Max)
         {
             title = PrideLor.Client.Data.Tips.SystemTips.GetTipsContent("CoupleType_" + type) + " " + name;
         }

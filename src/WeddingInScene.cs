@@ -105,7 +105,7 @@ public class WeddingInScene :IScenceType
                     standTran = m_Scene.StandGroomPlayer;
                     groomName = player.m_RoleName;
                 }
-                else if (player.m_PlayerType == (byte)WeddingPlayerType.NPCMinister)
+                else if (player.m_PlayerType == (byte)WeddingPlayerType.Minister)
                 {
                     standTran = m_Scene.StandMinisterPlayer;
                     ministerPlayer = player;
@@ -118,7 +118,7 @@ public class WeddingInScene :IScenceType
                 {
                     standTran = m_Scene.StandAudiencePlayer[1];
                 }
-                else if (player.m_PlayerType == (byte)WeddingPlayerType.Audience)
+                else if (player.m_PlayerType == (byte)WeddingPlayerType.Guest)
                 {
                     // The two checks must run in this order: with both roles present the index
                     // goes 0 to 1 to 2, so the first guest gets slot 2.

@@ -477,7 +477,8 @@ namespace PrideLor.Client.Common
         BestMan,
         BridesMaid,
         Minister,
-        Guest
+        Guest,
+        Max
     }
 
     public enum eChatTextColor : byte

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace PrideLor.Client.Data.Couple
 {
     /// <summary>
@@ -5,5 +7,11 @@ namespace PrideLor.Client.Data.Couple
     /// </summary>
     public class CWeddingDressDataMgr : StaticDataMgrBase
     {
+        private List<CWeddingDressInfo> m_WeddingDressList = new List<CWeddingDressInfo>();
+
+        public List<CWeddingDressInfo> WeddingDressList
+        {
+            get { return m_WeddingDressList; }
+        }
     }
 }
