@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using PrideLor.Client.Data.Ranking;
 using PrideLor.Client.Network.Wedding;
 
 using UnityEngine;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using PrideLor.Client.Logic.Prefab;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Data.Ranking;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Data.Couple;
 
