@@ -657,7 +657,7 @@ public class WeddingBlessCard_Content : NetMonoBehaviour
             {
                 // The inner loader is stepped by hand, one frame per step. The bride's photo fully
                 // finishes before the groom's starts, and stopping this coroutine stops both.
-                System.Collections.IEnumerator itor = m_BridePhoto.LoadPhoto(m_BrideID, brideSexType);
+                System.Collections.IEnumerator itor = m_BridePhoto.LoadPhoto(m_BrideID, brideSexType, PhotoType.Small);
                 while (itor.MoveNext())
                 {
                     yield return null;
@@ -665,7 +665,7 @@ public class WeddingBlessCard_Content : NetMonoBehaviour
             }
             if (m_GroomPhoto != null)
             {
-                System.Collections.IEnumerator itor = m_GroomPhoto.LoadPhoto(m_GroomID, groomSexType);
+                System.Collections.IEnumerator itor = m_GroomPhoto.LoadPhoto(m_GroomID, groomSexType, PhotoType.Small);
                 while (itor.MoveNext())
                 {
                     yield return null;

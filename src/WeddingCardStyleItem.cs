@@ -183,7 +183,7 @@ public class WeddingCardStyleItem : OverlappedItemBase
         // loaded.
         if (null != m_CurStyleName)
         {
-            IconLoader.ReleaseTexture(m_CurStyleName);
+            IconLoader.ReleaseTexture(m_CurStyleName, LoadIconFinish);
             m_CurStyleName = null;
         }
         m_CheckBox.radioButtonRoot = null;
@@ -207,7 +207,7 @@ public class WeddingCardStyleItem : OverlappedItemBase
             {
                 if(null != m_CurStyleName)
                 {
-                    IconLoader.ReleaseTexture(m_CurStyleName);
+                    IconLoader.ReleaseTexture(m_CurStyleName, LoadIconFinish);
                 }
                 m_CurStyleName = strKey;
             }          

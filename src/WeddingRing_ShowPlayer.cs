@@ -168,7 +168,7 @@ public class WeddingRing_ShowPlayer : MonoBehaviour
             {
                 yield return null;
             }
-            itor = style.PrepareAnimationWithEffect(m_ActionEffectBaseInfo.m_ActionName, m_ActionEffectBaseInfo.m_EffectName);
+            itor = style.PrepareAnimationWithEffect(m_ActionEffectBaseInfo.m_ActionName, m_ActionEffectBaseInfo.m_EffectName, false);
             while (itor.MoveNext())
             {
                 yield return null;

@@ -1,0 +1,12 @@
+namespace PrideLor.Client.Data.ActionEffect
+{
+    /// <summary>
+    /// Missing from the first commit and written from its callers: an entry of the action effect
+    /// table, with the male and the female version of the action.
+    /// </summary>
+    public class ActionEffectInfo
+    {
+        public ActionEffectBaseInfo MaleInfo = new ActionEffectBaseInfo();
+        public ActionEffectBaseInfo FemaleInfo = new ActionEffectBaseInfo();
+    }
+}
