@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using Messengers = PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Tips;
@@ -363,19 +364,19 @@ public class ChildBagCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
         // Other, and unknown values stay in All only.
         switch (itemBase.ItemInfo.m_anType[2]) //第三类分类
         {
-            case (int)ChildItemType.Hair:
+            case (int)ChildItemType.ItemType_Hair:
                 filter = ChildBagFilter.Hair;
                 break;
-            case (int)ChildItemType.Face:
+            case (int)ChildItemType.ItemType_Face:
                 filter = ChildBagFilter.Face;
                 break;
-            case (int)ChildItemType.Other:
+            case (int)ChildItemType.ItemType_Skin:
                 filter = ChildBagFilter.Other;
                 break;
-            case (int)ChildItemType.Props:
+            case (int)ChildItemType.ItemType_RightHand:
                 filter = ChildBagFilter.Other;
                 break;
-            case (int)ChildItemType.Cloths:
+            case (int)ChildItemType.ItemType_Suit:
                 filter = ChildBagFilter.Cloths;
                 break;
             default:

@@ -557,7 +557,7 @@ public class ChildBag_ChildOption :MonoBehaviour{
             Dictionary<ChildItemType, uint> fittingClothes = m_BagFittingDic[CurrentAttr.ChildID].FittingCloths;
             // Walks every slot type from Hair up to but not including ItemType_Max, so the enum
             // values in between must be contiguous.
-            for (ChildItemType type = ChildItemType.ItemType_Hair; type < ChildItemType.ItemType_Max; ++type)
+            for (ChildItemType type = ChildItemType.ItemType_Hair; type < ChildItemType.TypeMax; ++type)
             {
                 // Only slots present in the fitting count; a slot worn on the body but absent from
                 // the fitting is not a change.
@@ -601,7 +601,7 @@ public class ChildBag_ChildOption :MonoBehaviour{
             //有宝宝穿在身上的装备情况
             Dictionary<ChildItemType, uint> bodyClothes = CurrentAttr.CurBodyClothDic;
             Dictionary<ChildItemType, uint> fittingClothes = m_BagFittingDic[CurrentAttr.ChildID].FittingCloths;
-            for (ChildItemType type = ChildItemType.ItemType_Hair; type < ChildItemType.ItemType_Max; ++type)
+            for (ChildItemType type = ChildItemType.ItemType_Hair; type < ChildItemType.TypeMax; ++type)
             {
                 if (fittingClothes.ContainsKey(type))
                 {

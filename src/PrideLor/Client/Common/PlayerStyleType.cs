@@ -29,5 +29,7 @@ namespace PrideLor.Client.Common
         Review,
         PickUpItem,  //神秘之门关卡
         Divorce,
+        Studio,
+        Child,
     }
 }
