@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PrideLor.Client.Network.Friend;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Wedding;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using PrideLor.Client.Network.Friend;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Wedding;

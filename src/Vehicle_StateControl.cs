@@ -1,6 +1,7 @@
 using UnityEngine;
 using PrideLor.Client.Logic.Vehicle;
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Vehicle;
 using PrideLor.Client.Logic.Amusement;
