@@ -1215,7 +1215,7 @@ public class AmusementUI_Control : UIMenuWnd, ISingleActionHandler, IMarryIntera
     {
         if (m_isCatWalk == false && null != m_AmusementPlayGrid)
         {
-            m_AmusementPlayGrid.RefreshGrid(AmusementData.AllSeatIndexList, this);
+            m_AmusementPlayGrid.RefreshGrid(AmusementData.AllSeatIndexList, this, null);
         }
     }
 

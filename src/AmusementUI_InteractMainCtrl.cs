@@ -1,6 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Amusement;
-using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;

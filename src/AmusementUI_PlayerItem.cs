@@ -140,7 +140,7 @@ public class AmusementUI_PlayerItem : OverlappedItemBase
         m_Photo.ReleasePhoto();
         
         var itor = m_Photo.LoadPhoto(player.m_RoleId, (Sex_Type) player.m_RoleSex,
-                                                 PhotoType.SMALL);
+                                                 PhotoType.Small);
 
         while (itor.MoveNext())
         {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Common
 {
 	/// <summary>
-	/// None 0 through Yard 9; Max 10 is one past the last.
+	/// None 0 through AmusementCommon 11; Max 12 is one past the last.
 	/// </summary>
 	public enum SceneMove
 	{
@@ -15,6 +15,8 @@ namespace PrideLor.Client.Common
         MagicClamp,
         Fairyland,
         Yard,
+        TShowBar,
+        AmusementCommon,
         Max
 	}
 }
