@@ -76,7 +76,7 @@ public class DanceGroupHanllUI_ActivityPacketItem : MonoBehaviour
                         RewardWndParam param = new RewardWndParam();
                         param.m_type = RewardWndType.DanceGroupActivityReward;
                         param.m_str = string.Empty;
-                        param.SetReward<RewardItemElem>(MyDanceGroupData.m_activityInfo.m_packetRewardList[m_nStarLevel]);
+                        param.SetReward(MyDanceGroupData.m_activityInfo.m_packetRewardList[m_nStarLevel]);
                         UIMgr.ShowUISync(UIFlag.ui_reward, param);
                     }
                     else

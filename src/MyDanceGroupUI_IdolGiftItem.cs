@@ -56,15 +56,15 @@ public class MyDanceGroupUI_IdolGiftItem : OverlappedItemBase
                     switch ((Money_Type)(byte)Mathf.Abs(m_ItemID))
                     {
                         case Money_Type.MB:
-                            m_GoodsItem.InitGlobItem(ItemNumerical_Type.ITEM_NVALUE_MB, 0);
+                            m_GoodsItem.InitGlobItem(ItemNumerical_Type.MCoin, 0);
                             m_OwnCount = player.RoleAttr.Pt;
                             break;
                         case Money_Type.MBbind:
-                            m_GoodsItem.InitGlobItem(ItemNumerical_Type.ITEM_NVALUE_MBBIND, 0);
+                            m_GoodsItem.InitGlobItem(ItemNumerical_Type.MBCoin, 0);
                             m_OwnCount = player.RoleAttr.PtBind;
                             break;
                         case Money_Type.GoldCoin:
-                            m_GoodsItem.InitGlobItem(ItemNumerical_Type.ITEM_NVALUE_GOLDCOIN, 0);
+                            m_GoodsItem.InitGlobItem(ItemNumerical_Type.Money, 0);
                             m_OwnCount = player.RoleAttr.Money;
                             break;
                     }

@@ -30,9 +30,9 @@ public class MyDanceGroupUI_RecordPageItemList : MonoBehaviour
         // entries.
         m_ItemCache.ResetCache();
 
-        // Covers every type from RecordPageType_Tod up to but not including RecordPageType_End.
+        // Covers every type from RecordPageType_Tod up to but not including Max.
         // New page types must sit inside that range to appear.
-        for (RecordPageType type = RecordPageType.RecordPageType_Tod; type < RecordPageType.RecordPageType_End; type++)
+        for (RecordPageType type = RecordPageType.RecordPageType_Tod; type < RecordPageType.Max; type++)
         {
             MyDanceGroupUI_RecordPageItem pageItem = m_ItemCache.OccupyItem();
 

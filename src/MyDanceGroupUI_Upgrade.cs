@@ -108,9 +108,9 @@ public class MyDanceGroupUI_Upgrade : MonoBehaviour {
     
     private void SetResIcon()
     {
-        m_ResAIcon.InitGlobItem(31012, 0);
-        m_ResBIcon.InitGlobItem(31013, 0);
-        m_ResCIcon.InitGlobItem(31014, 0);
+        m_ResAIcon.InitGlobItem(31012);
+        m_ResBIcon.InitGlobItem(31013);
+        m_ResCIcon.InitGlobItem(31014);
 
         // The extra labels are always hidden on this screen.
         m_ExtraA.gameObject.SetActive(false);

@@ -70,8 +70,8 @@ public class PlayerBigMamaPlayerStyle : PlayerStyle
         // Clips are left alone when OwnerAni is null.
         if (OwnerAni != null)
         {
-            OwnerAni.DestroyClip(AniMoveState.Idle);
-            OwnerAni.DestroyClip(AniMoveState.Walk);
+            OwnerAni.DestroyClip(AniMoveState.Stand);
+            OwnerAni.DestroyClip(AniMoveState.Move);
         }
     }
 

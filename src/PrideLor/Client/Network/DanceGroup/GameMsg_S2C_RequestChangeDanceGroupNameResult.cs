@@ -8,6 +8,7 @@ namespace PrideLor.Client.Network.DanceGroup
     {
         public byte m_nResult;
         public string m_strNewName = string.Empty;
+        public float m_nCdTime;
 
         public GameMsg_S2C_RequestChangeDanceGroupNameResult()
             : base(GameMsgType.MSG_S2C_RequestChangeDanceGroupNameResult)
@@ -18,6 +19,7 @@ namespace PrideLor.Client.Network.DanceGroup
         {
             m_nResult = DataIn.GetByte();
             m_strNewName = DataIn.GetPerfixString();
+            m_nCdTime = DataIn.GetFloat();
             return true;
         }
 
