@@ -109,7 +109,7 @@ public class StarShowRankItem : OverlappedItemBase
         }
         if (reward.BindMoney > 0)
         {
-            KeyValuePair<ItemNumerical_Type, int> data = new KeyValuePair<ItemNumerical_Type, int>(ItemNumerical_Type.BindMoney, reward.BindMoney);
+            KeyValuePair<ItemNumerical_Type, int> data = new KeyValuePair<ItemNumerical_Type, int>(ItemNumerical_Type.MBCoin, reward.BindMoney);
             m_RewardDataList.Add(data);
         }
         //---奖励道具
@@ -125,7 +125,7 @@ public class StarShowRankItem : OverlappedItemBase
                     m_RewardDataList.Add(emptyItem);
             }
         }
-        m_RowGrid.RefreshGrid(m_RewardDataList);
+        m_RowGrid.RefreshGrid(m_RewardDataList, null, null);
     }
 
     private void SetIndex(uint formIndex, uint toIndex)
