@@ -33,6 +33,18 @@ namespace PrideLor.Client.Logic.DanceGroup
         }
 
         /// <summary>
+        /// From a fairy room back to the fairy land's screen: the world scene is entered again
+        /// with the fairy window open over it.
+        /// </summary>
+        public static void RequestGoToFairy(BackToWorldData dataBTW)
+        {
+            if (CommonLogicData.UnityLogic != null)
+            {
+                MainCoroutine.mainCoroutine.StartCoroutine(CommonLogicData.UnityLogic.BackToWorld(UIFlag.ui_dancegroup_fairy, dataBTW));
+            }
+        }
+
+        /// <summary>
         /// Back to nothing known, as before the server's first report (on logout).
         /// </summary>
         public static void ClearAllData()
