@@ -170,7 +170,7 @@ namespace PrideLor.Client.Logic.DanceGroup
                     {
                         content = SystemTips.GetTipsContent("RewardWithVip_Content");
                     }
-                    byte rewardType = (byte)PrideLor.Client.Network.Item.RewardType.BigMama;
+                    byte rewardType = (byte)GetRewardFrom.BigMamaReward;
                     RewardWithVipWndParam param = new RewardWithVipWndParam(title, content, rewardType);
                     param.m_ListRewards.Add(newMsg.m_RewardInfo);
 
