@@ -584,6 +584,13 @@ public enum EScoreType : byte
     BuffIdol,
     Beat,
     All,
+    // The charm promotion's result rows (LWStarPromoteData); their names are text keys.
+    NORMAL_BEAT,
+    NORMAL_HOME,
+    Cooperation,
+    Assist_Index,
+    Combo,
+    TOTAL,
 };
 
 public enum EExpendable_type : byte  //道具类型

@@ -110,29 +110,10 @@ namespace PrideLor.Client.Logic.LWStar
                 if (s_GuideStepList == null)
                 {
                     s_GuideStepList = new List<ELWStarGuideStep>();
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Guide_Introduction);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Invite);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Invite_In);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Not_Agree);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Invited);
-
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Agree);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Agree_Yes);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Praise);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Praised);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Kiss);
-
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Kissed);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_April_Story);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Eyeball_Story);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_PlayPiano);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Played);
-
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_RacingGame);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Gesture);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Excuse_Me);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Excuse_Me_Agree);
-                    s_GuideStepList.Add(ELWStarGuideStep.Privilege_Excuse_Me_Danced);
+                    for (ELWStarGuideStep step = ELWStarGuideStep.Privilege_Guide_Introduction; step < ELWStarGuideStep.Max; step++)
+                    {
+                        s_GuideStepList.Add(step);
+                    }
                 }
                 return s_GuideStepList;
             }
@@ -350,7 +331,7 @@ namespace PrideLor.Client.Logic.LWStar
                 if (s_CurrentGuideStep == ELWStarGuideStep.Privilege_Guide_Introduction)
                 {
                     // 发送魅力勇士指导状态
-                    NetworkMgr.SendMsg<GameMsg_C2S_RequestGuideFinish>(new GameMsg_C2S_RequestGuideFinish() { mGuideType = (uint)GuideType.LWStarGuide });
+                    NetworkMgr.SendMsg(new GameMsg_C2S_RequestGuideFinish() { mGuideType = (uint)GuideType.LWStarGuide });
                 }
             }
 

@@ -160,7 +160,7 @@ namespace PrideLor.Client.Logic.LWStar
                 if (gameMsg_S2C_BeUsedPrivilege != null)
                 {
                     LWStarMsgBoxParam lWStarMsgBoxParam = new LWStarMsgBoxParam();
-                    lWStarMsgBoxParam.mType = (int)gameMsg_S2C_BeUsedPrivilege.PrivilegeID;
+                    lWStarMsgBoxParam.mType = (byte)gameMsg_S2C_BeUsedPrivilege.PrivilegeID;
                     lWStarMsgBoxParam.mRoleName = gameMsg_S2C_BeUsedPrivilege.RoleName;
                     // Only privilege IDs of 11 or more get a message box. Its text key is built
                     // from the ID, so each such ID needs a matching
