@@ -6,7 +6,6 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.LWStar;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.LWStar;
 
 using UnityEngine;

@@ -8,7 +8,6 @@ using PrideLor.Client.Data.Item;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Item;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Loader;

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Missing from the first commit and written from its user (LWStarPKScene): one camera shot of a
+/// pack, set in the scene: where the camera hangs, what it looks at, and its animation.
+/// </summary>
+[System.Serializable]
+public class CameraAniNode
+{
+    public Transform m_TransCameraAnchor;
+    public Transform m_TransCameraLookAt;
+    public Animation m_AniCamera;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Missing from the first commit and written from its user (LWStarPKScene): the shots that play one
+/// after another for one part of the show, set in the scene.
+/// </summary>
+public class CameraAniPack : MonoBehaviour
+{
+    public CameraAniNode[] m_ArrCameraAniNode = new CameraAniNode[0];
+}
