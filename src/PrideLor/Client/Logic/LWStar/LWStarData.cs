@@ -350,7 +350,7 @@ namespace PrideLor.Client.Logic.LWStar
                 if (s_CurrentGuideStep == ELWStarGuideStep.Privilege_Guide_Introduction)
                 {
                     // 发送魅力勇士指导状态
-                    NetworkMgr.SendMsg<GameMsg_C2S_RequestGuideFinish>(new GameMsg_C2S_RequestGuideFinish() { mGuideType = (uint)GuideType.LWStarGuide });
+                    NetworkMgr.SendMsg(new GameMsg_C2S_RequestGuideFinish() { mGuideType = (uint)GuideType.LWStarGuide });
                 }
             }
 
