@@ -4,15 +4,15 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (LWStarData.ShowLWStarAllScene): the
-    /// switch to the charm hall, with its scene behaviour (ScenceType.LWStarHall) and the charm
-    /// window, opened in scene, as the main one.
+    /// Missing from the first commit and written from its caller LWStarData.ShowLWStarAllScene:
+    /// the switch into the star hall's scene (its LWStarHall scene part), with the star window
+    /// opened in the scene as the main window.
     /// </summary>
     public class LWStarHallScenSwitch : SceneSwitchBase
     {
         public override string SceneName
         {
-            get { return "lwstar_hall"; }
+            get { return "LWStarHall"; }
         }
 
         public override IScenceType AddComponent()
@@ -23,7 +23,7 @@ namespace PrideLor.Client.Logic.Scene
 
         public override IEnumerator PrepareUIAndData()
         {
-            IEnumerator itor = UIMgr.ShowUIAsync(UIFlag.ui_lwstar, new LWStarParam(true, false, UIFlag.Invalid));
+            IEnumerator itor = UIMgr.ShowUIAsync(UIFlag.ui_lwstar, new LWStarParam(true, false, UIFlag.none));
             while (itor.MoveNext())
             {
                 yield return null;
