@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PrideLor.Client.Logic.Task;
 using PrideLor.Client.Network.MiShu;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Tips;
