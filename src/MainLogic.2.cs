@@ -23,7 +23,7 @@ public partial class MainLogic : NetMonoBehaviour
 		Client.Logic.Cloth.ClothEffectLogic.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.Mall.MallSpecialLogic.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.Experience.ExperienceLogic.CreateLogic(base.NetObserver).RegistNetMessage();
-		Client.Logic.MiShu.FresherQuestLogic.CreateLogic(base.NetObserver).RegistNetMessage();
+		Client.Logic.Quest.FresherQuestLogic.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.Signin.SigninLogic.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.Lantern.LanternLogic.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.Handbook.HandbookLogic.CreateLogic(base.NetObserver).RegistNetMessage();
