@@ -33,6 +33,24 @@ namespace PrideLor.Client.Logic.Pose
         }
 
         /// <summary>
+        /// The unlocked poses at the head of the create-role message's "playerInfo" block, read
+        /// as the unlock message sends them (a ushort count of pose ids); none counts as new.
+        /// </summary>
+        public static void SerializePoseData(NetReadBuffer dataIn)
+        {
+            ClearData();
+            if (dataIn == null)
+            {
+                return;
+            }
+            ushort count = dataIn.GetUShort();
+            for (int i = 0; i < count; i++)
+            {
+                m_UnlockedPoses.Add(dataIn.GetByte());
+            }
+        }
+
+        /// <summary>
         /// A pose without an unlock condition is always open.
         /// </summary>
         public static bool IsUnlockPos(PoseInfo info)

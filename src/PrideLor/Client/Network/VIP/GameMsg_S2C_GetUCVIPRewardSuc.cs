@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from MainLogic, its reader: the UC VIP level whose
+    /// reward was taken, an int as UCVIPData keys it.
     /// </summary>
     public class GameMsg_S2C_GetUCVIPRewardSuc : GameMsgBase
     {
+        public int mLevel;
+
         public GameMsg_S2C_GetUCVIPRewardSuc()
             : base(GameMsgType.MSG_S2C_GainUCVIPRewardSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            mLevel = DataIn.GetInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

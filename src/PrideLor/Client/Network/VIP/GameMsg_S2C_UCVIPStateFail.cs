@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from MainLogic, its reader: the failure's tip
+    /// key.
     /// </summary>
     public class GameMsg_S2C_UCVIPStateFail : GameMsgBase
     {
+        public string errorStr = string.Empty;
+
         public GameMsg_S2C_UCVIPStateFail()
             : base(GameMsgType.MSG_S2C_GetUCVIPRewardStatueFail)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            errorStr = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
