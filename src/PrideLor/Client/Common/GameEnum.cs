@@ -1040,7 +1040,7 @@ public enum ELWStarEffectType : byte
 };
 
 /// <summary>
-/// Max is 40, one past Privilege_Excuse_Me_Danced; guide steps run in the order listed.
+/// Max is 21, one past Frame_Guide_EndIntroduction; guide steps run in the order listed.
 /// </summary>
 public enum ELWStarGuideStep : byte
 {
@@ -1065,25 +1065,6 @@ public enum ELWStarGuideStep : byte
 	TitleCloth_Guide_PointFrameBtn,
 	Frame_Guide_Introduction,
 	Frame_Guide_EndIntroduction,
-	Privilege_Invite,
-	Privilege_Invite_In,
-	Privilege_Not_Agree,
-	Privilege_Invited,
-	Privilege_Agree,
-	Privilege_Agree_Yes,
-	Privilege_Praise,
-	Privilege_Praised,
-	Privilege_Kiss,
-	Privilege_Kissed,
-	Privilege_April_Story,
-	Privilege_Eyeball_Story,
-	Privilege_PlayPiano,
-	Privilege_Played,
-	Privilege_RacingGame,
-	Privilege_Gesture,
-	Privilege_Excuse_Me,
-	Privilege_Excuse_Me_Agree,
-	Privilege_Excuse_Me_Danced,
 	Max
 };
 #endregion
