@@ -1,4 +1,7 @@
 using PrideLor.Client.Common;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.DanceGroup;
+using PrideLor.Client.Network.Room;
 
 namespace PrideLor.Client.Logic.DanceGroup
 {
@@ -15,6 +18,9 @@ namespace PrideLor.Client.Logic.DanceGroup
         public static bool m_HasLastReward = false;
         public static int m_nLeftChallenge = 0;
         public static int m_nMaxChallenge = 0;
+        public static byte m_nBuyCostType = 0;
+        public static int m_nBuyCost = 0;
+        public static string m_strRankRule = string.Empty;
 
         /// <summary>
         /// The challenges left today, as the server last told.
@@ -30,6 +36,127 @@ namespace PrideLor.Client.Logic.DanceGroup
         public static int GetMaxChallenge()
         {
             return m_nMaxChallenge;
+        }
+
+        public static void SendLobbyMsg(int page, int count)
+        {
+            NetworkMgr.SendMsg(new GameMsg_C2S_GetFairyRoomList() { m_nPage = (uint)page, m_nRoomPerPage = (byte)count });
+        }
+
+        public static void SendLevelInfoMsg(int levelId)
+        {
+            NetworkMgr.SendMsg(new GameMsg_C2S_FairyLevelInfo() { m_nLevel = levelId });
+        }
+
+        public static void SendRankMsg(DanceGroupFairyRankType rankType)
+        {
+            NetworkMgr.SendMsg(new GameMsg_C2S_FairyRank() { m_nType = (int)rankType });
+        }
+
+        public static void SendAwardMsg()
+        {
+            NetworkMgr.SendMsg(new GameMsg_C2S_FairyAward());
+        }
+
+        /// <summary>
+        /// A fairy room: the guide's own room while the guide asks for one, else an open one.
+        /// </summary>
+        public static void SendCreateRoomMsg(bool isGuide)
+        {
+            if (isGuide)
+            {
+                NetworkMgr.SendMsg(new GameMsg_C2S_NewCreateGuideRoom() { m_nPhoneOS = (byte)CommonValue.PhoneOS });
+            }
+            else
+            {
+                NetworkMgr.SendMsg(new GameMsg_C2S_NewCreateRoom()
+                {
+                    m_StrRoomName = string.Empty,
+                    m_StrRoomPwd = string.Empty,
+                    m_nRoomType = (byte)CreateRoomType.Fairy,
+                    m_nPhoneOS = (byte)CommonValue.PhoneOS,
+                });
+            }
+        }
+
+        public static void SendEnterRoom(uint roomId)
+        {
+            NetworkMgr.SendMsg(new GameMsg_C2S_NewTryEnterRoom()
+            {
+                m_nRoleRoomType = (byte)RoleRoomType.Dancer,
+                m_nPhoneOS = (byte)CommonValue.PhoneOS,
+                m_nRoomID = roomId,
+                m_nRoomType = (byte)CreateRoomType.Fairy,
+            });
+        }
+
+        /// <summary>
+        /// One more challenge, bought at the config's price; short of that money, onNoMoney is
+        /// called instead (to offer a recharge).
+        /// </summary>
+        public static void BuyChallengeTimes(Callback onNoMoney)
+        {
+            PlayerBase player = CommonLogicData.MainPlayer;
+            if (player != null && player.RoleAttr != null && GetOwnMoney(player, (Money_Type)m_nBuyCostType) < m_nBuyCost)
+            {
+                if (onNoMoney != null)
+                {
+                    onNoMoney();
+                }
+                return;
+            }
+            NetworkMgr.SendMsg(new GameMsg_C2S_FairyBugChallenge() { m_nTime = 1 });
+        }
+
+        private static long GetOwnMoney(PlayerBase player, Money_Type moneyType)
+        {
+            switch (moneyType)
+            {
+                case Money_Type.MB:
+                    return player.RoleAttr.Pt;
+                case Money_Type.MBbind:
+                    return player.RoleAttr.PtBind;
+                case Money_Type.GoldCoin:
+                    return player.RoleAttr.Money;
+                default:
+                    return long.MaxValue;
+            }
+        }
+
+        /// <summary>
+        /// The ranking's rule as the server sent it.
+        /// </summary>
+        public static void TryGetRankRule(Callback<string> showRule)
+        {
+            if (showRule != null)
+            {
+                showRule(m_strRankRule);
+            }
+        }
+
+        /// <summary>
+        /// The guide runs again from its start.
+        /// </summary>
+        public static void ReGuide()
+        {
+            m_CurGuideStep = FairyGuideStep.StartGuide;
+        }
+
+        /// <summary>
+        /// Leaving the fairy land's screen: the guide step is not kept.
+        /// </summary>
+        public static void ClearFairySceneData()
+        {
+            m_CurGuideStep = FairyGuideStep.None;
+        }
+
+        /// <summary>
+        /// Leaving the fairy land for the world: what the screen knew is asked for again.
+        /// </summary>
+        public static void ClearFairyData()
+        {
+            ClearFairySceneData();
+            m_nCurLevelId = 0;
         }
 
         /// <summary>
@@ -56,6 +183,9 @@ namespace PrideLor.Client.Logic.DanceGroup
             m_HasLastReward = false;
             m_nLeftChallenge = 0;
             m_nMaxChallenge = 0;
+            m_nBuyCostType = 0;
+            m_nBuyCost = 0;
+            m_strRankRule = string.Empty;
         }
     }
 }

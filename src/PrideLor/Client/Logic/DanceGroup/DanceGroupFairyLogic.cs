@@ -24,6 +24,16 @@ namespace PrideLor.Client.Logic.DanceGroup
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLAND_CONFIG, OnFairyConfig);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLandStateNotify, OnFairyState);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLandChanllegeTimesNotify, OnFairyChallengeNotify);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLAND_RANK_CONFIG, OnFairyRankRule);
+        }
+
+        private void OnFairyRankRule(GameMsgBase msg)
+        {
+            GameMsg_S2C_FairyRankRule res = msg as GameMsg_S2C_FairyRankRule;
+            if (res != null)
+            {
+                DanceGroupFairyData.m_strRankRule = res.m_strRule;
+            }
         }
 
         private void OnFairyConfig(GameMsgBase msg)
@@ -33,6 +43,8 @@ namespace PrideLor.Client.Logic.DanceGroup
             {
                 DanceGroupFairyData.m_nMaxLevel = res.m_nMaxLevel;
                 DanceGroupFairyData.m_nMaxChallenge = res.m_nDefaultChallengeCount;
+                DanceGroupFairyData.m_nBuyCostType = res.m_nBuyCostType;
+                DanceGroupFairyData.m_nBuyCost = res.m_nBuyCost;
             }
         }
 

@@ -1,14 +1,21 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// The fairy land ranking's rule text.
     /// </summary>
     public class GameMsg_S2C_FairyRankRule : GameMsgBase
     {
+        public string m_strRule = string.Empty;
+
         public GameMsg_S2C_FairyRankRule()
             : base(GameMsgType.MSG_S2C_FAIRYLAND_RANK_CONFIG)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strRule = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
