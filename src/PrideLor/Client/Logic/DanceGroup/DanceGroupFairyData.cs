@@ -38,9 +38,9 @@ namespace PrideLor.Client.Logic.DanceGroup
             return m_nMaxChallenge;
         }
 
-        public static void SendLobbyMsg(int page, int count)
+        public static void SendLobbyMsg(uint page, uint count)
         {
-            NetworkMgr.SendMsg(new GameMsg_C2S_GetFairyRoomList() { m_nPage = (uint)page, m_nRoomPerPage = (byte)count });
+            NetworkMgr.SendMsg(new GameMsg_C2S_GetFairyRoomList() { m_nPage = page, m_nRoomPerPage = (byte)count });
         }
 
         public static void SendLevelInfoMsg(int levelId)
