@@ -120,9 +120,19 @@ public class MyDanceGroupUI_Activity : MonoBehaviour
         }
     }
 
-    private void OnClickAddPowerBtn(GameObject go)
+    private void OnClickNormalAddBtn()
     {
         m_Control.RequestDanceGroupActivityStarAddPower(0);
+    }
+
+    private void OnClickMoneyAddBtn()
+    {
+        m_Control.RequestDanceGroupActivityStarAddPower(1);
+    }
+
+    private void OnClickMCoinAddBtn()
+    {
+        m_Control.RequestDanceGroupActivityStarAddPower(2);
     }
 
     private void OnClickCloseBtn()
