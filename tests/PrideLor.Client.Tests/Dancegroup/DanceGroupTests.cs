@@ -114,6 +114,22 @@ namespace PrideLor.Client.Tests.Dancegroup
         }
 
         [Fact]
+        public void FairyRankingRuleIsKeptForTheRuleWindow()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            DanceGroupFairyLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutString("top 10 win");
+            LogicNet.Deliver(GameMsgType.MSG_S2C_FAIRYLAND_RANK_CONFIG, body);
+            observer.Disable();
+            string shown = null;
+            DanceGroupFairyData.TryGetRankRule(rule => shown = rule);
+            Assert.Equal("top 10 win", shown);
+            DanceGroupFairyData.ClearAllData();
+        }
+
+        [Fact]
         public void RecordPageShowsThatDaysRecordsNewestFirst()
         {
             List<DanceGroupRecordInfo> records = new List<DanceGroupRecordInfo>
