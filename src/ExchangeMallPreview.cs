@@ -127,7 +127,7 @@ public class ExchangeMallPreview : MonoBehaviour
 
         if (null != this.m_PlayerCtrl)
         {
-            AllPlayBase tempAllBase = new AllPlayBase(this.m_Player);
+            AllPlayBase tempAllBase = new AllPlayBase(this.m_Player, null);
             this.m_PlayerCtrl.TargetPlayer = tempAllBase;
         }
         this.IsShowPlayerLoading(false);

@@ -360,7 +360,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
 
         // 获取自己的信息
         m_OwnerPlayer = CommonLogicData.MainPlayer;
-        m_AllplayBase = new AllPlayBase(m_OwnerPlayer);
+        m_AllplayBase = new AllPlayBase(m_OwnerPlayer, null);
 
         mPlayerCurtain.Init(m_OwnerPlayer, GameLayer.Curtain);
 

@@ -106,7 +106,7 @@ public class PhotoScanUI_Ctrl : UIWnd
         {
             if (m_Photo != null)
             {
-                itor = m_Photo.LoadPhoto(m_RoleId, Sex_Type.ST_NULL, PhotoType.Small);
+                itor = m_Photo.LoadPhoto(m_RoleId, Sex_Type.None, PhotoType.Small);
                 while (itor.MoveNext())
                 {
                     yield return null;
@@ -130,7 +130,7 @@ public class PhotoScanUI_Ctrl : UIWnd
             {
                 // The big photo is loaded after the download loop ends, whether or not the
                 // download reported an error.
-                itor = m_Photo.LoadPhoto(m_RoleId, Sex_Type.ST_NULL, PhotoType.Big);
+                itor = m_Photo.LoadPhoto(m_RoleId, Sex_Type.None, PhotoType.Big);
                 while (itor.MoveNext())
                 {
                     yield return null;

@@ -444,6 +444,16 @@ public class PlayerBase : MonoBehaviour
         CreateUIRoleCamera(posTL, posBR, uiCamera, level, GameLayer.Player_UI, 20.0f);
     }
 
+    public void CreateUIRoleCamera(Vector3 posTL, Vector3 posBR, Camera uiCamera, GameLayer layer)
+    {
+        CreateUIRoleCamera(posTL, posBR, uiCamera, new CameraLevel(CameraLevel.UIPlayer), layer, 20.0f);
+    }
+
+    public void CreateUIRoleCamera(Vector3 posTL, Vector3 posBR, Camera uiCamera, CameraLevel level, GameLayer layer)
+    {
+        CreateUIRoleCamera(posTL, posBR, uiCamera, level, layer, 20.0f);
+    }
+
     /// <summary>
     /// Shows the player in the screen rectangle from posTL to posBR of uiCamera, through a camera
     /// of its own that sees only the given layer.

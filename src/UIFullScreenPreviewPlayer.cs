@@ -36,7 +36,7 @@ public class UIFullScreenPreviewPlayer : MonoBehaviour
         m_Player = player;
 
         player.CreateUIRoleCamera(m_PlayerTL.position, m_PlayerBR.position, m_Camera);
-        m_PlayerControl.TargetPlayer = player;
+        m_PlayerControl.TargetPlayer = new AllPlayBase(player, null);
 
         // Switching to the handbook style happens after the camera and control target are set.
         player.CurrentStyle = PlayerStyleType.Handbook;

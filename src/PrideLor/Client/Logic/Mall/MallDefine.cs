@@ -61,6 +61,11 @@ namespace PrideLor.Client.Logic.Mall
         /// <summary>
         /// End is 5, one past the last real sort order; it is a bound, not an order.
         /// </summary>
-        SortType_End
+        SortType_End,
+        SortType_Time_UP,
+        SortType_Time_Down,
+        SortType_Quality,
+        SortType_Price,
+        SortType_TimeLimit,
     }
 }

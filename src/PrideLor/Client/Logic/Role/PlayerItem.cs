@@ -75,6 +75,24 @@ namespace PrideLor.Client.Logic.Role
                 && item is CEquipItem && ((CEquipItem)item).GetClothPos() == (int)partType) as CEquipItem;
         }
 
+        /// <summary>
+        /// The role's own body part at the part (the body column): what shows with no cloth on it.
+        /// </summary>
+        public CEquipItem GetDefaultEquip(ItemCloth_Type partType)
+        {
+            return m_Items.Find(item => item.m_nColumn == (ushort)Item_Column.ItemPlayerColumn_Body
+                && item is CEquipItem && ((CEquipItem)item).GetClothPos() == (int)partType) as CEquipItem;
+        }
+
+        /// <summary>
+        /// What the part shows when nothing is tried on it: the cloth worn there, else the default.
+        /// </summary>
+        public CEquipItem GetRelatedEquip(ItemCloth_Type partType)
+        {
+            CEquipItem equip = GetCurrentEquip(partType);
+            return equip != null ? equip : GetDefaultEquip(partType);
+        }
+
         public bool HasTransformCloth()
         {
             return GetItemList(Item_Column.ItemPlayerColumn_ClothTransform).Count > 0;
