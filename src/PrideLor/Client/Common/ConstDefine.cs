@@ -23,6 +23,7 @@ namespace PrideLor.Client.Common
         AmuseRoom,				//玩乐房
         LWStarPVERoom,			//Lw只有PVE房间
         StarMentor,             //星眸计划专用房
+        Theme,
     }
     #endregion
 
@@ -93,7 +94,8 @@ namespace PrideLor.Client.Common
     {
         QuitTo_World,               //退出到陌生人世界
         QuitTo_LanternWorld,        //退出到灯笼世界
-        QuitTo_FriendFollow        //退出到好友跟随，和好友在一起
+        QuitTo_FriendFollow,       //退出到好友跟随，和好友在一起
+        ECRQI_None
     }
     #endregion
 
@@ -224,6 +226,7 @@ namespace PrideLor.Client.Common
         FindPlayer,
         NearPlayerList,
         FriendCircle,
+        None,
     }
     public enum FriendTempType : byte
     {
