@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
@@ -222,8 +223,8 @@ public class RoomUI_Control : UIMenuWnd
     }
 
     /// <summary>
-    /// Opens the invite panel on the friend tab and asks the server for the lobby's players, who
-    /// fill the other tab when they come.
+    /// Opens the invite panel on the friend tab, with the friends who are not in this room, and
+    /// asks the server for the lobby's players, who fill the other tab when they come.
     /// </summary>
     public void RequestGetInviteList()
     {
@@ -232,6 +233,7 @@ public class RoomUI_Control : UIMenuWnd
             m_Invite.gameObject.SetActive(true);
             m_Invite.InitInvite();
             m_Invite.InitRoomInviteList();
+            m_Invite.ResetInviteFriendList(FriendData.m_FriendList, InviteeType.Wait);
         }
         NetworkMgr.SendMsg(new GameMsg_C2S_GetInviteeList());
     }

@@ -31,7 +31,7 @@ public class TeamMatchResultUI_Control : MonoBehaviour
     /// </summary>
     public void ShowTeamInfo()
     {
-        if(RoomData.DanceMode == RoomDanceMode.Single)
+        if(RoomData.DanceMode == RoomDanceMode.SINGLE)
         {
             gameObject.SetActive(false);
             return;

@@ -24,6 +24,7 @@ namespace PrideLor.Client.Common
         LWStarPVERoom,			//Lw只有PVE房间
         StarMentor,             //星眸计划专用房
         Theme,
+        Lobby,
     }
     #endregion
 

@@ -9,5 +9,6 @@ namespace PrideLor.Client.Common
 
         Room,             //只能邀请到普通棋牌室
         Studio,           //某些服务器直接邀请到工作室
+        Wait,
     }
 }

@@ -7,6 +7,9 @@ namespace PrideLor.Client.Common
     {
         Small,
 
-        Big
+        Big,
+
+        // The head in the room window's seats.
+        RoomListenUI
     }
 }

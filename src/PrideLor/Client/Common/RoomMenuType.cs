@@ -16,5 +16,8 @@ namespace PrideLor.Client.Common
         SetHost,       
         KickOut,
         Max,
+        // The couple and kick entries as the room window's seats name them.
+        Couple = AddCouple,
+        Kick = KickOut,
     }
 }

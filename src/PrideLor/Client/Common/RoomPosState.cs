@@ -8,5 +8,7 @@ namespace PrideLor.Client.Common
     {
         Open,       
         Close,      
+        // The open seat as the room window's seats name it.
+        Off = Open,
     }
 }

@@ -14,9 +14,9 @@ namespace PrideLor.Client.Loader
         private static AssetLoader s_AtlasLoader = new AssetLoader();
         private static List<string> s_Loaded = new List<string>();
 
-        public static Object GetUIAtlas(string atlasName)
+        public static UIAtlas GetUIAtlas(string atlasName)
         {
-            return s_AtlasLoader.GetMainAsset(atlasName);
+            return s_AtlasLoader.GetMainAsset(atlasName) as UIAtlas;
         }
 
         public static IEnumerator LoadUIAtlasAsync(string atlasName)

@@ -1,14 +1,23 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers
+    /// (LobbyUI_Ctrl and the other screens that create rooms): the tip key of why the room was
+    /// not made.
     /// </summary>
     public class GameMsg_S2C_CreateRoomFail : GameMsgBase
     {
+        public string m_strError = string.Empty;
+
         public GameMsg_S2C_CreateRoomFail()
             : base(GameMsgType.MSG_S2C_CreateRoomFail)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strError = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
