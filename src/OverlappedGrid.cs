@@ -64,10 +64,10 @@ public class OverlappedGrid : MonoBehaviour {
     }
 
     /// <summary>
-    /// With this overload the page handler also serves as the item controller.
+    /// With this overload the item controller also serves as the page handler when it is one.
     /// </summary>
-    public void RefreshGrid<T>(IList<T> infoList, IUpdatePageHandler updatePageHandler) {
-        RefreshGrid<IList<T>>(infoList, updatePageHandler, updatePageHandler, StoreNewGoodsList);
+    public void RefreshGrid<T>(IList<T> infoList, object itemCtrl) {
+        RefreshGrid<IList<T>>(infoList, itemCtrl, itemCtrl as IUpdatePageHandler, StoreNewGoodsList);
     }
 
     public void RefreshGrid<T>(T[] infoArr, object itemCtrl, IUpdatePageHandler updatePageHandler) {

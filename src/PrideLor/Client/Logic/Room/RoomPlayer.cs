@@ -99,6 +99,14 @@ namespace PrideLor.Client.Logic.Room
             return attr;
         }
 
+        /// <summary>
+        /// A player in a pose or on one of the room's things can not be asked to interact.
+        /// </summary>
+        public bool IsBusy()
+        {
+            return m_PoseAniID != 0 || m_ItemIndex != 0;
+        }
+
         public void SetAsState(RoleRoomState state)
         {
             RoleState = state;

@@ -1,0 +1,14 @@
+using PrideLor.Client.Common;
+
+/// <summary>
+/// Missing from the first commit and written from its caller LobbyUI_DRoomInvitee: the kinds of
+/// room an invitation names, as the room's own type byte (CreateRoomType) gives them.
+/// </summary>
+public class LogicDefine
+{
+    public enum ROOM_TYPE : byte
+    {
+        RT_Normal = CreateRoomType.Normal,
+        RT_Lantern = CreateRoomType.Lantern,
+    }
+}
