@@ -8,6 +8,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.MediaPlayer;
 using PrideLor.Client.Network.Amusement;
+using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
 /// Drives the carousel from server events, keeping its Animation and its PlayMaker state machine in
@@ -263,7 +264,7 @@ public class SceneEvent_MerryGoRound : MonoBehaviour, ISceneEventHandle, ISceneE
 	private IEnumerator PlayMusic(string music)
 	{
 		m_MusicLoader = new MusicLoader(music, CommonValue.AudioExtensionType, CommonValue.AudioType);
-		IEnumerator itor = m_MusicLoader.LoadMusicSync();
+		IEnumerator itor = m_MusicLoader.LoadMusicSync(false);
 		while (itor.MoveNext())
 		{
 			yield return null;
