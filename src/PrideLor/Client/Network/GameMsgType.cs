@@ -1470,5 +1470,13 @@ namespace PrideLor.Client.Network
         MSG_C2S_SwitchRoomTeamMode,
         MSG_C2S_GetInviteeList,
         MSG_C2S_InvitePlayer,
+
+        // Ids of the fairy land requests of the dance group screens.
+        MSG_C2S_FAIRYLAND_CHECKISINRANK,
+        MSG_C2S_FAIRYLAND_STORAGEBOX_INFO,
+
+        // Ids of the wish list requests of the personal board.
+        MSG_C2S_GetDesireList,
+        MSG_C2S_RemoveDesireItem,
     }
 }

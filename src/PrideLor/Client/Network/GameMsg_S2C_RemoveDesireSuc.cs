@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
+    /// PersonalBoard_WishControl: the type id of the item taken off the wish list.
     /// </summary>
     public class GameMsg_S2C_RemoveDesireSuc : GameMsgBase
     {
+        public uint m_nTypeID;
+
         public GameMsg_S2C_RemoveDesireSuc()
             : base(GameMsgType.MSG_S2C_RemoveDesireSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nTypeID = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
