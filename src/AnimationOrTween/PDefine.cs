@@ -976,6 +976,10 @@ namespace PrideLor.Client.Common
         PlayerOneShotAnimation,
         PlayerExpressLoveOnDevice,
         PlayerPickUpItemAnimation,
+        // The room scene's things: a device taken, a thing visited at a place, a device chosen.
+        PlayerEnterDevice,
+        PlayerVisitItemAtPos,
+        PlayerChooseDevice,
     }
 
     public enum BehaviourUIType : byte
