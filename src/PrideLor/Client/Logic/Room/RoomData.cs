@@ -2269,9 +2269,9 @@ namespace PrideLor.Client.Logic.Room
         }
         /// <summary>
         /// The play fields are what is actually played. The choose fields keep the room's
-        /// selection.
+        /// selection. MainLogic's prepares give no count down, which is then 0.
         /// </summary>
-        public static void PrepareRoom(bool autoMatch, int scene, int song, SongMode mode, SongLevel level, string strCheckKey, byte[] byteStage, ushort nCountDown)
+        public static void PrepareRoom(bool autoMatch, int scene, int song, SongMode mode, SongLevel level, string strCheckKey, byte[] byteStage, ushort nCountDown = 0)
         {
             mPlaySceneID = scene;
             mPlaySongID = (ushort)song;
