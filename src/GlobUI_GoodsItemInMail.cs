@@ -18,6 +18,14 @@ public class GlobUI_GoodsItemInMail : MonoBehaviour
     private GameObject m_TitleGameObj = null;
     private string m_StrTitleRes = string.Empty;
 
+    /// <summary>
+    /// An item of a mail's attachment: its type, count and valid time.
+    /// </summary>
+    public void InitData(uint itemType, ushort count, int validTime)
+    {
+        m_GoodsItem.InitGlobItem(itemType, count, validTime);
+    }
+
     public void InitMbindcoin(int mbCoin)
     {
         m_GoodsItem.InitMbindcoin(mbCoin);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Mail;
 using PrideLor.Client.Logic.Tips;
@@ -720,7 +719,7 @@ public class MailUI_Ctrl : UIMenuWnd
         {
             string title = SystemTips.GetTipsContent("Mail_AKeyToGetTitle");
             string notation = SystemTips.GetTipsContent("Mail_AKeyToGetContent");
-            byte type = (byte)RewardFrom.eMail;
+            byte type = (byte)GetRewardFrom.Mail;
             RewardWithVipWndParam param = new RewardWithVipWndParam(title, notation, type);
 
             RewardItemAndMoney item = new RewardItemAndMoney();
