@@ -58,7 +58,7 @@ public class ChatUI_SkinCtrl : NetMonoBehaviour {
         m_ChoosedId = ChatData.GetCurSkin(curChannel);
         if (m_OverlappedGrid != null)
         {
-            m_OverlappedGrid.RefreshGrid(StaticData.ChatDataMgr.GetSkinListByChannel(curChannel), this);
+            m_OverlappedGrid.RefreshGrid(StaticData.ChatDataMgr.GetSkinListByChannel(curChannel), this, null);
         }
     }
 
@@ -94,7 +94,7 @@ public class ChatUI_SkinCtrl : NetMonoBehaviour {
         GameMsg_S2C_ChangeChatSkin msg = Msg as GameMsg_S2C_ChangeChatSkin;
         if (msg != null)
         {
-            if (msg.m_nRes == eChangeChatSkinRes.eChangeChatSkinRes_Success)
+            if (msg.m_nRes == ChatChangeSkinRes.Success)
             {
                 // The panel closes only after the server reports success; any other result stays
                 // open and shows a tip keyed by the result name.

@@ -86,7 +86,7 @@ public class EmojiList : NetMonoBehaviour
     {
         if (m_OverlapGrid != null)
         {
-            m_OverlapGrid.RefreshGrid(BigEmojiDataMgr.EmojiInfoList);
+            m_OverlapGrid.RefreshGrid(BigEmojiDataMgr.EmojiInfoList, null, null);
         }
         // Cached after the grid refresh so FixedUpdate can reach the items it just created.
         items = GetComponentsInChildren<EmojiItem>(true);

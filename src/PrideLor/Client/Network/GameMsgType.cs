@@ -244,6 +244,7 @@ namespace PrideLor.Client.Network
         MSG_C2S_HeadBorder_Checked,
         MSG_C2S_HorseRaceLampReq,
         MSG_C2S_InEquip,
+        MSG_C2S_InfoCenterGetIDRes,
         MSG_C2S_InformUploadPhotoResult,
         MSG_C2S_InvestorsCount,
         MSG_C2S_InviteCarpoolVehicle,
