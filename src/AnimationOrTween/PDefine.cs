@@ -1204,6 +1204,7 @@ namespace PrideLor.Client.Common
         Max = 8,
         All = 9,            // the chat window's tab of all channels, not a channel itself
         Hint = 10,          // the client's own hints in the chat window, not a channel itself
+        Studio = 11,        // the studio's hints in the chat window
     }
 
     //聊天皮肤解锁状态

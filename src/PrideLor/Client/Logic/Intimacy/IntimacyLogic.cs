@@ -3,12 +3,14 @@ using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Couple;
+using PrideLor.Client.Network.Intimacy;
 
 namespace PrideLor.Client.Logic.Intimacy
 {
     /// <summary>
     /// 情侣亲密: the couple requests' failures, shown as tips, and the love declaration, kept in
-    /// CoupleData. MainLogic takes the couple successes and notices.
+    /// CoupleData; the room's intimacy, kept in IntimacyData. MainLogic takes the couple successes
+    /// and notices.
     /// </summary>
     public class IntimacyLogic : BaseLogic
     {
@@ -31,6 +33,7 @@ namespace PrideLor.Client.Logic.Intimacy
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeLoveDeclarationFail, OnChangeLoveDeclarationFail);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeLoveDeclarationSuc, OnChangeLoveDeclarationSuc);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_NotifyChangeLoveDeclaration, OnNotifyChangeLoveDeclaration);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RoomIntimacyNoticy, OnRoomIntimacy);
         }
 
         private static void ShowError(string error)
@@ -98,6 +101,15 @@ namespace PrideLor.Client.Logic.Intimacy
             if (res != null && CoupleData.m_MyCoupleInfo != null)
             {
                 CoupleData.m_MyCoupleInfo.m_LoveDeclaration = res.m_NewDeclaration;
+            }
+        }
+
+        private void OnRoomIntimacy(GameMsgBase msg)
+        {
+            GameMsg_S2C_RoomIntimacyNoticy res = msg as GameMsg_S2C_RoomIntimacyNoticy;
+            if (res != null)
+            {
+                IntimacyData.SetRoomIntimacy(res.m_nIntimacy);
             }
         }
     }
