@@ -149,7 +149,7 @@ public class WorldScene : IScenceType
             else
             {
                 NetworkMgr.SendMsg(new GameMsg_C2S_RequestMyDanceGroup() { m_ClickPlace = (byte)eDanceGroupPlace.eDGP_World });
-                Loading.MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_DanceGroupInfo);
+                PrideLor.Client.Logic.Loading.MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_DanceGroupInfo);
             }
         }
         else

@@ -17,6 +17,34 @@ namespace PrideLor.Client.Logic.LoveFund
         public static bool IsNewFund = false;
         public static FundInvestState CurInvestState = FundInvestState.NotInvest;
         public static long InvestTimeLength = 0;
+        public static List<byte> m_PlatformTypeList = new List<byte>();
+        public static List<uint> m_ReceivedIndexList = new List<uint>();
+
+        /// <summary>
+        /// The fund is offered on the platforms its config lists.
+        /// </summary>
+        public static bool IsPlatformOpen
+        {
+            get { return m_PlatformTypeList != null && m_PlatformTypeList.Contains((byte)PCommonLogic.PlatformID); }
+        }
+
+        /// <summary>
+        /// Every reward of the table has been taken.
+        /// </summary>
+        public static bool HasAllReward
+        {
+            get
+            {
+                for (int i = 0; i < m_FundRewardInfoList.Count; i++)
+                {
+                    if (m_ReceivedIndexList == null || !m_ReceivedIndexList.Contains(m_FundRewardInfoList[i].m_nFundRewardIndex))
+                    {
+                        return false;
+                    }
+                }
+                return m_FundRewardInfoList.Count > 0;
+            }
+        }
 
         /// <summary>
         /// The smallest investor count of the reward table above AllCount; once every count is

@@ -59,6 +59,7 @@ namespace PrideLor.Client.Logic.LoveFund
                 LoveFundData.InvestNeedCount = res.m_InvestNeedMoney;
                 LoveFundData.InvestRewardCount = res.m_InvestRewardMoney;
                 LoveFundData.m_FundRewardInfoList = res.m_FundRewardInfoList;
+                LoveFundData.m_PlatformTypeList = res.m_PlatformTypeList;
             }
         }
 
@@ -86,6 +87,7 @@ namespace PrideLor.Client.Logic.LoveFund
             if (res != null)
             {
                 LoveFundData.AllCount = res.m_AllCount;
+                LoveFundData.m_ReceivedIndexList = res.m_RewardIndexList;
             }
         }
 

@@ -15,6 +15,7 @@ namespace PrideLor.Client.Logic.Reward
         public string m_str = string.Empty;
         public object m_ReservedData = string.Empty;
         public bool m_PlayAni;
+        public uint m_Exp;
         public Callback m_OnHideReward;
 
         public List<RewardItemElem> m_ListRewardElem = new List<RewardItemElem>();
