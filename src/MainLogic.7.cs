@@ -147,7 +147,7 @@ public partial class MainLogic : NetMonoBehaviour
     {
         GameMsg_S2C_GroupAmuse_DoDeviceSuc doActionSuc = msg as GameMsg_S2C_GroupAmuse_DoDeviceSuc;
 
-        if (doActionSuc != null && RoomData.RoomType == RoomType.Normal)
+        if (doActionSuc != null && RoomData.RoomType == CreateRoomType.Normal)
         {
             if (!doActionSuc.m_bLeave)
             {
