@@ -181,13 +181,13 @@ public class PlayerStudioStyle : PlayerStyle
     public void AddIndividualAnimation()
     {
         //使用共同的动画
-        List<PrideLor.Client.Data.Pose.PoseInfo> poseList = StaticData.PoseMgr.GetPoseList();
+        List<PrideLor.Client.Data.Pose.PoseInfo> poseList = StaticData.PoseMgr.GetPoseList(CommonLogicData.MainPlayer.RoleAttr.IsBoy ? Sex_Type.Male : Sex_Type.Female);
         // Gender comes from the main player, not the owner, so every studio player gets the main
         // player's pose set.
         bool isBoy = CommonLogicData.MainPlayer.RoleAttr.IsBoy;
         for (int i = 0; i < poseList.Count; ++i)
         {
-            string actionAnimation = poseList[i].GetAniName(isBoy);
+            string actionAnimation = poseList[i].StrAniName;
             AddAnimation(actionAnimation, actionAnimation, StudioActionType.Individual);
         }
     }

@@ -6,6 +6,7 @@ using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.Studio;
 using PrideLor.Client.Loader;
 using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Data;
 using PrideLor.Client.Data.Studio;
 using PrideLor.Client.Common;
 

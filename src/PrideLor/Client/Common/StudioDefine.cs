@@ -23,12 +23,12 @@ namespace PrideLor.Client.Common
         None = 0,
         Free = 1,
         Ready = 2,
-        End = 3,
+        Begin = 3,
     }
 
     public enum StudioPlayerState : byte
     {
-        Free = 0,
+        None = 0,
         Ready = 1,
     }
 }

@@ -1,0 +1,15 @@
+namespace PrideLor.Client.Network.Studio
+{
+    /// <summary>
+    /// Missing from the first commit and written from its senders: the host closes the studio.
+    /// </summary>
+    public class GameMsg_C2S_CloseStudio : GameMsgBase
+    {
+        public GameMsg_C2S_CloseStudio() : base(GameMsgType.MSG_C2S_CloseStudio) { }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace PrideLor.Client.Network.Studio
+{
+    /// <summary>
+    /// Missing from the first commit and written from its senders: leaves the studio.
+    /// </summary>
+    public class GameMsg_C2S_QuitStudio : GameMsgBase
+    {
+        public GameMsg_C2S_QuitStudio() : base(GameMsgType.MSG_C2S_QuitStudio) { }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace PrideLor.Client.Network.Studio
+{
+    /// <summary>
+    /// Missing from the first commit and written from its readers: another player left the studio.
+    /// </summary>
+    public class GameMsg_S2C_QuitStudioPlayer : GameMsgBase
+    {
+        public uint m_QuitPlayerId;
+
+        public GameMsg_S2C_QuitStudioPlayer() : base(GameMsgType.MSG_S2C_QuitStudioPlayer) { }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_QuitPlayerId = DataIn.GetUInt();
+            return true;
+        }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_QuitStudioPlayer();
+        }
+    }
+}
