@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using PrideLor.Client.Network;
 using PrideLor.Client.Network.Couple;
 
 namespace PrideLor.Client.Logic.Couple
@@ -85,6 +86,37 @@ namespace PrideLor.Client.Logic.Couple
         public static void UpdateCoupleName(string name)
         {
             m_MyCoupleInfo.m_CoupleName = name;
+        }
+
+        /// <summary>
+        /// The couple block of the create-role message: the pair id, then the couple when the id
+        /// is not 0.
+        /// </summary>
+        public static void SerializeCoupleData(NetReadBuffer buf)
+        {
+            if (buf == null)
+            {
+                return;
+            }
+            uint pairId = buf.GetUInt();
+            if (pairId != 0)
+            {
+                CoupleInfo info = new CoupleInfo();
+                info.DoDecode(buf);
+                BeCouple(info, pairId);
+            }
+            else
+            {
+                BeSeparate();
+            }
+        }
+
+        /// <summary>
+        /// The text sent with a refused couple request, by the reason's number.
+        /// </summary>
+        public static string GetRefuseReason(int reason)
+        {
+            return PrideLor.Client.Data.Tips.SystemTips.GetTipsContent("Couple_RefuseReason_" + reason);
         }
 
         public static void ClearCoupleCache()
