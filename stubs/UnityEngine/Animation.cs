@@ -155,6 +155,11 @@ namespace UnityEngine
             return clip != null && Play(clip.name);
         }
 
+        public bool Play(PlayMode mode)
+        {
+            return clip != null && Play(clip.name, mode);
+        }
+
         public bool Play(string animation)
         {
             return Play(animation, PlayMode.StopSameLayer);

@@ -44,14 +44,16 @@ namespace PrideLor.Client.Logic.ObjectPosition
         }
 
         /// <summary>
-        /// A place that was not taken is left alone.
+        /// A place that was not taken is left alone. Returns where a model without a place
+        /// stands, DefaultPositon.
         /// </summary>
-        public static void UnRegistModelPosition(Vector3 pos)
+        public static Vector3 UnRegistModelPosition(Vector3 pos)
         {
             if (s_UsedPositions.Remove(pos))
             {
                 s_FreePositions.Add(pos);
             }
+            return DefaultPositon;
         }
     }
 }
