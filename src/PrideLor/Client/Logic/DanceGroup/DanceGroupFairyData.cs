@@ -53,6 +53,16 @@ namespace PrideLor.Client.Logic.DanceGroup
             NetworkMgr.SendMsg(new GameMsg_C2S_FairyRank() { m_nType = (int)rankType });
         }
 
+        public static void SendCheckRewardMsg()
+        {
+            NetworkMgr.SendMsg(new GameMsg_C2S_FairyCheckReward());
+        }
+
+        public static void SendStorageCountMsg()
+        {
+            NetworkMgr.SendMsg(new GameMsg_C2S_FairyStorageCount());
+        }
+
         public static void SendAwardMsg()
         {
             NetworkMgr.SendMsg(new GameMsg_C2S_FairyAward());
