@@ -6,6 +6,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Data.Tips;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Data.GeneEffect;
