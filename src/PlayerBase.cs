@@ -32,6 +32,8 @@ public class PlayerBase : MonoBehaviour
     protected bool m_bIsToShow = true;
     protected bool m_bBodyCreated;
     protected bool m_bShowVehicle = true;
+    protected bool m_bShowClothEffect = true;
+    protected bool m_bShowTrailEffect = true;
 
     private Transform m_CachedTransform;
     private GameObject m_CachedGameObject;
@@ -130,6 +132,23 @@ public class PlayerBase : MonoBehaviour
         set { m_RoleTitle = value; }
     }
 
+    public PlayerBone RoleBone
+    {
+        get { return m_RoleBody != null ? m_RoleBody.GetComponent<PlayerBone>() : null; }
+    }
+
+    /// <summary>
+    /// Where the body's root bone is; the player's place while it has no bones.
+    /// </summary>
+    public Vector3 RootBonePos
+    {
+        get
+        {
+            PlayerBone bone = RoleBone;
+            return bone != null && bone.m_RootBone != null ? bone.m_RootBone.position : cachedTransform.position;
+        }
+    }
+
     public GameObject RoleBody
     {
         get { return m_RoleBody; }
@@ -210,6 +229,11 @@ public class PlayerBase : MonoBehaviour
 
     #region Create and destroy
 
+    public IEnumerator CreatePhysics()
+    {
+        return CreatePhysics(false);
+    }
+
     public IEnumerator CreatePhysics(bool bMainPlayer)
     {
         return CreatePhysics(bMainPlayer, PhysicsType.Player);
@@ -231,6 +255,37 @@ public class PlayerBase : MonoBehaviour
             m_RoleStyle.OnBodyCreated();
         }
         yield break;
+    }
+
+    /// <summary>
+    /// A story NPC's body; npcId is its row in the NPC table, whose look comes with its art.
+    /// </summary>
+    public IEnumerator CreatePhysics(bool bMainPlayer, PhysicsType physicsType, byte npcId)
+    {
+        return CreatePhysics(bMainPlayer, physicsType);
+    }
+
+    /// <summary>
+    /// The body, wearing the cloth resources given by part.
+    /// </summary>
+    public IEnumerator CreatePhysics(bool bMainPlayer, Dictionary<ItemCloth_Type, string> cloths)
+    {
+        IEnumerator itor = CreatePhysics(bMainPlayer);
+        while (itor.MoveNext())
+        {
+            yield return null;
+        }
+        if (cloths != null)
+        {
+            foreach (KeyValuePair<ItemCloth_Type, string> pair in cloths)
+            {
+                itor = LoadBodyPartAsync(0, pair.Key, pair.Value, null);
+                while (itor.MoveNext())
+                {
+                    yield return null;
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -292,6 +347,16 @@ public class PlayerBase : MonoBehaviour
     public IEnumerator LoadClothEffect(uint effectID, ItemCloth_Type partType, int clothColor)
     {
         yield break;
+    }
+
+    public IEnumerator UnloadBodyPartAsync(ItemCloth_Type partType)
+    {
+        return UnloadBodyPartAsync(partType, true, false);
+    }
+
+    public IEnumerator UnloadBodyPartAsync(ItemCloth_Type partType, bool bRevertDefault)
+    {
+        return UnloadBodyPartAsync(partType, bRevertDefault, false);
     }
 
     public IEnumerator UnloadBodyPartAsync(ItemCloth_Type partType, bool bRevertDefault, bool bShowLoading)
@@ -365,6 +430,27 @@ public class PlayerBase : MonoBehaviour
     public IEnumerator UnloadVehicleAsync(bool bShowLoading)
     {
         yield break;
+    }
+
+    /// <summary>
+    /// Shows or hides the cloth effects worn; the effects come with the cloth art.
+    /// </summary>
+    public void ShowClothEffect(bool bShow)
+    {
+        m_bShowClothEffect = bShow;
+    }
+
+    public void ShowTrailEffect(bool bShow)
+    {
+        m_bShowTrailEffect = bShow;
+    }
+
+    /// <summary>
+    /// Takes off the effect a VIP enters a room with; it comes with the effect art, so there is
+    /// nothing loaded to take off here.
+    /// </summary>
+    public void UnloadVIPEnterRoomEffect()
+    {
     }
 
     public void EnableLightProb(bool bEnable)

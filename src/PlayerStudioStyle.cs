@@ -113,7 +113,7 @@ public class PlayerStudioStyle : PlayerStyle
             isMallUI = CommonLogicData.UnityLogic.IsInShowUI(UIFlag.ui_mall);
         }
 
-        if (IsNeedTransIdleAni() && !isMallUI)
+        if (IsNeedTransIdleAni && !isMallUI)
         {
             UseTransformAnimation();
         }

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Vehicle;
+using PrideLor.Client.Loader;
 
 /// <summary>
 /// The behaviour set of a player in one kind of scene (world, room, wedding and so on): which
@@ -18,6 +19,25 @@ public class PlayerStyle : MonoBehaviour
     /// </summary>
     protected float m_Interval;
     protected float m_IntervalDuration;
+    private bool m_bHasAwaked;
+
+    /// <summary>
+    /// Called when the player leaves this style.
+    /// </summary>
+    public Callback ChangeStyleEvent;
+
+    public bool HasAwaked
+    {
+        get { return m_bHasAwaked; }
+    }
+
+    /// <summary>
+    /// A transformed player stands with its transform's idles.
+    /// </summary>
+    public bool IsNeedTransIdleAni
+    {
+        get { return OwnerPlayer != null && OwnerPlayer.RoleItem != null && OwnerPlayer.RoleItem.HasTransformCloth(); }
+    }
 
     public PlayerBase OwnerPlayer
     {
@@ -89,6 +109,7 @@ public class PlayerStyle : MonoBehaviour
     void Awake()
     {
         OnAwake();
+        m_bHasAwaked = true;
     }
 
     void Update()
@@ -161,6 +182,63 @@ public class PlayerStyle : MonoBehaviour
         {
             OwnerAni.CrossFade(aniName);
         }
+    }
+
+    public IEnumerator AddSingleAnimation(string clipName)
+    {
+        return AddSingleAnimation(clipName, clipName, WrapMode.Once, 0);
+    }
+
+    public IEnumerator AddSingleAnimation(string clipName, WrapMode wrapMode, int layer)
+    {
+        return AddSingleAnimation(clipName, clipName, wrapMode, layer);
+    }
+
+    /// <summary>
+    /// Loads the clip and adds it to the body's animations under newName.
+    /// </summary>
+    public IEnumerator AddSingleAnimation(string clipName, string newName, WrapMode wrapMode, int layer)
+    {
+        if (OwnerAni != null && OwnerAni.GetClip(newName) == null)
+        {
+            OwnerAni.AddClip(AnimationLoader.GetAnimationClip(clipName), newName, wrapMode, layer);
+        }
+        yield break;
+    }
+
+    /// <summary>
+    /// The walk and run clips again, for the wings worn now.
+    /// </summary>
+    public void ChangeMoveAnimation()
+    {
+        RemoveWalkAnimation();
+        AddWalkAnimation();
+    }
+
+    /// <summary>
+    /// The walk and run clips for the item shown at the part (wings change them).
+    /// </summary>
+    public void ChangeMoveAnimation(uint itemType, ItemCloth_Type partType)
+    {
+        if (partType == ItemCloth_Type.ItemCloth_Type_Wing)
+        {
+            ChangeMoveAnimation();
+        }
+    }
+
+    /// <summary>
+    /// Stands with the transform's idles; their clips come with the transform's art.
+    /// </summary>
+    public void UseTransformAnimation()
+    {
+        PlayMoveAnimation(AniMoveState.Stand);
+    }
+
+    /// <summary>
+    /// Gives back the effects this style plays; they come with the effect art, so none are held.
+    /// </summary>
+    public void RecyclePlayingEffect()
+    {
     }
 
     public void PlayMoveAnimation(AniMoveState moveState)
