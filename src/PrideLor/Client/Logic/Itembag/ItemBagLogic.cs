@@ -1,10 +1,13 @@
+using System.Collections.Generic;
+using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 
 namespace PrideLor.Client.Logic.Itembag
 {
     /// <summary>
-    /// Takes the bag settings from the server into ItemBagData.
+    /// Takes the bag settings from the server into ItemBagData, and the changes to the main
+    /// player's items into its PlayerItem.
     /// </summary>
     public class ItemBagLogic : BaseLogic
     {
@@ -23,6 +26,40 @@ namespace PrideLor.Client.Logic.Itembag
             base.RegistNetMessage();
 
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncBagConfig, OnSyncBagConfig);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshItem, OnRefreshItem);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BatchRefreshItem, OnBatchRefreshItem);
+        }
+
+        private static PlayerItem MainPlayerItem
+        {
+            get { return CommonLogicData.MainPlayer != null ? CommonLogicData.MainPlayer.RoleItem : null; }
+        }
+
+        private void OnRefreshItem(GameMsgBase msg)
+        {
+            GameMsg_S2C_RefreshItem res = msg as GameMsg_S2C_RefreshItem;
+            PlayerItem roleItem = MainPlayerItem;
+            if (res != null && roleItem != null)
+            {
+                foreach (KeyValuePair<ushort, CItemBase> pair in res.nDicItems)
+                {
+                    roleItem.RefreshItem(res.nColumn, pair.Key, pair.Value);
+                }
+            }
+        }
+
+        private void OnBatchRefreshItem(GameMsgBase msg)
+        {
+            GameMsg_S2C_BatchRefreshItem res = msg as GameMsg_S2C_BatchRefreshItem;
+            PlayerItem roleItem = MainPlayerItem;
+            if (res != null && roleItem != null)
+            {
+                for (int i = 0; i < res.m_ListRefreshItemInfo.Count; i++)
+                {
+                    RefreshItemInfo info = res.m_ListRefreshItemInfo[i];
+                    roleItem.RefreshItem(info.m_nColumn, info.m_nIndex, info.m_ItemBase);
+                }
+            }
         }
 
         private void OnSyncBagConfig(GameMsgBase msg)

@@ -59,6 +59,20 @@ namespace PrideLor.Client.Logic.Role
         }
 
         /// <summary>
+        /// Puts item at the slot in place of what was there; null empties the slot.
+        /// </summary>
+        public void RefreshItem(ushort column, ushort index, CItemBase item)
+        {
+            m_Items.RemoveAll(old => old.m_nColumn == column && old.m_nIndex == index);
+            if (item != null)
+            {
+                item.m_nColumn = column;
+                item.m_nIndex = index;
+                m_Items.Add(item);
+            }
+        }
+
+        /// <summary>
         /// Takes out of the column the items the filter picks.
         /// </summary>
         public void RemoveItemByPos(Item_Column column, Predicate<CItemBase> filter)
@@ -91,6 +105,24 @@ namespace PrideLor.Client.Logic.Role
         {
             CEquipItem equip = GetCurrentEquip(partType);
             return equip != null ? equip : GetDefaultEquip(partType);
+        }
+
+        /// <summary>
+        /// The fashion value of the clothes worn, summed.
+        /// </summary>
+        public uint GetEquipFashion()
+        {
+            uint total = 0;
+            List<CItemBase> clothes = GetItemList(Item_Column.ItemPlayerColumn_Cloth);
+            for (int i = 0; i < clothes.Count; i++)
+            {
+                CEquipItem equip = clothes[i] as CEquipItem;
+                if (equip != null && equip.ItemInfo != null)
+                {
+                    total += equip.ItemInfo.m_Fashion;
+                }
+            }
+            return total;
         }
 
         public bool HasTransformCloth()

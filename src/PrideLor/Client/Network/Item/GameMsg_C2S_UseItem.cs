@@ -1,14 +1,23 @@
 namespace PrideLor.Client.Network.Item
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Uses the item at a slot: ushort column, ushort index.
     /// </summary>
     public class GameMsg_C2S_UseItem : GameMsgBase
     {
+        public ushort nColumn;
+        public ushort nIndex;
+
         public GameMsg_C2S_UseItem()
             : base(GameMsgType.MSG_C2S_UseItem)
         {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUShort(nColumn);
+            DataOut.PutUShort(nIndex);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,32 @@
+using PrideLor.Client.Common;
+
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// The goods of one goods type (0 the mall, 5 the child shop), keyed by id. Written from its
+    /// readers (MainLogic, the child screens): the type, then a ushort count of goods.
     /// </summary>
     public class GameMsg_S2C_MallGoodsInfo : GameMsgBase
     {
+        public byte nGoodType;
+        public XQHashtable aGoodMap = new XQHashtable();
+
         public GameMsg_S2C_MallGoodsInfo()
             : base(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            nGoodType = DataIn.GetByte();
+            ushort cnt = DataIn.GetUShort();
+            for (ushort i = 0; i < cnt; i++)
+            {
+                MallGood good = new MallGood();
+                good.doDecode(DataIn);
+                aGoodMap[good.m_nType] = good;
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
