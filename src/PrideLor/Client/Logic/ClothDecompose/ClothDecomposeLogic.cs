@@ -148,7 +148,7 @@ namespace PrideLor.Client.Logic.ClothDecompose
             if (msg != null)
             {
                 // A successful refresh shows nothing here.
-                if (msg.m_nError != EMysticalStoreError.EMysticalStoreError_Success)
+                if (msg.m_nError != Common.EMysticalStoreError.EMysticalStoreError_Success)
                 {
                     // Keys use the "ClothCompose_RefreshRes_" prefix followed by the error number,
                     // not the decompose prefix.
