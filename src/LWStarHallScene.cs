@@ -107,7 +107,7 @@ public class LWStarHallScene : IScenceType
                 m_bIsBoy = fameRoleInfo.Sex == 1 ? true : false,
                 m_nSkinColor = fameRoleInfo.Skin,
                 m_nTransformId = fameRoleInfo.TransformId,
-            }, true, fameRoleInfo.ItemPacket);
+            }, true, fameRoleInfo.ItemPacket, null);
             if (player != null)
             {
                 // The player is added to the list before its physics loads so OnReleaseScene can

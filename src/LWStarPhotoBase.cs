@@ -27,9 +27,9 @@ public class LWStarPhotoBase
                 mLblRoleName.text = roleName;
             }
 
-            // Always loads the EMPHOTO_25 photo type; the loader is stepped by hand one frame per
+            // Always loads the small photo type; the loader is stepped by hand one frame per
             // yield.
-            IEnumerator itor = mPhoto.LoadPhoto(roleId, sex, PrideLor.Client.Common.PhotoType.EMPHOTO_25, isNpc, photoName);
+            IEnumerator itor = mPhoto.LoadPhoto(roleId, sex, PrideLor.Client.Common.PhotoType.Small);
 
             while (itor.MoveNext())
             {

@@ -114,7 +114,7 @@ public class UILWStar_InviteFriendItem : OverlappedItemBase
         {
             uint friendId = m_FriendInfo.m_nRoleID;
 
-            IEnumerator itor = m_Photo.LoadPhoto(friendId, GetSexTypeById(friendId), PhotoType.SMALL_PHOTO);
+            IEnumerator itor = m_Photo.LoadPhoto(friendId, GetSexTypeById(friendId), PhotoType.Small);
             while (itor.MoveNext())
             {
                 yield return null;

@@ -154,7 +154,7 @@ public class UILWStar_LikePlayerItem : OverlappedItemBase
     {
         if (mPlayerPhoto != null)
         {
-            IEnumerator itor = mPlayerPhoto.LoadPhoto(mPlayerInfo.RoleID, (Sex_Type)mPlayerInfo.Sex);
+            IEnumerator itor = mPlayerPhoto.LoadPhoto(mPlayerInfo.RoleID, (Sex_Type)mPlayerInfo.Sex, PhotoType.Small);
             while (itor.MoveNext())
             {
                 yield return null;

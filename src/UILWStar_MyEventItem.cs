@@ -101,7 +101,7 @@ public class UILWStar_MyEventItem : DragpanelItem
 	
 	IEnumerator LoadPhoto(){
         if (mPhoto != null && mBeUsedPrivilegeInfo != null){
-			var itor = mPhoto.LoadPhoto(mBeUsedPrivilegeInfo.PersonDetail.RoleID, (Sex_Type)mBeUsedPrivilegeInfo.PersonDetail.Sex, PhotoType.GlobPhoto);
+			var itor = mPhoto.LoadPhoto(mBeUsedPrivilegeInfo.PersonDetail.RoleID, (Sex_Type)mBeUsedPrivilegeInfo.PersonDetail.Sex, PhotoType.Small);
 			while (itor.MoveNext()){
 				yield return null;
 			}

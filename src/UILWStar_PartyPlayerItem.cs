@@ -120,7 +120,7 @@ public class UILWStar_PartyPlayerItem : OverlappedItemBase
     {
         if (mPlayerPhoto != null)
         {
-            var itor = mPlayerPhoto.LoadPhoto(mPlayerInfo.RoleID, (Sex_Type)mPlayerInfo.Sex, PhotoType.GlobPhoto);
+            var itor = mPlayerPhoto.LoadPhoto(mPlayerInfo.RoleID, (Sex_Type)mPlayerInfo.Sex, PhotoType.Small);
             while (itor.MoveNext())
             {
                 yield return null;

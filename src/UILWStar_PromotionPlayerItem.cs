@@ -116,7 +116,7 @@ public class UILWStar_PromotionPlayerItem : OverlappedItemBase
 
                     // The photo loader is stepped manually so loading stays tied to this coroutine
                     // and stops when Release stops it.
-                    var itor = mPhoto.LoadPhoto(playerEntity.RoleID, (Sex_Type)playerEntity.Sex, PhotoType.PT_SMALLICON);
+                    var itor = mPhoto.LoadPhoto(playerEntity.RoleID, (Sex_Type)playerEntity.Sex, PhotoType.Small);
                     while (itor.MoveNext()) yield return null;
                 }
             }
