@@ -125,9 +125,9 @@ public class UILWStar_LikeCtrl : MonoBehaviour
     {
         if (mPrivilegeInfo != null)
         {
-            // Only abilities whose ID is below the like-panel value remove the target and refresh
+            // Only abilities whose ID is below the party's (the like-panel ones) remove the target and refresh
             // the count; other abilities leave the list unchanged.
-            if (mPrivilegeInfo.PrivilegeID < (byte)LWStarPrivilege_Type.LWStarPrivilege_LikePanel)
+            if (mPrivilegeInfo.PrivilegeID < (byte)ELWStarConfigPrivilegeType.Party)
             {
                 //帮他拉票/帮他加热度
                 RemovePlayer();

@@ -112,7 +112,7 @@ public class UILWStar_MyEventItem : DragpanelItem
     {
         // The inclusive range from ID_Party to ID_Dance is left to the party and music/dance
         // handlers. Any other ID is treated as a normal event.
-        if(privilegeID >= (byte) PrivilegeIDConst.ID_Party&& privilegeID <= (byte)PrivilegeIDConst.ID_Dance)
+        if(privilegeID >= (byte) ELWStarConfigPrivilegeType.Party&& privilegeID <= (byte)ELWStarConfigPrivilegeType.Steps)
         {
             return;
         }
@@ -127,8 +127,8 @@ public class UILWStar_MyEventItem : DragpanelItem
 
     private void HandlePartyEvent(byte privilegeID)
     {
-        if (privilegeID == (byte)PrivilegeIDConst.ID_Party ||
-            privilegeID == (byte) PrivilegeIDConst.ID_Lottery)
+        if (privilegeID == (byte)ELWStarConfigPrivilegeType.Party ||
+            privilegeID == (byte) ELWStarConfigPrivilegeType.LotteryDraw)
         {
             // The player who opened the party or lottery only gets the single view button.
             // Everyone else gets join and clear, or join and view once they have joined.
@@ -155,8 +155,8 @@ public class UILWStar_MyEventItem : DragpanelItem
 
     private void HandleMusic_DanceEvent(byte privilegeID)
     {
-        if (privilegeID == (byte) PrivilegeIDConst.ID_Music ||
-            privilegeID == (byte) PrivilegeIDConst.ID_Dance)
+        if (privilegeID == (byte) ELWStarConfigPrivilegeType.Music ||
+            privilegeID == (byte) ELWStarConfigPrivilegeType.Steps)
         {
             // Music and dance events have no actions here, so every button is hidden.
             SetButtonState(false, false, false, false, false, false);
@@ -232,11 +232,11 @@ public class UILWStar_MyEventItem : DragpanelItem
                 mControl.SetBeUsedPrivilegeInfo(mBeUsedPrivilegeInfo);
             }
 
-            if (mBeUsedPrivilegeInfo.PrivilegeID == (byte)PrivilegeIDConst.ID_Party)
+            if (mBeUsedPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.Party)
             {
                 LWStarMsgSender.SendJoinPartyReq(mBeUsedPrivilegeInfo.PersonDetail.RoleID);
             }
-            else if (mBeUsedPrivilegeInfo.PrivilegeID == (byte)PrivilegeIDConst.ID_Lottery)
+            else if (mBeUsedPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.LotteryDraw)
             {
                 LWStarMsgSender.SendJoinLotteryReq(mBeUsedPrivilegeInfo.PersonDetail.RoleID);
             }
@@ -250,11 +250,11 @@ public class UILWStar_MyEventItem : DragpanelItem
         }
         // View sends a lottery view or party view request depending on the privilege ID. Any other
         // ID sends nothing.
-        if (mBeUsedPrivilegeInfo.PrivilegeID == (byte)PrivilegeIDConst.ID_Lottery)
+        if (mBeUsedPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.LotteryDraw)
         {
             LWStarMsgSender.SendLotteryViewReq(mBeUsedPrivilegeInfo.PersonDetail.RoleID);
         }
-        else if (mBeUsedPrivilegeInfo.PrivilegeID == (byte)PrivilegeIDConst.ID_Party)
+        else if (mBeUsedPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.Party)
         {
             LWStarMsgSender.SendViewPartyReq(mBeUsedPrivilegeInfo.PersonDetail.RoleID);
         }

@@ -75,17 +75,17 @@ public class UILWStar_PartyCtrl : MonoBehaviour
             }
 
             TimeSpan time = TimeSpan.Zero;
-            if (mPrivilegeInfo.PrivilegeID == (byte)PrivilegeIDConst.ID_Party)
+            if (mPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.Party)
             {
                 // The duration settings are read as seconds. For example, 1800 shows as 30 minutes
                 // through TotalMinutes.
                 time = new TimeSpan(0, 0, (int) LWStarData.sPartyDuration);
 
-            }else if (mPrivilegeInfo.PrivilegeID == (byte)PrivilegeIDConst.ID_Music)
+            }else if (mPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.Music)
             {
                 time = new TimeSpan(0, 0, (int)LWStarData.sMusicDuration);
 
-            }else if (mPrivilegeInfo.PrivilegeID == (byte)PrivilegeIDConst.ID_Dance)
+            }else if (mPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.Steps)
             {
                 time = new TimeSpan(0, 0, (int)LWStarData.sDanceDuration);
             }
@@ -112,7 +112,7 @@ public class UILWStar_PartyCtrl : MonoBehaviour
         // so the request is skipped in that case.
         if (mPrivilegeInfo != null)
         {
-            LWStarMsgSender.SendUsePrivilege(mPrivilegeInfo.PrivilegeID);
+            LWStarMsgSender.SendUsePrivilege(mPrivilegeInfo.PrivilegeID, CommonLogicData.MainPlayerID);
         }
     }
     #endregion 

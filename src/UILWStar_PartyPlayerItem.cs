@@ -89,7 +89,7 @@ public class UILWStar_PartyPlayerItem : OverlappedItemBase
         if (mPlayerInfo != null)
         {
             UIUtils.LabelShow(mLabelPlayerName, mPlayerInfo.RoleName);
-            UIUtils.SpriteShow(mSpriteSex, mPlayerInfo.Sex == (byte) Sex_Type.eMan ? "t_nan" : "t_nv");
+            UIUtils.SpriteShow(mSpriteSex, mPlayerInfo.Sex == (byte) Sex_Type.Male ? "t_nan" : "t_nv");
             if(mTitleShow != null)
             {
                 CTitleInfo info = null;

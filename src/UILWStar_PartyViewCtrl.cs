@@ -1,6 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.LWStar;
 using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Data;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Network.LWStar;
