@@ -75,17 +75,17 @@ public class UILWStar_PartyCtrl : MonoBehaviour
             }
 
             TimeSpan time = TimeSpan.Zero;
-            if (mPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.Party)
+            if (mPrivilegeInfo.PrivilegeID == (byte)PrideLor.Client.Common.ELWStarConfigPrivilegeType.Party)
             {
                 // The duration settings are read as seconds. For example, 1800 shows as 30 minutes
                 // through TotalMinutes.
                 time = new TimeSpan(0, 0, (int) LWStarData.sPartyDuration);
 
-            }else if (mPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.Music)
+            }else if (mPrivilegeInfo.PrivilegeID == (byte)PrideLor.Client.Common.ELWStarConfigPrivilegeType.Music)
             {
                 time = new TimeSpan(0, 0, (int)LWStarData.sMusicDuration);
 
-            }else if (mPrivilegeInfo.PrivilegeID == (byte)ELWStarConfigPrivilegeType.Steps)
+            }else if (mPrivilegeInfo.PrivilegeID == (byte)PrideLor.Client.Common.ELWStarConfigPrivilegeType.Steps)
             {
                 time = new TimeSpan(0, 0, (int)LWStarData.sDanceDuration);
             }
