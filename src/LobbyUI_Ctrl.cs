@@ -490,7 +490,7 @@ public class LobbyUI_Ctrl : UIMenuWnd
 					                             , m_MainPlayer
 					                             , GameLayer.Player_UI
 					                             , ChildStageState.Normal
-					                             , false);
+					                             , false, false);
 				}
 			}
 		}

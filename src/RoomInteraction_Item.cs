@@ -1,4 +1,5 @@
 using UnityEngine;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Amusement;
