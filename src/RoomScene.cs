@@ -6,10 +6,10 @@ using PrideLor.Client.Logic.Room;
 
 /// <summary>
 /// Missing from the first commit and written from its callers (UnityLogic, RoomData,
-/// GlobUI_RestartCtrl, ItemBagControl, UIMallControl, LanternRoom_WndControl): the dance room's
-/// scene part. It stands the room's players at the scene's places (dancers 0-3, audience 4-7),
-/// shows each dancer's ready and host marks and team light, and lets the lantern room take its
-/// light.
+/// GlobUI_RestartCtrl, ItemBagControl, UIMallControl, LanternRoom_WndControl,
+/// RoomSceneBehaviourHandler): the dance room's scene part. It stands the room's players at the
+/// scene's places (dancers 0-3, audience 4-7), shows each dancer's ready and host marks and team
+/// light, lets the lantern room take its light, and gives the undersea boat's dock.
 /// </summary>
 public class RoomScene : IRoomScene
 {
@@ -25,6 +25,9 @@ public class RoomScene : IRoomScene
     private GameObject[] m_RedLights = new GameObject[0];
     [SerializeField]
     private GameObject m_Light = null;
+    // Where a player leaving the undersea boat stands.
+    [SerializeField]
+    private Transform m_UnderseaBoatDock = null;
 
     /// <summary>
     /// Sent by the scene switch and by RoomData when players change places.
@@ -92,6 +95,11 @@ public class RoomScene : IRoomScene
         {
             m_Light.transform.parent = null;
         }
+    }
+
+    public Transform GetUnderseaBoatDockTrans()
+    {
+        return m_UnderseaBoatDock;
     }
 
     private static void SetMark(GameObject[] marks, int nPos, bool show)
