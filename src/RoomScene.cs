@@ -9,7 +9,8 @@ using PrideLor.Client.Logic.Room;
 /// GlobUI_RestartCtrl, ItemBagControl, UIMallControl, LanternRoom_WndControl,
 /// RoomSceneBehaviourHandler): the dance room's scene part. It stands the room's players at the
 /// scene's places (dancers 0-3, audience 4-7), shows each dancer's ready and host marks and team
-/// light, lets the lantern room take its light, and gives the undersea boat's dock.
+/// light, lets the lantern room take its light, and gives the undersea boat's dock. It brings the
+/// scene's RoomSceneBehaviourHandler, which plays the players' use of the room's things.
 /// </summary>
 public class RoomScene : IRoomScene
 {
@@ -28,6 +29,15 @@ public class RoomScene : IRoomScene
     // Where a player leaving the undersea boat stands.
     [SerializeField]
     private Transform m_UnderseaBoatDock = null;
+
+    /// <summary>
+    /// The room's things are used through the scene's behaviour handler, as in the amusement
+    /// scene.
+    /// </summary>
+    void Awake()
+    {
+        gameObject.AddComponent<RoomSceneBehaviourHandler>();
+    }
 
     /// <summary>
     /// Sent by the scene switch and by RoomData when players change places.
