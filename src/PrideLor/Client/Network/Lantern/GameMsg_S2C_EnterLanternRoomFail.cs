@@ -1,7 +1,8 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Entering a lantern room failed; the screens show the tips "EnterLanternRoomFail_" + the error.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
+    /// LobbyUI_Ctrl: why the lantern room could not be entered, a byte that names its tip.
     /// </summary>
     public class GameMsg_S2C_EnterLanternRoomFail : GameMsgBase
     {
