@@ -259,7 +259,7 @@ public partial class MainLogic : NetMonoBehaviour
             // room matches. Room info is read without a null check, so this message must always
             // carry m_RoomInfo.
             RoomData.PrepareRoom(false, mMsg.m_RoomInfo.m_SceneID, mMsg.m_RoomInfo.m_SongID, (SongMode)(mMsg.m_RoomInfo.m_Mode),
-                (SongLevel)(mMsg.m_RoomInfo.m_Level), mMsg.m_strCheckKey, mMsg.m_szStage);
+                (SongLevel)(mMsg.m_RoomInfo.m_Level), mMsg.m_strCheckKey, mMsg.m_szStage, 0);
 
             // The guide advances only for single-player rooms.
             if( mMsg.m_RoomInfo.m_bSingle )
@@ -581,7 +581,7 @@ public partial class MainLogic : NetMonoBehaviour
 
             RoomData.SerializeLanternRoom(mMsg.m_RoomInfo);
             RoomData.PrepareRoom(true, mMsg.m_nPlayScene, mMsg.m_nPlayMusic,
-                (SongMode)(mMsg.m_nPlayMode), (SongLevel)(mMsg.m_nPlayLevel), mMsg.m_strCheckKey, mMsg.m_szStage);
+                (SongMode)(mMsg.m_nPlayMode), (SongLevel)(mMsg.m_nPlayLevel), mMsg.m_strCheckKey, mMsg.m_szStage, 0);
 
             MainCoroutine.mainCoroutine.StartCoroutine(LobbyUI_Ctrl.lobbycontrol.LobbyToMatch(mMsg.m_szStage));
         }
@@ -601,7 +601,7 @@ public partial class MainLogic : NetMonoBehaviour
         }
 
         // 屏蔽神秘嘉宾进入房间推送 （Fix Bug）
-        PlayerBase mainPlayer = CommonLogicData.MainPlayer;
+        PlayerBase mainPlayer = CommData.MainPlayer;
         if (null != mainPlayer)
         {
             mainPlayer.UnloadVIPEnterRoomEffect();

@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from MainLogic, which reads it: the lantern room
+    /// made, whole.
     /// </summary>
     public class GameMsg_S2C_CreateLanternRoomSuc : GameMsgBase
     {
+        public LanternRoomCompleteInfo m_RoomInfo = new LanternRoomCompleteInfo();
+
         public GameMsg_S2C_CreateLanternRoomSuc()
             : base(GameMsgType.MSG_S2C_CreateLanternRoomSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_RoomInfo.doDecode(DataIn);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

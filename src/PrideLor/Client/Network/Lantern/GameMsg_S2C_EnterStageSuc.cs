@@ -1,14 +1,31 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from MainLogic, which reads it: a lantern stage
+    /// is entered; the crystals and star dust left, the lantern room, and what is played as the
+    /// room's prepare messages send it (check key, stage).
     /// </summary>
     public class GameMsg_S2C_EnterStageSuc : GameMsgBase
     {
+        public ushort m_CurCrystalCount;
+        public int m_StarDustCount;
+        public LanternRoomCompleteInfo m_RoomInfo = new LanternRoomCompleteInfo();
+        public string m_strCheckKey = string.Empty;
+        public byte[] m_szStage;
+
         public GameMsg_S2C_EnterStageSuc()
             : base(GameMsgType.MSG_S2C_EnterStageSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_CurCrystalCount = DataIn.GetUShort();
+            m_StarDustCount = DataIn.GetInt();
+            m_RoomInfo.doDecode(DataIn);
+            m_strCheckKey = DataIn.GetPerfixString();
+            m_szStage = DataIn.GetFixLenBytes();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,37 @@
+using System;
+
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from MainLogic, which reads it: the lantern room
+    /// the match put the player in, then what is played as GameMsg_S2C_PrepareMatch sends it:
+    /// scene, music, mode, level, check key, stage.
     /// </summary>
     public class GameMsg_S2C_PrepareLanternMatch : GameMsgBase
     {
+        public LanternRoomCompleteInfo m_RoomInfo = new LanternRoomCompleteInfo();
+        public byte m_nPlayScene;
+        public Int16 m_nPlayMusic;
+        public byte m_nPlayMode;
+        public byte m_nPlayLevel;
+        public string m_strCheckKey = string.Empty;
+        public byte[] m_szStage;
+
         public GameMsg_S2C_PrepareLanternMatch()
             : base(GameMsgType.MSG_S2C_PrepareLanternMatch)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_RoomInfo.doDecode(DataIn);
+            m_nPlayScene = DataIn.GetByte();
+            m_nPlayMusic = DataIn.GetShort();
+            m_nPlayMode = DataIn.GetByte();
+            m_nPlayLevel = DataIn.GetByte();
+            m_strCheckKey = DataIn.GetPerfixString();
+            m_szStage = DataIn.GetFixLenBytes();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
