@@ -1,0 +1,28 @@
+using System.Collections;
+using PrideLor.Client.Common;
+
+namespace PrideLor.Client.Logic.Scene
+{
+    /// <summary>
+    /// Missing from the first commit and written from its user (MainLogic, on the lantern base
+    /// info): the switch to the lantern world's scene with the lantern world window as the main
+    /// one.
+    /// </summary>
+    public class LanternWorldSceneSwitch : SceneSwitchBase
+    {
+        public override string SceneName
+        {
+            get { return "lantern_world"; }
+        }
+
+        public override IEnumerator PrepareUIAndData()
+        {
+            IEnumerator itor = UIMgr.ShowUIAsync(UIFlag.ui_lanternworld, null);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            UIMgr.SetMainUI(UIFlag.ui_lanternworld);
+        }
+    }
+}
