@@ -41,6 +41,18 @@ public class GlobalFunc
     }
 
     /// <summary>
+    /// The info card of another role, as the role-info reply carries it, opens in its window.
+    /// </summary>
+    public static void GetOtherPlayerInfo(PrideLor.Client.Network.GameMsgBase msg)
+    {
+        PrideLor.Client.Network.Gene.GameMsg_S2C_AskPlayInfo info = msg as PrideLor.Client.Network.Gene.GameMsg_S2C_AskPlayInfo;
+        if (info != null && info.m_PlayerInfo != null)
+        {
+            UIMgr.ShowUISync(PrideLor.Client.Common.UIFlag.ui_infocard, info.m_PlayerInfo);
+        }
+    }
+
+    /// <summary>
     /// Puts the game's font on the labels under the object. The stand-in has no font asset, so the
     /// labels keep the font they have.
     /// </summary>

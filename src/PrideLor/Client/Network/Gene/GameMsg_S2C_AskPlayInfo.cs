@@ -1,11 +1,14 @@
 namespace PrideLor.Client.Network.Gene
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
+    /// (GlobalFunc.GetOtherPlayerInfo): the info card of the role asked for; the card's decode is
+    /// not written yet, so it stays null.
     /// </summary>
     public class GameMsg_S2C_AskPlayInfo : GameMsgBase
     {
+        public PrideLor.Client.Network.Friend.PlayerCardInfo m_PlayerInfo;
+
         public GameMsg_S2C_AskPlayInfo()
             : base(GameMsgType.MSG_S2C_GetRoleInfo)
         {
