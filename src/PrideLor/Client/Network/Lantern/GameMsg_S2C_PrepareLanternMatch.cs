@@ -3,13 +3,13 @@ using System;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, which reads it: the lantern room
-    /// the match put the player in, then what is played as GameMsg_S2C_PrepareMatch sends it:
-    /// scene, music, mode, level, check key, stage.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
+    /// MainLogic.OnApplyLanternMatch: the lantern room the match put the player in, then what is
+    /// played as GameMsg_S2C_PrepareMatch sends it: scene, music, mode, level, check key, stage.
     /// </summary>
     public class GameMsg_S2C_PrepareLanternMatch : GameMsgBase
     {
-        public LanternRoomCompleteInfo m_RoomInfo = new LanternRoomCompleteInfo();
+        public LanternRoomCompleteInfo m_RoomInfo;
         public byte m_nPlayScene;
         public Int16 m_nPlayMusic;
         public byte m_nPlayMode;
@@ -24,6 +24,7 @@ namespace PrideLor.Client.Network.Lantern
 
         public override bool doDecode(NetReadBuffer DataIn)
         {
+            m_RoomInfo = new LanternRoomCompleteInfo();
             m_RoomInfo.doDecode(DataIn);
             m_nPlayScene = DataIn.GetByte();
             m_nPlayMusic = DataIn.GetShort();
