@@ -557,7 +557,7 @@ public class WeddingBlessCard_Control : UIMenuWnd
         attr.m_nSkinColor = m_PlayerInfo.m_cSkin;
         attr.m_nRoleID = m_PlayerInfo.m_nRoleId;
         m_GroomPlayer = PlayerManager.CreateLogic(attr, true, m_PlayerInfo.m_ItemPacket, m_PlayerInfo.m_GenePacket);
-        IEnumerator itor = m_GroomPlayer.CreatePhysics(false, PhysicsType.Default);
+        IEnumerator itor = m_GroomPlayer.CreatePhysics(false, PhysicsType.Player);
         while (itor.MoveNext())
         {
             yield return null;
@@ -588,7 +588,7 @@ public class WeddingBlessCard_Control : UIMenuWnd
         attr.m_nSkinColor = info.m_cSkin;
         attr.m_nRoleID = info.m_nRoleId;
         m_BridePlayer = PlayerManager.CreateLogic(attr, true, info.m_ItemPacket, info.m_GenePacket);
-        IEnumerator itor = m_BridePlayer.CreatePhysics(false, PhysicsType.Default);
+        IEnumerator itor = m_BridePlayer.CreatePhysics(false, PhysicsType.Player);
         while (itor.MoveNext())
         {
             yield return null;
