@@ -249,6 +249,7 @@ namespace PrideLor.Client.Network
         MSG_C2S_HeadBorder_Checked,
         MSG_C2S_HorseRaceLampReq,
         MSG_C2S_InEquip,
+        MSG_C2S_InfoCenterGetIDRes,
         MSG_C2S_InformUploadPhotoResult,
         MSG_C2S_InvestorsCount,
         MSG_C2S_InviteCarpoolVehicle,
@@ -1482,5 +1483,13 @@ namespace PrideLor.Client.Network
         MSG_C2S_SwitchRoomTeamMode,
         MSG_C2S_GetInviteeList,
         MSG_C2S_InvitePlayer,
+
+        // Ids of the fairy land requests of the dance group screens.
+        MSG_C2S_FAIRYLAND_CHECKISINRANK,
+        MSG_C2S_FAIRYLAND_STORAGEBOX_INFO,
+
+        // Ids of the wish list requests of the personal board.
+        MSG_C2S_GetDesireList,
+        MSG_C2S_RemoveDesireItem,
     }
 }
