@@ -114,7 +114,7 @@ namespace PrideLor.Client.Tests.Dancegroup
         }
 
         [Fact]
-        public void FairyRankingRuleIsKeptForTheRuleWindow()
+        public void FairyRankingRuleAndWaitingRewardAreKept()
         {
             NetMsgObserver observer = new NetMsgObserver();
             DanceGroupFairyLogic.CreateLogic(observer).RegistNetMessage();
@@ -122,7 +122,11 @@ namespace PrideLor.Client.Tests.Dancegroup
             NetWriteBuffer body = new NetWriteBuffer();
             body.PutString("top 10 win");
             LogicNet.Deliver(GameMsgType.MSG_S2C_FAIRYLAND_RANK_CONFIG, body);
+            NetWriteBuffer reward = new NetWriteBuffer();
+            reward.PutBool(true);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_FAIRYLAND_CHECKISINRANK, reward);
             observer.Disable();
+            Assert.True(DanceGroupFairyData.m_HasLastReward);
             string shown = null;
             DanceGroupFairyData.TryGetRankRule(rule => shown = rule);
             Assert.Equal("top 10 win", shown);

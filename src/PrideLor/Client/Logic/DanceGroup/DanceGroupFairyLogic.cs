@@ -1,6 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
+using PrideLor.Client.Network.Item;
 
 namespace PrideLor.Client.Logic.DanceGroup
 {
@@ -25,6 +26,16 @@ namespace PrideLor.Client.Logic.DanceGroup
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLandStateNotify, OnFairyState);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLandChanllegeTimesNotify, OnFairyChallengeNotify);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLAND_RANK_CONFIG, OnFairyRankRule);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FAIRYLAND_CHECKISINRANK, OnFairyCheckReward);
+        }
+
+        private void OnFairyCheckReward(GameMsgBase msg)
+        {
+            GameMsg_S2C_FairyCheckReward res = msg as GameMsg_S2C_FairyCheckReward;
+            if (res != null)
+            {
+                DanceGroupFairyData.m_HasLastReward = res.m_bHasReward;
+            }
         }
 
         private void OnFairyRankRule(GameMsgBase msg)
