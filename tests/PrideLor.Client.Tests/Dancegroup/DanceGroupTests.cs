@@ -134,6 +134,46 @@ namespace PrideLor.Client.Tests.Dancegroup
         }
 
         [Fact]
+        public void BigMamaBeatenStateCarriesTheWinner()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            DanceGroupBigMamaLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutByte(2);
+            body.PutByte(1);
+            body.PutString("Ann");
+            body.PutByte(1);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_SyncBigMamaConfig, body);
+            observer.Disable();
+            Assert.Equal(2, DanceGroupBigMamaData.m_nCurActivityState);
+            Assert.Equal("Ann", DanceGroupBigMamaData.m_strRoleName);
+            Assert.Equal(1, DanceGroupBigMamaData.m_nRewardState);
+            DanceGroupBigMamaData.ClearBigMamaInfo();
+        }
+
+        [Fact]
+        public void CeremonyConfigIsKept()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            DancegroupCeremonyLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutInt(3);
+            body.PutByte(1);
+            body.PutInt(100);
+            body.PutInt(5);
+            body.PutByte(2);
+            body.PutInt(10);
+            body.PutInt(60);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_SyncCeremonyConfig, body);
+            observer.Disable();
+            Assert.Equal(3, DanceGroupCeremonyData.m_nFreeCeremonyCount);
+            Assert.Equal(10, DanceGroupCeremonyData.m_nPraiseMoneyCount);
+            Assert.Equal(60, DanceGroupCeremonyData.m_nPraiseCDTime);
+        }
+
+        [Fact]
         public void RecordPageShowsThatDaysRecordsNewestFirst()
         {
             List<DanceGroupRecordInfo> records = new List<DanceGroupRecordInfo>

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
+using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Network.Item;
 
 namespace PrideLor.Client.Logic.DanceGroup
@@ -31,9 +32,8 @@ namespace PrideLor.Client.Logic.DanceGroup
         public static List<PlayerBase> m_ListBigMamaPlayer = new List<PlayerBase>();
 
         /// <summary>
-        /// The group is told once when the activity opens and once when it is beaten; the hint
-        /// waits for the frame loop (MainLogic's Update) to send it. Until the chat data is in the
-        /// build the hint goes to the log.
+        /// The group chat is told once when the activity opens and once when it is beaten; the
+        /// hint waits for the frame loop (MainLogic's Update) to send it.
         /// </summary>
         private static bool s_bOpenChatPending = false;
         private static bool s_bSucChatPending = false;
@@ -70,7 +70,7 @@ namespace PrideLor.Client.Logic.DanceGroup
             if (s_bOpenChatPending)
             {
                 s_bOpenChatPending = false;
-                UnityEngine.Debug.Log(SystemTips.GetTipsContent("BigMama_Open"));
+                ChatData.AddChatHint(ChatChannel.DanceGroup, SystemTips.GetTipsContent("BigMama_Open"));
             }
         }
 
@@ -79,7 +79,7 @@ namespace PrideLor.Client.Logic.DanceGroup
             if (s_bSucChatPending)
             {
                 s_bSucChatPending = false;
-                UnityEngine.Debug.Log(SystemTips.GetTipsContent("BigMama_Success", string.Empty, m_strRoleName));
+                ChatData.AddChatHint(ChatChannel.DanceGroup, SystemTips.GetTipsContent("BigMama_Success", string.Empty, m_strRoleName));
             }
         }
 
