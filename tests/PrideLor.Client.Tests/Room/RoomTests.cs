@@ -1,0 +1,72 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Friend;
+using PrideLor.Client.Logic.MsgBox;
+using PrideLor.Client.Logic.Room;
+using PrideLor.Client.Network.Friend;
+using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Logic;
+using Xunit;
+
+namespace PrideLor.Client.Tests.Room
+{
+    public class RoomTests
+    {
+        [Fact]
+        public void RoomInfoAndSeatRepliesReachRoomData()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            RoomLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer info = new NetWriteBuffer();
+            info.PutString("Night dance");
+            info.PutString("123");
+            info.PutBool(true);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_ChangeRoomInfoSuc, info);
+            NetWriteBuffer seat = new NetWriteBuffer();
+            seat.PutByte((byte)RoleRoomType.Audience);
+            seat.PutByte(2);
+            seat.PutByte((byte)RoomPosState.Close);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_ChangeRoomPosStateSuc, seat);
+            NetWriteBuffer mode = new NetWriteBuffer();
+            mode.PutByte((byte)RoomDanceMode.TEAM);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_SwitchRoomTeamModeSuc, mode);
+            observer.Disable();
+            Assert.Equal("Night dance", RoomData.RoomName);
+            Assert.True(RoomData.HasPwd);
+            Assert.Equal(RoomPosState.Close, RoomData.GetRoomPosState(RoleRoomType.Audience, 2));
+            Assert.Equal(RoomPosState.Open, RoomData.GetRoomPosState(RoleRoomType.Dancer, 2));
+            Assert.Equal(RoomDanceMode.TEAM, RoomData.DanceMode);
+        }
+        private static NetWriteBuffer Invitation(uint inviterId)
+        {
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutUInt(inviterId);
+            body.PutByte((byte)CreateRoomType.Normal);
+            body.PutUInt(300);
+            body.PutByte(1);
+            body.PutString("Inviter" + inviterId);
+            body.PutBool(false);
+            body.PutUShort(0);
+            body.PutByte(2);
+            return body;
+        }
+
+        [Fact]
+        public void InvitationsQueueInTheMessageBoxButTheBlacklistedOnesAreDropped()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            RoomLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            CallbackReturn<Phone_OS> phoneOS = CommonValue.PhoneOSCB;
+            CommonValue.PhoneOSCB = () => default(Phone_OS);
+            FriendData.m_BlackList.Add(new FriendInfo() { m_nRoleID = 9 });
+            LogicNet.Deliver(GameMsgType.MSG_S2C_InviteeNotice, Invitation(9));
+            LogicNet.Deliver(GameMsgType.MSG_S2C_InviteeNotice, Invitation(10));
+            observer.Disable();
+            FriendData.m_BlackList.Clear();
+            CommonValue.PhoneOSCB = phoneOS;
+            Assert.Equal(1, MsgBoxData.NewCountAll);
+            MsgBoxData.ClearMsgBoxCache();
+        }
+    }
+}
