@@ -2269,9 +2269,9 @@ namespace PrideLor.Client.Logic.Room
         }
         /// <summary>
         /// The play fields are what is actually played. The choose fields keep the room's
-        /// selection. MainLogic's prepares give no count down, which is then 0.
+        /// selection.
         /// </summary>
-        public static void PrepareRoom(bool autoMatch, int scene, int song, SongMode mode, SongLevel level, string strCheckKey, byte[] byteStage, ushort nCountDown = 0)
+        public static void PrepareRoom(bool autoMatch, int scene, int song, SongMode mode, SongLevel level, string strCheckKey, byte[] byteStage, ushort nCountDown)
         {
             mPlaySceneID = scene;
             mPlaySongID = (ushort)song;
