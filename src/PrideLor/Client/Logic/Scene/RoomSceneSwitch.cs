@@ -2,21 +2,23 @@ using System.Collections;
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Room;
+using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Network.Room;
 
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
     /// Missing from the first commit and written from its callers (RoomLogic, NewRoomLogic,
-    /// LanternControl): the switch into a dance room's waiting scene. A null room info keeps the
+    /// LanternControl, MainLogic): the switch into a dance room's waiting scene. The room info is a
+    /// room's (RoomWholeInfo) or a lantern room's (LanternRoomCompleteInfo); a null one keeps the
     /// room data already held.
     /// </summary>
     public class RoomSceneSwitch : SceneSwitchBase
     {
         private CreateRoomType m_RoomType;
-        private RoomWholeInfo m_RoomInfo;
+        private object m_RoomInfo;
 
-        public RoomSceneSwitch(CreateRoomType roomType, RoomWholeInfo roomInfo)
+        public RoomSceneSwitch(CreateRoomType roomType, object roomInfo)
         {
             m_RoomType = roomType;
             m_RoomInfo = roomInfo;
@@ -27,9 +29,13 @@ namespace PrideLor.Client.Logic.Scene
             set
             {
                 // The room is taken in when the switch begins, so the scene name is the new room's.
-                if (value && m_RoomInfo != null)
+                if (value && m_RoomInfo is RoomWholeInfo)
                 {
-                    RoomData.Serialize(m_RoomInfo, m_RoomType);
+                    RoomData.Serialize((RoomWholeInfo)m_RoomInfo, m_RoomType);
+                }
+                else if (value && m_RoomInfo is LanternRoomCompleteInfo)
+                {
+                    RoomData.SerializeLanternRoom((LanternRoomCompleteInfo)m_RoomInfo);
                 }
                 RoomData.IsCreatingRoom = value;
             }
