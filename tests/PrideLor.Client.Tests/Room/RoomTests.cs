@@ -1,4 +1,6 @@
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Logic.Room;
@@ -67,6 +69,18 @@ namespace PrideLor.Client.Tests.Room
             CommonValue.PhoneOSCB = phoneOS;
             Assert.Equal(1, MsgBoxData.NewCountAll);
             MsgBoxData.ClearMsgBoxCache();
+        }
+        // Each currency must cover its own price: points do not stand in for bound points.
+        [Fact]
+        public void MoneyCheckTakesEachCurrencyOnItsOwn()
+        {
+            PlayerBase me = new UnityEngine.GameObject("Me").AddComponent<PlayerBase>();
+            me.RoleAttr = new PlayerAttr() { Pt = 10, PtBind = 5, Money = 100 };
+            CommonLogicData.MainPlayer = me;
+            Assert.True(CommonLogic.CheckMoneyEnough(10, 5, 100));
+            Assert.False(CommonLogic.CheckMoneyEnough(0, 6, 0));
+            CommonLogicData.MainPlayer = null;
+            Assert.False(CommonLogic.CheckMoneyEnough(0, 0, 0));
         }
     }
 }
