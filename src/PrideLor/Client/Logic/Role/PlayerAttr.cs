@@ -51,5 +51,13 @@ namespace PrideLor.Client.Logic.Role
         {
             return m_FinishedGuides.Contains(guide);
         }
-    }
+    
+        /// <summary>
+        /// The tips key that names a constellation ("Constellation0" for the first).
+        /// </summary>
+        public string GetConstellationByID(byte constellation)
+        {
+            return "Constellation" + constellation;
+        }
+}
 }
