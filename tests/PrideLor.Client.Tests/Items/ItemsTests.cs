@@ -1,0 +1,51 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Itembag;
+using PrideLor.Client.Logic.Role;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Item;
+using PrideLor.Client.Network.Mall;
+using PrideLor.Client.Tests.Logic;
+using UnityEngine;
+using Xunit;
+
+namespace PrideLor.Client.Tests.Items
+{
+    public class ItemsTests
+    {
+        [Fact]
+        public void BatchRefreshEmptiesTheMainPlayersSlot()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            ItemBagLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            PlayerBase player = new GameObject("main").AddComponent<PlayerBase>();
+            player.RoleItem = new PlayerItem();
+            player.RoleItem.RefreshItem((ushort)Item_Column.ItemBagColumn_Badge, 3, new CItemBase());
+            CommonLogicData.MainPlayer = player;
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutUShort(1);
+            body.PutUShort((ushort)Item_Column.ItemBagColumn_Badge);
+            body.PutUShort(3);
+            body.PutUInt(0);
+            body.PutUShort(0);
+            body.PutInt(0);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_BatchRefreshItem, body);
+            CommonLogicData.MainPlayer = null;
+            observer.Disable();
+            Assert.Null(player.RoleItem.GetItemByPos(Item_Column.ItemBagColumn_Badge, 3));
+        }
+
+        [Fact]
+        public void CouponGoodsPayTheirPercentInCouponsAndTheRestInBoundM()
+        {
+            MallGood good = new MallGood();
+            good.m_nPayType = 2;
+            good.m_nUseChangePercent = 30;
+            GoodsPrice price = MallUtil.GetTotalGP(good, 200);
+            Assert.Equal(0u, price.PriceM);
+            Assert.Equal(60u, price.PriceG);
+            Assert.Equal(140u, price.PriceMbind);
+        }
+    }
+}
