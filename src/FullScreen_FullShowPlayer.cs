@@ -1,6 +1,7 @@
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.PreView;
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Data;
