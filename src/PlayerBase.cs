@@ -29,6 +29,7 @@ public class PlayerBase : MonoBehaviour
     protected PlayerMoveType m_PlayerMoveType;
     protected GameObject m_UIRoleCamera;
     protected GameObject m_UIHalfBodyCamera;
+    protected GameObject m_UIBustCamera;
     protected bool m_bIsToShow = true;
     protected bool m_bBodyCreated;
     protected bool m_bShowVehicle = true;
@@ -600,6 +601,29 @@ public class PlayerBase : MonoBehaviour
         {
             Destroy(m_UIHalfBodyCamera);
             m_UIHalfBodyCamera = null;
+        }
+    }
+
+    /// <summary>
+    /// A camera on the player's bust, for taking its head icon; uiCamera is the screen it shows in.
+    /// </summary>
+    public Camera CreateUIBustCamera(Camera uiCamera)
+    {
+        if (m_UIBustCamera == null)
+        {
+            m_UIBustCamera = new GameObject("UIBustCamera");
+            m_UIBustCamera.transform.parent = cachedTransform;
+            m_UIBustCamera.AddComponent<Camera>();
+        }
+        return m_UIBustCamera.GetComponent<Camera>();
+    }
+
+    public void DestroyUIBustCamera()
+    {
+        if (m_UIBustCamera != null)
+        {
+            Destroy(m_UIBustCamera);
+            m_UIBustCamera = null;
         }
     }
     #endregion
