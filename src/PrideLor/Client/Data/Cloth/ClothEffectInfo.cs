@@ -10,5 +10,6 @@ namespace PrideLor.Client.Data.Cloth
         public ushort m_Level;
         public uint m_SuitID;
         public uint m_NextEffectID;
+        public string m_EffectName = string.Empty;
     }
 }

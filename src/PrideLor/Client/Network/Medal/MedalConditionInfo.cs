@@ -8,10 +8,12 @@ namespace PrideLor.Client.Network.Medal
     /// </summary>
     public class MedalConditionInfo
     {
+        public int m_nConditionID;
         public int m_nRewardMedalID;
         public byte m_nConditionType;
         public List<uint> m_listItemID = new List<uint>();
         public int m_nCurProgress;
         public int m_nTotalProtgress;
+        public bool m_isHaveGot;
     }
 }
