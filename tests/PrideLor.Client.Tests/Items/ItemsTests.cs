@@ -1,6 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Itembag;
+using PrideLor.Client.Logic.Medal;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
@@ -47,5 +48,25 @@ namespace PrideLor.Client.Tests.Items
             Assert.Equal(60u, price.PriceG);
             Assert.Equal(140u, price.PriceMbind);
         }
-    }
+    
+        [Fact]
+        public void MedalInfoReplyLeavesOnlyTheUnknownIdsToAskFor()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            MedalLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutUShort(1);
+            body.PutInt(31);
+            body.PutInt(2);
+            body.PutString("Star");
+            body.PutString("medal_31");
+            body.PutByte(1);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_GET_MEDALINFO, body);
+            observer.Disable();
+            Assert.Equal("Star", MedalData.GetMedalInfo(31).m_strName);
+            Assert.Equal(new System.Collections.Generic.List<int> { 32 }, MedalData.CheckEmptyIDs(new System.Collections.Generic.List<int> { 31, 32, 0, 32 }));
+            MedalData.ClearAllMedalData();
+        }
+}
 }

@@ -4,7 +4,7 @@ using PrideLor.Client.Network.Medal;
 namespace PrideLor.Client.Logic.Medal
 {
     /// <summary>
-    /// Keeps the medal score, its rule text and the finished medals in MedalData; the medal
+    /// Keeps the medal score, its rule text, the finished medals and the medals' info in MedalData; the medal
     /// screens show them when the same replies reach them.
     /// </summary>
     public class MedalLogic : BaseLogic
@@ -26,6 +26,19 @@ namespace PrideLor.Client.Logic.Medal
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetMedalScore, OnGetMedalScore);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_MEDALSCORE_DESCRIBE, OnGetMedalScoreDescribe);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCompleteMedal, OnGetCompleteMedal);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GET_MEDALINFO, OnGetMedalInfo);
+        }
+
+        private void OnGetMedalInfo(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetMedalInfo res = msg as GameMsg_S2C_GetMedalInfo;
+            if (res != null)
+            {
+                for (int i = 0; i < res.m_ListMedalInfo.Count; i++)
+                {
+                    MedalData.m_DicMedalInfo[res.m_ListMedalInfo[i].m_nID] = res.m_ListMedalInfo[i];
+                }
+            }
         }
 
         private void OnGetMedalScore(GameMsgBase msg)
