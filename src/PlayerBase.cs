@@ -605,6 +605,14 @@ public class PlayerBase : MonoBehaviour
     }
 
     /// <summary>
+    /// Drops the face camera of the couple view; the engine stand-in gives the view no camera of
+    /// its own, so there is none to drop.
+    /// </summary>
+    public void DestroyUICoupleFaceCamera()
+    {
+    }
+
+    /// <summary>
     /// A camera on the player's bust, for taking its head icon; uiCamera is the screen it shows in.
     /// </summary>
     public Camera CreateUIBustCamera(Camera uiCamera)

@@ -16,6 +16,14 @@ namespace PrideLor.Client.Data.Item
         private Dictionary<ushort, uint> m_EffectLevelScoreDic = new Dictionary<ushort, uint>();
 
         /// <summary>
+        /// Puts the row in the table, in place of a row of the same type.
+        /// </summary>
+        public void AddItemInfo(CItemInfo info)
+        {
+            m_ItemInfoDic[info.m_nType] = info;
+        }
+
+        /// <summary>
         /// Null for an unknown item type.
         /// </summary>
         public CItemInfo GetByID(uint itemType)
