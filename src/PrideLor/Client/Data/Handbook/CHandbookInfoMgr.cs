@@ -22,6 +22,14 @@ namespace PrideLor.Client.Data.Handbook
         }
 
         /// <summary>
+        /// Every cloth of the handbook.
+        /// </summary>
+        public List<CHandbookInfo> GetAllHandbookInfo()
+        {
+            return new List<CHandbookInfo>(m_HandbookDic.Values);
+        }
+
+        /// <summary>
         /// Empty for an unknown attribute.
         /// </summary>
         public string GetAttrSpriteNameByID(byte attrID)
