@@ -37,6 +37,26 @@ public class CartControl : UIWnd
         ItemBag = 5, //背包
         ChildDefault = 6,//少年版默认值
         ChildSaveCurrent = 7,//少年值当前值
+        Buy,
+        CartType_Lantern,
+        Consume,
+        DanceStudio,
+        E_MALL,
+        Equip,
+        Gift,
+        Goods,
+        Item,
+        LanternStage,
+        LoveLetter,
+        MallCart_WishBox,
+        Normal,
+        PackageProp,
+        ParlorAction,
+        PrivilegeProp,
+        Shop,
+        Studio,
+        Swim,
+        VIP,
     }
 
     [SerializeField]

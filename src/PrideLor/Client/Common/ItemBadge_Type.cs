@@ -12,6 +12,8 @@ namespace PrideLor.Client.Common
         ItemBadge_Type_ShowEffect,         //一集效果
         ItemBadge_Type_ExpEffect,             //经验效果
         ItemBadge_Type_CardDesign,          //卡片样式
-        Max
+        Max,
+        BadgeState_Left,
+        BadgeState_Right,
     };
 }

@@ -1,14 +1,25 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// The answer to asking a friend for goods: byte result (0 success), then the tips key of the answer.
     /// </summary>
     public class GameMsg_S2C_MallMallAskForResult : GameMsgBase
     {
+        public byte nResult;
+
+        public string strReturn = string.Empty;
+
         public GameMsg_S2C_MallMallAskForResult()
             : base(GameMsgType.MSG_S2C_MALL_ASKFORRESULT)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            nResult = DataIn.GetByte();
+
+            strReturn = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
