@@ -359,7 +359,7 @@ public class LanternScene : IScenceType
                 if (stage.m_bHasStory)//如果有剧情，则请求剧情
                 {
                     GameMsg_C2S_RequestLanternStory msg = new GameMsg_C2S_RequestLanternStory();
-                    msg.m_StoryType = (byte)LanternStoryType.LanternStory_Zone_Shining;
+                    msg.m_StoryType = (byte)LanternStroyType.StageStart;
                     msg.m_IsMainStage = true;
                     msg.m_ZoneID = stage.m_nZone;
                     msg.m_StageID = stage.m_nStage;

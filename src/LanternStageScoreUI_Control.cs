@@ -18,6 +18,7 @@ using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.Friend;
+using PrideLor.Client.Network.Friend;
 using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
@@ -312,7 +313,7 @@ public class LanternStageScoreUI_Control : UIWnd
 				// Not enough crystals: offers the crystal trade window, with the required count in
 				// the message.
 				string msg = SystemTips.GetTipsContent("LanternCrystal_NotEnough", count);
-				TipsBoxMgr.ShowYesNoTipsBox(msg, SystemTips.GetTipsContent("All_Buy"),BuyCrystal);	
+				TipsBoxMgr.ShowYesNoTipsBox(msg, SystemTips.GetTipsContent("All_Buy"),BuyCrystal, null);	
 			}
 		}
 	}
@@ -453,8 +454,8 @@ public class LanternStageScoreUI_Control : UIWnd
 	private void OnEnterStageFail(GameMsgBase msg)
 	{
 		var enterFail = msg as GameMsg_S2C_EnterStageFail;
-		// Insufficient-diamond failures get no OK box from this handler.
-		if(enterFail != null && (byte)enterFail.m_ErrorType != (byte)Game_NetErrorType.InsufficientDiamond)
+		// Insufficient-diamond failures (error 11) get no OK box from this handler.
+		if(enterFail != null && enterFail.m_ErrorType != 11)
 		{
 			var content = SystemTips.GetTipsContent(enterFail.m_strError);
 			TipsBoxMgr.ShowOKTipsBox(content);
@@ -476,7 +477,7 @@ public class LanternStageScoreUI_Control : UIWnd
 		{
 			// A successful invite goes straight on to the replay path, with the same crystal and
 			// ten-run checks.
-			if(res.m_Error == Game_NetErrorType.Null)
+			if(res.m_Error == InviteStarError.FriendInviteStar_Ok)
 			{
 				//继续游戏
 				OnClickReplayBtn();

@@ -98,14 +98,14 @@ public class LanternStroyUI_Control : UIWnd
 
         LanternData.ClearLanternStoryData();
 
-        if(m_Param.m_StroyType == (byte)LanternData.LanternStroyType.STROY_TYPE_CHOOSE)
+        if(m_Param.m_StroyType == (byte)LanternStroyType.StarDust)
         {
             LanternData.m_StarDustStroy = false;
             // The window that opened the story is shown again, passed the story type and this
             // window's id.
             UIMgr.ShowUISync(m_Param.m_UIFrom.UIID, m_Param.m_StroyType, this.UIID);            
         }
-        else if (m_Param.m_StroyType == (byte)LanternData.LanternStroyType.STROY_TYPE_ZONE)
+        else if (m_Param.m_StroyType == (byte)LanternStroyType.ZoneEnter)
         {
             LanternInstanceZoneBriefInfo zoneInfo = LanternData.GetZoneBriefInfoByIndex(LanternData.m_ChoosedZone);
             if (zoneInfo != null)
@@ -128,7 +128,7 @@ public class LanternStroyUI_Control : UIWnd
 
             Messenger.Broadcast("LanternGuide_QuitStoryUI", MessengerMode.DONT_REQUIRE_LISTENER);
         }
-        else if(m_Param.m_StroyType == (byte)LanternData.LanternStroyType.STROY_TYPE_STAGE)
+        else if(m_Param.m_StroyType == (byte)LanternStroyType.StageStart)
         {
             if (LanternData.m_IsChooseMainPlot == true)
             {   
@@ -145,7 +145,7 @@ public class LanternStroyUI_Control : UIWnd
                 UIMgr.ShowUISync(UIFlag.ui_lanternzone, m_Param.m_Param, this.UIID);
             }            
         }
-        else if (m_Param.m_StroyType == (byte)LanternData.LanternStroyType.STROY_TYPE_PUZZLE)
+        else if (m_Param.m_StroyType == (byte)LanternStroyType.StageEnd)
         {
             UIMgr.ShowUISync(UIFlag.ui_lanternworld);
             // Only the themed plot also reopens the zone screen above the world map.

@@ -77,7 +77,7 @@ public class LanternZoneUI_Control : UIWnd
             if (briesStageInfo.m_HasStory)
             {
                 GameMsg_C2S_RequestLanternStory lanternMsg = new GameMsg_C2S_RequestLanternStory();
-                lanternMsg.m_StoryType = (Byte)Lantern_Story_Type.LANTERN_Story_Type_ZoneStageOption;
+                lanternMsg.m_StoryType = (Byte)LanternStroyType.StageStart;
                 lanternMsg.m_IsMainStage = LanternData.m_IsChooseMainPlot;
                 // Without a current zone the zone field keeps its default value and the request is
                 // still sent.

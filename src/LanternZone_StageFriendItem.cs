@@ -97,7 +97,7 @@ public class LanternZone_StageFriendItem : OverlappedItemBase
         if (m_FriendInfo != null && m_Photo != null)
         {
             uint friendId = m_FriendInfo.m_nRoleID;
-            IEnumerator itor = m_Photo.LoadPhoto(friendId, GetSexTypeById(friendId), PhotoType.BIG_HEAD_PHOTO);
+            IEnumerator itor = m_Photo.LoadPhoto(friendId, GetSexTypeById(friendId), PhotoType.Big);
             // Steps the loader one frame at a time, so the coroutine stops as soon as the item is
             // released.
             while (itor.MoveNext())

@@ -17,6 +17,7 @@ namespace PrideLor.Client.Logic.Reward
         public bool m_PlayAni;
         public uint m_Exp;
         public Callback m_OnHideReward;
+        public List<object> m_ExtraDataList;
 
         public List<RewardItemElem> m_ListRewardElem = new List<RewardItemElem>();
         public List<RewardItem> m_ListRewardItem = new List<RewardItem>();

@@ -1,14 +1,24 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// the lantern zone and score windows, which reads it.
     /// </summary>
     public class GameMsg_S2C_EnterStageFail : GameMsgBase
     {
+        public byte m_ErrorType;
+        public string m_strError = string.Empty;
+
         public GameMsg_S2C_EnterStageFail()
             : base(GameMsgType.MSG_S2C_EnterStageFail)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_ErrorType = DataIn.GetByte();
+            m_strError = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,28 @@
+using System.Collections.Generic;
+
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// LanternVitControl, which reads it.
     /// </summary>
     public class GameMsg_S2C_GetVitFromFrined : GameMsgBase
     {
+        public Dictionary<uint,ushort> m_AcceptFailIdDic = new Dictionary<uint,ushort>();
+
         public GameMsg_S2C_GetVitFromFrined()
             : base(GameMsgType.MSG_S2C_GetVitFromFrinedResult)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            ushort m_AcceptFailIdDicCount = DataIn.GetUShort();
+            for (int i = 0; i < m_AcceptFailIdDicCount; i++)
+            {
+                m_AcceptFailIdDic[DataIn.GetUInt()] = DataIn.GetUShort();
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,28 @@
+using System.Collections.Generic;
+
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// LanternVitControl, which reads it.
     /// </summary>
     public class GameMsg_S2C_GiveVitToFriendResult : GameMsgBase
     {
+        public List<uint> m_SendFailIdList = new List<uint>();
+
         public GameMsg_S2C_GiveVitToFriendResult()
             : base(GameMsgType.MSG_S2C_GiveVitToFriendResult)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            ushort m_SendFailIdListCount = DataIn.GetUShort();
+            for (int i = 0; i < m_SendFailIdListCount; i++)
+            {
+                m_SendFailIdList.Add(DataIn.GetUInt());
+            }
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// LanternZoneUI_Control, which reads it.
     /// </summary>
     public class GameMsg_S2C_SendZoneStageInfoFail : GameMsgBase
     {
+        public string m_strError = string.Empty;
+
         public GameMsg_S2C_SendZoneStageInfoFail()
             : base(GameMsgType.MSG_S2C_SendZoneStageInfoFail)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strError = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// LanternStageScoreUI_Control, which reads it.
     /// </summary>
     public class GameMsg_S2C_SkipStageFail : GameMsgBase
     {
+        public string m_strError = string.Empty;
+
         public GameMsg_S2C_SkipStageFail()
             : base(GameMsgType.MSG_S2C_BuyStageFail)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_strError = DataIn.GetPerfixString();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
