@@ -284,7 +284,7 @@ public class LanternStroyUI_Control : UIWnd
                 byte sex = npcInfo.m_NpcSex;
                 attr.m_bIsBoy = sex == 1 ? true : false;
                 npc = PlayerManager.CreateLogic(attr, true);
-                itor = npc.CreatePhysics(false, PhysicsType.LanternStroy, id);
+                itor = npc.CreatePhysics(false, PhysicsType.NPCLantern, id);
                 while (itor.MoveNext())
                 {
                     yield return null;
