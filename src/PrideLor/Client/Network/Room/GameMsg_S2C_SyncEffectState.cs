@@ -1,14 +1,29 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers
+    /// (CRhythmMatch, RainbowMatch, CHeartBeatMatch): a dancer's mark after a combo effect, as
+    /// they read it: the dancer's place, the round, the mark and the combo count.
     /// </summary>
     public class GameMsg_S2C_SyncEffectState : GameMsgBase
     {
+        public byte m_nDancerPos;
+        public byte m_nRound;
+        public uint m_nMark;
+        public int m_nSpecial;
+
         public GameMsg_S2C_SyncEffectState()
             : base(GameMsgType.MSG_S2C_SyncEffectState)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nDancerPos = DataIn.GetByte();
+            m_nRound = DataIn.GetByte();
+            m_nMark = DataIn.GetUInt();
+            m_nSpecial = DataIn.GetInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
