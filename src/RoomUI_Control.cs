@@ -12,7 +12,7 @@ using PrideLor.Client.Network.Room;
 /// RoomUI_PlayerInfoBase, RoomUI_PopupMenu, RoomUI_StartAreaControl, RoomUI_TeamSelect,
 /// LanternRoom_WndControl, RoomMenuGrid, MainLogic): the room window (ui_room). Its parts ask
 /// through it for what the player does in the room; it draws the room from RoomData when shown and
-/// again after each room message that RoomLogic has put into RoomData.
+/// again after each room message that RoomLogic (or MainLogic, for the colour) has put into RoomData.
 /// </summary>
 public class RoomUI_Control : UIMenuWnd
 {
@@ -61,6 +61,7 @@ public class RoomUI_Control : UIMenuWnd
             NetObserver.AddNetMsgProcessor(refreshTypes[i], OnRoomChanged);
         }
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetInviteeListSuc, OnGetInviteeList);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeRoomColor, OnRoomColorChanged);
     }
 
     protected override void OnDestroy()
@@ -79,6 +80,7 @@ public class RoomUI_Control : UIMenuWnd
             m_MenuMgr.ShowRoomType();
         }
         RefreshRoom();
+        OnRoomColorChanged(null);
         base.OnShowWnd(wndData);
     }
 
@@ -116,6 +118,15 @@ public class RoomUI_Control : UIMenuWnd
     private void OnRoomChanged(GameMsgBase msg)
     {
         RefreshRoom();
+    }
+
+    // The room's background follows the colour RoomData holds.
+    private void OnRoomColorChanged(GameMsgBase msg)
+    {
+        if (m_RoomInfo != null)
+        {
+            m_RoomInfo.ChangeRoomColor(RoomData.RoomColor);
+        }
     }
 
     private void OnGetInviteeList(GameMsgBase msg)
