@@ -409,6 +409,7 @@ namespace PrideLor.Client.Network
         MSG_C2S_SendAwayChild,
         MSG_C2S_SendCoupleApply,
         MSG_C2S_SendFresherQuest,
+        MSG_C2S_SendFriendDesire,
         MSG_C2S_SendGiftToIdol,
         MSG_C2S_SendHeadEmoji,
         MSG_C2S_SENDMAIL,
