@@ -19,7 +19,6 @@ using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Data.Transform;
 using PrideLor.Client.Data.Tips;
-using PrideLor.Client.Logic.HeadBorder;
 
 public class PersonalBoard_PersonInfo : MonoBehaviour 
 {
