@@ -92,7 +92,9 @@ namespace PrideLor.Client.Tests.Logic
             FriendLogic.CreateLogic(observer).RegistNetMessage();
             observer.Enable();
             FriendData.ClearFriendCache();
-            LogicNet.Deliver(GameMsgType.MSG_S2C_BlackList, new NetWriteBuffer());
+            NetWriteBuffer empty = new NetWriteBuffer();
+            empty.PutUShort(0);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_BlackList, empty);
             observer.Disable();
             Assert.True(FriendData.m_hasRecBlackData);
         }

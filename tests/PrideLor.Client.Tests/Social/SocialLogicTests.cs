@@ -40,6 +40,46 @@ namespace PrideLor.Client.Tests.Social
             FriendCircleData.CleatData();
         }
 
+        private static NetWriteBuffer FriendBody(uint roleID, string name)
+        {
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutUInt(roleID);
+            body.PutString(name);
+            body.PutString(string.Empty);
+            body.PutByte(1);
+            foreach (ushort value in new ushort[] { 10, 0, 3 })
+            {
+                body.PutUShort(value);
+            }
+            body.PutBool(false);
+            body.PutUShort(0);
+            body.PutBool(false);
+            foreach (ushort value in new ushort[] { 0, 0, 0, 0 })
+            {
+                body.PutUShort(value);
+            }
+            return body;
+        }
+
+        [Fact]
+        public void FriendsComeAndGoAndABlackListedFriendLeavesTheFriends()
+        {
+            NetMsgObserver observer = FriendObserver();
+            LogicNet.Deliver(GameMsgType.MSG_S2C_AcceptApplicationSuc, FriendBody(21, "Ann"));
+            LogicNet.Deliver(GameMsgType.MSG_S2C_AcceptApplicationSuc, FriendBody(22, "Bo"));
+            Assert.Equal("Ann", FriendData.GetFriendDisplayName(21, null));
+            Assert.False(FriendData.IsFriendOnline(21));
+            Assert.Equal(2, FriendData.m_FriendCallMap[3].Count);
+            NetWriteBuffer removed = new NetWriteBuffer();
+            removed.PutUInt(21);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_RemoveFriendSuc, removed);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_AddBlackListSuc, FriendBody(22, "Bo"));
+            observer.Disable();
+            Assert.Empty(FriendData.m_FriendList);
+            Assert.True(FriendData.IsInBlackList(22));
+            FriendData.ClearFriendCache();
+        }
+
         [Fact]
         public void StarFriendDegreesCountFromOneAndInvitationsRunOut()
         {

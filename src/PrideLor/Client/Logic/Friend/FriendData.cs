@@ -129,6 +129,74 @@ namespace PrideLor.Client.Logic.Friend
             }
         }
 
+        /// <summary>
+        /// A new friend, or a friend's changed information; a friend once in the list is updated in
+        /// place and leaves the black list.
+        /// </summary>
+        public static void AddOrUpdateFriend(FriendMsgInfo msgInfo)
+        {
+            FriendInfo info = GetFriend(msgInfo.m_nRoleID);
+            if (info == null)
+            {
+                info = new FriendInfo();
+                info.Line = -1;
+                m_FriendList.Add(info);
+            }
+            info.SetFriendMsgInfo(msgInfo);
+            m_BlackList.RemoveAll(black => black.m_nRoleID == msgInfo.m_nRoleID);
+        }
+
+        public static void RemoveFriend(uint roleID)
+        {
+            m_FriendList.RemoveAll(info => info.m_nRoleID == roleID);
+        }
+
+        /// <summary>
+        /// A player put on the black list stops being a friend.
+        /// </summary>
+        public static void AddBlack(FriendMsgInfo msgInfo)
+        {
+            RemoveFriend(msgInfo.m_nRoleID);
+            FriendInfo info = GetBlackFriend(msgInfo.m_nRoleID);
+            if (info == null)
+            {
+                info = new FriendInfo();
+                info.Line = -1;
+                m_BlackList.Add(info);
+            }
+            info.SetFriendMsgInfo(msgInfo);
+        }
+
+        public static void RemoveBlack(uint roleID)
+        {
+            m_BlackList.RemoveAll(info => info.m_nRoleID == roleID);
+        }
+
+        public static void SetBlackList(List<FriendMsgInfo> blackList)
+        {
+            m_BlackList = new List<FriendInfo>();
+            for (int i = 0; blackList != null && i < blackList.Count; i++)
+            {
+                AddBlack(blackList[i]);
+            }
+            m_hasRecBlackData = true;
+        }
+
+        /// <summary>
+        /// The online state of the black-listed players; a player not in the list is skipped.
+        /// </summary>
+        public static void SetBlackListOnline(List<FriendMsgOnlineInfo> players)
+        {
+            for (int i = 0; players != null && i < players.Count; i++)
+            {
+                FriendInfo info = GetBlackFriend(players[i].m_nRoleID);
+                if (info != null)
+                {
+                    info.SetFriendMsgInfo(players[i]);
+                }
+            }
+        }
+
         public static void RequestRemoveFriend(uint roleID)
         {
             NetworkMgr.SendMsg(new GameMsg_C2S_RemoveFriend() { m_nRoleID = roleID });

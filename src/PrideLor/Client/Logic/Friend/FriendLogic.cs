@@ -5,8 +5,8 @@ using PrideLor.Client.Network.Friend;
 namespace PrideLor.Client.Logic.Friend
 {
     /// <summary>
-    /// 好友: the black list's arrival, the friend limit, the search settings and the temporary lists,
-    /// kept in FriendData; the friend circle in FriendCircleData; the star friend tables and
+    /// 好友: the friends and the black list as they change, the friend limit, the search settings and
+    /// the temporary lists, kept in FriendData; the friend circle in FriendCircleData; the star friend tables and
     /// progress in FriendStarData; all for the friend screens.
     /// </summary>
     public class FriendLogic : BaseLogic
@@ -24,6 +24,13 @@ namespace PrideLor.Client.Logic.Friend
         {
             base.RegistNetMessage();
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BlackList, OnBlackList);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetBlackListOnlineInfoSuc, OnBlackListOnline);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AcceptApplicationSuc, OnFriendAdded);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateFriendInfo, OnFriendAdded);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RemoveFriendSuc, OnFriendRemoved);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_HasBeenRemovedFriend, OnFriendRemoved);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AddBlackListSuc, OnBlackAdded);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RemoveBlackListSuc, OnBlackRemoved);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ResultFriendNum, OnFriendNum);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FindPlayerSetting, OnFindPlayerSetting);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetTempListPlayerInfoSuc, OnTempListPlayerInfo);
@@ -36,9 +43,65 @@ namespace PrideLor.Client.Logic.Friend
 
         private void OnBlackList(GameMsgBase msg)
         {
-            if (msg as GameMsg_S2C_BlackList != null)
+            GameMsg_S2C_BlackList res = msg as GameMsg_S2C_BlackList;
+            if (res != null)
             {
-                FriendData.m_hasRecBlackData = true;
+                FriendData.SetBlackList(res.m_BlackList);
+            }
+        }
+
+        private void OnBlackListOnline(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetBlackListOnlineInfoSuc res = msg as GameMsg_S2C_GetBlackListOnlineInfoSuc;
+            if (res != null)
+            {
+                FriendData.SetBlackListOnline(res.m_PlayerList);
+            }
+        }
+
+        private void OnFriendAdded(GameMsgBase msg)
+        {
+            GameMsg_S2C_AcceptApplicationSuc accepted = msg as GameMsg_S2C_AcceptApplicationSuc;
+            GameMsg_S2C_UpdateFriendInfo updated = msg as GameMsg_S2C_UpdateFriendInfo;
+            if (accepted != null)
+            {
+                FriendData.AddOrUpdateFriend(accepted.m_FriendInfo);
+            }
+            else if (updated != null)
+            {
+                FriendData.AddOrUpdateFriend(updated.m_FriendInfo);
+            }
+        }
+
+        private void OnFriendRemoved(GameMsgBase msg)
+        {
+            GameMsg_S2C_RemoveFriendSuc removed = msg as GameMsg_S2C_RemoveFriendSuc;
+            GameMsg_S2C_HasBeenRemovedFriend removedBy = msg as GameMsg_S2C_HasBeenRemovedFriend;
+            if (removed != null)
+            {
+                FriendData.RemoveFriend(removed.m_nRoleID);
+            }
+            else if (removedBy != null)
+            {
+                FriendData.RemoveFriend(removedBy.m_nRoleID);
+            }
+        }
+
+        private void OnBlackAdded(GameMsgBase msg)
+        {
+            GameMsg_S2C_AddBlackListSuc res = msg as GameMsg_S2C_AddBlackListSuc;
+            if (res != null)
+            {
+                FriendData.AddBlack(res.m_FriendInfo);
+            }
+        }
+
+        private void OnBlackRemoved(GameMsgBase msg)
+        {
+            GameMsg_S2C_RemoveBlackListSuc res = msg as GameMsg_S2C_RemoveBlackListSuc;
+            if (res != null)
+            {
+                FriendData.RemoveBlack(res.m_nRoleID);
             }
         }
 

@@ -1,14 +1,21 @@
 namespace PrideLor.Client.Network.Friend
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// A player left the black list: the player's role id.
     /// </summary>
     public class GameMsg_S2C_RemoveBlackListSuc : GameMsgBase
     {
+        public uint m_nRoleID;
+
         public GameMsg_S2C_RemoveBlackListSuc()
             : base(GameMsgType.MSG_S2C_RemoveBlackListSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nRoleID = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

@@ -1,14 +1,21 @@
 namespace PrideLor.Client.Network.Friend
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// The friend was removed: the friend's role id.
     /// </summary>
     public class GameMsg_S2C_RemoveFriendSuc : GameMsgBase
     {
+        public uint m_nRoleID;
+
         public GameMsg_S2C_RemoveFriendSuc()
             : base(GameMsgType.MSG_S2C_RemoveFriendSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nRoleID = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
