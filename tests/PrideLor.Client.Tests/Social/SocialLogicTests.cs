@@ -1,6 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Intimacy;
+using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Logic;
 using Xunit;
@@ -77,6 +78,27 @@ namespace PrideLor.Client.Tests.Social
             observer.Disable();
             Assert.Empty(FriendData.m_FriendList);
             Assert.True(FriendData.IsInBlackList(22));
+            FriendData.ClearFriendCache();
+        }
+
+        [Fact]
+        public void FriendApplicationGoesToTheMessageBoxUnlessBlackListed()
+        {
+            NetMsgObserver observer = FriendObserver();
+            LogicNet.Deliver(GameMsgType.MSG_S2C_AddBlackListSuc, FriendBody(31, "Cy"));
+            foreach (uint roleID in new uint[] { 31, 32 })
+            {
+                NetWriteBuffer body = new NetWriteBuffer();
+                body.PutUInt(roleID);
+                body.PutString("Applicant");
+                body.PutByte(2);
+                body.PutBool(false);
+                body.PutUShort(0);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_FriendApplication, body);
+            }
+            observer.Disable();
+            Assert.Equal(1, MsgBoxData.NewCountAll);
+            MsgBoxData.ClearMsgBoxCache();
             FriendData.ClearFriendCache();
         }
 

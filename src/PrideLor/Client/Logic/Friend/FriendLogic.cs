@@ -1,4 +1,5 @@
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
 
@@ -31,6 +32,7 @@ namespace PrideLor.Client.Logic.Friend
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_HasBeenRemovedFriend, OnFriendRemoved);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AddBlackListSuc, OnBlackAdded);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RemoveBlackListSuc, OnBlackRemoved);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FriendApplication, OnFriendApplication);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ResultFriendNum, OnFriendNum);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FindPlayerSetting, OnFindPlayerSetting);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetTempListPlayerInfoSuc, OnTempListPlayerInfo);
@@ -102,6 +104,26 @@ namespace PrideLor.Client.Logic.Friend
             if (res != null)
             {
                 FriendData.RemoveBlack(res.m_nRoleID);
+            }
+        }
+
+        /// <summary>
+        /// An application from a player not on the black list goes into the message box, which
+        /// opens the accept window with it.
+        /// </summary>
+        private void OnFriendApplication(GameMsgBase msg)
+        {
+            GameMsg_S2C_FriendApplication res = msg as GameMsg_S2C_FriendApplication;
+            if (res != null && !FriendData.IsInBlackList(res.m_nRoleID))
+            {
+                FriendUIAcceptData data = new FriendUIAcceptData();
+                data.m_nRoleId = res.m_nRoleID;
+                data.m_strRoleName = res.m_strRoleName;
+                data.m_bSex = res.m_nSex;
+                data.m_bIsVIP = res.m_bIsVIP;
+                data.m_nVIPLevel = res.m_nVIPLevel;
+                data.m_bInsertMsgBox = true;
+                MsgBoxData.AddMsg(MsgBoxInfoType.Message, UIFlag.ui_friend_accept, data, data.m_strRoleName);
             }
         }
 
