@@ -1,0 +1,45 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Chat;
+using PrideLor.Client.Logic.MiShu;
+using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Logic;
+using Xunit;
+
+namespace PrideLor.Client.Tests.Social
+{
+    public class ChatQuestLogicTests
+    {
+        [Fact]
+        public void ChatSkinChangesOnlyWhenTheServerAgrees()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            ChatLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            foreach (byte res in new byte[] { (byte)ChatChangeSkinRes.LockedSkin, (byte)ChatChangeSkinRes.Success })
+            {
+                NetWriteBuffer body = new NetWriteBuffer();
+                body.PutByte(res);
+                body.PutByte((byte)ChatChannel.World);
+                body.PutShort((short)(7 + res));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_ChangeChatSkin, body);
+            }
+            observer.Disable();
+            Assert.Equal(7, ChatData.GetCurSkin(ChatChannel.World));
+        }
+
+        [Fact]
+        public void PushedFunctionsFillTheSecretarysList()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            QuestLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutBool(true);
+            body.PutUShort(0);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_PushFunction, body);
+            observer.Disable();
+            Assert.True(PushFuncData.IsNewProtect);
+            Assert.Empty(PushFuncData.CurFuncList);
+        }
+    }
+}
