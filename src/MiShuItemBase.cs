@@ -35,7 +35,7 @@ public abstract class MiShuItemBase : OverlappedItemBase
             DynamicPrefabMgr.Instance.GuideArrow.DettachGuideArrow();
         }
 
-        if (jumpTarget == JumpType.no)
+        if (jumpTarget == JumpType.None)
         {
 
         }
