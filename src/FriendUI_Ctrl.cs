@@ -959,9 +959,9 @@ public class FriendUI_Ctrl : UIWnd
             m_curFriendType = FriendType.NearPlayerList;
             // No request is sent and nothing is shown when the visibility setting is absent. When
             // it is present but 0, a tip is shown instead.
-            if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)SettingManage.VisibleNearbyPeople))
+            if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)GameSettingType.LBS))
             {
-                if (PlayerSetting.m_SomePlayerSetting[(byte)SettingManage.VisibleNearbyPeople] != 0)
+                if (PlayerSetting.m_SomePlayerSetting[(byte)GameSettingType.LBS] != 0)
                 {
 
                     // Server requests are limited to one per 4 seconds. Within the cooldown, the
