@@ -59,6 +59,17 @@ public class CSceneCamera : MonoBehaviour, ISceneCamera
         }
     }
 
+    /// <summary>
+    /// The scene takes touches through the camera's colliders; off while a panel covers it.
+    /// </summary>
+    public void SetColliderEnable(bool isEnable)
+    {
+        foreach (Collider collider in GetComponentsInChildren<Collider>())
+        {
+            collider.enabled = isEnable;
+        }
+    }
+
     public void RevertMask(GameLayer layer)
     {
         if (TargetCamera != null)

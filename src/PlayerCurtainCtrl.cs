@@ -59,7 +59,7 @@ public class AllPlayBase
         }
     }
 
-    public AllPlayBase(PlayerBase player, NewChild playerChild)
+    public AllPlayBase(PlayerBase player, NewChild playerChild = null)
     {
         m_player = player;
         m_PlayerChild = playerChild;

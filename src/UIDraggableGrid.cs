@@ -15,6 +15,16 @@ public class UIDraggableGrid : UISimpleGrid
     private UIDraggablePanel m_DragPanel;
     private List<object> m_Datas = new List<object>();
     private DragpanelItemCache<DragablePanelItemBase> m_ItemCache;
+    private int m_CacheLine;
+
+    /// <summary>
+    /// The rows kept built beyond the visible ones; this grid builds an item for every piece of
+    /// data, so every row is kept.
+    /// </summary>
+    public void SetCacheLine(int lines)
+    {
+        m_CacheLine = lines;
+    }
 
     public void InitOffset(Vector3 offset)
     {

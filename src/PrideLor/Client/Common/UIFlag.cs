@@ -133,6 +133,7 @@ namespace PrideLor.Client.Common
         ui_starmentor_score,
         ui_starshow,
         ui_starshow_mall,
+        ui_studio_create,
         ui_studio_interior,
         ui_studio_invitee,
         ui_switchline,
