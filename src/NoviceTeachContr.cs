@@ -108,7 +108,7 @@ public class NoviceTeachContr : UIWnd
             // Confirm appears only after a look is picked in OnSelectStyle.
             UIUtils.SetActive(m_ConfirmButton, false);
 
-            MediaPlayer.MediaPlayerMgr.AttachMedia(null);
+            PrideLor.Client.Logic.MediaPlayer.MediaPlayerMgr.AttachMedia(null);
         }
 
         base.OnShowWnd(wndData);
