@@ -13,6 +13,7 @@ using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Logic.Experience;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Guide;
+using PrideLor.Client.Logic.HeadBorder;
 using PrideLor.Client.Logic.Intimacy;
 using PrideLor.Client.Logic.Invitee;
 using PrideLor.Client.Logic.Loading;

@@ -1,6 +1,6 @@
 using PrideLor.Client.Common;
 
-namespace PrideLor.Client.Logic
+namespace PrideLor.Client.Logic.HeadBorder
 {
     /// <summary>
     /// Missing from the first commit and written from its users (MainLogic, the photo and personal
