@@ -855,7 +855,7 @@ public class ThirdLoginControl : NetMonoBehaviour
         {
             if (result.nResult != 0)
             {
-                GameExitControl.ShowYesBox(SystemTips.GetTipsContent(result.m_strError));
+                GameExitControl.ShowYesBox(SystemTips.GetTipsContent(result.m_strError), null);
               
                 ShowLoginBtn();
             }

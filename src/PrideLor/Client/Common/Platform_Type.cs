@@ -2,7 +2,7 @@
 namespace PrideLor.Client.Common
 {
     /// <summary>
-    /// Gaps: 35, 37, 38, 44, 55, 56, 59 and 60 are unused. Max 68 is one past MEITU 67, not a
+    /// Gaps: 35, 37, 38, 44, 55, 56, 59 and 60 are unused. Max is one past the last platform, not a
     /// member count.
     /// </summary>
     public enum Platform_Type : byte
@@ -70,6 +70,26 @@ namespace PrideLor.Client.Common
         TT ,//TT手机
         PPTV, //PPTV
         MEITU,//美图
+        USE91_IOS,
+        USE_302,
+        QIDIAN,
+        YISHIWAN,
+        XUNYOU,
+        LORDAFEN,
         Max,
+
+        // The names ThirdLoginControl and WorldUI_Control give the platforms above.
+        DOWNJOY = DownJoy,
+        WEB_UC = UCWeb,
+        USE91 = WL91,
+        TENCENT = Tencent,
+        QIHOO360 = QH360,
+        KUWOSDK = KUWO,
+        YOUXIPAI4399 = I4399,
+        PPHELP = PPHelp,
+        EFUNFUN = Efunfun,
+        VIETNAM = YUENAN,
+        MMY = MUMAYI,
+        YY = YYGAME,
     }
 }
