@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using PrideLor.Client.Common;
 
 namespace PrideLor.Client.Logic.HeadBorder
@@ -13,6 +14,16 @@ namespace PrideLor.Client.Logic.HeadBorder
 
         public static event Callback<ushort> CurrentHeadBorderChangedEvent;
 
+        private static List<ushort> s_UncheckedHeadBorders = new List<ushort>();
+
+        /// <summary>
+        /// Some head border the player has not looked at yet shows its red point.
+        /// </summary>
+        public static bool GetRedPointState()
+        {
+            return s_UncheckedHeadBorders.Count > 0;
+        }
+
         public static void CurrentHeadBorderChanged(ushort headBorderId)
         {
             if (CurrentHeadBorderChangedEvent != null)
@@ -24,6 +35,7 @@ namespace PrideLor.Client.Logic.HeadBorder
         public static void ClearData()
         {
             CurrentPhotoBoxID = 0;
+            s_UncheckedHeadBorders.Clear();
         }
     }
 }
