@@ -81,7 +81,7 @@ public class CatWalkItemBagPickCtrl : ItemBagPickOtherBase
             return;
         }
 
-        if (SaveClothRes.m_nRes == GameMsg_S2C_TShow_SaveClothRes.SaveClothRes.Success)
+        if (SaveClothRes.m_nRes == CatWalkSaveClothRes.Success)
         {
             if (MainCtrl == null)
             {

@@ -91,7 +91,7 @@ public class CatWalkPKUI_EndResult : MonoBehaviour
 
     public void InitCurRoundResult()
     {
-        CatWalkBattleGroupInfo gtGroupInfo = CatWalkBattleData.LeftDanceGroupInfo;
+        PrideLor.Client.Network.CatWalk.CatWalkBattleGroupInfo gtGroupInfo = CatWalkBattleData.LeftDanceGroupInfo;
         if (null != gtGroupInfo)
         {
             m_leftPart.InitRoundResultNode(gtGroupInfo.m_nID, gtGroupInfo.m_strName,
