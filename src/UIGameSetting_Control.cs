@@ -583,7 +583,7 @@ public class UIGameSetting_Control : NetMonoBehaviour
     {
         PlayerSetting.OpenWorldMapGyro = isChecked;
         // Listeners are notified so the world map can turn the gyro on or off.
-        Messengers.Messenger<bool>.Broadcast("GYRO_STATE_CHANGE", isChecked);
+        PrideLor.Client.Common.Messengers.Messenger<bool>.Broadcast("GYRO_STATE_CHANGE", isChecked);
     }
 
     //*********************拒绝陌生人对话***********************

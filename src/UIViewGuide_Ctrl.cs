@@ -82,7 +82,7 @@ public class UIViewGuide_Ctrl : MonoBehaviour
                 if (StarShowData.CurGuideStep == StarShowGuideStep.DialogAgent1)
                 {
                     UIMgr.HideUI(m_AllSettingCtrl.UIID);
-                    Messengers.Messenger<string, string>.Broadcast("NewGuide_ShowGuideDialog", "yd_npc_2", StarShowData.GetGuideTips(StarShowGuideStep.DialogAgent1), Messengers.MessengerMode.DONT_REQUIRE_LISTENER);
+                    PrideLor.Client.Common.Messengers.Messenger<string, string>.Broadcast("NewGuide_ShowGuideDialog", "yd_npc_2", StarShowData.GetGuideTips(StarShowGuideStep.DialogAgent1), PrideLor.Client.Common.Messengers.MessengerMode.DONT_REQUIRE_LISTENER);
                 }
                 else
                 {
