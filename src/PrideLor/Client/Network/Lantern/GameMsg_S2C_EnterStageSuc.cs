@@ -1,25 +1,15 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-<<<<<<< HEAD
-    /// Missing from the first commit and written from MainLogic, which reads it: a lantern stage
-    /// is entered; the crystals and star dust left, the lantern room, and what is played as the
-    /// room's prepare messages send it (check key, stage).
-=======
     /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
     /// MainLogic.OnEnterStageSuc: the crystals and star dust left, the lantern room the stage is
     /// danced in, and the check key and stage of the match, in the order it reads them.
->>>>>>> main
     /// </summary>
     public class GameMsg_S2C_EnterStageSuc : GameMsgBase
     {
         public ushort m_CurCrystalCount;
         public int m_StarDustCount;
-<<<<<<< HEAD
-        public LanternRoomCompleteInfo m_RoomInfo = new LanternRoomCompleteInfo();
-=======
         public LanternRoomCompleteInfo m_RoomInfo;
->>>>>>> main
         public string m_strCheckKey = string.Empty;
         public byte[] m_szStage;
 
@@ -32,10 +22,7 @@ namespace PrideLor.Client.Network.Lantern
         {
             m_CurCrystalCount = DataIn.GetUShort();
             m_StarDustCount = DataIn.GetInt();
-<<<<<<< HEAD
-=======
             m_RoomInfo = new LanternRoomCompleteInfo();
->>>>>>> main
             m_RoomInfo.doDecode(DataIn);
             m_strCheckKey = DataIn.GetPerfixString();
             m_szStage = DataIn.GetFixLenBytes();
