@@ -109,7 +109,8 @@ namespace PrideLor.Client.Common
         QuitTo_None,
         QuitTo_WeddingHall,
         QuitTo_LanternWorld,
-        QuitTo_FriendFollow
+        QuitTo_FriendFollow,
+        QuitTo_WorldMap
     }
 
     #region 下载管理
