@@ -43,6 +43,11 @@ public class StudioUI_CreateCtrl : UIWnd
 
     string photoName = "sheying_npc";
 
+    public override UIFlag UIID
+    {
+        get { return UIFlag.ui_studio_create; }
+    }
+
     private void Start()
     {
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_CreateStudioFail, new NetMsgProcessor(OnStudioCreateFail));
