@@ -23,6 +23,11 @@ namespace PrideLor.Client.Logic.DanceGroup
         public static string m_strRankRule = string.Empty;
 
         /// <summary>
+        /// The room the player asked for last is the guide's own room.
+        /// </summary>
+        private static bool s_bGuideRoom = false;
+
+        /// <summary>
         /// The challenges left today, as the server last told.
         /// </summary>
         public static int GetLeftChallege()
@@ -73,6 +78,7 @@ namespace PrideLor.Client.Logic.DanceGroup
         /// </summary>
         public static void SendCreateRoomMsg(bool isGuide)
         {
+            s_bGuideRoom = isGuide;
             if (isGuide)
             {
                 NetworkMgr.SendMsg(new GameMsg_C2S_NewCreateGuideRoom() { m_nPhoneOS = (byte)CommonValue.PhoneOS });
@@ -91,6 +97,7 @@ namespace PrideLor.Client.Logic.DanceGroup
 
         public static void SendEnterRoom(uint roomId)
         {
+            s_bGuideRoom = false;
             NetworkMgr.SendMsg(new GameMsg_C2S_NewTryEnterRoom()
             {
                 m_nRoleRoomType = (byte)RoleRoomType.Dancer,
@@ -98,6 +105,11 @@ namespace PrideLor.Client.Logic.DanceGroup
                 m_nRoomID = roomId,
                 m_nRoomType = (byte)CreateRoomType.Fairy,
             });
+        }
+
+        public static bool IsFairyRoomGuide()
+        {
+            return s_bGuideRoom;
         }
 
         /// <summary>
@@ -158,6 +170,7 @@ namespace PrideLor.Client.Logic.DanceGroup
         public static void ClearFairySceneData()
         {
             m_CurGuideStep = FairyGuideStep.None;
+            s_bGuideRoom = false;
         }
 
         /// <summary>
@@ -196,6 +209,7 @@ namespace PrideLor.Client.Logic.DanceGroup
             m_nBuyCostType = 0;
             m_nBuyCost = 0;
             m_strRankRule = string.Empty;
+            s_bGuideRoom = false;
         }
     }
 }
