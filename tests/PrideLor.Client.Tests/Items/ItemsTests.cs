@@ -2,6 +2,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Itembag;
 using PrideLor.Client.Logic.Medal;
+using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
@@ -67,6 +68,28 @@ namespace PrideLor.Client.Tests.Items
             Assert.Equal("Star", MedalData.GetMedalInfo(31).m_strName);
             Assert.Equal(new System.Collections.Generic.List<int> { 32 }, MedalData.CheckEmptyIDs(new System.Collections.Generic.List<int> { 31, 32, 0, 32 }));
             MedalData.ClearAllMedalData();
+        }
+
+        [Fact]
+        public void VipInfoUpdateReachesTheMainPlayer()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            VIPLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            PlayerBase player = new GameObject("main").AddComponent<PlayerBase>();
+            player.RoleAttr = new PlayerAttr();
+            CommonLogicData.MainPlayer = player;
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutUShort(3);
+            body.PutBool(true);
+            body.PutUInt(0);
+            body.PutBool(false);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_UpdateVIPInfo, body);
+            CommonLogicData.MainPlayer = null;
+            observer.Disable();
+            Assert.Equal(3, VIPData.Instance.VIPInfo.m_nLevel);
+            Assert.True(player.RoleAttr.IsVIP);
+            Assert.Equal(3, player.RoleAttr.VIPLevel);
         }
 }
 }
