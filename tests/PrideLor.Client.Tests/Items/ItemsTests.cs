@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.ClothDecompose;
 using PrideLor.Client.Logic.Itembag;
 using PrideLor.Client.Logic.Medal;
 using PrideLor.Client.Logic.VIP;
@@ -90,6 +91,36 @@ namespace PrideLor.Client.Tests.Items
             Assert.Equal(3, VIPData.Instance.VIPInfo.m_nLevel);
             Assert.True(player.RoleAttr.IsVIP);
             Assert.Equal(3, player.RoleAttr.VIPLevel);
+        }
+
+        [Fact]
+        public void MysticalStoreRefreshCostsTheNearestConfiguredRowCappedAtTheHighest()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            ClothDecomposeLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutInt(5);
+            body.PutUShort(3);
+            int[,] rows = { { 1, (int)Money_Type.MB, 10 }, { 3, (int)Money_Type.MB, 30 }, { 5, (int)Money_Type.MBbind, 50 } };
+            for (int i = 0; i < 3; i++)
+            {
+                body.PutInt(rows[i, 0]);
+                body.PutInt(rows[i, 1]);
+                body.PutInt(rows[i, 2]);
+            }
+            LogicNet.Deliver(GameMsgType.MSG_S2C_GetMysticalStoreInfoResult, body);
+            observer.Disable();
+            Money_Type type;
+            int cost;
+            ClothDecomposeData.AlreadyRefreshCount = 1;
+            ClothDecomposeData.ComputeNextRefreshCost(out type, out cost);
+            Assert.Equal(10, cost);
+            ClothDecomposeData.AlreadyRefreshCount = 7;
+            ClothDecomposeData.ComputeNextRefreshCost(out type, out cost);
+            Assert.Equal(Money_Type.MBbind, type);
+            Assert.Equal(50, cost);
+            ClothDecomposeData.ClearData();
         }
 }
 }
