@@ -145,6 +145,7 @@ public class PlayerManager
         briefAttr.m_bIsBoy = buf.GetBool();
         briefAttr.m_nSkinColor = buf.GetByte();
         CommonLogicData.MainPlayer = CreateLogic(null, briefAttr, true, null, null, true);
+        CommonLogicData.MainPlayer.RoleItem = new MainPlayerItem();
         return CommonLogicData.MainPlayer;
     }
 

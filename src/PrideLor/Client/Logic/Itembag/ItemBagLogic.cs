@@ -28,9 +28,31 @@ namespace PrideLor.Client.Logic.Itembag
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncBagConfig, OnSyncBagConfig);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshItem, OnRefreshItem);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BatchRefreshItem, OnBatchRefreshItem);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshCollectCount, OnRefreshCollectCount);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshBrilliant, OnRefreshBrilliant);
         }
 
-        private static PlayerItem MainPlayerItem
+        private void OnRefreshCollectCount(GameMsgBase msg)
+        {
+            GameMsg_S2C_RefreshCollectCount res = msg as GameMsg_S2C_RefreshCollectCount;
+            MainPlayerItem roleItem = MainRoleItem as MainPlayerItem;
+            if (res != null && roleItem != null)
+            {
+                roleItem.CollectCount = res.m_CollectCount;
+            }
+        }
+
+        private void OnRefreshBrilliant(GameMsgBase msg)
+        {
+            GameMsg_S2C_RefreshBrilliant res = msg as GameMsg_S2C_RefreshBrilliant;
+            MainPlayerItem roleItem = MainRoleItem as MainPlayerItem;
+            if (res != null && roleItem != null)
+            {
+                roleItem.BrilliantCount = res.m_BrilliantCount;
+            }
+        }
+
+        private static PlayerItem MainRoleItem
         {
             get { return CommonLogicData.MainPlayer != null ? CommonLogicData.MainPlayer.RoleItem : null; }
         }
@@ -38,7 +60,7 @@ namespace PrideLor.Client.Logic.Itembag
         private void OnRefreshItem(GameMsgBase msg)
         {
             GameMsg_S2C_RefreshItem res = msg as GameMsg_S2C_RefreshItem;
-            PlayerItem roleItem = MainPlayerItem;
+            PlayerItem roleItem = MainRoleItem;
             if (res != null && roleItem != null)
             {
                 foreach (KeyValuePair<ushort, CItemBase> pair in res.nDicItems)
@@ -51,7 +73,7 @@ namespace PrideLor.Client.Logic.Itembag
         private void OnBatchRefreshItem(GameMsgBase msg)
         {
             GameMsg_S2C_BatchRefreshItem res = msg as GameMsg_S2C_BatchRefreshItem;
-            PlayerItem roleItem = MainPlayerItem;
+            PlayerItem roleItem = MainRoleItem;
             if (res != null && roleItem != null)
             {
                 for (int i = 0; i < res.m_ListRefreshItemInfo.Count; i++)

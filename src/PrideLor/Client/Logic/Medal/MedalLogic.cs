@@ -34,9 +34,9 @@ namespace PrideLor.Client.Logic.Medal
             GameMsg_S2C_GetMedalInfo res = msg as GameMsg_S2C_GetMedalInfo;
             if (res != null)
             {
-                for (int i = 0; i < res.m_ListMedalInfo.Count; i++)
+                for (int i = 0; i < res.m_listInfos.Count; i++)
                 {
-                    MedalData.m_DicMedalInfo[res.m_ListMedalInfo[i].m_nID] = res.m_ListMedalInfo[i];
+                    MedalData.m_DicMedalInfo[res.m_listInfos[i].m_nID] = res.m_listInfos[i];
                 }
             }
         }

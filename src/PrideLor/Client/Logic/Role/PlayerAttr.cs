@@ -53,6 +53,14 @@ namespace PrideLor.Client.Logic.Role
         }
     
         /// <summary>
+        /// The experience the level needs, from the experience table.
+        /// </summary>
+        public uint GetTotalExpByLev(ushort level)
+        {
+            return PrideLor.Client.Data.StaticData.ExpDataMgr.GetTotalExpByLevel(level);
+        }
+
+        /// <summary>
         /// The tips key that names a constellation ("Constellation0" for the first).
         /// </summary>
         public string GetConstellationByID(byte constellation)

@@ -7,7 +7,7 @@ namespace PrideLor.Client.Network.Medal
     /// </summary>
     public class GameMsg_S2C_GetMedalInfo : GameMsgBase
     {
-        public List<MedalInfo> m_ListMedalInfo = new List<MedalInfo>();
+        public List<MedalInfo> m_listInfos = new List<MedalInfo>();
 
         public GameMsg_S2C_GetMedalInfo()
             : base(GameMsgType.MSG_S2C_GET_MEDALINFO)
@@ -21,7 +21,7 @@ namespace PrideLor.Client.Network.Medal
             {
                 MedalInfo info = new MedalInfo();
                 info.doDecode(DataIn);
-                m_ListMedalInfo.Add(info);
+                m_listInfos.Add(info);
             }
             return true;
         }
