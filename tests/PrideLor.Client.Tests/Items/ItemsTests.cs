@@ -77,6 +77,7 @@ namespace PrideLor.Client.Tests.Items
             NetMsgObserver observer = new NetMsgObserver();
             VIPLogic.CreateLogic(observer).RegistNetMessage();
             observer.Enable();
+            var before = VIPData.Instance.VIPInfo;
             PlayerBase player = new GameObject("main").AddComponent<PlayerBase>();
             player.RoleAttr = new PlayerAttr();
             CommonLogicData.MainPlayer = player;
@@ -89,6 +90,7 @@ namespace PrideLor.Client.Tests.Items
             CommonLogicData.MainPlayer = null;
             observer.Disable();
             Assert.Equal(3, VIPData.Instance.VIPInfo.m_nLevel);
+            VIPData.Instance.VIPInfo = before;
             Assert.True(player.RoleAttr.IsVIP);
             Assert.Equal(3, player.RoleAttr.VIPLevel);
         }
