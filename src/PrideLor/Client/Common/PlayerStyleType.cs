@@ -31,5 +31,7 @@ namespace PrideLor.Client.Common
         Divorce,
         Studio,
         Child,
+        BattleField,
+        WeddingShoot,
     }
 }

@@ -64,6 +64,7 @@ namespace PrideLor.Client.Network.Item
         public bool IsWeddingRing() { return m_ItemInfo != null && m_ItemInfo.IsWeddingRing(); }
         public bool IsVehicle() { return m_ItemInfo != null && m_ItemInfo.IsVehicle(); }
         public bool IsChildCloth() { return m_ItemInfo != null && m_ItemInfo.IsChildCloth(); }
+        public bool IsChildItem() { return m_ItemInfo != null && m_ItemInfo.IsChildItem(); }
 
         /// <summary>
         /// A new item of that row, one of it, valid for ever: an equipment for an equip row, else
