@@ -1,0 +1,7 @@
+/// <summary>
+/// Where a reward list lines its items up.
+/// </summary>
+public enum eAttachmentPosType
+{
+    eAttPos_Centre,
+}
