@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Item;
+using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network.Item;
 
@@ -17,6 +18,7 @@ public class MallFitting
     private PlayerBase m_CurrentPlayer;
     private Dictionary<ItemCloth_Type, uint> m_CurrentFittingCloths = new Dictionary<ItemCloth_Type, uint>();
     private List<uint> m_CurrentFittingBadges = new List<uint>();
+    private uint m_HotCommendIndex = 0;
 
     public Dictionary<ItemCloth_Type, uint> CurrentFittingCloths
     {
@@ -41,6 +43,40 @@ public class MallFitting
         {
             m_CurrentFittingBadges.Add(0);
         }
+    }
+
+    /// <summary>
+    /// A player is being fitted and what it wears is known.
+    /// </summary>
+    public bool IsValid()
+    {
+        return m_CurrentPlayer != null && m_CurrentFittingCloths.Count > 0;
+    }
+
+    /// <summary>
+    /// The goods tried on that the player does not own yet: what a save would have to buy.
+    /// </summary>
+    public List<uint> GetNeedBuyList()
+    {
+        List<uint> list = GetCurFittingList();
+        if (m_CurrentPlayer != null && m_CurrentPlayer.RoleItem != null)
+        {
+            list.RemoveAll(itemType => m_CurrentPlayer.RoleItem.GetItemByType(itemType) != null);
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// The next hot recommendation for the fitted player's sex, in turn.
+    /// </summary>
+    public CHotCommend GetHotCommendData()
+    {
+        if (m_CurrentPlayer == null || m_CurrentPlayer.RoleAttr == null)
+        {
+            return null;
+        }
+        Sex_Type sexType = m_CurrentPlayer.RoleAttr.IsBoy ? Sex_Type.Male : Sex_Type.Female;
+        return CMallCommendData.GetNextHotCommend(sexType, ref m_HotCommendIndex);
     }
 
     public void EndFitting(PlayerBase player)

@@ -434,6 +434,14 @@ public class PlayerBase : MonoBehaviour
     }
 
     /// <summary>
+    /// Shows the transform's look (true) or the clothes under it (false); both come with the
+    /// cloth art, so there is nothing to swap here.
+    /// </summary>
+    public void ChangeClothToTransform(bool bTransform)
+    {
+    }
+
+    /// <summary>
     /// Shows or hides the cloth effects worn; the effects come with the cloth art.
     /// </summary>
     public void ShowClothEffect(bool bShow)

@@ -12,5 +12,6 @@ namespace PrideLor.Client.Common
         NPCLantern,
         NPCBigMama,
         Medium,
+        NormalPlayer,
     }
 }

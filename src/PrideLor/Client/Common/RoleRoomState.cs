@@ -14,5 +14,6 @@ namespace PrideLor.Client.Common
         Start,                   // 比赛开始                              
         ToEnd,                   // 核实结束                                  
         End,                     // 比赛结束                                     
+        MallChangeCloth,
     }
 }
