@@ -1,7 +1,9 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.ClothDecompose;
 using PrideLor.Client.Logic.Itembag;
 using PrideLor.Client.Logic.Medal;
+using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
@@ -67,6 +69,60 @@ namespace PrideLor.Client.Tests.Items
             Assert.Equal("Star", MedalData.GetMedalInfo(31).m_strName);
             Assert.Equal(new System.Collections.Generic.List<int> { 32 }, MedalData.CheckEmptyIDs(new System.Collections.Generic.List<int> { 31, 32, 0, 32 }));
             MedalData.ClearAllMedalData();
+        }
+
+        [Fact]
+        public void VipInfoUpdateReachesTheMainPlayer()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            VIPLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            var before = VIPData.Instance.VIPInfo;
+            PlayerBase player = new GameObject("main").AddComponent<PlayerBase>();
+            player.RoleAttr = new PlayerAttr();
+            CommonLogicData.MainPlayer = player;
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutUShort(3);
+            body.PutBool(true);
+            body.PutUInt(0);
+            body.PutBool(false);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_UpdateVIPInfo, body);
+            CommonLogicData.MainPlayer = null;
+            observer.Disable();
+            Assert.Equal(3, VIPData.Instance.VIPInfo.m_nLevel);
+            VIPData.Instance.VIPInfo = before;
+            Assert.True(player.RoleAttr.IsVIP);
+            Assert.Equal(3, player.RoleAttr.VIPLevel);
+        }
+
+        [Fact]
+        public void MysticalStoreRefreshCostsTheNearestConfiguredRowCappedAtTheHighest()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            ClothDecomposeLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutInt(5);
+            body.PutUShort(3);
+            int[,] rows = { { 1, (int)Money_Type.MB, 10 }, { 3, (int)Money_Type.MB, 30 }, { 5, (int)Money_Type.MBbind, 50 } };
+            for (int i = 0; i < 3; i++)
+            {
+                body.PutInt(rows[i, 0]);
+                body.PutInt(rows[i, 1]);
+                body.PutInt(rows[i, 2]);
+            }
+            LogicNet.Deliver(GameMsgType.MSG_S2C_GetMysticalStoreInfoResult, body);
+            observer.Disable();
+            Money_Type type;
+            int cost;
+            ClothDecomposeData.AlreadyRefreshCount = 1;
+            ClothDecomposeData.ComputeNextRefreshCost(out type, out cost);
+            Assert.Equal(10, cost);
+            ClothDecomposeData.AlreadyRefreshCount = 7;
+            ClothDecomposeData.ComputeNextRefreshCost(out type, out cost);
+            Assert.Equal(Money_Type.MBbind, type);
+            Assert.Equal(50, cost);
+            ClothDecomposeData.ClearData();
         }
 }
 }
