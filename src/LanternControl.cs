@@ -866,10 +866,10 @@ public class LanternControl : UIMenuWnd
             // 播放章节剧情失败，强制进入灯谜
             else if (sendMsg.m_StoryType == 2 && LanternData.m_IsChooseThemedPlot)
             {
-                GameMsg_C2S_RequestInstanceZoneInfo msg = new GameMsg_C2S_RequestInstanceZoneInfo();
-                msg.m_IsMainStage = LanternData.m_IsChooseMainPlot;
-                msg.m_ZoneIndex = LanternData.m_ChoosedZone;
-                NetworkMgr.SendMsg(msg);
+                GameMsg_C2S_RequestInstanceZoneInfo zoneMsg = new GameMsg_C2S_RequestInstanceZoneInfo();
+                zoneMsg.m_IsMainStage = LanternData.m_IsChooseMainPlot;
+                zoneMsg.m_ZoneIndex = LanternData.m_ChoosedZone;
+                NetworkMgr.SendMsg(zoneMsg);
                 MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_SendInstanceZoneInfo, GameMsgType.MSG_S2C_SendInstanceZoneInfoFail);
             }
         }

@@ -47,7 +47,7 @@ public class LanternProp_FriendItem : DragpanelItem
         }
         m_CheckBox.radioButtonRoot = control.transform;
 
-        bool itemIsBoy = (info.m_nSex == (byte)PlayerSex.Boy ? true : false);
+        bool itemIsBoy = (info.m_nSex == (byte)PrideLor.Client.Common.Sex_Type.Male ? true : false);
         m_BoyIcon.gameObject.SetActive(itemIsBoy);
         m_GirlIcon.gameObject.SetActive(!itemIsBoy);
 
