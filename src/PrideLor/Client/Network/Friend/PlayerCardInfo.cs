@@ -6,7 +6,8 @@ using PrideLor.Client.Network.Medal;
 namespace PrideLor.Client.Network.Friend
 {
     /// <summary>
-    /// Profile card data; the item and gene buffers hold raw payloads to be decoded later.
+    /// Profile card data; the item and gene buffers hold raw payloads to be decoded later. The
+    /// server sends the fields in the order they stand here.
     /// </summary>
     public class PlayerCardInfo
     {
@@ -84,5 +85,57 @@ namespace PrideLor.Client.Network.Friend
         public List<MedalInfoCardKeys> m_listActiveMedals = new List<MedalInfoCardKeys>();
         // 展示勋章列表
         public List<MedalInfoCardKeys> m_listShowMedals = new List<MedalInfoCardKeys>();
+
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_nRoleID = DataIn.GetUInt();
+            m_strName = DataIn.GetPerfixString();
+            m_nSex = DataIn.GetByte();
+            m_bSkin = DataIn.GetByte();
+            m_nLev = DataIn.GetUShort();
+            m_nExp = DataIn.GetUInt();
+            m_strBirthDay = DataIn.GetPerfixString();
+            m_nConstellation = DataIn.GetByte();
+            m_strSign = DataIn.GetPerfixString();
+            m_nRenQi = DataIn.GetUInt();
+            m_bVip = DataIn.GetByte();
+            m_nVipLev = DataIn.GetByte();
+            m_nMoney = DataIn.GetUInt();
+            m_nLineId = DataIn.GetInt();
+            m_strLineName = DataIn.GetPerfixString();
+            m_nRoomId = DataIn.GetUShort();
+            m_nState = DataIn.GetByte();
+            m_nDanceGroupId = DataIn.GetUInt();
+            m_strDanceGroup = DataIn.GetPerfixString();
+            m_nCoupleRoleId = DataIn.GetUInt();
+            m_strCoupleRoleName = DataIn.GetPerfixString();
+            m_CouplePairID = DataIn.GetUInt();
+            m_nSmallRoleId = DataIn.GetUInt();
+            byte[] dataItem = DataIn.GetFixLenBytes();
+            m_ItemPacket = dataItem != null ? new NetReadBuffer(dataItem) : null;
+            byte[] dataGene = DataIn.GetFixLenBytes();
+            m_GenePacket = dataGene != null ? new NetReadBuffer(dataGene) : null;
+            m_nMedalScore = DataIn.GetUInt();
+            m_nCollect = DataIn.GetUInt();
+            m_nBrilliant = DataIn.GetUInt();
+            m_ListEquip = DataIn.GetList<uint>(NetReadBuffer.GetUInt);
+            m_ListDesire = DataIn.GetList<uint>(NetReadBuffer.GetUInt);
+            m_listIsOnSell = DataIn.GetList<bool>(NetReadBuffer.GetBool);
+            m_FashionValue = DataIn.GetUInt();
+            m_CharmLv = DataIn.GetByte();
+            m_CharmValue = DataIn.GetInt();
+            m_BusinessCardEquip = new BusinessCardEquip();
+            m_BusinessCardEquip.doDecode(DataIn);
+            m_listActiveMedals = DataIn.GetList<MedalInfoCardKeys>(GetMedalKeys);
+            m_listShowMedals = DataIn.GetList<MedalInfoCardKeys>(GetMedalKeys);
+        }
+
+        private static MedalInfoCardKeys GetMedalKeys(NetReadBuffer DataIn)
+        {
+            MedalInfoCardKeys keys = new MedalInfoCardKeys();
+            keys.m_nMedalId = DataIn.GetInt();
+            keys.m_nType = DataIn.GetInt();
+            return keys;
+        }
     }
 }
