@@ -1,0 +1,11 @@
+namespace PrideLor.Client.Logic.Reward
+{
+    /// <summary>
+    /// The kind of a reward the VIP reward window shows (its tips "VipReward_Type_" + value); a
+    /// quest's reward is kind 3, as the quest windows give it (GetRewardFrom.FresherQuest).
+    /// </summary>
+    public enum RewardWithVipType : byte
+    {
+        Quest = GetRewardFrom.FresherQuest,
+    }
+}
