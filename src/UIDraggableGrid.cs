@@ -2,24 +2,26 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// A grid that makes one item from its prefab for each piece of data added, each item given the
-/// attached controller and the grid; its items drag the attached panel.
+/// A grid that makes one row from its prefab for each piece of data added. A new row is sent
+/// OnCellCreate with everything attached to the grid (in the order it was attached) and then
+/// OnCellAdd; each refresh sends every row OnCellShow with its data. Rows no data needs are hidden
+/// and kept for later. A draggable panel attached is also the panel the rows drag, set back to its
+/// start on each refresh.
 /// </summary>
 public class UIDraggableGrid : UISimpleGrid
 {
     [SerializeField]
-    private DragablePanelItemBase m_ItemPrefab;
+    private GameObject m_ItemPrefab;
 
     private Vector3 m_Offset = Vector3.zero;
-    private object m_Ctrl;
     private UIDraggablePanel m_DragPanel;
+    private List<object> m_AttachData = new List<object>();
     private List<object> m_Datas = new List<object>();
-    private DragpanelItemCache<DragablePanelItemBase> m_ItemCache;
     private int m_CacheLine;
 
     /// <summary>
-    /// The rows kept built beyond the visible ones; this grid builds an item for every piece of
-    /// data, so every row is kept.
+    /// The rows kept built beyond the visible ones; this grid keeps every row it has made, so
+    /// every row is kept.
     /// </summary>
     public void SetCacheLine(int lines)
     {
@@ -31,19 +33,13 @@ public class UIDraggableGrid : UISimpleGrid
         m_Offset = offset;
     }
 
-    /// <summary>
-    /// A draggable panel is the panel the items drag; anything else is the controller they get.
-    /// </summary>
     public void AttachData(object data)
     {
+        m_AttachData.Add(data);
         UIDraggablePanel panel = data as UIDraggablePanel;
         if (panel != null)
         {
             m_DragPanel = panel;
-        }
-        else
-        {
-            m_Ctrl = data;
         }
     }
 
@@ -59,32 +55,35 @@ public class UIDraggableGrid : UISimpleGrid
 
     public void RefreshGrid()
     {
-        if (m_ItemPrefab == null)
+        if (m_ItemPrefab != null)
         {
-            return;
-        }
-        if (m_ItemCache == null)
-        {
-            m_ItemCache = new DragpanelItemCache<DragablePanelItemBase>(m_ItemPrefab.gameObject, this, m_Offset, m_DragPanel);
-        }
-        else
-        {
-            m_ItemCache.ResetCache();
-        }
-        for (int i = 0; i < m_Datas.Count; ++i)
-        {
-            DragablePanelItemBase item = m_ItemCache.OccupyItem();
-            if (item == null)
+            while (GridItems.Count < m_Datas.Count)
             {
-                continue;
+                GameObject row = (GameObject)Instantiate(m_ItemPrefab);
+                AddItemToGrid(row, m_Offset);
+                row.SendMessage("OnCellCreate", m_AttachData, SendMessageOptions.DontRequireReceiver);
+                row.SendMessage("OnCellAdd", SendMessageOptions.DontRequireReceiver);
             }
-            item.SetItemCtrl(m_Ctrl, this);
-            item.InitItem(m_Datas[i]);
-            item.RefreshItem();
         }
+        for (int i = 0; i < GridItems.Count; ++i)
+        {
+            GridItems[i].SetActive(i < m_Datas.Count);
+        }
+        SendMessageToGameObjects(0);
         if (m_DragPanel != null)
         {
             m_DragPanel.ResetPosition();
+        }
+    }
+
+    /// <summary>
+    /// The rows from startIndex on show their data again.
+    /// </summary>
+    public void SendMessageToGameObjects(int startIndex)
+    {
+        for (int i = startIndex; i < m_Datas.Count && i < GridItems.Count; ++i)
+        {
+            GridItems[i].SendMessage("OnCellShow", m_Datas[i], SendMessageOptions.DontRequireReceiver);
         }
     }
 }
