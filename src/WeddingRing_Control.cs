@@ -674,7 +674,7 @@ public class WeddingRing_Control : UIWnd , IUpdatePageHandler
 
     private void SetUseItemMsg(Item_Column itemColumn, ushort mIndex)
     {
-        NetworkMgr.SendMsg<GameMsg_C2S_UseItem>(new GameMsg_C2S_UseItem { nColumn = (ushort)itemColumn, nIndex = mIndex });
+        NetworkMgr.SendMsg(new GameMsg_C2S_UseItem { nColumn = (ushort)itemColumn, nIndex = mIndex });
         // The wait ends on either the failure reply or the item refresh, whichever arrives first.
         MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_UseItemFailed, GameMsgType.MSG_S2C_RefreshItem);
     }
@@ -744,7 +744,7 @@ public class WeddingRing_Control : UIWnd , IUpdatePageHandler
             index = CurrentNormalInfo.m_RingInfoBase.Index;
         }
 
-        NetworkMgr.SendMsg<GameMsg_C2S_GetWeddingRing>(new GameMsg_C2S_GetWeddingRing { m_bSpecial = isSpecial, m_nIndex = index });
+        NetworkMgr.SendMsg(new GameMsg_C2S_GetWeddingRing { m_bSpecial = isSpecial, m_nIndex = index });
         MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_GetWeddingRingResult);
     }
 
@@ -765,7 +765,7 @@ public class WeddingRing_Control : UIWnd , IUpdatePageHandler
             index = CurrentNormalInfo.m_RingInfoBase.Index;
         }
 
-        NetworkMgr.SendMsg<GameMsg_C2S_LevelUpWeddingRing>(new GameMsg_C2S_LevelUpWeddingRing { m_bSpecial = isSpecial, m_nIndex = index });
+        NetworkMgr.SendMsg(new GameMsg_C2S_LevelUpWeddingRing { m_bSpecial = isSpecial, m_nIndex = index });
         MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_LevelUpWeddingRingResult);
     }
 

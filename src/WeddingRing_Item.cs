@@ -783,6 +783,33 @@ public partial class WeddingRing_Item : OverlappedItemBase
     }
 
     /// <summary>
+    /// Shows the title the ring gives: an atlas title as the sprite, a particle title loaded into
+    /// the title parent, as the title screen previews them.
+    /// </summary>
+    private void PreviewTitleByID(uint titleID)
+    {
+        ReleaseTransformTitle();
+        PrideLor.Client.Data.Title.CTitleInfo info = TitleDataMgr.GetTitleInfoByID(titleID);
+        if (info == null)
+        {
+            return;
+        }
+        if (m_TitleObj != null)
+        {
+            m_TitleObj.SetActive(true);
+        }
+        if (info.m_UIIconName.GetFlagType == PrideLor.Client.Data.Title.TitleResFrom.FromAtlas)
+        {
+            m_SpriteTitle.gameObject.SetActive(true);
+            m_SpriteTitle.spriteName = info.m_UIIconName.m_strName;
+        }
+        else if (info.m_UIIconName.GetFlagType == PrideLor.Client.Data.Title.TitleResFrom.FormParticle)
+        {
+            LoadTransformTitle(info.m_UIIconName.m_strName);
+        }
+    }
+
+    /// <summary>
     /// Frees textures and the title and unbinds the ring data before the item is reused or
     /// discarded. Resetting m_PrePage to 0 makes the next page comparison start fresh.
     /// </summary>
