@@ -11,6 +11,7 @@ namespace PrideLor.Client.Network.Activity
         public string m_strTitle = string.Empty;
         public string m_strContent = string.Empty;
         public string m_strActionName = string.Empty;
+        public System.Collections.Generic.List<PrideLor.Client.Common.IRewardBase> m_RewordList = new System.Collections.Generic.List<PrideLor.Client.Common.IRewardBase>();
 
         public void doDecode(NetReadBuffer DataIn)
         {
@@ -19,6 +20,14 @@ namespace PrideLor.Client.Network.Activity
             m_strTitle = DataIn.GetPerfixString();
             m_strContent = DataIn.GetPerfixString();
             m_strActionName = DataIn.GetPerfixString();
+            m_RewordList.Clear();
+            ushort count = DataIn.GetUShort();
+            for (int i = 0; i < count; i++)
+            {
+                RewardItemMall item = new RewardItemMall();
+                item.doDecode(DataIn);
+                m_RewordList.Add(item);
+            }
         }
     }
 }
