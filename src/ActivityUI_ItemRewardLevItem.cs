@@ -113,7 +113,7 @@ public class ActivityUI_ItemRewardLevItem : DragpanelItem
         SetRadioButtonRoot(m_ExchangeCheckbox,checkboxRoot);
 
         //金币通用道具
-        m_CoinItem.InitGlobItem(info.m_nItemType, (ushort)info.m_nTarget);
+        m_CoinItem.InitGlobItem(info.m_nItemType, (ushort)info.m_nTarget, 0);
         //节点下的道具列表
         InitItemList(info.m_listItem, info.m_nMoney,checkboxRoot,control);
     }

@@ -104,13 +104,13 @@ public class LuckyToFlip_PreviewItem : OverlappedItemBase
             switch(m_PreviewInfo.m_MoneyType)
             {
                 case PrideLor.Client.Common.Money_Type.MB:
-                    m_GoodsItem.InitGlobItem(PrideLor.Client.Common.ItemNumerical_Type.ITEMNUMERCIAL_MCOIN, (int)m_PreviewInfo.m_Money);
+                    m_GoodsItem.InitGlobItem(PrideLor.Client.Common.ItemNumerical_Type.MCoin, (int)m_PreviewInfo.m_Money);
                     break;
                 case PrideLor.Client.Common.Money_Type.GoldCoin:
-                    m_GoodsItem.InitGlobItem(PrideLor.Client.Common.ItemNumerical_Type.ITEMNUMERCIAL_GLODCOIN, (int)m_PreviewInfo.m_Money);
+                    m_GoodsItem.InitGlobItem(PrideLor.Client.Common.ItemNumerical_Type.Money, (int)m_PreviewInfo.m_Money);
                     break;
                 case PrideLor.Client.Common.Money_Type.MBbind:
-                    m_GoodsItem.InitGlobItem(PrideLor.Client.Common.ItemNumerical_Type.ITEMNUMERCIAL_MBIND, (int)m_PreviewInfo.m_Money);
+                    m_GoodsItem.InitGlobItem(PrideLor.Client.Common.ItemNumerical_Type.MBCoin, (int)m_PreviewInfo.m_Money);
                     break;
                 default:
                     break;

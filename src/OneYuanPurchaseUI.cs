@@ -177,8 +177,8 @@ public class OneYuanPurchaseUI : UIMenuWnd
 
         string err = string.Empty;
         // Only an out-of-range type is treated as an error; otherwise the list is requested again.
-        if (realMsg == null || realMsg.m_nUnitaryType < (byte)EUnitaryType.eUnitaryType_None
-            || realMsg.m_nUnitaryType > (byte)EUnitaryType.eUnitaryType_Three)
+        if (realMsg == null || (byte)realMsg.m_nUnitaryType < (byte)EUnitaryType.eUnitaryType_None
+            || (byte)realMsg.m_nUnitaryType > (byte)EUnitaryType.eUnitaryType_Three)
         {
             err = SystemTips.GetTipsContent("OneYuanSystemFailed");
         }

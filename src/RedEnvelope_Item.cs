@@ -188,17 +188,17 @@ public class RedEnvelope_Item : MonoBehaviour
 
         // Hidden by default and turned on only by the branches that show the amount.
         m_LabelGetMoney.gameObject.SetActive(false);
-        if (msg.m_ResultType == (byte)RedEnvelope_OpenResult.RedEnvelopeNotExist)
+        if (msg.m_ResultType == (byte)OpenRedEnvelopeResultType.NotExist)
         {
             getState = RedEnvelopeUIState.Fail;
             strLabelFail = SystemTips.GetTipsContent("RedEnvelope_NotExist");
         }
-        else if (msg.m_ResultType == (byte)RedEnvelope_OpenResult.DanceGroupError)
+        else if (msg.m_ResultType == (byte)OpenRedEnvelopeResultType.DanceGroupError)
         {
             getState = RedEnvelopeUIState.Fail;
             strLabelFail = SystemTips.GetTipsContent("RedEnvelope_DanceGroupError");
         }
-        else if (msg.m_ResultType == (byte)RedEnvelope_OpenResult.AlreadyHaveOpened)
+        else if (msg.m_ResultType == (byte)OpenRedEnvelopeResultType.HasOpened)
         {
             labePos.y = 18f;
             getState = RedEnvelopeUIState.Suc;
@@ -206,12 +206,12 @@ public class RedEnvelope_Item : MonoBehaviour
             m_LabelGetMoney.gameObject.SetActive(true);
             ShowStar(true, true);
         }
-        else if (msg.m_ResultType == (byte)RedEnvelope_OpenResult.AllBeOpen)
+        else if (msg.m_ResultType == (byte)OpenRedEnvelopeResultType.AllBeOpen)
         {
             getState = RedEnvelopeUIState.Fail;
             strLabelFail = SystemTips.GetTipsContent("RedEnvelope_AllBeOpen");
         }
-        else if (msg.m_ResultType == (byte)RedEnvelope_OpenResult.Suc)
+        else if (msg.m_ResultType == (byte)OpenRedEnvelopeResultType.Success)
         {
             // Success shows the amount in place of the failure label.
             m_LabelFail.gameObject.SetActive(false);

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.RedPacket;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.RedPacket;
 using PrideLor.Client.Logic.MsgBox;

@@ -131,7 +131,7 @@ public class SigninUI_Control : UIWnd
                 
                 // Only a CanSign day sends a request; NotYet days only show the item's intro text,
                 // and signed days do nothing.
-                if (lState == SigninState.CanSign)
+                if (lState == SigninState.NeedSign)
                 {
                     GameMsg_C2S_Check msg = new GameMsg_C2S_Check();
                     uint id = 0;
@@ -178,7 +178,7 @@ public class SigninUI_Control : UIWnd
                                     Debug.LogError(itemId + ":itemInfo didn't find please check ID: " + lParam.m_Item.m_nItemID);
                                 }
                             }
-                            else if (lType == SigninRewardType.Gold || lType == SigninRewardType.BindCoin)
+                            else if (lType == SigninRewardType.Money || lType == SigninRewardType.BindCoin)
                             {
                             }
                             else
@@ -392,11 +392,11 @@ public class SigninUI_Control : UIWnd
         }
         else if (res.m_nError != 0)
         {
-            if (res.m_nError == (int)ECheckInErrorMsg.HasReward)
+            if (res.m_nError == (int)ECheckInErrorMsg.ECheckInErrorMsg_HasReward)
             {
                 lErrorMsg = "ECheckInErrorMsg_HasReward";
             }
-            else if (res.m_nError == (int)ECheckInErrorMsg.NotDayEnough)
+            else if (res.m_nError == (int)ECheckInErrorMsg.ECheckInErrorMsg_NotDayEnough)
             {
                 lErrorMsg = "ECheckInErrorMsg_NotDayEnough";
             }
@@ -517,7 +517,7 @@ public class SigninUI_Control : UIWnd
 				lStr = SystemTips.GetTipsContent("Signin_GetDailyGiftSuc2", string.Empty, itemTmp.m_strName,ItemElem.m_nCount.ToString());
                
             }
-            else if (type == SigninRewardType.Gold)
+            else if (type == SigninRewardType.Money)
             {
                 lStr = SystemTips.GetTipsContent("Signin_GetDailyGiftSuc", string.Empty, lMoney.ToString(), SystemTips.GetTipsContent("Goods_Gold"));
             }

@@ -114,7 +114,7 @@ public class SigninUI_DayItem : DragpanelItem {
             m_Signed.SetActive(true);
 
         }
-        else if (state == SigninState.CanSign)
+        else if (state == SigninState.NeedSign)
         {
             IsShowSigninEffect = true;
 

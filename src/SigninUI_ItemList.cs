@@ -88,7 +88,7 @@ public class SigninUI_ItemList : MonoBehaviour {
                         {
                             giCtrl.InitGlobItem(param.m_Item.m_nItemID, param.m_Item.m_nCount, param.m_Item.m_nMatune);
                         }
-                        else if (type == SigninRewardType.Gold)
+                        else if (type == SigninRewardType.Money)
                         {
                             //gold icon and the number
                             giCtrl.InitMoney((int)param.m_nMoney);
@@ -114,7 +114,7 @@ public class SigninUI_ItemList : MonoBehaviour {
                         // The last signed or signable day wins, so the scroll target is the newest
                         // reachable day.
                         if (param.m_SigninState == SigninState.PartSign || param.m_SigninState == SigninState.FullSign ||
-                            param.m_SigninState == SigninState.CanSign)
+                            param.m_SigninState == SigninState.NeedSign)
                         {
                             curIndex = i;
                             curItem = item;

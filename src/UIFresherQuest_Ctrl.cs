@@ -144,7 +144,7 @@ public class UIFresherQuest_Ctrl : UIWnd
 
             string strTitle = SystemTips.GetTipsContent("VipReward_Type_3");
             string strContent = SystemTips.GetTipsContent("RewardWithVip_Content");
-            byte nRewardType = (byte)RewardType.RewardType_Questiong;
+            byte nRewardType = (byte)RewardWithVipType.Quest;
             RewardWithVipWndParam param = new RewardWithVipWndParam(strTitle, strContent, nRewardType);
             param.SetReward(rwardItemAndMoneyList);
             UIMgr.ShowUISync(UIFlag.ui_rewardwithvip,param);

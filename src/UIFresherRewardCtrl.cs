@@ -2,6 +2,7 @@ using UnityEngine;
 using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Activity;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
@@ -167,7 +168,7 @@ public class UIFresherRewardCtrl : UIWnd
             {
                 string strTitle = SystemTips.GetTipsContent("VipReward_Type_2");
                 string strContent = SystemTips.GetTipsContent("RewardWithVip_Content");
-                byte nRewardType = (byte)RewardType.RewardType_SevenSign;
+                byte nRewardType = (byte)RewardWithVipType.SevenSign;
                 RewardWithVipWndParam param = new RewardWithVipWndParam(strTitle, strContent, nRewardType);
                 param.SetReward(curReward.m_ListReward);
                 UIMgr.ShowUISync(UIFlag.ui_rewardwithvip, param);

@@ -10,6 +10,14 @@ namespace PrideLor.Client.Common
         Big,
 
         // The head in the room window's seats.
-        RoomListenUI
+        RoomListenUI,
+
+        // The sizes the activity screens name: the magic array's lucky star, the ranking's heads,
+        // the red packet's grab list.
+        Normal,
+
+        HeadImage,
+
+        Type200
     }
 }

@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data;
+using PrideLor.Client.Data.Item;
+using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.OneYuan;
 
@@ -58,6 +62,71 @@ namespace PrideLor.Client.Logic.OneYuan
                 }
             }
             return items;
+        }
+
+        /// <summary>
+        /// 购买消耗的货币类型与数值（无购买信息时为 0）
+        /// </summary>
+        public static byte MoneyType
+        {
+            get { return m_BuyInfo != null ? m_BuyInfo.m_nConsumeCurrencyType : (byte)0; }
+        }
+
+        public static int MoneyValue
+        {
+            get { return m_BuyInfo != null ? m_BuyInfo.m_nConsumeCurrencyValue : 0; }
+        }
+
+        public static string MoeyTypeStr
+        {
+            get { return SystemTips.GetTipsContent(CommonFunc.GetMoneyName((Money_Type)MoneyType)); }
+        }
+
+        /// <summary>
+        /// 当前一元购的全部奖励：道具与衣服，金钱、绑定币与经验
+        /// </summary>
+        public static RewardItemAndMoney GetCurOneYuanShowItems()
+        {
+            RewardItemAndMoney reward = new RewardItemAndMoney();
+            if (m_BuyInfo == null)
+            {
+                return reward;
+            }
+            if (m_BuyInfo.m_listItemReward != null)
+            {
+                reward.m_ListRewardItems.AddRange(m_BuyInfo.m_listItemReward);
+            }
+            if (m_BuyInfo.m_listClothesReward != null)
+            {
+                reward.m_ListRewardItems.AddRange(m_BuyInfo.m_listClothesReward);
+            }
+            reward.m_nMoney = m_BuyInfo.m_nMoney;
+            reward.m_nBindMoney = m_BuyInfo.m_nBindMCoin;
+            if (m_BuyInfo.m_nExp > 0)
+            {
+                reward.m_DicNumericalReward[ItemNumerical_Type.EXP] = m_BuyInfo.m_nExp;
+            }
+            return reward;
+        }
+
+        /// <summary>
+        /// 一元购奖励中的衣服，给预览模型穿上
+        /// </summary>
+        public static List<CItemInfo> GetOneYuanCurCloths()
+        {
+            List<CItemInfo> cloths = new List<CItemInfo>();
+            if (m_BuyInfo != null && m_BuyInfo.m_listClothesReward != null && StaticData.ItemDataMgr != null)
+            {
+                foreach (RewardItemElem cloth in m_BuyInfo.m_listClothesReward)
+                {
+                    CItemInfo info = StaticData.ItemDataMgr.GetByID(cloth.m_nItemID);
+                    if (info != null)
+                    {
+                        cloths.Add(info);
+                    }
+                }
+            }
+            return cloths;
         }
     }
 }
