@@ -83,7 +83,7 @@ public class ActivityUI_MedalBuyPackage : NetMonoBehaviour
     /// </summary>
     public void InitMedalBuyPackage()
     {
-        CMedalBuyItemActivity info = AllActivityData.m_MedalBuyItemActivitiInfo;
+        BuyItemGotMedalActivityData info = AllActivityData.m_MedalBuyItemActivitiInfo;
 
         if (info == null)
         {
@@ -108,7 +108,7 @@ public class ActivityUI_MedalBuyPackage : NetMonoBehaviour
     /// <returns></returns>
     public BuyItemGotMedalRewardData GetRewardData(int nPage)
     {
-        CMedalBuyItemActivity info = AllActivityData.m_MedalBuyItemActivitiInfo;
+        BuyItemGotMedalActivityData info = AllActivityData.m_MedalBuyItemActivitiInfo;
         // Out-of-range pages give null, which callers must handle; a negative page is not checked
         // and throws.
         if (info!=null && nPage < info.m_listReward.Count)

@@ -45,6 +45,15 @@ public class UIRankingDetailControl : NetMonoBehaviour
         NetworkMgr.SendMsg(msg);
     }
 
+    /// <summary>
+    /// Forgets the chosen ranking and the selected entry when the ranking window closes.
+    /// </summary>
+    public void ClearDatas()
+    {
+        m_Param = new RankingParam();
+        m_SelectRank = 0;
+    }
+
     public bool IsSelectRank(UInt16 rank)
     {
         return m_SelectRank != 0 && rank == m_SelectRank;

@@ -14,6 +14,7 @@ namespace PrideLor.Client.Logic.Rank
         private static List<RankActionConfig> m_RankActionList = new List<RankActionConfig>();
         private static List<RoleActionConfig> m_RoleActionList = new List<RoleActionConfig>();
         private static Random m_Random = new Random();
+        private static List<RankModelTypeInfo> m_ModelInfoList = new List<RankModelTypeInfo>();
 
         public static int TotalCount
         {
@@ -69,6 +70,27 @@ namespace PrideLor.Client.Logic.Rank
         public static void ClearDatas()
         {
             m_RewardsInfoList = new List<CRankingRewardsInfo>();
+        }
+
+        /// <summary>
+        /// The first of each ranking, its type and row taken at the same position of the two lists.
+        /// </summary>
+        public static void SerializeTopOneInfo(GameMSG_S2C_GetTopOneInfoResult msg)
+        {
+            m_ModelInfoList = new List<RankModelTypeInfo>();
+            int count = Math.Min(msg.m_rankTypes.Count, msg.m_RankingDataInfos.Count);
+            for (int i = 0; i < count; i++)
+            {
+                RankModelTypeInfo info = new RankModelTypeInfo();
+                info.m_rankType = (RankingType)msg.m_rankTypes[i];
+                info.m_rankInfo = msg.m_RankingDataInfos[i];
+                m_ModelInfoList.Add(info);
+            }
+        }
+
+        public static List<RankModelTypeInfo> GetModelInfoList()
+        {
+            return m_ModelInfoList;
         }
     }
 }

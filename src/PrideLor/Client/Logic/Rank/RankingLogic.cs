@@ -23,6 +23,7 @@ namespace PrideLor.Client.Logic.Rank
             base.RegistNetMessage();
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRankingRewardInfoSuc, OnGetRewardInfo);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RoleActionConfigResult, OnRoleActionConfig);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetTopOneInfoResult, OnGetTopOneInfo);
         }
 
         private void OnGetRewardInfo(GameMsgBase msg)
@@ -40,6 +41,15 @@ namespace PrideLor.Client.Logic.Rank
             if (res != null)
             {
                 RankingData.SerializeActionConfig(res);
+            }
+        }
+
+        private void OnGetTopOneInfo(GameMsgBase msg)
+        {
+            GameMSG_S2C_GetTopOneInfoResult res = msg as GameMSG_S2C_GetTopOneInfoResult;
+            if (res != null)
+            {
+                RankingData.SerializeTopOneInfo(res);
             }
         }
     }
