@@ -19,6 +19,7 @@ using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Network.Player;
 using PrideLor.Client.Data.Transform;
 using PrideLor.Client.Data.Tips;
+using PrideLor.Client.Logic.HeadBorder;
 
 public class PersonalBoard_PersonInfo : MonoBehaviour 
 {
@@ -656,7 +657,7 @@ public class PersonalBoard_PersonInfo : MonoBehaviour
     {
         if (m_UIPhoto != null)
         {
-            IEnumerator itor = m_UIPhoto.LoadPhoto(roleId, isBoy ? Sex_Type.Male : Sex_Type.Female);
+            IEnumerator itor = m_UIPhoto.LoadPhoto(roleId, isBoy ? Sex_Type.Male : Sex_Type.Female, PhotoType.Small);
             // Steps the loader one MoveNext per frame, so the load is paced by this component's
             // coroutine and is stopped by StopAllCoroutines.
             while (itor.MoveNext())
