@@ -29,7 +29,7 @@ namespace PrideLor.Client.Logic.Role
         public uint Change;
         public uint PtBind;
         public uint FashionValue;
-        public int BadgeGridNum;
+        public byte BadgeGridNum;
         public ushort FunUnLockID;
         public bool HasFirstReCharge;
 
