@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Network.Item;
@@ -7,6 +8,23 @@ using PrideLor.Client.Network.Item;
 /// </summary>
 public class CItemBagFilter
 {
+    /// <summary>
+    /// The bag columns a tab lists from: every bag column but the storage; CheckFilter then picks
+    /// the tab's items.
+    /// </summary>
+    public List<Item_Column> GetFilterColumns(ItemBagFilter filterType)
+    {
+        List<Item_Column> columns = new List<Item_Column>();
+        for (Item_Column column = Item_Column.ItemColumn_Bag; column <= Item_Column.ItemBagColumn_Third; ++column)
+        {
+            if (column != Item_Column.ItemBagColumn_Storage)
+            {
+                columns.Add(column);
+            }
+        }
+        return columns;
+    }
+
     public bool CheckFilter(ItemBagFilter filterType, CItemBase itemBase)
     {
         if (itemBase == null || itemBase.ItemInfo == null)

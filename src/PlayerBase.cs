@@ -345,6 +345,15 @@ public class PlayerBase : MonoBehaviour
         yield break;
     }
 
+    /// <summary>
+    /// The halo a wrist item casts: newItemID's on, oldItemID's off (0 for none); the halo comes
+    /// with the effect art.
+    /// </summary>
+    public IEnumerator LoadEffectPartByType(uint newItemID, uint oldItemID)
+    {
+        yield break;
+    }
+
     public IEnumerator LoadClothEffect(uint effectID, ItemCloth_Type partType, int clothColor)
     {
         yield break;

@@ -7,6 +7,7 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Data.Item;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.ObjectPosition;
