@@ -184,6 +184,16 @@ public class PlayerStyle : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The clip of the animation for the owner's sex: its name in lower case, then _boy or _girl
+    /// (Hello gives hello_boy).
+    /// </summary>
+    protected AnimationClip GetAniClipBySex(string aniName)
+    {
+        bool isBoy = OwnerPlayer != null && OwnerPlayer.RoleAttr != null && OwnerPlayer.RoleAttr.IsBoy;
+        return AnimationLoader.GetAnimationClip(aniName.ToLower() + (isBoy ? "_boy" : "_girl"));
+    }
+
     public IEnumerator AddSingleAnimation(string clipName)
     {
         return AddSingleAnimation(clipName, clipName, WrapMode.Once, 0);
