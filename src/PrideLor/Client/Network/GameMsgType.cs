@@ -1492,5 +1492,9 @@ namespace PrideLor.Client.Network
         // Ids of the wish list requests of the personal board.
         MSG_C2S_GetDesireList,
         MSG_C2S_RemoveDesireItem,
+
+        // Ids of the mall's 'entered the mall' requests.
+        MSG_C2S_MALL_EnterMall,
+        MSG_C2S_MALLAction_EnterMall,
     }
 }
