@@ -103,6 +103,30 @@ namespace PrideLor.Client.Tests.Social
         }
 
         [Fact]
+        public void InfoCenterNoticesAreCachedWithTheirLink()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            MsgBoxLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutUShort(1);
+            body.PutUInt(41);
+            body.PutUInt(0);
+            body.PutByte(0);
+            body.PutString("icon");
+            body.PutByte(0);
+            body.PutString("Title");
+            body.PutString("Come dance");
+            body.PutString("http://127.0.0.1/");
+            LogicNet.Deliver(GameMsgType.Msg_S2C_InfoCenterGetIDRes, body);
+            observer.Disable();
+            Assert.Empty(MsgBoxData.CheckHasSnsData(new System.Collections.Generic.List<uint> { 41 }));
+            Assert.Equal("Come dance", MsgBoxData.GetSnsInfo(41).m_strData);
+            Assert.True(MsgBoxData.GetSnsInfo(41).m_hasLink);
+            MsgBoxData.ClearMsgBoxCache();
+        }
+
+        [Fact]
         public void StarFriendDegreesCountFromOneAndInvitationsRunOut()
         {
             NetMsgObserver observer = FriendObserver();

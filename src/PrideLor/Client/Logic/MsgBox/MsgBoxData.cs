@@ -128,6 +128,19 @@ namespace PrideLor.Client.Logic.MsgBox
             return missing;
         }
 
+        /// <summary>
+        /// Caches a notice the info center sent: its icon, its text and, when it has one, its link.
+        /// </summary>
+        public static void AddSnsInfo(InfoCenterTranFull notice)
+        {
+            MsgSnsInfo info = new MsgSnsInfo();
+            info.m_StrIcon = notice.m_icon;
+            info.m_strData = notice.m_strContext;
+            info.m_hasLink = !string.IsNullOrEmpty(notice.m_strHref);
+            info.m_strLink = notice.m_strHref;
+            s_SnsInfoDic[notice.m_id] = info;
+        }
+
         public static MsgSnsInfo GetSnsInfo(uint id)
         {
             MsgSnsInfo info = null;

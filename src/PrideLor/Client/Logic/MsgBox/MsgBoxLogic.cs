@@ -1,9 +1,10 @@
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Guide;
 
 namespace PrideLor.Client.Logic.MsgBox
 {
     /// <summary>
-    /// 消息盒子. The info center replies have no message classes in the tree yet.
+    /// 消息盒子: the info center's notices asked for by id are cached in MsgBoxData.
     /// </summary>
     public class MsgBoxLogic : BaseLogic
     {
@@ -19,6 +20,19 @@ namespace PrideLor.Client.Logic.MsgBox
         public override void RegistNetMessage()
         {
             base.RegistNetMessage();
+            NetObserver.AddNetMsgProcessor(GameMsgType.Msg_S2C_InfoCenterGetIDRes, OnInfoCenterGetIDRes);
+        }
+
+        private void OnInfoCenterGetIDRes(GameMsgBase msg)
+        {
+            GameMsg_S2C_InfoCenterGetIDRes res = msg as GameMsg_S2C_InfoCenterGetIDRes;
+            if (res != null)
+            {
+                for (int i = 0; i < res.m_listInfos.Count; ++i)
+                {
+                    MsgBoxData.AddSnsInfo(res.m_listInfos[i]);
+                }
+            }
         }
     }
 }
