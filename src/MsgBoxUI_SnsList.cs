@@ -95,7 +95,7 @@ public class MsgBoxUI_SnsList : NetMonoBehaviour
             GameMsg_C2S_InfoCenterGetIDRes req = new GameMsg_C2S_InfoCenterGetIDRes();
             req.m_listIDs = notExistsSnsList;
             NetworkMgr.SendMsg(req);
-            MsgWaitMgr.StartWaiting(GameMsgType.S2C_InfoCenterGet);
+            MsgWaitMgr.StartWaiting(GameMsgType.Msg_S2C_InfoCenterGetIDRes);
         }
     }
 
