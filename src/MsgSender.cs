@@ -8,7 +8,7 @@ using PrideLor.Client.Network;
 /// </summary>
 public static class MsgSender
 {
-    public static void SendMsg<T>(Callback<T> fill, params GameMsgType[] waitFor) where T : GameMsgBase, new()
+    public static void SendMsg<T>(Callback<T> fill = null, params GameMsgType[] waitFor) where T : GameMsgBase, new()
     {
         T msg = new T();
         if (fill != null)

@@ -153,6 +153,11 @@ public class UIMgr
         ShowUISync(showID, UIFlag.none, exData, hideID);
     }
 
+    public static void ShowUISync(UIFlag showID, UIFlag preID, UIFlag hideID)
+    {
+        ShowUISync(showID, preID, null, hideID);
+    }
+
     public static void ShowUISync(UIFlag showID, UIFlag preID, object exData)
     {
         ShowUISync(showID, preID, exData, UIFlag.none);

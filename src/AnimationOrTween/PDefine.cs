@@ -1287,7 +1287,7 @@ namespace PrideLor.Client.Common
     };
 
     /// <summary>
-    /// The values are explicit and contiguous from 1 to 23. A new activity should take the next
+    /// The values are explicit and contiguous from 1 to 24. A new activity should take the next
     /// number rather than fill a gap, so that existing numbers keep their meaning.
     /// </summary>
     public enum ActivityType : byte
@@ -1316,6 +1316,7 @@ namespace PrideLor.Client.Common
         Activity_OldUserReturn = 21,
         Activity_InviteShare = 22,
         Activity_OneYuan = 23,
+        Activity_OnlineReward = 24,
     }
 
     /// <summary>

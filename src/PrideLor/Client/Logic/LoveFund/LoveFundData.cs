@@ -29,6 +29,26 @@ namespace PrideLor.Client.Logic.LoveFund
         }
 
         /// <summary>
+        /// The rewards whose investor count is reached and that are not taken yet.
+        /// </summary>
+        public static int RewardCount
+        {
+            get
+            {
+                int count = 0;
+                for (int i = 0; i < m_FundRewardInfoList.Count; i++)
+                {
+                    FundRewardBaseInfo info = m_FundRewardInfoList[i];
+                    if (info.m_nNeedPeolpleCount <= AllCount && (m_ReceivedIndexList == null || !m_ReceivedIndexList.Contains(info.m_nFundRewardIndex)))
+                    {
+                        count++;
+                    }
+                }
+                return count;
+            }
+        }
+
+        /// <summary>
         /// Every reward of the table has been taken.
         /// </summary>
         public static bool HasAllReward

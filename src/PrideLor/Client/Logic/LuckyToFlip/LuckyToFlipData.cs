@@ -25,6 +25,21 @@ namespace PrideLor.Client.Logic.LuckyToFlip
         public static bool IsGetSuperReward = false;
         public static Dictionary<byte, FlipedCardRewardInfo> CardIdDict = new Dictionary<byte, FlipedCardRewardInfo>();
 
+        /// <summary>
+        /// The activity runs: the server's time lies in one of its periods.
+        /// </summary>
+        public static bool IsOpen()
+        {
+            for (int i = 0; i < ActTimeConfig.Count; i++)
+            {
+                if (ActTimeConfig[i].m_StartTime <= TimeStamp && ActTimeConfig[i].m_EndTime > TimeStamp)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         public static void ClearData()
         {
             HasRedPoint = false;

@@ -15,6 +15,21 @@ namespace PrideLor.Client.Logic.OneYuan
         /// <summary>
         /// The one-yuan icon shows while an offer is on (a type other than None).
         /// </summary>
+        private static bool s_HasRead = false;
+
+        /// <summary>
+        /// The player has opened the one-yuan offer; its red point is gone.
+        /// </summary>
+        public static bool HasRead()
+        {
+            return s_HasRead;
+        }
+
+        public static void SetRead()
+        {
+            s_HasRead = true;
+        }
+
         public static bool IsShowIcon()
         {
             return OneYuanType != EUnitaryType.eUnitaryType_None;
