@@ -24,6 +24,12 @@ namespace PrideLor.Client.Logic.FashionValue
             base.RegistNetMessage();
 
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshFashionValue, OnRefreshFashionValue);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_OldPlayerFashionTips, OnOldPlayerFashionTips);
+        }
+
+        private void OnOldPlayerFashionTips(GameMsgBase msg)
+        {
+            FashionValueData.NeedFirstFashionTips = true;
         }
 
         private void OnRefreshFashionValue(GameMsgBase msg)
