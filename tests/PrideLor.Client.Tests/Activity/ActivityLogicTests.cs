@@ -1,0 +1,36 @@
+using PrideLor.Client.Logic.Rank;
+using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Logic;
+using Xunit;
+
+namespace PrideLor.Client.Tests.Activity
+{
+    public class ActivityLogicTests
+    {
+        [Fact]
+        public void TopOneReplyGivesTheRankingModelsTheirTypeAndRow()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            RankingLogic.CreatLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutByte(2);
+            body.PutByte((byte)RankingType.TrumpetKing);
+            body.PutByte((byte)RankingType.HonorDance);
+            body.PutByte(2);
+            for (ushort rank = 1; rank <= 2; rank++)
+            {
+                body.PutUShort(rank);
+                body.PutByte(0);
+                body.PutUInt(100u + rank);
+                body.PutByte(0);
+                body.PutUInt(0);
+            }
+            LogicNet.Deliver(GameMsgType.MSG_S2C_GetTopOneInfoResult, body);
+            observer.Disable();
+            Assert.Equal(2, RankingData.GetModelInfoList().Count);
+            Assert.Equal(RankingType.HonorDance, RankingData.GetModelInfoList()[1].m_rankType);
+            Assert.Equal(102u, RankingData.GetModelInfoList()[1].m_rankInfo.SmallRoleId);
+        }
+    }
+}
