@@ -11,5 +11,6 @@ namespace PrideLor.Client.Common
         GoldCoin,   
         MBbind, 
         Max,
+        Item,       // a reward that is an item, not money (the lucky flip's cards)
     }
 }

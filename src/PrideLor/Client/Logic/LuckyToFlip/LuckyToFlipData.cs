@@ -24,6 +24,64 @@ namespace PrideLor.Client.Logic.LuckyToFlip
         public static uint TimeStamp = 0;
         public static bool IsGetSuperReward = false;
         public static Dictionary<byte, FlipedCardRewardInfo> CardIdDict = new Dictionary<byte, FlipedCardRewardInfo>();
+        public static Dictionary<byte, List<FlipCardRewardInfo>> FlipCardRewardInfoDic = new Dictionary<byte, List<FlipCardRewardInfo>>();
+        public static List<LuckyToFlipPlayerInfo> LuckyPlayerInfoList = new List<LuckyToFlipPlayerInfo>();
+
+        // The rare, super and aggregate rewards of the last flip, kept until their tips show them.
+        public static FlipCardRewardInfo RareCardRewardInfo;
+        public static FlipCardRewardInfo SuperCardRewardInfo;
+        public static FlipCardRewardInfo AggregateCardRewardInfo;
+
+        /// <summary>
+        /// The nine cards of the board, by id (the index of their cell).
+        /// </summary>
+        public static readonly List<byte> AllCardIdList = new List<byte> { 0, 1, 2, 3, 4, 5, 6, 7, 8 };
+
+        /// <summary>
+        /// The days the preview configuration names, each once, in order.
+        /// </summary>
+        public static List<ushort> DayList
+        {
+            get
+            {
+                List<ushort> days = new List<ushort>();
+                for (int i = 0; i < ViewConfig.Count; i++)
+                {
+                    if (!days.Contains(ViewConfig[i].m_DayIndex))
+                    {
+                        days.Add(ViewConfig[i].m_DayIndex);
+                    }
+                }
+                days.Sort();
+                return days;
+            }
+        }
+
+        /// <summary>
+        /// The price of the next flip: the entry at the count of cards already flipped; null when all
+        /// priced flips are done.
+        /// </summary>
+        public static FlipCardPriceInfo GetFlipCardPriceInfoById()
+        {
+            int index = CardIdDict != null ? CardIdDict.Count : 0;
+            return index < FlipCardConfig.Count ? FlipCardConfig[index] : null;
+        }
+
+        /// <summary>
+        /// The cost of the next refresh: the entry whose range holds the refreshes done so far plus one.
+        /// </summary>
+        public static RefreshCardInfo GetNextRefreshCardInfo()
+        {
+            uint next = (uint)HasRefreshNum + 1;
+            for (int i = 0; i < RefreshCardConfig.Count; i++)
+            {
+                if (RefreshCardConfig[i].m_MinNumIndex <= next && next <= RefreshCardConfig[i].m_MaxNumIndex)
+                {
+                    return RefreshCardConfig[i];
+                }
+            }
+            return null;
+        }
 
         /// <summary>
         /// The activity runs: the server's time lies in one of its periods.

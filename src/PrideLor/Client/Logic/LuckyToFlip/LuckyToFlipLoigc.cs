@@ -26,6 +26,7 @@ namespace PrideLor.Client.Logic.LuckyToFlip
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FlipCardConfig, OnFlipCardConfig);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FlipCardRedPointState, OnRedPointState);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LuckyCardInfo, OnLuckyCardInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LuckyPlayerInfo, OnLuckyPlayerInfo);
         }
 
         private void OnFlipCardConfig(GameMsgBase msg)
@@ -68,6 +69,15 @@ namespace PrideLor.Client.Logic.LuckyToFlip
                 LuckyToFlipData.TimeStamp = res.m_TimeStamp;
                 LuckyToFlipData.IsGetSuperReward = res.m_IsGetSuperReward;
                 LuckyToFlipData.CardIdDict = res.m_CardIdDict;
+            }
+        }
+
+        private void OnLuckyPlayerInfo(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetLuckyPlayerList res = msg as GameMsg_S2C_GetLuckyPlayerList;
+            if (res != null && res.m_LuckyPlayerInfoList != null)
+            {
+                LuckyToFlipData.LuckyPlayerInfoList = res.m_LuckyPlayerInfoList;
             }
         }
     }
