@@ -1,3 +1,4 @@
+using PrideLor.Client.Logic.LuckyToFlip;
 using PrideLor.Client.Logic.Rank;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Logic;
@@ -31,6 +32,27 @@ namespace PrideLor.Client.Tests.Activity
             Assert.Equal(2, RankingData.GetModelInfoList().Count);
             Assert.Equal(RankingType.HonorDance, RankingData.GetModelInfoList()[1].m_rankType);
             Assert.Equal(102u, RankingData.GetModelInfoList()[1].m_rankInfo.SmallRoleId);
+        }
+
+        [Fact]
+        public void LuckyPlayerListReachesTheFlipData()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            LuckyToFlipLoigc.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutUShort(1);
+            body.PutString("Lily");
+            body.PutUInt(2001);
+            body.PutUShort(3);
+            body.PutByte(1);
+            body.PutUInt(50);
+            body.PutUInt(0);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_LuckyPlayerInfo, body);
+            observer.Disable();
+            Assert.Single(LuckyToFlipData.LuckyPlayerInfoList);
+            Assert.Equal("Lily", LuckyToFlipData.LuckyPlayerInfoList[0].m_strPlayerName);
+            Assert.Equal(2001u, LuckyToFlipData.LuckyPlayerInfoList[0].m_TypeId);
         }
     }
 }
