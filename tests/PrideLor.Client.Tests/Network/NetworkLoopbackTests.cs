@@ -77,9 +77,12 @@ namespace PrideLor.Client.Tests.Network
             try
             {
                 NetworkMgr.ReConnectNet();
-                listener.AcceptTcpClient().Close();
+                TcpClient client = listener.AcceptTcpClient();
+                Pump(() => connected);
+                // A disconnect left queued by an earlier connection may come before the connect.
+                lost = false;
+                client.Close();
                 Pump(() => lost);
-                Assert.True(connected);
             }
             finally
             {
