@@ -1,5 +1,6 @@
 using PrideLor.Client.Logic.LuckyToFlip;
 using PrideLor.Client.Logic.Rank;
+using PrideLor.Client.Logic.Signin;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Logic;
 using Xunit;
@@ -53,6 +54,28 @@ namespace PrideLor.Client.Tests.Activity
             Assert.Single(LuckyToFlipData.LuckyPlayerInfoList);
             Assert.Equal("Lily", LuckyToFlipData.LuckyPlayerInfoList[0].m_strPlayerName);
             Assert.Equal(2001u, LuckyToFlipData.LuckyPlayerInfoList[0].m_TypeId);
+        }
+
+        [Fact]
+        public void CheckInInfoFillsTheSigninData()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            SigninLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutString("help");
+            body.PutUInt(86400u * 10 + 3600);
+            body.PutUInt(9);
+            body.PutUInt(86400u * 9);
+            body.PutInt(2);
+            body.PutUShort(0);
+            body.PutUShort(0);
+            body.PutUShort(0);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_GetCheckInInfoResult, body);
+            observer.Disable();
+            Assert.Equal(9u, SigninData.AlreadySigned);
+            Assert.True(SigninData.IsnotSigned);
+            Assert.Equal(2, SigninData.CurrentAccumulatedDay);
         }
     }
 }
