@@ -9,6 +9,7 @@ using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.SystemSetting;
 using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
