@@ -24,11 +24,11 @@ public static class AnimationExtension
     /// Adds the clip under the name with its wrap mode, layer, weight and speed; a missing clip
     /// adds nothing.
     /// </summary>
-    public static void AddClip(this Animation ani, AnimationClip clip, string newName, WrapMode wrapMode, int layer, float weight = 1f, float speed = 1f)
+    public static AnimationState AddClip(this Animation ani, AnimationClip clip, string newName, WrapMode wrapMode, int layer, float weight = 1f, float speed = 1f)
     {
         if (clip == null)
         {
-            return;
+            return null;
         }
         ani.AddClip(clip, newName);
         AnimationState state = ani[newName];
@@ -36,6 +36,7 @@ public static class AnimationExtension
         state.layer = layer;
         state.weight = weight;
         state.speed = speed;
+        return state;
     }
 
     /// <summary>
@@ -63,5 +64,23 @@ public static class AnimationExtension
     public static void DestroyClip(this Animation ani, AniMoveState state)
     {
         DestroyClip(ani, state.ToString());
+    }
+
+    /// <summary>
+    /// A move state's clip goes by the state's name, on the base layer.
+    /// </summary>
+    public static AnimationState AddClip(this Animation ani, AnimationClip clip, AniMoveState state, WrapMode wrapMode)
+    {
+        return AddClip(ani, clip, state.ToString(), wrapMode, 0);
+    }
+
+    public static AnimationClip GetClip(this Animation ani, AniMoveState state)
+    {
+        return ani.GetClip(state.ToString());
+    }
+
+    public static void CrossFade(this Animation ani, AniMoveState state)
+    {
+        ani.CrossFade(state.ToString());
     }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Loader;
@@ -192,6 +193,31 @@ public class PlayerStyle : MonoBehaviour
     {
         bool isBoy = OwnerPlayer != null && OwnerPlayer.RoleAttr != null && OwnerPlayer.RoleAttr.IsBoy;
         return AnimationLoader.GetAnimationClip(aniName.ToLower() + (isBoy ? "_boy" : "_girl"));
+    }
+
+    /// <summary>
+    /// The animations of the shining jewellery worn: the clips the worn clothes name.
+    /// </summary>
+    protected List<string> GetShiningJewelryAniList()
+    {
+        List<string> aniList = new List<string>();
+        if (OwnerPlayer != null && OwnerPlayer.RoleItem != null)
+        {
+            for (ItemCloth_Type partType = ItemCloth_Type.ItemCloth_Type_Hair; partType < ItemCloth_Type.ItemCloth_Type_Max; ++partType)
+            {
+                PrideLor.Client.Network.Item.CEquipItem equip = OwnerPlayer.RoleItem.GetCurrentEquip(partType);
+                if (equip != null && equip.ItemInfo != null && !string.IsNullOrEmpty(equip.ItemInfo.m_strAnimation))
+                {
+                    aniList.Add(equip.ItemInfo.m_strAnimation);
+                }
+            }
+        }
+        return aniList;
+    }
+
+    protected AnimationClip GetAniClipBySex(AniMoveState moveState)
+    {
+        return GetAniClipBySex(moveState.ToString());
     }
 
     public IEnumerator AddSingleAnimation(string clipName)

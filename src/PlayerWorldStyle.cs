@@ -86,7 +86,7 @@ public class PlayerWorldStyle : PlayerStyle
             bool isNeedTransIdleAni = IsNeedTransIdleAni && !UIMgr.IsUIShowing(UIFlag.ui_mall);
             if (isNeedTransIdleAni)
             {
-                if (OwnerPlayer.RoleTransform.TransformID != 0)
+                if (OwnerPlayer.RoleAttr.TransformID != 0)
                 {
                     // Started by name so it runs as a coroutine; the clip must load before it is
                     // added as Stand.
@@ -126,7 +126,7 @@ public class PlayerWorldStyle : PlayerStyle
     {
         string ani = null;
 
-        ClothEffectAniInfo info = PrideLor.Client.Data.StaticData.TransfomrInfoMgr.GetClothEffectAniInfoByClothEffectTransformID(OwnerPlayer.RoleTransform.TransformID);
+        ClothEffectAniInfo info = PrideLor.Client.Data.StaticData.TransfomrInfoMgr.GetClothEffectAniInfoByClothEffectTransformID(OwnerPlayer.RoleAttr.TransformID);
         if (info != null)
         {
             ani = info.GetWorldStand(OwnerPlayer.RoleAttr.IsBoy);
@@ -393,7 +393,7 @@ public class PlayerWorldStyle : PlayerStyle
         {
             // Bind must succeed first; if it fails, no clips are loaded, but the list is already
             // stored for the next cleanup.
-            if (aniNotice.Bind(OwnerAni.Ani, go) && m_aniList != null)
+            if (aniNotice.Bind(OwnerAni, go) && m_aniList != null)
             {
                 string aniName = string.Empty;
                 for (int i = 0; i < m_aniList.Count; i++)
