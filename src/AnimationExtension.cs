@@ -83,4 +83,13 @@ public static class AnimationExtension
     {
         ani.CrossFade(state.ToString());
     }
+
+    /// <summary>
+    /// The clip starts again from its beginning as it is cross-faded to.
+    /// </summary>
+    public static void CrossFadeRewind(this Animation ani, string name, float fadeLength, PlayMode mode)
+    {
+        ani.Rewind(name);
+        ani.CrossFade(name, fadeLength, mode);
+    }
 }
