@@ -50,6 +50,30 @@ namespace PrideLor.Client.Logic.Friend
             }
         }
 
+        /// <summary>
+        /// The friends by role id.
+        /// </summary>
+        public static Dictionary<uint, FriendInfo> m_FriendMap
+        {
+            get
+            {
+                Dictionary<uint, FriendInfo> map = new Dictionary<uint, FriendInfo>();
+                foreach (FriendInfo info in m_FriendList)
+                {
+                    map[info.m_nRoleID] = info;
+                }
+                return map;
+            }
+        }
+
+        /// <summary>
+        /// The star friends whose fit degree has reached needStar stars, in friend-list order.
+        /// </summary>
+        public static List<FriendInfo> GetStarFriendList(int needStar)
+        {
+            return m_FriendList.FindAll(info => info.m_IsStar && info.m_FitDegree >= needStar);
+        }
+
         public static FriendInfo GetFriend(uint roleID)
         {
             return m_FriendList.Find(info => info.m_nRoleID == roleID);
