@@ -45,7 +45,7 @@ public class UIViewGuide_Ctrl : MonoBehaviour
     {
         if (CommonLogic.IsInAnyRoom())
         {
-            TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("ViewGuide_InAnyRoom"), null);
+            PrideLor.Client.Logic.Tips.TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("ViewGuide_InAnyRoom"), null);
         }
         else
         {

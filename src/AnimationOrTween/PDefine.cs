@@ -1117,6 +1117,9 @@ namespace PrideLor.Client.Common
     	BackstagePhoto = 5,
     	End = 6,
     	MAX = 7,
+    	// The name the cloth-setting screens give the backstage stage in which the clothes are
+    	// still prepared (BackstageLock ends it).
+    	Preparing = BackstageNormal,
     };
 
     public enum CatWalkSaveClothRes : byte

@@ -14,6 +14,7 @@ namespace PrideLor.Client.Common
         Osu = 3,
         Audition = 4,
         Rhythm = 5,
+        Dancer_ShaShaPao = 6,
         /// <summary>
         /// BasicMax (10) and Super_Max (20) bound the two bands: basic modes lie below 10 and super
         /// modes between 11 and 19.

@@ -12,6 +12,10 @@ namespace PrideLor.Client.Logic.Guide
         B2T,
         None,
         ButtonTop,
+        // The names the world and view-guide screens give: an arrow on the target's left points
+        // to the right, one below it points up.
+        Left = L2R,
+        Below = B2T,
     }
 
     public enum FunctionGuideShowType:byte
