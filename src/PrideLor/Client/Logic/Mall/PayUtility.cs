@@ -1,4 +1,5 @@
-// Stands in for the check the game makes before it sends a purchase: not the platform billing.
+// Written from its callers: the check the game makes before it sends a purchase, not the
+// platform billing (PCommonLogic stands in for that and pays nothing).
 // It only compares a price with the player's balances, currency by currency; when a balance is
 // short it answers unpaid (the caller's recharge prompt, or a not-enough tip), and nothing is
 // charged, credited or bought here: a purchase completes only on the server's reply.
