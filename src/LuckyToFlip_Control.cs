@@ -340,7 +340,7 @@ public class LuckyToFlip_Control : UIWnd
                 {
                     if (m_SuperFlipItem != null)
                     {
-                        m_SuperFlipItem.SetOverlappedItemCtrl(new object[] { this, isMale, m_PreviewItemParent });
+                        m_SuperFlipItem.SetOverlappedItemCtrl(new object[] { this, isMale, m_PreviewItemParent }, null);
                         m_SuperFlipItem.InitItem(LuckyToFlipData.SuperRewardConfig[m_DurationIndex]);
                     }
                 }
@@ -467,7 +467,7 @@ public class LuckyToFlip_Control : UIWnd
             {
                 if (m_AggregateFlipItem != null && m_DayIndex >= 0 && m_DayIndex < LuckyToFlipData.AggregateRewardConfig.Count)
                 {
-                    m_AggregateFlipItem.SetOverlappedItemCtrl(new object[] { this, isMale, m_PreviewItemParent });
+                    m_AggregateFlipItem.SetOverlappedItemCtrl(new object[] { this, isMale, m_PreviewItemParent }, null);
                     m_AggregateFlipItem.InitItem(LuckyToFlipData.AggregateRewardConfig[m_DayIndex]);
                 }
             }
@@ -685,7 +685,7 @@ public class LuckyToFlip_Control : UIWnd
 
             m_FullShow.InitShowTimeArea(showTimeFSM);
             AllPlayBase allPlayer = new AllPlayBase(m_Player);
-            m_FullShow.ShowPlayer(allPlayer, UnloadPreview, style);
+            m_FullShow.ShowPlayer(allPlayer, UnloadPreview, style, 1);
         }
     }
 
@@ -1169,7 +1169,7 @@ public class LuckyToFlip_Control : UIWnd
             {
                 // Courier rewards are listed only when the gender-specific item is real. Other
                 // money types are listed only when the amount is non-zero.
-                if (previewInfo.m_MoneyType == MoneyType.MoneyType_Courier)
+                if (previewInfo.m_MoneyType == Money_Type.Item)
                 {
                     //根据性别判定需要显示的物品
                     RewardItemElem item = previewInfo.GetRewardItemElem(IsMainMale);

@@ -21,4 +21,21 @@ public static class MsgSender
             MsgWaitMgr.StartWaiting(waitFor);
         }
     }
+
+    /// <summary>
+    /// As above; timeOutCB runs when the answers do not come in time.
+    /// </summary>
+    public static void SendMsg<T>(Callback<T> fill, Callback timeOutCB, params GameMsgType[] waitFor) where T : GameMsgBase, new()
+    {
+        T msg = new T();
+        if (fill != null)
+        {
+            fill(msg);
+        }
+        NetworkMgr.SendMsg(msg);
+        if (waitFor != null && waitFor.Length > 0)
+        {
+            MsgWaitMgr.StartWaiting(waitFor, timeOutCB);
+        }
+    }
 }

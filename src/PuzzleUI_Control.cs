@@ -225,7 +225,7 @@ public class PuzzleUI_Control : UIWnd
 
     private void OnClickCloseBtn()
     {
-        this.UIMgr.CloseUI(this);
+        UIMgr.CloseUI(this);
     }
 
     /// <summary>
@@ -271,7 +271,7 @@ public class PuzzleUI_Control : UIWnd
             m_FullShow.InitShowTimeArea(showTimeFsm);
 
             AllPlayBase fsmInterface = new AllPlayBase(m_Player);
-            m_FullShow.ShowPlayer(fsmInterface, UnloadPreview, style);
+            m_FullShow.ShowPlayer(fsmInterface, UnloadPreview, style, 1);
         }
     }
     /// <summary>

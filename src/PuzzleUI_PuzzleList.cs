@@ -6,6 +6,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Puzzle;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Reward;
 
