@@ -226,7 +226,7 @@ public class UILWStar_Ctrl : UIWnd, ITabCtrlBase
         {
             GuideMgr.FinishGuide(ELWStarGuideStep.Promotion_Guide_PointTitleCloth);
         }
-        else if (tabID == (byte)ELWStarMainTabType.FameHall)
+        else if (tabID == (byte)ELWStarMainTabType.FrameOfHall)
         {
             GuideMgr.FinishGuide(ELWStarGuideStep.TitleCloth_Guide_PointFrameBtn);
         }
@@ -247,11 +247,11 @@ public class UILWStar_Ctrl : UIWnd, ITabCtrlBase
 
         // The hall of fame tab uses a black mask, visible only when there are no fame entries, and
         // no back effect.
-        UIUtils.SetActive(mBackEffect, tabID != (byte)ELWStarMainTabType.FameHall);
+        UIUtils.SetActive(mBackEffect, tabID != (byte)ELWStarMainTabType.FrameOfHall);
 
         if (mSprMainMask != null)
         {
-            if (tabID == (byte)ELWStarMainTabType.FameHall)
+            if (tabID == (byte)ELWStarMainTabType.FrameOfHall)
             {
                 mSprMainMask.color = mBlackMaskColor;
                 UIUtils.SetActive(mSprMainMask, LWStarData.FameRoleInfoList == null || LWStarData.FameRoleInfoList.Count == 0);
