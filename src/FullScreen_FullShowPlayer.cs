@@ -75,7 +75,7 @@ public class FullScreen_FullShowPlayer : MonoBehaviour
 		UIUtils.SetActive(m_FullBG, false);
 	}
 	
-	public void ShowPlayer(AllPlayBase player, OnBack onBack, PlayerStyleType styleType, byte moveType)
+	public void ShowPlayer(AllPlayBase player, OnBack onBack, PlayerStyleType styleType, byte moveType = 0)
 	{
 		ShowPlayer(player, onBack, styleType, moveType, m_CameraPos, m_FieldOfView);
 	}

@@ -134,14 +134,14 @@ public class LoveFund_Control : UIWnd,IUpdatePageHandler
                     // The result is used without a null check, so an unknown index throws here.
                     FundRewardBaseInfo baseInfo = LoveFundData.GetBaseInfoByIndex(curMsg.m_FundIndex);
 
-                    if (baseInfo.m_FundRewardType == FundRewardType.Duration)
+                    if (baseInfo.m_FundRewardType == (byte)FundRewardType.TimeReward)
                     {
                         content = SystemTips.GetTipsContent("LoveFund_GetMBReward", baseInfo.m_MB);
 
                         InitDurationReward();
                         UpdateMBCount();
                     }
-                    else if (baseInfo.m_FundRewardType == FundRewardType.Count)
+                    else if (baseInfo.m_FundRewardType == (byte)FundRewardType.CountReward)
                     {
                         content = SystemTips.GetTipsContent("LoveFund_GetBindMBReward", baseInfo.m_BindMB);
                         RefreshCountGridState();

@@ -130,7 +130,7 @@ public class LuckyToFlip_PreviewItem : OverlappedItemBase
     /// Expects an array of controller, gender flag and radio-group parent, in that order; any other
     /// shape throws.
     /// </summary>
-    public override void SetOverlappedItemCtrl(object ctrl, UISimpleGrid grid)
+    public override void SetOverlappedItemCtrl(object ctrl, UISimpleGrid grid = null)
     {
         object[] paramList = ctrl as object[];
         m_LuckyCtrl = paramList[0] as LuckyToFlip_Control;

@@ -225,7 +225,7 @@ public class PuzzleUI_Control : UIWnd
 
     private void OnClickCloseBtn()
     {
-        this.UIMgr.CloseUI(this);
+        UIMgr.CloseUI(this);
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Reward;
+using PrideLor.Client.Logic.Puzzle;
 
 /// <summary>
 /// list

@@ -13,5 +13,6 @@ namespace PrideLor.Client.Common
         LanternMall,    
         StarShow,   
         Mysterious, 
+        Max,
     }
 }
