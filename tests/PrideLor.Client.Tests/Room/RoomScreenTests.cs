@@ -1,4 +1,5 @@
 using System.Reflection;
+using PrideLor.Client.Common;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,28 @@ namespace PrideLor.Client.Tests.Room
             pwd.text = "123";
             set.SendMessage("OnConfirmClick");
             Assert.False(panel.activeSelf);
+        }
+        // The start area by place: a ready dancer sees Cancel and Watch, an audience member sees
+        // an enabled Join and the watching mark, the host sees Start and a greyed Join.
+        [Fact]
+        public void StartAreaShowsTheButtonsOfThePlayersPlace()
+        {
+            RoomUI_StartAreaControl area = new GameObject("StartArea").AddComponent<RoomUI_StartAreaControl>();
+            GameObject watching = new GameObject("Watching");
+            typeof(RoomUI_StartAreaControl).GetField("m_Watching", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(area, watching);
+            string[] names = { "m_StartBtn", "m_ReadyBtn", "m_CancleBtn", "m_InviteBtn", "m_WatchBtn", "m_JoinBtn" };
+            UIImageButton[] btns = new UIImageButton[names.Length];
+            for (int i = 0; i < names.Length; i++)
+            {
+                btns[i] = new GameObject(names[i]).AddComponent<UIImageButton>();
+                typeof(RoomUI_StartAreaControl).GetField(names[i], BindingFlags.NonPublic | BindingFlags.Instance).SetValue(area, btns[i]);
+            }
+            area.SetStartArea(false, RoleRoomType.Dancer, RoleRoomState.Ready);
+            Assert.Equal(new[] { false, false, true, false, true, false }, System.Array.ConvertAll(btns, b => b.gameObject.activeSelf));
+            area.SetStartArea(false, RoleRoomType.Audience, RoleRoomState.Wait);
+            Assert.True(btns[5].gameObject.activeSelf && btns[5].isEnabled && watching.activeSelf);
+            area.SetStartArea(true, RoleRoomType.Dancer, RoleRoomState.Wait);
+            Assert.True(btns[0].gameObject.activeSelf && btns[5].gameObject.activeSelf && !btns[5].isEnabled);
         }
     }
 }
