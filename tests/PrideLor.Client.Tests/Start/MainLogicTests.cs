@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using PrideLor.Client.Data.Setting;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Login;
+using UnityEngine;
+using Xunit;
+
+namespace PrideLor.Client.Tests.Start
+{
+    public class MainLogicTests
+    {
+        private static List<GameMsgType> Registered(NetMsgObserver observer)
+        {
+            FieldInfo field = typeof(NetMsgObserver).GetField("m_Processors", BindingFlags.NonPublic | BindingFlags.Instance);
+            List<GameMsgType> types = new List<GameMsgType>();
+            foreach (NetMsgProcessorPair pair in (List<NetMsgProcessorPair>)field.GetValue(observer))
+            {
+                types.Add(pair.getMsgType());
+            }
+            return types;
+        }
+
+        [Fact]
+        public void StartRegistersAProcessorForEachMessageTypeRegNetMsgNames()
+        {
+            GameObject go = new GameObject("MainLogic");
+            MainLogic main = go.AddComponent<MainLogic>();
+            try
+            {
+                List<GameMsgType> registered = Registered(main.NetObserver);
+                DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+                while (!File.Exists(Path.Combine(dir.FullName, "src", "MainLogic.2.cs")))
+                {
+                    dir = dir.Parent;
+                }
+                string source = File.ReadAllText(Path.Combine(dir.FullName, "src", "MainLogic.2.cs"));
+                MatchCollection names = Regex.Matches(source, @"GameMsgType\.(\w+), ");
+                Assert.True(names.Count > 150);
+                foreach (Match name in names)
+                {
+                    Assert.Contains((GameMsgType)Enum.Parse(typeof(GameMsgType), name.Groups[1].Value), registered);
+                }
+                Assert.Contains(GameMsgType.MSG_S2C_GuideStepRes, registered);
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(go);
+            }
+        }
+
+        [Fact]
+        public void ConnectMessageSendsTheLoginMessageOnTheWire()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            GameObject go = new GameObject("MainLogic");
+            go.AddComponent<MainLogic>();
+            try
+            {
+                ServerSetting.ServerIP = "127.0.0.1";
+                ServerSetting.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+                GameMsg_C2S_Login login = new GameMsg_C2S_Login();
+                login.m_strAccountName = "tester";
+                NetworkMgr.SendMsg(login);
+                NetworkMgr.ReConnectNet();
+                using (TcpClient server = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = server.GetStream();
+                    stream.ReadTimeout = 5000;
+                    for (int i = 0; i < 200 && server.Available == 0; i++)
+                    {
+                        Engine.Tick(0.02f);
+                        System.Threading.Thread.Sleep(10);
+                    }
+                    byte[] head = new byte[6];
+                    Assert.Equal(6, stream.Read(head, 0, 6));
+                    Assert.Equal(GameMsgType.MSG_ACCOUNT_Login, (GameMsgType)new NetReadBuffer(head).GetUShort());
+                }
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(go);
+                listener.Stop();
+            }
+        }
+    }
+}
