@@ -1380,7 +1380,7 @@ public class InfocardUI_Control : UIMenuWnd
         m_CouplePlayer.CurrentStyle = PrideLor.Client.Common.PlayerStyleType.World;
         // The partner is moved to the same layer as the main model's camera, so one camera renders
         // both.
-        m_CouplePlayer.ChangeCurrentLayer(PrideLor.Client.Common.GameLayer.Player_UI_Secnod);
+        m_CouplePlayer.ChangeCurrentLayer(PrideLor.Client.Common.GameLayer.Player_UI_Secnod, PrideLor.Client.Common.GameLayer.NONE);
         ResetRoleSize(m_CouplePlayer);
         ChildManager.CreatNewChild(m_CouplePlayer);
 
