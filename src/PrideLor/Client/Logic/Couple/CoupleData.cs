@@ -52,6 +52,17 @@ namespace PrideLor.Client.Logic.Couple
             return frames;
         }
 
+        /// <summary>
+        /// The couple's sex, the other one than the main player's (a boy when there is no main
+        /// player).
+        /// </summary>
+        public static PrideLor.Client.Common.Sex_Type GetCoupleSex()
+        {
+            PlayerBase mainPlayer = CommonLogicData.MainPlayer;
+            bool mainIsBoy = mainPlayer != null && mainPlayer.RoleAttr != null && mainPlayer.RoleAttr.IsBoy;
+            return mainIsBoy ? PrideLor.Client.Common.Sex_Type.Female : PrideLor.Client.Common.Sex_Type.Male;
+        }
+
         public static void BeCouple(CoupleInfo info, uint pairId)
         {
             m_MyCoupleInfo = info;
