@@ -1,6 +1,5 @@
 using PrideLor.Client.Common;
-using PrideLor.Client.Network;
-using PrideLor.Client.Network.Amusement;
+using PrideLor.Client.Logic.Amusement;
 
 namespace PrideLor.Client.Logic.Room
 {
@@ -13,31 +12,22 @@ namespace PrideLor.Client.Logic.Room
     {
         public static void SendRoomChooseInteractMsg(uint roleID, byte actionID)
         {
-            GameMsg_C2S_ChooseInteractAction msg = new GameMsg_C2S_ChooseInteractAction();
-            msg.m_nRoleId = roleID;
-            msg.m_nActionId = actionID;
-            NetworkMgr.SendMsg(msg);
+            AmusementMsgSender.SendChooseInteractActionReq(roleID, actionID);
         }
 
         public static void SendRoomAcceptInteractReqMsg(EInteractPlayerUIStatus status, bool isAgree, string actionName)
         {
-            GameMsg_C2S_AgreeInteractRequest msg = new GameMsg_C2S_AgreeInteractRequest();
-            msg.m_nPlayerStatus = (byte)status;
-            msg.m_IsAgree = isAgree;
-            msg.m_strActionName = actionName;
-            NetworkMgr.SendMsg(msg);
+            AmusementMsgSender.SendAgreeInteractRequestReq(status, isAgree, actionName);
         }
 
         public static void SendRoomStartInteractMsg(byte actionID)
         {
-            GameMsg_C2S_StartInteractRequest msg = new GameMsg_C2S_StartInteractRequest();
-            msg.m_nActionId = actionID;
-            NetworkMgr.SendMsg(msg);
+            AmusementMsgSender.SendStartInteractRequestMsg(actionID);
         }
 
         public static void SendRoomEndInteractMsg()
         {
-            NetworkMgr.SendMsg(new GameMsg_C2S_EndInteractRequest());
+            AmusementMsgSender.SendEndInteractRequestMsg();
         }
     }
 }
