@@ -35,9 +35,9 @@ public class CTaiguSound : MonoBehaviour, ITaiguBeatResult
 
     void OnBeatCombo(int comboCount)
     {
-        PrideLor.Client.Common.ContinuousBeatBonus level = CTaiguMatch.CalcuTaiguComboStep(comboCount);
+        PrideLor.Client.Common.ContinuousBeatBonus level = CHeartBeatMatch.CalcuTaiguComboStep(comboCount);
 
-        if (level > PrideLor.Client.Common.ContinuousBeatBonus.Null)
+        if (level > PrideLor.Client.Common.ContinuousBeatBonus.None)
         {
             // Level 1 plays m_ComboClip[0], so the array needs a slot per level above Null.
             int nIndex = (int)level - 1;

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using PrideLor.Client.Data.Item;
+using PrideLor.Client.Data;
 using static PrideLor.Client.Data.StaticData;
 
 public class SingleActionItem : OverlappedItemBase
