@@ -160,6 +160,20 @@ public class PlayerManager
         }
     }
 
+    /// <summary>
+    /// Shows or hides the cloth (light) effects of every player made here.
+    /// </summary>
+    public static void ShowClothEffect(bool show)
+    {
+        HandlePlayers(delegate (PlayerBase player)
+        {
+            if (player != null)
+            {
+                player.ShowClothEffect(show);
+            }
+        });
+    }
+
     public static void DestroyPlayersData()
     {
         for (int i = 0; i < s_Players.Count; ++i)
