@@ -243,6 +243,7 @@ public enum RhythmBallType : byte
     /// and End must move up with it.
     /// </summary>
     Begin = 0,                          //用于计算的开始枚举
+    Empty = 0,                          // a slot of a round that holds no ball (CRhythmMatch)
     Click = 1,                          //单击
     DoubleClick = 2,                    //双击
     BevelTR = 3,                        //45度滑动 TR为右上到左下

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Missing from the first commit and written from its user (CRhythmMatch): the rhythm stage's
+/// rounds and show times.
+/// </summary>
+public class CRhythmStageInfo : CMatchStageInfo
+{
+    public List<CRhythmRoundInfo> RoundInfoList = new List<CRhythmRoundInfo>();
+    public List<CRhythmShowTime> ShowTimeList = new List<CRhythmShowTime>();
+}
