@@ -150,7 +150,7 @@ public class RainbowMatch : CMatchBase
 
         if (tViewData != null)
         {
-            if (tViewData.m_nResType == ChallengeEndResType.Normal)
+            if (tViewData.m_nResType == ChallengeEndRes.Success)
             {
                 OnRoomEnd(msg);
             }
@@ -162,7 +162,7 @@ public class RainbowMatch : CMatchBase
 
                 BackToWorldData BackData = new BackToWorldData();
 
-                if (tViewData.m_nResType == ChallengeEndResType.ChallengeFail)
+                if (tViewData.m_nResType == ChallengeEndRes.ChallengeClose)
                 {
                     tips = SystemTips.GetTipsContent("Challenge_StageEndClose");
 					// Only a failed challenge asks the world scene to open the dance group page
@@ -170,11 +170,11 @@ public class RainbowMatch : CMatchBase
 					ChallengeSwitchInfo mChallengeSwitchInfo = new ChallengeSwitchInfo(PrideLor.Client.Common.UIFlag.ui_mydancegroup, null);
 					BackData.m_SecondFlagToWorld = mChallengeSwitchInfo;
                 }
-                else if (tViewData.m_nResType == ChallengeEndResType.KickOut)
+                else if (tViewData.m_nResType == ChallengeEndRes.KickOutGroup)
                 {
                     tips = SystemTips.GetTipsContent("Challenge_StageEndKickOut");
                 }
-                else if (tViewData.m_nResType == ChallengeEndResType.Removed)
+                else if (tViewData.m_nResType == ChallengeEndRes.GroupRemoved)
                 {
                     tips = SystemTips.GetTipsContent("Challenge_StageEndRemoved");
                 }
@@ -270,7 +270,7 @@ public class RainbowMatch : CMatchBase
                         else
                         {
                             RoomDanceMode mode = RoomData.DanceMode;
-                            if (mode == RoomDanceMode.SigleChance)
+                            if (mode == RoomDanceMode.SINGLE)
                             {
                                 if (player != null && player.MarkInfo.Place == 1)
                                 {

@@ -25,6 +25,7 @@ namespace PrideLor.Client.Common
         StarMentor,             //星眸计划专用房
         Theme,
         Lobby,
+        Challenge,              //舞团挑战 (RainbowMatch)
     }
     #endregion
 

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Missing from the first commit and written from its user (RainbowMatch): the beat-ball stage's
+/// rounds and show times.
+/// </summary>
+public class CRainbowStageInfo : CMatchStageInfo
+{
+    public List<RainbowRoundInfo> RoundInfoList = new List<RainbowRoundInfo>();
+    public List<CRainbowShowTime> ShowTimeList = new List<CRainbowShowTime>();
+}

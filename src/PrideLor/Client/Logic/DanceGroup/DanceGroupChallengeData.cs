@@ -1,0 +1,16 @@
+namespace PrideLor.Client.Logic.DanceGroup
+{
+    /// <summary>
+    /// Missing from the first commit and written from its user (RainbowMatch): the result of the
+    /// dance group challenge stage just danced, dropped when the player leaves it.
+    /// </summary>
+    public static class DanceGroupChallengeData
+    {
+        public static ScoreInfo m_ScoreInfo;
+
+        public static void ClearChallengeScoreInfo()
+        {
+            m_ScoreInfo = null;
+        }
+    }
+}
