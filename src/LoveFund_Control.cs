@@ -332,7 +332,7 @@ public class LoveFund_Control : UIWnd,IUpdatePageHandler
             if (Player.RoleAttr != null)
             {
                 // Calls RequestRecharge when funds are short, otherwise RequsetInvest.
-                PayUtility.CheckMoney(CurwaowMoneyType.MBcion, Player.RoleAttr, (uint)coust, RequestRecharge,
+                PayUtility.CheckMoney((byte)Money_Type.MB, Player.RoleAttr, (uint)coust, RequestRecharge,
                     RequsetInvest);
             }
     }

@@ -143,184 +143,19 @@ public class PlayerLoaderHelper
             if (null == itemInfo)
                 continue;
             
-            // 如果是外观形象
+            // 如果是外观形象 (the tree dresses by item type; the items ExcludeItems names come off)
+            if (!itemInfo.IsCloth())
+                continue;
 
             {
-                // 获取衣服的逻辑树
-                PlayerBase.LogicClothData logiClothData = m_PlayerModel.LCache.GetCacheLogicTreeByItemId(itemInfo.BaseId);
+                ItemCloth_Type clothType = (ItemCloth_Type)itemInfo.GetClothPos();
 
+                // 装入新装备
+                IEnumerator itor = m_PlayerModel.LoadBodyPartAsync(itemInfo.m_nType, clothType, itemInfo.m_strAtlas + ".clh", itemInfo.ExcludeItems, false);
+                while (itor.MoveNext()) yield return null;
 
-                
-                // 如果是DIY形象
-                if (null != itemInfo as GeneInfo)
-                {
-                    // Gene items are reloaded in place: unload the old gene part, register the new
-                    // one, then reattach it.
-                    GeneInfo geneInfo = itemInfo as GeneInfo;
-                    
-                    // Items whose BaseId has no cached logic tree are skipped silently.
-                    if ((null == logiClothData))
-                        continue;
-
-                    PlayerBase.ResourceClothData resourceClothData = null;
-
-                    // 卸载 DIY 衣服
-                    resourceClothData = m_PlayerModel.GetResourcesCloth(logiClothData.logicTree).UnLoadGene(itemInfo as GeneInfo);
-
-                    // If nothing was unloaded for this gene, it is not reattached either.
-                    if (null == resourceClothData)
-                        continue;
-                    DebugUtils.Log("资源层卸载DIY 部件==" + geneInfo.BaseId);
-
-
-                    /*
-                     *      DIY 衣装 - 重载
-                     */
-
-                    {
-                        {
-                            // This wraps the caller's item object itself. Setting Number to 1
-                            // changes that shared item.
-                            resourceClothData = new PlayerBase.ResourceClothData();
-                            resourceClothData.curItem = geneInfo;
-                            resourceClothData.curItem.Number = 1;
-                        }
-                    }
-                    {
-                        // Registered under the item's BaseId before attaching, so the attach steps
-                        // find it in the resource tree.
-                        m_PlayerModel.GetResourcesCloth(logiClothData.logicTree).AddGeneCloth(resourceClothData.curItem.BaseId, resourceClothData);
-
-
-                    }
-
-                    /*
-                     *      DIY 衣装 - 重挂
-                     */
-
-                    {
-                        // Attach order is logic, then root, then bone. Each step is drained frame
-                        // by frame.
-                        IEnumerator itor = resourceClothData.AttachLogic();
-                        while (itor.MoveNext()) yield return null;
-
-                        itor = resourceClothData.AttachRoot();
-                        while (itor.MoveNext()) yield return null;
-
-                        itor = resourceClothData.AttachBone();
-                        while (itor.MoveNext()) yield return null;
-                    }
-                }
-                else
-                {
-                    // Ordinary clothes also need a cached logic tree. Without one the item is
-                    // skipped.
-                    if ((null == logiClothData))
-                        continue;
-
-                    // 实例化资源树
-                    PlayerBase.ResourceClothData resourceClothData = null;
-                   
-                    // 卸载parent衣服
-                    resourceClothData = m_PlayerModel.GetResourcesCloth(logiClothData.logicTree).UnLoadCloth(logiClothData.logicTree.ClothType);
-
-                    // This only logs. A null here means nothing of that type was worn.
-                    if (null != resourceClothData)
-                        DebugUtils.Log("资源层卸载外观==" + resourceClothData.curItem.BaseId);
-
-                    // 如果是外观形象 - clothTree 装入新装备
-                    {
-                        // Same as the gene path: this wraps and mutates the caller's item, forcing
-                        // Number to 1.
-                        resourceClothData = new PlayerBase.ResourceClothData();
-                        resourceClothData.curItem = itemInfo;
-                        resourceClothData.curItem.Number = 1;
-
-                        // 添加到资源层级
-                        IItemCloth itemCloth = ItemDataManager.GetInstance().GetItemBySuitID(resourceClothData.curItem.BaseId) as IItemCloth;
-                        // The item is looked up by suit id. If it is missing the item is skipped,
-                        // but the previous cloth has already been unloaded.
-                        if (null == itemCloth)
-                        {
-                            // 装备未找到
-                            DebugUtils.LogError(string.Format("编号{0}的装备未找到", resourceClothData.curItem.BaseId));
-                            continue;
-                        }
-                        // The slot comes from the item data's Cloth_Type, not from the logic
-                        // tree's ClothType used for the unload.
-                        m_PlayerModel.GetResourcesCloth(logiClothData.logicTree).SetCurrentCloth(itemCloth.Cloth_Type, resourceClothData);
-                    }
-
-                    // 联动
-                    {
-                        {
-
-                            // For these suit ids, the matching top or bottom resource is unloaded,
-                            // but only when no top or bottom item is recorded for that slot.
-                            if (itemInfo.BaseId == CItemInfo.MaleTwoPieceSuitId)
-                            {
-                                CItemInfo topClothItem = m_PlayerModel.GetClothByType(logiClothData.logicTree, ItemCloth_Type.ICs_TopClothes);
-                                if (null == topClothItem)
-                                {
-                                    resourceClothData = m_PlayerModel.GetResourcesCloth(logiClothData.logicTree).UnLoadCloth(ItemCloth_Type.ICs_TopClothes);
-
-                                    if (null != resourceClothData)
-                                        DebugUtils.Log("卸载连体外观==" + resourceClothData.curItem.BaseId);
-                                }
-                            }
-                            else if (itemInfo.BaseId == CItemInfo.FemaleTwoPieceSuitId)
-                            {
-                                CItemInfo topClothItem = m_PlayerModel.GetClothByType(logiClothData.logicTree, ItemCloth_Type.ICs_TopClothes);
-                                if (null == topClothItem)
-                                {
-                                    resourceClothData = m_PlayerModel.GetResourcesCloth(logiClothData.logicTree).UnLoadCloth(ItemCloth_Type.ICs_TopClothes);
-
-                                    if (null != resourceClothData)
-                                        DebugUtils.Log("卸载连体外观==" + resourceClothData.curItem.BaseId);
-                                }
-                            }
-                            else if (itemInfo.BaseId == CItemInfo.MaleSportSuitId)
-                            {
-                                // Sport suits do the same check, but on the bottom slot instead of
-                                // the top.
-                                CItemInfo bottomClothItem = m_PlayerModel.GetClothByType(logiClothData.logicTree, ItemCloth_Type.ICs_BottomClothes);
-
-                                if (null == bottomClothItem)
-                                {
-                                    resourceClothData = m_PlayerModel.GetResourcesCloth(logiClothData.logicTree).UnLoadCloth(ItemCloth_Type.ICs_BottomClothes);
-
-                                    if (null != resourceClothData)
-                                        DebugUtils.Log("卸载连体外观==" + resourceClothData.curItem.BaseId);
-                                }
-                            }
-                            else if (itemInfo.BaseId == CItemInfo.FemaleSportSuitId)
-                            {
-
-                                CItemInfo bottomClothItem = m_PlayerModel.GetClothByType(logiClothData.logicTree, ItemCloth_Type.ICs_BottomClothes);
-
-                                if (null == bottomClothItem)
-                                {
-                                    resourceClothData = m_PlayerModel.GetResourcesCloth(logiClothData.logicTree).UnLoadCloth(ItemCloth_Type.ICs_BottomClothes);
-
-                                    if (null != resourceClothData)
-                                        DebugUtils.Log("卸载连体外观==" + resourceClothData.curItem.BaseId);
-                                }
-                            }
-
-                        }
-                    }
-                    {
-                        // Same logic, root, bone attach order as the gene path.
-                        IEnumerator itor = resourceClothData.AttachLogic();
-                        while (itor.MoveNext()) yield return null;
-
-                        itor = resourceClothData.AttachRoot();
-                        while (itor.MoveNext()) yield return null;
-
-                        itor = resourceClothData.AttachBone();
-                        while (itor.MoveNext()) yield return null;
-                    }
-                }
+                itor = m_PlayerModel.LoadClothEffect(itemInfo.m_nClothEffect, clothType, itemInfo.m_ClothColor);
+                while (itor.MoveNext()) yield return null;
             }
         }
     }

@@ -19,6 +19,8 @@ namespace PrideLor.Client.Logic.LoveFund
         public static long InvestTimeLength = 0;
         public static List<byte> m_PlatformTypeList = new List<byte>();
         public static List<uint> m_ReceivedIndexList = new List<uint>();
+        public static List<PeapleCountReward> CountList = new List<PeapleCountReward>();
+        public static List<DurationRewardInfo> DurationList = new List<DurationRewardInfo>();
 
         /// <summary>
         /// The fund is offered on the platforms its config lists.
@@ -89,6 +91,71 @@ namespace PrideLor.Client.Logic.LoveFund
                     }
                 }
                 return next != 0 ? next : max;
+            }
+        }
+
+        /// <summary>
+        /// An investor-count reward is taken once its index is in the received list, can be taken
+        /// once AllCount reaches its count, and cannot be taken before.
+        /// </summary>
+        public static void RefreshCountRewardState()
+        {
+            for (int i = 0; i < CountList.Count; i++)
+            {
+                PeapleCountReward reward = CountList[i];
+                if (reward.m_FundState == FundReceiveState.HasReceive || (m_ReceivedIndexList != null && m_ReceivedIndexList.Contains(reward.m_nFundRewardIndex)))
+                {
+                    reward.m_FundState = FundReceiveState.HasReceive;
+                }
+                else
+                {
+                    reward.m_FundState = reward.m_nNeedPeolpleCount <= AllCount ? FundReceiveState.CanReceive : FundReceiveState.CanNotReceive;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The number of investor-count rewards whose count AllCount has reached.
+        /// </summary>
+        public static int GetAchieveCount()
+        {
+            int count = 0;
+            for (int i = 0; i < CountList.Count; i++)
+            {
+                if (CountList[i].m_nNeedPeolpleCount <= AllCount)
+                {
+                    count++;
+                }
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// The M the fund pays back: the investment's own return and the hold-time rewards, split
+        /// into what has been taken and what is still to come.
+        /// </summary>
+        public static void CalculateMB(out uint gotMB, out uint remainMB)
+        {
+            gotMB = 0;
+            remainMB = 0;
+            if (CurInvestState == FundInvestState.AlreadyInvest)
+            {
+                gotMB += InvestRewardCount;
+            }
+            else
+            {
+                remainMB += InvestRewardCount;
+            }
+            for (int i = 0; i < DurationList.Count; i++)
+            {
+                if (DurationList[i].m_FundState == FundReceiveState.HasReceive)
+                {
+                    gotMB += DurationList[i].m_MB;
+                }
+                else
+                {
+                    remainMB += DurationList[i].m_MB;
+                }
             }
         }
 

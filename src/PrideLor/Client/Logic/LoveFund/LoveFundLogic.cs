@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.LoveFund;
@@ -29,6 +30,7 @@ namespace PrideLor.Client.Logic.LoveFund
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_InvestorsCountResult, OnInvestorsCount);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateRewardState, OnUpdateRewardState);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_InvestorReceiveStateResult, OnInvestorReceiveState);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetInvestmentRewardResult, OnGetInvestmentReward);
         }
 
         public static void RequestInvestCount()
@@ -60,6 +62,30 @@ namespace PrideLor.Client.Logic.LoveFund
                 LoveFundData.InvestRewardCount = res.m_InvestRewardMoney;
                 LoveFundData.m_FundRewardInfoList = res.m_FundRewardInfoList;
                 LoveFundData.m_PlatformTypeList = res.m_PlatformTypeList;
+                // The fund window shows the table in two grids: investor-count rows and hold-time rows.
+                LoveFundData.CountList = new List<PeapleCountReward>();
+                LoveFundData.DurationList = new List<DurationRewardInfo>();
+                for (int i = 0; i < res.m_FundRewardInfoList.Count; i++)
+                {
+                    FundRewardBaseInfo info = res.m_FundRewardInfoList[i];
+                    if (info.m_FundRewardType == (byte)FundRewardType.CountReward)
+                    {
+                        PeapleCountReward reward = new PeapleCountReward();
+                        reward.m_nFundRewardIndex = info.m_nFundRewardIndex;
+                        reward.m_nNeedPeolpleCount = info.m_nNeedPeolpleCount;
+                        reward.m_BindMB = info.m_BindMB;
+                        LoveFundData.CountList.Add(reward);
+                    }
+                    else if (info.m_FundRewardType == (byte)FundRewardType.TimeReward)
+                    {
+                        DurationRewardInfo reward = new DurationRewardInfo();
+                        reward.m_nFundRewardIndex = info.m_nFundRewardIndex;
+                        reward.m_NeedTime = info.m_NeedTime;
+                        reward.m_MB = info.m_MB;
+                        LoveFundData.DurationList.Add(reward);
+                    }
+                }
+                LoveFundData.RefreshCountRewardState();
             }
         }
 
@@ -88,6 +114,7 @@ namespace PrideLor.Client.Logic.LoveFund
             {
                 LoveFundData.AllCount = res.m_AllCount;
                 LoveFundData.m_ReceivedIndexList = res.m_RewardIndexList;
+                LoveFundData.RefreshCountRewardState();
             }
         }
 
@@ -102,6 +129,52 @@ namespace PrideLor.Client.Logic.LoveFund
             {
                 LoveFundData.CurInvestState = (FundInvestState)res.m_IsInvest;
                 LoveFundData.InvestTimeLength = (long)res.m_CurTime - res.m_InvestTime;
+                for (int i = 0; i < res.m_FundStateList.Count; i++)
+                {
+                    SetRewardState(res.m_FundStateList[i].m_FundRewardID, (FundReceiveState)res.m_FundStateList[i].m_ReceiveState);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Index 0 is the investment's own return; any other index is a row of the reward table,
+        /// taken now.
+        /// </summary>
+        private void OnGetInvestmentReward(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetInvestmentRewardResult res = msg as GameMsg_S2C_GetInvestmentRewardResult;
+            if (res != null && res.m_Error == 0)
+            {
+                if (res.m_FundIndex == 0)
+                {
+                    LoveFundData.CurInvestState = FundInvestState.AlreadyInvest;
+                }
+                else
+                {
+                    if (!LoveFundData.m_ReceivedIndexList.Contains(res.m_FundIndex))
+                    {
+                        LoveFundData.m_ReceivedIndexList.Add(res.m_FundIndex);
+                    }
+                    SetRewardState(res.m_FundIndex, FundReceiveState.HasReceive);
+                }
+            }
+        }
+
+        private static void SetRewardState(uint index, FundReceiveState state)
+        {
+            foreach (DurationRewardInfo reward in LoveFundData.DurationList)
+            {
+                if (reward.m_nFundRewardIndex == index)
+                {
+                    reward.m_FundState = state;
+                }
+            }
+            foreach (PeapleCountReward reward in LoveFundData.CountList)
+            {
+                if (reward.m_nFundRewardIndex == index)
+                {
+                    reward.m_FundState = state;
+                }
             }
         }
     }
