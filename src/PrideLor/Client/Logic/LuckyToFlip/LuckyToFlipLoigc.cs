@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.LuckyToFlip;
 
@@ -27,6 +28,8 @@ namespace PrideLor.Client.Logic.LuckyToFlip
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FlipCardRedPointState, OnRedPointState);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LuckyCardInfo, OnLuckyCardInfo);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LuckyPlayerInfo, OnLuckyPlayerInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FlipCard, OnFlipCard);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RefreshCard, OnRefreshCard);
         }
 
         private void OnFlipCardConfig(GameMsgBase msg)
@@ -78,6 +81,43 @@ namespace PrideLor.Client.Logic.LuckyToFlip
             if (res != null && res.m_LuckyPlayerInfoList != null)
             {
                 LuckyToFlipData.LuckyPlayerInfoList = res.m_LuckyPlayerInfoList;
+            }
+        }
+
+        /// <summary>
+        /// The cards a flip turned are on the board from now on (the next flip's price counts
+        /// them), and each card keeps the rewards it gave for its tips.
+        /// </summary>
+        private void OnFlipCard(GameMsgBase msg)
+        {
+            GameMsg_S2C_FlipCard res = msg as GameMsg_S2C_FlipCard;
+            if (res != null && res.m_ErrorCode == 0)
+            {
+                foreach (FlipCardRewardInfo info in res.m_FlipCardReward)
+                {
+                    if (info.m_RewardType == FlipRewardType.None || info.m_RewardType == FlipRewardType.Rare)
+                    {
+                        LuckyToFlipData.CardIdDict[info.m_CardId] = info;
+                    }
+                    if (!LuckyToFlipData.FlipCardRewardInfoDic.ContainsKey(info.m_CardId))
+                    {
+                        LuckyToFlipData.FlipCardRewardInfoDic[info.m_CardId] = new List<FlipCardRewardInfo>();
+                    }
+                    LuckyToFlipData.FlipCardRewardInfoDic[info.m_CardId].Add(info);
+                }
+                LuckyToFlipData.IsFirstFlipCard = false;
+            }
+        }
+
+        /// <summary>
+        /// The reply carries the count of refreshes done, which prices the next one.
+        /// </summary>
+        private void OnRefreshCard(GameMsgBase msg)
+        {
+            GameMsg_S2C_RefreshCard res = msg as GameMsg_S2C_RefreshCard;
+            if (res != null && res.m_ErrorCode == 0)
+            {
+                LuckyToFlipData.HasRefreshNum = res.m_HasRefreshNum;
             }
         }
     }
