@@ -7,7 +7,8 @@ namespace PrideLor.Client.Loader
     /// <summary>
     /// The resource versions: those of the client's copies and those the resource server lists,
     /// each config a text of "name=version" lines. A resource needs an update when downloads are
-    /// open, both sides are known and the server lists another version than the client has.
+    /// open, both sides are known and the server lists another version than the client has. With
+    /// downloads closed there is no server side to wait for: the client's copies are the versions.
     /// </summary>
     public class WWWDownLoaderConfig
     {
@@ -25,7 +26,7 @@ namespace PrideLor.Client.Loader
 
         public static bool IsVersionConfigInfoReady
         {
-            get { return HasParseClientConfig && HasParseServerConfig; }
+            get { return !IsDownLoadOpen || (HasParseClientConfig && HasParseServerConfig); }
         }
 
         public static void ParseClientResourcesConfig(string dir, string name)
