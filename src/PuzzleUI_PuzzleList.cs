@@ -9,7 +9,6 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Puzzle;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Logic.Reward;
-using PrideLor.Client.Logic.Puzzle;
 
 /// <summary>
 /// list
