@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;
 
@@ -6,7 +8,10 @@ namespace PrideLor.Client.Logic.FashionValue
     /// <summary>
     /// Missing from the first commit and written from its users (SigninUI_Control, FashionValueLogic):
     /// the server tells a player who played before fashion values came (MSG_S2C_OldPlayerFashionTips)
-    /// that the tip about them is due; it is shown once, as the sign-in window closes.
+    /// that the tip about them is due; it is shown once, as the sign-in window closes. The match's
+    /// judges (TranditionalResult, RhythmMode) add to each ball's score the fashion value addition
+    /// of its rank; the first commit brings no table of those additions, so the list is empty and
+    /// adds nothing.
     /// </summary>
     public static class FashionValueData
     {
@@ -19,6 +24,24 @@ namespace PrideLor.Client.Logic.FashionValue
                 NeedFirstFashionTips = false;
                 TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("FashionValue_FirstTips"));
             }
+        }
+
+        /// <summary>
+        /// The fashion value additions by rank (index: BeatResultRank).
+        /// </summary>
+        public static List<uint> GetAdditionData()
+        {
+            return new List<uint>();
+        }
+
+        public static int GetAdditionFashionValue(BeatResultRank rank, List<uint> additionList)
+        {
+            int index = (int)rank;
+            if (additionList != null && index < additionList.Count)
+            {
+                return (int)additionList[index];
+            }
+            return 0;
         }
     }
 }
