@@ -6,7 +6,9 @@ using PrideLor.Client.Logic.Room;
 /// <summary>
 /// Missing from the first commit and written from its users (CRhythmMatch, RainbowMatch,
 /// CHeartBeatMatch): the match's mark board. One CMatchMarkElem a dancer position; the rows are
-/// ranked by mark, the highest first, at the rank places m_RankPos.
+/// ranked by mark, the highest first, at the rank places m_RankPos. In the heart beat mode, once
+/// the partners are picked, the rows take their pair's colour and show the pair's mark (the sum of
+/// both partners' marks).
 /// </summary>
 public class CMatchMarkBoard : MonoBehaviour
 {
@@ -55,6 +57,47 @@ public class CMatchMarkBoard : MonoBehaviour
             return;
         }
         m_MarkElems[pos].UpdateMark(player.MarkInfo.Mark);
+        RankElems();
+    }
+
+    public void InitHeartBeatMarkBoard()
+    {
+        for (int pos = 0; pos < m_MarkElems.Length; pos++)
+        {
+            RoomPlayer player = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, pos);
+            if (player != null && m_MarkElems[pos] != null && player.HBTeam != HeartBeatTeam.NONE)
+            {
+                m_MarkElems[pos].SetColor((RoomTeamColor)(byte)player.HBTeam);
+                RefreshHeartBeatMark(pos);
+            }
+        }
+    }
+
+    public void RefreshHeartBeatMark(int pos)
+    {
+        RoomPlayer player = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, pos);
+        if (player == null || player.HBTeam == HeartBeatTeam.NONE)
+        {
+            RefreshMark(pos);
+            return;
+        }
+        uint pairMark = 0;
+        for (int i = 0; i < 4; i++)
+        {
+            RoomPlayer other = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, i);
+            if (other != null && other.HBTeam == player.HBTeam)
+            {
+                pairMark += other.MarkInfo.Mark;
+            }
+        }
+        for (int i = 0; i < m_MarkElems.Length; i++)
+        {
+            RoomPlayer other = RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, i);
+            if (other != null && other.HBTeam == player.HBTeam && m_MarkElems[i] != null)
+            {
+                m_MarkElems[i].UpdateMark(pairMark);
+            }
+        }
         RankElems();
     }
 

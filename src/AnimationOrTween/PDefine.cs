@@ -317,6 +317,7 @@ public enum TaiguBallType:byte
     /// None (0) means the ball carries no type. Do not treat it as Red.
     /// </summary>
     None = 0,           //没有类型
+    Empty = 0,          // no ball in this slot (CHeartBeatMatch); the same as None
     Red = 1,            //普通左右左右单独出现的单环倒数红色球
     Blue = 2,           //普通左右左右单独出现的单环倒数蓝色球
 
@@ -334,6 +335,7 @@ public enum TaiguBallType:byte
     /// indexed by the raw value.
     /// </summary>
     Max = 7,
+    Invalid = 7,        // the first value that is not a ball (CHeartBeatMatch); the same as Max
 }
 
 public enum TweenColorType

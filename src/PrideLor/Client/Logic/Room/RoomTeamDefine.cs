@@ -32,5 +32,7 @@ namespace PrideLor.Client.Logic.Room
         LEFT = 1,
         RIGHT = 2,
         MAX = 3,
+        GIRL_107 = LEFT,    // the two pairs as CHeartBeatMatch names them
+        BOY_006 = RIGHT,
     }
 }
