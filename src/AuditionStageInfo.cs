@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Missing from the first commit and written from its users (AuditionMatch, AuditionAnimation):
+/// the audition stage's rounds by round number, in order, and its show times.
+/// </summary>
+public class AuditionStageInfo : CMatchStageInfo
+{
+    public SortedDictionary<int, AuditionRoundInfo> RoundInfoMap = new SortedDictionary<int, AuditionRoundInfo>();
+    public List<CTaiguShowTime> ShowTimeList = new List<CTaiguShowTime>();
+
+    /// <summary>
+    /// Null for a round the stage does not have.
+    /// </summary>
+    public AuditionRoundInfo GetRoundInfoByIndex(int index)
+    {
+        AuditionRoundInfo info = null;
+        RoundInfoMap.TryGetValue(index, out info);
+        return info;
+    }
+}
