@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
+using PrideLor.Client.Logic.Lantern;
+using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Tips;
 
 namespace PrideLor.Client.Logic.FashionValue
@@ -11,7 +13,8 @@ namespace PrideLor.Client.Logic.FashionValue
     /// that the tip about them is due; it is shown once, as the sign-in window closes. The match's
     /// judges (TranditionalResult, RhythmMode) add to each ball's score the fashion value addition
     /// of its rank; the first commit brings no table of those additions, so the list is empty and
-    /// adds nothing.
+    /// adds nothing. In a lantern stage a player whose fashion value reaches the zone's has the
+    /// addition (as the lantern zone list shows it).
     /// </summary>
     public static class FashionValueData
     {
@@ -32,6 +35,25 @@ namespace PrideLor.Client.Logic.FashionValue
         public static List<uint> GetAdditionData()
         {
             return new List<uint>();
+        }
+
+        public static bool NeedAdditionFashionValue()
+        {
+            return RoomData.RoomType == CreateRoomType.Lantern && LanternData.m_CurZoneInfo != null;
+        }
+
+        public static bool HaveAdditionFashionValue(uint fashionValue)
+        {
+            return LanternData.m_CurZoneInfo != null && (long)fashionValue >= LanternData.m_CurZoneInfo.m_ZoneFashionValue;
+        }
+
+        /// <summary>
+        /// The fashion value of a player in the room; 0 for one not there.
+        /// </summary>
+        public static uint GetRoleFashionValue(uint roleID)
+        {
+            PlayerBase player = RoomData.GetRoomPlayerByID(roleID);
+            return player != null && player.RoleAttr != null ? player.RoleAttr.FashionValue : 0;
         }
 
         public static int GetAdditionFashionValue(BeatResultRank rank, List<uint> additionList)
