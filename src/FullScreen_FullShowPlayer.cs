@@ -287,6 +287,15 @@ public class FullScreen_FullShowPlayer : MonoBehaviour
 	}
 
 	public delegate void OnBack();
+
+	/// <summary>
+	/// What the full-screen view shows, passed as its move type; Player, the first, is the plain
+	/// player the default move type 0 stands for.
+	/// </summary>
+	public enum FullShowPlayerShowType : byte
+	{
+		Player,
+	}
 }
 
 [Serializable]

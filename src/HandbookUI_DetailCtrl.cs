@@ -379,9 +379,8 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
 
 
     /// <summary>
-    /// For each slot only the old item filled, the slot is reset. Its cloth is released only when
-    /// the name returned matches the old main item's resource. The new outfit and pose are then
-    /// loaded.
+    /// For each slot only the old item filled, the slot is reset to its default. The new outfit
+    /// and pose are then loaded.
     /// </summary>
     IEnumerator RefreshAll(object o)
     {
@@ -393,12 +392,10 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
             CItemInfo temp = ItemDataMgr.GetByID(preHandbookInfo.mItemType);
             if (temp != null)
             {
-                int nPos = 0;
-                string clothName = mPlayer.ChangeCloth(type, ClothColorType.Have_source, 0xffffff, out nPos);
-                if (clothName == temp.m_strResource)
+                IEnumerator releseItor = mPlayer.UnloadBodyPartAsync(type);
+                while (releseItor.MoveNext())
                 {
-                    IEnumerable releseItor = mPlayer.RoleStyle.ReleasePartCloth((ItemCloth_Type)nPos);
-                    releseItor.Release();
+                    yield return null;
                 }
             }
         }
@@ -451,8 +448,7 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
     }
 
     /// <summary>
-    /// Dresses the avatar in the item plus the recommended group for the avatar's sex. Backpack and
-    /// helping-hand items go through ChangeOtherCost rather than ChangeCloth.
+    /// Dresses the avatar in the item plus the recommended group for the avatar's sex.
     /// </summary>
     IEnumerator LoadCloth()
     {
@@ -463,28 +459,10 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
             CItemInfo temp = ItemDataMgr.GetByID(clothList[i]);
             if (temp != null)
             {
-                string clothName = temp.m_strResource;
+                string clothName = temp.m_strAtlas + ".clh";
                 ItemCloth_Type type = (ItemCloth_Type)temp.GetClothPos();
 
-                GeneInfo clothGene = GeneData.Instance.GetGeneByIdAndTyep((ushort)temp.m_nVariable, GeneTypeEnum.ClothGene);
-
-
-                if (type != ItemCloth_Type.ICLOTH_TYPE_BACKPACK && type != ItemCloth_Type.ICLOTH_TYPE_HELPING_HAND)
-                {
-                    int nPos = 0;
-                    mPlayer.ChangeCloth(type, ClothColorType.Have_source, 0xffffff, out nPos);
-                }
-                else
-                {
-                    // This item is still listed in the handbook table but was removed from the
-                    // item table, so it is not put on as an extra costume.
-                    if (temp.m_nID != 3100000) // 物品表绕手礼改曲线玩法删除了， 但手册表没有删除
-                    {
-                        mPlayer.ChangeOtherCost(type, ClothColorType.Have_source, 0xffffff);
-                    }
-                }
-
-                IEnumerator itor = mPlayer.RoleStyle.AddCloth(type, clothName, false, false, false, true, clothGene, null, false);
+                IEnumerator itor = mPlayer.LoadBodyPartAsync(temp.m_nType, type, clothName, temp.ExcludeItems);
                 while (itor.MoveNext()) { yield return null; }
             }
         }

@@ -240,7 +240,7 @@ public class HandbookUI_VehicleCtrl : MonoBehaviour, IUISearchHandler
         tempAttr.m_bIsBoy = isBoy;
         tempAttr.m_strRoleName = roleName;
 		tempAttr.m_nRoleID = roleId;
-        PlayerBase newPlayer = CommonLogicData.UnityLogic.CreateRoleLogic(tempAttr, true);
+        PlayerBase newPlayer = CommonLogicData.UnityLogic.CreateRoleLogic(tempAttr, true, null, null);
         return newPlayer;
     }
     void DestroyPlayer(PlayerBase player)

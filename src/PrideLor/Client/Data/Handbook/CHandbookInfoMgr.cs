@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data.Vehicle;
 
 namespace PrideLor.Client.Data.Handbook
 {
@@ -10,6 +12,7 @@ namespace PrideLor.Client.Data.Handbook
         private Dictionary<uint, CHandbookInfo> m_HandbookDic = new Dictionary<uint, CHandbookInfo>();
         private Dictionary<byte, string> m_AttrSpriteDic = new Dictionary<byte, string>();
         private Dictionary<byte, List<byte>> m_GroupAttrDic = new Dictionary<byte, List<byte>>();
+        private List<CHandbookVehicleInfo> m_VehicleList = null;
 
         /// <summary>
         /// Null for a cloth not in the handbook.
@@ -46,6 +49,49 @@ namespace PrideLor.Client.Data.Handbook
         {
             List<byte> ids = null;
             return m_GroupAttrDic.TryGetValue(groupID, out ids) ? ids : new List<byte>();
+        }
+
+        /// <summary>
+        /// Makes the vehicle list once: every handbook item that the vehicle table knows as a
+        /// vehicle, named as the vehicle, got the way the handbook says.
+        /// </summary>
+        public void InitHandbookVehicleData()
+        {
+            if (m_VehicleList != null)
+            {
+                return;
+            }
+            m_VehicleList = new List<CHandbookVehicleInfo>();
+            foreach (CHandbookInfo info in m_HandbookDic.Values)
+            {
+                VehicleInfo vehicle = StaticData.VehicleMgr.GetVehicleInfoByItemType(info.mItemType);
+                if (vehicle != null)
+                {
+                    CHandbookVehicleInfo vehicleInfo = new CHandbookVehicleInfo();
+                    vehicleInfo.ItemID = info.mItemType;
+                    vehicleInfo.VehicleName = vehicle.m_strVehicleName;
+                    vehicleInfo.WayOfGain = info.mStrGetWay;
+                    m_VehicleList.Add(vehicleInfo);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The vehicles of a tab: all of them, those for one rider or those for more; null before
+        /// InitHandbookVehicleData.
+        /// </summary>
+        public List<CHandbookVehicleInfo> GetHandbookVehicleByType(EHankbookVehicleType type)
+        {
+            if (m_VehicleList == null || type == EHankbookVehicleType.All)
+            {
+                return m_VehicleList;
+            }
+            return m_VehicleList.FindAll(info =>
+            {
+                VehicleInfo vehicle = StaticData.VehicleMgr.GetVehicleInfoByItemType(info.ItemID);
+                bool isDouble = vehicle != null && vehicle.m_nMaxPassenger > 1;
+                return isDouble == (type == EHankbookVehicleType.Double);
+            });
         }
     }
 }

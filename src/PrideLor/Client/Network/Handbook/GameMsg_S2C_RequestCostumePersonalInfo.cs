@@ -1,14 +1,26 @@
 namespace PrideLor.Client.Network.Handbook
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// HandbookUI_DetailCtrl, which reads it.
     /// </summary>
     public class GameMsg_S2C_RequestCostumePersonalInfo : GameMsgBase
     {
+        public bool mCollect;
+        public bool mLike;
+        public bool mDislike;
+
         public GameMsg_S2C_RequestCostumePersonalInfo()
             : base(GameMsgType.MSG_S2C_RequestCostumePersonalInfo)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            mCollect = DataIn.GetBool();
+            mLike = DataIn.GetBool();
+            mDislike = DataIn.GetBool();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

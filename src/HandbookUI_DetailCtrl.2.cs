@@ -1,0 +1,35 @@
+using System.Collections;
+using System.Collections.Generic;
+using PrideLor.Client.Data.Item;
+using static PrideLor.Client.Data.StaticData;
+using PrideLor.Client.Common;
+
+/// <summary>
+/// The rest of the handbook detail view: written from _Release, which calls it.
+/// </summary>
+public partial class HandbookUI_DetailCtrl
+{
+    /// <summary>
+    /// Takes the cloth effects of the shown item and its recommended set off the preview avatar
+    /// before the avatar is destroyed.
+    /// </summary>
+    private void RelesePartEffect()
+    {
+        if (mPlayer == null)
+        {
+            return;
+        }
+        List<uint> clothList = GetListCloth(mHandbookInfo);
+        for (int i = 0; i < clothList.Count; i++)
+        {
+            CItemInfo temp = ItemDataMgr.GetByID(clothList[i]);
+            if (temp != null)
+            {
+                IEnumerator itor = mPlayer.UnloadClothEffect((ItemCloth_Type)temp.GetClothPos());
+                while (itor.MoveNext())
+                {
+                }
+            }
+        }
+    }
+}
