@@ -583,7 +583,7 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 			string text = string.Empty;
 			// Random mode uses a tips text; other modes look up the model name by ID, and an
 			// unknown ID leaves the label empty.
-			if (RoomData.ChoosedSongMode == eModeType.em_Random)
+			if (RoomData.ChoosedSongMode == SongMode.None)
 			{
 				text = SystemTips.GetTipsContent("Room_ModeRandom");
 			}

@@ -138,7 +138,7 @@ public class LanternStageInfoCtrl : UIWnd
         if (realMsg != null)
         {
             // After a successful invite the window falls back to the stage info panel.
-            if (realMsg.m_Error == ErrorCodeType.NoError)
+            if (realMsg.m_Error == InviteStarError.FriendInviteStar_Ok)
             {
                 InitStageInfo();
             }

@@ -12,6 +12,12 @@ namespace PrideLor.Client.Logic.FashionValue
     {
         public static bool NeedFirstFashionTips;
 
+        /// <summary>
+        /// Whether the fashion value bonus counts in the lantern stage's score (LanternStageScoreUI_Control
+        /// shows its badge); nothing the client reads sets it yet, so it stays off.
+        /// </summary>
+        public static bool HaveFashionAddition;
+
         public static void ShowFirstFashionTips()
         {
             if (NeedFirstFashionTips)

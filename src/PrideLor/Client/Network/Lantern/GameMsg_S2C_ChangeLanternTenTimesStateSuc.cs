@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// LanternRoom_WndControl, which reads it.
     /// </summary>
     public class GameMsg_S2C_ChangeLanternTenTimesStateSuc : GameMsgBase
     {
+        public bool m_bOpenTenTime;
+
         public GameMsg_S2C_ChangeLanternTenTimesStateSuc()
             : base(GameMsgType.MSG_S2C_ChangeLanternTenTimesStateSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_bOpenTenTime = DataIn.GetBool();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()

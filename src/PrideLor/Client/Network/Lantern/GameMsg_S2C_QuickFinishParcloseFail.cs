@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// LanternStageInfoCtrl, which reads it.
     /// </summary>
     public class GameMsg_S2C_QuickFinishParcloseFail : GameMsgBase
     {
+        public byte m_nError;
+
         public GameMsg_S2C_QuickFinishParcloseFail()
             : base(GameMsgType.MSG_S2C_QuickFinishParcloseFail)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nError = DataIn.GetByte();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
