@@ -102,7 +102,7 @@ public class MallSpecialUI_GroupBuyingUnit : UIOverlappedCell
 	{
         if (m_ItemCache == null)
         {
-            m_ItemCache = new DragpanelItemCache<MallSpecialUI_GroupBuyingItem>(m_GroupBuyingItemPrefab, (DragPanelContents)m_SimpleGrid, m_Shifting);
+            m_ItemCache = new DragpanelItemCache<MallSpecialUI_GroupBuyingItem>(m_GroupBuyingItemPrefab, m_SimpleGrid, m_Shifting);
         }
 
         HideAllGBItem();

@@ -1,0 +1,71 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Data.Setting;
+using PrideLor.Client.Data.Tips;
+using PrideLor.Client.Logic.Tips;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Mall;
+using PrideLor.Client.Network.SystemSetting;
+
+/// <summary>
+/// Missing from the first commit and written from its callers (MallSpecialUI_LimitedEdition,
+/// MallSpecialUI_GroupBuying, MallSpecialUI_Auction): the special mall's window. Its pages send
+/// their list and buy requests through it; pages and counts go out as the server's ushorts.
+/// </summary>
+public class MallSpecialUI_Control : UIWnd
+{
+    public override UIFlag UIID
+    {
+        get { return UIFlag.ui_specialmall; }
+    }
+
+    public void RequestLimitedEditionPage(bool isSearch, string keywords, int page, int count)
+    {
+        NetworkMgr.SendMsg(new GameMsg_C2S_RequestLimitedEditionList
+        {
+            m_bSearch = isSearch, m_strKeywords = keywords, m_nPage = (ushort)page, m_nCount = (ushort)count
+        });
+    }
+
+    public void RequestLimitedEditionBuyItem(ushort index, uint itemId)
+    {
+        NetworkMgr.SendMsg(new GameMsg_C2S_RequestLimitedEditionBuyItem { m_nIndex = index, m_nItemID = itemId });
+    }
+
+    public void RequestGroupBuyingPage(bool isSearch, string keywords, int page, int count)
+    {
+        NetworkMgr.SendMsg(new GameMsg_C2S_RequestGroupBuyingList
+        {
+            m_bSearch = isSearch, m_strKeywords = keywords, m_nPage = (ushort)page, m_nCount = (ushort)count
+        });
+    }
+
+    public void RequestGroupBuyingBuyItem(uint itemId, uint count)
+    {
+        NetworkMgr.SendMsg(new GameMsg_C2S_RequestGroupBuyingBuyItem { m_nItemID = itemId, m_nCount = count });
+    }
+
+    public void RequestAuctionPage(bool isSearch, string keywords, int page)
+    {
+        NetworkMgr.SendMsg(new GameMsg_C2S_RequestAuctionList { m_bSearch = isSearch, m_strKeywords = keywords, m_nPage = (ushort)page });
+    }
+
+    /// <summary>
+    /// The balance is short: offers to recharge, as the mall's cart does.
+    /// </summary>
+    public void QueryWhetherNeedCharge()
+    {
+        TipsBoxMgr.ShowYesNoTipsBox(SystemTips.GetTipsContent("Goods_AskForCharge"), SystemTips.GetTipsContent("All_Recharge"), AskForCharge, null);
+    }
+
+    private void AskForCharge()
+    {
+        if (SystemManager.SysMgr.GetFunctionState(FunctionSwitch.Recharge) && SystemSetting.IsOpenCharge())
+        {
+            MainLogic.RequestRecharge();
+        }
+        else
+        {
+            TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("Recharge_RechargeNotOpen"), null);
+        }
+    }
+}
