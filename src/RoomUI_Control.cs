@@ -30,6 +30,9 @@ public class RoomUI_Control : UIMenuWnd
     private RoomMenuMgr m_MenuMgr = null;
     [SerializeField]
     private RoomUI_Invite m_Invite = null;
+    // The lantern room's own panels, shown only in a lantern room.
+    [SerializeField]
+    private LanternRoom_WndControl m_LanternRoom = null;
     // Hidden while a photo is taken.
     [SerializeField]
     private GameObject[] m_HiddenUI = null;
@@ -81,6 +84,10 @@ public class RoomUI_Control : UIMenuWnd
         }
         RefreshRoom();
         OnRoomColorChanged(null);
+        if (m_LanternRoom != null)
+        {
+            m_LanternRoom.ShowLanternRoom(RoomData.RoomType == CreateRoomType.Lantern);
+        }
         base.OnShowWnd(wndData);
     }
 

@@ -1,3 +1,5 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.Lantern;
@@ -7,7 +9,8 @@ namespace PrideLor.Client.Logic.Lantern
     /// <summary>
     /// Puts the lantern replies that no screen stores into LanternData: the lobby summary, the
     /// many-player stage result, the sweep result, the crystal offer and the friends' vitality
-    /// list. The lantern screens redraw from LanternData on the same replies.
+    /// list. The lantern screens redraw from LanternData on the same replies. The lantern room's
+    /// stage, ten times and quit replies go into RoomData, which the lantern room window redraws from.
     /// </summary>
     public class LanternLogic : BaseLogic
     {
@@ -30,6 +33,44 @@ namespace PrideLor.Client.Logic.Lantern
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuickFinishParcloseSuc, OnQuickFinishParcloseSuc);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetVipBuyCrystalInfoResult, OnGetVipBuyCrystalInfo);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetFriendContactInfoResult, OnGetFriendContactInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeLanternStageInfoSuc, OnChangeLanternStageInfoSuc);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeLanternTenTimesStateSuc, OnChangeLanternTenTimesStateSuc);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuitLanternPlayer, OnQuitLanternPlayer);
+        }
+
+        private void OnChangeLanternStageInfoSuc(GameMsgBase msg)
+        {
+            GameMsg_S2C_ChangeLanternStageInfoSuc res = msg as GameMsg_S2C_ChangeLanternStageInfoSuc;
+            if (res != null)
+            {
+                RoomData.ChangeLanternStage(res.m_nZoneID, res.m_nStageID, res.m_nTargetScore, res.m_nCrystalNeed);
+            }
+        }
+
+        private void OnChangeLanternTenTimesStateSuc(GameMsgBase msg)
+        {
+            GameMsg_S2C_ChangeLanternTenTimesStateSuc res = msg as GameMsg_S2C_ChangeLanternTenTimesStateSuc;
+            if (res != null)
+            {
+                RoomData.IsTenTimes = res.m_bOpenTenTime;
+            }
+        }
+
+        /// <summary>
+        /// As RoomLogic does for a room: the seat is emptied, then the host moves when the server
+        /// names a new one.
+        /// </summary>
+        private void OnQuitLanternPlayer(GameMsgBase msg)
+        {
+            GameMsg_S2C_QuitLanternPlayer res = msg as GameMsg_S2C_QuitLanternPlayer;
+            if (res != null)
+            {
+                RoomData.QuitPlayer((RoleRoomType)res.m_nRoleRoomType, res.m_nRoleRoomPos);
+                if (res.m_nHostRoomType != (int)RoleRoomType.None)
+                {
+                    RoomData.ReassignHost((RoleRoomType)res.m_nHostRoomType, res.m_nHostRoomPos, (RoleRoomState)res.m_nHostRoomState, res.m_strRoomPwd);
+                }
+            }
         }
 
         private void OnGetLanternSimpleInfo(GameMsgBase msg)
