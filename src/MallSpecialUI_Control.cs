@@ -3,19 +3,54 @@ using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Mall;
 using PrideLor.Client.Network.SystemSetting;
+using UnityEngine;
 
 /// <summary>
 /// Missing from the first commit and written from its callers (MallSpecialUI_LimitedEdition,
 /// MallSpecialUI_GroupBuying, MallSpecialUI_Auction): the special mall's window. Its pages send
-/// their list and buy requests through it; pages and counts go out as the server's ushorts.
+/// their list and buy requests through it; pages and counts go out as the server's ushorts. It
+/// opens on the limited-edition page and hands it the pages the server sends.
 /// </summary>
 public class MallSpecialUI_Control : UIWnd
 {
+    [SerializeField] private MallSpecialUI_LimitedEdition m_LimitedEdition;
+
     public override UIFlag UIID
     {
         get { return UIFlag.ui_specialmall; }
+    }
+
+    private void Start()
+    {
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestLimitedEditionListRes, OnLimitedEditionList);
+    }
+
+    public override void OnShowWnd(WndData wndData)
+    {
+        if (m_LimitedEdition != null)
+        {
+            m_LimitedEdition.InitLimitedEdition();
+        }
+        base.OnShowWnd(wndData);
+    }
+
+    private void OnLimitedEditionList(GameMsgBase msg)
+    {
+        GameMsg_S2C_RequestLimitedEditionListRes res = msg as GameMsg_S2C_RequestLimitedEditionListRes;
+        if (res != null && m_LimitedEdition != null)
+        {
+            if (res.m_bSearch)
+            {
+                m_LimitedEdition.ShowLimitedEditionSearchPage(res.m_strKeywords, res.m_nPage, res.m_nTotal, res.m_Items);
+            }
+            else
+            {
+                m_LimitedEdition.ShowLimitedEditionPage(res.m_nPage, res.m_nTotal, res.m_Items);
+            }
+        }
     }
 
     public void RequestLimitedEditionPage(bool isSearch, string keywords, int page, int count)

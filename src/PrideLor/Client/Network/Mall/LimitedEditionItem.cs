@@ -3,9 +3,10 @@ namespace PrideLor.Client.Network.Mall
     /// <summary>
     /// Missing from the first commit and written from its users (MallSpecialUI_LimitedEdition*): one
     /// goods row of the special mall's limited-edition sale. The pay types are those of the mall
-    /// (1 M coin, 3 gold, 4 bound M coin).
+    /// (1 M coin, 3 gold, 4 bound M coin). It comes in the limited-edition list reply, in the order
+    /// of its fields.
     /// </summary>
-    public class LimitedEditionItem
+    public class LimitedEditionItem : IDoDecode
     {
         public ushort m_Index;
         public RewardItemElem m_Item = new RewardItemElem();
@@ -15,5 +16,17 @@ namespace PrideLor.Client.Network.Mall
         public byte m_SalePayType;
         public uint m_Remainder;
         public bool m_AlreadyBuy;
+
+        public void doDecode(NetReadBuffer DataIn)
+        {
+            m_Index = DataIn.GetUShort();
+            m_Item.doDecode(DataIn);
+            m_OrgPrice = DataIn.GetUInt();
+            m_SalePrice = DataIn.GetUInt();
+            m_OrgPayType = DataIn.GetByte();
+            m_SalePayType = DataIn.GetByte();
+            m_Remainder = DataIn.GetUInt();
+            m_AlreadyBuy = DataIn.GetBool();
+        }
     }
 }
