@@ -10,7 +10,7 @@ namespace PrideLor.Client.Logic.Lantern
     /// Puts the lantern replies that no screen stores into LanternData: the lobby summary, the
     /// many-player stage result, the sweep result, the crystal offer and the friends' vitality
     /// list. The lantern screens redraw from LanternData on the same replies. The lantern room's
-    /// stage, ten times and quit replies go into RoomData, which the lantern room window redraws from.
+    /// stage, ten times, enter and quit replies go into RoomData, which the lantern room window redraws from.
     /// </summary>
     public class LanternLogic : BaseLogic
     {
@@ -35,7 +35,17 @@ namespace PrideLor.Client.Logic.Lantern
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetFriendContactInfoResult, OnGetFriendContactInfo);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeLanternStageInfoSuc, OnChangeLanternStageInfoSuc);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeLanternTenTimesStateSuc, OnChangeLanternTenTimesStateSuc);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EnterLanternPlayer, OnEnterLanternPlayer);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuitLanternPlayer, OnQuitLanternPlayer);
+        }
+
+        private void OnEnterLanternPlayer(GameMsgBase msg)
+        {
+            GameMsg_S2C_EnterLanternPlayer res = msg as GameMsg_S2C_EnterLanternPlayer;
+            if (res != null)
+            {
+                RoomData.EnterPlayer(res.m_PlayerInfo);
+            }
         }
 
         private void OnChangeLanternStageInfoSuc(GameMsgBase msg)
