@@ -10,7 +10,7 @@ namespace PrideLor.Client.Logic.Lantern
     /// Puts the lantern replies that no screen stores into LanternData: the lobby summary, the
     /// many-player stage result, the sweep result, the crystal offer and the friends' vitality
     /// list. The lantern screens redraw from LanternData on the same replies. The lantern room's
-    /// stage, ten times, enter and quit replies go into RoomData, which the lantern room window redraws from.
+    /// stage, target score, ten times, enter and quit replies go into RoomData, which the lantern room window redraws from.
     /// </summary>
     public class LanternLogic : BaseLogic
     {
@@ -37,6 +37,17 @@ namespace PrideLor.Client.Logic.Lantern
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeLanternTenTimesStateSuc, OnChangeLanternTenTimesStateSuc);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_EnterLanternPlayer, OnEnterLanternPlayer);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuitLanternPlayer, OnQuitLanternPlayer);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_QuitLanternMany, OnQuitLanternMany);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateLanternTargetScore, OnUpdateLanternTargetScore);
+        }
+
+        private void OnUpdateLanternTargetScore(GameMsgBase msg)
+        {
+            GameMsg_S2C_UpdateLanternTargetScore res = msg as GameMsg_S2C_UpdateLanternTargetScore;
+            if (res != null)
+            {
+                RoomData.TargetScore = res.m_nTargetScore;
+            }
         }
 
         private void OnEnterLanternPlayer(GameMsgBase msg)
@@ -76,10 +87,29 @@ namespace PrideLor.Client.Logic.Lantern
             if (res != null)
             {
                 RoomData.QuitPlayer((RoleRoomType)res.m_nRoleRoomType, res.m_nRoleRoomPos);
-                if (res.m_nHostRoomType != (int)RoleRoomType.None)
+                ReassignHost(res.m_nHostRoomType, res.m_nHostRoomPos, res.m_nHostRoomState, res.m_strRoomPwd);
+            }
+        }
+
+        private void OnQuitLanternMany(GameMsgBase msg)
+        {
+            GameMsg_S2C_QuitLanternMany res = msg as GameMsg_S2C_QuitLanternMany;
+            if (res != null)
+            {
+                for (int i = 0; i < res.m_lstRoleRoomPos.Count; ++i)
                 {
-                    RoomData.ReassignHost((RoleRoomType)res.m_nHostRoomType, res.m_nHostRoomPos, (RoleRoomState)res.m_nHostRoomState, res.m_strRoomPwd);
+                    RoomData.QuitPlayer((RoleRoomType)res.m_nRoleRoomType, res.m_lstRoleRoomPos[i]);
                 }
+                ReassignHost(res.m_nHostRoomType, res.m_nHostRoomPos, res.m_nHostRoomState, res.m_strRoomPwd);
+            }
+        }
+
+        // A host type of None means the host stayed.
+        private static void ReassignHost(byte hostType, byte hostPos, byte hostState, string pwd)
+        {
+            if (hostType != (int)RoleRoomType.None)
+            {
+                RoomData.ReassignHost((RoleRoomType)hostType, hostPos, (RoleRoomState)hostState, pwd);
             }
         }
 

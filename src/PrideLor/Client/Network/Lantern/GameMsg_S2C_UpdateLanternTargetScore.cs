@@ -1,14 +1,22 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Missing from the first commit and written from its MsgFactoryBuilder line and
+    /// LanternLogic, which reads it: the lantern room's new target score.
     /// </summary>
     public class GameMsg_S2C_UpdateLanternTargetScore : GameMsgBase
     {
+        public uint m_nTargetScore;
+
         public GameMsg_S2C_UpdateLanternTargetScore()
             : base(GameMsgType.MSG_S2C_UpdateLanternTargetScore)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nTargetScore = DataIn.GetUInt();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
