@@ -464,6 +464,19 @@ public class PlayerBase : MonoBehaviour
     }
 
     /// <summary>
+    /// The effects a dancer carries on a stage (the stage styles drive them by FSM events), put
+    /// on and taken off with the style; they come with the effect art, so there is nothing to
+    /// hang on here.
+    /// </summary>
+    public void AttachDefaultEffectForStage()
+    {
+    }
+
+    public void DettachDefaultEffectForStage()
+    {
+    }
+
+    /// <summary>
     /// Takes off the effect a VIP enters a room with; it comes with the effect art, so there is
     /// nothing loaded to take off here.
     /// </summary>

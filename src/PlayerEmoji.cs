@@ -162,7 +162,7 @@ public class PlayerEmoji : NetMonoBehaviour
             CommonFunc.SetLayer(m_EmojiEffect, GameLayer.Player_Title, true, GameLayer.NONE);
             // Uses the backing field directly; it holds a value because ShowPlayerEmoji already
             // read FreeEffectCor.
-            m_FreeEffectCor.StartCoroutine();
+            m_FreeEffectCor.StartCoroutine(true);
         }
         if (m_OwnPlayer != null && m_OwnPlayer.RoleTitle != null)
         {

@@ -107,9 +107,9 @@ public class PlayerGuideStyle : PlayerStyle
 
     private void OnBonusEffect(ContinuousBeatBonus beatBonus)
     {
-        // Relies on enum order: GOOD and above play effects named after the level, e.g.
-        // "PlayEffect_GOOD". These names must match the FSM events.
-        if (beatBonus >= ContinuousBeatBonus.GOOD)
+        // Relies on enum order: Lv1 and above play effects named after the level, e.g.
+        // "PlayEffect_Lv1". These names must match the FSM events.
+        if (beatBonus >= ContinuousBeatBonus.Lv1)
         {
             SendEventByMaker("PlayEffect_" + beatBonus.ToString());
             SendEventByMaker("PlayEffect_Trail_" + beatBonus.ToString());
@@ -188,7 +188,7 @@ public class PlayerGuideStyle : PlayerStyle
                         //添加特效事件
                         if (i == AnimationLoader.DanceAniSequence.Count - 2)
                         {
-                            if (aniEventNoticer.Bind(OwnerAni.Ani, go))
+                            if (aniEventNoticer.Bind(OwnerAni, go))
                             {
                                 AnimationEvent animationEvent = new AnimationEvent();
 
