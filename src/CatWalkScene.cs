@@ -1,16 +1,61 @@
 using System.Collections;
+using UnityEngine;
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.CatWalk;
 
 /// <summary>
 /// Missing from the first commit and written from its users (UnityLogic adds it for
-/// ScenceType.CatWalkPK; the catwalk PK screens release it on leaving): the catwalk PK stage's
-/// scene, which asks the server for the fight data of the current round, the first time as the
-/// player enters.
+/// ScenceType.CatWalkPK; the catwalk PK screens release it on leaving; the emoticon panel shows
+/// over its two players through its camera): the catwalk PK stage's scene, which asks the server
+/// for the fight data of the current round, the first time as the player enters, and with each
+/// round's fight data puts that round's two players on the stage, as the show stage
+/// (LWStarPKScene) does.
 /// </summary>
 public class CatWalkScene : ICatWalkScene
 {
+    private PlayerBase mLeftPlayer = null;
+    private PlayerBase mRightPlayer = null;
+    private Camera mMainCamera = null;
+    private Transform mTransfHide = null;
+    private GameObject mPrefabBoyObj = null;
+    private GameObject mPrefabGirlObj = null;
+
+    public PlayerBase LeftPlayer
+    {
+        get { return mLeftPlayer; }
+    }
+
+    public PlayerBase RightPlayer
+    {
+        get { return mRightPlayer; }
+    }
+
+    public Camera MainCamera
+    {
+        get { return mMainCamera; }
+    }
+
+    void Start()
+    {
+        CatWalkSceneBehaviour sceneObject = this.transform.GetComponent<CatWalkSceneBehaviour>();
+        if (sceneObject != null)
+        {
+            mMainCamera = sceneObject.MainCamera;
+            mTransfHide = sceneObject.TransHide;
+            mPrefabBoyObj = sceneObject.ObjBoy;
+            mPrefabGirlObj = sceneObject.ObjGirl;
+        }
+        else
+        {
+            Debug.LogError("CatWalkScene Start, CatWalkSceneBehaviour can not be null. ");
+        }
+
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_TShow_RequestFightDataRes, OnMsgRequestFightDataRes);
+    }
+
     public override IEnumerator IEPlayerEnterScene(bool bNewStyle)
     {
         SendGetNextRoundInfo(true);
@@ -22,5 +67,97 @@ public class CatWalkScene : ICatWalkScene
         GameMsg_C2S_TShow_RequestFightData msg = new GameMsg_C2S_TShow_RequestFightData();
         msg.m_nRequestRound = CatWalkBattleData.RoundCount;
         NetworkMgr.SendMsg(msg);
+    }
+
+    public override void OnReleaseScene()
+    {
+        base.OnReleaseScene();
+        StopAllCoroutines();
+        DestroyAllPlayer();
+    }
+
+    private void OnMsgRequestFightDataRes(GameMsgBase msg)
+    {
+        StartCoroutine(CreateCurRoundPlayer());
+    }
+
+    /// <summary>
+    /// Waits a frame first, so the catwalk logic has put the round's players into
+    /// CatWalkBattleData.
+    /// </summary>
+    private IEnumerator CreateCurRoundPlayer()
+    {
+        yield return null;
+        DestroyAllPlayer();
+
+        IEnumerator itor = CreateDefaultPlayer(CatWalkBattleData.LeftPlayerInfo, true);
+        while (itor.MoveNext()) { yield return null; }
+
+        itor = CreateDefaultPlayer(CatWalkBattleData.RightPlayerInfo, false);
+        while (itor.MoveNext()) { yield return null; }
+    }
+
+    private void DestroyAllPlayer()
+    {
+        PlayerBase gtPlayer = null;
+        if (mLeftPlayer != null)
+        {
+            gtPlayer = mLeftPlayer;
+            mLeftPlayer = null;
+            gtPlayer.DestroyPlayerImmediate();
+        }
+        if (mRightPlayer != null)
+        {
+            gtPlayer = mRightPlayer;
+            mRightPlayer = null;
+            gtPlayer.DestroyPlayerImmediate();
+        }
+    }
+
+    /// <summary>
+    /// The player goes on a copy of the scene's boy or girl model (on a bare object where the
+    /// scene has none) and waits at the hide point.
+    /// </summary>
+    private IEnumerator CreateDefaultPlayer(CatWalkBattlePlayerInfo gtBattlePlayerInfo, bool bLeft)
+    {
+        PlayerBase tempPlayer = null;
+        if (gtBattlePlayerInfo != null && CommonLogicData.UnityLogic != null)
+        {
+            BriefAttr attr = new BriefAttr();
+            attr.m_nRoleID = gtBattlePlayerInfo.m_nRoleID;
+            attr.m_strRoleName = gtBattlePlayerInfo.m_strName;
+            attr.m_bIsBoy = gtBattlePlayerInfo.m_isBoy;
+
+            GameObject prefab = attr.m_bIsBoy ? mPrefabBoyObj : mPrefabGirlObj;
+            GameObject obj = prefab != null ? Object.Instantiate(prefab) as GameObject : new GameObject();
+            obj.SetActive(true);
+            obj.name = bLeft ? "CatWalkLeftPlayer" : "CatWalkRightPlayer";
+
+            tempPlayer = CommonLogicData.UnityLogic.CreateRoleLogic(obj, attr, true, null, null, false);
+            tempPlayer.RoleBody = obj;
+            if (bLeft)
+            {
+                mLeftPlayer = tempPlayer;
+            }
+            else
+            {
+                mRightPlayer = tempPlayer;
+            }
+        }
+
+        if (tempPlayer != null)
+        {
+            IEnumerator itor = tempPlayer.CreatePhysics(false);
+            while (itor.MoveNext()) { yield return null; }
+
+            if (mTransfHide != null)
+            {
+                tempPlayer.transform.position = mTransfHide.position;
+            }
+        }
+        else
+        {
+            yield return null;
+        }
     }
 }
