@@ -251,11 +251,26 @@ public class PlayerBase : MonoBehaviour
             m_RoleBody.transform.parent = cachedTransform;
         }
         m_bBodyCreated = true;
+        CreateEmoji();
         if (m_RoleStyle != null)
         {
             m_RoleStyle.OnBodyCreated();
         }
         yield break;
+    }
+
+    /// <summary>
+    /// Puts the head emoji part (PlayerEmoji) under the player once, so the emoji the player sends
+    /// shows over its head.
+    /// </summary>
+    private void CreateEmoji()
+    {
+        if (GetComponentInChildren<PlayerEmoji>() == null)
+        {
+            GameObject go = new GameObject("PlayerEmoji");
+            go.transform.parent = cachedTransform;
+            go.AddComponent<PlayerEmoji>().CreatePlayerEmoji(this);
+        }
     }
 
     /// <summary>
