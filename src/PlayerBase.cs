@@ -251,11 +251,26 @@ public class PlayerBase : MonoBehaviour
             m_RoleBody.transform.parent = cachedTransform;
         }
         m_bBodyCreated = true;
+        CreateEmoji();
         if (m_RoleStyle != null)
         {
             m_RoleStyle.OnBodyCreated();
         }
         yield break;
+    }
+
+    /// <summary>
+    /// Puts the head emoji part (PlayerEmoji) under the player once, so the emoji the player sends
+    /// shows over its head.
+    /// </summary>
+    private void CreateEmoji()
+    {
+        if (GetComponentInChildren<PlayerEmoji>() == null)
+        {
+            GameObject go = new GameObject("PlayerEmoji");
+            go.transform.parent = cachedTransform;
+            go.AddComponent<PlayerEmoji>().CreatePlayerEmoji(this);
+        }
     }
 
     /// <summary>
@@ -461,6 +476,19 @@ public class PlayerBase : MonoBehaviour
     public void ShowTrailEffect(bool bShow)
     {
         m_bShowTrailEffect = bShow;
+    }
+
+    /// <summary>
+    /// The effects a dancer carries on a stage (the stage styles drive them by FSM events), put
+    /// on and taken off with the style; they come with the effect art, so there is nothing to
+    /// hang on here.
+    /// </summary>
+    public void AttachDefaultEffectForStage()
+    {
+    }
+
+    public void DettachDefaultEffectForStage()
+    {
     }
 
     /// <summary>
