@@ -109,7 +109,7 @@ public class CatWalkClothSetting_Control : UIWnd
         GameMsg_S2C_TShow_DeleteClothGroupRes tempMsg = msg as GameMsg_S2C_TShow_DeleteClothGroupRes;
         if (tempMsg != null)
         {
-            if (tempMsg.m_eResult == ResultTypes.SUCCEED)
+            if (tempMsg.m_eResult == ETShowDeleteClothGroupRes.ETShowDeleteClothGroupRes_Success)
             {
                 // A successful delete changes the slot list, so the whole grid is torn down and
                 // rebuilt.
@@ -138,7 +138,7 @@ public class CatWalkClothSetting_Control : UIWnd
             // Placed far below the scene so it stays out of view; it is only seen through capture
             // or preview cameras.
             m_playerBase.cachedTransform.localPosition = new Vector3(0, -3600, 0);
-            itor = m_playerBase.CreatePhysics(false, PhysicsType.Box);
+            itor = m_playerBase.CreatePhysics(false, PhysicsType.Player);
             while (itor.MoveNext())
             {
                 yield return null;

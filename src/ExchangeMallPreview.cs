@@ -121,7 +121,7 @@ public class ExchangeMallPreview : MonoBehaviour
                 this.m_PlayerTransTL.position,
                 this.m_PlayerTransBR.position,
                 this.m_Camera,
-                new CameraLevel((int)CameraLevel.UIPlayer)
+                new CameraLevel(CameraLevel.UIPlayer)
             );
         }
 

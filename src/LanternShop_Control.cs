@@ -567,7 +567,7 @@ public class LanternShop_Control : UIMenuWnd, IUISearchHandler
             // This is a dressed copy of the main player, so trying items on does not change the
             // real character.
             m_Player = PlayerManager.CopyLogicDress(CommonLogicData.MainPlayer, true);
-            itor = m_Player.CreatePhysics(false, PhysicsType.PhysicsType_Normal);
+            itor = m_Player.CreatePhysics(false, PhysicsType.NormalPlayer);
             while (itor.MoveNext())
             {
                 yield return null;

@@ -373,7 +373,7 @@ public class ShopExchangeDetial : MonoBehaviour
 
             // tips is null or empty at this point, so the text is just the generated exchange
             // summary.
-            tips += GlobalFunc.GetExchangeTips(m_ExchangeInfo.m_ListRequestItem, m_ExchangeInfo.m_nGoldCoin, m_ExchangeInfo.m_nMBCount, m_ExchangeInfo.m_nBindMBCount, true);            
+            tips += GlobalFunc.GetExchangeTips(m_ExchangeInfo.m_ListRequestItem, m_ExchangeInfo.m_nGoldCoin, m_ExchangeInfo.m_nMBCount, m_ExchangeInfo.m_nBindMBCount);            
             TipsBoxMgr.ShowYesNoTipsBox(tips, CheckMoney);
         }
         else

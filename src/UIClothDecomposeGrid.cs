@@ -103,7 +103,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
                 m_Grid.RefreshGrid<CItemBase>(this.m_ItemFilter.CurrentList, this);
             }
         } else {
-            PrideLor.Client.Logic.MsgSender.SendMsg<GameMsg_C2S_GetClothDecomposeInfo>(null,
+            MsgSender.SendMsg<GameMsg_C2S_GetClothDecomposeInfo>(null,
                 GameMsgType.MSG_S2C_GetClothDecomposeInfoResult);
         }
     }
@@ -176,7 +176,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
     /// another type becomes null in the message.
     /// </summary>
     public void DoDecompose(object arr) {
-        PrideLor.Client.Logic.MsgSender.SendMsg<GameMsg_C2S_ClothDecompose>((GameMsg_C2S_ClothDecompose msg) => {
+        MsgSender.SendMsg<GameMsg_C2S_ClothDecompose>((GameMsg_C2S_ClothDecompose msg) => {
             if (msg != null) {
                 msg.m_listItemType = arr as uint[];
             }
@@ -292,7 +292,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
         if (m_listSurprise != null && m_listSurprise.Length > 0) {
             RewardWndParam reward = new RewardWndParam();
             reward.m_type = RewardWndType.ClothDecomposeSurprise;
-            reward.SetReward(m_listSurprise);
+            reward.SetReward(new List<RewardItemElem>(m_listSurprise));
             CommonLogicData.UnityLogic.ShowUISync(UIFlag.ui_reward, reward);
         }
     }

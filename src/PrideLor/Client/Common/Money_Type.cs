@@ -12,5 +12,6 @@ namespace PrideLor.Client.Common
         MBbind, 
         Max,
         Item,       // a reward that is an item, not money (the lucky flip's cards)
+        Free = None,  // no money: a cost row of none is free (the cloth compose refresh)
     }
 }

@@ -484,6 +484,7 @@ namespace PrideLor.Client.Network
         MSG_C2S_TryEnterRoom,
         MSG_C2S_TryEnterWeddingRoom,
         MSG_C2S_TShow_CallDianzan,
+        MSG_C2S_TShow_DeleteClothGroup,
         MSG_C2S_TShow_Dianzan,
         MSG_C2S_TShow_Enter,
         MSG_C2S_TShow_EnterBackroom,

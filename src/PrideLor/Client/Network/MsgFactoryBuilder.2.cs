@@ -1098,6 +1098,7 @@ namespace PrideLor.Client.Network
 			MsgFactory.AddProductLine(GameMSG_S2C_TShow_GetTopListRes.CreateMsg, GameMsgType.MSG_S2C_TShow_GetTopListRes);
 			MsgFactory.AddProductLine(GameMsg_S2C_TShow_GetSavedClothRes.CreateMsg, GameMsgType.MSG_S2C_TShow_GetSavedClothRes);
 			MsgFactory.AddProductLine(GameMsg_S2C_TShow_SaveClothRes.CreateMsg, GameMsgType.MSG_S2C_TShow_SaveClothRes);
+			MsgFactory.AddProductLine(GameMsg_S2C_TShow_DeleteClothGroupRes.CreateMsg, GameMsgType.MSG_S2C_TShow_DeleteClothGroupRes);
 			MsgFactory.AddProductLine(GameMsg_S2C_TShow_NotifyEnterBackroom.CreateMsg, GameMsgType.MSG_S2C_TShow_NotifyEnterBackroom);
 			MsgFactory.AddProductLine(GameMsg_S2C_TShow_StartFighting.CreateMsg, GameMsgType.MSG_S2C_TShow_StartFighting);
 			MsgFactory.AddProductLine(GameMsg_S2C_TShow_EndFighting.CreateMsg, GameMsgType.MSG_S2C_TShow_EndFighting);
