@@ -143,11 +143,11 @@ public class ExchangeMallPreview : MonoBehaviour
             CItemInfo itemInfo = this.m_LastItemInfo;
             if (null != itemInfo)
             {
-                if ((byte)ItemType.Generic == itemInfo.m_GenericType)
+                if (itemInfo.IsCloth() || itemInfo.IsVehicle())
                 {
-                    // A mount-type cloth needs the body image, effects, cloth effects and vehicle
-                    // reverted, in that order, before the new cloth is worn.
-                    if (ItemCloth_Type.MountType == (ItemCloth_Type)this.m_Player.GetClothCategory(itemInfo.m_nType))
+                    // A vehicle needs the body image, effects, cloth effects and vehicle reverted, in
+                    // that order, before it is ridden; the tree has no gene-part items to preview.
+                    if (itemInfo.IsVehicle())
                     {
                         IEnumerator itor = this.m_Player.ReverBodyToNormalImageAsync();
                         while (itor.MoveNext())
@@ -169,7 +169,7 @@ public class ExchangeMallPreview : MonoBehaviour
                         {
                             yield return null;
                         }
-                        itor = this.m_Player.ChangeNewClothAsync(itemInfo.m_nID, true);
+                        itor = this.m_Player.LoadVehicleAsync(itemInfo.m_nType, false);
                         while (itor.MoveNext())
                         {
                             yield return null;
@@ -177,98 +177,14 @@ public class ExchangeMallPreview : MonoBehaviour
                     }
                     else
                     {
-                        IEnumerator itor = this.m_Player.ChangeNewClothAsync(itemInfo.m_nID, true);
+                        IEnumerator itor = this.m_Player.LoadBodyPartAsync(itemInfo.m_nType, (ItemCloth_Type)itemInfo.GetClothPos(), itemInfo.m_strAtlas + ".clh", itemInfo.ExcludeItems);
                         while (itor.MoveNext())
                         {
                             yield return null;
                         }
                     }
                 }
-                else if((byte)ItemType.Gene == itemInfo.m_GenericType)
-                {
-                    GenePartSex curGenePartSex = GenePartSex.Female;
-                    // The two CopyDance model types use the Girl gene set; all others use Female.
-                    if((PlayerModelType.XyCopyDance == (PlayerModelType)m_Player.ModelType) || 
-                        (PlayerModelType.WyCopyDance == (PlayerModelType)m_Player.ModelType))
-                    {
-                        curGenePartSex = GenePartSex.Girl;
-                    }
-                    GeneInfo geneInfo = GeneDataMgr.GetGeneInfo(itemInfo.m_nType, curGenePartSex);
-
-                    if (null != geneInfo)
-                    {
-                        GeneInfo mountGeneInfo = new GeneInfo();
-                        // Category 4 is a mount: its ResID holds an item id string that is split
-                        // out to find the mount data.
-                        if (4 == geneInfo.m_GeneCategory)
-                        {
-                            string mountStr;
-                            int mountType;
-                            CommonFunc.SplitStr(geneInfo.m_ResID, out mountStr, out mountType);
-
-                            if (!String.IsNullOrEmpty(mountStr))
-                            {
-                                // Ids above GENE_NEW_BASE_VALUE are used as they are; smaller ones
-                                // are mapped through ClothesDataMgr first.
-                                int oldValue = Convert.ToInt32(mountStr);
-                                int newValue = 0;
-
-                                if (oldValue > GlobalValue.GENE_NEW_BASE_VALUE)
-                                {
-                                    newValue = oldValue;
-                                }
-                                else
-                                {
-                                    newValue = (int)ClothesDataMgr.GetGeneItemID(oldValue);
-                                }
-
-                                Item itemData = ItemDataMgr.Instance.GetItem(newValue);
-                                if (null != itemData)
-                                {
-                                    mountGeneInfo = MountDataMgr.GetMountInfo(itemData.AdditionId);
-                                }
-                            }
-                            else
-                            {
-                                Debug.LogError("ResourceID type is invalid : " + geneInfo.m_ID);
-                            }
-                        }
-
-                        if (21 == geneInfo.m_GeneCategory)
-                        {
-                            m_Player.ChangeFace(geneInfo.m_ResID);
-                        }
-                        else if (22 == geneInfo.m_GeneCategory)
-                        {
-                            m_Player.ChangeHair(null, geneInfo.m_ResID);
-                            if (geneInfo.ContainEffect)
-                            {
-                                m_Player.ChangeHairEffect(geneInfo.EffectResID);
-                            }
-                        }
-                        else if (23 == geneInfo.m_GeneCategory)
-                        {
-                            m_Player.ChangeMouth(geneInfo.m_ResID);
-                        }
-                        else if (4 == geneInfo.m_GeneCategory)
-                        {
-                            IEnumerator itor = null;
-                            VehicleInfo mountInfo = new VehicleInfo();                            
-                            if(null != mountGeneInfo)
-                            {
-                                // With no mount data an empty VehicleInfo is still ridden.
-                                mountInfo = new VehicleInfo(mountGeneInfo);
-                                mountInfo.GeneID = geneInfo.m_ID;
-                            }
-                            itor = m_Player.RidingAsync(mountInfo);
-                            while(itor.MoveNext())
-                            {
-                                yield return null;
-                            }
-                        }
-                    }
-                }
-                else if ((byte)ItemType.BlueShining == itemInfo.m_GenericType)
+                else if (null != ShiningJewelryDataMgr.GetShiningJewelryName(itemInfo.m_nType))
                 {
                     IEnumerator itor = this.ShowShiningJewelryAnimation(itemInfo);
                     while (itor.MoveNext())
@@ -289,7 +205,7 @@ public class ExchangeMallPreview : MonoBehaviour
         if ((m_Player.RoleStyle as PlayerWorldStyle) != null)
         {
             PlayerWorldStyle style = (PlayerWorldStyle)m_Player.RoleStyle;
-            itor = style.PrepareSingleAnition(actionName, WrapMode.Once, (int)PlayerAnimation.ePlayerAnimIndex.Interlude1);
+            itor = style.PrepareSingleAnition(actionName, WrapMode.Once, 2);
             while (itor.MoveNext())
             {
                 yield return null;
