@@ -277,7 +277,7 @@ public class DanceGroup_ShopExchangeWnd : UIMenuWnd, IUISearchHandler
                 if (itemInfo.IsEquip())
                 {
                     // 徽章且已有Wear类型
-                    if (itemInfo.IsBadge() && itemInfo.m_anType[2] != (int)ItemCloth_BadgeType.ICBT_1Wear)
+                    if (itemInfo.IsBadge() && !itemInfo.IsWeddingRing())
                     {
                         TipsBoxMgr.ShowOKTipsBox(itemInfo.m_strIntro, null);
                     }
@@ -667,195 +667,21 @@ public class DanceGroup_ShopExchangeWnd : UIMenuWnd, IUISearchHandler
             yield return null;
         }
 
-        switch (itemInfo.m_nItemType)
+        // The tree dresses a cloth in its slot, with its cloth effect; the per-part calls, badge
+        // and skill previews of another item system exist nowhere.
+        if (itemInfo.IsCloth())
         {
-            // 装备时显示玩家被隐藏的系统衣服
-            case (int)ItemType.ITEM_CLOTHES:
-
-                ItemCloth_Type currentType = (ItemCloth_Type)itemInfo.GetClothItemType();
-
-                // 套装提取编号
-                if (currentType == ItemCloth_Type.ICT_TZShangYi
-                        || currentType == ItemCloth_Type.ICT_XYShangYi
-                        || currentType == ItemCloth_Type.ICT_JJShangYi
-                        || currentType == ItemCloth_Type.ICT_YYShangYi)
-                {
-                    // Default value only for the compiler; each of the four outer cases overwrites
-                    // it in the switch below.
-                    ItemCloth_Type BottomSuitType = ItemCloth_Type.ICT_TZKuZi;
-
-                    switch (currentType)
-                    {
-                        case ItemCloth_Type.ICT_TZShangYi:
-                            BottomSuitType = ItemCloth_Type.ICT_TZKuZi;
-                            break;
-                        case ItemCloth_Type.ICT_XYShangYi:
-                            BottomSuitType = ItemCloth_Type.ICT_XYKuzi;
-                            break;
-                        case ItemCloth_Type.ICT_JJShangYi:
-                            BottomSuitType = ItemCloth_Type.ICT_JJKuzi;
-                            break;
-                        case ItemCloth_Type.ICT_YYShangYi:
-                            BottomSuitType = ItemCloth_Type.ICT_YYKuzi;
-                            break;
-                    }
-
-                    // 脱套装
-                    itor = m_Player.ReverBodyClothPart(currentType);
-                    while (itor.MoveNext())
-                    {
-                        yield return null;
-                    }
-                    itor = m_Player.ReverBodyClothPart(BottomSuitType);
-                    while (itor.MoveNext())
-                    {
-                        yield return null;
-                    }
-
-                }
-                else
-                {
-                    // 脱服装
-                    itor = m_Player.ReverBodyClothPart(currentType);
-                    while (itor.MoveNext())
-                    {
-                        yield return null;
-                    }
-                }
-
-                switch (itemInfo.SubItemType)
-                {
-                    // 挂在右手上的装备
-                    case ItemCloth_RightType.ICRT_RightWeared:
-                    case ItemCloth_RightType.ICRT_Prop:
-
-                        // 右手装备要先脱装备
-
-                        itor = m_Player.RevertBodyClothPart(m_Player.GetItemTypeByClothType((ItemCloth_Type)itemInfo.GetClothItemType()));
-                        while (itor.MoveNext())
-                        {
-                            yield return null;
-                        }
-
-                        itor = m_Player.RevertBodyClothPart(m_Player.GetItemTypeByClothType((ItemCloth_Type)itemInfo.DBOItemInfo.m_uLittleType));
-                        while (itor.MoveNext())
-                        {
-                            yield return null;
-                        }
-
-                        break;
-                    default:
-                        // 脱装备
-                        itor = m_Player.RevertBodyClothPart(m_Player.GetItemTypeByClothType((ItemCloth_Type)itemInfo.GetClothItemType()));
-                        while (itor.MoveNext())
-                        {
-                            yield return null;
-                        }
-
-                        break;
-                }
-
-                itor = m_Player.DressBodyClothPartToSelf(m_Player.GetItemTypeByClothType((ItemCloth_Type)itemInfo.GetClothItemType()), (uint)itemInfo.m_lID);
-                while (itor.MoveNext())
-                {
-                    yield return null;
-                }
-                ItemSubType clothType = m_Player.GetItemTypeByClothType((ItemCloth_Type)itemInfo.GetClothItemType());
-
-                // Dressing a top or coat removes the body part, and a bodysuit removes the top, so
-                // overlapping parts are not shown together.
-                switch (clothType)
-                {
-                    case ItemSubType.EIST_Top:
-                        itor = m_Player.RevertBodyClothPart(ItemSubType.EIST_Body);
-                        break;
-                    case ItemSubType.EIST_Coat:
-                        itor = m_Player.RevertBodyClothPart(ItemSubType.EIST_Body);
-                        break;
-                    case ItemSubType.EIST_Bodysuit:
-                        itor = m_Player.RevertBodyClothPart(ItemSubType.EIST_Top);
-                        break;
-                    default:
-                        itor = null;
-                        break;
-                }
-
-                // Only the three types above need a part removed; for the others itor is null and
-                // this step is skipped.
-                if (itor != null)
-                {
-                    while (itor.MoveNext())
-                    {
-                        yield return null;
-                    }
-                }
-
-                switch (itemInfo.SubItemType)
-                {
-                    // 挂在右手上的装备
-                    case ItemCloth_RightType.ICRT_RightWeared:
-                    case ItemCloth_RightType.ICRT_Prop:
-                        // For right-hand items a second item, the fake item id, is dressed into
-                        // the little-type slot after the main item.
-                        itor = m_Player.DressBodyClothPartToSelf(m_Player.GetItemTypeByClothType((ItemCloth_Type)itemInfo.DBOItemInfo.m_uLittleType), (uint)itemInfo.DBOItemInfo.m_uFakeItem);
-                        while (itor.MoveNext())
-                        {
-                            yield return null;
-                        }
-
-                        break;
-                }
-
-                break;
-
-            case (int)ItemType.ITEM_BADGE:
-
-                // 先脱其他装备
-                switch (itemInfo.m_anType[2])
-                {
-                    case (int)ItemCloth_BadgeType.ICBT_Body:
-                        itor = m_Player.RevertSelfBadgeAsync(ItemCloth_BadgeType.ICBT_Wing);
-                        while (itor.MoveNext())
-                        {
-                            yield return null;
-                        }
-                        break;
-                    case (int)ItemCloth_BadgeType.ICBT_Wing:
-                    case (int)ItemCloth_BadgeType.ICBT_Dec:
-                    case (int)ItemCloth_BadgeType.ICBT_RightHandR:
-                    case (int)ItemCloth_BadgeType.ICBT_LeftHandR:
-                    case (int)ItemCloth_BadgeType.ICBT_TribeR:
-                        itor = m_Player.RevertSelfBadgeAsync(ItemCloth_BadgeType.ICBT_Body);
-                        while (itor.MoveNext())
-                        {
-                            yield return null;
-                        }
-
-                        // 换髪型衣服时延迟
-                        if (m_Player.RoleCloth.lHair != null && m_Player.RoleCloth.lHair.CurItem.m_bIsNew)
-                        {
-                            yield return new WaitForSeconds(0.1f);
-                        }
-                        break;
-                }
-
-                uint itemId = (uint)itemInfo.m_lID;
-                itor = m_Player.SetBadgeSelfAsync(itemId, itemInfo);
-                while (itor.MoveNext())
-                {
-                    yield return null;
-                }
-
-                break;
-
-            // 技能
-            case (int)ItemType.ITEM_SKILL:
-                itor = m_Player.SetEffectByItemIdAsync((uint)itemInfo.m_lID);
-                while (itor.MoveNext())
-                {
-                    yield return null;
-                }
-                break;
+            ItemCloth_Type partType = (ItemCloth_Type)itemInfo.GetClothPos();
+            itor = m_Player.LoadBodyPartAsync(itemInfo.m_nType, partType, itemInfo.m_strAtlas + ".clh", itemInfo.ExcludeItems);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            itor = m_Player.LoadClothEffect(itemInfo.m_nClothEffect, partType, itemInfo.m_ClothColor);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
         }
     }
     #endregion Player

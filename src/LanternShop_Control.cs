@@ -179,7 +179,7 @@ public class LanternShop_Control : UIMenuWnd, IUISearchHandler
     {
         if (m_LanternGuideMgr != null)
         {
-            m_LanternGuideMgr.ShowCurrentGuide(ELanternGuideBigStep.MallExchange);
+            m_LanternGuideMgr.ShowCurrentGuide(ELanternGuideBigStep.Mall);
         }
         //隐藏 Exchange Detial界面，防止lantain shop页面刷新导致detial页面尺寸的错误
         m_ExchangeDetial.gameObject.SetActive(false);
@@ -266,7 +266,7 @@ public class LanternShop_Control : UIMenuWnd, IUISearchHandler
             else if (itemInfo.IsEquip())
             {
                 //如果是徽章
-                if (itemInfo.IsBadge() && (byte)(itemInfo.m_anType[2]) != (byte)ItemDetailType_Badge.Ring1)
+                if (itemInfo.IsBadge() && !itemInfo.IsWeddingRing())
                 {
                     string tipsContent = itemInfo.m_strIntro;
                     TipsBoxMgr.ShowOKTipsBox(tipsContent);
@@ -301,7 +301,7 @@ public class LanternShop_Control : UIMenuWnd, IUISearchHandler
         m_ExchangeDetial.gameObject.SetActive(true);
         MallExchangeInfoBase mallExchange = itemInfo;
         //详细资料界面关闭时通知此脚本
-        m_ExchangeDetial.InitExchangeDetial(mallExchange, 0, MallType.LanternMall);
+        m_ExchangeDetial.InitExchangeDetial(mallExchange, 0, MallType.LanternMall, null);
 
         // Closing the detail panel counts as finishing the exchange-back guide step.
         m_ExchangeDetial.SetOnClose(delegate()
@@ -635,229 +635,34 @@ public class LanternShop_Control : UIMenuWnd, IUISearchHandler
     /// <returns></returns>
     private IEnumerator ProcDressPlayer(CItemInfo itemInfo)
     {
-        if (itemInfo.IsCoat() || itemInfo.IsJacket())
+        // The tree dresses a cloth in its slot, with its cloth effect, and rides a vehicle; the
+        // other items (badges, rings) are only reverted to. The per-category preview calls of
+        // another item system exist nowhere.
+        IEnumerator itor = RevertPlayer();
+        while (itor.MoveNext())
         {
-            IEnumerator itor = RevertPlayer();
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-            // BodyData is read here without checking m_Player itself, so the preview player must
-            // already exist. A click made before PreparePlayer finishes will throw at this line.
-            if (m_Player.BodyData != null)
-            {
-                // When a jacket is already worn, the coat-image preview call is used. Otherwise
-                // the plain cloth-image call is used.
-                if (m_Player.BodyData.m_uJacketId != 0)
-                {
-                    ItemCloth_Type itemType = ItemCloth_Type.ItemCloth_Coat;
-                    if (itemInfo.IsCoat())
-                    {
-                        itemType = ItemCloth_Type.ItemCloth_Coat;
-                    }
-                    else if (itemInfo.IsJacket())
-                    {
-                        itemType = ItemCloth_Type.ItemCloth_Jacket;
-                    }
-
-                    itor = m_Player.PreviewDressChangeClothCoatImageAsync(itemInfo.m_uID, itemType, EPreViewSource.LanternShop);
-                    while (itor.MoveNext())
-                    {
-                        yield return null;
-                    }
-                }
-                else
-                {
-                    ItemCloth_Type itemType = ItemCloth_Type.ItemCloth_Coat;
-                    if (itemInfo.IsCoat())
-                    {
-                        itemType = ItemCloth_Type.ItemCloth_Coat;
-                    }
-                    else if (itemInfo.IsJacket())
-                    {
-                        itemType = ItemCloth_Type.ItemCloth_Jacket;
-                    }
-                    itor = m_Player.PreviewDressChangeClothImageAsync(itemInfo.m_uID, itemType, EPreViewSource.LanternShop);
-                    while (itor.MoveNext())
-                    {
-                        yield return null;
-                    }
-                }
-            }
-        }
-        else if (itemInfo.IsAnyOne(ItemCloth_Type.ItemCloth_Hair, ItemCloth_Type.ItemCloth_Cap, ItemCloth_Type.ItemCloth_Glasses, ItemCloth_Type.ItemCloth_Do_Earring, ItemCloth_Type.ItemCloth_Do_Necklace))
-        {
-            IEnumerator itor = RevertPlayer();
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-
-            // This waits one extra frame after reverting before putting on head or neck items.
             yield return null;
-
-            if (m_Player.BodyData != null)
-            {
-
-                ItemCloth_Type itemType = ItemCloth_Type.ItemCloth_Hair;
-                if (itemInfo.IsHair())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Hair;
-                }
-                else if (itemInfo.IsCap())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Cap;
-                }
-                else if (itemInfo.IsGlasses())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Glasses;
-                }
-                else if (itemInfo.IsEarring())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Do_Earring;
-                }
-                else if (itemInfo.IsNecklace())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Do_Necklace;
-                }
-                itor = m_Player.PreviewDressChangeClothImageAsync(itemInfo.m_uID, itemType, EPreViewSource.LanternShop);
-                while (itor.MoveNext())
-                {
-                    yield return null;
-                }
-            }
         }
-        else if (itemInfo.IsTrousers() || itemInfo.IsShoe() || itemInfo.IsWing() || itemInfo.IsOther() || itemInfo.IsEarring() || itemInfo.IsNecklace() || itemInfo.IsMarryRing())
+        if (itemInfo.IsCloth())
         {
-            IEnumerator itor = RevertPlayer();
+            ItemCloth_Type partType = (ItemCloth_Type)itemInfo.GetClothPos();
+            itor = m_Player.LoadBodyPartAsync(itemInfo.m_nType, partType, itemInfo.m_strAtlas + ".clh", itemInfo.ExcludeItems);
             while (itor.MoveNext())
             {
                 yield return null;
             }
-
-            if (m_Player.BodyData != null)
-            {
-                ItemCloth_Type itemType = ItemCloth_Type.ItemCloth_Trousers;
-                if (itemInfo.IsTrousers())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Trousers;
-                }
-                else if (itemInfo.IsShoe())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Shoe;
-                }
-                else if (itemInfo.IsWing())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Wing;
-                }
-                else if (itemInfo.IsOther())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Other;
-                }
-                else if (itemInfo.IsEarring())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Do_Earring;
-                }
-                else if (itemInfo.IsNecklace())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Do_Necklace;
-                }
-                else if (itemInfo.IsMarryRing())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_MarryRing;
-                }
-                itor = m_Player.PreviewDressChangeClothImageAsync(itemInfo.m_uID, itemType, EPreViewSource.LanternShop);
-                while (itor.MoveNext())
-                {
-                    yield return null;
-                }
-            }
-        }
-        else if (itemInfo.IsTattoo())
-        {
-            IEnumerator itor = RevertPlayer();
+            itor = m_Player.LoadClothEffect(itemInfo.m_nClothEffect, partType, itemInfo.m_ClothColor);
             while (itor.MoveNext())
             {
                 yield return null;
-            }
-
-            itor = m_Player.PreviewDressTattooEffectAsync(itemInfo.m_uID);
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-        }
-        else if (itemInfo.IsBadge())
-        {
-            IEnumerator itor = RevertPlayer();
-            while (itor.MoveNext())
-            {
-                yield return null;
-            }
-
-            if (m_Player.BodyData != null)
-            {
-                ItemCloth_Type itemType = ItemCloth_Type.ItemCloth_Do_Badge;
-                // A badge whose third type byte is Ring1 previews as a badge ring. Every other
-                // badge uses the plain badge slot.
-                if (itemInfo.IsBadge() && (byte)(itemInfo.m_anType[2]) == (byte)ItemDetailType_Badge.Ring1)
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Do_BadgeRing;
-                }
-
-                GeneInfo clothInfo = itemInfo.Item as GeneInfo;
-                // 徽章使用特殊接口
-                itor = m_Player.PreviewDressChangeBadgeEffectAsync(clothInfo, itemType, EPreViewSource.LanternShop);
-                while (itor.MoveNext())
-                {
-                    yield return null;
-                }
             }
         }
         else if (itemInfo.IsVehicle())
         {
-            IEnumerator itor = RevertPlayer();
+            itor = m_Player.LoadVehicleAsync(itemInfo.m_nType, false);
             while (itor.MoveNext())
             {
                 yield return null;
-            }
-
-            // This waits one extra frame after reverting before the vehicle is previewed.
-            yield return null;
-
-            {
-                ItemCloth_Type itemType = ItemCloth_Type.ItemCloth_Vehicle_Foot;
-                if (itemInfo.IsFoot())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Vehicle_Foot;
-                }
-                else if (itemInfo.IsHorse())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Vehicle_Horse;
-                }
-                else if (itemInfo.IsTank())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Vehicle_Tank;
-                }
-                else if (itemInfo.IsMotorcycle())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Vehicle_Motorcycle;
-                }
-                else if (itemInfo.IsAirCraft())
-                {
-                    itemType = ItemCloth_Type.ItemCloth_Vehicle_AirCraft;
-                }
-                VehicleInfo vehicleInfo = itemInfo.Item as VehicleInfo;
-                //预览载具
-                itor = m_Player.PreviewDressVehicleAsync(vehicleInfo, itemType, EPreViewSource.LanternShop);
-                while (itor.MoveNext())
-                {
-                    yield return null;
-                }
-                // After a vehicle is previewed, a random action is played if the player has an
-                // animator.
-                if (m_Player.Animator != null)
-                    m_Player.Animator.RandomAction();
             }
         }
     }
