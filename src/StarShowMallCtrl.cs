@@ -282,6 +282,37 @@ public class StarShowMallCtrl : UIMenuWnd , IOnSortHandle<SortType>,IUISearchHan
         }
     }
 
+    /// <summary>
+    /// Started by name when a good is previewed: the earlier preview is undone, then the good in
+    /// m_LastItemInfo goes on (a cloth in its slot, a vehicle ridden) and a shining jewel plays
+    /// its action.
+    /// </summary>
+    IEnumerator ProcDressPlayer()
+    {
+        CItemInfo itemInfo = m_LastItemInfo;
+        if (m_Player == null || itemInfo == null)
+        {
+            yield break;
+        }
+        IEnumerator itor = RevertPlayer();
+        while (itor.MoveNext()) { yield return null; }
+        if (itemInfo.IsCloth())
+        {
+            itor = m_Player.LoadBodyPartAsync(itemInfo.m_nType, (ItemCloth_Type)itemInfo.GetClothPos(), itemInfo.m_strAtlas + ".clh", itemInfo.ExcludeItems);
+            while (itor.MoveNext()) { yield return null; }
+        }
+        else if (itemInfo.IsVehicle())
+        {
+            itor = m_Player.LoadVehicleAsync(itemInfo.m_nType, false);
+            while (itor.MoveNext()) { yield return null; }
+        }
+        if (ShiningJewelryDataMgr.GetShiningJewelryName(itemInfo.m_nType) != null)
+        {
+            itor = ShowShiningJewelryAnimation(itemInfo);
+            while (itor.MoveNext()) { yield return null; }
+        }
+    }
+
     void OnDownPackageCallBk()
     {
         PAutoUpdateLogic.DownloadPackage();
