@@ -288,14 +288,14 @@ public class StudioUI_CreateCtrl : UIWnd
     {
         // Before guide stage 4 the arrow points at the photo item; at stage 4 it points at the
         // return button, and both arrows show only during the photo step.
-        if (NewGuideData.m_GuideQuestState < 4)
+        if (NewGuideData.m_CurrentStep < 4)
         {
             if (NeedShowGuide())
             {
                 DynamicPrefabMgr.Instance.GuideArrow.AttachGuideArrow(m_NewGuidePhotoDock, GuideArrowDir.OBJ_RIGHT_UP);
             }
         }
-        else if (NewGuideData.m_GuideQuestState == 4)
+        else if (NewGuideData.m_CurrentStep == 4)
         {
             if (NeedShowGuide())
             {
@@ -308,7 +308,7 @@ public class StudioUI_CreateCtrl : UIWnd
     {
         // The hide check covers both show cases (stage 4 and below), so any arrow attached on show
         // is removed.
-        if (NewGuideData.m_GuideQuestState <= 4)
+        if (NewGuideData.m_CurrentStep <= 4)
         {
             if (NeedShowGuide())
             {
@@ -319,6 +319,6 @@ public class StudioUI_CreateCtrl : UIWnd
 
     private bool NeedShowGuide()
     {
-        return NewGuideData.m_CurrentGuideStep == NewGuideStep.GuidePhoto;
+        return NewGuideData.m_NewGuideStep == NewGuideStep.GuidePhoto;
     }
 }

@@ -1120,28 +1120,28 @@ public class StudioUI_InteriorCtrl : UIWnd, ISingleActionHandler
     {
         // The close arrow appears only at guide quest state 4. The pose and photo arrows below
         // need a state below 4.
-        if(NewGuideData.m_GuideQuestState == 4 && NeedShowGuide())
+        if(NewGuideData.m_CurrentStep == 4 && NeedShowGuide())
         {            
             DynamicPrefabMgr.Instance.GuideArrow.AttachGuideArrow(m_NewGuideCloseDock, GuideArrowDir.UpDown);
         }
     }
     void ShowNewGuideClickPose()
     {
-        if(NewGuideData.m_GuideQuestState < 4 && NeedShowGuide())
+        if(NewGuideData.m_CurrentStep < 4 && NeedShowGuide())
         {            
             DynamicPrefabMgr.Instance.GuideArrow.AttachGuideArrow(m_NewGuideClickPoseDock,GuideArrowDir.Forward);
         }
     }
     void ShowNewGuideArrow_Photo()
     {
-        if (NewGuideData.m_GuideQuestState < 4 && NeedShowGuide())
+        if (NewGuideData.m_CurrentStep < 4 && NeedShowGuide())
         {            
             DynamicPrefabMgr.Instance.GuideArrow.AttachGuideArrow(m_NewGuidePhotoDock, GuideArrowDir.UpDown);
         }
     }
     void ShowNewGuideArrow()
     {
-        if (NewGuideData.m_GuideQuestState < 4 && NeedShowGuide())
+        if (NewGuideData.m_CurrentStep < 4 && NeedShowGuide())
         {            
             DynamicPrefabMgr.Instance.GuideArrow.AttachGuideArrow(m_NewGuidePoseDock, GuideArrowDir.Forward);
         }
@@ -1150,7 +1150,7 @@ public class StudioUI_InteriorCtrl : UIWnd, ISingleActionHandler
     {
         // Covers states up to and including 4, so both the pose or photo arrows and the close
         // arrow get detached.
-        if (NewGuideData.m_GuideQuestState <= 4 && NeedShowGuide())
+        if (NewGuideData.m_CurrentStep <= 4 && NeedShowGuide())
         {            
             DynamicPrefabMgr.Instance.GuideArrow.DettachGuideArrow();
         }
@@ -1158,7 +1158,7 @@ public class StudioUI_InteriorCtrl : UIWnd, ISingleActionHandler
     bool NeedShowGuide()
     {
         // Every guide arrow here also depends on the current guide step being GuidePhoto.
-        return (NewGuideData.m_CurrentGuideStep == NewGuideStep.GuidePhoto);
+        return (NewGuideData.m_NewGuideStep == NewGuideStep.GuidePhoto);
     }
     void OnGetOtherPlayerInfo(GameMsgBase msg)
     {

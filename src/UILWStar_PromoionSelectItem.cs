@@ -117,14 +117,14 @@ public class UILWStar_PromoionSelectItem : OverlappedItemBase
                     if(mPromoteWay.ConsumCurrencyType != 0)
                     {
                         UIUtils.SetActive(mConsumItemArr[showCount] , true);
-                        if(mPromoteWay.ConsumCurrencyType == (int)EMoneyType.EMT_RAND_GLOD_MONEY)
+                        if(mPromoteWay.ConsumCurrencyType == (int)Money_Type.GoldCoin)
                         {
                             mConsumItemArr[showCount].InitMoney(mPromoteWay.ConsumCurrencyValue);
                         }
-                        else if(mPromoteWay.ConsumCurrencyType == (int)EMoneyType.EMT_MCOIN)
+                        else if(mPromoteWay.ConsumCurrencyType == (int)Money_Type.MB)
                         {
                             mConsumItemArr[showCount].InitMcoin(mPromoteWay.ConsumCurrencyValue);
-                        }else if(mPromoteWay.ConsumCurrencyType == (int)EMoneyType.EMT_MBCOIN)
+                        }else if(mPromoteWay.ConsumCurrencyType == (int)Money_Type.MBbind)
                         {
                             mConsumItemArr[showCount].InitMbindcoin(mPromoteWay.ConsumCurrencyValue);
                         }

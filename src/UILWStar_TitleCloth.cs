@@ -409,7 +409,7 @@ public class UILWStar_TitleCloth : UIBaseBehavior
         if (null != msgBase)
         {
             string toastText = "";
-            if (GameMsg_S2C_LWStar_GetMedalRes.MSG_ERROR_EC.EC_SUCCESS == msgBase.Error)
+            if (EGainMedalRes.Success == msgBase.Error)
             {
                 UIUtils.SetButtonEnable(mRewardBtn, !LWStarData.IsGainMedal);
                 UIUtils.SetActive(mRedPoint, !LWStarData.IsGainMedal);
@@ -446,7 +446,7 @@ public class UILWStar_TitleCloth : UIBaseBehavior
 
         if (null != msgBase)
         {
-            if (GameMsg_S2C_LWStar_ExchangeRes.MSG_ERROR_EC.EC_SUCCESS == msgBase.Error)
+            if (EExchangeRes.Success == msgBase.Error)
             {
                 //刷新已领取信息
                 if (null != mExchangeItem)
@@ -624,7 +624,7 @@ public class UILWStar_TitleCloth : UIBaseBehavior
 
                 if(null != aniList)
                 {
-                    IEnumerator itor = style.LoadAnimations(aniList);
+                    IEnumerator itor = style.LoadAnimations(aniList, WrapMode.Once, false, null);
                     while (itor.MoveNext())
                     {
                         yield return null;

@@ -350,8 +350,8 @@ public class VIPUI_Control : UIMenuWnd
                 data.AddMoney(Money_Type.MBbind, (uint)receive.m_nBindMB);
                 data.SetReward(receive.m_RewardList);
 
-                Messenger<uint>.Broadcast("QuestFunction", (uint)QuestFinishType.GetVIPDaily);
-                ShowRewardMgr.RegistUI(UIFlag.ui_reward, FunctionType.VIP, data);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_ReceiveVIP);
+                ShowRewardMgr.RegistUI(UIFlag.ui_reward, FunctionType.VIP, data, false, MsgBoxInfoType.None, string.Empty);
             }
         }
     }

@@ -82,6 +82,14 @@ public class WorldScene : IScenceType
     }
 
     /// <summary>
+    /// Back from a building's window to the world screen.
+    /// </summary>
+    public void LeaveBuilding(UIFlag goID)
+    {
+        UIMgr.ShowUISync(UIFlag.ui_world, null, goID);
+    }
+
+    /// <summary>
     /// Shows nothing for UIFlag.None.
     /// </summary>
     public IEnumerator InBuilding(UIFlag uiGo)

@@ -298,7 +298,7 @@ public class WorldUI_Control : UIMenuWnd
        
     IEnumerator SecondEnterOpenUI()
     {
-        if (ThirdData.CurUserType == (int)LoginType.Login_Guest && VisitorRewardData.NeedShowTips)
+        if (ThirdData.CurUserType == UserType.VisitorUser && VisitorRewardData.NeedShowTips)
         {
             if (PCommonLogic.PlatformID == Platform_Type.LORDAFEN || PCommonLogic.PlatformID == Platform_Type.IOS)
             {
@@ -311,7 +311,7 @@ public class WorldUI_Control : UIMenuWnd
                 }
             }
         }
-        else if (OldUserLegalizeData.LegalizeNeedShow && ThirdData.CurUserType == (int)LoginType.Login_LORDAFEN)
+        else if (OldUserLegalizeData.LegalizeNeedShow && ThirdData.CurUserType == UserType.OldUser)
         {
             GameExitControl.ShowYesNoBox(OldUserLegalizeData.GetTips(), OldUserLegalizeData.OpenLegalizePage, null);
             // Cleared right after the box is shown, so the legalize prompt appears only once.
@@ -475,9 +475,9 @@ public class WorldUI_Control : UIMenuWnd
     {        
         // If the ENABLE_LBS setting was never stored, the click does nothing at all, with no tip
         // shown.
-        if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)SettingItem.ENABLE_LBS))
+        if (PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)GameSettingType.LBS))
         {
-            if (PlayerSetting.m_SomePlayerSetting[(byte)SettingItem.ENABLE_LBS] != 0)
+            if (PlayerSetting.m_SomePlayerSetting[(byte)GameSettingType.LBS] != 0)
             {
                 // The own position is refreshed before the request, so the server answers against
                 // the current location.
@@ -501,7 +501,7 @@ public class WorldUI_Control : UIMenuWnd
         GameMsg_S2C_NearbyPlayers NearbyMsg = msg as GameMsg_S2C_NearbyPlayers;
         if (NearbyMsg != null)
         {
-            if (NearbyMsg.m_LBSGetInfoType == (byte)LBSGetInfoType.AccordDistance)
+            if (NearbyMsg.m_LBSGetInfoType == (byte)LBSGetInfoType.WorldUI_EnterMap)
             {
                 OnEnterMap();
             }
@@ -523,7 +523,7 @@ public class WorldUI_Control : UIMenuWnd
             {
                 sb.Append(player.m_strRoleName + ",");
                 // Any sex value other than Male is written as "1".
-                sb.Append(player.m_nSex == (byte)SexType.Male ? "0," : "1,");
+                sb.Append(player.m_nSex == (byte)Sex_Type.Male ? "0," : "1,");
                 sb.Append(player.m_nRoleID.ToString() + ",");
                 sb.Append(player.m_fX.ToString() + ",");
                 sb.Append(player.m_fY.ToString() + "#");
@@ -662,7 +662,7 @@ public class WorldUI_Control : UIMenuWnd
             SigninParam sData = SigninData.m_SigninParamList[i];
             if (sData != null)
             {
-                if (sData.m_SigninState == (byte)SigninState.CANSIGNIN)
+                if (sData.m_SigninState == SigninState.NeedSign)
                 {
                     signinTimes++;
                 }
@@ -728,11 +728,11 @@ public class WorldUI_Control : UIMenuWnd
             // set.
             MainLogic.FirstEnterWorld = false;
             UIMgr.HideUI(UIID);
-            if (ThirdData.CurUserType == (int)LoginType.Login_Guest)
+            if (ThirdData.CurUserType == UserType.VisitorUser)
             {
                 VisitorRewardData.NeedTiming = true;
             }
-            if (ThirdData.CurUserType == (int)LoginType.Login_LORDAFEN)
+            if (ThirdData.CurUserType == UserType.OldUser)
             {
                 string countDownTime = SystemTips.GetTipsContent("LegalizeTipsTime");
                 float nTime = 0.0f;
@@ -810,8 +810,8 @@ public class WorldUI_Control : UIMenuWnd
                     if (traStarShow != null)
                     {
                         DynamicPrefabMgr.Instance.FunctionGuide.ShowGuideWithArrow(StarShowData.GetGuideTips(StarShowGuideStep.EnterStarShow)
-                         , arrowPointTo: traStarShow, dir: GuideArrowDir.Left, gameLayer: PrideLor.Client.Common.GameLayer.UI, iconPath: null, isGrey: true
-                         , offset: (Vector3.left * 160));
+                         , false, null, traStarShow, GuideArrowDir.Left, PrideLor.Client.Common.GameLayer.UI, string.Empty
+                         , true, (Vector3.left * 160), true, Vector3.zero);
                     }
                 }
             }
@@ -840,8 +840,8 @@ public class WorldUI_Control : UIMenuWnd
                 if (traLWStarEnter != null)
                 {
                     DynamicPrefabMgr.Instance.FunctionGuide.ShowGuideWithArrow(SystemTips.GetTipsContent("LWStar_Guide_ReviewOnWorld")
-                        , arrowPointTo: traLWStarEnter, dir: GuideArrowDir.Left, gameLayer: PrideLor.Client.Common.GameLayer.UI, iconPath: null, isGrey: true
-                        , offset: (Vector3.left * 160));
+                        , false, null, traLWStarEnter, GuideArrowDir.Left, PrideLor.Client.Common.GameLayer.UI, string.Empty
+                        , true, (Vector3.left * 160), true, Vector3.zero);
                 }
             }
         }

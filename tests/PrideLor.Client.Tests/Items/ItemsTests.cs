@@ -83,6 +83,7 @@ namespace PrideLor.Client.Tests.Items
             CommonLogicData.MainPlayer = player;
             NetWriteBuffer body = new NetWriteBuffer();
             body.PutUShort(3);
+            body.PutInt(0);
             body.PutBool(true);
             body.PutUInt(0);
             body.PutBool(false);

@@ -10,7 +10,9 @@ namespace PrideLor.Client.Common
         Item_Bag,
         Mishu, 
         TheGuideEnds,
-        Max
+        Max,
+        // The photo step the studio screens wait for; this guide's steps never reach it.
+        GuidePhoto,
     }
 
     public enum NewGuideType : byte

@@ -1501,5 +1501,11 @@ namespace PrideLor.Client.Network
         // Ids of the mall's 'entered the mall' requests.
         MSG_C2S_MALL_EnterMall,
         MSG_C2S_MALLAction_EnterMall,
+
+        // Ids of the VIP screen's requests and of the world screen's UC VIP state request.
+        MSG_C2S_RequestBuyVip,
+        MSG_C2S_SendOpenVipFrom,
+        MSG_C2S_GetVIPExpReward,
+        MSG_C2S_GetUCVIPStatue,
     }
 }

@@ -9,6 +9,7 @@ namespace PrideLor.Client.Data.HeadBorder
     {
         private Dictionary<ushort, string> m_HeadBorderSrcDic = new Dictionary<ushort, string>();
         private Dictionary<ushort, CHeadBorderInfo> m_PhotoBoxDic = new Dictionary<ushort, CHeadBorderInfo>();
+        private List<CHeadBorderTabInfo> m_TabInfoList = new List<CHeadBorderTabInfo>();
 
         /// <summary>
         /// The texture of a head border; empty for an unknown border.
@@ -35,6 +36,49 @@ namespace PrideLor.Client.Data.HeadBorder
             CHeadBorderInfo info = null;
             m_PhotoBoxDic.TryGetValue(photoBoxID, out info);
             return info;
+        }
+
+        /// <summary>
+        /// The tabs of the head-border screen, in table order.
+        /// </summary>
+        public List<CHeadBorderTabInfo> GetTabInfoList()
+        {
+            return m_TabInfoList;
+        }
+
+        /// <summary>
+        /// The head borders listed under a tab, in table order.
+        /// </summary>
+        public List<CHeadBorderInfo> GetPhotoBoxListByTabID(ushort tabID)
+        {
+            List<CHeadBorderInfo> list = new List<CHeadBorderInfo>();
+            foreach (CHeadBorderInfo info in m_PhotoBoxDic.Values)
+            {
+                if (info.TabID == tabID)
+                {
+                    list.Add(info);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The tab page (4 tabs a page on the screen) that shows a border's tab; 0 for an unknown border.
+        /// </summary>
+        public int GetPageByPhotoBoxID(ushort photoBoxID)
+        {
+            CHeadBorderInfo info = GetPhotoBoxInfoByID(photoBoxID);
+            int index = info == null ? -1 : m_TabInfoList.FindIndex(t => t.TabID == info.TabID);
+            return index < 0 ? 0 : index / 4;
+        }
+
+        /// <summary>
+        /// The first tab of a page of countPerPage tabs; 0 where the page has none.
+        /// </summary>
+        public uint GetDefaultTabID(int page, int countPerPage)
+        {
+            int index = page * countPerPage;
+            return (index >= 0 && index < m_TabInfoList.Count) ? m_TabInfoList[index].TabID : 0u;
         }
     }
 }

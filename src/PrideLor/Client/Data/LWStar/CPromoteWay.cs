@@ -16,7 +16,7 @@ namespace PrideLor.Client.Data.LWStar
         public byte PromoteType;
         public string PromotionContent = string.Empty;
         public byte ConsumCurrencyType;
-        public uint ConsumCurrencyValue;
+        public int ConsumCurrencyValue;
         public List<CItemReward> ConsumItemList = new List<CItemReward>();
         public List<string> ThemeList = new List<string>();
         public uint NPCIndex;

@@ -16,6 +16,12 @@ namespace PrideLor.Client.Logic.Guide
         // to the right, one below it points up.
         Left = L2R,
         Below = B2T,
+        // The names the studio screens give: an arrow at the target's upper right points left, one
+        // at its middle left points right, one bobbing above it (or ahead of it) points down.
+        OBJ_RIGHT_UP = R2L,
+        MIDDLE_LEFT = L2R,
+        UpDown = T2B,
+        Forward = T2B,
     }
 
     public enum FunctionGuideShowType:byte

@@ -30,6 +30,8 @@ namespace PrideLor.Client.Logic.Role
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeSignatureRes, OnChangeSignature);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeConstellationRes, OnChangeConstellation);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SerializeItemInfo, OnSerializeItemInfo);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_HeadBorder_InitDataRes, OnHeadBorderInitData);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_HeadBorder_Sync, OnHeadBorderSync);
         }
 
         /// <summary>
@@ -115,6 +117,24 @@ namespace PrideLor.Client.Logic.Role
                 attr.Constellation = res.m_constellation;
                 // The constellation can be changed once (CHANGECONSTELLATION_CANNOT_CHANGE after).
                 attr.IsCanChangeXingzuo = false;
+            }
+        }
+
+        private void OnHeadBorderInitData(GameMsgBase msg)
+        {
+            GameMsg_S2C_HeadBorder_InitDataRes res = msg as GameMsg_S2C_HeadBorder_InitDataRes;
+            if (res != null)
+            {
+                HeadBorder.HeadBorderData.InitData(res);
+            }
+        }
+
+        private void OnHeadBorderSync(GameMsgBase msg)
+        {
+            GameMsg_S2C_HeadBoder_Sync res = msg as GameMsg_S2C_HeadBoder_Sync;
+            if (res != null)
+            {
+                HeadBorder.HeadBorderData.SyncHeadBorder(res);
             }
         }
     }

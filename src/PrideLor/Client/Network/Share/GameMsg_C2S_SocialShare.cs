@@ -65,6 +65,8 @@ namespace PrideLor.Client.Network.Share
     public class ActivityStudioShareData : CActivitySocialShareDataBase
     {
         public int m_PlayerConut;
+        // The studio's theme, as the studio screen gives it; the share carries the player count only.
+        public byte m_StudioType;
         public ActivityStudioShareData()
         {
         }

@@ -10,6 +10,7 @@ namespace PrideLor.Client.Network.VIP
     public class CVIPPrivilegeInfo
     {
         public ushort m_nLevel;
+        public int m_nExp;                      // growth exp needed for this level
         public int m_nMoney;                    //升级奖励金券
         public List<RewardItemElem> m_listItem = new List<RewardItemElem>();   //升级奖励物品
         public byte m_nRoleNameColor;           //非0时名字变色
@@ -52,6 +53,7 @@ namespace PrideLor.Client.Network.VIP
         public void DoDecode(NetReadBuffer DataIn)
         {
             m_nLevel = DataIn.GetUShort();
+            m_nExp = DataIn.GetInt();
             m_nMoney = DataIn.GetInt();
             m_listItem = DataIn.GetList<RewardItemElem>();
             m_nRoleNameColor = DataIn.GetByte();

@@ -1,0 +1,22 @@
+namespace PrideLor.Client.Network.VIP
+{
+    /// <summary>
+    /// Missing from the first commit and written from its sender (VIPUI_BuyCard): buy the VIP
+    /// card chosen, by its item id.
+    /// </summary>
+    public class GameMsg_C2S_RequestBuyVip : GameMsgBase
+    {
+        public uint m_nVipCardID;
+
+        public GameMsg_C2S_RequestBuyVip()
+            : base(GameMsgType.MSG_C2S_RequestBuyVip)
+        {
+        }
+
+        public override bool doEncode(NetWriteBuffer DataOut)
+        {
+            DataOut.PutUInt(m_nVipCardID);
+            return true;
+        }
+    }
+}
