@@ -18,5 +18,13 @@ namespace PrideLor.Client.Data.Scene
             m_Scenes.TryGetValue(sceneID, out info);
             return info;
         }
+
+        /// <summary>
+        /// Every scene of the table (the room's scene choice lists them).
+        /// </summary>
+        public List<CSceneInfo> GetAllScenes()
+        {
+            return new List<CSceneInfo>(m_Scenes.Values);
+        }
     }
 }

@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using PrideLor.Client.Common;
 
 namespace PrideLor.Client.Network.Music
 {
     /// <summary>
     /// Missing from the first commit and written from its callers: the songs by ID, and the
     /// recommended boards the server sends with the role (a count, then each CMusicBoard) until
-    /// the connection is dropped.
+    /// the connection is dropped. Each song's stages (CMusicStage) say in which modes and levels
+    /// it can be danced.
     /// </summary>
     public class CMusicInfoManager
     {
@@ -13,6 +15,7 @@ namespace PrideLor.Client.Network.Music
 
         private Dictionary<ushort, CMusicInfo> m_MusicInfoDic = new Dictionary<ushort, CMusicInfo>();
         private Dictionary<ushort, CMusicBoard> m_MusicBoardDic = new Dictionary<ushort, CMusicBoard>();
+        private List<CMusicStage> m_MusicStageList = new List<CMusicStage>();
 
         public static CMusicInfoManager MusicDataMgr
         {
@@ -27,6 +30,23 @@ namespace PrideLor.Client.Network.Music
             CMusicInfo info = null;
             m_MusicInfoDic.TryGetValue(musicID, out info);
             return info;
+        }
+
+        /// <summary>
+        /// The songs with a stage of that mode and level, in table order.
+        /// </summary>
+        public List<CMusicInfo> GetMusicList(SongMode mode, SongLevel level)
+        {
+            List<CMusicInfo> list = new List<CMusicInfo>();
+            foreach (CMusicStage stage in m_MusicStageList)
+            {
+                CMusicInfo info = GetMusicByID(stage.m_nMusicID);
+                if (info != null && stage.m_nModeID == (byte)mode && stage.m_nLevel == (byte)level && !list.Contains(info))
+                {
+                    list.Add(info);
+                }
+            }
+            return list;
         }
 
         public void LoadBoard(NetReadBuffer dataIn)
