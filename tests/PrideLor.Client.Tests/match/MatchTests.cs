@@ -1,4 +1,9 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Room;
+using UnityEngine;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Matches
@@ -34,6 +39,67 @@ namespace PrideLor.Client.Tests.Matches
             Assert.Equal(ContinuousBeatBonus.Lv5, CRhythmMatch.CalcComboBonus_RhythmMode(80));
             Assert.Equal(ContinuousBeatBonus.Lv1, CHeartBeatMatch.CalcuTaiguComboStep(5));
             Assert.Equal(ContinuousBeatBonus.None, CHeartBeatMatch.CalcuTaiguComboStep(6));
+        }
+
+        private class TimelineProbe : MonoBehaviour
+        {
+            public List<string> Got = new List<string>();
+
+            void OnPrepareDance(TimeLineElement tle) { Got.Add("Prepare"); }
+            void OnStartDance(TimeLineElement tle) { Got.Add("Dance"); }
+            void OnStartCountDown(TimeLineElement tle) { Got.Add(((MatchCountDown)(byte)tle.GetParamByIndex(0)).ToString()); }
+        }
+
+        // A watcher's beat-ball match: with a 2 s round and the first round at 10 s the dancers
+        // line up at 2 s (four rounds ahead), dance at 6 s, Ready shows one round ahead and Go
+        // 0.3 s ahead; each event comes when the song's clock reaches it, in time order.
+        [Fact]
+        public void MatchTimelineSendsEachEventAtItsTime()
+        {
+            GameObject go = new GameObject("Rainbow");
+            RainbowMatch match = go.AddComponent<RainbowMatch>();
+            TimelineProbe probe = go.AddComponent<TimelineProbe>();
+            CMatchMarkBoard board = new GameObject("Board").AddComponent<CMatchMarkBoard>();
+            typeof(CMatchMarkBoard).GetField("m_MarkElems", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(board, new CMatchMarkElem[0]);
+            typeof(CMatchBase).GetField("m_MarkBoard", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(match, board);
+            typeof(RainbowMatch).GetField("m_OperatorCam", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(match, new GameObject("Op").AddComponent<Camera>());
+            typeof(RainbowMatch).GetField("m_EffectCam", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(match, new GameObject("Fx").AddComponent<Camera>());
+            typeof(RainbowMatch).GetField("m_btnQuitRoom", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(match, new GameObject("Quit"));
+            RainbowAnimation ani = go.AddComponent<RainbowAnimation>();
+            typeof(RainbowMatch).GetField("m_Animation", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(match, ani);
+            foreach (string field in new[] { "m_BeginPos", "m_CheckPos" })
+            {
+                typeof(RainbowAnimation).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ani, new GameObject(field).transform);
+            }
+            typeof(RainbowAnimation).GetField("m_Match", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ani, match);
+            float bpm = RoomData.PlaySongBPM;
+            try
+            {
+                RoomData.PlaySongBPM = 120f;
+                match.StageInfo.mOffset = 10f;
+                match.StageInfo.mDanceTime = 6f;
+                match.StageInfo.mMatchTime = 20f;
+                IEnumerator init = match.InitMatch(UIFlag.ui_rainbow);
+                while (init.MoveNext())
+                {
+                }
+                for (int i = 0; i < 7; i++)
+                {
+                    Engine.Tick(1f);
+                }
+                Assert.Equal(new[] { "Prepare", "Dance" }, probe.Got);
+                for (int i = 0; i < 3; i++)
+                {
+                    Engine.Tick(1f);
+                }
+                Assert.Equal(new[] { "Prepare", "Dance", "Ready", "Go" }, probe.Got);
+            }
+            finally
+            {
+                RoomData.PlaySongBPM = bpm;
+                Object.DestroyImmediate(go);
+                Object.DestroyImmediate(board.gameObject);
+            }
         }
     }
 }
