@@ -144,7 +144,7 @@ public class RainbowMatch : CMatchBase
     //跳转舞团挑战返回胜利界面
     private void OnGetChallengeStageEnd(GameMsgBase msg)
     {
-        // Only a Normal result goes through the usual result flow; the other results show a tip,
+        // Only a Success result goes through the usual result flow; the other results show a tip,
         // then leave to the world scene.
         ScoreInfo tViewData = DanceGroupChallengeData.m_ScoreInfo;
 
