@@ -278,16 +278,29 @@ public class UIMgr
     }
 
     /// <summary>
-    /// The match stage window, shown with the stage data as the main window.
+    /// The match stage window of the room's song mode, shown with the stage data as the main window.
     /// </summary>
     public static IEnumerator LoadMatch(byte[] stageInfo)
     {
-        return SwitchUIAsync(UIFlag.ui_rainbow, stageInfo);
+        return SwitchUIAsync(MatchUI(), stageInfo);
     }
 
     public static IEnumerator DownLoadMatch()
     {
-        return PrepareUIAsync(UIFlag.ui_rainbow);
+        return PrepareUIAsync(MatchUI());
+    }
+
+    private static UIFlag MatchUI()
+    {
+        switch (PrideLor.Client.Logic.Room.RoomData.PlaySongMode)
+        {
+            case SongMode.HeartBeat:
+                return UIFlag.ui_heartbeat;
+            case SongMode.Audition:
+                return UIFlag.ui_audition;
+            default:
+                return UIFlag.ui_rainbow;
+        }
     }
 
     public static IEnumerator LoadGuide(ModeGuideBase modeGuide, object exData)

@@ -27,12 +27,13 @@ namespace PrideLor.Client.Logic.Ress
         }
 
         /// <summary>
-        /// The loaders start from nothing loaded.
+        /// The loaders start from nothing loaded; photos are kept in the client's image folder.
         /// </summary>
         public static void InitGameLoader()
         {
             s_bTipsLoaded = false;
             s_bAlreadyInitRequiredRes = false;
+            PrideLor.Client.Loader.PhotoLoader.InitPhotoLoader(PrideLor.Client.Common.CommonValue.ImageDir, PrideLor.Client.Common.CommonValue.ImageWWWDir);
         }
 
         private static IEnumerator LoadTips()
