@@ -71,7 +71,7 @@ namespace PrideLor.Client.Tests.Matches
             {
                 typeof(RainbowAnimation).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ani, new GameObject(field).transform);
             }
-            typeof(RainbowAnimation).GetField("m_Match", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ani, match);
+            typeof(CMatchBallAnimation).GetField("m_Match", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ani, match);
             float bpm = RoomData.PlaySongBPM;
             try
             {
