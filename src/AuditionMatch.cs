@@ -147,11 +147,7 @@ public class AuditionMatch : CMatchBase
         tle.m_Time = fbegin;
         tle.pushParam(index);
         AddEvent(tle);
-
-        tle = new TimeLineElement();
-        tle.m_functionName = "OnRoundEnd";
-        tle.m_Time = fend;
-        AddEvent(tle);
+        AddTimeEvent(fend, "OnRoundEnd");
     }
 
     /// <summary>

@@ -241,7 +241,7 @@ public abstract class CMatchBase : NetMonoBehaviour
         mEvents = mEvents.OrderBy(e => e.m_Time).ToList();
     }
 
-    private void AddTimeEvent(float time, string functionName)
+    protected void AddTimeEvent(float time, string functionName)
     {
         TimeLineElement tle = new TimeLineElement();
         tle.m_functionName = functionName;
