@@ -20,6 +20,11 @@ namespace PrideLor.Client.Network.Room
         {
         }
 
+        protected GameMsg_S2C_QuitMany(GameMsgType type)
+            : base(type)
+        {
+        }
+
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_lstRoleRoomPos.Clear();

@@ -18,6 +18,11 @@ namespace PrideLor.Client.Network.Room
         {
         }
 
+        protected GameMsg_S2C_QuitPlayer(GameMsgType type)
+            : base(type)
+        {
+        }
+
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nRoleRoomType = DataIn.GetByte();
