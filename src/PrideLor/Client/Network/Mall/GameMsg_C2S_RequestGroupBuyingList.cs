@@ -2,27 +2,14 @@ namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
     /// Missing from the first commit and written from its sender (MallSpecialUI_Control): asks for one
-    /// page of the group buying, or of the goods matching the keywords while searching.
+    /// page of the group buying, or of the goods matching the keywords while searching, laid out as
+    /// the limited-edition sale's request.
     /// </summary>
-    public class GameMsg_C2S_RequestGroupBuyingList : GameMsgBase
+    public class GameMsg_C2S_RequestGroupBuyingList : GameMsg_C2S_RequestLimitedEditionList
     {
-        public bool m_bSearch;
-        public string m_strKeywords = string.Empty;
-        public ushort m_nPage;
-        public ushort m_nCount;
-
         public GameMsg_C2S_RequestGroupBuyingList()
             : base(GameMsgType.MSG_C2S_RequestGroupBuyingList)
         {
-        }
-
-        public override bool doEncode(NetWriteBuffer DataOut)
-        {
-            DataOut.PutBool(m_bSearch);
-            DataOut.PutString(m_strKeywords);
-            DataOut.PutUShort(m_nPage);
-            DataOut.PutUShort(m_nCount);
-            return true;
         }
     }
 }

@@ -16,6 +16,11 @@ namespace PrideLor.Client.Network.Mall
         {
         }
 
+        protected GameMsg_C2S_RequestLimitedEditionList(GameMsgType type)
+            : base(type)
+        {
+        }
+
         public override bool doEncode(NetWriteBuffer DataOut)
         {
             DataOut.PutBool(m_bSearch);
