@@ -19,11 +19,11 @@ public static class PhotoWallUI_loaderhelp
     private const string TEMP_DIR = "temp/";
 
     /// <summary>
-    /// Points the photo loader at the image folder before the wall of the couple pairID loads.
+    /// Nothing to prepare before a wall loads: the game loader points the photo loader at the
+    /// image folder at start (ClientResourcesMgr.InitGameLoader).
     /// </summary>
     public static void InitLoaderHelper(INeedPhotoLoaderHelp owner, uint pairID)
     {
-        PhotoLoader.InitPhotoLoader(CommonValue.ImageDir, CommonValue.ImageWWWDir);
     }
 
     public static string GetPhotoName(INeedPhotoLoaderHelp owner, uint pairID, int frameID, PhotoType photoType)

@@ -7,23 +7,14 @@ namespace PrideLor.Client.Network.Lantern
     /// which reads it: the lantern room's GameMsg_S2C_EnterPlayer, a player who entered, with the
     /// seat taken (the lantern room holds its players as RoomPlayerInfo too).
     /// </summary>
-    public class GameMsg_S2C_EnterLanternPlayer : GameMsgBase
+    public class GameMsg_S2C_EnterLanternPlayer : GameMsg_S2C_EnterPlayer
     {
-        public RoomPlayerInfo m_PlayerInfo;
-
         public GameMsg_S2C_EnterLanternPlayer()
             : base(GameMsgType.MSG_S2C_EnterLanternPlayer)
         {
         }
 
-        public override bool doDecode(NetReadBuffer DataIn)
-        {
-            m_PlayerInfo = new RoomPlayerInfo();
-            m_PlayerInfo.doDecode(DataIn);
-            return true;
-        }
-
-        public static GameMsgBase CreateMsg()
+        public static new GameMsgBase CreateMsg()
         {
             return new GameMsg_S2C_EnterLanternPlayer();
         }

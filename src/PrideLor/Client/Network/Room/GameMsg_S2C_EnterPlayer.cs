@@ -13,6 +13,11 @@ namespace PrideLor.Client.Network.Room
         {
         }
 
+        protected GameMsg_S2C_EnterPlayer(GameMsgType type)
+            : base(type)
+        {
+        }
+
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_PlayerInfo = new RoomPlayerInfo();
