@@ -78,6 +78,8 @@ public partial class MainLogic : NetMonoBehaviour
 
         // 初始化消息监听器
         AddMessengerListener();
+        // The wait UI listens before any request can start a wait.
+        gameObject.AddComponent<MsgWaitControl>();
 
         // 初始化协程
         MainCoroutine.InitMainCoroutine();
