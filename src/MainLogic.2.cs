@@ -88,6 +88,8 @@ public partial class MainLogic : NetMonoBehaviour
 		// setup come in as system message types on the same observer as server messages.
 		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_SYSTEM_Disconnect, OnDisconnect);
 		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_SYSTEM_Connect, OnConnected);
+		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_ACCOUNT_LoginResult, OnRoleLoginRes);
+		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_ACCOUNT_HeartBeatRequest, OnHeartBeatRequest);
 		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_CreateRoleSuc, OnCreateRole);
 		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_RequireCreateRole, OnRequireRole);
 		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_GetRoleInfo, OnGetOtherPlayerInfo);
@@ -101,6 +103,9 @@ public partial class MainLogic : NetMonoBehaviour
 		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_GetLongActingRechargeBroadcast, OnGetReChargeUser);
 		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_GetLongActingRechargeSucess, OnGetReChargeAwardSuc);
 		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_FinishedFirstPayment, OnFinishFirstRecharge);
+		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, OnGetGoodsResult);
+		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_MALL_AllGoodsInfo, OnGetAllGoodsResult);
+		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_MALL_EnterMallRes, OnEnterMallRemaind);
 		base.NetObserver.AddNetMsgProcessor(Client.Network.GameMsgType.MSG_S2C_SimulateBoxItem, OnSimulateBoxItem);
 		// These dance group messages are handled in MainLogic, although dance group feature logics
 		// are also registered above. Changing dance group behaviour may mean touching both places.

@@ -22,7 +22,7 @@ namespace PrideLor.Client.Network.Mall
             {
                 MallGood good = new MallGood();
                 good.doDecode(DataIn);
-                aGoodMap[good.m_nType] = good;
+                aGoodMap.Add(good.m_nType, good);
             }
             return true;
         }
