@@ -89,6 +89,7 @@ public partial class MainLogic : NetMonoBehaviour
         ClientResourcesMgr.InitGameLoader();
 
        // 初始化游戏配置
+        PlayerSetting.InitPlayerSetting(CommonValue.ConfDir);
         GameSetting.gameSetting.InitGameSetting(this.gameObject, SystemSetting.IsShowFrame(), CommonDef.GAMESETTING_IDLE_VSYNC);
 
         // 初始化自动下载

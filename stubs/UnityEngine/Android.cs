@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the Android Java bridge (AndroidJNI, AndroidJavaObject,
-// AndroidJavaClass). There is no Java VM here: handles are zero, calls do nothing and answer
-// the default value.
+// AndroidJavaClass). There is no Java VM here: handles are zero, a Java object field is a
+// Java object whose calls do nothing and answer the default value.
 using System;
 
 namespace UnityEngine
@@ -62,8 +62,16 @@ namespace UnityEngine
             return default(ReturnType);
         }
 
+        /// <summary>
+        /// A Java object field (such as the player's current activity) is an object like this
+        /// one; any other field answers the default value.
+        /// </summary>
         public FieldType GetStatic<FieldType>(string fieldName)
         {
+            if (typeof(FieldType) == typeof(AndroidJavaObject))
+            {
+                return (FieldType)(object)new AndroidJavaObject(fieldName);
+            }
             return default(FieldType);
         }
 

@@ -40,7 +40,7 @@ namespace PrideLor.Client.Logic.Mail
         private void OnGetMailInfo(GameMsgBase msg)
         {
             GameMsg_S2C_GetMailInfo res = msg as GameMsg_S2C_GetMailInfo;
-            if (res != null && res.aMailInfo != null)
+            if (res != null && res.nResult == 0)
             {
                 MailData.AddMail(res.aMailInfo);
             }
