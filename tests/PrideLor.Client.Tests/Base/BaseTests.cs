@@ -1,0 +1,153 @@
+using System;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data;
+using PrideLor.Client.Data.Item;
+using PrideLor.Client.Logic.AntiAddictionTip;
+using PrideLor.Client.Logic.Mall;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Child;
+using PrideLor.Client.Tests.Logic;
+using UnityEngine;
+using Xunit;
+
+namespace PrideLor.Client.Tests.Base
+{
+    /// <summary>
+    /// What the jobs rest on, through MainLogic as the start makes it: the wait UI, the login's
+    /// way into the world, the mall goods.
+    /// </summary>
+    public class BaseTests
+    {
+        private static void Run(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 0.5f)
+            {
+                Engine.Tick(0.5f);
+            }
+        }
+
+        private static void WithMainLogic(Action test)
+        {
+            GameObject go = new GameObject("MainLogic");
+            go.AddComponent<MainLogic>();
+            try
+            {
+                test();
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(go);
+                MainLogic.DestroyMainPlayerData();
+                MallGoodsData.DestroyData();
+            }
+        }
+
+        private static NetWriteBuffer Body(params Action<NetWriteBuffer>[] fields)
+        {
+            NetWriteBuffer body = new NetWriteBuffer();
+            foreach (Action<NetWriteBuffer> field in fields)
+            {
+                field(body);
+            }
+            return body;
+        }
+
+        private static Action<NetWriteBuffer> Block(string name, NetWriteBuffer data)
+        {
+            return b =>
+            {
+                b.PutString(name);
+                b.PutUInt((uint)data.Length);
+                foreach (byte x in data.ToArray())
+                {
+                    b.PutByte(x);
+                }
+            };
+        }
+
+        private static Action<NetWriteBuffer> Zeros(int count)
+        {
+            return b => { for (int i = 0; i < count; i++) b.PutByte(0); };
+        }
+
+        /// <summary>
+        /// The mall's goods of type 0: each good with its id and the rest zero.
+        /// </summary>
+        private static NetWriteBuffer Goods(params uint[] ids)
+        {
+            NetWriteBuffer body = Body(b => b.PutByte(0), b => b.PutUShort((ushort)ids.Length));
+            foreach (uint id in ids)
+            {
+                body.PutUInt(id);
+                Zeros(60)(body);
+            }
+            return body;
+        }
+
+        private static void AddCloth(uint id)
+        {
+            StaticData.ItemDataMgr.AddItemInfo(new CItemInfo
+            {
+                m_nType = id,
+                m_anType = new byte[] { (byte)ItemClass_Type.ItemClassType_Equip, (byte)ItemEquip_Type.ItemEquipType_Cloth, (byte)ItemCloth_Type.ItemCloth_Type_Body },
+            });
+        }
+
+        [Fact]
+        public void AWaitEndsWhenItsReplyArrivesAndCallsItsCallbackWhenNoneComes()
+        {
+            WithMainLogic(() =>
+            {
+                int timeouts = 0;
+                MsgSender.SendMsg<GameMsg_C2S_GetHomeInfo>(null, () => timeouts++, GameMsgType.MSG_S2C_GetHomeInfoRes);
+                Run(1);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_GetHomeInfoRes, Body(b => b.PutUShort(0)));
+                Run(20);
+                Assert.Equal(0, timeouts);
+
+                MsgSender.SendMsg<GameMsg_C2S_GetHomeInfo>(null, () => timeouts++, GameMsgType.MSG_S2C_GetHomeInfoRes);
+                Run(20);
+                Assert.Equal(1, timeouts);
+            });
+        }
+
+        [Fact]
+        public void TheRoleEntersTheWorldOnceTheMallGoodsHaveCome()
+        {
+            MallGoodsData.DestroyData();
+            WithMainLogic(() =>
+            {
+                LogicNet.Deliver(GameMsgType.MSG_ACCOUNT_LoginResult, Body(b => b.PutByte(0), b => b.PutString("")));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_CreateRoleSuc, Body(
+                    b => b.PutString("1001_7"), b => b.PutUShort(3),
+                    Block("MallDataMgr", Body(Zeros(4))),
+                    Block("VIP", Body(Zeros(18))),
+                    Block("RoleAttr", Body(b => b.PutUInt(1001), b => b.PutString("Tester"), b => b.PutBool(true), b => b.PutByte(0)))));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_BlackList, Body(b => b.PutUShort(0)));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_DanceGroupInfo, Body(Zeros(97)));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_SerializeItemInfo, Body(b => b.PutBool(true), b => b.PutUShort(2), b => b.PutUShort(0)));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_GuideStepRes, Body(b => b.PutBool(true), b => b.PutByte(0), b => b.PutUShort(0)));
+                Run(2);
+                Assert.False(AntiAddictionData.HasEnterWorld);
+
+                LogicNet.Deliver(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, Goods());
+                Run(2);
+                Assert.True(AntiAddictionData.HasEnterWorld);
+            });
+        }
+
+        [Fact]
+        public void BothGoodsOfTheMallGoodsReplyAreInTheMall()
+        {
+            AddCloth(910001);
+            AddCloth(910002);
+            WithMainLogic(() =>
+            {
+                LogicNet.Deliver(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, Goods(910001, 910002));
+                Assert.True(MallGoodsData.IsGoodsLoaded);
+                Assert.NotNull(MallGoodsData.GetMallGoods(910001));
+                Assert.NotNull(MallGoodsData.GetMallGoods(910002));
+            });
+        }
+    }
+}
