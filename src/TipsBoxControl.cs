@@ -3,10 +3,53 @@ using PrideLor.Client.Logic.Tips;
 
 /// <summary>
 /// The message box on screen. Boxes asked for here wait in TipsBoxMgr's turn with the others; the
-/// box's buttons answer the box on screen.
+/// box shows the first of them (its text, its yes text, the no button of a yes/no box) and is
+/// hidden while none waits; its buttons answer the box on screen. It lives across scenes.
 /// </summary>
 public class TipsBoxControl : MonoBehaviour
 {
+    [SerializeField]
+    private UILabel m_LabelContent;
+    [SerializeField]
+    private UILabel m_LabelYes;
+    [SerializeField]
+    private GameObject m_BtnNo;
+
+    private string m_DefaultYesText;
+
+    private static TipsBoxControl s_TipsBoxControl;
+
+    void Awake()
+    {
+        s_TipsBoxControl = this;
+        DontDestroyOnLoad(gameObject);
+        m_DefaultYesText = m_LabelYes.text;
+        ShowBox(TipsBoxMgr.CurrentBox);
+    }
+
+    void OnDestroy()
+    {
+        if (s_TipsBoxControl == this)
+        {
+            s_TipsBoxControl = null;
+        }
+    }
+
+    internal static void ShowBox(TipsBoxMgr.TipsBoxInfo info)
+    {
+        if (s_TipsBoxControl == null)
+        {
+            return;
+        }
+        s_TipsBoxControl.gameObject.SetActive(info != null);
+        if (info != null)
+        {
+            s_TipsBoxControl.m_LabelContent.text = info.m_strContent;
+            s_TipsBoxControl.m_LabelYes.text = info.m_strYesText ?? s_TipsBoxControl.m_DefaultYesText;
+            s_TipsBoxControl.m_BtnNo.SetActive(info.m_bYesNo);
+        }
+    }
+
     public static void ShowOKTipsBox(string content)
     {
         TipsBoxMgr.ShowOKTipsBox(content);

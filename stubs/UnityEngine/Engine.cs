@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the frame loop that the host calls (Engine.Tick / Engine.Run).
 // It runs the MonoBehaviour life cycle, coroutines and Invoke, and destroys at the end of a frame.
+// The host plugs in the maker of the placeholders for the prefabs that are engine assets.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,6 +26,12 @@ namespace UnityEngine
         private static readonly Dictionary<string, MethodInfo> s_Messages = new Dictionary<string, MethodInfo>();
         private static bool s_InEndOfFrame;
         private static bool s_QuitSent;
+
+        /// <summary>
+        /// Makes the asset at a Resources path that assets/ does not hold (a blank placeholder), or
+        /// gives null. A GameObject it makes becomes a prefab asset; it is made once a path.
+        /// </summary>
+        public static Func<string, Object> PlaceholderMaker;
 
         /// <summary>The level named by the last Application.LoadLevel call, or null.</summary>
         public static string LoadedLevel { get; internal set; }
@@ -277,6 +284,12 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        /// <summary>Makes the object a prefab asset, as a placeholder that Resources loads is.</summary>
+        public static void MakePrefab(GameObject go)
+        {
+            go.MakeAsset();
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)

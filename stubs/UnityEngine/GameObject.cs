@@ -10,6 +10,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> m_Components = new List<Component>();
         private bool m_ActiveSelf = true;
+        private bool m_IsAsset;
         private Transform m_Transform;
 
         public string tag = "Untagged";
@@ -58,7 +59,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!m_ActiveSelf || m_Destroyed)
+                if (!m_ActiveSelf || m_Destroyed || m_IsAsset)
                 {
                     return false;
                 }
@@ -74,6 +75,20 @@ namespace UnityEngine
                 return;
             }
             Engine.ChangeHierarchy(this, () => m_ActiveSelf = value);
+        }
+
+        /// <summary>
+        /// Takes the object with its children out of the scene as a prefab asset: active, but its
+        /// scripts never wake and nothing finds or updates it; Instantiate makes live copies.
+        /// </summary>
+        internal void MakeAsset()
+        {
+            foreach (Component c in GetComponentsInChildren(typeof(Transform), true))
+            {
+                c.gameObject.m_IsAsset = true;
+                Engine.Objects.Remove(c.gameObject);
+            }
+            m_ActiveSelf = true;
         }
 
         public bool CompareTag(string tag)

@@ -164,8 +164,9 @@ namespace UnityEngine
 
         /// <summary>
         /// A GameObject (or a component's GameObject) is copied with its whole hierarchy: every
-        /// component's fields are copied shallowly, and references to objects inside the copied
-        /// hierarchy are turned to their copies. Any other object is copied field by field.
+        /// component's fields are copied shallowly, but for arrays, lists and serializable classes,
+        /// which are copied too, and references to objects inside the copied hierarchy are turned
+        /// to their copies. Any other object is copied field by field.
         /// </summary>
         private static Object Clone(Object original, Transform parent, bool place, Vector3 position, Quaternion rotation)
         {
@@ -251,12 +252,14 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    f.SetValue(to, Remap(f.GetValue(from), map));
+                    f.SetValue(to, Remap(f.GetValue(from), map, 0));
                 }
             }
         }
 
-        private static object Remap(object value, Dictionary<Object, Object> map)
+        private static readonly MethodInfo s_MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        private static object Remap(object value, Dictionary<Object, Object> map, int depth)
         {
             Object o = value as Object;
             if (o != null)
@@ -270,7 +273,7 @@ namespace UnityEngine
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++)
                 {
-                    copy.SetValue(Remap(copy.GetValue(i), map), i);
+                    copy.SetValue(Remap(copy.GetValue(i), map, depth), i);
                 }
                 return copy;
             }
@@ -280,7 +283,21 @@ namespace UnityEngine
                 IList copy = (IList)Activator.CreateInstance(value.GetType());
                 foreach (object item in list)
                 {
-                    copy.Add(Remap(item, map));
+                    copy.Add(Remap(item, map, depth));
+                }
+                return copy;
+            }
+            // A serializable class is a value of its owner, copied (as deep as the engine goes).
+            Type type = value != null ? value.GetType() : null;
+            if (type != null && type.IsClass && type.IsSerializable && !(value is Delegate) && type.Assembly != typeof(object).Assembly && depth < 7)
+            {
+                object copy = s_MemberwiseClone.Invoke(value, null);
+                for (Type t = type; t != null; t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        f.SetValue(copy, Remap(f.GetValue(value), map, depth + 1));
+                    }
                 }
                 return copy;
             }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: Resources and TextAsset. A load finds a file under
-// assets/Resources/<path>.<any extension> and gives it as a TextAsset; anything else is null
-// (missing art is a blank placeholder).
+// assets/Resources/<path>.<any extension> and gives it as a TextAsset; anything else is the
+// placeholder that Engine.PlaceholderMaker makes for the path (a prefab of blank objects), or null.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -40,6 +41,8 @@ namespace UnityEngine
 
     public static class Resources
     {
+        private static readonly Dictionary<string, Object> s_Placeholders = new Dictionary<string, Object>();
+
         public static Object Load(string path)
         {
             return Load(path, typeof(Object));
@@ -47,10 +50,32 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+            Object asset = systemTypeInstance.IsAssignableFrom(typeof(TextAsset)) ? LoadFile(path) : null;
+            if (asset == null)
             {
-                return null;
+                asset = Placeholder(path);
             }
+            return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+        }
+
+        private static Object Placeholder(string path)
+        {
+            Object asset;
+            if (!s_Placeholders.TryGetValue(path, out asset) && Engine.PlaceholderMaker != null)
+            {
+                asset = Engine.PlaceholderMaker(path);
+                GameObject prefab = asset as GameObject;
+                if (prefab != null)
+                {
+                    prefab.MakeAsset();
+                }
+                s_Placeholders[path] = asset;
+            }
+            return asset;
+        }
+
+        private static TextAsset LoadFile(string path)
+        {
             string full = Path.Combine(Application.dataPath, "Resources", path);
             string dir = Path.GetDirectoryName(full);
             if (!Directory.Exists(dir))

@@ -89,12 +89,12 @@ namespace PrideLor.Client.Tests.UI
             UIMgr.CloseUI(vip);
             Assert.Empty(UIMgr.GetShowUIIDList());
 
-            IEnumerator prepare = UIMgr.PrepareUIAsync(UIFlag.ui_room);
+            IEnumerator prepare = UIMgr.PrepareUIAsync(UIFlag.none);
             prepare.MoveNext();
-            Assert.True(UIMgr.IsUICaching(UIFlag.ui_room));
+            Assert.True(UIMgr.IsUICaching(UIFlag.none));
             Run(prepare);
-            Assert.False(UIMgr.IsUICaching(UIFlag.ui_room));
-            Assert.Null(UIMgr.GetUIWnd(UIFlag.ui_room));
+            Assert.False(UIMgr.IsUICaching(UIFlag.none));
+            Assert.Null(UIMgr.GetUIWnd(UIFlag.none));
         }
     }
 }

@@ -5,8 +5,8 @@ namespace PrideLor.Client.Logic.Tips
 {
     /// <summary>
     /// The message boxes: an OK box or a yes/no box with a callback (and its data) for each
-    /// button. Boxes wait in turn; the box on screen is the first, and answering it runs its
-    /// callback and brings up the next.
+    /// button. Boxes wait in turn; the box on screen (TipsBoxControl) is the first, and answering it
+    /// runs its callback and brings up the next.
     /// </summary>
     public class TipsBoxMgr
     {
@@ -34,6 +34,7 @@ namespace PrideLor.Client.Logic.Tips
         {
             Debug.Log((info.m_bYesNo ? "TipsBox (yes/no): " : "TipsBox: ") + info.m_strContent);
             s_Boxes.Enqueue(info);
+            TipsBoxControl.ShowBox(CurrentBox);
         }
 
         /// <summary>
@@ -47,6 +48,7 @@ namespace PrideLor.Client.Logic.Tips
                 return;
             }
             TipsBoxInfo info = s_Boxes.Dequeue();
+            TipsBoxControl.ShowBox(CurrentBox);
             if (bYes)
             {
                 if (info.m_YesNoData != null)
