@@ -106,9 +106,10 @@ namespace UnityEngine
             Console.Out.WriteLine("OpenURL: " + url);
         }
 
+        /// <summary>The level loads at the end of the frame (Engine.LevelMaker makes its objects).</summary>
         public static void LoadLevel(string name)
         {
-            Engine.LoadedLevel = name;
+            Engine.RequestLevel(name);
         }
     }
 }

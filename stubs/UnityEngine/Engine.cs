@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the frame loop that the host calls (Engine.Tick / Engine.Run).
-// It runs the MonoBehaviour life cycle, coroutines and Invoke, and destroys at the end of a frame.
-// The host plugs in the maker of the placeholders for the prefabs that are engine assets.
+// It runs the MonoBehaviour life cycle, coroutines and Invoke, destroys at the end of a frame, and
+// loads the level asked for there. The host plugs in the makers of the placeholders for the
+// prefabs and levels that are engine assets.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,12 +27,16 @@ namespace UnityEngine
         private static readonly Dictionary<string, MethodInfo> s_Messages = new Dictionary<string, MethodInfo>();
         private static bool s_InEndOfFrame;
         private static bool s_QuitSent;
+        private static string s_PendingLevel;
 
         /// <summary>
         /// Makes the asset at a Resources path that assets/ does not hold (a blank placeholder), or
         /// gives null. A GameObject it makes becomes a prefab asset; it is made once a path.
         /// </summary>
         public static Func<string, Object> PlaceholderMaker;
+
+        /// <summary>Makes the objects of a level as it loads.</summary>
+        public static Action<string> LevelMaker;
 
         /// <summary>The level named by the last Application.LoadLevel call, or null.</summary>
         public static string LoadedLevel { get; internal set; }
@@ -73,6 +78,7 @@ namespace UnityEngine
             RunCoroutines(true);
             s_InEndOfFrame = false;
             RunDestroys();
+            LoadPendingLevel();
             if (QuitRequested && !s_QuitSent)
             {
                 s_QuitSent = true;
@@ -290,6 +296,44 @@ namespace UnityEngine
         public static void MakePrefab(GameObject go)
         {
             go.MakeAsset();
+        }
+
+        internal static void RequestLevel(string name)
+        {
+            LoadedLevel = name;
+            s_PendingLevel = name;
+        }
+
+        /// <summary>
+        /// The level asked for loads at the end of the frame: the objects of the level before go,
+        /// but for the hierarchies kept by DontDestroyOnLoad, and the new level's objects are made.
+        /// </summary>
+        private static void LoadPendingLevel()
+        {
+            string level = s_PendingLevel;
+            if (level == null)
+            {
+                return;
+            }
+            s_PendingLevel = null;
+            foreach (GameObject go in Objects.ToArray())
+            {
+                if (!go.m_Destroyed && go.transform.parent == null && !Kept(go))
+                {
+                    DestroyNow(go);
+                }
+            }
+            if (LevelMaker != null)
+            {
+                LevelMaker(level);
+            }
+        }
+
+        private static bool Kept(GameObject root)
+        {
+            List<GameObject> subtree = new List<GameObject>();
+            Subtree(root, subtree);
+            return subtree.Exists(g => DontDestroy.Contains(g) || g.m_Components.Exists(c => DontDestroy.Contains(c)));
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)
