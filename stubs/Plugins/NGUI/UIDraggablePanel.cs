@@ -4,6 +4,7 @@
 // allows.
 using UnityEngine;
 
+[RequireComponent(typeof(UIPanel))]
 public class UIDraggablePanel : MonoBehaviour
 {
     public delegate void OnDragFinished();
