@@ -2,8 +2,8 @@ using PrideLor.Client.Network.Wedding;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: one wedding room of a hall page,
-/// showing the room's name and couple; its button reports to the hall's search object.
+/// One wedding room of a hall page, showing the room's name and couple; its button reports to the
+/// hall window, which reads the room from it.
 /// </summary>
 public class WeddingHallUI_WeddingRoomItem : MonoBehaviour
 {
@@ -17,6 +17,11 @@ public class WeddingHallUI_WeddingRoomItem : MonoBehaviour
     private UIButtonMessage m_Button;
 
     private WeddingRoomBriefInfo m_RoomInfo;
+
+    public WeddingRoomBriefInfo RoomInfo
+    {
+        get { return m_RoomInfo; }
+    }
 
     public void UpdateRoom(WeddingRoomBriefInfo info)
     {
