@@ -47,7 +47,7 @@ public class AmusementUI_Control : UIMenuWnd, ISingleActionHandler, IMarryIntera
         {
             // The UI flag comes from the serialized m_IsCatWalk set on the prefab, not from the
             // m_isCatWalk runtime flag that OnShowWnd reads from window data.
-            return this.m_IsCatWalk ? UIFlag.ui_amusecatwalk : UIFlag.ui_amuseroom;
+            return this.m_IsCatWalk ? UIFlag.ui_catwalkroom : UIFlag.ui_amusementroom;
         }
     }
 

@@ -63,17 +63,19 @@ namespace PrideLor.Client.Logic.Scene
         }
 
         /// <summary>
-        /// The room screen first; then what the room held when the player came in: the devices'
-        /// invite types, the running events and the players' actions and poses.
+        /// The room screen first, the cat-walk room's for a cat-walk room, told which of the two it
+        /// is; then what the room held when the player came in: the devices' invite types, the
+        /// running events and the players' actions and poses.
         /// </summary>
         public override IEnumerator PrepareUIAndData()
         {
-            IEnumerator itor = UIMgr.ShowUIAsync(UIFlag.ui_amusementroom, null);
+            UIFlag roomUI = AmusementData.m_isCatWalk ? UIFlag.ui_catwalkroom : UIFlag.ui_amusementroom;
+            IEnumerator itor = UIMgr.ShowUIAsync(roomUI, AmusementData.m_isCatWalk);
             while (itor.MoveNext())
             {
                 yield return null;
             }
-            UIMgr.SetMainUI(UIFlag.ui_amusementroom);
+            UIMgr.SetMainUI(roomUI);
 
             AmusementData.SetAllDeviceInviteType();
             if (AmusementData.m_isCatWalk)
