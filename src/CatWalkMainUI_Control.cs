@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using PrideLor.Client.Common;
-using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Scene;
