@@ -1515,5 +1515,8 @@ namespace PrideLor.Client.Network
         MSG_C2S_SendOpenVipFrom,
         MSG_C2S_GetVIPExpReward,
         MSG_C2S_GetUCVIPStatue,
+
+        // Id of the role creation window's request.
+        MSG_C2S_CreateRole,
     }
 }
