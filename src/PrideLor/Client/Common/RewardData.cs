@@ -5,7 +5,8 @@ namespace PrideLor.Client.Common
 {
     /// <summary>
     /// Equalize (hourglass) results waiting for their window: MainLogic pushes each result's list as
-    /// it arrives, the window takes the oldest when it shows; null when none waits.
+    /// it arrives, the window takes the oldest when it shows; null when none waits. Results that come
+    /// while the reward window shows wait for it to hide.
     /// </summary>
     public class RewardData
     {
@@ -14,6 +15,11 @@ namespace PrideLor.Client.Common
         public static void PushEqualizeInfo(List<EqualizeInfo> infos)
         {
             s_EqualizeInfos.Enqueue(infos);
+        }
+
+        public static bool HasEqualizeInfo
+        {
+            get { return s_EqualizeInfos.Count > 0; }
         }
 
         public static List<EqualizeInfo> PopEqualizeInfo()
