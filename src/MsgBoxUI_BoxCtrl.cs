@@ -1,8 +1,10 @@
+using PrideLor.Client.Common;
 using UnityEngine;
 
 /// <summary>
 /// The message box panel that the main screens share: each screen docks it under its own dock
-/// transform while it shows (AttachMsgBox) and lets it go when it hides (DettachMsgBox).
+/// transform while it shows (AttachMsgBox) and lets it go when it hides (DettachMsgBox). A tap on
+/// it opens the message box window.
 /// </summary>
 public class MsgBoxUI_BoxCtrl : MonoBehaviour
 {
@@ -45,6 +47,11 @@ public class MsgBoxUI_BoxCtrl : MonoBehaviour
             s_BoxCtrl.transform.parent = null;
             s_BoxCtrl.gameObject.SetActive(false);
         }
+    }
+
+    void OnClick()
+    {
+        UIMgr.ShowUISync(UIFlag.ui_msgbox);
     }
 
     private void Awake()

@@ -36,6 +36,14 @@ namespace PrideLor.Client.Logic.MsgBox
             }
         }
 
+        /// <summary>
+        /// The entries still in the box, the oldest first.
+        /// </summary>
+        public static List<MsgBoxInfo> MsgList
+        {
+            get { return s_MsgList; }
+        }
+
         public static int SnsCount
         {
             get { return s_SnsKeyList.Count; }
