@@ -21,6 +21,8 @@ namespace PrideLor.Client.Tests.Windows1
                 MsgBoxData.AddMsg(MsgBoxInfoType.Message, UIFlag.ui_couple_accept, new CoupleApplyResData(), "Amy");
                 try
                 {
+                    // Docked as a main screen docks it, then tapped.
+                    MsgBoxUI_BoxCtrl.AttachMsgBox(new GameObject("dock").transform);
                     MsgBoxUI_BoxCtrl.BoxPanelParent.gameObject.SendMessage("OnClick");
                     UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_msgbox);
                     Assert.True(UIMgr.IsUIShowing(UIFlag.ui_msgbox));
@@ -40,7 +42,9 @@ namespace PrideLor.Client.Tests.Windows1
                 finally
                 {
                     MsgBoxData.ClearMsgBoxCache();
-                    Object.DestroyImmediate(MsgBoxUI_BoxCtrl.BoxPanelParent.gameObject);
+                    GameObject dock = MsgBoxUI_BoxCtrl.BoxPanelParent.parent.gameObject;
+                    MsgBoxUI_BoxCtrl.DettachMsgBox();
+                    Object.DestroyImmediate(dock);
                 }
             }
         }

@@ -29,6 +29,8 @@ namespace PrideLor.Client.Tests.Windows1
         {
             Placeholder.Install();
             UIMgr.DestoryAllUI();
+            // No main window comes back as a window closes.
+            UIMgr.SetMainUI(UIFlag.none);
             m_Listener.Start();
             NetworkMgr.InitNetwork();
             ServerSetting.ServerIP = "127.0.0.1";
