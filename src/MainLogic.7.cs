@@ -702,7 +702,7 @@ public partial class MainLogic : NetMonoBehaviour
                 }
                 else
                 {
-                    UIMgr.ShowUISync(UIFlag.ui_rechargerebate, ChargeData.ChargeRewardRuleList);
+                    UIMgr.ShowUISync(UIFlag.ui_recharge, ChargeData.ChargeRewardRuleList);
                 }
             }
             else
@@ -720,7 +720,7 @@ public partial class MainLogic : NetMonoBehaviour
         if (msg != null)
         {
             ChargeData.SerializeChargeRewardRules(msg.m_RuleList);
-            UIMgr.ShowUISync(UIFlag.ui_rechargerebate, ChargeData.ChargeRewardRuleList);
+            UIMgr.ShowUISync(UIFlag.ui_recharge, ChargeData.ChargeRewardRuleList);
         }
     }
 

@@ -22,8 +22,8 @@ public class ReChargeUI_Ctrl : UIWnd
 
     public override void OnShowWnd(WndData wndData)
     {
-        // ExData is expected to be the rule list from the first top-up window; anything else
-        // becomes null and shows no rules.
+        // ExData is expected to be a rule list, the first top-up's or the recharge rebate's;
+        // anything else becomes null and shows no rules.
         List<ChargeRuleInfo> list = wndData.ExData as List<ChargeRuleInfo>;
         m_RewardRuleList.InitRewardRuleList(list);
 
