@@ -1,0 +1,25 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Activity;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Activity;
+using Xunit;
+
+namespace PrideLor.Client.Tests.Windows2
+{
+    public class ActivityWindowTests : WindowTestBase
+    {
+        [Fact]
+        public void TheGiftCodePanelShowsTheCodeInfoAndSendsOnlyATypedCode()
+        {
+            AllActivityData.m_CDKeyInfo = new CDKeyActivityInfo { m_Title = "Gift codes", m_Content = "Type your code" };
+            GiveFonts(UIFlag.ui_activity);
+            UIMgr.ShowUISync(UIFlag.ui_activity, null, UIFlag.ui_world);
+            Assert.Equal("Gift codes", Part<UILabel>(UIFlag.ui_activity, "m_GiftExchange/m_ActiveTitle").text);
+
+            Tap(UIFlag.ui_activity, "m_GiftExchange", "OnClickConfirmBtn");
+            Part<UIInput>(UIFlag.ui_activity, "m_GiftExchange/m_AwardCodeInput").text = "GIFT-1";
+            Tap(UIFlag.ui_activity, "m_GiftExchange", "OnClickConfirmBtn");
+            Assert.Equal("GIFT-1", Request(GameMsgType.MSG_C2S_ItemAward).GetPerfixString());
+        }
+    }
+}
