@@ -48,19 +48,18 @@ namespace PrideLor.Client.Tests.Windows2
             m_Listener.Stop();
         }
 
-        /// <summary>The body of the next request of that type the client sent, others skipped.</summary>
+        /// <summary>The body of the next request the client sent, which must be of that type.</summary>
         protected NetReadBuffer Request(GameMsgType type)
         {
-            while (true)
-            {
-                NetReadBuffer head = new NetReadBuffer(Read(6));
-                GameMsgType sent = (GameMsgType)head.GetUShort();
-                byte[] body = Read(head.GetInt());
-                if (sent == type)
-                {
-                    return new NetReadBuffer(body);
-                }
-            }
+            NetReadBuffer head = new NetReadBuffer(Read(6));
+            Assert.Equal(type, (GameMsgType)head.GetUShort());
+            return new NetReadBuffer(Read(head.GetInt()));
+        }
+
+        /// <summary>One frame of the engine, in which a new window starts.</summary>
+        protected static void Frame()
+        {
+            Engine.Tick(1f / 30f);
         }
 
         protected static void Reply(GameMsgType type, params Action<NetWriteBuffer>[] fields)
