@@ -1,12 +1,14 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
+using PrideLor.Client.Network.CatTreasure;
 
 namespace PrideLor.Client.Logic.CatTreasure
 {
     /// <summary>
-    /// Which cat treasure the player opens, whether its free shakes are there, and the bound-MB
-    /// treasure's time window: a countdown to its start, then one to its close (seconds of game
-    /// time). When it closes, MESSAGE.CatTreasure_CloseBindMB is raised.
+    /// Which cat treasure the player opens and the server's last info on it, whether its free
+    /// shakes are there, and the bound-MB treasure's time window: a countdown to its start, then
+    /// one to its close (seconds of game time). When it closes, MESSAGE.CatTreasure_CloseBindMB is
+    /// raised.
     /// </summary>
     public class CatTreasureData
     {
@@ -16,6 +18,7 @@ namespace PrideLor.Client.Logic.CatTreasure
         public static bool m_BindMBIsFree = false;
         public static float m_StartCDTime = 0f;
         public static float m_CloseCDTime = 0f;
+        public static GameMsg_S2C_GetCatTreasureInfoSuc m_TreasureInfo = null;
 
         /// <summary>
         /// Counts the free shakes on offer: the money treasure's, and the bound-MB treasure's

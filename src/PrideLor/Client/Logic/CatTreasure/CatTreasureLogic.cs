@@ -4,8 +4,9 @@ using PrideLor.Client.Network.CatTreasure;
 namespace PrideLor.Client.Logic.CatTreasure
 {
     /// <summary>
-    /// Asks for the chosen cat treasure's info (the reply opens its window) and keeps the free
-    /// shakes and the bound-MB treasure's time window in CatTreasureData.
+    /// Asks for the chosen cat treasure's info (the reply opens its window, which shows the info
+    /// kept here) and keeps the free shakes and the bound-MB treasure's time window in
+    /// CatTreasureData.
     /// </summary>
     public class CatTreasureLogic : BaseLogic
     {
@@ -25,6 +26,7 @@ namespace PrideLor.Client.Logic.CatTreasure
 
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_FreeCallRefresh, OnFreeCallRefresh);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BindMBTreasureStart, OnBindMBTreasureStart);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCatTreasureInfoSuc, OnGetCatTreasureInfoSuc);
         }
 
         public static void RequestTreasureInfo()
@@ -32,6 +34,11 @@ namespace PrideLor.Client.Logic.CatTreasure
             GameMsg_C2S_GetCatTreasureInfo msg = new GameMsg_C2S_GetCatTreasureInfo();
             msg.m_TreasureType = (byte)CatTreasureData.TreasureType;
             NetworkMgr.SendMsg(msg);
+        }
+
+        private void OnGetCatTreasureInfoSuc(GameMsgBase msg)
+        {
+            CatTreasureData.m_TreasureInfo = msg as GameMsg_S2C_GetCatTreasureInfoSuc;
         }
 
         private void OnFreeCallRefresh(GameMsgBase msg)
