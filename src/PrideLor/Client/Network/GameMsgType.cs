@@ -1515,5 +1515,9 @@ namespace PrideLor.Client.Network
         MSG_C2S_SendOpenVipFrom,
         MSG_C2S_GetVIPExpReward,
         MSG_C2S_GetUCVIPStatue,
+
+        // Ids of the vehicle window's use request and of the UC VIP reward window's detail request.
+        MSG_C2S_RequestUseVehicle,
+        MSG_C2S_GetUCVIPRewardDetail,
     }
 }
