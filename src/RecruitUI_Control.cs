@@ -51,7 +51,8 @@ public class RecruitUI_Control : UIWnd
     }
 
     /// <summary>
-    /// The tiers are made from the tier item the window holds, which itself stays hidden.
+    /// The tiers are made from the tier item the window holds, which itself stays hidden; each is
+    /// named by its level.
     /// </summary>
     private void InitRewardList()
     {
@@ -66,6 +67,7 @@ public class RecruitUI_Control : UIWnd
             RecruitUI_RewardItem item = m_ItemCache.OccupyItem();
             if (item != null)
             {
+                item.gameObject.name = "Level" + RecruitData.m_AccumulateRewardList[i].m_nLevel;
                 item.InitRewardItem(RecruitData.m_AccumulateRewardList[i], this);
             }
         }

@@ -56,6 +56,7 @@ public class UCVIPRewardUI_Control : UIWnd
             UCVIPRewardUI_Item item = m_ItemCache.OccupyItem();
             if (item != null)
             {
+                item.gameObject.name = "Level" + info.mLevel;
                 item.InitLevelItem(info, this);
             }
         }

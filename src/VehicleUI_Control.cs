@@ -78,6 +78,7 @@ public class VehicleUI_Control : UIWnd
             VehicleUI_Item item = m_ItemCache.OccupyItem();
             if (item != null)
             {
+                item.gameObject.name = page[i].ItemInfo.m_nType.ToString();
                 item.InitVehicleItem(page[i], IsOwned(page[i]), this);
             }
         }
