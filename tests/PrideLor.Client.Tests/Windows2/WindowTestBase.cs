@@ -49,12 +49,23 @@ namespace PrideLor.Client.Tests.Windows2
             m_Listener.Stop();
         }
 
-        /// <summary>The body of the next request the client sent, which must be of that type.</summary>
+        /// <summary>
+        /// The body of the next request the client sent, which must be of that type; the login
+        /// that MainLogic sends again on connecting, when an earlier test made one, is passed over.
+        /// </summary>
         protected NetReadBuffer Request(GameMsgType type)
         {
-            NetReadBuffer head = new NetReadBuffer(Read(6));
-            Assert.Equal(type, (GameMsgType)head.GetUShort());
-            return new NetReadBuffer(Read(head.GetInt()));
+            while (true)
+            {
+                NetReadBuffer head = new NetReadBuffer(Read(6));
+                GameMsgType sent = (GameMsgType)head.GetUShort();
+                byte[] body = Read(head.GetInt());
+                if (sent != GameMsgType.MSG_ACCOUNT_Login)
+                {
+                    Assert.Equal(type, sent);
+                    return new NetReadBuffer(body);
+                }
+            }
         }
 
         /// <summary>One frame of the engine, in which a new window starts.</summary>
