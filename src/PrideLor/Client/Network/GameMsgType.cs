@@ -1518,5 +1518,8 @@ namespace PrideLor.Client.Network
 
         // Id of the role creation window's request.
         MSG_C2S_CreateRole,
+        // Ids of the vehicle window's use request and of the UC VIP reward window's detail request.
+        MSG_C2S_RequestUseVehicle,
+        MSG_C2S_GetUCVIPRewardDetail,
     }
 }
