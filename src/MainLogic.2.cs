@@ -77,6 +77,7 @@ public partial class MainLogic : NetMonoBehaviour
 		Client.Logic.LWStar.LWStarLogic.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.LuckyToFlip.LuckyToFlipLoigc.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.HorseRaceLamp.HorseRaceLampLogic.CreateLogic(base.NetObserver).RegistNetMessage();
+		Client.Logic.Studio.StudioLogic.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.RedPacket.RedPacketLogic.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.ClothDecompose.ClothDecomposeLogic.CreateLogic(base.NetObserver).RegistNetMessage();
 		Client.Logic.Child.ChildLogic.CreateLogic(base.NetObserver).RegistNetMessage();

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders: the host asks for a group action.
+    /// The host asks for a group action. The wire layout is guessed.
     /// </summary>
     public class GameMsg_C2S_ChangeMovement : GameMsgBase
     {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders: invites the listed players into
-    /// the studio; the type is an InviteeType.
+    /// Invites the listed players into the studio; the type is an InviteeType. The wire layout is
+    /// guessed.
     /// </summary>
     public class GameMsg_C2S_InviteStudioPlayer : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders: our answer to a studio invitation.
+    /// Our answer to a studio invitation. The wire layout is guessed.
     /// </summary>
     public class GameMsg_C2S_InviteeStudioResponse : GameMsgBase
     {

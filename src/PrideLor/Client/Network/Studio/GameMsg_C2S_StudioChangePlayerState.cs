@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders: a guest sets their ready state.
+    /// A guest sets their ready state. The wire layout is guessed.
     /// </summary>
     public class GameMsg_C2S_StudioChangePlayerState : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders: the host sets the studio state.
+    /// The host sets the studio state. The wire layout is guessed.
     /// </summary>
     public class GameMsg_C2S_StudioChangeState : GameMsgBase
     {

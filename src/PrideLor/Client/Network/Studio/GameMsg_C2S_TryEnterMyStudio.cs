@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders: enters the studio we own, of the given theme.
+    /// Enters the studio we own, of the given theme. The wire layout is guessed.
     /// </summary>
     public class GameMsg_C2S_TryEnterMyStudio : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: a backdrop change failed; the code is a ChangeStudioBGError.
+    /// A backdrop change failed; the code is a ChangeStudioBGError. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_ChangeCurtainFail : GameMsgBase
     {

@@ -1,7 +1,8 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: a group action change failed; the code is a ChangeStudioActionError.
+    /// A group action change failed; the code is a ChangeStudioActionError. The wire layout is
+    /// guessed.
     /// </summary>
     public class GameMsg_S2C_ChangeMovementFail : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: our group action change was accepted.
+    /// Our group action change was accepted. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_ChangeMovementSuc : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: closing the studio failed; the code is a CloseStudioError.
+    /// Closing the studio failed; the code is a CloseStudioError. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_CloseStudioFail : GameMsgBase
     {

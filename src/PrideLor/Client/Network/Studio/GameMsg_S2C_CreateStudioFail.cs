@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: creating a studio failed; the code is a CreateStudioError.
+    /// Creating a studio failed; the code is a CreateStudioError. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_CreateStudioFail : GameMsgBase
     {

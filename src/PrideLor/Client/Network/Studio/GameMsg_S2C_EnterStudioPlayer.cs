@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: another player entered the studio.
+    /// Another player entered the studio. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_EnterStudioPlayer : GameMsgBase
     {

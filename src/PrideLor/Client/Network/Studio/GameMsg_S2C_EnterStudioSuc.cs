@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: we entered a studio; it carries the whole studio.
+    /// We entered a studio; it carries the whole studio. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_EnterStudioSuc : GameMsgBase
     {

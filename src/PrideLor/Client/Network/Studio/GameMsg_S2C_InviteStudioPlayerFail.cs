@@ -1,7 +1,8 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: an invitation could not be sent; the code is an InviteStudioError.
+    /// An invitation could not be sent; the code is an InviteStudioError. The wire layout is
+    /// guessed.
     /// </summary>
     public class GameMsg_S2C_InviteStudioPlayerFail : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: an invitation into another player's studio.
+    /// An invitation into another player's studio. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_InviteeStudioNotice : GameMsgBase
     {

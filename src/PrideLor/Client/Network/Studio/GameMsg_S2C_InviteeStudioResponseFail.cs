@@ -1,7 +1,8 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: our answer to a studio invitation failed; the code is a StudioInviteeResponseError.
+    /// Our answer to a studio invitation failed; the code is a StudioInviteeResponseError. The wire
+    /// layout is guessed.
     /// </summary>
     public class GameMsg_S2C_InviteeStudioResponseFail : GameMsgBase
     {

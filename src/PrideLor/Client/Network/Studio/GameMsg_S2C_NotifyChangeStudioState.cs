@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: the host changed the studio state.
+    /// The host changed the studio state. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_NotifyChangeStudioState : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: a studio player's ready state changed.
+    /// A studio player's ready state changed. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_NotifyStudioPlayerState : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: the studio closes soon; the time left is in seconds.
+    /// The studio closes soon; the time left is in seconds. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_NotifyStudioSoonClose : GameMsgBase
     {

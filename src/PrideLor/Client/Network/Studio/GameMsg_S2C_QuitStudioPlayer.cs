@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: another player left the studio.
+    /// Another player left the studio. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_QuitStudioPlayer : GameMsgBase
     {

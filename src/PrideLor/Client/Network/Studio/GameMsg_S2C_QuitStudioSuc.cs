@@ -1,7 +1,8 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: we left the studio: role id 0 by our own choice, else the id of the host who kicked us.
+    /// We left the studio: role id 0 by our own choice, else the id of the host who kicked us. The
+    /// wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_QuitStudioSuc : GameMsgBase
     {

@@ -1,7 +1,8 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: our ready state change failed; the code is a StudioPlayerChangeStateError.
+    /// Our ready state change failed; the code is a StudioPlayerChangeStateError. The wire layout
+    /// is guessed.
     /// </summary>
     public class GameMsg_S2C_StudioChangePlayerStateFail : GameMsgBase
     {

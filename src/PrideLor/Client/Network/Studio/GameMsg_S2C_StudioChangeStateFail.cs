@@ -1,7 +1,8 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: a studio state change failed; the code is a ChangeStudioStateError.
+    /// A studio state change failed; the code is a ChangeStudioStateError. The wire layout is
+    /// guessed.
     /// </summary>
     public class GameMsg_S2C_StudioChangeStateFail : GameMsgBase
     {

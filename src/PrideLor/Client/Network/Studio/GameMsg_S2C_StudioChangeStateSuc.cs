@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: the host's studio state change was accepted.
+    /// The host's studio state change was accepted. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_StudioChangeStateSuc : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: a kick failed; the code is a KickStudioPlayerError.
+    /// A kick failed; the code is a KickStudioPlayerError. The wire layout is guessed.
     /// </summary>
     public class GameMsg_S2C_StudioKickOutPlayerFail : GameMsgBase
     {

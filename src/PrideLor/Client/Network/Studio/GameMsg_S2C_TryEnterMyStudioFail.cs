@@ -1,7 +1,8 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: entering our own studio failed; the code is a TryEnterMyStudioError.
+    /// Entering our own studio failed; the code is a TryEnterMyStudioError. The wire layout is
+    /// guessed.
     /// </summary>
     public class GameMsg_S2C_TryEnterMyStudioFail : GameMsgBase
     {

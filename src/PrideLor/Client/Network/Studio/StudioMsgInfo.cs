@@ -3,9 +3,9 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: the whole studio as the server
-    /// sends it on entering: its id, name and theme, state, backdrop, time left, the group actions
-    /// already bought and the players inside.
+    /// The whole studio as the server sends it on entering: its id, name and theme, state,
+    /// backdrop, time left, the group actions already bought and the players inside. The wire
+    /// layout is guessed.
     /// </summary>
     public class StudioMsgInfo
     {

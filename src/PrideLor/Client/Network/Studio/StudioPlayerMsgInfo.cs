@@ -3,9 +3,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its readers: one player of a studio as the
-    /// server sends it, with the seat, host flag and ready state, and the clothes and genes the
-    /// character is built from.
+    /// One player of a studio as the server sends it, with the seat, host flag and ready state, and
+    /// the clothes and genes the character is built from. The wire layout is guessed.
     /// </summary>
     public class StudioPlayerMsgInfo
     {

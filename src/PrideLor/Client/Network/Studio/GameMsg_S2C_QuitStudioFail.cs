@@ -1,0 +1,15 @@
+namespace PrideLor.Client.Network.Studio
+{
+    /// <summary>
+    /// Leaving the studio failed. The wire layout is guessed: an empty body.
+    /// </summary>
+    public class GameMsg_S2C_QuitStudioFail : GameMsgBase
+    {
+        public GameMsg_S2C_QuitStudioFail() : base(GameMsgType.MSG_S2C_QuitStudioFail) { }
+
+        public static GameMsgBase CreateMsg()
+        {
+            return new GameMsg_S2C_QuitStudioFail();
+        }
+    }
+}
