@@ -50,6 +50,7 @@ using PrideLor.Client.Network.ClothDecompose;
 using PrideLor.Client.Network.Child;
 using PrideLor.Client.Network.BusinessCard;
 using PrideLor.Client.Network.StarMentor;
+using PrideLor.Client.Network.Studio;
 using PrideLor.Client.Network.LWStar;
 using PrideLor.Client.Network.CatTreasure;
 
@@ -872,6 +873,40 @@ namespace PrideLor.Client.Network
 			MsgFactory.AddProductLine(GameMSG_S2C_UploadPhotoResult.CreateMsg, GameMsgType.MSG_S2C_UploadPhotoResult);
 			MsgFactory.AddProductLine(GameMSG_S2C_SyncUploadPhoto.CreateMsg, GameMsgType.MSG_S2C_SyncUploadPhoto);
 			MsgFactory.AddProductLine(GameMSG_S2C_ViewPhotoWallResult.CreateMsg, GameMsgType.MSG_S2C_ViewPhotoWallResult);
+			//摄影棚
+			MsgFactory.AddProductLine(GameMsg_S2C_GetMyStudioInfoSuc.CreateMsg, GameMsgType.MSG_S2C_GetMyStudioInfoSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_GetMyStudioInfoFail.CreateMsg, GameMsgType.MSG_S2C_GetMyStudioInfoFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_CreateStudioFail.CreateMsg, GameMsgType.MSG_S2C_CreateStudioFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_TryEnterMyStudioFail.CreateMsg, GameMsgType.MSG_S2C_TryEnterMyStudioFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_EnterStudioSuc.CreateMsg, GameMsgType.MSG_S2C_EnterStudioSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_EnterStudioPlayer.CreateMsg, GameMsgType.MSG_S2C_EnterStudioPlayer);
+			MsgFactory.AddProductLine(GameMsg_S2C_QuitStudioSuc.CreateMsg, GameMsgType.MSG_S2C_QuitStudioSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_QuitStudioFail.CreateMsg, GameMsgType.MSG_S2C_QuitStudioFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_QuitStudioPlayer.CreateMsg, GameMsgType.MSG_S2C_QuitStudioPlayer);
+			MsgFactory.AddProductLine(GameMsg_S2C_CloseStudioFail.CreateMsg, GameMsgType.MSG_S2C_CloseStudioFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_StudioClosedNotification.CreateMsg, GameMsgType.MSG_S2C_StudioClosedNotification);
+			MsgFactory.AddProductLine(GameMsg_S2C_NotifyStudioSoonClose.CreateMsg, GameMsgType.MSG_S2C_NotifyStudioSoonClose);
+			MsgFactory.AddProductLine(GameMsg_S2C_StudioRenewSuc.CreateMsg, GameMsgType.MSG_S2C_StudioRenewSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_StudioRenewFail.CreateMsg, GameMsgType.MSG_S2C_StudioRenewFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_InviteStudioPlayerSuc.CreateMsg, GameMsgType.MSG_S2C_InviteStudioPlayerSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_InviteStudioPlayerFail.CreateMsg, GameMsgType.MSG_S2C_InviteStudioPlayerFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_InviteeStudioNotice.CreateMsg, GameMsgType.MSG_S2C_InviteeStudioNotice);
+			MsgFactory.AddProductLine(GameMsg_S2C_InviteeStudioResponseFail.CreateMsg, GameMsgType.MSG_S2C_InviteeStudioResponseFail);
+			// The studio state classes are built for the ChangeStudioState ids.
+			MsgFactory.AddProductLine(GameMsg_S2C_StudioChangeStateSuc.CreateMsg, GameMsgType.MSG_S2C_ChangeStudioStateSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_StudioChangeStateFail.CreateMsg, GameMsgType.MSG_S2C_ChangeStudioStateFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_NotifyChangeStudioState.CreateMsg, GameMsgType.MSG_S2C_NotifyChangeStudioState);
+			MsgFactory.AddProductLine(GameMsg_S2C_StudioChangePlayerStateSuc.CreateMsg, GameMsgType.MSG_S2C_StudioChangePlayerStateSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_StudioChangePlayerStateFail.CreateMsg, GameMsgType.MSG_S2C_StudioChangePlayerStateFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_NotifyStudioPlayerState.CreateMsg, GameMsgType.MSG_S2C_NotifyStudioPlayerState);
+			MsgFactory.AddProductLine(GameMsg_S2C_StudioKickOutPlayerSuc.CreateMsg, GameMsgType.MSG_S2C_StudioKickOutPlayerSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_StudioKickOutPlayerFail.CreateMsg, GameMsgType.MSG_S2C_StudioKickOutPlayerFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_ChangeCurtainSuc.CreateMsg, GameMsgType.MSG_S2C_ChangeCurtainSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_ChangeCurtainFail.CreateMsg, GameMsgType.MSG_S2C_ChangeCurtainFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_NotifyChangeCurtain.CreateMsg, GameMsgType.MSG_S2C_NotifyChangeCurtain);
+			MsgFactory.AddProductLine(GameMsg_S2C_ChangeMovementSuc.CreateMsg, GameMsgType.MSG_S2C_ChangeMovementSuc);
+			MsgFactory.AddProductLine(GameMsg_S2C_ChangeMovementFail.CreateMsg, GameMsgType.MSG_S2C_ChangeMovementFail);
+			MsgFactory.AddProductLine(GameMsg_S2C_NotifyChangeMovement.CreateMsg, GameMsgType.MSG_S2C_NotifyChangeMovement);
 
 			// The wedding ring action sync is separate from the get and level-up results. The
 			// dress exchange uses the generic creator.
