@@ -4,9 +4,9 @@ using PrideLor.Client.Logic.HorseRaceLamp;
 namespace PrideLor.Client.Logic.Chat
 {
     /// <summary>
-    /// Missing from the first commit and written from its caller: orders the admin announcements
-    /// by play mode, then priority. It never reports two configs as equal, so the same config can
-    /// be a key more than once; the later one goes behind.
+    /// Orders the admin announcements by play mode (one other than 0 first), then priority (the
+    /// smaller value first). It never reports two configs as equal, so the same config can be a
+    /// key more than once; the later one goes behind.
     /// </summary>
     public class ChatInfoCompare : IComparer<HorseRaceLampConfig>
     {

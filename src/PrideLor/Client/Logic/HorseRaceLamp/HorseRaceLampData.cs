@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Logic.HorseRaceLamp
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the lamp's config of each
-    /// announcement type. A type with no config is not played.
+    /// The lamp's config of each announcement type, as the server's last config reply gave them. A
+    /// type with no config is not played.
     /// </summary>
     public class HorseRaceLampData
     {
@@ -15,6 +15,14 @@ namespace PrideLor.Client.Logic.HorseRaceLamp
             HorseRaceLampConfig config = null;
             s_ConfigDic.TryGetValue(announceType, out config);
             return config;
+        }
+
+        /// <summary>
+        /// A config reply replaces every config before it.
+        /// </summary>
+        public static void SetConfigs(Dictionary<ushort, HorseRaceLampConfig> configs)
+        {
+            s_ConfigDic = configs;
         }
     }
 }

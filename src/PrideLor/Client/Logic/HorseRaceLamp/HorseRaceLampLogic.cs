@@ -1,9 +1,11 @@
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.HorseRaceLamp;
 
 namespace PrideLor.Client.Logic.HorseRaceLamp
 {
     /// <summary>
-    /// 跑马灯. The config reply has no message class in the tree yet; the lamp window takes the result.
+    /// 跑马灯. Keeps the lamp's configs from the server's config reply; the lamp window takes the
+    /// result of a lamp request.
     /// </summary>
     public class HorseRaceLampLogic : BaseLogic
     {
@@ -19,6 +21,16 @@ namespace PrideLor.Client.Logic.HorseRaceLamp
         public override void RegistNetMessage()
         {
             base.RegistNetMessage();
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_HorseRaceLampConfig, OnHorseRaceLampConfig);
+        }
+
+        private void OnHorseRaceLampConfig(GameMsgBase msg)
+        {
+            GameMsg_S2C_HorseRaceLampConfig config = msg as GameMsg_S2C_HorseRaceLampConfig;
+            if (config != null)
+            {
+                HorseRaceLampData.SetConfigs(config.m_Configs);
+            }
         }
     }
 }

@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.HorseRaceLamp
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (HorseRaceLampWnd): sends
-    /// a horse race lamp text with the item that carries it, to a friend or (role 0) to all.
+    /// Sends a horse race lamp text with the item that carries it, to a friend or (role 0) to
+    /// all. The wire layout is guessed.
     /// </summary>
     public class GameMsg_C2S_HorseRaceLampReq : GameMsgBase
     {
