@@ -1,9 +1,14 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
 using PrideLor.Client.Common;
+using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.Studio;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Logic;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Parts
@@ -87,6 +92,85 @@ namespace PrideLor.Client.Tests.Parts
                 ChatData.ClearAdminCache();
                 Object.DestroyImmediate(go);
             }
+        }
+
+        /// <summary>
+        /// Reads what the client sends until a message of the type comes (true) or none comes in
+        /// time, the engine running meanwhile.
+        /// </summary>
+        private static bool Sent(NetworkStream stream, GameMsgType type)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (DateTime.Now < end)
+            {
+                Engine.Tick(0.02f);
+                while (stream.DataAvailable)
+                {
+                    byte[] head = new byte[6];
+                    stream.ReadExactly(head, 0, 6);
+                    NetReadBuffer read = new NetReadBuffer(head);
+                    GameMsgType sent = (GameMsgType)read.GetUShort();
+                    stream.ReadExactly(new byte[read.GetInt()]);
+                    if (sent == type)
+                    {
+                        return true;
+                    }
+                }
+                System.Threading.Thread.Sleep(10);
+            }
+            return false;
+        }
+
+        [Fact]
+        public void SharedStudioPhotoIsReportedByTheStudioWindow()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            GameObject go = new GameObject("MainLogic");
+            go.AddComponent<MainLogic>();
+            Placeholder.Install();
+            GameObject banner = Placeholder.SceneObject("ChatUI_ScrollAn", typeof(ChatUI_ScrollAnCtrl));
+            try
+            {
+                ServerSetting.ServerIP = "127.0.0.1";
+                ServerSetting.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+                NetworkMgr.ReConnectNet();
+                using (TcpClient server = listener.AcceptTcpClient())
+                {
+                    NetWriteBuffer canShare = new NetWriteBuffer();
+                    canShare.PutByte((byte)ShareUIFlag.Studio);
+                    canShare.PutBool(true);
+                    canShare.PutString("studio");
+                    LogicNet.Deliver(GameMsgType.MSG_S2C_CanSocialShareFirst, canShare);
+                    StudioData.m_StudioType = StudioType.Single;
+                    StudioData.m_Me = new StudioPlayerInfo() { m_bHost = true };
+                    UIMgr.ShowUISync(UIFlag.ui_studio_interior);
+                    Transform panel = UIMgr.GetUIWnd(UIFlag.ui_studio_interior).transform.Find("m_CaptureDock/PhotoCapturePanel");
+                    panel.Find("m_PhotoBtn").gameObject.SendMessage("OnClick");
+                    Assert.True(Sent(server.GetStream(), GameMsgType.MSG_C2S_PressPhotoButtonAction));
+                    panel.Find("m_ShareBtn").gameObject.SendMessage("OnClick");
+                    Assert.True(Sent(server.GetStream(), GameMsgType.MSG_C2S_ActivitySocialShare));
+                }
+            }
+            finally
+            {
+                UIMgr.CloseUI(UIMgr.GetUIWnd(UIFlag.ui_studio_interior));
+                StudioData.m_Me = null;
+                Object.DestroyImmediate(banner);
+                Object.DestroyImmediate(go);
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void PaymentIsAnsweredUnpaidOnTheNextFrame()
+        {
+            string answer = null;
+            PCommonLogic.SendPaymentMessage();
+            PCommonLogic.SendPayMsgCallBack(result => answer = result);
+            Assert.Null(answer);
+            Engine.Tick(0.02f);
+            Assert.Equal(PCommonLogic.PAY_RESULT_UNPAID, answer);
         }
     }
 }

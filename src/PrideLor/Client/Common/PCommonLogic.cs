@@ -1,6 +1,7 @@
 // Stands in for the phone platform's SDK under the project's bridge: the platform is the internal
 // one, with no login, payment, share or device service of its own. Calls are logged; a payment
-// answers unpaid.
+// answers unpaid, on the next frame.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -118,16 +119,35 @@ namespace PrideLor.Client.Common
         }
 
         /// <summary>
-        /// A payment through the platform is never made: it answers unpaid.
+        /// A payment through the platform is never made: it answers unpaid, on the next frame, to
+        /// the pay callback registered by then.
         /// </summary>
         public static void SendPaymentMessage()
         {
             SendPlatformMessage(PEventMessage.Payment);
-            Debug.Log("Platform payment: unpaid");
-            if (s_PayCallBack != null)
+            AnswerLater(delegate()
             {
-                s_PayCallBack(PAY_RESULT_UNPAID);
-            }
+                Debug.Log("Platform payment: unpaid");
+                if (s_PayCallBack != null)
+                {
+                    s_PayCallBack(PAY_RESULT_UNPAID);
+                }
+            });
+        }
+
+        /// <summary>
+        /// The platform answers a call on the next frame, as a phone platform's SDK does.
+        /// </summary>
+        public static void AnswerLater(PCallback answer)
+        {
+            MainCoroutine.InitMainCoroutine();
+            MainCoroutine.mainCoroutine.StartCoroutine(NextFrame(answer));
+        }
+
+        private static IEnumerator NextFrame(PCallback answer)
+        {
+            yield return null;
+            answer();
         }
 
         /// <summary>
