@@ -1,6 +1,7 @@
 // Stands in for the phone platform's update SDK under the project's bridge: the game is the whole
-// package on a desktop network, resources come from the local server, and the package download
-// is logged only.
+// package on a desktop network, resources come from the download server that Servers.ini names,
+// and the package download is logged only.
+using PrideLor.Client.Data.Setting;
 using UnityEngine;
 
 namespace PrideLor.Client.Common
@@ -26,9 +27,13 @@ namespace PrideLor.Client.Common
             return NetworkType._Wifi.ToString();
         }
 
+        /// <summary>
+        /// The resource server is the download server of Servers.ini, the one the client's
+        /// download folders name.
+        /// </summary>
         public static string GetResDownLoadURL()
         {
-            return "http://127.0.0.1/";
+            return "http://" + ServerSetting.DownloadIP + ":" + ServerSetting.DownloadPort + "/";
         }
 
         /// <summary>

@@ -7,8 +7,10 @@ namespace PrideLor.Client.Loader
     /// <summary>
     /// The resource versions: those of the client's copies and those the resource server lists,
     /// each config a text of "name=version" lines. A resource needs an update when downloads are
-    /// open, both sides are known and the server lists another version than the client has. With
-    /// downloads closed there is no server side to wait for: the client's copies are the versions.
+    /// open and the server versions checked so far (CheckResVersion) list another version than the
+    /// client has: the server's version list comes first, so the configs it lists download before
+    /// the versions are ready. With downloads closed there is no server side to wait for: the
+    /// client's copies are the versions.
     /// </summary>
     public class WWWDownLoaderConfig
     {
@@ -61,7 +63,7 @@ namespace PrideLor.Client.Loader
 
         public static bool CheckResNeedUpdate(string name)
         {
-            return IsDownLoadOpen && IsVersionConfigInfoReady && s_NeedUpdate.Contains(name);
+            return IsDownLoadOpen && s_NeedUpdate.Contains(name);
         }
 
         private static void Parse(string text, Dictionary<string, string> versions)

@@ -4,9 +4,8 @@ using UnityEngine;
 namespace PrideLor.Client.Data.Setting
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the client's system switches,
-    /// read on first use from SystemSetting.ini beside Servers.ini. A key missing from the file
-    /// gives the default written here.
+    /// The client's system switches, read on first use from SystemSetting.ini beside Servers.ini.
+    /// A key missing from the file gives the default written here.
     /// </summary>
     public class SystemSetting
     {
