@@ -15,7 +15,7 @@ namespace PrideLor.Client.Tests.Parts
 {
     public class PartsTests
     {
-        private static void Chat(ChatChannel channel, ushort announceType, string text)
+        private static void LampLine(ushort announceType, string text)
         {
             NetWriteBuffer body = new NetWriteBuffer();
             body.PutString("admin");
@@ -25,7 +25,7 @@ namespace PrideLor.Client.Tests.Parts
             body.PutUShort(0);
             body.PutUShort(0);
             body.PutShort(1);
-            body.PutByte((byte)channel);
+            body.PutByte((byte)ChatChannel.Admin);
             body.PutString(text);
             body.PutByte(0);
             body.PutUShort(announceType);
@@ -64,7 +64,7 @@ namespace PrideLor.Client.Tests.Parts
             try
             {
                 ChatData.ClearAdminCache();
-                Chat(ChatChannel.Admin, 5, "before");
+                LampLine(5, "before");
                 Assert.Null(ChatData.GetAdminChatFirst());
                 NetWriteBuffer config = new NetWriteBuffer();
                 config.PutUShort(2);
@@ -77,8 +77,8 @@ namespace PrideLor.Client.Tests.Parts
                 config.PutByte(1);
                 config.PutInt(1);
                 LogicNet.Deliver(GameMsgType.MSG_S2C_HorseRaceLampConfig, config);
-                Chat(ChatChannel.Admin, 5, "second");
-                Chat(ChatChannel.Admin, 6, "first");
+                LampLine(5, "second");
+                LampLine(6, "first");
                 ChatInfo first = ChatData.GetAdminChatFirst();
                 Assert.Equal("first", first.Txt);
                 Assert.Equal(HorseRaceSkin.Shout, first.m_SkinType);
