@@ -121,9 +121,12 @@ namespace PrideLor.Client.Tests.Parts
             return false;
         }
 
+        // The tests below run frames, so the windows that other tests left are put away first.
         [Fact]
         public void SharedStudioPhotoIsReportedByTheStudioWindow()
         {
+            UIMgr.DestoryAllUI();
+            System.IO.File.Delete(PhotoCaptureControl.PhotoPath);
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             GameObject go = new GameObject("MainLogic");
@@ -154,7 +157,9 @@ namespace PrideLor.Client.Tests.Parts
             }
             finally
             {
-                UIMgr.CloseUI(UIMgr.GetUIWnd(UIFlag.ui_studio_interior));
+                UIMgr.DestoryAllUI();
+                Engine.PlaceholderMaker = null;
+                Engine.LevelMaker = null;
                 StudioData.m_Me = null;
                 Object.DestroyImmediate(banner);
                 Object.DestroyImmediate(go);
@@ -165,6 +170,7 @@ namespace PrideLor.Client.Tests.Parts
         [Fact]
         public void PaymentIsAnsweredUnpaidOnTheNextFrame()
         {
+            UIMgr.DestoryAllUI();
             string answer = null;
             PCommonLogic.SendPaymentMessage();
             PCommonLogic.SendPayMsgCallBack(result => answer = result);
