@@ -128,15 +128,16 @@ public class PlayerManager
     }
 
     /// <summary>
-    /// The main player, from the role's block ("RoleAttr": id, name, sex, skin colour) of the enter
-    /// message; it lives across scenes. Null when the block was not sent.
+    /// The main player, from the player info block of the enter message ("playerInfo": after the
+    /// unlocked poses, the role's id, name, sex and skin colour; the titles follow); it lives
+    /// across scenes. Null when the block was not sent.
     /// </summary>
     public static PlayerBase CreateMainPlayerLogic(GameMsg_S2C_CreateRoleSuc msg)
     {
-        NetReadBuffer buf = msg.GetPacketBuffer("RoleAttr");
+        NetReadBuffer buf = msg.GetPacketBuffer("playerInfo");
         if (buf == null)
         {
-            Debug.LogError("PlayerManager.CreateMainPlayerLogic no role attributes");
+            Debug.LogError("PlayerManager.CreateMainPlayerLogic no player info");
             return null;
         }
         BriefAttr briefAttr = new BriefAttr();

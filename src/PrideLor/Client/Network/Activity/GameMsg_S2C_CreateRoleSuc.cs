@@ -11,6 +11,7 @@ namespace PrideLor.Client.Network.Activity
     {
         public string m_strPayment = string.Empty;
         private Dictionary<string, byte[]> m_PacketBuffers = new Dictionary<string, byte[]>();
+        private Dictionary<string, NetReadBuffer> m_Readers = new Dictionary<string, NetReadBuffer>();
 
         public GameMsg_S2C_CreateRoleSuc()
             : base(GameMsgType.MSG_S2C_CreateRoleSuc)
@@ -24,6 +25,7 @@ namespace PrideLor.Client.Network.Activity
         {
             m_strPayment = DataIn.GetPerfixString();
             m_PacketBuffers.Clear();
+            m_Readers.Clear();
             ushort count = DataIn.GetUShort();
             for (int i = 0; i < count; i++)
             {
@@ -34,16 +36,18 @@ namespace PrideLor.Client.Network.Activity
         }
 
         /// <summary>
-        /// A reader of its own over the named block each call; null when the block was not sent.
+        /// The reader of the named block, one for the message, so that its parts are read in turn
+        /// by the calls that take it; null when the block was not sent.
         /// </summary>
         public NetReadBuffer GetPacketBuffer(string name)
         {
             byte[] data;
-            if (m_PacketBuffers.TryGetValue(name, out data) && data != null)
+            if (!m_Readers.ContainsKey(name) && m_PacketBuffers.TryGetValue(name, out data) && data != null)
             {
-                return new NetReadBuffer(data);
+                m_Readers[name] = new NetReadBuffer(data);
             }
-            return null;
+            NetReadBuffer reader;
+            return m_Readers.TryGetValue(name, out reader) ? reader : null;
         }
 
         public static GameMsgBase CreateMsg()
