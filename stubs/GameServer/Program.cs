@@ -3,8 +3,11 @@
 // and GameMsgType. It prints every message the client sends and sends only what it is told to, one
 // command a line on standard input or in the file named on the command line:
 //   send MSG_NAME u8:1 u16:2 i16:-2 u32:3 i32:-4 i64:5 f:1.5 b:1 str:text hex:0A0B
-// (str: a ushort byte count and UTF-8; hex: the bytes as they are).
+// (str: a ushort byte count and UTF-8; hex: the bytes as they are), or
+//   wait MSG_NAME
+// which waits until the client has sent that message (one not waited for before).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -16,6 +19,8 @@ class Program
 {
     static object s_Lock = new object();
     static NetworkStream s_Client = null;
+    // The messages the client has sent that no wait has taken yet.
+    static List<GameMsgType> s_Received = new List<GameMsgType>();
 
     static void Main(string[] args)
     {
@@ -96,6 +101,11 @@ class Program
                 byte[] body = new byte[headBuf.GetInt()];
                 ReadFull(stream, body);
                 Console.WriteLine("recv " + type + " (" + (ushort)type + ") " + body.Length + " bytes: " + BitConverter.ToString(body));
+                lock (s_Lock)
+                {
+                    s_Received.Add(type);
+                    Monitor.PulseAll(s_Lock);
+                }
             }
         }
         catch (Exception)
@@ -125,11 +135,12 @@ class Program
         }
     }
 
-    // "send MSG_NAME field..." waits for a client, then sends the message framed as the client frames.
+    // "send MSG_NAME field..." waits for a client, then sends the message framed as the client
+    // frames; "wait MSG_NAME" waits until the client has sent that message.
     static void Command(string line)
     {
         string[] words = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-        if (words[0] != "send" || words.Length < 2)
+        if ((words[0] != "send" && words[0] != "wait") || words.Length < 2)
         {
             throw new FormatException("unknown command: " + line);
         }
@@ -137,6 +148,17 @@ class Program
         if (!Enum.TryParse(words[1], out type) || !Enum.IsDefined(typeof(GameMsgType), type))
         {
             throw new FormatException("unknown message type: " + words[1]);
+        }
+        if (words[0] == "wait")
+        {
+            lock (s_Lock)
+            {
+                while (!s_Received.Remove(type))
+                {
+                    Monitor.Wait(s_Lock);
+                }
+            }
+            return;
         }
         NetWriteBuffer body = new NetWriteBuffer();
         for (int i = 2; i < words.Length; i++)
