@@ -136,7 +136,10 @@ namespace UnityEngine
                     }
                 }
             }
-            return found.ToArray();
+            // The array is of the type asked for, so callers may cast it to that type's array.
+            Object[] result = (Object[])Array.CreateInstance(typeof(Object).IsAssignableFrom(type) ? type : typeof(Object), found.Count);
+            found.CopyTo(result);
+            return result;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
