@@ -37,6 +37,7 @@ namespace PrideLor.Client.Tests.Login
             GameObject main = new GameObject("MainLogic");
             main.AddComponent<MainLogic>();
             GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
+            Answer(tipsBox);
             try
             {
                 NetworkMgr.ReConnectNet();
@@ -59,11 +60,20 @@ namespace PrideLor.Client.Tests.Login
             }
             finally
             {
-                tipsBox.SendMessage("OnClickYes", SendMessageOptions.DontRequireReceiver);
+                Answer(tipsBox);
                 UIMgr.DestoryAllUI();
                 UnityEngine.Object.DestroyImmediate(tipsBox);
                 UnityEngine.Object.DestroyImmediate(main);
                 listener.Stop();
+            }
+        }
+
+        /// <summary>Answers the boxes that wait, as the user taps their yes button.</summary>
+        private static void Answer(GameObject tipsBox)
+        {
+            for (int i = 0; i < 50 && tipsBox.activeSelf; i++)
+            {
+                tipsBox.SendMessage("OnClickYes");
             }
         }
 
