@@ -51,9 +51,9 @@ public class UIOverlappedGrid : MonoBehaviour
             }
             go.transform.parent = transform;
             go.transform.localScale = Vector3.one;
-            go.SetActive(false);
             m_Cells.Add(cell);
             cell.OnCellCreate(this, i);
+            go.SetActive(false);
         }
     }
 
