@@ -27,6 +27,12 @@ namespace UnityEngine
             this.shader = shader;
         }
 
+        /// <summary>The blank material a placeholder holds: no shader, a blank main texture.</summary>
+        internal Material()
+        {
+            mainTexture = new Texture2D(0, 0);
+        }
+
         public Material(Material source)
         {
             shader = source.shader;
