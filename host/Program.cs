@@ -1,9 +1,9 @@
 // The start: does the engine's part for the game's first scene. It plugs the placeholder makers
-// into the engine stand-in (window prefabs and levels, Placeholder), makes the scene's objects, the
-// one that carries MainLogic first, then the login screen (found by name, "LoginUI") and the tips
-// box, and runs the engine stand-in's frame loop, 30 frames a second, until the game quits, the
-// process is stopped, or the number of frames given on the command line has run. Standard input
-// is the user's taps and typing (ScreenInput).
+// into the engine stand-in (window prefabs and levels, Placeholder), makes the scene's objects: the
+// font set-up (GameStart), the one that carries MainLogic, then the login screen (found by name,
+// "LoginUI") and the tips box, and runs the engine stand-in's frame loop, 30 frames a second,
+// until the game quits, the process is stopped, or the number of frames given on the command line
+// has run. Standard input is the user's taps and typing (ScreenInput).
 using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
@@ -17,6 +17,8 @@ internal static class Program
         int frames = args.Length > 0 ? int.Parse(args[0]) : int.MaxValue;
 
         Placeholder.Install();
+        // The scene's font set-up (GlobalValue.s_UIFont) comes first.
+        Placeholder.SceneObject("GameStart", typeof(GameStart));
         new GameObject("MainLogic").AddComponent<MainLogic>();
         GameObject loginUI = Placeholder.SceneObject("LoginUI", typeof(LoginUI_Control));
         // The scene's "click the screen" collider starts the login.
