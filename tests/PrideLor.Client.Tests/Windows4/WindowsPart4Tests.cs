@@ -204,6 +204,7 @@ namespace PrideLor.Client.Tests.Windows4
             {
                 UIMgr.ShowUISync(UIFlag.ui_weddinghall, UIFlag.ui_mishu, null, UIFlag.ui_mishu);
                 UIWnd hall = UIMgr.GetUIWnd(UIFlag.ui_weddinghall);
+                wire.Next(GameMsgType.MSG_C2S_RequestWeddingRoomList);
                 wire.Next(GameMsgType.MSG_C2S_GetWeddingRecordList);
 
                 hall.gameObject.SendMessage("OnClickRoom", locked);
