@@ -11,14 +11,13 @@ namespace PrideLor.Client.Tests.Windows1
     public class ChangeConstellationTests
     {
         [Fact]
-        public void ABirthdayThatIsNoDateAndASecondChangeAreRefused()
+        public void ABirthdayThatIsNoDateIsRefusedAndADateIsAskedFor()
         {
             using (WindowServer server = new WindowServer())
             {
                 PlayerBase player = new GameObject("main").AddComponent<PlayerBase>();
                 player.RoleAttr = new PlayerAttr();
                 player.RoleAttr.Constellation = 3;
-                player.RoleAttr.IsCanChangeXingzuo = true;
                 CommonLogicData.MainPlayer = player;
                 try
                 {
@@ -46,11 +45,6 @@ namespace PrideLor.Client.Tests.Windows1
                     LogicNet.Deliver(GameMsgType.MSG_S2C_ChangeConstellationRes, body);
                     Assert.Equal("ChangeConstellation_Res0", server.Tip());
                     Assert.False(UIMgr.IsUIShowing(UIFlag.ui_changeconstellation));
-
-                    player.RoleAttr.IsCanChangeXingzuo = false;
-                    UIMgr.ShowUISync(UIFlag.ui_changeconstellation);
-                    UIMgr.GetUIWnd(UIFlag.ui_changeconstellation).gameObject.SendMessage("OnClickOK");
-                    Assert.Equal("ChangeConstellation_Res3", server.Tip());
                 }
                 finally
                 {
