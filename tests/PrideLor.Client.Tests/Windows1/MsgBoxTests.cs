@@ -1,7 +1,10 @@
+using System.Reflection;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Logic.Reward;
+using PrideLor.Client.Network;
 using PrideLor.Client.Network.Couple;
+using PrideLor.Client.Network.MsgBox;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +48,38 @@ namespace PrideLor.Client.Tests.Windows1
                     GameObject dock = MsgBoxUI_BoxCtrl.BoxPanelParent.parent.gameObject;
                     MsgBoxUI_BoxCtrl.DettachMsgBox();
                     Object.DestroyImmediate(dock);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheNoticesTabAsksForTheNoticesOfItsFirstPage()
+        {
+            using (WindowServer server = new WindowServer())
+            {
+                // The notices the role's enter message names: one, not yet fetched.
+                NetWriteBuffer keys = new NetWriteBuffer();
+                keys.PutUShort(1);
+                keys.PutUInt(11);
+                keys.PutUInt(0);
+                keys.PutByte(0);
+                keys.PutByte((byte)MsgInfoType.Sns);
+                keys.PutBool(false);
+                MsgBoxData.SerializeMsgBoxData(new NetReadBuffer(keys.ToArray()));
+                try
+                {
+                    UIWnd wnd = WindowServer.Show<MsgBoxUI_Ctrl>(UIFlag.ui_msgbox, null);
+                    // The notices a page shows, as the prefab sets it.
+                    typeof(MsgBoxUI_Sns).GetField("m_nItemCount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(WindowServer.Part<MsgBoxUI_Sns>(wnd, "m_Sns"), 4);
+                    wnd.gameObject.SendMessage("OnClickSnsTab");
+                    Engine.Tick(0.01f);
+                    NetReadBuffer sent = server.Next(GameMsgType.MSG_C2S_InfoCenterGetIDRes);
+                    Assert.Equal(1, sent.GetUShort());
+                    Assert.Equal(11u, sent.GetUInt());
+                }
+                finally
+                {
+                    MsgBoxData.SerializeMsgBoxData(null);
                 }
             }
         }
