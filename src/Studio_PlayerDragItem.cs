@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: sits on the collider the studio
-/// style gives each player; dragging on it turns that player about the up axis, so the pose can
-/// be shot from another side.
+/// Sits on the collider the studio style gives each player; dragging on it turns that player
+/// about the up axis, so the pose can be shot from another side.
 /// </summary>
 public class Studio_PlayerDragItem : MonoBehaviour
 {

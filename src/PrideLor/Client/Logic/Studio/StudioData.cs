@@ -9,10 +9,10 @@ using PrideLor.Client.Network.Studio;
 namespace PrideLor.Client.Logic.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the studio the local player is
-    /// in. Entering fills it from the server's studio record; the players are kept by role id with
-    /// their seat, host flag and ready state, and their characters are made when the studio scene
-    /// loads. The studio logic's messages change the state, backdrop, group action and players.
+    /// The studio the local player is in. Entering fills it from the server's studio record; the
+    /// players are kept by role id with their seat, host flag and ready state, and their characters
+    /// are made when the studio scene loads. The studio logic's messages change the state,
+    /// backdrop, group action and players.
     /// </summary>
     public class StudioData
     {

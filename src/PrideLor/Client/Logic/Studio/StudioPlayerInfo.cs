@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Logic.Studio
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: one player of the studio, with
-    /// the seat the studio scene puts them on and their host flag and state.
+    /// One player of the studio, with the seat the studio scene puts them on and their host flag
+    /// and state.
     /// </summary>
     public class StudioPlayerInfo
     {
