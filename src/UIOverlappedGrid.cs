@@ -100,6 +100,7 @@ public class UIOverlappedGrid : MonoBehaviour
         HideShowing();
         m_PageCount = pageCount;
         m_CurPage = 0;
+        ShowCurrent(false);
     }
 
     /// <summary>

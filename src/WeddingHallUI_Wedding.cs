@@ -54,7 +54,6 @@ public class WeddingHallUI_Wedding : UIWnd
         if (m_RoomGrid != null)
         {
             m_RoomGrid.InitGrid(1);
-            m_RoomGrid.ShowGrid();
         }
         NetworkMgr.SendMsg(new GameMsg_C2S_GetWeddingRecordList());
         base.OnShowWnd(wndData);
