@@ -7,12 +7,11 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.CatWalk;
 
 /// <summary>
-/// Missing from the first commit and written from its users (UnityLogic adds it for
-/// ScenceType.CatWalkPK; the catwalk PK screens release it on leaving; the emoticon panel shows
-/// over its two players through its camera): the catwalk PK stage's scene, which asks the server
-/// for the fight data of the current round, the first time as the player enters, and with each
-/// round's fight data puts that round's two players on the stage, as the show stage
-/// (LWStarPKScene) does.
+/// The catwalk PK stage's scene (ScenceType.CatWalkPK), which asks the server for the fight data of
+/// the current round, the first time as the player enters, and with each round's fight data puts
+/// that round's two players on the stage, as the show stage (LWStarPKScene) does; the catwalk PK
+/// screens release it on leaving, and the emoticon panel shows over its two players through its
+/// camera.
 /// </summary>
 public class CatWalkScene : ICatWalkScene
 {

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LWStarPKScene): the component of the
-/// show stage scene that hands its cameras, camera shots, FSMs and player prefabs to the scene
-/// logic. Its fields are set in the scene.
+/// The component of the show stage scene that hands its cameras, camera shots, FSMs and player
+/// prefabs to the scene logic. Its fields are set in the scene.
 /// </summary>
 public class CatWalkSceneBehaviour : MonoBehaviour
 {

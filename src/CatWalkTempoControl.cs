@@ -2,10 +2,9 @@ using UnityEngine;
 using PrideLor.Client.Logic.CatWalk;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LWStarPKScene): the tap track of a
-/// stage's tempo mode. Once played it walks the current group's beats, one each UnitTime, telling
-/// the tempo manager's callbacks as each beat and then the group ends; it stops at the end of the
-/// group until played again. There is one at a time, Instance.
+/// The tap track of a stage's tempo mode. Once played it walks the current group's beats, one each
+/// UnitTime, telling the tempo manager's callbacks as each beat and then the group ends; it stops
+/// at the end of the group until played again. There is one at a time, Instance.
 /// </summary>
 public class CatWalkTempoControl : MonoBehaviour
 {

@@ -1,8 +1,7 @@
 using PrideLor.Client.Common;
 
 /// <summary>
-/// Missing from the first commit and written from its user (MainLogic, on a disconnect): the
-/// guide of the first dance; hiding it closes the guide window.
+/// The guide of the first dance; hiding it (on a lost connection) closes the guide window.
 /// </summary>
 public static class ProcGuideControl
 {

@@ -6,8 +6,7 @@ using PrideLor.Client.Network.CatWalk;
 namespace PrideLor.Client.Logic.CatWalk
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (CatWalkLogic, AmusementUI_Control):
-    /// the catwalk requests the screens send: the saved outfit, saving a new one, and entering the
+    /// The catwalk requests the screens send: the saved outfit, saving a new one, and entering the
     /// show again.
     /// </summary>
     public static class CatWalkMsgSender

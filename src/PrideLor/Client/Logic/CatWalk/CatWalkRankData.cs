@@ -4,9 +4,8 @@ using PrideLor.Client.Network.CatWalk;
 namespace PrideLor.Client.Logic.CatWalk
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (CatWalkLogic, MainLogic): the
-    /// catwalk's group ranking as the rank-list reply gives it, each rank with its group (null for
-    /// a rank no group holds), the player's group's rank and the number of groups.
+    /// The catwalk's group ranking as the rank-list reply gives it, each rank with its group (null
+    /// for a rank no group holds), the player's group's rank and the number of groups.
     /// </summary>
     public static class CatWalkRankData
     {

@@ -5,9 +5,8 @@ using PrideLor.Client.Network.CatWalk;
 namespace PrideLor.Client.Logic.CatWalk
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (CatWalkLogic, MainLogic): the
-    /// catwalk's period and season rewards as the server lists them, taken by their key, and the
-    /// number of rewards not yet taken.
+    /// The catwalk's period and season rewards as the server lists them, taken by their key, and
+    /// the number of rewards not yet taken.
     /// </summary>
     public static class CatWalkRewardData
     {

@@ -4,10 +4,9 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.CatWalk
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (AmusementData, CatWalkLogic,
-    /// MainLogic, the PK scenes and the tempo button): the tempo mode of a catwalk stage, LineCount
-    /// groups of ItemCount beats, each beat UnitTime long; the scenes are called back as a beat
-    /// and as a group ends. Released when the stage is left.
+    /// The tempo mode of a catwalk stage, LineCount groups of ItemCount beats, each beat UnitTime
+    /// long; the scenes are called back as a beat and as a group ends. Released when the stage is
+    /// left.
     /// </summary>
     public class CatWalkStageTempoModeManage : InstanceBase<CatWalkStageTempoModeManage>
     {

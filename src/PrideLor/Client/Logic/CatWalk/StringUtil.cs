@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Logic.CatWalk
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (the catwalk PK screens): joins
-    /// the given values' text into one string (icon names, percentages, log lines).
+    /// Joins the given values' text into one string (icon names, percentages, log lines).
     /// </summary>
     public static class StringUtil
     {

@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Logic.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (RainbowMatch): the result of the
-    /// dance group challenge stage just danced, dropped when the player leaves it.
+    /// The result of the dance group challenge stage just danced, dropped when the player leaves
+    /// it.
     /// </summary>
     public static class DanceGroupChallengeData
     {

@@ -8,9 +8,8 @@ using PrideLor.Client.Network.Amusement;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers (MainLogic) and the amusement
-    /// data it drives: the switch into an amusement room's scene. Without a room info the room
-    /// already taken in (a cat-walk room) is used.
+    /// The switch into an amusement room's scene. Without a room info the room already taken in (a
+    /// cat-walk room) is used.
     /// </summary>
     public class AmusementRoomSceneSwitch : SceneSwitchBase
     {

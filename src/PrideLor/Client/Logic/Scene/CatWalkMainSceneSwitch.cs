@@ -4,9 +4,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (CatWalkLogic, AmusementData, the
-    /// catwalk screens): the switch to the catwalk's backstage, its scene with the catwalk main
-    /// window as the main one.
+    /// The switch to the catwalk's backstage, its scene with the catwalk main window as the main
+    /// one.
     /// </summary>
     public class CatWalkMainSceneSwitch : SceneSwitchBase
     {

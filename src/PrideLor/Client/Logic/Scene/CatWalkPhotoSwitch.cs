@@ -5,9 +5,8 @@ using PrideLor.Client.Network.CatWalk;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (CatWalkLogic, on the photo-info
-    /// reply): the switch to the catwalk's photo stage, whose window is given the reply (the top
-    /// dancers and whether the player won).
+    /// The switch to the catwalk's photo stage, on the photo-info reply, whose window is given the
+    /// reply (the top dancers and whether the player won).
     /// </summary>
     public class CatWalkPhotoSwitch : SceneSwitchBase
     {

@@ -4,9 +4,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (AmusementData, on leaving the
-    /// backstage room for the show): the switch to the catwalk's PK stage, with its scene
-    /// behaviour (ScenceType.CatWalkPK) and the PK window as the main one.
+    /// The switch to the catwalk's PK stage, on leaving the backstage room for the show, with its
+    /// scene behaviour (ScenceType.CatWalkPK) and the PK window as the main one.
     /// </summary>
     public class CatWalkSceneSwitch : SceneSwitchBase
     {

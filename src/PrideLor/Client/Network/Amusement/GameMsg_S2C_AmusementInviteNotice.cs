@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.Amusement
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line. The invitation
-    /// fields are those the invite handler reads, decoded in the order it reads them.
+    /// An invitation into an amusement room or onto a device: the fields the invite handler reads,
+    /// in the order it reads them.
     /// </summary>
     public class GameMsg_S2C_AmusementInviteNotice : GameMsgBase
     {

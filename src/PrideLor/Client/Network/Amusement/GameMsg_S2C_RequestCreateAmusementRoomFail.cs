@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Amusement
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers:
-    /// the error tip's key.
+    /// A refused creation of an amusement room: the error tip's key.
     /// </summary>
     public class GameMsg_S2C_RequestCreateAmusementRoomFail : GameMsgBase
     {
