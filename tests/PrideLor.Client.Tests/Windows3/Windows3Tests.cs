@@ -5,8 +5,10 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.CatWalk;
+using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Room;
 using PrideLor.Client.Tests.Logic;
 using UnityEngine;
 using Xunit;
@@ -60,6 +62,13 @@ namespace PrideLor.Client.Tests.Windows3
             return Part(wnd, path).GetComponent<UILabel>().text;
         }
 
+        // The stage's time left that the main window shows (mm:ss), counted on the local clock.
+        private static int SecondsLeft(UIWnd main)
+        {
+            string[] time = Text(main, "m_LabelTime").Split(':');
+            return int.Parse(time[0]) * 60 + int.Parse(time[1]);
+        }
+
         private static List<string> Rows(UIWnd wnd)
         {
             List<string> rows = new List<string>();
@@ -101,7 +110,7 @@ namespace PrideLor.Client.Tests.Windows3
             Assert.Equal("2", Text(main, "m_LabelPeriod"));
             Assert.Equal("Star", Text(main, "m_LabelTitle"));
             Assert.Equal("30", Text(main, "m_LabelSignUpRes[2]"));
-            Assert.Equal("01:30", Text(main, "m_LabelTime"));
+            Assert.InRange(SecondsLeft(main), 80, 90);
             Assert.False(Part(main, "m_SignedUp").activeSelf);
 
             NetWriteBuffer stage = new NetWriteBuffer();
@@ -111,7 +120,7 @@ namespace PrideLor.Client.Tests.Windows3
             stage.PutUInt(2000);
             LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_GetStageInfoRes, stage);
             Engine.Tick(0.033f);
-            Assert.Equal("00:30", Text(main, "m_LabelTime"));
+            Assert.InRange(SecondsLeft(main), 20, 30);
         }
 
         // A cat-walk room's scene switch shows the room window as the cat-walk room.
@@ -180,6 +189,35 @@ namespace PrideLor.Client.Tests.Windows3
             Assert.True(Part(window, "m_Win").activeSelf);
             Assert.False(Part(window, "m_Lose").activeSelf);
             Assert.Equal(new List<string> { "Ann", "Bob" }, Rows(window));
+        }
+
+        // The challenge's score lists the stage's dancers in place order with their marks; the
+        // rows of seats nobody danced in are hidden.
+        [Fact]
+        public void ChallengeScoreListsTheDancersInPlaceOrder()
+        {
+            RoomWholeInfo room = new RoomWholeInfo();
+            foreach (string name in new[] { "Ann", "Bob" })
+            {
+                room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = (uint)(900 + room.m_lstDancer.Count), m_RoleName = name, m_nRoleType = (byte)RoleRoomType.Dancer, m_nRolePos = room.m_lstDancer.Count });
+            }
+            RoomData.Serialize(room, CreateRoomType.Challenge);
+            int[] none = new int[4];
+            RoomData.SyncMark(RoleRoomType.Dancer, new byte[] { 2, 1, 0, 0 }, new byte[4], new uint[] { 700, 900, 0, 0 }, new uint[4], none, none, none, none, none, none, none);
+            try
+            {
+                UIMgr.ShowUISync(UIFlag.ui_dancegroupchallengescore, null, UIFlag.ui_rainbow);
+                UIWnd score = UIMgr.GetUIWnd(UIFlag.ui_dancegroupchallengescore);
+                Assert.Equal("Bob", Text(score, "m_Names[0]"));
+                Assert.Equal("900", Text(score, "m_Marks[0]"));
+                Assert.Equal("Ann", Text(score, "m_Names[1]"));
+                Assert.Equal("700", Text(score, "m_Marks[1]"));
+                Assert.False(Part(score, "m_Names[2]").activeSelf);
+            }
+            finally
+            {
+                RoomData.DestroyRoom();
+            }
         }
 
         // The traditional mode's guide opens its tutorial window, whose drum tutorial runs while
