@@ -92,17 +92,6 @@ public class UIOverlappedGrid : MonoBehaviour
     }
 
     /// <summary>
-    /// A grid made and started with no page shown shows its current page (the first).
-    /// </summary>
-    void Start()
-    {
-        if (m_ShowingPage < 0)
-        {
-            ShowCurrent(false);
-        }
-    }
-
-    /// <summary>
     /// Makes the cells for pageCount pages and starts at the first page.
     /// </summary>
     public void InitGrid(int pageCount)
