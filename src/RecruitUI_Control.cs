@@ -22,7 +22,7 @@ public class RecruitUI_Control : UIWnd
     [SerializeField]
     private UISimpleGrid m_RewardGrid;
     [SerializeField]
-    private RecruitUI_RewardItem m_RewardItem;
+    private GameObject m_ItemPrefab;
 
     private DragpanelItemCache<RecruitUI_RewardItem> m_ItemCache;
 
@@ -51,15 +51,13 @@ public class RecruitUI_Control : UIWnd
     }
 
     /// <summary>
-    /// The tiers are made from the tier item the window holds, which itself stays hidden; each is
-    /// named by its level.
+    /// The tiers, each named by its level.
     /// </summary>
     private void InitRewardList()
     {
         if (m_ItemCache == null)
         {
-            m_RewardItem.gameObject.SetActive(false);
-            m_ItemCache = new DragpanelItemCache<RecruitUI_RewardItem>(m_RewardItem.gameObject, m_RewardGrid);
+            m_ItemCache = new DragpanelItemCache<RecruitUI_RewardItem>(m_ItemPrefab, m_RewardGrid);
         }
         m_ItemCache.ResetCache();
         for (int i = 0; i < RecruitData.m_AccumulateRewardList.Count; i++)

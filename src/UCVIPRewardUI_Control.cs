@@ -15,7 +15,7 @@ public class UCVIPRewardUI_Control : UIWnd
     [SerializeField]
     private UISimpleGrid m_Grid;
     [SerializeField]
-    private UCVIPRewardUI_Item m_LevelItem;
+    private GameObject m_ItemPrefab;
     [SerializeField]
     private UILabel m_VIPLevelLabel;
 
@@ -47,8 +47,7 @@ public class UCVIPRewardUI_Control : UIWnd
     {
         if (m_ItemCache == null)
         {
-            m_LevelItem.gameObject.SetActive(false);
-            m_ItemCache = new DragpanelItemCache<UCVIPRewardUI_Item>(m_LevelItem.gameObject, m_Grid);
+            m_ItemCache = new DragpanelItemCache<UCVIPRewardUI_Item>(m_ItemPrefab, m_Grid);
         }
         m_ItemCache.ResetCache();
         foreach (UCVIPInfo info in UCVIPData.getInstance().UCVIPCacheDic.Values)

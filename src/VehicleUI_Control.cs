@@ -23,7 +23,7 @@ public class VehicleUI_Control : UIWnd
     [SerializeField]
     private UISimpleGrid m_Grid;
     [SerializeField]
-    private VehicleUI_Item m_VehicleItem;
+    private GameObject m_ItemPrefab;
     [SerializeField]
     private UILabel m_PageLabel;
 
@@ -68,8 +68,7 @@ public class VehicleUI_Control : UIWnd
     {
         if (m_ItemCache == null)
         {
-            m_VehicleItem.gameObject.SetActive(false);
-            m_ItemCache = new DragpanelItemCache<VehicleUI_Item>(m_VehicleItem.gameObject, m_Grid);
+            m_ItemCache = new DragpanelItemCache<VehicleUI_Item>(m_ItemPrefab, m_Grid);
         }
         m_ItemCache.ResetCache();
         List<CItemBase> page = VehicleData.GetVehicleItemListByPage(m_Page, PAGE_COUNT);

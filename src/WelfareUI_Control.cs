@@ -2,16 +2,15 @@ using UnityEngine;
 using PrideLor.Client.Common;
 
 /// <summary>
-/// The welfare window: the welfare of each kind that is on, in the kinds' order, made from the
-/// item the window holds (which itself stays hidden); each opens its own window, and coming back
-/// refreshes the red points.
+/// The welfare window: the welfare of each kind that is on, in the kinds' order, each opening its
+/// own window; coming back refreshes the red points.
 /// </summary>
 public class WelfareUI_Control : UIWnd
 {
     [SerializeField]
     private UISimpleGrid m_Grid;
     [SerializeField]
-    private WelfareUI_Item m_WelfareItem;
+    private GameObject m_ItemPrefab;
 
     private DragpanelItemCache<WelfareUI_Item> m_ItemCache;
 
@@ -36,8 +35,7 @@ public class WelfareUI_Control : UIWnd
     {
         if (m_ItemCache == null)
         {
-            m_WelfareItem.gameObject.SetActive(false);
-            m_ItemCache = new DragpanelItemCache<WelfareUI_Item>(m_WelfareItem.gameObject, m_Grid);
+            m_ItemCache = new DragpanelItemCache<WelfareUI_Item>(m_ItemPrefab, m_Grid);
         }
         m_ItemCache.ResetCache();
         for (EWelfareType i = EWelfareType.Checkin; i < EWelfareType.Max; i++)

@@ -98,17 +98,12 @@ namespace PrideLor.Client.Tests.Windows2
 
         /// <summary>
         /// Gives the window's prefab the art that a prefab carries and the placeholders lack, for
-        /// the windows that measure it: a blank font on each label, a blank texture in each
-        /// script's empty texture field.
+        /// the windows that show an item's icon: a blank texture in each script's empty texture
+        /// field.
         /// </summary>
         protected static void GiveArt(UIFlag flag)
         {
             GameObject prefab = (GameObject)Resources.Load("UI/" + flag);
-            UIFont font = new GameObject("font").AddComponent<UIFont>();
-            foreach (UILabel label in prefab.GetComponentsInChildren<UILabel>(true))
-            {
-                label.font = font;
-            }
             foreach (MonoBehaviour script in prefab.GetComponentsInChildren<MonoBehaviour>(true))
             {
                 foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
