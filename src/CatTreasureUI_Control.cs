@@ -36,6 +36,9 @@ public class CatTreasureUI_Control : UIWnd
     [SerializeField]
     private UIImageButton m_BtnFreeShake;
 
+    // The shake type last asked for: only a free shake uses up the free one on offer.
+    private byte m_ShakeType;
+
     public override UIFlag UIID
     {
         get { return UIFlag.ui_cattreasure; }
@@ -66,8 +69,8 @@ public class CatTreasureUI_Control : UIWnd
     }
 
     /// <summary>
-    /// What a shake won: each end reward's money in the treasure's own currency, and the special
-    /// reward.
+    /// What a shake won: each end reward's money in the treasure's own currency (money, or bound
+    /// MB), and the special reward.
     /// </summary>
     private void OnRequestTreasureTimesSuc(GameMsgBase msg)
     {
@@ -80,7 +83,7 @@ public class CatTreasureUI_Control : UIWnd
         if (info != null)
         {
             info.m_RockTimes = res.m_RockTimes;
-            info.m_IsFree = false;
+            info.m_IsFree = info.m_IsFree && m_ShakeType != SHAKE_FREE;
         }
         RefreshShake();
 
@@ -89,7 +92,7 @@ public class CatTreasureUI_Control : UIWnd
         {
             foreach (TraesureEndInfo end in res.m_EndRewardList)
             {
-                param.AddMoney(end.m_TreasureType == (byte)CatTreasureType.BindMBTreasure ? Money_Type.MBbind : Money_Type.MB, end.m_GetMoney);
+                param.AddMoney(end.m_TreasureType == (byte)CatTreasureType.BindMBTreasure ? Money_Type.MBbind : Money_Type.GoldCoin, end.m_GetMoney);
             }
         }
         param.AddRewardItem(res.m_SpecialReward);
@@ -164,6 +167,7 @@ public class CatTreasureUI_Control : UIWnd
         GameMsg_C2S_RequestTreasureTimes msg = new GameMsg_C2S_RequestTreasureTimes();
         msg.m_TreasureType = (byte)CatTreasureData.TreasureType;
         msg.m_ShakeType = shakeType;
+        m_ShakeType = shakeType;
         NetworkMgr.SendMsg(msg);
         MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_RequestTreasureTimesSuc);
     }

@@ -8,15 +8,20 @@ namespace PrideLor.Client.Tests.Windows2
     public class CatTreasureWindowTests : WindowTestBase
     {
         [Fact]
-        public void WithNoShakesLeftOnlyTheFreeShakeIsAskedFor()
+        public void APaidShakeLeavesTheFreeOneAndWithNoShakesLeftOnlyTheFreeShakeIsAskedFor()
         {
             CatTreasureData.TreasureType = CatTreasureType.MoneyTreasure;
-            Reply(GameMsgType.MSG_S2C_GetCatTreasureInfoSuc, b => b.PutString("Shake the cat"), b => b.PutUShort(5), b => b.PutUShort(5),
+            Reply(GameMsgType.MSG_S2C_GetCatTreasureInfoSuc, b => b.PutString("Shake the cat"), b => b.PutUShort(4), b => b.PutUShort(5),
                 b => b.PutBool(true), b => b.PutUShort(1), b => b.PutString("Lucky"), b => b.PutByte(1), b => b.PutUInt(800), b => b.PutByte(8),
                 b => b.PutUShort(0));
             UIMgr.ShowUISync(UIFlag.ui_cattreasure, UIFlag.ui_world, UIFlag.ui_world);
             Frame();
             Assert.Equal("Shake the cat", Part<UILabel>(UIFlag.ui_cattreasure, "m_RulesLabel").text);
+            Tap(UIFlag.ui_cattreasure, "", "OnClickShake");
+            Assert.Equal(1, Request(GameMsgType.MSG_C2S_RequestTreasureTimes).GetByte());
+            Reply(GameMsgType.MSG_S2C_RequestTreasureTimesSuc, b => b.PutByte(1), b => b.PutByte(0), b => b.PutUShort(5), b => b.PutUShort(1),
+                b => b.PutByte(1), b => b.PutUInt(50), b => b.PutByte(1), b => b.PutUShort(0), b => b.PutInt(0), b => b.PutInt(0));
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_reward));
             Assert.Equal("5/5", Part<UILabel>(UIFlag.ui_cattreasure, "m_TimesLabel").text);
             Assert.False(Part<UIImageButton>(UIFlag.ui_cattreasure, "m_BtnShake").isEnabled);
 
