@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Reflection;
 using System.Net.Sockets;
@@ -99,11 +100,16 @@ namespace PrideLor.Client.Tests.Windows2
         /// <summary>
         /// Gives the window's prefab the art that a prefab carries and the placeholders lack, for
         /// the windows that show an item's icon: a blank texture in each script's empty texture
-        /// field.
+        /// field, there and in the item prefabs its lists are made from.
         /// </summary>
         protected static void GiveArt(UIFlag flag)
         {
-            GameObject prefab = (GameObject)Resources.Load("UI/" + flag);
+            GiveArt((GameObject)Resources.Load("UI/" + flag), new HashSet<GameObject>());
+        }
+
+        private static void GiveArt(GameObject prefab, HashSet<GameObject> given)
+        {
+            given.Add(prefab);
             foreach (MonoBehaviour script in prefab.GetComponentsInChildren<MonoBehaviour>(true))
             {
                 foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -111,6 +117,11 @@ namespace PrideLor.Client.Tests.Windows2
                     if (f.FieldType == typeof(Texture2D) && f.GetValue(script) == null)
                     {
                         f.SetValue(script, new Texture2D(1, 1));
+                    }
+                    GameObject item = f.FieldType == typeof(GameObject) ? (GameObject)f.GetValue(script) : null;
+                    if (item != null && item.transform.root != prefab.transform && !given.Contains(item))
+                    {
+                        GiveArt(item, given);
                     }
                 }
             }
