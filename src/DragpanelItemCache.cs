@@ -63,7 +63,6 @@ public class DragpanelItemCache<T> where T : DragpanelItem
             }
             m_AllItems.Add(item);
             item.OnCreate();
-            item.m_HasInit = true;
         }
         item.gameObject.SetActive(true);
         item.OnShow();
