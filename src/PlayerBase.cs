@@ -95,8 +95,36 @@ public class PlayerBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Switching the style puts the player's style component of that type in charge; the old one
-    /// is removed from duty.
+    /// The style script of each style type, which a player takes on the first time it goes into
+    /// that style.
+    /// </summary>
+    private static readonly Dictionary<PlayerStyleType, System.Type> s_StyleScripts = new Dictionary<PlayerStyleType, System.Type>
+    {
+        { PlayerStyleType.World, typeof(PlayerWorldStyle) },
+        { PlayerStyleType.Room, typeof(PlayerRoomStyle) },
+        { PlayerStyleType.Stage, typeof(PlayerStageStyle) },
+        { PlayerStyleType.Guide, typeof(PlayerGuideStyle) },
+        { PlayerStyleType.WeddingOut, typeof(PlayerWeddingOutStyle) },
+        { PlayerStyleType.Amusement, typeof(PlayerAmusementStyle) },
+        { PlayerStyleType.Encounter, typeof(PlayerEncounterStyle) },
+        { PlayerStyleType.CeremonyOut, typeof(PlayerCeremonyOutStyle) },
+        { PlayerStyleType.CeremonyIn, typeof(PlayerCeremonyInStyle) },
+        { PlayerStyleType.Handbook, typeof(PlayerHandbookStyle) },
+        { PlayerStyleType.BigMamaPlayer, typeof(PlayerBigMamaPlayerStyle) },
+        { PlayerStyleType.BigMamaNpc, typeof(PlayerBigMamaNpcStyle) },
+        { PlayerStyleType.StarShowHeadline, typeof(PlayerStarShowHeadlineStyle) },
+        { PlayerStyleType.StarShowAgent, typeof(PlayerStarShowAgentStyle) },
+        { PlayerStyleType.Interaction, typeof(PlayerInteractionStyle) },
+        { PlayerStyleType.Novice, typeof(PlayerNoviceStyle) },
+        { PlayerStyleType.Review, typeof(PlayerReviewStyle) },
+        { PlayerStyleType.PickUpItem, typeof(PlayerPickUpStyle) },
+        { PlayerStyleType.Divorce, typeof(PlayerDivorceStyle) },
+        { PlayerStyleType.Studio, typeof(PlayerStudioStyle) },
+    };
+
+    /// <summary>
+    /// Switching the style puts the player's style component of that type in charge, added the
+    /// first time; the old one is removed from duty.
     /// </summary>
     public PlayerStyleType CurrentStyle
     {
@@ -118,6 +146,11 @@ public class PlayerBase : MonoBehaviour
                     newStyle = styles[i];
                     break;
                 }
+            }
+            System.Type script;
+            if (newStyle == null && s_StyleScripts.TryGetValue(value, out script))
+            {
+                newStyle = (PlayerStyle)cachedGameObject.AddComponent(script);
             }
             if (m_RoleStyle != null && m_RoleStyle != newStyle)
             {
