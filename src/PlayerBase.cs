@@ -268,20 +268,31 @@ public class PlayerBase : MonoBehaviour
         return CreatePhysics(false);
     }
 
-    public IEnumerator CreatePhysics(bool bMainPlayer)
+    public IEnumerator CreatePhysics(bool bTitled)
     {
-        return CreatePhysics(bMainPlayer, PhysicsType.Player);
+        return CreatePhysics(bTitled, PhysicsType.Player);
     }
 
     /// <summary>
-    /// Builds the body of the player. The body is ready (BodyCreated) when this ends.
+    /// Builds the body of the player and the pivot under it; a player of a scene (bTitled) gets
+    /// its name board on the pivot. The body is ready (BodyCreated) when this ends.
     /// </summary>
-    public virtual IEnumerator CreatePhysics(bool bMainPlayer, PhysicsType physicsType)
+    public virtual IEnumerator CreatePhysics(bool bTitled, PhysicsType physicsType)
     {
         if (m_RoleBody == null)
         {
             m_RoleBody = new GameObject("RoleBody");
             m_RoleBody.transform.parent = cachedTransform;
+        }
+        if (RolePivot == null)
+        {
+            PlayerBone bone = RoleBone;
+            m_RolePivot = cachedGameObject.AddComponent<PlayerPivot>();
+            m_RolePivot.AwakeEx(m_RoleBody.transform, m_CurrentPlayerLayer, bone != null && bone.m_RootBone != null ? bone.m_RootBone : m_RoleBody.transform);
+        }
+        if (bTitled)
+        {
+            CreateTitle(physicsType);
         }
         m_bBodyCreated = true;
         CreateEmoji();
@@ -290,6 +301,39 @@ public class PlayerBase : MonoBehaviour
             m_RoleStyle.OnBodyCreated();
         }
         yield break;
+    }
+
+    /// <summary>
+    /// The name board: a copy of the common UI's board, owned by the player, on the pivot that
+    /// faces the camera, showing the player's name (an NPC's in the NPC colour). None is made while
+    /// the common UI is not loaded.
+    /// </summary>
+    private void CreateTitle(PhysicsType physicsType)
+    {
+        if (m_RoleTitle != null || CommonUI.PlayerTitle == null)
+        {
+            return;
+        }
+        GameObject gTitle = (GameObject)Instantiate(CommonUI.PlayerTitle.gameObject);
+        PlayerTitle title = gTitle.GetComponent<PlayerTitle>();
+        title.OwnPlayer = this;
+        gTitle.layer = (int)GameLayer.Player_Title;
+        gTitle.transform.parent = RolePivot.PivotLookCamera;
+        gTitle.transform.localRotation = CommonUI.PlayerTitle.transform.localRotation;
+        gTitle.transform.localPosition = CommonUI.PlayerTitle.transform.localPosition;
+        m_RoleTitle = title;
+        if (m_RoleAttr == null)
+        {
+            return;
+        }
+        if (physicsType >= PhysicsType.NPCMinister && physicsType <= PhysicsType.NPCBigMama)
+        {
+            title.SetNpcName(m_RoleAttr.RoleName);
+        }
+        else
+        {
+            title.SetPlayerName(m_RoleAttr.RoleName, PrideLor.Client.Logic.CommonLogicData.IsMainPlayer(m_RoleAttr.RoleID));
+        }
     }
 
     /// <summary>
@@ -309,17 +353,17 @@ public class PlayerBase : MonoBehaviour
     /// <summary>
     /// A story NPC's body; npcId is its row in the NPC table, whose look comes with its art.
     /// </summary>
-    public IEnumerator CreatePhysics(bool bMainPlayer, PhysicsType physicsType, byte npcId)
+    public IEnumerator CreatePhysics(bool bTitled, PhysicsType physicsType, byte npcId)
     {
-        return CreatePhysics(bMainPlayer, physicsType);
+        return CreatePhysics(bTitled, physicsType);
     }
 
     /// <summary>
     /// The body, wearing the cloth resources given by part.
     /// </summary>
-    public IEnumerator CreatePhysics(bool bMainPlayer, Dictionary<ItemCloth_Type, string> cloths)
+    public IEnumerator CreatePhysics(bool bTitled, Dictionary<ItemCloth_Type, string> cloths)
     {
-        IEnumerator itor = CreatePhysics(bMainPlayer);
+        IEnumerator itor = CreatePhysics(bTitled);
         while (itor.MoveNext())
         {
             yield return null;

@@ -6,6 +6,7 @@ using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Room;
 using PrideLor.Client.Tests.Logic;
 using Xunit;
 
@@ -81,6 +82,46 @@ namespace PrideLor.Client.Tests.Room
             Assert.False(CommonLogic.CheckMoneyEnough(0, 6, 0));
             CommonLogicData.MainPlayer = null;
             Assert.False(CommonLogic.CheckMoneyEnough(0, 0, 0));
+        }
+        // Leaving a room takes the main player back with its name board: the board it got from
+        // the common UI when its body was made, on the pivot that faces the camera, set again to
+        // its name in the main player's colour.
+        [Fact]
+        public void LeavingARoomTakesTheMainPlayerBackWithItsNameBoard()
+        {
+            PlayerTitle loaded = CommonUI.PlayerTitle;
+            IUnityLogic unityLogic = CommonLogicData.UnityLogic;
+            UnityEngine.GameObject board = Placeholder.Make("PlayerTitle", typeof(PlayerTitle), null);
+            UnityEngine.Engine.MakePrefab(board);
+            CommonUI.PlayerTitle = board.GetComponent<PlayerTitle>();
+            CommonLogicData.RegisteredUnityLogic(new UnityLogic());
+            MainCoroutine.InitMainCoroutine();
+            PlayerBase me = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
+            CommonLogicData.MainPlayer = me;
+            try
+            {
+                System.Collections.IEnumerator itor = me.CreateMainPlayerPhysics(PlayerStyleType.World);
+                while (itor.MoveNext())
+                {
+                }
+                RoomWholeInfo room = new RoomWholeInfo();
+                room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
+                RoomData.Serialize(room, CreateRoomType.Normal);
+                Assert.Same(me, RoomData.GetRoomPlayerByPos(0));
+                RoomData.DestroyRoom();
+                PlayerTitle title = (PlayerTitle)me.RoleTitle;
+                UILabel name = title.transform.Find("m_NameLabel").GetComponent<UILabel>();
+                Assert.Same(me.RolePivot.PivotLookCamera, title.transform.parent);
+                Assert.Equal("Tester", name.text);
+                Assert.Equal(UnityEngine.Color.yellow, name.color);
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+                UnityEngine.Object.DestroyImmediate(me.gameObject);
+                CommonLogicData.RegisteredUnityLogic(unityLogic);
+                CommonUI.PlayerTitle = loaded;
+            }
         }
     }
 }

@@ -7,11 +7,12 @@ namespace PrideLor.Client.Logic.Ress
     /// <summary>
     /// Loads what the client needs, in its stages: the version tip and the resources needed before
     /// login (the tips table, read from the shipped StaticData folder), then the UI and the client's
-    /// own resources. UI art is engine assets, which are not here.
+    /// own resources, and the common UI's pieces. UI art is engine assets, which are not here.
     /// </summary>
     public class ClientResourcesMgr
     {
         private const string TIPS_FILE = "systemtips.txt";
+        private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
         private static bool s_bAlreadyInitRequiredRes;
@@ -79,9 +80,26 @@ namespace PrideLor.Client.Logic.Ress
             yield break;
         }
 
+        /// <summary>
+        /// The common UI's pieces (CommonUI), each the prefab under CommonUI/ named by its field.
+        /// </summary>
         public static IEnumerator LoadCommonUI()
         {
+            CommonUI.PlayerTitle = LoadCommonUIPiece<PlayerTitle>("PlayerTitle");
+            CommonUI.ChildTitle = LoadCommonUIPiece<ChildTitle>("ChildTitle");
+            CommonUI.AtlasCommonUIPic = LoadCommonUIPiece<UIAtlas>("AtlasCommonUIPic");
             yield break;
+        }
+
+        private static T LoadCommonUIPiece<T>(string name) where T : Component
+        {
+            GameObject prefab = Resources.Load(COMMON_UI_DIR + name, typeof(GameObject)) as GameObject;
+            if (prefab == null)
+            {
+                Debug.LogError("ClientResourcesMgr: no common UI piece " + name);
+                return null;
+            }
+            return prefab.GetComponent<T>();
         }
     }
 }
