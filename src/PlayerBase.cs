@@ -95,8 +95,36 @@ public class PlayerBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Switching the style puts the player's style component of that type in charge; the old one
-    /// is removed from duty.
+    /// The style script of each style type, which a player takes on the first time it goes into
+    /// that style.
+    /// </summary>
+    private static readonly Dictionary<PlayerStyleType, System.Type> s_StyleScripts = new Dictionary<PlayerStyleType, System.Type>
+    {
+        { PlayerStyleType.World, typeof(PlayerWorldStyle) },
+        { PlayerStyleType.Room, typeof(PlayerRoomStyle) },
+        { PlayerStyleType.Stage, typeof(PlayerStageStyle) },
+        { PlayerStyleType.Guide, typeof(PlayerGuideStyle) },
+        { PlayerStyleType.WeddingOut, typeof(PlayerWeddingOutStyle) },
+        { PlayerStyleType.Amusement, typeof(PlayerAmusementStyle) },
+        { PlayerStyleType.Encounter, typeof(PlayerEncounterStyle) },
+        { PlayerStyleType.CeremonyOut, typeof(PlayerCeremonyOutStyle) },
+        { PlayerStyleType.CeremonyIn, typeof(PlayerCeremonyInStyle) },
+        { PlayerStyleType.Handbook, typeof(PlayerHandbookStyle) },
+        { PlayerStyleType.BigMamaPlayer, typeof(PlayerBigMamaPlayerStyle) },
+        { PlayerStyleType.BigMamaNpc, typeof(PlayerBigMamaNpcStyle) },
+        { PlayerStyleType.StarShowHeadline, typeof(PlayerStarShowHeadlineStyle) },
+        { PlayerStyleType.StarShowAgent, typeof(PlayerStarShowAgentStyle) },
+        { PlayerStyleType.Interaction, typeof(PlayerInteractionStyle) },
+        { PlayerStyleType.Novice, typeof(PlayerNoviceStyle) },
+        { PlayerStyleType.Review, typeof(PlayerReviewStyle) },
+        { PlayerStyleType.PickUpItem, typeof(PlayerPickUpStyle) },
+        { PlayerStyleType.Divorce, typeof(PlayerDivorceStyle) },
+        { PlayerStyleType.Studio, typeof(PlayerStudioStyle) },
+    };
+
+    /// <summary>
+    /// Switching the style puts the player's style component of that type in charge, added the
+    /// first time; the old one is removed from duty.
     /// </summary>
     public PlayerStyleType CurrentStyle
     {
@@ -118,6 +146,11 @@ public class PlayerBase : MonoBehaviour
                     newStyle = styles[i];
                     break;
                 }
+            }
+            System.Type script;
+            if (newStyle == null && s_StyleScripts.TryGetValue(value, out script))
+            {
+                newStyle = (PlayerStyle)cachedGameObject.AddComponent(script);
             }
             if (m_RoleStyle != null && m_RoleStyle != newStyle)
             {
@@ -235,20 +268,31 @@ public class PlayerBase : MonoBehaviour
         return CreatePhysics(false);
     }
 
-    public IEnumerator CreatePhysics(bool bMainPlayer)
+    public IEnumerator CreatePhysics(bool bTitled)
     {
-        return CreatePhysics(bMainPlayer, PhysicsType.Player);
+        return CreatePhysics(bTitled, PhysicsType.Player);
     }
 
     /// <summary>
-    /// Builds the body of the player. The body is ready (BodyCreated) when this ends.
+    /// Builds the body of the player and the pivot under it; a player of a scene (bTitled) gets
+    /// its name board on the pivot. The body is ready (BodyCreated) when this ends.
     /// </summary>
-    public virtual IEnumerator CreatePhysics(bool bMainPlayer, PhysicsType physicsType)
+    public virtual IEnumerator CreatePhysics(bool bTitled, PhysicsType physicsType)
     {
         if (m_RoleBody == null)
         {
             m_RoleBody = new GameObject("RoleBody");
             m_RoleBody.transform.parent = cachedTransform;
+        }
+        if (RolePivot == null)
+        {
+            PlayerBone bone = RoleBone;
+            m_RolePivot = cachedGameObject.AddComponent<PlayerPivot>();
+            m_RolePivot.AwakeEx(m_RoleBody.transform, m_CurrentPlayerLayer, bone != null && bone.m_RootBone != null ? bone.m_RootBone : m_RoleBody.transform);
+        }
+        if (bTitled)
+        {
+            CreateTitle(physicsType);
         }
         m_bBodyCreated = true;
         CreateEmoji();
@@ -257,6 +301,39 @@ public class PlayerBase : MonoBehaviour
             m_RoleStyle.OnBodyCreated();
         }
         yield break;
+    }
+
+    /// <summary>
+    /// The name board: a copy of the common UI's board, owned by the player, on the pivot that
+    /// faces the camera, showing the player's name (an NPC's in the NPC colour). None is made while
+    /// the common UI is not loaded.
+    /// </summary>
+    private void CreateTitle(PhysicsType physicsType)
+    {
+        if (m_RoleTitle != null || CommonUI.PlayerTitle == null)
+        {
+            return;
+        }
+        GameObject gTitle = (GameObject)Instantiate(CommonUI.PlayerTitle.gameObject);
+        PlayerTitle title = gTitle.GetComponent<PlayerTitle>();
+        title.OwnPlayer = this;
+        gTitle.layer = (int)GameLayer.Player_Title;
+        gTitle.transform.parent = RolePivot.PivotLookCamera;
+        gTitle.transform.localRotation = CommonUI.PlayerTitle.transform.localRotation;
+        gTitle.transform.localPosition = CommonUI.PlayerTitle.transform.localPosition;
+        m_RoleTitle = title;
+        if (m_RoleAttr == null)
+        {
+            return;
+        }
+        if (physicsType >= PhysicsType.NPCMinister && physicsType <= PhysicsType.NPCBigMama)
+        {
+            title.SetNpcName(m_RoleAttr.RoleName);
+        }
+        else
+        {
+            title.SetPlayerName(m_RoleAttr.RoleName, PrideLor.Client.Logic.CommonLogicData.IsMainPlayer(m_RoleAttr.RoleID));
+        }
     }
 
     /// <summary>
@@ -276,17 +353,17 @@ public class PlayerBase : MonoBehaviour
     /// <summary>
     /// A story NPC's body; npcId is its row in the NPC table, whose look comes with its art.
     /// </summary>
-    public IEnumerator CreatePhysics(bool bMainPlayer, PhysicsType physicsType, byte npcId)
+    public IEnumerator CreatePhysics(bool bTitled, PhysicsType physicsType, byte npcId)
     {
-        return CreatePhysics(bMainPlayer, physicsType);
+        return CreatePhysics(bTitled, physicsType);
     }
 
     /// <summary>
     /// The body, wearing the cloth resources given by part.
     /// </summary>
-    public IEnumerator CreatePhysics(bool bMainPlayer, Dictionary<ItemCloth_Type, string> cloths)
+    public IEnumerator CreatePhysics(bool bTitled, Dictionary<ItemCloth_Type, string> cloths)
     {
-        IEnumerator itor = CreatePhysics(bMainPlayer);
+        IEnumerator itor = CreatePhysics(bTitled);
         while (itor.MoveNext())
         {
             yield return null;
