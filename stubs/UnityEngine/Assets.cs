@@ -120,6 +120,11 @@ namespace UnityEngine
             m_Height = height;
         }
 
+        /// <summary>The blank texture a placeholder holds.</summary>
+        internal Texture2D()
+        {
+        }
+
         public override int width
         {
             get { return m_Width; }
