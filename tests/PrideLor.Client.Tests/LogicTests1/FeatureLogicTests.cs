@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using PrideLor.Client.Logic.Activeness;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Logic.Experience;
@@ -9,10 +8,10 @@ using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.MonthCard;
 using PrideLor.Client.Logic.OneYuan;
 using PrideLor.Client.Logic.ThemeCheck;
-using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.OneYuan;
 using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.UI;
 using Xunit;
 
 namespace PrideLor.Client.Tests.LogicTests1
@@ -25,7 +24,7 @@ namespace PrideLor.Client.Tests.LogicTests1
             NetMsgObserver observer = new NetMsgObserver();
             MallLogic.CreateLogic(observer).RegistNetMessage();
             observer.Enable();
-            ICollection boxes = (ICollection)typeof(TipsBoxMgr).GetField("s_Boxes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            ICollection boxes = TestWindows.Boxes;
             int before = boxes.Count;
             NetWriteBuffer body = new NetWriteBuffer();
             body.PutByte(0);

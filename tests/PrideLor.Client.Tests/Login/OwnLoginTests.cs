@@ -6,6 +6,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network;
+using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
@@ -33,7 +34,7 @@ namespace PrideLor.Client.Tests.Login
             listener.Start();
             ServerSetting.ServerIP = "127.0.0.1";
             ServerSetting.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Placeholder.Install();
+            TestWindows.Install();
             GameObject main = new GameObject("MainLogic");
             main.AddComponent<MainLogic>();
             GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
@@ -61,7 +62,7 @@ namespace PrideLor.Client.Tests.Login
             finally
             {
                 Answer(tipsBox);
-                UIMgr.DestoryAllUI();
+                TestWindows.PutAway();
                 UnityEngine.Object.DestroyImmediate(tipsBox);
                 UnityEngine.Object.DestroyImmediate(main);
                 listener.Stop();

@@ -7,6 +7,7 @@ using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.Studio;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
@@ -125,13 +126,12 @@ namespace PrideLor.Client.Tests.Parts
         [Fact]
         public void SharedStudioPhotoIsReportedByTheStudioWindow()
         {
-            UIMgr.DestoryAllUI();
+            TestWindows.Install();
             System.IO.File.Delete(PhotoCaptureControl.PhotoPath);
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             GameObject go = new GameObject("MainLogic");
             go.AddComponent<MainLogic>();
-            Placeholder.Install();
             GameObject banner = Placeholder.SceneObject("ChatUI_ScrollAn", typeof(ChatUI_ScrollAnCtrl));
             try
             {
@@ -157,9 +157,7 @@ namespace PrideLor.Client.Tests.Parts
             }
             finally
             {
-                UIMgr.DestoryAllUI();
-                Engine.PlaceholderMaker = null;
-                Engine.LevelMaker = null;
+                TestWindows.PutAway();
                 StudioData.m_Me = null;
                 Object.DestroyImmediate(banner);
                 Object.DestroyImmediate(go);
@@ -170,7 +168,7 @@ namespace PrideLor.Client.Tests.Parts
         [Fact]
         public void PaymentIsAnsweredUnpaidOnTheNextFrame()
         {
-            UIMgr.DestoryAllUI();
+            TestWindows.PutAway();
             string answer = null;
             PCommonLogic.SendPaymentMessage();
             PCommonLogic.SendPayMsgCallBack(result => answer = result);

@@ -31,8 +31,13 @@ namespace PrideLor.Client.Tests.UI
     public class MallWnd : CountingWnd { public override UIFlag UIID { get { return UIFlag.ui_mall; } } }
     public class VipWnd : CountingWnd { public override UIFlag UIID { get { return UIFlag.ui_vip; } } }
 
-    public class UIMgrTests
+    public class UIMgrTests : System.IDisposable
     {
+        public void Dispose()
+        {
+            TestWindows.PutAway();
+        }
+
         private static T MakeWnd<T>() where T : CountingWnd
         {
             T wnd = new GameObject(typeof(T).Name).AddComponent<T>();

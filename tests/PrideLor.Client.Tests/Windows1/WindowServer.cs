@@ -1,11 +1,10 @@
 using System;
-using System.Collections;
 using System.Net;
-using System.Reflection;
 using System.Net.Sockets;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Network;
+using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
@@ -27,10 +26,8 @@ namespace PrideLor.Client.Tests.Windows1
 
         public WindowServer()
         {
-            Placeholder.Install();
-            UIMgr.DestoryAllUI();
             // No main window comes back as a window closes.
-            UIMgr.SetMainUI(UIFlag.none);
+            TestWindows.Install();
             m_Listener.Start();
             NetworkMgr.InitNetwork();
             ServerSetting.ServerIP = "127.0.0.1";
@@ -52,8 +49,6 @@ namespace PrideLor.Client.Tests.Windows1
             Assert.True(connected);
             m_Wait = new GameObject("wait");
             m_Wait.AddComponent<MsgWaitControl>();
-            ICollection boxes = (ICollection)typeof(PrideLor.Client.Logic.Tips.TipsBoxMgr).GetField("s_Boxes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            boxes.GetType().GetMethod("Clear").Invoke(boxes, null);
             m_TipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
         }
 
@@ -110,8 +105,7 @@ namespace PrideLor.Client.Tests.Windows1
 
         public void Dispose()
         {
-            UIMgr.DestoryAllUI();
-            Engine.Tick(0.01f);
+            TestWindows.PutAway();
             UnityEngine.Object.DestroyImmediate(m_Wait);
             UnityEngine.Object.DestroyImmediate(m_TipsBox);
             m_Server.Close();

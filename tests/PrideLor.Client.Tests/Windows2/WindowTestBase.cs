@@ -6,6 +6,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
@@ -25,24 +26,34 @@ namespace PrideLor.Client.Tests.Windows2
 
         protected WindowTestBase()
         {
-            Placeholder.Install();
-            UIMgr.DestoryAllUI();
+            TestWindows.Install();
             m_Main = new GameObject("MainLogic");
             m_Main.AddComponent<MainLogic>();
             m_Listener.Start();
             ServerSetting.ServerIP = "127.0.0.1";
             ServerSetting.ServerPort = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
             NetworkMgr.InitNetwork();
+            bool connected = false;
+            NetMsgObserver observer = new NetMsgObserver();
+            observer.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_Connect, msg => connected = true);
+            observer.Enable();
             NetworkMgr.ReConnectNet();
             m_Server = m_Listener.AcceptTcpClient();
             m_Stream = m_Server.GetStream();
             m_Stream.ReadTimeout = 5000;
+            // The client sends once its own end has opened, as the program waits for the connect message.
+            for (int i = 0; i < 500 && !connected; i++)
+            {
+                NetworkMgr.ProcessNetwork();
+                System.Threading.Thread.Sleep(5);
+            }
+            observer.Disable();
+            Assert.True(connected);
         }
 
         public void Dispose()
         {
-            UIMgr.DestoryAllUI();
-            Engine.Tick(0.1f);
+            TestWindows.PutAway();
             UnityEngine.Object.DestroyImmediate(m_Main);
             MainLogic.DestroyMainPlayerData();
             m_Server.Close();

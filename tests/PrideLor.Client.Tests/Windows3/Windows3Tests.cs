@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
@@ -8,6 +9,7 @@ using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
@@ -24,9 +26,8 @@ namespace PrideLor.Client.Tests.Windows3
 
         public Windows3Tests()
         {
-            Placeholder.Install();
+            TestWindows.Install();
             CommonLogicData.RegisteredUnityLogic(new UnityLogic());
-            UIMgr.DestoryAllUI();
             MainCoroutine.InitMainCoroutine();
             CatWalkLogic.CreateLogic(m_Observer).RegistNetMessage();
             m_Observer.Enable();
@@ -36,7 +37,7 @@ namespace PrideLor.Client.Tests.Windows3
         {
             m_Observer.Disable();
             CatWalkData.ReleaseCatWalkData();
-            UIMgr.DestoryAllUI();
+            TestWindows.PutAway();
             CommonLogicData.RegisteredUnityLogic(m_UnityLogic);
         }
 
@@ -58,6 +59,13 @@ namespace PrideLor.Client.Tests.Windows3
         private static string Text(UIWnd wnd, string path)
         {
             return Part(wnd, path).GetComponent<UILabel>().text;
+        }
+
+        /// <summary>The seconds of a time shown as mm:ss.</summary>
+        private static int Seconds(string time)
+        {
+            string[] parts = time.Split(':');
+            return int.Parse(parts[0]) * 60 + int.Parse(parts[1]);
         }
 
         private static List<string> Rows(UIWnd wnd)
@@ -95,13 +103,15 @@ namespace PrideLor.Client.Tests.Windows3
             {
                 enter.PutInt(1);
             }
+            // The time left counts down on the local clock from the moment the reply came.
+            Stopwatch clock = Stopwatch.StartNew();
             LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_EnterRes, enter);
             UIWnd main = TickUntilShown(UIFlag.ui_catwalkmain);
             Assert.Equal("3", Text(main, "m_LabelSeason"));
             Assert.Equal("2", Text(main, "m_LabelPeriod"));
             Assert.Equal("Star", Text(main, "m_LabelTitle"));
             Assert.Equal("30", Text(main, "m_LabelSignUpRes[2]"));
-            Assert.Equal("01:30", Text(main, "m_LabelTime"));
+            Assert.InRange(Seconds(Text(main, "m_LabelTime")), 90 - (int)clock.Elapsed.TotalSeconds - 1, 90);
             Assert.False(Part(main, "m_SignedUp").activeSelf);
 
             NetWriteBuffer stage = new NetWriteBuffer();
@@ -109,9 +119,10 @@ namespace PrideLor.Client.Tests.Windows3
             stage.PutByte((byte)ETShowStage.ETShowStage_Preparing);
             stage.PutUInt(2030);
             stage.PutUInt(2000);
+            clock.Restart();
             LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_GetStageInfoRes, stage);
             Engine.Tick(0.033f);
-            Assert.Equal("00:30", Text(main, "m_LabelTime"));
+            Assert.InRange(Seconds(Text(main, "m_LabelTime")), 30 - (int)clock.Elapsed.TotalSeconds - 1, 30);
         }
 
         // A cat-walk room's scene switch shows the room window as the cat-walk room.

@@ -6,7 +6,6 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.Room;
-using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Network;
@@ -14,6 +13,7 @@ using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Network.Wedding;
 using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
@@ -30,9 +30,8 @@ namespace PrideLor.Client.Tests.Windows4
 
         public WindowsPart4Tests()
         {
-            Placeholder.Install();
+            TestWindows.Install();
             MainCoroutine.InitMainCoroutine();
-            UIMgr.DestoryAllUI();
             m_Wait = new GameObject("MsgWait");
             m_Wait.AddComponent<MsgWaitControl>();
             Assert.NotNull(VIPData.Instance);
@@ -40,15 +39,8 @@ namespace PrideLor.Client.Tests.Windows4
 
         public void Dispose()
         {
-            UIMgr.DestoryAllUI();
+            TestWindows.PutAway();
             UnityEngine.Object.DestroyImmediate(m_Wait);
-            ((ICollection)Boxes()).GetType().GetMethod("Clear").Invoke(Boxes(), null);
-            Engine.Tick(0.1f);
-        }
-
-        private static ICollection Boxes()
-        {
-            return (ICollection)typeof(TipsBoxMgr).GetField("s_Boxes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
 
         private static T Part<T>(UIWnd wnd, string path) where T : Component
@@ -122,7 +114,7 @@ namespace PrideLor.Client.Tests.Windows4
                 Part<UIInput>(hall, "m_InputGroupName").text = "Mine";
                 hall.gameObject.SendMessage("OnClickCreateConfirmBtn");
                 Assert.Equal("Mine", wire.Next(GameMsgType.MSG_C2S_CreateDanceGroup).GetPerfixString());
-                Assert.Single(Boxes());
+                Assert.Single(TestWindows.Boxes);
             }
         }
 
@@ -241,7 +233,7 @@ namespace PrideLor.Client.Tests.Windows4
                 NetReadBuffer sent = wire.Next(GameMsgType.MSG_C2S_MoneyBlessingPair);
                 Assert.Equal(77u, sent.GetUInt());
                 Assert.Equal(520u, sent.GetUInt());
-                Assert.Equal(2, Boxes().Count);
+                Assert.Equal(2, TestWindows.Boxes.Count);
                 LogicNet.Deliver(GameMsgType.MSG_S2C_MoneyBlessingPairSuc, new NetWriteBuffer());
                 Assert.False(UIMgr.IsUIShowing(UIFlag.ui_sendredenvelope));
             }
