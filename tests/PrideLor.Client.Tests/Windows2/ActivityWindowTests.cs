@@ -12,7 +12,6 @@ namespace PrideLor.Client.Tests.Windows2
         public void TheGiftCodePanelShowsTheCodeInfoAndSendsOnlyATypedCode()
         {
             AllActivityData.m_CDKeyInfo = new CDKeyActivityInfo { m_Title = "Gift codes", m_Content = "Type your code" };
-            GiveArt(UIFlag.ui_activity);
             UIMgr.ShowUISync(UIFlag.ui_activity, null, UIFlag.ui_world);
             Assert.Equal("Gift codes", Part<UILabel>(UIFlag.ui_activity, "m_GiftExchange/m_ActiveTitle").text);
 

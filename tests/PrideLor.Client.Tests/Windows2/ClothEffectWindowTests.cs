@@ -38,7 +38,6 @@ namespace PrideLor.Client.Tests.Windows2
             try
             {
                 ClothEffectUIParam param = new ClothEffectUIParam { m_Zone = ClothEffectUIParam.Zone.LevelUp, m_itemType = 5001 };
-                GiveArt(UIFlag.ui_clotheffect);
                 UIMgr.ShowUISync(UIFlag.ui_clotheffect, UIFlag.ui_itembag, param, UIFlag.ui_itembag);
                 Frame();
                 Assert.False(Part<UIImageButton>(UIFlag.ui_clotheffect, "m_BtnLevelUp").isEnabled);

@@ -27,7 +27,6 @@ namespace PrideLor.Client.Tests.Windows2
             CommonLogicData.MainPlayer = player;
             try
             {
-                GiveArt(UIFlag.ui_vehicle);
                 UIMgr.ShowUISync(UIFlag.ui_vehicle, SceneMove.Amusement);
                 Frame();
                 Assert.Equal("1/1", Part<UILabel>(UIFlag.ui_vehicle, "m_PageLabel").text);

@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using System.Reflection;
 using System.Net.Sockets;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
@@ -105,31 +104,6 @@ namespace PrideLor.Client.Tests.Windows2
             Transform t = UIMgr.GetUIWnd(flag).transform;
             GameObject go = path.Length > 0 ? t.Find(path).gameObject : t.gameObject;
             go.SendMessage(message, go, SendMessageOptions.RequireReceiver);
-        }
-
-        /// <summary>
-        /// Gives the window's prefab the art that a prefab carries and the placeholders lack, for
-        /// the windows that measure it: a blank font on each label, a blank texture in each
-        /// script's empty texture field.
-        /// </summary>
-        protected static void GiveArt(UIFlag flag)
-        {
-            GameObject prefab = (GameObject)Resources.Load("UI/" + flag);
-            UIFont font = new GameObject("font").AddComponent<UIFont>();
-            foreach (UILabel label in prefab.GetComponentsInChildren<UILabel>(true))
-            {
-                label.font = font;
-            }
-            foreach (MonoBehaviour script in prefab.GetComponentsInChildren<MonoBehaviour>(true))
-            {
-                foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (f.FieldType == typeof(Texture2D) && f.GetValue(script) == null)
-                    {
-                        f.SetValue(script, new Texture2D(1, 1));
-                    }
-                }
-            }
         }
 
         protected static T Part<T>(UIFlag flag, string path) where T : Component
