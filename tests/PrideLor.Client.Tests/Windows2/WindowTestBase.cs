@@ -1,12 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.Net;
-using System.Reflection;
 using System.Net.Sockets;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
@@ -26,24 +25,34 @@ namespace PrideLor.Client.Tests.Windows2
 
         protected WindowTestBase()
         {
-            Placeholder.Install();
-            UIMgr.DestoryAllUI();
+            TestWindows.Install();
             m_Main = new GameObject("MainLogic");
             m_Main.AddComponent<MainLogic>();
             m_Listener.Start();
             ServerSetting.ServerIP = "127.0.0.1";
             ServerSetting.ServerPort = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
             NetworkMgr.InitNetwork();
+            bool connected = false;
+            NetMsgObserver observer = new NetMsgObserver();
+            observer.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_Connect, msg => connected = true);
+            observer.Enable();
             NetworkMgr.ReConnectNet();
             m_Server = m_Listener.AcceptTcpClient();
             m_Stream = m_Server.GetStream();
             m_Stream.ReadTimeout = 5000;
+            // The client sends once its own end has opened, as the program waits for the connect message.
+            for (int i = 0; i < 500 && !connected; i++)
+            {
+                NetworkMgr.ProcessNetwork();
+                System.Threading.Thread.Sleep(5);
+            }
+            observer.Disable();
+            Assert.True(connected);
         }
 
         public void Dispose()
         {
-            UIMgr.DestoryAllUI();
-            Engine.Tick(0.1f);
+            TestWindows.PutAway();
             UnityEngine.Object.DestroyImmediate(m_Main);
             MainLogic.DestroyMainPlayerData();
             m_Server.Close();
@@ -95,36 +104,6 @@ namespace PrideLor.Client.Tests.Windows2
             Transform t = UIMgr.GetUIWnd(flag).transform;
             GameObject go = path.Length > 0 ? t.Find(path).gameObject : t.gameObject;
             go.SendMessage(message, go, SendMessageOptions.RequireReceiver);
-        }
-
-        /// <summary>
-        /// Gives the window's prefab the art that a prefab carries and the placeholders lack, for
-        /// the windows that show an item's icon: a blank texture in each script's empty texture
-        /// field, there and in the item prefabs its lists are made from.
-        /// </summary>
-        protected static void GiveArt(UIFlag flag)
-        {
-            GiveArt((GameObject)Resources.Load("UI/" + flag), new HashSet<GameObject>());
-        }
-
-        private static void GiveArt(GameObject prefab, HashSet<GameObject> given)
-        {
-            given.Add(prefab);
-            foreach (MonoBehaviour script in prefab.GetComponentsInChildren<MonoBehaviour>(true))
-            {
-                foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (f.FieldType == typeof(Texture2D) && f.GetValue(script) == null)
-                    {
-                        f.SetValue(script, new Texture2D(1, 1));
-                    }
-                    GameObject item = f.FieldType == typeof(GameObject) ? (GameObject)f.GetValue(script) : null;
-                    if (item != null && item.transform.root != prefab.transform && !given.Contains(item))
-                    {
-                        GiveArt(item, given);
-                    }
-                }
-            }
         }
 
         protected static T Part<T>(UIFlag flag, string path) where T : Component

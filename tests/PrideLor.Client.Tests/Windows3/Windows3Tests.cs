@@ -10,6 +10,7 @@ using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
@@ -26,9 +27,8 @@ namespace PrideLor.Client.Tests.Windows3
 
         public Windows3Tests()
         {
-            Placeholder.Install();
+            TestWindows.Install();
             CommonLogicData.RegisteredUnityLogic(new UnityLogic());
-            UIMgr.DestoryAllUI();
             MainCoroutine.InitMainCoroutine();
             CatWalkLogic.CreateLogic(m_Observer).RegistNetMessage();
             m_Observer.Enable();
@@ -38,7 +38,7 @@ namespace PrideLor.Client.Tests.Windows3
         {
             m_Observer.Disable();
             CatWalkData.ReleaseCatWalkData();
-            UIMgr.DestoryAllUI();
+            TestWindows.PutAway();
             CommonLogicData.RegisteredUnityLogic(m_UnityLogic);
         }
 
