@@ -4,8 +4,9 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Scene;
 
 /// <summary>
-/// The switch back to the world: the world scene with its behaviours, and the given window shown
-/// over the world window as the main one, with what the world is to be told.
+/// The switch back to the world: the world scene with its behaviours, and the given window (the
+/// world window where none is given) shown over the world window as the main one, with what the
+/// world is to be told.
 /// </summary>
 public class WorldSceneSwitch : SceneSwitchBase
 {
@@ -31,7 +32,7 @@ public class WorldSceneSwitch : SceneSwitchBase
     public override IEnumerator PrepareUIAndData()
     {
         UIMgr.SetMainUI(UIFlag.ui_world);
-        IEnumerator itor = UIMgr.ShowUIAsync(m_ShowUI, m_BackData);
+        IEnumerator itor = UIMgr.ShowUIAsync(m_ShowUI != UIFlag.none ? m_ShowUI : UIFlag.ui_world, m_BackData);
         while (itor.MoveNext())
         {
             yield return null;
