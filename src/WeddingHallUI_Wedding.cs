@@ -104,7 +104,7 @@ public class WeddingHallUI_Wedding : UIWnd
 
     private void OnClickRoom(GameObject go)
     {
-        WeddingHallUI_WeddingRoomItem roomItem = go != null ? go.GetComponent<WeddingHallUI_WeddingRoomItem>() : null;
+        WeddingHallUI_WeddingRoomItem roomItem = go != null ? NGUITools.FindInParents<WeddingHallUI_WeddingRoomItem>(go) : null;
         WeddingRoomBriefInfo room = roomItem != null ? roomItem.RoomInfo : null;
         if (room == null)
         {

@@ -44,6 +44,7 @@ public class WeddingHallUI_WeddingRoomItem : MonoBehaviour
         if (m_Button != null && target != null)
         {
             m_Button.target = target.gameObject;
+            m_Button.functionName = "OnClickRoom";
         }
     }
 }
