@@ -154,6 +154,62 @@ namespace PrideLor.Client.Tests.Windows4
             }
         }
 
+        // The role-info reply opens the role's info card, as MainLogic hands it on; the card's
+        // dance group asks for the group, whose info opens.
+        [Fact]
+        public void InfoCardOfTheRoleInfoReplyOpensItsGroupsInfo()
+        {
+            NetWriteBuffer card = new NetWriteBuffer();
+            card.PutUInt(4001);
+            card.PutString("Friend");
+            card.PutByte(0);
+            card.PutByte(1);
+            card.PutUShort(12);
+            card.PutUInt(0);
+            card.PutString(string.Empty);
+            card.PutByte(1);
+            card.PutString(string.Empty);
+            card.PutUInt(0);
+            card.PutByte(0);
+            card.PutByte(0);
+            card.PutUInt(0);
+            card.PutInt(0);
+            card.PutString(string.Empty);
+            card.PutUShort(0);
+            card.PutByte(0);
+            card.PutUInt(42);
+            card.PutString("Stars");
+            card.PutUInt(0);
+            card.PutString(string.Empty);
+            // The pair and small-role ids, empty item and gene blocks, medal score, collection,
+            // brilliance, three empty lists, fashion, charm level and value, the business card,
+            // two empty medal lists.
+            foreach (int size in new int[] { 4, 4, 4, 4, 4, 4, 4, 2, 2, 2, 4, 1, 4, 4, 4, 4, 2, 2 })
+            {
+                for (int i = 0; i < size; i++)
+                {
+                    card.PutByte(0);
+                }
+            }
+            NetMsgObserver observer = new NetMsgObserver();
+            observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRoleInfo, GlobalFunc.GetOtherPlayerInfo);
+            observer.Enable();
+            using (Wire wire = new Wire())
+            {
+                LogicNet.Deliver(GameMsgType.MSG_S2C_GetRoleInfo, card);
+                UIWnd infocard = UIMgr.GetUIWnd(UIFlag.ui_infocard);
+                Assert.Equal("Stars", Part<UILabel>(infocard, "m_InfomationControl/m_DanceGroup").text);
+                wire.Next(GameMsgType.MSG_C2S_GetPhotoInfoReq);
+                Engine.Tick(0.1f);
+
+                infocard.transform.Find("m_InfomationControl").gameObject.SendMessage("OnClickDanceGroup");
+                Assert.Equal(42u, wire.Next(GameMsgType.MSG_C2S_GetDanceGroupInfo).GetUInt());
+                LogicNet.Deliver(GameMsgType.MSG_S2C_SendSimpleDanceGroupInfo, Group(42, "Stars", false));
+                Assert.Equal("Stars", Part<UILabel>(UIMgr.GetUIWnd(UIFlag.ui_dancegroupinfo), "m_LabelGroupName").text);
+            }
+            observer.Disable();
+        }
+
         private static CeremonyPlayerShowInfo Guest(uint id, string name, CeremonyPlayerType type, int rookieIndex)
         {
             return new CeremonyPlayerShowInfo() { m_nPlayerID = id, m_strPlayerName = name, m_nPlayerType = (byte)type, m_nRookieIndex = rookieIndex };

@@ -2,8 +2,7 @@ namespace PrideLor.Client.Network.Gene
 {
     /// <summary>
     /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// (GlobalFunc.GetOtherPlayerInfo): the info card of the role asked for; the card's decode is
-    /// not written yet, so it stays null.
+    /// (GlobalFunc.GetOtherPlayerInfo): the info card of the role asked for.
     /// </summary>
     public class GameMsg_S2C_AskPlayInfo : GameMsgBase
     {
@@ -12,6 +11,13 @@ namespace PrideLor.Client.Network.Gene
         public GameMsg_S2C_AskPlayInfo()
             : base(GameMsgType.MSG_S2C_GetRoleInfo)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_PlayerInfo = new PrideLor.Client.Network.Friend.PlayerCardInfo();
+            m_PlayerInfo.doDecode(DataIn);
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
