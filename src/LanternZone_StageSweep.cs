@@ -3,9 +3,9 @@ using PrideLor.Client.Logic.Lantern;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LanternZone_StageInfo): the sweep part
-/// of the stage window. It shows only when the server has sweeping switched on and the stage is not
-/// chosen for a multi-player room, with the count of sweep tickets the player holds.
+/// The sweep part of the stage window (LanternZone_StageInfo). It shows only when the server has
+/// sweeping switched on and the stage is not chosen for a multi-player room, with the count of
+/// sweep tickets the player holds.
 /// </summary>
 public class LanternZone_StageSweep : MonoBehaviour
 {

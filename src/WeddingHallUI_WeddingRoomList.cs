@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: the wedding hall's room list,
-/// which shows its loading mark while a page waits for the server.
+/// The wedding hall's room list, which shows its loading mark while a page waits for the server.
 /// </summary>
 public class WeddingHallUI_WeddingRoomList : MonoBehaviour
 {

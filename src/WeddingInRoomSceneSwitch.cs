@@ -5,9 +5,9 @@ using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.Wedding;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: the switch into the ceremony when
-/// the wedding starts. Each wedding type has its own ceremony scene; the ceremony scene makes the
-/// guests' copies itself, and the wedding room window opens again.
+/// The switch into the ceremony when the wedding starts. Each wedding type has its own ceremony
+/// scene; the ceremony scene makes the guests' copies itself, and the wedding room window opens
+/// again.
 /// </summary>
 public class WeddingInRoomSceneSwitch : SceneSwitchBase
 {

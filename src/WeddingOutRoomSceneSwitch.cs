@@ -7,9 +7,9 @@ using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Network.Wedding;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: the switch into a wedding room
-/// on entering it. Each wedding type has its own room scene; the room is filled from the server's
-/// record, its guests are made, and the wedding room window opens.
+/// The switch into a wedding room on entering it. Each wedding type has its own room scene; the
+/// room is filled from the server's record, its guests are made, and the wedding room window
+/// opens.
 /// </summary>
 public class WeddingOutRoomSceneSwitch : SceneSwitchBase
 {

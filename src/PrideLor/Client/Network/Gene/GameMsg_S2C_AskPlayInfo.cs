@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Gene
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// (GlobalFunc.GetOtherPlayerInfo): the info card of the role asked for.
+    /// The info card of the role asked for, which GlobalFunc.GetOtherPlayerInfo opens.
     /// </summary>
     public class GameMsg_S2C_AskPlayInfo : GameMsgBase
     {
