@@ -4,10 +4,12 @@ using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Logic.Room;
+using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.UI;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Room
@@ -90,10 +92,14 @@ namespace PrideLor.Client.Tests.Room
         public void LeavingARoomTakesTheMainPlayerBackWithItsNameBoard()
         {
             PlayerTitle loaded = CommonUI.PlayerTitle;
+            ChildTitle childTitle = CommonUI.ChildTitle;
+            UIAtlas atlas = CommonUI.AtlasCommonUIPic;
             IUnityLogic unityLogic = CommonLogicData.UnityLogic;
-            UnityEngine.GameObject board = Placeholder.Make("PlayerTitle", typeof(PlayerTitle), null);
-            UnityEngine.Engine.MakePrefab(board);
-            CommonUI.PlayerTitle = board.GetComponent<PlayerTitle>();
+            TestWindows.Install();
+            System.Collections.IEnumerator load = ClientResourcesMgr.LoadCommonUI();
+            while (load.MoveNext())
+            {
+            }
             CommonLogicData.RegisteredUnityLogic(new UnityLogic());
             MainCoroutine.InitMainCoroutine();
             PlayerBase me = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
@@ -120,7 +126,10 @@ namespace PrideLor.Client.Tests.Room
                 CommonLogicData.MainPlayer = null;
                 UnityEngine.Object.DestroyImmediate(me.gameObject);
                 CommonLogicData.RegisteredUnityLogic(unityLogic);
+                TestWindows.PutAway();
                 CommonUI.PlayerTitle = loaded;
+                CommonUI.ChildTitle = childTitle;
+                CommonUI.AtlasCommonUIPic = atlas;
             }
         }
     }
