@@ -85,11 +85,12 @@ namespace PrideLor.Client.Tests.Room
             CommonLogicData.MainPlayer = null;
             Assert.False(CommonLogic.CheckMoneyEnough(0, 0, 0));
         }
-        // Leaving a room takes the main player back with its name board: the board it got from
-        // the common UI when its body was made, on the pivot that faces the camera, set again to
-        // its name in the main player's colour.
+        // A room shows its window as RoomData holds it: the host's own place, and the team button,
+        // which a single-dance room lets its host tap. Leaving it takes the main player back with
+        // its name board: the board it got from the common UI when its body was made, on the pivot
+        // that faces the camera, set again to its name in the main player's colour.
         [Fact]
-        public void LeavingARoomTakesTheMainPlayerBackWithItsNameBoard()
+        public void ARoomShowsItsWindowAndLeavingItTakesTheMainPlayerBackWithItsNameBoard()
         {
             PlayerTitle loaded = CommonUI.PlayerTitle;
             ChildTitle childTitle = CommonUI.ChildTitle;
@@ -110,10 +111,14 @@ namespace PrideLor.Client.Tests.Room
                 while (itor.MoveNext())
                 {
                 }
-                RoomWholeInfo room = new RoomWholeInfo();
+                RoomWholeInfo room = new RoomWholeInfo() { m_bIsHost = true };
                 room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
                 RoomData.Serialize(room, CreateRoomType.Normal);
                 Assert.Same(me, RoomData.GetRoomPlayerByPos(0));
+                UIMgr.ShowUISync(UIFlag.ui_room, null);
+                UnityEngine.Transform window = UIMgr.GetUIWnd(UIFlag.ui_room).transform;
+                Assert.Equal("Tester", window.Find("m_PlayerList/m_Players[0]/m_PlayerName").GetComponent<UILabel>().text);
+                Assert.True(window.Find("m_TeamSelect/m_SelectButton/m_Collider").GetComponent<UnityEngine.BoxCollider>().enabled);
                 RoomData.DestroyRoom();
                 PlayerTitle title = (PlayerTitle)me.RoleTitle;
                 UILabel name = title.transform.Find("m_NameLabel").GetComponent<UILabel>();
