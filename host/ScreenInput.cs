@@ -1,9 +1,9 @@
 // The host's input: nothing is drawn, so a line on standard input names what the user taps or
 // types. A blank line is a tap on the screen: it waits until a collider is on to take it, and the
 // engine's input sends OnClick to the objects whose collider takes it. "<path> <Message>" sends the
-// message to the object at the path (a window or scene root, then child names) as a button does;
-// "<path> = <text>" types the text into that object's UIInput; "?" prints what is on screen. The
-// lines run in turn, one a frame.
+// message to the object at the path (a window or scene root, then child names, "name#n" the n-th
+// of that name) as a button does; "<path> = <text>" types the text into that object's UIInput; "?"
+// prints what is on screen. The lines run in turn, one a frame.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -97,12 +97,41 @@ internal static class ScreenInput
     /// <summary>The active object at the path from an active root, or null (and says so).</summary>
     private static GameObject Find(string path)
     {
-        GameObject go = GameObject.Find("/" + path);
+        GameObject go = path.IndexOf('#') < 0 ? GameObject.Find("/" + path) : Nth(path);
         if (go == null)
         {
             Console.Out.WriteLine("host: nothing on screen at " + path);
         }
         return go;
+    }
+
+    /// <summary>
+    /// The active object at a path whose names may end in #n: the n-th (from 0) active object of
+    /// that name there, as the rows of a list are; or null.
+    /// </summary>
+    private static GameObject Nth(string path)
+    {
+        Transform at = null;
+        foreach (string part in path.Split('/'))
+        {
+            int hash = part.LastIndexOf('#');
+            int n = 0;
+            string name = hash >= 0 && int.TryParse(part.Substring(hash + 1), out n) ? part.Substring(0, hash) : part;
+            List<Transform> named = new List<Transform>();
+            foreach (Transform t in at == null ? (System.Collections.IEnumerable)UnityEngine.Object.FindObjectsOfType(typeof(Transform)) : at)
+            {
+                if (t.name == name && t.gameObject.activeInHierarchy && (at != null || t.parent == null))
+                {
+                    named.Add(t);
+                }
+            }
+            at = n < named.Count ? named[n] : null;
+            if (at == null)
+            {
+                return null;
+            }
+        }
+        return at.gameObject;
     }
 
     /// <summary>
