@@ -69,12 +69,12 @@ namespace PrideLor.Client.Tests.Windows3
             return int.Parse(time[0]) * 60 + int.Parse(time[1]);
         }
 
-        private static List<string> Rows(UIWnd wnd)
+        private static List<string> Rows(UIWnd wnd, string grid = "m_Grid")
         {
             List<string> rows = new List<string>();
-            foreach (Transform row in Part(wnd, "m_Grid").transform)
+            foreach (Transform row in Part(wnd, grid).transform)
             {
-                rows.Add(row.GetComponent<UILabel>().text);
+                rows.Add(row.GetComponentInChildren<UILabel>().text);
             }
             return rows;
         }
@@ -123,7 +123,8 @@ namespace PrideLor.Client.Tests.Windows3
             Assert.InRange(SecondsLeft(main), 20, 30);
         }
 
-        // A cat-walk room's scene switch shows the room window as the cat-walk room.
+        // A cat-walk room's scene switch shows the room window as the cat-walk room, which lists
+        // the back room's members by name.
         [Fact]
         public void TheCatWalkRoomSwitchShowsTheRoomWindowAsTheCatWalkRoom()
         {
@@ -142,6 +143,19 @@ namespace PrideLor.Client.Tests.Windows3
             }
             Assert.True(((AmusementUI_Control)UIMgr.GetUIWnd(UIFlag.ui_catwalkroom)).IsCatWalk);
             Assert.Equal(new List<UIFlag> { UIFlag.ui_catwalkroom }, UIMgr.GetShowUIIDList());
+
+            Engine.Tick(0.033f);
+            NetWriteBuffer members = new NetWriteBuffer();
+            members.PutUInt(7);
+            members.PutUShort(2);
+            foreach (string name in new[] { "Ann", "Bob" })
+            {
+                members.PutUInt((uint)name.Length);
+                members.PutString(name);
+            }
+            LogicNet.Deliver(GameMsgType.MSG_S2C_TShowBackroom_GetListRes, members);
+            UIWnd room = UIMgr.GetUIWnd(UIFlag.ui_catwalkroom);
+            Assert.Equal(new List<string> { "Ann", "Bob" }, Rows(room, "m_CatWalkMemberList/m_Grid"));
         }
 
         // The top list lists the members in rank order with their additions; a player not ranked
