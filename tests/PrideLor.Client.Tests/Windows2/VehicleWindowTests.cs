@@ -12,6 +12,8 @@ namespace PrideLor.Client.Tests.Windows2
 {
     public class VehicleWindowTests : WindowTestBase
     {
+        // The amusement room's vehicle control calls up the vehicle window for the park, where an
+        // own vehicle is asked to be ridden there.
         [Fact]
         public void AnOwnVehicleIsAskedToBeRiddenInTheSceneAndTheRideClosesTheWindow()
         {
@@ -27,11 +29,14 @@ namespace PrideLor.Client.Tests.Windows2
             CommonLogicData.MainPlayer = player;
             try
             {
-                UIMgr.ShowUISync(UIFlag.ui_vehicle, SceneMove.Amusement);
+                UIMgr.ShowUISync(UIFlag.ui_amusementroom, null);
+                Request(GameMsgType.MSG_C2S_AmusementRecommendInteract);
+                Tap(UIFlag.ui_amusementroom, "m_InteractMainCtrl/m_VehicleControl", "OnClickCallVehicleBtn");
                 Frame();
                 Assert.Equal("1/1", Part<UILabel>(UIFlag.ui_vehicle, "m_PageLabel").text);
                 VehicleUI_Item item = UIMgr.GetUIWnd(UIFlag.ui_vehicle).GetComponentInChildren<VehicleUI_Item>();
                 item.SendMessage("OnClick", item.gameObject);
+                Request(GameMsgType.MSG_C2S_PickUpItemRefreshInfo);
                 NetReadBuffer request = Request(GameMsgType.MSG_C2S_RequestUseVehicle);
                 Assert.Equal(7001u, request.GetUInt());
                 Assert.Equal((ushort)SceneMove.Amusement, request.GetUShort());
