@@ -1,11 +1,9 @@
 using System.Collections.Generic;
-using System.Reflection;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.Announcement;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
-using UnityEngine;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Windows2
@@ -32,16 +30,6 @@ namespace PrideLor.Client.Tests.Windows2
             {
                 new CAnnounceInfo { m_nIndex = 1, m_nAnnounceID = 7, m_strAnnounceTitle = "News", m_strAnnounceContent = "Hello" },
             };
-            // What the prefab wires: the list hands its rows' clicks to the tab, a row's button
-            // sends OnItemClick to the row.
-            const BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
-            AnnounTab tab = ((GameObject)Resources.Load("UI/" + UIFlag.ui_activity)).GetComponentInChildren<AnnounTab>(true);
-            AnnounItemListInit list = tab.GetComponentInChildren<AnnounItemListInit>(true);
-            typeof(AnnounItemListInit).GetField("m_Target", own).SetValue(list, tab.gameObject);
-            GameObject row = (GameObject)typeof(AnnounItemListInit).GetField("m_Preb", own).GetValue(list);
-            row.GetComponent<AnnounItem>().AnnounceButton.target = row;
-            row.GetComponent<AnnounItem>().AnnounceButton.functionName = "OnItemClick";
-
             UIMgr.ShowUISync(UIFlag.ui_activity, null, UIFlag.ui_world);
             Tap(UIFlag.ui_activity, "", "OnClickAnnounce");
             Assert.Equal("Hello", Part<UILabel>(UIFlag.ui_activity, "m_AnnounTab/m_Content").text);
