@@ -4,10 +4,12 @@ using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Logic.Room;
+using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.UI;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Room
@@ -83,17 +85,22 @@ namespace PrideLor.Client.Tests.Room
             CommonLogicData.MainPlayer = null;
             Assert.False(CommonLogic.CheckMoneyEnough(0, 0, 0));
         }
-        // Leaving a room takes the main player back with its name board: the board it got from
-        // the common UI when its body was made, on the pivot that faces the camera, set again to
-        // its name in the main player's colour.
+        // A room shows its window as RoomData holds it: the host's own place, and the team button,
+        // which a single-dance room lets its host tap. Leaving it takes the main player back with
+        // its name board: the board it got from the common UI when its body was made, on the pivot
+        // that faces the camera, set again to its name in the main player's colour.
         [Fact]
-        public void LeavingARoomTakesTheMainPlayerBackWithItsNameBoard()
+        public void ARoomShowsItsWindowAndLeavingItTakesTheMainPlayerBackWithItsNameBoard()
         {
             PlayerTitle loaded = CommonUI.PlayerTitle;
+            ChildTitle childTitle = CommonUI.ChildTitle;
+            UIAtlas atlas = CommonUI.AtlasCommonUIPic;
             IUnityLogic unityLogic = CommonLogicData.UnityLogic;
-            UnityEngine.GameObject board = Placeholder.Make("PlayerTitle", typeof(PlayerTitle), null);
-            UnityEngine.Engine.MakePrefab(board);
-            CommonUI.PlayerTitle = board.GetComponent<PlayerTitle>();
+            TestWindows.Install();
+            System.Collections.IEnumerator load = ClientResourcesMgr.LoadCommonUI();
+            while (load.MoveNext())
+            {
+            }
             CommonLogicData.RegisteredUnityLogic(new UnityLogic());
             MainCoroutine.InitMainCoroutine();
             PlayerBase me = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
@@ -104,10 +111,14 @@ namespace PrideLor.Client.Tests.Room
                 while (itor.MoveNext())
                 {
                 }
-                RoomWholeInfo room = new RoomWholeInfo();
+                RoomWholeInfo room = new RoomWholeInfo() { m_bIsHost = true };
                 room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
                 RoomData.Serialize(room, CreateRoomType.Normal);
                 Assert.Same(me, RoomData.GetRoomPlayerByPos(0));
+                UIMgr.ShowUISync(UIFlag.ui_room, null);
+                UnityEngine.Transform window = UIMgr.GetUIWnd(UIFlag.ui_room).transform;
+                Assert.Equal("Tester", window.Find("m_PlayerList/m_Players[0]/m_PlayerName").GetComponent<UILabel>().text);
+                Assert.True(window.Find("m_TeamSelect/m_SelectButton/m_Collider").GetComponent<UnityEngine.BoxCollider>().enabled);
                 RoomData.DestroyRoom();
                 PlayerTitle title = (PlayerTitle)me.RoleTitle;
                 UILabel name = title.transform.Find("m_NameLabel").GetComponent<UILabel>();
@@ -120,7 +131,10 @@ namespace PrideLor.Client.Tests.Room
                 CommonLogicData.MainPlayer = null;
                 UnityEngine.Object.DestroyImmediate(me.gameObject);
                 CommonLogicData.RegisteredUnityLogic(unityLogic);
+                TestWindows.PutAway();
                 CommonUI.PlayerTitle = loaded;
+                CommonUI.ChildTitle = childTitle;
+                CommonUI.AtlasCommonUIPic = atlas;
             }
         }
     }
