@@ -1004,6 +1004,8 @@ namespace PrideLor.Client.Network.Activity
             for (int i = 0; i < AnnounceLen; i++)
             {
                 CAnnounceInfo oneAnnounce = new CAnnounceInfo();
+                // Its place in the list, from 1: the announcement tab asks for one by it, 0 for none.
+                oneAnnounce.m_nIndex = (byte)(i + 1);
                 oneAnnounce.m_nAnnounceID = DataIn.GetInt();
                 oneAnnounce.m_nAnnounceType = DataIn.GetByte();
                 oneAnnounce.m_strAnnounceTitle = DataIn.GetPerfixString();
