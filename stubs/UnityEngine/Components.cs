@@ -125,9 +125,14 @@ namespace UnityEngine
         public Mesh sharedMesh;
     }
 
+    /// <summary>
+    /// A particle system: playing from Play until Stop or Pause, a non-looping one until its
+    /// duration has passed on game time.
+    /// </summary>
     public class ParticleSystem : Component
     {
         private bool m_Playing;
+        private float m_Started;
         public bool loop = true;
         public bool playOnAwake = true;
         public float duration = 5f;
@@ -138,12 +143,12 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return m_Playing; }
+            get { return m_Playing && (loop || Time.time - m_Started < duration); }
         }
 
         public void Play()
         {
-            m_Playing = true;
+            Play(false);
         }
 
         /// <summary>With withChildren, the particle systems below this one play too.</summary>
@@ -151,6 +156,10 @@ namespace UnityEngine
         {
             foreach (ParticleSystem ps in Family(withChildren))
             {
+                if (!ps.isPlaying)
+                {
+                    ps.m_Started = Time.time;
+                }
                 ps.m_Playing = true;
             }
         }
