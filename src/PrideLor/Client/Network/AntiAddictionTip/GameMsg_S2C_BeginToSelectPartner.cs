@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.AntiAddictionTip
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type only.
+    /// Carries its message type only.
     /// </summary>
     public class GameMsg_S2C_BeginToSelectPartner : GameMsgBase
     {
