@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternRoom_WndControl, which reads it.
+    /// The lantern room's ten-times state, changed: whether it is now on.
     /// </summary>
     public class GameMsg_S2C_ChangeLanternTenTimesStateSuc : GameMsgBase
     {

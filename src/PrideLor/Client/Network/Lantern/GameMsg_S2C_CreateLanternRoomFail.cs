@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// LobbyUI_Ctrl: why the lantern room was not made, a byte that names its tip.
+    /// Why the lantern room was not made, a byte that names its tip.
     /// </summary>
     public class GameMsg_S2C_CreateLanternRoomFail : GameMsgBase
     {

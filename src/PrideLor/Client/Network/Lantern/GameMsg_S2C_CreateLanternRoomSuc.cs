@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, which reads it: the lantern room
-    /// made, whole.
+    /// The lantern room made, whole.
     /// </summary>
     public class GameMsg_S2C_CreateLanternRoomSuc : GameMsgBase
     {

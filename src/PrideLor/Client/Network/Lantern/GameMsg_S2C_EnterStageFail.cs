@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// the lantern zone and score windows, which reads it.
+    /// Why a lantern stage could not be entered: the error type, then the tips key of its text.
     /// </summary>
     public class GameMsg_S2C_EnterStageFail : GameMsgBase
     {

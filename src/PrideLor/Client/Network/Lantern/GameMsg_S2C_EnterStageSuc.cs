@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// MainLogic.OnEnterStageSuc: the crystals and star dust left, the lantern room the stage is
-    /// danced in, and the check key and stage of the match, in the order it reads them.
+    /// The crystals and star dust left, the lantern room the stage is danced in, and the check key
+    /// and stage of the match, in that order.
     /// </summary>
     public class GameMsg_S2C_EnterStageSuc : GameMsgBase
     {

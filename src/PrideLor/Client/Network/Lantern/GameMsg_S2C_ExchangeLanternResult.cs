@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternShopLogic, its reader: the exchange's error type, 0 for success.
+    /// The lantern exchange's error type, 0 for success.
     /// </summary>
     public class GameMsg_S2C_ExchangeLanternResult : GameMsgBase
     {

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternData.SetLanternVitFriendInfo, its reader: the friends' energy-gift records, behind a
-    /// ushort count.
+    /// The friends' energy-gift records, behind a ushort count.
     /// </summary>
     public class GameMsg_S2C_GetFriendContactInfoResult : GameMsgBase
     {

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternData.SerializeLanternData, its reader, in the order it reads: stars and their
-    /// rewards, star dust, crystals, help props and text, new-stage flags, friend help, pieces and
-    /// pictures, the energy-gift counts, then the sweep settings; each list behind a ushort count.
+    /// The lantern base info, in wire order: stars and their rewards, star dust, crystals, help
+    /// props and text, new-stage flags, friend help, pieces and pictures, the energy-gift counts,
+    /// then the sweep settings; each list behind a ushort count.
     /// </summary>
     public class GameMsg_S2C_GetLanternBaseInfoResult : GameMsgBase
     {

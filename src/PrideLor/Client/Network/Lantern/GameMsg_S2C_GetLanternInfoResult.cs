@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternShopLogic, its reader: the indexes the shop guide shows, then the shop's entries,
-    /// each list behind a ushort count.
+    /// The lantern shop: the indexes the shop guide shows, then the shop's entries, each list
+    /// behind a ushort count.
     /// </summary>
     public class GameMsg_S2C_GetLanternInfoResult : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: a friend invites the main player to a lantern stage.
+    /// A friend invites the main player to a lantern stage.
     /// </summary>
     public class GameMsg_S2C_GetLanternRequest : GameMsgBase
     {

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternData.SerializeVipBuyCrystalInfo, its reader: the crystal trades (behind a ushort
-    /// count), the VIP's most and current trades, and the money type they cost.
+    /// The crystal trades (behind a ushort count), the VIP's most and current trades, and the money
+    /// type they cost.
     /// </summary>
     public class GameMsg_S2C_GetVipBuyCrystalInfoResult : GameMsgBase
     {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternVitControl, which reads it.
+    /// The answer to taking vitality from friends: the friends whose gift could not be taken, each
+    /// with its fail code, behind a ushort count.
     /// </summary>
     public class GameMsg_S2C_GetVitFromFrined : GameMsgBase
     {

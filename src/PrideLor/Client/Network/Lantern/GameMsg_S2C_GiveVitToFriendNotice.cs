@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: a friend gave the main player vitality: who, and how much.
+    /// A friend gave the main player vitality: who, and how much.
     /// </summary>
     public class GameMsg_S2C_GiveVitToFriendNotice : GameMsgBase
     {

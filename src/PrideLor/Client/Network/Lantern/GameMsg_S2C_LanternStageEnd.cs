@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternData.SerializeStageEndData, its reader: success, the players' and NPCs' scores, the
-    /// targets, the money, then the stage's end data; each list behind a ushort count.
+    /// The end of a lantern stage: success, the players' and NPCs' scores, the targets, the money,
+    /// then the stage's end data; each list behind a ushort count.
     /// </summary>
     public class GameMsg_S2C_LanternStageEnd : GameMsgBase
     {

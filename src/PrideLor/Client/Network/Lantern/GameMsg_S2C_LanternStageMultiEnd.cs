@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternData.SetMutliStageEndData, its reader: the stage's end data, the targets' masks
-    /// (behind a ushort count), then whether the room won.
+    /// The end of a lantern room's stage: the stage's end data, the targets' masks (behind a ushort
+    /// count), then whether the room won.
     /// </summary>
     public class GameMsg_S2C_LanternStageMultiEnd : GameMsgBase
     {

@@ -3,9 +3,8 @@ using System;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// MainLogic.OnApplyLanternMatch: the lantern room the match put the player in, then what is
-    /// played as GameMsg_S2C_PrepareMatch sends it: scene, music, mode, level, check key, stage.
+    /// The lantern room the match put the player in, then what is played, laid out as
+    /// GameMsg_S2C_PrepareMatch: scene, music, mode, level, check key, stage.
     /// </summary>
     public class GameMsg_S2C_PrepareLanternMatch : GameMsgBase
     {

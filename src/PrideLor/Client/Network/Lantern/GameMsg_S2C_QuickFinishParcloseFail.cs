@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternStageInfoCtrl, which reads it.
+    /// Why a stage sweep failed, a byte that names its tip.
     /// </summary>
     public class GameMsg_S2C_QuickFinishParcloseFail : GameMsgBase
     {

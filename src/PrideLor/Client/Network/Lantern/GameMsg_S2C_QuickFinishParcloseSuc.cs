@@ -3,9 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternData.OnQuickFinishParcloseSuc, its reader: the pieces a sweep won (behind a ushort
-    /// count), then the star dust left.
+    /// The pieces a sweep won (behind a ushort count), then the star dust left.
     /// </summary>
     public class GameMsg_S2C_QuickFinishParcloseSuc : GameMsgBase
     {

@@ -3,9 +3,8 @@ using PrideLor.Client.Network.Room;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and LanternLogic,
-    /// which reads it: the lantern room's GameMsg_S2C_QuitMany, laid out as that one (the seats many
-    /// players of one seat type left, then the new host's seat).
+    /// The lantern room's GameMsg_S2C_QuitMany, laid out as that one (the seats many players of one
+    /// seat type left, then the new host's seat).
     /// </summary>
     public class GameMsg_S2C_QuitLanternMany : GameMsg_S2C_QuitMany
     {

@@ -3,9 +3,8 @@ using PrideLor.Client.Network.Room;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternRoom_WndControl and LanternLogic, which read it: the lantern room's
-    /// GameMsg_S2C_QuitPlayer, laid out as that one (the seat left, then the new host's seat).
+    /// The lantern room's GameMsg_S2C_QuitPlayer, laid out as that one (the seat left, then the new
+    /// host's seat).
     /// </summary>
     public class GameMsg_S2C_QuitLanternPlayer : GameMsg_S2C_QuitPlayer
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternRoom_WndControl, which reads it.
+    /// Why the lantern room could not be left, a byte that names its tip.
     /// </summary>
     public class GameMsg_S2C_QuitLanternRoomFail : GameMsgBase
     {

@@ -3,8 +3,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, which reads it: the player left
-    /// the lantern room; how and where to (quit type, destination, the kicked role).
+    /// The player left the lantern room; how and where to (quit type, destination, the kicked
+    /// role).
     /// </summary>
     public class GameMsg_S2C_QuitLanternRoomSuc : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// FashionValueLogic, its reader: the main player's new fashion value.
+    /// The main player's new fashion value.
     /// </summary>
     public class GameMsg_S2C_RefreshFashionValue : GameMsgBase
     {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the friend invitations left and the friends that can no longer be invited.
+    /// The friend invitations left and the friends that can no longer be invited.
     /// </summary>
     public class GameMsg_S2C_RefreshFriendInviteInfo : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the main player's new rank, best zone and best stage.
+    /// The main player's new rank, best zone and best stage.
     /// </summary>
     public class GameMsg_S2C_RefreshMyLanternRank : GameMsgBase
     {

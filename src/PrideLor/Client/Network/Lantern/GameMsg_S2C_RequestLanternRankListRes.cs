@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the main player's own place on the lantern ranking: rank, best zone and stage with their names.
+    /// The main player's own place on the lantern ranking: rank, best zone and stage with their
+    /// names.
     /// </summary>
     public class GameMsg_S2C_RequestLanternRankListRes : GameMsgBase
     {

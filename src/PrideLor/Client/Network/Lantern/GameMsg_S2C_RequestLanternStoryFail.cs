@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the story type whose request failed.
+    /// The story type whose request failed.
     /// </summary>
     public class GameMsg_S2C_RequestLanternStoryFail : GameMsgBase
     {

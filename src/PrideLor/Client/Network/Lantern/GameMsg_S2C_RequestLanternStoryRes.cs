@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: a lantern story: its type (4: a stage's own story), zone and stage, and its lines with the NPC of each.
+    /// A lantern story: its type (4: a stage's own story), zone and stage, and its lines with the
+    /// NPC of each.
     /// </summary>
     public class GameMsg_S2C_RequestLanternStoryRes : GameMsgBase
     {

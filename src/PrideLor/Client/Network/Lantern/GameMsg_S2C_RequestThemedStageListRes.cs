@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the themed zones with their pictures.
+    /// The themed zones with their pictures.
     /// </summary>
     public class GameMsg_S2C_RequestThemedStageListRes : GameMsgBase
     {

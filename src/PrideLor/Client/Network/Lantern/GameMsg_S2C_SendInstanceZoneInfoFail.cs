@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternStroyUI_Control, which reads it.
+    /// Why a lantern zone's info was refused: the tips key of its text.
     /// </summary>
     public class GameMsg_S2C_SendInstanceZoneInfoFail : GameMsgBase
     {

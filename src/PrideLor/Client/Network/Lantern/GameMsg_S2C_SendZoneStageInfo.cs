@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the stage the main player is on, as completed so far.
+    /// The stage the main player is on, as completed so far.
     /// </summary>
     public class GameMsg_S2C_SendZoneStageInfo : GameMsgBase
     {

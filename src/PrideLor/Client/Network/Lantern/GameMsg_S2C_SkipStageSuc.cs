@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: a stage skipped: the stars in all, the stars of the stage, and the stage and zone now open.
+    /// A stage skipped: the stars in all, the stars of the stage, and the stage and zone now open.
     /// </summary>
     public class GameMsg_S2C_SkipStageSuc : GameMsgBase
     {

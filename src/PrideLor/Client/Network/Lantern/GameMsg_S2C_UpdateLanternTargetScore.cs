@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternLogic, which reads it: the lantern room's new target score.
+    /// The lantern room's new target score.
     /// </summary>
     public class GameMsg_S2C_UpdateLanternTargetScore : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Login
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (OwnLogin_Reg): the
-    /// registration of a new account.
+    /// The registration of a new account.
     /// </summary>
     public class GameMsg_C2S_CreateAccount : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Login
 {
     /// <summary>
-    /// Missing from the first commit and written from the login controls, which read it: the
-    /// answer to the login request.
+    /// The answer to the login request.
     /// </summary>
     public class GameMsg_LoginResult : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Login
 {
     /// <summary>
-    /// Missing from the first commit and written from OwnLoginControl, which reads it: the answer
-    /// to the account registration.
+    /// The answer to the account registration.
     /// </summary>
     public class GameMsg_S2C_CreateAccountRes : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from MallUtil.AskForGood, its reader: a good
-    /// asked of another role, with the asker's message.
+    /// A good asked of another role, with the asker's message.
     /// </summary>
     public class AskForGoodInfo
     {

@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from MallUtil.AskForGood, its sender: the role
-    /// asked, the goods id and its selected index, then the asker's message.
+    /// Asks another role for a good: the role asked, the goods id and its selected index, then the
+    /// asker's message.
     /// </summary>
     public class GameMsg_C2S_MallAskFor : GameMsgBase
     {

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from MallUtil.OnBuy, its sender: where the buy
-    /// comes from (0 the mall, 1 and 4 the saved outfits of the cart), then a ushort count of the
-    /// goods bought.
+    /// Buys goods: where the buy comes from (0 the mall, 1 and 4 the saved outfits of the cart),
+    /// then a ushort count of the goods bought.
     /// </summary>
     public class GameMsg_C2S_MallBuy : GameMsgBase
     {

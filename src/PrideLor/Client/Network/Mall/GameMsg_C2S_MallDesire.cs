@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line: it carries its
-    /// message type and the item type wished for (MallUtil.OnDesire, DesireControl).
+    /// Carries its message type and the item type wished for.
     /// </summary>
     public class GameMsg_C2S_MallDesire : GameMsgBase
     {

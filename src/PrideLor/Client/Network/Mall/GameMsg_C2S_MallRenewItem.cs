@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from MallUtil.OnRenew, its sender: the bag column
-    /// and index of the item renewed, the first-use-change flag, then a ushort count of goods.
+    /// Renews an item: the bag column and index of the item renewed, the first-use-change flag,
+    /// then a ushort count of goods.
     /// </summary>
     public class GameMsg_C2S_MallRenewItem : GameMsgBase
     {

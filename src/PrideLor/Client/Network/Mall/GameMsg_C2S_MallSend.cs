@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from MallUtil.SendGood, its sender: the role
-    /// given to, a ushort count of goods, then the giver's message.
+    /// Gives goods to another role: the role given to, a ushort count of goods, then the giver's
+    /// message.
     /// </summary>
     public class GameMsg_C2S_MallSend : GameMsgBase
     {

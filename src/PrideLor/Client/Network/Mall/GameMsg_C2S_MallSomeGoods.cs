@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from MallUtil.RequestSomeGoods, its sender: a
-    /// ushort count of the goods ids asked about.
+    /// Asks about some goods: a ushort count of the goods ids asked about.
     /// </summary>
     public class GameMsg_C2S_MallSomeGoods : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (MallSpecialUI_Control): asks for the
-    /// auction goods matching the keywords.
+    /// Asks for the auction goods matching the keywords.
     /// </summary>
     public class GameMsg_C2S_RequestAuctionList : GameMsgBase
     {

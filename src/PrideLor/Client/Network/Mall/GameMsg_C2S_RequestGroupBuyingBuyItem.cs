@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (MallSpecialUI_Control): buys a count
-    /// of one group buying row.
+    /// Buys a count of one group buying row.
     /// </summary>
     public class GameMsg_C2S_RequestGroupBuyingBuyItem : GameMsgBase
     {

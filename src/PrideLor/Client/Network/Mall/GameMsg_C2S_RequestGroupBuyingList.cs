@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (MallSpecialUI_Control): asks for one
-    /// page of the group buying, or of the goods matching the keywords while searching, laid out as
-    /// the limited-edition sale's request.
+    /// Asks for one page of the group buying, or of the goods matching the keywords while
+    /// searching, laid out as the limited-edition sale's request.
     /// </summary>
     public class GameMsg_C2S_RequestGroupBuyingList : GameMsg_C2S_RequestLimitedEditionList
     {

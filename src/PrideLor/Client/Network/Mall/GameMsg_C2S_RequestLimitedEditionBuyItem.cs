@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (MallSpecialUI_Control): buys one
-    /// limited-edition row.
+    /// Buys one limited-edition row.
     /// </summary>
     public class GameMsg_C2S_RequestLimitedEditionBuyItem : GameMsgBase
     {

@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (MallSpecialUI_Control): asks for one
-    /// page of the limited-edition sale, or of the goods matching the keywords while searching.
+    /// Asks for one page of the limited-edition sale, or of the goods matching the keywords while
+    /// searching.
     /// </summary>
     public class GameMsg_C2S_RequestLimitedEditionList : GameMsgBase
     {

@@ -3,9 +3,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from MallGoodsData and ChildShopData, its
-    /// readers: one page of the mall catalogue, numbered from 1 to the total, with its goods keyed
-    /// by id. Wire order: page, total, then a ushort count of goods.
+    /// One page of the mall catalogue, numbered from 1 to the total, with its goods keyed by id.
+    /// Wire order: page, total, then a ushort count of goods.
     /// </summary>
     public class GameMsg_S2C_AllMallGoodsInfo : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MallLogic, its
-    /// reader: the result (a MallReturnType, 0 for success) and the tips key of its text.
+    /// The renewal's result (a MallReturnType, 0 for success) and the tips key of its text.
     /// </summary>
     public class GameMsg_S2C_MallRenewResult : GameMsgBase
     {

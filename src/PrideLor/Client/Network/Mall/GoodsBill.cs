@@ -3,8 +3,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from CartControl and MallUtil, its users: the
-    /// goods chosen for one purchase or renewal, keyed by goods id in the order they were added.
+    /// The goods chosen for one purchase or renewal, keyed by goods id in the order they were
+    /// added.
     /// </summary>
     public class GoodsBill
     {

@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MallSpecialUI_GroupBuying*): one
-    /// goods row of the special mall's group buying: its prices, how many have bought it, and for a
-    /// row that may be bought many times, how many are left.
+    /// One goods row of the special mall's group buying: its prices, how many have bought it, and
+    /// for a row that may be bought many times, how many are left.
     /// </summary>
     public class GroupBuyingItem
     {

@@ -1,10 +1,9 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MallSpecialUI_LimitedEdition*): one
-    /// goods row of the special mall's limited-edition sale. The pay types are those of the mall
-    /// (1 M coin, 3 gold, 4 bound M coin). It comes in the limited-edition list reply, in the order
-    /// of its fields.
+    /// One goods row of the special mall's limited-edition sale. The pay types are those of the
+    /// mall (1 M coin, 3 gold, 4 bound M coin). It comes in the limited-edition list reply, in the
+    /// order of its fields.
     /// </summary>
     public class LimitedEditionItem : IDoDecode
     {

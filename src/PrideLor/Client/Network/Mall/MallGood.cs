@@ -3,10 +3,9 @@ using PrideLor.Client.Data.Item;
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MallGoodsData, ChildShopData,
-    /// MallUtil, the cart): one goods record of the mall. Pay types 1 to 4 are M only, coupon, gold
-    /// and bound M; a discount is a percentage where 100 is full price. The wire order is the
-    /// order of the sale fields below.
+    /// One goods record of the mall. Pay types 1 to 4 are M only, coupon, gold and bound M; a
+    /// discount is a percentage where 100 is full price. The wire order is the order of the sale
+    /// fields below.
     /// </summary>
     public class MallGood
     {

@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MallSpecialUI_GroupBuying*): the
-    /// group buying state in MallSpecialData.m_GroupBuyingState. On sale is 2, as for the special
-    /// mall's other sales (MallSpecialState.OnSale).
+    /// The group buying state in MallSpecialData.m_GroupBuyingState. On sale is 2, as for the
+    /// special mall's other sales (MallSpecialState.OnSale).
     /// </summary>
     public enum MallGroupBuyingState
     {

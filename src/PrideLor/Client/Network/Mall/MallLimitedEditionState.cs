@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MallSpecialUI_LimitedEdition*): the
-    /// sale state in MallSpecialData.m_LimitedEditionState; 0 is not open, and on sale is 2, the value
-    /// the limited-edition list and rows test for.
+    /// The sale state in MallSpecialData.m_LimitedEditionState; 0 is not open, and on sale is 2,
+    /// the value the limited-edition list and rows test for.
     /// </summary>
     public enum MallLimitedEditionState
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from MallUtil.SendGood, its reader: a good given
-    /// to another role, with the giver's message.
+    /// A good given to another role, with the giver's message.
     /// </summary>
     public class SendGoodInfo
     {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Medal
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (the medal, reward and info card
-    /// screens): asks for the medals of the ids the client has no info on.
+    /// Asks for the medals of the ids the client has no info on.
     /// </summary>
     public class GameMsg_C2S_GetMedalInfo : GameMsgBase
     {

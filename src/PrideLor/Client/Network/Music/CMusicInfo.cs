@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.Music
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: one song of the music table. A
-    /// song not flagged m_bIsNew is not in the New package and is downloaded before use.
+    /// One song of the music table. A song not flagged m_bIsNew is not in the New package and is
+    /// downloaded before use.
     /// </summary>
     public class CMusicInfo
     {

@@ -4,10 +4,9 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Music
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the songs by ID, and the
-    /// recommended boards the server sends with the role (a count, then each CMusicBoard) until
-    /// the connection is dropped. Each song's stages (CMusicStage) say in which modes and levels
-    /// it can be danced.
+    /// The songs by ID, and the recommended boards the server sends with the role (a count, then
+    /// each CMusicBoard), kept until the connection is dropped. Each song's stages (CMusicStage)
+    /// say in which modes and levels it can be danced.
     /// </summary>
     public class CMusicInfoManager
     {

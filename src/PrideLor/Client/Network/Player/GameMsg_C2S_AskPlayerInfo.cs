@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Player
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (MainLogic): asks for a role's
-    /// info card (answered by S2C_PlayerInfo).
+    /// Asks for a role's info card (answered by S2C_PlayerInfo).
     /// </summary>
     public class GameMsg_C2S_AskPlayerInfo : GameMsgBase
     {

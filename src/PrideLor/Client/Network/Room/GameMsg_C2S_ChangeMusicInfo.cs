@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (MusicChooseUI_Control,
-    /// DailyQuestItem): the scene, song, mode and level chosen for the room's dance.
+    /// The scene, song, mode and level chosen for the room's dance.
     /// </summary>
     public class GameMsg_C2S_ChangeMusicInfo : GameMsgBase
     {
