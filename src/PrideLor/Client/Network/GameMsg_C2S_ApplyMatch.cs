@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): asks to be
-    /// matched into a room of a song mode.
+    /// Asks to be matched into a room of a song mode.
     /// </summary>
     public class GameMsg_C2S_ApplyMatch : GameMsgBase
     {

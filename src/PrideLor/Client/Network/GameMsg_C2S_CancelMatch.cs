@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): stops waiting for
-    /// a match; it has no body.
+    /// Stops waiting for a match; it has no body.
     /// </summary>
     public class GameMsg_C2S_CancelMatch : GameMsgBase
     {

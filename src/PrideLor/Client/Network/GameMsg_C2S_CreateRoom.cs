@@ -1,9 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_DCreateRoom,
-    /// LobbyUI_DCreateRoomNormal): makes a room with its name, password and type; the scene picked
-    /// for it, or 0 for none.
+    /// Makes a room with its name, password and type; the scene picked for it, or 0 for none.
     /// </summary>
     public class GameMsg_C2S_CreateRoom : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_DRoomPwd): enters a room
-    /// that has a password, to dance or to watch.
+    /// Enters a room that has a password, to dance or to watch.
     /// </summary>
     public class GameMsg_C2S_EnterRoom : GameMsgBase
     {

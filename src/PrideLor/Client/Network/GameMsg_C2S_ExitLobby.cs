@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): the player leaves
-    /// the lobby; it has no body.
+    /// The player leaves the lobby; it has no body.
     /// </summary>
     public class GameMsg_C2S_ExitLobby : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender PersonalBoard_WishControl: asks
-    /// for the player's wish list; it carries its message type only. The answer is
+    /// Asks for the player's wish list; it carries its message type only. The answer is
     /// GameMsg_S2C_GetDesireListSuc.
     /// </summary>
     public class GameMsg_C2S_GetDesireList : GameMsgBase

@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): asks for a page
-    /// of the room list: all rooms or those waiting, of a song mode, super rooms only or not.
+    /// Asks for a page of the room list: all rooms or those waiting, of a song mode, super rooms
+    /// only or not.
     /// </summary>
     public class GameMsg_C2S_GetRoomList : GameMsgBase
     {

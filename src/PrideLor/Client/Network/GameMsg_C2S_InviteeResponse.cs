@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (RoomLogic, LobbyUI_DRoomInvitee):
-    /// the answer to a room invitation, with the room it was for.
+    /// The answer to a room invitation, with the room it was for.
     /// </summary>
     public class GameMsg_C2S_InviteeResponse : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (MainLogic): the bug report text
-    /// the player wrote.
+    /// The bug report text the player wrote.
     /// </summary>
     public class GameMsg_C2S_Msg_BugReport : GameMsgBase
     {

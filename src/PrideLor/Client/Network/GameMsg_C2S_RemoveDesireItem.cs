@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender PersonalBoard_WishControl: takes
-    /// the item of this type id off the wish list.
+    /// Takes the item of this type id off the wish list.
     /// </summary>
     public class GameMsg_C2S_RemoveDesireItem : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): asks to enter a
-    /// room by its id, to dance or to watch.
+    /// Asks to enter a room by its id, to dance or to watch.
     /// </summary>
     public class GameMsg_C2S_TryEnterRoom : GameMsgBase
     {

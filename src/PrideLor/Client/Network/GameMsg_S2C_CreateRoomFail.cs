@@ -1,9 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers
-    /// (LobbyUI_Ctrl and the other screens that create rooms): the tip key of why the room was
-    /// not made.
+    /// The tip key of why the room was not made.
     /// </summary>
     public class GameMsg_S2C_CreateRoomFail : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers
-    /// (LobbyUI_Ctrl, DanceGroupFairyCtrl): the tip key of why the room could not be entered.
+    /// The tip key of why the room could not be entered.
     /// </summary>
     public class GameMsg_S2C_EnterRoomFail : GameMsgBase
     {

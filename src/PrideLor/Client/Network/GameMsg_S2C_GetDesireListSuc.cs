@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// PersonalBoard_WishControl: the wished items' type ids and, index for index, whether each is
-    /// on sale; each list a ushort count and then its entries.
+    /// The wished items' type ids and, index for index, whether each is on sale; each list a ushort
+    /// count and then its entries.
     /// </summary>
     public class GameMsg_S2C_GetDesireListSuc : GameMsgBase
     {

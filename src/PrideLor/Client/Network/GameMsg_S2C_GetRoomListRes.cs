@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line; one page of the
-    /// lobby's room list, read as the lobby reads it.
+    /// One page of the lobby's room list.
     /// </summary>
     public class GameMsg_S2C_GetRoomListRes : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// PersonalBoard_WishControl: the tip key of why the item stayed on the wish list.
+    /// The tip key of why the item stayed on the wish list.
     /// </summary>
     public class GameMsg_S2C_RemoveDesireItemFail : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// PersonalBoard_WishControl: the type id of the item taken off the wish list.
+    /// The type id of the item taken off the wish list.
     /// </summary>
     public class GameMsg_S2C_RemoveDesireSuc : GameMsgBase
     {

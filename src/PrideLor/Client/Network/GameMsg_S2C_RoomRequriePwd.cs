@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// LobbyUI_Ctrl: the room that asks for a password before it lets the player in.
+    /// The room that asks for a password before it lets the player in.
     /// </summary>
     public class GameMsg_S2C_RoomRequriePwd : GameMsgBase
     {

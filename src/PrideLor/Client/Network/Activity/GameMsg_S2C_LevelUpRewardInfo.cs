@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic, which
-    /// reads it: the level reached and its rewards, the plain ones and the VIP ones, each money,
-    /// bound coins and a counted item list.
+    /// The level reached and its rewards, the plain ones and the VIP ones, each money, bound coins
+    /// and a counted item list.
     /// </summary>
     public class GameMsg_S2C_LevelUpRewardInfo : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (MainLogic): accepts the
-    /// invitation into a dance group from the player who sent it.
+    /// Accepts the invitation into a dance group from the player who sent it.
     /// </summary>
     public class GameMsg_C2S_AcceptDanceGroupMemberInvitation : GameMsgBase
     {

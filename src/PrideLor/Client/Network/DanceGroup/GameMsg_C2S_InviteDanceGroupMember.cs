@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (MainLogic): invites a role into
-    /// the player's dance group.
+    /// Invites a role into the player's dance group.
     /// </summary>
     public class GameMsg_C2S_InviteDanceGroupMember : GameMsgBase
     {

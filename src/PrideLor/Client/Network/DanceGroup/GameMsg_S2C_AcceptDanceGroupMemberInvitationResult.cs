@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the result of accepting a group's invitation (EAcceptDanceGroupMemberResult).
+    /// The result of accepting a group's invitation (EAcceptDanceGroupMemberResult).
     /// </summary>
     public class GameMsg_S2C_AcceptDanceGroupMemberInvitationResult : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: an invitation into a dance group: who invites, into which group.
+    /// An invitation into a dance group: who invites, into which group.
     /// </summary>
     public class GameMsg_S2C_BeInvitedAsDanceGroupMember : GameMsgBase
     {

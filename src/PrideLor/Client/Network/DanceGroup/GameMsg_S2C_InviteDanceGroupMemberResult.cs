@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the result of inviting a member (EInviteDanceGroupMemberResult).
+    /// The result of inviting a member (EInviteDanceGroupMemberResult).
     /// </summary>
     public class GameMsg_S2C_InviteDanceGroupMemberResult : GameMsgBase
     {

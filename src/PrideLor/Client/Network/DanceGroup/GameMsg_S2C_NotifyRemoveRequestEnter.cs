@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: an application to the dance group was withdrawn, by its role.
+    /// Tells that an application to the dance group was withdrawn, by its role.
     /// </summary>
     public class GameMsg_S2C_NotifyRemoveRequestEnter : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers
-    /// (MainLogic, MyDanceGroupUI_Control): the result of renaming the dance group (0: done; 7: the item is missing) and the new name.
+    /// The result of renaming the dance group (0: done; 7: the item is missing) and the new name.
     /// </summary>
     public class GameMsg_S2C_RequestChangeDanceGroupNameResult : GameMsgBase
     {

@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers
-    /// (MainLogic, MyDanceGroupUI_Control): the result of upgrading the dance group (0: done; else a tips number), the new level and the new resource caps.
+    /// The result of upgrading the dance group (0: done; else a tips number), the new level and the
+    /// new resource caps.
     /// </summary>
     public class GameMsg_S2C_RequestUpgradeGroupResult : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the dance group's new announcement.
+    /// The dance group's new announcement.
     /// </summary>
     public class GameMsg_S2C_UpdateDanceGroupAnnounce : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the dance group's new profile.
+    /// The dance group's new profile.
     /// </summary>
     public class GameMsg_S2C_UpdateDanceGroupProfile : GameMsgBase
     {

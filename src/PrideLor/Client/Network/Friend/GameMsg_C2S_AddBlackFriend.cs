@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Friend
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (MainLogic): moves a friend to
-    /// the black list.
+    /// Moves a friend to the black list.
     /// </summary>
     public class GameMsg_C2S_AddBlackFriend : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Friend
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (MainLogic): puts a role that is
-    /// no friend on the black list.
+    /// Puts a role that is no friend on the black list.
     /// </summary>
     public class GameMsg_C2S_AddBlackList : GameMsgBase
     {

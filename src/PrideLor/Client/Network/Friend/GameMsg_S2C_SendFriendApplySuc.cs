@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Friend
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// InfocardUI_Control, which reads it.
+    /// Tells that the friend application was sent, with the name that the Fri_ApplySuc tip shows.
     /// </summary>
     public class GameMsg_S2C_SendFriendApplySuc : GameMsgBase
     {

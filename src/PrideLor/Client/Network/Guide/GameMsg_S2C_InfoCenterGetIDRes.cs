@@ -4,8 +4,7 @@ using PrideLor.Client.Network.MsgBox;
 namespace PrideLor.Client.Network.Guide
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and the notice
-    /// list that asks for it: the notices asked for by id, a ushort count of InfoCenterTranFull.
+    /// The notices asked for by id, a ushort count of InfoCenterTranFull.
     /// </summary>
     public class GameMsg_S2C_InfoCenterGetIDRes : GameMsgBase
     {

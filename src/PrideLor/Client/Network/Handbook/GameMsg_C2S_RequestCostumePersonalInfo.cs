@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Handbook
 {
     /// <summary>
-    /// Missing from the first commit and written from HandbookUI_DetailCtrl, which sends it.
+    /// Asks for the player's own collect, like and dislike state of a handbook costume.
     /// </summary>
     public class GameMsg_C2S_RequestCostumePersonalInfo : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Handbook
 {
     /// <summary>
-    /// Missing from the first commit and written from HandbookUI_DetailCtrl, which sends it.
+    /// Sets the player's like, dislike or collect state of a handbook costume.
     /// </summary>
     public class GameMsg_C2S_RequestSetCostumeState : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Handbook
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// HandbookUI_DetailCtrl, which reads it.
+    /// The player's own state of a handbook costume: collected, liked, disliked.
     /// </summary>
     public class GameMsg_S2C_RequestCostumePersonalInfo : GameMsgBase
     {

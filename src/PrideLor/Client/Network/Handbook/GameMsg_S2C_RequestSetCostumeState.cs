@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Handbook
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// HandbookUI_DetailCtrl, which reads it.
+    /// The result of setting a handbook costume's state, as an error code.
     /// </summary>
     public class GameMsg_S2C_RequestSetCostumeState : GameMsgBase
     {

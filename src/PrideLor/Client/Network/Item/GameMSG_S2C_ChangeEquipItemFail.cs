@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Item
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic and ItemBagControl, which read it:
-    /// why wearing or taking off an item failed (the number of its ItemError_ tip) and where the
+    /// Why wearing or taking off an item failed (the number of its ItemError_ tip) and where the
     /// item is.
     /// </summary>
     public class GameMSG_S2C_ChangeEquipItemFail : GameMsgBase

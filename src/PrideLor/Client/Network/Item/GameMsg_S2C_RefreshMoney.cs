@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Item
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, which reads it: the main player's
-    /// money now.
+    /// The main player's money now.
     /// </summary>
     public class GameMsg_S2C_RefreshMoney : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Item
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, which reads it: the main player's
-    /// points now, and the points' total.
+    /// The main player's points now, and the points' total.
     /// </summary>
     public class GameMsg_S2C_RefreshPt : GameMsgBase
     {

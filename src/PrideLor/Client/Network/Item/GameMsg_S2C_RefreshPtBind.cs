@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Item
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, which reads it: the main player's
-    /// bound points now.
+    /// The main player's bound points now.
     /// </summary>
     public class GameMsg_S2C_RefreshPtBind : GameMsgBase
     {

@@ -4,10 +4,9 @@ using PrideLor.Client.Network.Mall;
 namespace PrideLor.Client.Network.Item
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers:
-    /// MallSpecialLogic keeps the sale's state, title and countdown (seconds) in MallSpecialData, and
-    /// MallSpecialUI_Control hands the page (a search's, with its keywords) to the limited-edition
-    /// page: the page number, the goods in all, the page's goods.
+    /// The limited-edition sale's state, title and countdown (seconds), which MallSpecialLogic
+    /// keeps in MallSpecialData, and the page that MallSpecialUI_Control shows (a search's, with
+    /// its keywords): the page number, the goods in all, the page's goods.
     /// </summary>
     public class GameMsg_S2C_RequestLimitedEditionListRes : GameMsgBase
     {

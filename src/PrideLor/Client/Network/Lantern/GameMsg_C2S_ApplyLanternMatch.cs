@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): asks to be
-    /// matched into a lantern room of a zone.
+    /// Asks to be matched into a lantern room of a zone.
     /// </summary>
     public class GameMsg_C2S_ApplyLanternMatch : GameMsgBase
     {

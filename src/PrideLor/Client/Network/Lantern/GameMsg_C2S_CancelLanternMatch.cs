@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): stops waiting for
-    /// a lantern match; it has no body.
+    /// Stops waiting for a lantern match; it has no body.
     /// </summary>
     public class GameMsg_C2S_CancelLanternMatch : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LanternZone_StageInfo): the zone
-    /// and stage chosen for the lantern room.
+    /// The zone and stage chosen for the lantern room.
     /// </summary>
     public class GameMsg_C2S_ChangeLanternStageInfo : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LanternRoom_WndControl): turns
-    /// the ten times challenge on or off.
+    /// Turns the ten times challenge on or off.
     /// </summary>
     public class GameMsg_C2S_ChangeLanternTenTimesState : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_DCreateRoom,
-    /// LanternData): makes a lantern room with its name, password and type.
+    /// Makes a lantern room with its name, password and type.
     /// </summary>
     public class GameMsg_C2S_CreateLanternRoom : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_DRoomPwd): enters a
-    /// lantern room that has a password, to dance or to watch.
+    /// Enters a lantern room that has a password, to dance or to watch.
     /// </summary>
     public class GameMsg_C2S_EnterLanternRoom : GameMsgBase
     {

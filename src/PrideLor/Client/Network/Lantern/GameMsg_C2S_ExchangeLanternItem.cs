@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LanternShopLogic,
-    /// ShopExchangeDetial): the exchange of the shop entry at an index.
+    /// The exchange of the shop entry at an index.
     /// </summary>
     public class GameMsg_C2S_ExchangeLanternItem : GameMsgBase
     {

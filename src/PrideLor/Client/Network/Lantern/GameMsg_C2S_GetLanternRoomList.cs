@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): asks for a page
-    /// of the lantern room list: all rooms or those waiting, of a zone.
+    /// Asks for a page of the lantern room list: all rooms or those waiting, of a zone.
     /// </summary>
     public class GameMsg_C2S_GetLanternRoomList : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LanternCrystalUI_Control): asks
-    /// what buying crystals as a VIP gives; it has no body.
+    /// Asks what buying crystals as a VIP gives; it has no body.
     /// </summary>
     public class GameMsg_C2S_GetVipBuyCrystalInfo : GameMsgBase
     {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (LanternVitControl): takes
-    /// the vitality these friends gave.
+    /// Takes the vitality these friends gave.
     /// </summary>
     public class GameMsg_C2S_GetVitFromFrined : GameMsgBase
     {

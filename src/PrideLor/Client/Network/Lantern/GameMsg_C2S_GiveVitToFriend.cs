@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (LanternVitControl): gives
-    /// vitality to these friends.
+    /// Gives vitality to these friends.
     /// </summary>
     public class GameMsg_C2S_GiveVitToFriend : GameMsgBase
     {

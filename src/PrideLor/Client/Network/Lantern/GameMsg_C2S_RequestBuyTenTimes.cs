@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LanternRoom_WndControl,
-    /// LanternRoom_TenTimeTrade): buys ten times challenges; it has no body.
+    /// Buys ten times challenges; it has no body.
     /// </summary>
     public class GameMsg_C2S_RequestBuyTenTimes : GameMsgBase
     {

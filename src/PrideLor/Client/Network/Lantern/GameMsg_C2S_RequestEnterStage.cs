@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LanternStageScoreUI_Control,
-    /// LanternZone_StageInfo): enters a stage of the main or themed plot, once or ten times.
+    /// Enters a stage of the main or themed plot, once or ten times.
     /// </summary>
     public class GameMsg_C2S_RequestEnterStage : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LanternRoom_WndControl,
-    /// LanternData): asks for the player's lantern base info.
+    /// Asks for the player's lantern base info.
     /// </summary>
     public class GameMsg_C2S_RequestLanternBaseInfo : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (the lantern screens): asks
-    /// for a story by its type, and for a zone story its zone and stage.
+    /// Asks for a story by its type, and for a zone story its zone and stage.
     /// </summary>
     public class GameMsg_C2S_RequestLanternStory : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LanternStageScoreUI_Control):
-    /// skips a stage of the main or themed plot.
+    /// Skips a stage of the main or themed plot.
     /// </summary>
     public class GameMsg_C2S_RequestSkipStage : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LanternControl): asks for the
-    /// themed plots' zones; it has no body.
+    /// Asks for the themed plots' zones; it has no body.
     /// </summary>
     public class GameMsg_C2S_RequestThemedStageList : GameMsgBase
     {

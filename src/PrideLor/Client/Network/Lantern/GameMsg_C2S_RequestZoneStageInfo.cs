@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (the lantern screens): asks for a
-    /// zone's stages, of the main or themed plot.
+    /// Asks for a zone's stages, of the main or themed plot.
     /// </summary>
     public class GameMsg_C2S_RequestZoneStageInfo : GameMsgBase
     {

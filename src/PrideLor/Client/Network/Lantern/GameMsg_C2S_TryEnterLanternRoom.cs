@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LobbyUI_Ctrl): asks to enter a
-    /// lantern room by its id, to dance or to watch.
+    /// Asks to enter a lantern room by its id, to dance or to watch.
     /// </summary>
     public class GameMsg_C2S_TryEnterLanternRoom : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: why the answer to a lantern invitation failed, as a tips key.
+    /// Why the answer to a lantern invitation failed, as a tips key.
     /// </summary>
     public class GameMsg_S2C_AnswerLanternRequestFail : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternRoom_WndControl and LanternStageInfoCtrl, which read it.
+    /// Why the lantern room's stage could not be changed, as an error type.
     /// </summary>
     public class GameMsg_S2C_ChangeLanternStageInfoFail : GameMsgBase
     {

@@ -1,9 +1,7 @@
 namespace PrideLor.Client.Network.Lantern
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// LanternLogic, which reads it: the lantern room's new stage, in the order of
-    /// RoomData.ChangeLanternStage, which takes it.
+    /// The lantern room's new stage, in the order of RoomData.ChangeLanternStage, which takes it.
     /// </summary>
     public class GameMsg_S2C_ChangeLanternStageInfoSuc : GameMsgBase
     {
