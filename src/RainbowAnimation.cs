@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (RainbowMatch, which sets the ball
-/// speed from the distance to the check point and steps it each frame of the match): the balls of
-/// the beat-ball stage. Each OnRoundBall event puts a ball of its colour on the track. During
-/// a long empty stretch (OnHideUIBegin to OnHideUIEnd) the ball track is hidden.
+/// The balls of the beat-ball stage; RainbowMatch sets their speed from the distance to the check
+/// point and steps them each frame of the match. Each OnRoundBall event puts a ball of its colour
+/// on the track. During a long empty stretch (OnHideUIBegin to OnHideUIEnd) the ball track is
+/// hidden.
 /// </summary>
 public class RainbowAnimation : CMatchBallAnimation
 {

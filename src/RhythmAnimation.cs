@@ -1,10 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (CRhythmMatch, which sets the ball
-/// speed from the track length and steps it each frame of the match): the balls of the rhythm
-/// stage. Each OnAddRoundBall event puts a ball of its type at the track's begin; the track's
-/// end, the check point, is where the ball is hit.
+/// The balls of the rhythm stage; CRhythmMatch sets their speed from the track length and steps
+/// them each frame of the match. Each OnAddRoundBall event puts a ball of its type at the track's
+/// begin; the track's end, the check point, is where the ball is hit.
 /// </summary>
 public class RhythmAnimation : CMatchBallAnimation
 {

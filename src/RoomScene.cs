@@ -5,12 +5,10 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its callers (UnityLogic, RoomData,
-/// GlobUI_RestartCtrl, ItemBagControl, UIMallControl, LanternRoom_WndControl,
-/// RoomSceneBehaviourHandler): the dance room's scene part. It stands the room's players at the
-/// scene's places (dancers 0-3, audience 4-7), shows each dancer's ready and host marks and team
-/// light, lets the lantern room take its light, and gives the undersea boat's dock. It brings the
-/// scene's RoomSceneBehaviourHandler, which plays the players' use of the room's things.
+/// The dance room's scene part. It stands the room's players at the scene's places (dancers 0-3,
+/// audience 4-7), shows each dancer's ready and host marks and team light, lets the lantern room
+/// take its light, and gives the undersea boat's dock. It brings the scene's
+/// RoomSceneBehaviourHandler, which plays the players' use of the room's things.
 /// </summary>
 public class RoomScene : IRoomScene
 {

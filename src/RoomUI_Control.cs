@@ -8,11 +8,9 @@ using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its callers (RoomUI_PlayerAction,
-/// RoomUI_PlayerInfoBase, RoomUI_PopupMenu, RoomUI_StartAreaControl, RoomUI_TeamSelect,
-/// LanternRoom_WndControl, RoomMenuGrid, MainLogic): the room window (ui_room). Its parts ask
-/// through it for what the player does in the room; it draws the room from RoomData when shown and
-/// again after each room message that RoomLogic (or MainLogic, for the colour) has put into RoomData.
+/// The room window (ui_room). Its parts ask through it for what the player does in the room; it
+/// draws the room from RoomData when shown and again after each room message that RoomLogic (or
+/// MainLogic, for the colour) has put into RoomData.
 /// </summary>
 public class RoomUI_Control : UIMenuWnd
 {

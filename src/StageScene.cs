@@ -3,10 +3,10 @@ using UnityEngine;
 using PrideLor.Client.Logic;
 
 /// <summary>
-/// Missing from the first commit and written from its users (MainLogic, UnityLogic, which look
-/// for it on the current scene to tell whether the player is on the dance stage;
-/// HeartBeatSelectControl, which places its pick markers over the dancers and turns the camera to
-/// the pair that picked each other): the behaviour of the stage scene a match is danced in.
+/// The behaviour of the stage scene a match is danced in. MainLogic and UnityLogic look for it on
+/// the current scene to tell whether the player is on the dance stage; HeartBeatSelectControl
+/// places its pick markers over the dancers and turns the camera to the pair that picked each
+/// other.
 /// </summary>
 public class StageScene : IScenceType
 {

@@ -3,9 +3,8 @@ using PrideLor.Client.Logic.Studio;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: the studio window's list of the
-/// players in the studio, one name label a seat, built when the window opens and refreshed when
-/// someone enters or leaves.
+/// The studio window's list of the players in the studio, one name label a seat, built when the
+/// window opens and refreshed when someone enters or leaves.
 /// </summary>
 public class StudioUI_PlayerList : MonoBehaviour
 {

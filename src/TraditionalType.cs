@@ -1,6 +1,6 @@
 /// <summary>
-/// Missing from the first commit and written from its user (CHeartBeatMatch): what a round of the
-/// heart beat stage is, the start of a traditional (timeline) round or a drum round.
+/// What a round of the heart beat stage is, the start of a traditional (timeline) round or a drum
+/// round.
 /// </summary>
 public enum TraditionalType : byte
 {

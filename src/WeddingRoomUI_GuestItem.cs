@@ -3,9 +3,8 @@ using PrideLor.Client.Network.Wedding;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: one guest of the wedding room's
-/// guest list; its button reports the click to the wedding room window, which reads the guest
-/// from m_GuestInfo.
+/// One guest of the wedding room's guest list; its button reports the click to the wedding room
+/// window, which reads the guest from m_GuestInfo.
 /// </summary>
 public class WeddingRoomUI_GuestItem : MonoBehaviour
 {

@@ -4,8 +4,7 @@ using PrideLor.Client.Network.Wedding;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: the wedding room's guest list,
-/// filled afresh from the room's guests each time the room changes.
+/// The wedding room's guest list, filled afresh from the room's guests each time the room changes.
 /// </summary>
 public class WeddingRoomUI_GuestList : MonoBehaviour
 {

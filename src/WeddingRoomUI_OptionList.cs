@@ -2,8 +2,8 @@ using PrideLor.Client.Network.Wedding;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: the option list that opens beside
-/// a guest of the wedding room for that guest, and closes when the room window asks.
+/// The option list that opens beside a guest of the wedding room for that guest, and closes when
+/// the room window asks.
 /// </summary>
 public class WeddingRoomUI_OptionList : MonoBehaviour
 {

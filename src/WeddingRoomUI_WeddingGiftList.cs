@@ -2,9 +2,8 @@ using PrideLor.Client.Network.Wedding;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: the couple's red envelope panel
-/// of the wedding room: how many envelopes the couple has, and each gift tier with the envelope
-/// counts it covers.
+/// The couple's red envelope panel of the wedding room: how many envelopes the couple has, and each
+/// gift tier with the envelope counts it covers.
 /// </summary>
 public class WeddingRoomUI_WeddingGiftList : MonoBehaviour
 {

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (MainLogic, on leaving the world): the
-/// world camera keeps where it was between visits to the world; the cache is dropped when the
-/// player leaves.
+/// Keeps where the world camera was between visits to the world; MainLogic drops the cache when the
+/// player leaves the world.
 /// </summary>
 public class WorldCameraControl : MonoBehaviour
 {

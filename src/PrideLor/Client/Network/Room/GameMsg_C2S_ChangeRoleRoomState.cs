@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomUI_Control, which sends it: the dancer is
-    /// ready or waits again (a RoleRoomState byte).
+    /// The dancer is ready or waits again (a RoleRoomState byte).
     /// </summary>
     public class GameMsg_C2S_ChangeRoleRoomState : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomUI_Control, which sends it: the player
-    /// asks to dance or to watch (a RoleRoomType byte).
+    /// The player asks to dance or to watch (a RoleRoomType byte).
     /// </summary>
     public class GameMsg_C2S_ChangeRoleRoomType : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (RoomUI_RoomInfomationSet): the
-    /// room's new name and password.
+    /// The room's new name and password.
     /// </summary>
     public class GameMsg_C2S_ChangeRoomInfo : GameMsgBase
     {

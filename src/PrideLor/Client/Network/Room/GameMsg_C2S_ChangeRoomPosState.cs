@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (RoomUI_PlayerInfo,
-    /// RoomUI_PlayerInfoBase): opens or closes a place of the room (0 closed, 1 open).
+    /// Opens or closes a place of the room (0 closed, 1 open).
     /// </summary>
     public class GameMsg_C2S_ChangeRoomPosState : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (GlobUI_RestartCtrl,
-    /// RainbowMatch): the dance in the player's room has ended, of its room type.
+    /// The dance in the player's room has ended, of its room type.
     /// </summary>
     public class GameMsg_C2S_EndRoom : GameMsgBase
     {

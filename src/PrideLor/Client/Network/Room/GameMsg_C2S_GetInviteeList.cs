@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomUI_Control, which sends it: asks for the
-    /// players in the lobby who may be invited to the room; it carries its message type only. The
-    /// answer is GameMsg_S2C_GetInviteeListSuc.
+    /// Asks for the players in the lobby who may be invited to the room; it carries its message
+    /// type only. The answer is GameMsg_S2C_GetInviteeListSuc.
     /// </summary>
     public class GameMsg_C2S_GetInviteeList : GameMsgBase
     {

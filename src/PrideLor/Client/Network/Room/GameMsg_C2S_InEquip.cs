@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (ItemBagControl, UIMallControl):
-    /// the player in a room starts changing clothes, of its room type.
+    /// The player in a room starts changing clothes, of its room type.
     /// </summary>
     public class GameMsg_C2S_InEquip : GameMsgBase
     {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomUI_Control, which sends it: invites the
-    /// ticked players to the room: a ushort count, a uint role id each, then the invite type.
+    /// Invites the ticked players to the room: a ushort count, a uint role id each, then the invite
+    /// type.
     /// </summary>
     public class GameMsg_C2S_InvitePlayer : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomUI_Control, which sends it: the host puts
-    /// the player at a place of the room out of it.
+    /// The host puts the player at a place of the room out of it.
     /// </summary>
     public class GameMsg_C2S_KickPlayer : GameMsgBase
     {

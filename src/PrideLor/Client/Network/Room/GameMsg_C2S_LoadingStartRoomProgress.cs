@@ -1,9 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (LoadingMgr,
-    /// LWStarPKScene): how far the
-    /// player's loading of the dance has come.
+    /// How far the player's loading of the dance has come.
     /// </summary>
     public class GameMsg_C2S_LoadingStartRoomProgress : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (RoomUI_PlayerInfo,
-    /// RoomUI_PlayerInfoBase): as GameMsg_C2S_ChangeRoomPosState, for the new rooms.
+    /// As GameMsg_C2S_ChangeRoomPosState, for the new rooms.
     /// </summary>
     public class GameMsg_C2S_NewChangeRoomPosState : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomUI_Control, which sends it: the host
-    /// hands the room to the player at a place of the room.
+    /// The host hands the room to the player at a place of the room.
     /// </summary>
     public class GameMsg_C2S_PromoteRoomHost : GameMsgBase
     {

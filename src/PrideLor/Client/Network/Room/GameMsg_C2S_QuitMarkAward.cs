@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (GlobUI_RestartCtrl): leaves the
-    /// mark award screen, of its room type.
+    /// Leaves the mark award screen, of its room type.
     /// </summary>
     public class GameMsg_C2S_QuitMarkAward : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (MsgBoxUI_OptionList): leaves the
-    /// room; the byte says where to, as GameMsg_C2S_NewQuitRoom's does.
+    /// Leaves the room; the byte says where to, as GameMsg_C2S_NewQuitRoom's does.
     /// </summary>
     public class GameMsg_C2S_QuitRoom : GameMsgBase
     {

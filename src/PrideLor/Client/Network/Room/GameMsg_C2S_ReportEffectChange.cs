@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (the dance matches): the
-    /// player's combo bonus changed; its mark, combo and round then, with the room's check key.
+    /// The player's combo bonus changed in a dance match; its mark, combo and round then, with the
+    /// room's check key.
     /// </summary>
     public class GameMsg_C2S_ReportEffectChange : GameMsgBase
     {

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (the dance matches): the
-    /// player's mark for a round, its key rank and the rank of each of its beats, with the room's
-    /// check key.
+    /// The player's mark for a round of a dance match, its key rank and the rank of each of its
+    /// beats, with the room's check key.
     /// </summary>
     public class GameMsg_C2S_ReportRoundMark : GameMsgBase
     {

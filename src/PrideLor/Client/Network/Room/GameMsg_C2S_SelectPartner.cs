@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (CHeartBeatMatch,
-    /// HeartBeatSelectItem): the partner the player picks in a heart beat dance.
+    /// The partner the player picks in a heart beat dance.
     /// </summary>
     public class GameMsg_C2S_SelectPartner : GameMsgBase
     {

@@ -1,9 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (GlobUI_RestartCtrl,
-    /// StarMentorMsgSender): starts the
-    /// dance in the player's room, of its room type.
+    /// Starts the dance in the player's room, of its room type.
     /// </summary>
     public class GameMsg_C2S_StartRoom : GameMsgBase
     {

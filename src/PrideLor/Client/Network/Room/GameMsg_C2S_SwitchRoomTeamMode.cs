@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomUI_Control, which sends it: the host
-    /// dances the room alone or in teams, and the team the host goes to.
+    /// The host dances the room alone or in teams, and the team the host goes to.
     /// </summary>
     public class GameMsg_C2S_SwitchRoomTeamMode : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the room's new
-    /// scene, song, mode and level, read as RoomWholeInfo reads them.
+    /// The room's new scene, song, mode and level, laid out as in RoomWholeInfo.
     /// </summary>
     public class GameMsg_S2C_ChangeMusicInfoSuc : GameMsgBase
     {

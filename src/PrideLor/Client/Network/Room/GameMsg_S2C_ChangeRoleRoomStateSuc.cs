@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: a seated
-    /// player's new state.
+    /// A seated player's new state.
     /// </summary>
     public class GameMsg_S2C_ChangeRoleRoomStateSuc : GameMsgBase
     {

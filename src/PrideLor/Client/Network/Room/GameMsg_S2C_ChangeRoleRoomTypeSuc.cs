@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: a player moved
-    /// from one seat (dancer or audience) to another, with the state and team colour it has there.
+    /// A player moved from one seat (dancer or audience) to another, with the state and team colour
+    /// it has there.
     /// </summary>
     public class GameMsg_S2C_ChangeRoleRoomTypeSuc : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: a seat opened
-    /// or closed.
+    /// A seat opened or closed.
     /// </summary>
     public class GameMsg_S2C_ChangeRoomPosStateSuc : GameMsgBase
     {

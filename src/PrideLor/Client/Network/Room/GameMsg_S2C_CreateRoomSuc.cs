@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the room the
-    /// player made, whole.
+    /// The room the player made, whole.
     /// </summary>
     public class GameMsg_S2C_CreateRoomSuc : GameMsgBase
     {

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: each dancer's
-    /// place, grade, mark, exp and hit counts by seat (four seats), the team marks and the
-    /// heart-beat marks.
+    /// Each dancer's place, grade, mark, exp and hit counts by seat (four seats), the team marks
+    /// and the heart-beat marks.
     /// </summary>
     public class GameMsg_S2C_EndRoomSuc : GameMsgBase
     {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the heart-beat
-    /// teams that the partner choice made.
+    /// The heart-beat teams that the partner choice made.
     /// </summary>
     public class GameMsg_S2C_EndToSelectPartner : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: a player who
-    /// entered the room, with the seat taken.
+    /// A player who entered the room, with the seat taken.
     /// </summary>
     public class GameMsg_S2C_EnterPlayer : GameMsgBase
     {

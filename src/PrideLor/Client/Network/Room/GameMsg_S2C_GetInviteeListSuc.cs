@@ -3,9 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and from
-    /// RoomUI_Control, which shows it: the players who may be invited, a ushort count and then
-    /// each player.
+    /// The players who may be invited to the room: a ushort count, then each player.
     /// </summary>
     public class GameMsg_S2C_GetInviteeListSuc : GameMsgBase
     {

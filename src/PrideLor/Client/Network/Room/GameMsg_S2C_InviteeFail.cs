@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the tip key of
-    /// why the invitation failed.
+    /// The tip key of why the invitation failed.
     /// </summary>
     public class GameMsg_S2C_InviteeFail : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: an invitation
-    /// to a room, with the inviter's VIP state.
+    /// An invitation to a room, with the inviter's VIP state.
     /// </summary>
     public class GameMsg_S2C_InviteeNotice : GameMsgBase
     {

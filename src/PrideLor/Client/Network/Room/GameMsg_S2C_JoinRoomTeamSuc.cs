@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the team the
-    /// player joined (a RoomTeamColor byte).
+    /// The team the player joined (a RoomTeamColor byte).
     /// </summary>
     public class GameMsg_S2C_JoinRoomTeamSuc : GameMsgBase
     {

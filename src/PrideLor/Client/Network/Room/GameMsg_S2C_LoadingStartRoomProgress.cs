@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from Loading_StageCtrl, which reads it: how far
-    /// a player in the room has come loading the dance.
+    /// How far a player in the room has come loading the dance.
     /// </summary>
     public class GameMsg_S2C_LoadingStartRoomProgress : GameMsgBase
     {

@@ -4,8 +4,7 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the match found
-    /// the player a room, and the dance to prepare in it.
+    /// The match found the player a room, and the dance to prepare in it.
     /// </summary>
     public class GameMsg_S2C_PrepareMatch : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the host moved
-    /// from one seat to another, with the room password the new host holds.
+    /// The host moved from one seat to another, with the room password the new host holds.
     /// </summary>
     public class GameMsg_S2C_PromoteRoomOwnerSuc : GameMsgBase
     {

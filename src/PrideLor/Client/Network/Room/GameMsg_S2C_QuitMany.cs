@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the seats many
-    /// players of one seat type left, and the new host's seat when the host changed.
+    /// The seats many players of one seat type left, and the new host's seat when the host changed.
     /// </summary>
     public class GameMsg_S2C_QuitMany : GameMsgBase
     {

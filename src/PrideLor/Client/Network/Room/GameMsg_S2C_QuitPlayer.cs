@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the seat a
-    /// player left, and the new host's seat when the host changed (type None when it did not).
+    /// The seat a player left, and the new host's seat when the host changed (type None when it did
+    /// not).
     /// </summary>
     public class GameMsg_S2C_QuitPlayer : GameMsgBase
     {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the items a
-    /// finished room gives.
+    /// The items a finished room gives.
     /// </summary>
     public class GameMsg_S2C_RoomReward : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// CHeartBeatMatch: who chose whom as heart beat partner.
+    /// Who chose whom as heart beat partner.
     /// </summary>
     public class GameMsg_S2C_SelectPartner : GameMsgBase
     {

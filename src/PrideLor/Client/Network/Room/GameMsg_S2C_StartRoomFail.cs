@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader
-    /// UIStarMentorStage: the tip key of why the room could not start.
+    /// The tip key of why the room could not start.
     /// </summary>
     public class GameMsg_S2C_StartRoomFail : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the room's new
-    /// dance mode (a RoomDanceMode byte).
+    /// The room's new dance mode (a RoomDanceMode byte).
     /// </summary>
     public class GameMsg_S2C_SwitchRoomTeamModeSuc : GameMsgBase
     {

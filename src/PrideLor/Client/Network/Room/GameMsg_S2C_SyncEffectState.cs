@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers
-    /// (CRhythmMatch, RainbowMatch, CHeartBeatMatch): a dancer's mark after a combo effect, as
-    /// they read it: the dancer's place, the round, the mark and the combo count.
+    /// A dancer's mark after a combo effect: the dancer's place, the round, the mark and the combo
+    /// count.
     /// </summary>
     public class GameMsg_S2C_SyncEffectState : GameMsgBase
     {

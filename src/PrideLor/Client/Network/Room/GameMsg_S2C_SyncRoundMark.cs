@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its readers
-    /// (CRhythmMatch, RainbowMatch, CHeartBeatMatch): a dancer's mark after a round, as they read
-    /// it: the dancer's place, the round, the mark, the combo count and the round's rank.
+    /// A dancer's mark after a round: the dancer's place, the round, the mark, the combo count and
+    /// the round's rank.
     /// </summary>
     public class GameMsg_S2C_SyncRoundMark : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: one dancer's
-    /// new team.
+    /// One dancer's new team.
     /// </summary>
     public class GameMsg_S2C_UpdateRoleRoomTeamInfo : GameMsgBase
     {

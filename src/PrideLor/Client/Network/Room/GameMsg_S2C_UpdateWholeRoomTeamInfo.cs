@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the room's
-    /// dance mode and every dancer's team.
+    /// The room's dance mode and every dancer's team.
     /// </summary>
     public class GameMsg_S2C_UpdateWholeRoomTeamInfo : GameMsgBase
     {

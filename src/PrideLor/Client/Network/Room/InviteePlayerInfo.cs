@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its reader RoomUI_InviteItemsList: a player
-    /// in the lobby who may be invited to the room, with the level, sex (a Sex_Type byte) and VIP
-    /// state its row shows.
+    /// A player in the lobby who may be invited to the room, with the level, sex (a Sex_Type byte)
+    /// and VIP state that its row of the invite list shows.
     /// </summary>
     public class InviteePlayerInfo
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the team of one dancer in a
-    /// team room (a RoomTeamColor byte).
+    /// The team of one dancer in a team room (a RoomTeamColor byte).
     /// </summary>
     public class RoleRoomTeamInfo
     {

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomData.Serialize, which reads it: a whole
-    /// room as the server sends it, laid out as LanternRoomCompleteInfo is.
+    /// A whole room as the server sends it, laid out as LanternRoomCompleteInfo is.
     /// </summary>
     public class RoomWholeInfo
     {

@@ -1,9 +1,7 @@
 namespace PrideLor.Client.Network.SwitchLine
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (MyDanceGroupUI_Control,
-    /// DancegroupCeremonyLogic): asks to move to another line (server) by its id; answered by
-    /// MSG_S2C_SwitchLineRes.
+    /// Asks to move to another line (server) by its id; answered by MSG_S2C_SwitchLineRes.
     /// </summary>
     public class GameMsg_C2S_SwitchLine : GameMsgBase
     {

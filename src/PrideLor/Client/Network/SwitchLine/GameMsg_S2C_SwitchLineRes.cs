@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.SwitchLine
 {
     /// <summary>
-    /// Missing from the first commit and written from RoomLogic, which reads it: the result of a
-    /// line switch (a SwitchOpCode byte).
+    /// The result of a line switch (a SwitchOpCode byte).
     /// </summary>
     public class GameMsg_S2C_SwitchLineRes : GameMsgBase
     {

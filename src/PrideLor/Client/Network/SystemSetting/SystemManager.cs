@@ -4,9 +4,9 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.SystemSetting
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the system settings the server
-    /// sends with the role (the "SystemSetting" block of the create-role message), kept until the
-    /// connection is dropped. A switch the server did not name is off.
+    /// The system settings the server sends with the role (the "SystemSetting" block of the
+    /// create-role message), kept until the connection is dropped. A switch the server did not name
+    /// is off.
     /// </summary>
     public class SystemManager
     {

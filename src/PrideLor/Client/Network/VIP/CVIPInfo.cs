@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (VIPData, VIPLogic, the VIP
-    /// screens): the player's membership. A lapsed member keeps level and expiry with m_bValid
-    /// false. Wire order: level, growth exp, valid flag, expiry (seconds from 1970), growth reward flag.
+    /// The player's membership. A lapsed member keeps level and expiry with m_bValid false. Wire
+    /// order: level, growth exp, valid flag, expiry (seconds from 1970), growth reward flag.
     /// </summary>
     public class CVIPInfo
     {

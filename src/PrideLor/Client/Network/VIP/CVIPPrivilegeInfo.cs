@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (VIPData, VIPLogic, the VIP info
-    /// screen and the features a VIP level raises): what one VIP level grants. Counts are extra
-    /// to the base amount, 0 for none. The wire order is the order of the fields below.
+    /// What one VIP level grants. Counts are extra to the base amount, 0 for none. The wire order
+    /// is the order of the fields below.
     /// </summary>
     public class CVIPPrivilegeInfo
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (VIPUI_Control): take the VIP
-    /// growth reward; it carries its message type only.
+    /// Takes the VIP growth reward; it carries its message type only.
     /// </summary>
     public class GameMSG_C2S_GetVIPExpReward : GameMsgBase
     {

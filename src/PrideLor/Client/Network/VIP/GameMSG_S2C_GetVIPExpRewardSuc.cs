@@ -3,9 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and
-    /// VIPUI_Control, which reads it: the daily growth bonus, then the reward items and the bound
-    /// money of the growth reward.
+    /// The daily growth bonus, then the reward items and the bound money of the growth reward.
     /// </summary>
     public class GameMSG_S2C_GetVIPExpRewardSuc : GameMsgBase
     {

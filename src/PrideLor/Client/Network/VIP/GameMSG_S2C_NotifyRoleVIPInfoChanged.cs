@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, which reads it: a role's VIP state
-    /// and level changed.
+    /// A role's VIP state and level changed.
     /// </summary>
     public class GameMSG_S2C_NotifyRoleVIPInfoChanged : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (WorldUI_Control): the UC VIP
-    /// level the platform reports, for which the server answers with the reward state.
+    /// The UC VIP level the platform reports, for which the server answers with the reward state.
     /// </summary>
     public class GameMsg_C2S_GetUCVIPStatue : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (VIPUI_BuyCard): buy the VIP
-    /// card chosen, by its item id.
+    /// Buys the VIP card chosen, by its item id.
     /// </summary>
     public class GameMsg_C2S_RequestBuyVip : GameMsgBase
     {

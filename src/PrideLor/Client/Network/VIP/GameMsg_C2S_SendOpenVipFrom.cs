@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its sender (VIPUI_Control): the sources that
-    /// opened the VIP screen, a ushort count of bytes as GameMsg_S2C_GetOpenVipFrom carries them.
+    /// The sources that opened the VIP screen, a ushort count of bytes as
+    /// GameMsg_S2C_GetOpenVipFrom carries them.
     /// </summary>
     public class GameMsg_C2S_SendOpenVipFrom : GameMsgBase
     {

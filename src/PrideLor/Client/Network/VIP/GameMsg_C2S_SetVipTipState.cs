@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from its senders (VIPLogic): the VIP tip
-    /// the player has seen.
+    /// The VIP tip the player has seen.
     /// </summary>
     public class GameMsg_C2S_SetVipTipState : GameMsgBase
     {

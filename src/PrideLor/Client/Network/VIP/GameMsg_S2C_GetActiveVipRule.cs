@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from VIPData and VIPActiveTipsCtrl, its readers:
-    /// the VIP activation rules, recharge needed to days given (a ushort count of int pairs),
-    /// then whether to show the first tip and whether the rules were shown.
+    /// The VIP activation rules, recharge needed to days given (a ushort count of int pairs), then
+    /// whether to show the first tip and whether the rules were shown.
     /// </summary>
     public class GameMsg_S2C_GetActiveVipRule : GameMsgBase
     {

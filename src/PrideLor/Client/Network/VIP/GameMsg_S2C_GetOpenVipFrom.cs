@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from VIPLogic, its reader: the sources (a ushort
-    /// count of bytes) that opened VIP and still owe an extra reward.
+    /// The sources (a ushort count of bytes) that opened VIP and still owe an extra reward.
     /// </summary>
     public class GameMsg_S2C_GetOpenVipFrom : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, its reader: the failure's tip
-    /// key.
+    /// The failure's tip key.
     /// </summary>
     public class GameMsg_S2C_GetUCVIPRewardDetailFail : GameMsgBase
     {

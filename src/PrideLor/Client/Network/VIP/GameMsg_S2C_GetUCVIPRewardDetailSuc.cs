@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, its reader: the rewards of a UC
-    /// VIP level (the level and the lower level as ints, as UCVIPData keys them, then a ushort
-    /// count of items).
+    /// The rewards of a UC VIP level (the level and the lower level as ints, as UCVIPData keys
+    /// them, then a ushort count of items).
     /// </summary>
     public class GameMsg_S2C_GetUCVIPRewardDetailSuc : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, its reader: the UC VIP level whose
-    /// reward was taken, an int as UCVIPData keys it.
+    /// The UC VIP level whose reward was taken, an int as UCVIPData keys it.
     /// </summary>
     public class GameMsg_S2C_GetUCVIPRewardSuc : GameMsgBase
     {

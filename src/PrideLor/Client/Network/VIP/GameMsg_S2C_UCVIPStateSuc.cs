@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, its reader: the reward status of
-    /// each UC VIP level, a ushort count of UCVIPInfoMsg.
+    /// The reward status of each UC VIP level, a ushort count of UCVIPInfoMsg.
     /// </summary>
     public class GameMsg_S2C_UCVIPStateSuc : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from VIPLogic, its reader: the player's new
-    /// membership info.
+    /// The player's new membership info.
     /// </summary>
     public class GameMsg_S2C_UpdateVIPInfo : GameMsgBase
     {

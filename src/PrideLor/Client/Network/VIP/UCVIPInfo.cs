@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from UCVIPData, its user: one UC VIP level's
-    /// cached reward state, and its reward details once they have been asked for.
+    /// One UC VIP level's cached reward state, and its reward details once they have been asked
+    /// for.
     /// </summary>
     public class UCVIPInfo
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.VIP
 {
     /// <summary>
-    /// Missing from the first commit and written from UCVIPData, its reader: one level's reward
-    /// status (a UCVIPRewardStatus) as the server sends it, level first.
+    /// One level's reward status (a UCVIPRewardStatus) as the server sends it, level first.
     /// </summary>
     public class UCVIPInfoMsg : IDoDecode
     {
