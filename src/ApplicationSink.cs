@@ -1,6 +1,5 @@
 /// <summary>
-/// Missing from the first commit and written from its user (LanternVitControl): the reasons the
-/// server gives, one per friend, why stamina sent by friends could not be accepted.
+/// The reasons the server gives, one per friend, why stamina sent by friends could not be accepted.
 /// </summary>
 public class ApplicationSink
 {

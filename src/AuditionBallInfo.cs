@@ -1,6 +1,5 @@
 /// <summary>
-/// Missing from the first commit and written from its user (AuditionAnimation): one arrow of an
-/// audition round.
+/// One arrow of an audition round.
 /// </summary>
 public class AuditionBallInfo
 {

@@ -6,8 +6,7 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its users (AuditionAnimation, AuditionDrumBeat):
-/// the audition match. Its timeline is the traditional one of CHeartBeatMatch: a line runs across
+/// The audition match. Its timeline is the traditional one of CHeartBeatMatch: a line runs across
 /// each round, the arrows of the round are pressed, then Space on the check line; AuditionAnimation
 /// judges the round and hands its mark here, which reports it to the server.
 /// </summary>

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Missing from the first commit and written from its user (AuditionAnimation): one round of the
-/// audition stage, the arrows to press in order; m_bAllEmpty when it has none.
+/// One round of the audition stage, the arrows to press in order; m_bAllEmpty when it has none.
 /// </summary>
 public class AuditionRoundInfo
 {

@@ -2,9 +2,8 @@ using UnityEngine;
 using PrideLor.Client.Common;
 
 /// <summary>
-/// Missing from the first commit and written from its user (AuditionAnimation, which plays a right
-/// or wrong key sound): the audition stage's sounds, the countdown's timeline and go cues, each
-/// key press and the show time, on two audio sources of its own, as RainbowSound does.
+/// The audition stage's sounds: the countdown's timeline and go cues, each right or wrong key press
+/// and the show time, on two audio sources of its own, as RainbowSound does.
 /// </summary>
 public class AuditionSound : MonoBehaviour
 {

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Missing from the first commit and written from its users (AuditionMatch, AuditionAnimation):
-/// the audition stage's rounds by round number, in order, and its show times.
+/// The audition stage's rounds by round number, in order, and its show times.
 /// </summary>
 public class AuditionStageInfo : CMatchStageInfo
 {

@@ -1,6 +1,6 @@
 /// <summary>
-/// Missing from the first commit and written from its user (PersonalBoard_PersonInfo): the slots of
-/// the buff icons on a player's board, in the order the board shows them; BuffPos_End is the count.
+/// The slots of the buff icons on a player's board, in the order the board shows them; BuffPos_End
+/// is the count.
 /// </summary>
 public enum BuffPos
 {

@@ -2,9 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its users (UnityLogic.AddAnimationEvent, the
-/// world and guide player styles): sends an animation's events, by clip, to a target object. An
-/// event is sent once each time its clip plays past the event's time.
+/// Sends an animation's events, by clip, to a target object. An event is sent once each time its
+/// clip plays past the event's time.
 /// </summary>
 public class CAniEventNoticer : MonoBehaviour
 {

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Missing from the first commit and written from its user (CHeartBeatMatch): the heart beat
-/// stage's sections and rounds (by round number, in order). mOffset_2 is when the first drum ball
-/// reaches its check point.
+/// The heart beat stage's sections and rounds (by round number, in order). mOffset_2 is when the
+/// first drum ball reaches its check point.
 /// </summary>
 public class CHeartBeatStageInfo : CMatchStageInfo
 {

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (CHeartBeatMatch, which sets the ball
-/// speed from the distance to the check point and steps it each frame): the drum section's balls
-/// of the heart beat stage. Each OnRoundBall event puts a ball of its type on the track.
+/// The drum section's balls of the heart beat stage. CHeartBeatMatch sets the ball speed from the
+/// distance to the check point and steps it each frame; each OnRoundBall event puts a ball of its
+/// type on the track.
 /// </summary>
 public class CHeartBeatTGAni : CMatchBallAnimation
 {

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (CHeartBeatMatch, which sets its speed
-/// and steps it each frame): the traditional section's timeline of the heart beat stage. The line
-/// runs from its begin to its end on the match clock and wraps back to the begin, the clock then
-/// following the song again; OnAdjustSpeed events set a new speed.
+/// The traditional section's timeline of the heart beat stage, whose speed CHeartBeatMatch sets and
+/// which it steps each frame. The line runs from its begin to its end on the match clock and wraps
+/// back to the begin, the clock then following the song again; OnAdjustSpeed events set a new
+/// speed.
 /// </summary>
 public class CHeartBeatTraAni : MonoBehaviour
 {

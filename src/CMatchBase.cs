@@ -10,11 +10,10 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its subclasses (CRhythmMatch, RainbowMatch,
-/// CHeartBeatMatch) and users (AuditionControl, HeartBeatUI_Control, MatchTopInfoCtrl): the engine
-/// of a dance match. The mode builds a timeline of events from its stage info when the match is
-/// prepared; the match clock runs with the song, and each event, when its time comes, is sent by
-/// its function name to the scripts of the match object (the mode, its animation and sound).
+/// The engine of a dance match, the base of CRhythmMatch, RainbowMatch and CHeartBeatMatch. The
+/// mode builds a timeline of events from its stage info when the match is prepared; the match clock
+/// runs with the song, and each event, when its time comes, is sent by its function name to the
+/// scripts of the match object (the mode, its animation and sound).
 /// </summary>
 public abstract class CMatchBase : NetMonoBehaviour
 {

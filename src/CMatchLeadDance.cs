@@ -2,8 +2,7 @@ using UnityEngine;
 using PrideLor.Client.Logic.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its users (CRhythmMatch, RainbowMatch, whose
-/// "舞曲引导" region holds it): the dancer with the top mark leads the dance. A new leader takes
+/// The lead of a match's dance: the dancer with the top mark leads the dance. A new leader takes
 /// over once the current one has led for LeadHoldTime seconds, so close marks do not make the lead
 /// flicker; the leading dancer's object is told OnLeadDance(true), the one it replaces (false).
 /// </summary>

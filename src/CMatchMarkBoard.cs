@@ -4,11 +4,10 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its users (CRhythmMatch, RainbowMatch,
-/// CHeartBeatMatch): the match's mark board. One CMatchMarkElem a dancer position; the rows are
-/// ranked by mark, the highest first, at the rank places m_RankPos. In the heart beat mode, once
-/// the partners are picked, the rows take their pair's colour and show the pair's mark (the sum of
-/// both partners' marks).
+/// The match's mark board. One CMatchMarkElem a dancer position; the rows are ranked by mark, the
+/// highest first, at the rank places m_RankPos. In the heart beat mode, once the partners are
+/// picked, the rows take their pair's colour and show the pair's mark (the sum of both partners'
+/// marks).
 /// </summary>
 public class CMatchMarkBoard : MonoBehaviour
 {

@@ -1,9 +1,8 @@
 using PrideLor.Client.Logic.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its users (CRhythmMatch, RainbowMatch,
-/// CHeartBeatMatch and their stage infos): the times every dance match's stage gives, in seconds
-/// from the start of the song. The mode's stage info adds its rounds and sections.
+/// The times every dance match's stage gives, in seconds from the start of the song. The mode's
+/// stage info adds its rounds and sections.
 /// </summary>
 public abstract class CMatchStageInfo
 {

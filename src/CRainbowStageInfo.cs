@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Missing from the first commit and written from its user (RainbowMatch): the beat-ball stage's
-/// rounds and show times.
+/// The beat-ball stage's rounds and show times.
 /// </summary>
 public class CRainbowStageInfo : CMatchStageInfo
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// Missing from the first commit and written from its user (CRhythmMatch): the real ball types lie
-/// between RhythmBallType.Begin and RhythmBallType.End.
+/// The real ball types lie between RhythmBallType.Begin and RhythmBallType.End.
 /// </summary>
 public static class CRhythmBallType
 {

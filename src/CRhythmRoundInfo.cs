@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Missing from the first commit and written from its user (CRhythmMatch): one round of the rhythm
-/// stage, its ball slots in order; m_bAllEmpty when none of them holds a ball.
+/// One round of the rhythm stage, its ball slots in order; m_bAllEmpty when none of them holds a
+/// ball.
 /// </summary>
 public class CRhythmRoundInfo
 {

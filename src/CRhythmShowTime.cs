@@ -1,6 +1,5 @@
 /// <summary>
-/// Missing from the first commit and written from its user (CRhythmMatch): a show time of the
-/// rhythm stage, from round BeginTime to round EndTime (rounds count from 1).
+/// A show time of the rhythm stage, from round BeginTime to round EndTime (rounds count from 1).
 /// </summary>
 public class CRhythmShowTime
 {

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Missing from the first commit and written from its user (CRhythmMatch): the rhythm stage's
-/// rounds and show times.
+/// The rhythm stage's rounds and show times.
 /// </summary>
 public class CRhythmStageInfo : CMatchStageInfo
 {

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LWStarPKScene): one camera shot of a
-/// pack, set in the scene: where the camera hangs, what it looks at, and its animation.
+/// One camera shot of a pack, set in the scene: where the camera hangs, what it looks at, and its
+/// animation.
 /// </summary>
 [System.Serializable]
 public class CameraAniNode

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LWStarPKScene): the shots that play one
-/// after another for one part of the show, set in the scene.
+/// The shots that play one after another for one part of the show, set in the scene.
 /// </summary>
 public class CameraAniPack : MonoBehaviour
 {

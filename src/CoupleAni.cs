@@ -3,9 +3,9 @@ using PrideLor.Client.Data;
 using PrideLor.Client.Data.Couple;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: the couple's paired actions for
-/// one of the two players. The boy's list and the girl's list come from the same table entries in
-/// the same order, so index i of the one plays with index i of the other.
+/// The couple's paired actions for one of the two players. The boy's list and the girl's list come
+/// from the same table entries in the same order, so index i of the one plays with index i of the
+/// other.
 /// </summary>
 public class CoupleAni
 {

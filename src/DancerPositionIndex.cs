@@ -1,6 +1,6 @@
 /// <summary>
-/// Missing from the first commit and written from its user (HeartBeatScoreUI_Control, which walks
-/// the dancer positions up to Max): a room seats four dancers, positions 0 to 3.
+/// The dancer positions of a room: a room seats four dancers, positions 0 to 3, and Max is their
+/// count.
 /// </summary>
 public enum DancerPositionIndex
 {

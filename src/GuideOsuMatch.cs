@@ -5,11 +5,10 @@ using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 
 /// <summary>
-/// Missing from the first commit and written from its user (GuideOsuUI_Control) and the guide
-/// style's dance (PlayerGuideStyle.OnShowDance, which calls back NpcFinishShowDance or
-/// PlayerFinishShowDance on the object it is given): the osu tutorial's match. The guide's song
-/// loops under the dialogue; the NPC shows the dance, then the dialogue goes on at line 2; in a
-/// practice round the player dances it, then the dialogue goes on after the round.
+/// The osu tutorial's match. The guide's song loops under the dialogue; the NPC shows the dance
+/// (PlayerGuideStyle.OnShowDance calls back NpcFinishShowDance or PlayerFinishShowDance on the
+/// object it is given), then the dialogue goes on at line 2; in a practice round the player dances
+/// it, then the dialogue goes on after the round.
 /// </summary>
 public class GuideOsuMatch : MonoBehaviour
 {

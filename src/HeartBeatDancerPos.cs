@@ -3,10 +3,9 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its user (CHeartBeatMatch): where the dancers
-/// stand. Their places are taken as the match begins; once the partners are picked, each pair
-/// moves over MoveTime seconds to two places side by side (LEFT to the first two, RIGHT to the
-/// last two, each pair in position order), then the callback runs.
+/// Where the dancers stand. Their places are taken as the match begins; once the partners are
+/// picked, each pair moves over MoveTime seconds to two places side by side (LEFT to the first two,
+/// RIGHT to the last two, each pair in position order), then the callback runs.
 /// </summary>
 public class HeartBeatDancerPos
 {

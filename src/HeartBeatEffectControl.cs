@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (CHeartBeatMatch): the heart beat
-/// stage's effects, the select effect while partners are picked, and one show time effect and one
-/// winner effect a pair (indexed by HeartBeatTeam); one of each list shows at a time.
+/// The heart beat stage's effects, the select effect while partners are picked, and one show time
+/// effect and one winner effect a pair (indexed by HeartBeatTeam); one of each list shows at a
+/// time.
 /// </summary>
 public class HeartBeatEffectControl : MonoBehaviour
 {

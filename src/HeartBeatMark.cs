@@ -3,9 +3,8 @@ using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its user (CHeartBeatMatch): the pairs' sweet
-/// values, shown once the partners are picked and refreshed on each MSG_S2C_UpdateSweetValue. One
-/// label a pair, m_TeamMark[0] for HeartBeatTeam.LEFT.
+/// The pairs' sweet values, shown once the partners are picked and refreshed on each
+/// MSG_S2C_UpdateSweetValue. One label a pair, m_TeamMark[0] for HeartBeatTeam.LEFT.
 /// </summary>
 public class HeartBeatMark : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// Missing from the first commit and written from its user (CHeartBeatMatch): one round of the
-/// heart beat stage, its type and, for a drum round, its balls.
+/// One round of the heart beat stage, its type and, for a drum round, its balls.
 /// </summary>
 public class HeartBeatRoundInfo
 {

@@ -1,6 +1,6 @@
 /// <summary>
-/// Missing from the first commit and written from its user (CHeartBeatMatch): the partner select section of the heart
-/// beat stage, from round BeginTime to round EndTime, as CTaiguShowTime holds them.
+/// The partner select section of the heart beat stage, from round BeginTime to round EndTime, as
+/// CTaiguShowTime holds them.
 /// </summary>
 public class HeartBeatSelectTime : CTaiguShowTime
 {

@@ -2,9 +2,8 @@ using PrideLor.Client.Logic.Lantern;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LanternControl's board button): the
-/// lantern ranking board, showing the main player's rank and the names of the best zone and stage
-/// reached, as the ranking reply left them in LanternData.
+/// The lantern ranking board, showing the main player's rank and the names of the best zone and
+/// stage reached, as the ranking reply left them in LanternData.
 /// </summary>
 public class LanternBoard : MonoBehaviour
 {

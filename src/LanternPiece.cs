@@ -3,9 +3,8 @@ using PrideLor.Client.Network.Lantern;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LanternInfomation): the panel of the
-/// lantern pieces, one label a piece in the order LanternData lists them, each showing how many
-/// the player has of how many are needed.
+/// The panel of the lantern pieces, one label a piece in the order LanternData lists them, each
+/// showing how many the player has of how many are needed.
 /// </summary>
 public class LanternPiece : MonoBehaviour
 {

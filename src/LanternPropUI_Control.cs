@@ -2,9 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its users (LanternProp_PropItem,
-/// LanternProp_FriendItem): the lantern help panel, which keeps the help props and the friends
-/// that the player ticks in its two lists, each once, until they are unticked.
+/// The lantern help panel, which keeps the help props and the friends that the player ticks in its
+/// two lists, each once, until they are unticked.
 /// </summary>
 public class LanternPropUI_Control : MonoBehaviour
 {

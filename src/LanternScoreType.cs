@@ -1,6 +1,6 @@
 /// <summary>
-/// Missing from the first commit and written from LanternScoreItem, which maps a rank target's
-/// masks to sprites with it; in the order it names them.
+/// The ranks of a lantern rank target, with which LanternScoreItem maps a target's masks to
+/// sprites; numbered in the order it names them.
 /// </summary>
 public enum LanternScoreType
 {

@@ -3,8 +3,7 @@ using PrideLor.Client.Logic.Lantern;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its users (LanternControl, LanternMainSectionItem):
-/// the section view of the lantern book. It lists the zones of LanternData.m_InstanceZoneList as
+/// The section view of the lantern book. It lists the zones of LanternData.m_InstanceZoneList as
 /// LanternMainSectionItem entries, asks LanternControl for a zone that is clicked, anchors the
 /// single-choose guide on the chosen zone, and on the main plot shows the buttons that turn the
 /// camera to the direction left or right of the current one (directions 1 to 3).

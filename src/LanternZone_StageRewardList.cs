@@ -4,9 +4,8 @@ using PrideLor.Client.Network.Lantern;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LanternZone_StageInfo): the rewards a
-/// stage gives, its items and money as the visitor reward list's rows and its pieces as one line
-/// each of name and count.
+/// The rewards a stage gives, its items and money as the visitor reward list's rows and its pieces
+/// as one line each of name and count.
 /// </summary>
 public class LanternZone_StageRewardList : VisitorRewardList
 {

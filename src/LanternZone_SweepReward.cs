@@ -5,9 +5,8 @@ using PrideLor.Client.Network.Lantern;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LanternStageInfoCtrl): the panel that
-/// shows what a sweep of a stage won, the pieces of the sweep reply one line each, for the window
-/// that FromUI names.
+/// The panel that shows what a sweep of a stage won, the pieces of the sweep reply one line each,
+/// for the window that FromUI names.
 /// </summary>
 public class LanternZone_SweepReward : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 /// <summary>
-/// Missing from the first commit and written from its user (PlayerGuideStyle): the animation
-/// layers a dancer's clips play on: walking on the body's base layer, dance moves on the layer
-/// the dance sequence uses (4).
+/// The animation layers a dancer's clips play on: walking on the body's base layer, dance moves on
+/// the layer the dance sequence uses (4).
 /// </summary>
 public static class Layer
 {

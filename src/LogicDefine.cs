@@ -1,8 +1,7 @@
 using PrideLor.Client.Common;
 
 /// <summary>
-/// Missing from the first commit and written from its caller LobbyUI_DRoomInvitee: the kinds of
-/// room an invitation names, as the room's own type byte (CreateRoomType) gives them.
+/// The kinds of room an invitation names, as the room's own type byte (CreateRoomType) gives them.
 /// </summary>
 public class LogicDefine
 {

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its user (LWStarPKScene): keeps the camera it is
-/// on turned towards target each frame; with hasSpeed it turns there gradually,
-/// without it at once.
+/// Keeps the camera it is on turned towards target each frame; with hasSpeed it turns there
+/// gradually, without it at once.
 /// </summary>
 public class LookAtTarget : MonoBehaviour
 {

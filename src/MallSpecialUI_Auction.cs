@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its caller (MallSpecialUI_Search): the auction
-/// page, which the search box asks for the goods matching its keywords.
+/// The special mall's auction page, which the search box asks for the goods matching its keywords.
 /// </summary>
 public class MallSpecialUI_Auction : MonoBehaviour
 {

@@ -9,10 +9,9 @@ using PrideLor.Client.Network.SystemSetting;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers (MallSpecialUI_LimitedEdition,
-/// MallSpecialUI_GroupBuying, MallSpecialUI_Auction): the special mall's window. Its pages send
-/// their list and buy requests through it; pages and counts go out as the server's ushorts. It
-/// opens on the limited-edition page and hands it the pages the server sends.
+/// The special mall's window. Its pages send their list and buy requests through it; pages and
+/// counts go out as the server's ushorts. It opens on the limited-edition page and hands it the
+/// pages the server sends.
 /// </summary>
 public class MallSpecialUI_Control : UIWnd
 {

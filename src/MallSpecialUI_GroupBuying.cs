@@ -3,9 +3,8 @@ using PrideLor.Client.Network.Mall;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers (MallSpecialUI_GroupBuyingUnit,
-/// _GroupBuyingItem, _Search): the group buying page. A page cell asks through it for its goods;
-/// a buy goes out after the balance check, as on the limited-edition page.
+/// The group buying page. A page cell asks through it for its goods; a buy goes out after the
+/// balance check, as on the limited-edition page.
 /// </summary>
 public class MallSpecialUI_GroupBuying : MonoBehaviour
 {

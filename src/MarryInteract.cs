@@ -5,10 +5,9 @@ using static PrideLor.Client.Data.StaticData;
 using UnityEngine;
 
 /// <summary>
-/// Missing from the first commit and written from its callers: one player's wedding-ring action.
-/// The player takes the interaction style and plays the ring's action effect for its sex; when
-/// the clip has run its length the old style comes back and the finish callback fires. An action
-/// that can't be found finishes on the first update.
+/// One player's wedding-ring action. The player takes the interaction style and plays the ring's
+/// action effect for its sex; when the clip has run its length the old style comes back and the
+/// finish callback fires. An action that can't be found finishes on the first update.
 /// </summary>
 public class MarryInteract
 {

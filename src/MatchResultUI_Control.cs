@@ -5,10 +5,9 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Room;
 
 /// <summary>
-/// Missing from the first commit and written from its users (MatchResultUI_Rank, and the matches,
-/// which open UIFlag.ui_score with the ranked dancers): the score window after a match. One row a
-/// dancer by place, the team panel in team mode, the pair panel after a heart beat dance; a row's
-/// compare shows that dancer's judgements beside the player's own.
+/// The score window after a match, which the matches open (UIFlag.ui_score) with the ranked
+/// dancers. One row a dancer by place, the team panel in team mode, the pair panel after a heart
+/// beat dance; a row's compare shows that dancer's judgements beside the player's own.
 /// </summary>
 public class MatchResultUI_Control : UIWnd
 {

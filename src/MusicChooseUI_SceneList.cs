@@ -4,10 +4,9 @@ using PrideLor.Client.Data.Scene;
 using static PrideLor.Client.Data.StaticData;
 
 /// <summary>
-/// Missing from the first commit and written from its user (MusicChooseUI_Control): the scenes a
-/// room can dance in, as MusicChooseUI_ModeList lists the modes. Selecting a scene clicks it on the
-/// window (OnSceneChange), as a player's click would; the arrows show on the sides that have more
-/// scenes.
+/// The scenes a room can dance in, as MusicChooseUI_ModeList lists the modes. Selecting a scene
+/// clicks it on the window (OnSceneChange), as a player's click would; the arrows show on the sides
+/// that have more scenes.
 /// </summary>
 public class MusicChooseUI_SceneList : MonoBehaviour
 {

@@ -4,9 +4,8 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Network.Music;
 
 /// <summary>
-/// Missing from the first commit and written from its user (MusicChooseUI_Control): the songs of
-/// the chosen mode and level. Once built, the list clicks the song given (or its first song when
-/// that one is not in it) on the window (OnSongClick), as a player's click would.
+/// The songs of the chosen mode and level. Once built, the list clicks the song given (or its first
+/// song when that one is not in it) on the window (OnSongClick), as a player's click would.
 /// </summary>
 public class MusicChooseUI_SongGrid : MonoBehaviour
 {

@@ -2,8 +2,7 @@ using UnityEngine;
 using PrideLor.Client.Network.Music;
 
 /// <summary>
-/// Missing from the first commit and written from its user (MusicChooseUI_Control, which reads
-/// the clicked song's ID and name): one song of the song choice grid.
+/// One song of the song choice grid; the window reads the clicked song's ID and name.
 /// </summary>
 public class MusicChooseUI_SongItem : MonoBehaviour
 {

@@ -8,10 +8,9 @@ using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Third;
 
 /// <summary>
-/// Missing from the first commit and written from its users (the photo wall window, its frames
-/// and its photo window): the photo wall's photos through PhotoLoader's photo wall requests. A
-/// frame's photo is kept in the image folder as "photowall_pairID_frameID_type.lwp" and cached
-/// under that name without the extension; the capture writes its JPEGs to "temp/pairID_type.jpg".
+/// The photo wall's photos through PhotoLoader's photo wall requests. A frame's photo is kept in
+/// the image folder as "photowall_pairID_frameID_type.lwp" and cached under that name without the
+/// extension; the capture writes its JPEGs to "temp/pairID_type.jpg".
 /// </summary>
 public static class PhotoWallUI_loaderhelp
 {

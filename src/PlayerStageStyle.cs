@@ -1,10 +1,9 @@
 using PrideLor.Client.Common;
 
 /// <summary>
-/// Missing from the first commit and written from its users (CRhythmMatch, RainbowMatch,
-/// CHeartBeatMatch, MatchTopInfoCtrl): a player's style on the dance stage. Dance clips are made
-/// for DefaultBpm, so a match plays them at the song's BPM over it; the trail effects keep whether
-/// effects are hidden, as the match's effect switch sets it.
+/// A player's style on the dance stage. Dance clips are made for DefaultBpm, so a match plays them
+/// at the song's BPM over it; the trail effects keep whether effects are hidden, as the match's
+/// effect switch sets it.
 /// </summary>
 public class PlayerStageStyle : PlayerStyle
 {

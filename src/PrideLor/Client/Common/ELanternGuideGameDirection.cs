@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Common
 {
     /// <summary>
-    /// Missing from the first commit and written from LanternData.GetCameraDirection: the camera
-    /// direction of a stage group, numbered as LanternControl.GetCameraDirection numbers them
-    /// (LanternGuideMgr compares the two).
+    /// The camera direction of a stage group, as LanternData.GetCameraDirection gives it, numbered
+    /// as LanternControl.GetCameraDirection numbers them (LanternGuideMgr compares the two).
     /// </summary>
     public enum ELanternGuideGameDirection
     {

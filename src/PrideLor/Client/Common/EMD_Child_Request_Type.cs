@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Common
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: what a child out-state request
-    /// asks for, taking the child out of the home or bringing it back in.
+    /// What a child out-state request asks for, taking the child out of the home or bringing it
+    /// back in.
     /// </summary>
     public enum EMD_Child_Request_Type : byte
     {

@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Common
 {
     /// <summary>
-    /// Missing from the first commit and written from its caller: the currency of a star-show cost
-    /// (a byte). Numbered as Money_Type: diamonds (MB), gold coins, bound diamonds.
+    /// The currency of a star-show cost (a byte). Numbered as Money_Type: diamonds (MB), gold
+    /// coins, bound diamonds.
     /// </summary>
     public enum EMONEY_TYPE : byte
     {

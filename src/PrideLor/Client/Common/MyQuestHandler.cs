@@ -1,9 +1,9 @@
 namespace PrideLor.Client.Common
 {
     /// <summary>
-    /// Missing from the first commit and written from LanternData, which broadcasts these as
-    /// "QuestFunction" tags when a lantern guide step ends; QuestData reads a tag as a
-    /// CompleteUseFunction, so each takes the value of its magic-lamp guide there.
+    /// The guide functions that LanternData broadcasts as "QuestFunction" tags when a lantern guide
+    /// step ends; QuestData reads a tag as a CompleteUseFunction, so each takes the value of its
+    /// magic-lamp guide there.
     /// </summary>
     public enum MyQuestHandler : uint
     {

@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Common
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the error kinds of a failed
-    /// try to enter a wedding room that the friend screen tells apart; a rejected room shows no
-    /// tip.
+    /// The error kinds of a failed try to enter a wedding room that the friend screen tells apart;
+    /// a rejected room shows no tip.
     /// </summary>
     public enum TRYENTERWEDDINGROOMRESULT : byte
     {

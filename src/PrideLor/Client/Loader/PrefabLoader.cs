@@ -4,8 +4,7 @@ using UnityEngine;
 namespace PrideLor.Client.Loader
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: static front over one
-    /// AssetLoader for the prefabs of loading screens, curtains and titles.
+    /// Static front over one AssetLoader for the prefabs of loading screens, curtains and titles.
     /// </summary>
     public class PrefabLoader
     {

@@ -3,9 +3,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Loader
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (PlayerComBody): one dressable part
-    /// of a player, loaded as the child's parts are (ChildRoleLoader: shared skin plus model under
-    /// the same resource name), and kept under the cloth slot it fills.
+    /// One dressable part of a player, loaded as the child's parts are (ChildRoleLoader: shared
+    /// skin plus model under the same resource name), and kept under the cloth slot it fills.
     /// </summary>
     public class RoleBodyLoader : ChildRoleLoader
     {

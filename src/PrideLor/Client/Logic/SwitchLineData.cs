@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Logic
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (WorldUI_Control): the line the
-    /// player is on, as the client records it on entering the world.
+    /// The line the player is on, as the client records it on entering the world.
     /// </summary>
     public static class SwitchLineData
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Data.ActionEffect
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: one side of an action effect,
-    /// the animation played and the effect shown with it.
+    /// One side of an action effect, the animation played and the effect shown with it.
     /// </summary>
     public class ActionEffectBaseInfo
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Data.ActionEffect
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: an entry of the action effect
-    /// table, with the male and the female version of the action.
+    /// An entry of the action effect table, with the male and the female version of the action.
     /// </summary>
     public class ActionEffectInfo
     {

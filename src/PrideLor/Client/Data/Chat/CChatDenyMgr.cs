@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Data.Chat
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: masks the banned words of chat,
-    /// mail and red-packet text with '*'.
+    /// Masks the banned words of chat, mail and red-packet text with '*'.
     /// </summary>
     public class CChatDenyMgr
     {

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Data.Couple
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: a wedding dress suit of the
-    /// dress table, with the dresses, costs and picture for each sex, the title it needs and the
-    /// item its exchange costs.
+    /// A wedding dress suit of the dress table, with the dresses, costs and picture for each sex,
+    /// the title it needs and the item its exchange costs.
     /// </summary>
     public class CWeddingDressInfo
     {

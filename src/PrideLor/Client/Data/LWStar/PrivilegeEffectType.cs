@@ -3,9 +3,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Data.LWStar
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (LWStarLogic): the keys of a
-    /// privilege's OtherEffect table that LWStarLogic looks up. Event_IntensityType is the charm that
-    /// a used privilege adds, the value LWStarLogic shows in its toast.
+    /// The keys of a privilege's OtherEffect table that LWStarLogic looks up. Event_IntensityType
+    /// is the charm that a used privilege adds, the value LWStarLogic shows in its toast.
     /// </summary>
     public static class PrivilegeEffectType
     {

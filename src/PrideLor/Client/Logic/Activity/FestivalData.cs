@@ -4,9 +4,8 @@ using PrideLor.Client.Network;
 namespace PrideLor.Client.Logic.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MainLogic, WorldScene): the
-    /// Christmas activity's time. m_XmasActivityTime is the seconds until it starts while above 0,
-    /// 0 while it runs and below 0 once it is over; MainLogic counts it down each frame.
+    /// The Christmas activity's time. m_XmasActivityTime is the seconds until it starts while above
+    /// 0, 0 while it runs and below 0 once it is over; MainLogic counts it down each frame.
     /// </summary>
     public static class FestivalData
     {

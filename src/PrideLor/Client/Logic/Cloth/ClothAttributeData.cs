@@ -10,9 +10,8 @@ using static PrideLor.Client.Data.StaticData;
 namespace PrideLor.Client.Logic.Cloth
 {
     /// <summary>
-    /// Missing from the first commit and written from MallGoodsData, its caller here: picks the
-    /// goods whose cloth carries a given attribute (the item's m_ClothAttr); and from
-    /// LanternShopData, the same for the lantern shop's entries.
+    /// Picks the mall goods whose cloth carries a given attribute (the item's m_ClothAttr), and the
+    /// same for the lantern shop's entries.
     /// </summary>
     public class ClothAttributeData
     {

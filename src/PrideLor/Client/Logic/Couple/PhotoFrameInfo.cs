@@ -4,8 +4,8 @@ using PrideLor.Client.Network;
 namespace PrideLor.Client.Logic.Couple
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (PhotoWallUI_ctrl): one frame of a
-    /// photo wall style, by its 1-based index on that style's wall; the screen sets its state.
+    /// One frame of a photo wall style, by its 1-based index on that style's wall; the screen sets
+    /// its state.
     /// </summary>
     public class PhotoFrameInfo : IPhotoFrameInfo
     {

@@ -4,9 +4,8 @@ using PrideLor.Client.Network.Couple;
 namespace PrideLor.Client.Logic.Couple
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (PhotoWallUI_ctrl): one photo wall
-    /// style built from the server's wall config; the medal the config asks for is the item that
-    /// unlocks it. The screen sets the lock, selection and unlock flags.
+    /// One photo wall style built from the server's wall config; the medal the config asks for is
+    /// the item that unlocks it. The screen sets the lock, selection and unlock flags.
     /// </summary>
     public class PhotoWallStyle : IPhotoWallStyle
     {

@@ -3,8 +3,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Couple
 {
     /// <summary>
-    /// Missing from the first commit and written from its users: what the photo wall opens the
-    /// frame's photo window (PhotoWallUI_photoEdit) with: whose wall it is, the frame, the couple.
+    /// What the photo wall opens the frame's photo window (PhotoWallUI_photoEdit) with: whose wall
+    /// it is, the frame, the couple.
     /// </summary>
     public class PhotoWallUploadParam
     {

@@ -4,9 +4,8 @@ using PrideLor.Client.Network.Wedding;
 namespace PrideLor.Client.Logic.Couple
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: what the photo wall window is
-    /// opened with from a bless card: the couple's card, and for another couple's wall the
-    /// server's reply that carries it.
+    /// What the photo wall window is opened with from a bless card: the couple's card, and for
+    /// another couple's wall the server's reply that carries it.
     /// </summary>
     public class PhotoWallWndParam
     {

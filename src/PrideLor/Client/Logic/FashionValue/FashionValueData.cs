@@ -8,13 +8,12 @@ using PrideLor.Client.Logic.Tips;
 namespace PrideLor.Client.Logic.FashionValue
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (SigninUI_Control, FashionValueLogic):
-    /// the server tells a player who played before fashion values came (MSG_S2C_OldPlayerFashionTips)
-    /// that the tip about them is due; it is shown once, as the sign-in window closes. The match's
-    /// judges (TranditionalResult, RhythmMode) add to each ball's score the fashion value addition
-    /// of its rank; the first commit brings no table of those additions, so the list is empty and
-    /// adds nothing. In a lantern stage a player whose fashion value reaches the zone's has the
-    /// addition (as the lantern zone list shows it).
+    /// The fashion value tips and additions. The server tells a player who played before fashion
+    /// values came (MSG_S2C_OldPlayerFashionTips) that the tip about them is due; it is shown once,
+    /// as the sign-in window closes. The match's judges (TranditionalResult, RhythmMode) add to
+    /// each ball's score the fashion value addition of its rank; there is no table of those
+    /// additions, so the list is empty and adds nothing. In a lantern stage a player whose fashion
+    /// value reaches the zone's has the addition (as the lantern zone list shows it).
     /// </summary>
     public static class FashionValueData
     {

@@ -3,9 +3,8 @@ using PrideLor.Client.Logic.Prefab;
 namespace PrideLor.Client.Logic.Guide
 {
     /// <summary>
-    /// Missing from the first commit and written from its caller (LanternStageInfoCtrl): the guide
-    /// handler for a step that no screen carries on, so going on or stopping only takes the guide
-    /// bubble down.
+    /// The guide handler for a step that no screen carries on, so going on or stopping only takes
+    /// the guide bubble down.
     /// </summary>
     public class DetachFunctionGuide : IFunctionHandler
     {

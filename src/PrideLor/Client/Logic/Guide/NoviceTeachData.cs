@@ -4,11 +4,9 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Guide
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MainLogic, NewGuideData, the
-    /// newcomer lesson's scene, window and player style): the look the new player tries on, shown
-    /// on the main player at the place the lesson's scene gives; dropped when the lesson or the
-    /// world is left. Looks are counted from 0, as the window's buttons are; the style id sent to
-    /// the server is the look's index.
+    /// The look the new player tries on, shown on the main player at the place the lesson's scene
+    /// gives; dropped when the lesson or the world is left. Looks are counted from 0, as the
+    /// window's buttons are; the style id sent to the server is the look's index.
     /// </summary>
     public static class NoviceTeachData
     {

@@ -4,8 +4,7 @@ using PrideLor.Client.Network.Guide;
 namespace PrideLor.Client.Logic.Guide
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (NoviceTeachContr): the newcomer
-    /// lesson's request, the look the player chose.
+    /// The newcomer lesson's request, the look the player chose.
     /// </summary>
     public static class NoviceTeachMsgSender
     {

@@ -9,10 +9,9 @@ using UnityEngine;
 namespace PrideLor.Client.Logic.HeadBorder
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MainLogic, the photo and personal
-    /// board screens, the head-border screen): the head border the player wears, the borders the
-    /// player owns with their time left, the borders not looked at yet, and the event the screens
-    /// listen on when it changes. Cleared when the player leaves the world.
+    /// The head border the player wears, the borders the player owns with their time left, the
+    /// borders not looked at yet, and the event the screens listen on when it changes. Cleared when
+    /// the player leaves the world.
     /// </summary>
     public static class HeadBorderData
     {

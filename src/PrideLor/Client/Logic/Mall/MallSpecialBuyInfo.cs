@@ -3,10 +3,8 @@ using PrideLor.Client.Network.Mall;
 namespace PrideLor.Client.Logic.Mall
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MallSpecialUI_LimitedEdition,
-    /// MallSpecialUI_GroupBuying): a special-mall purchase waiting for its confirmation and balance
-    /// check. As a price it costs m_Price in the one currency its pay type names (1 M coin, 3 gold,
-    /// 4 bound M coin).
+    /// A special-mall purchase waiting for its confirmation and balance check. As a price it costs
+    /// m_Price in the one currency its pay type names (1 M coin, 3 gold, 4 bound M coin).
     /// </summary>
     public class MallSpecialBuyInfo : IPayInfo
     {

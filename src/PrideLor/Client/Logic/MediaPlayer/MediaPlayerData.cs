@@ -3,9 +3,8 @@ using PrideLor.Client.Network;
 namespace PrideLor.Client.Logic.MediaPlayer
 {
     /// <summary>
-    /// Missing from the first commit and written from its users (MainLogic, LWStarPKScene): the
-    /// player's background-music setting, sent in the "BGM" block of the create-role message as a
-    /// bool (play or not); kept until the connection closes.
+    /// The player's background-music setting, sent in the "BGM" block of the create-role message as
+    /// a bool (play or not); kept until the connection closes.
     /// </summary>
     public static class MediaPlayerData
     {

@@ -7,9 +7,9 @@ using UnityEngine;
 namespace PrideLor.Client.Logic.MsgBox
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the entries of the message box
-    /// and the info-center notices (their keys come with the role; a notice's text is cached once
-    /// fetched). Everything is dropped with ClearMsgBoxCache when the connection goes.
+    /// The entries of the message box and the info-center notices (their keys come with the role; a
+    /// notice's text is cached once fetched). Everything is dropped with ClearMsgBoxCache when the
+    /// connection goes.
     /// </summary>
     public class MsgBoxData
     {

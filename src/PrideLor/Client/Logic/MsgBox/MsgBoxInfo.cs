@@ -4,8 +4,8 @@ using UnityEngine;
 namespace PrideLor.Client.Logic.MsgBox
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: one entry of the message box.
-    /// With no UI flag the entry calls m_FunctionName on m_Target with m_WndData when opened.
+    /// One entry of the message box. With no UI flag the entry calls m_FunctionName on m_Target
+    /// with m_WndData when opened.
     /// </summary>
     public class MsgBoxInfo
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Logic.MsgBox
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: one activity (Sns) notice of the
-    /// info center as the message box shows it.
+    /// One activity (Sns) notice of the info center as the message box shows it.
     /// </summary>
     public class MsgSnsInfo
     {

@@ -1,8 +1,8 @@
 namespace PrideLor.Client.Logic.MsgBox
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the data of a tip entry of the
-    /// message box, handed back to the function named when it was added.
+    /// The data of a tip entry of the message box, handed back to the function named when it was
+    /// added.
     /// </summary>
     public class TipInfo
     {

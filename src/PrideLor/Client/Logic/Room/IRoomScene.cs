@@ -4,9 +4,8 @@ using UnityEngine;
 namespace PrideLor.Client.Logic.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its caller RoomData: the room scene's part
-    /// in a room, by dancer seat: a player entering it, its transform, its state display and its
-    /// team light curtain.
+    /// The room scene's part in a room, by dancer seat: a player entering it, its transform, its
+    /// state display and its team light curtain.
     /// </summary>
     public abstract class IRoomScene : IScenceType
     {

@@ -4,8 +4,7 @@ using PrideLor.Client.Logic.Amusement;
 namespace PrideLor.Client.Logic.Room
 {
     /// <summary>
-    /// Missing from the first commit and written from its caller RoomUI_InteractionCtrl: the
-    /// requests of the interactions between two players in a room, which go out as the same
+    /// The requests of the interactions between two players in a room, which go out as the same
     /// interaction messages the amusement park sends.
     /// </summary>
     public static class RoomMsgSender

@@ -4,8 +4,7 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (LanternStageScoreUI_Control, when
-    /// the score window is left): back from a lantern stage to the lantern world, as
+    /// Back from a lantern stage to the lantern world when the score window is left, as
     /// LanternWorldSceneSwitch goes there, with the zone window opened over it on the stage that
     /// param names. Whether the stage was won reaches the zone window through
     /// param.m_EnterZoneType.

@@ -5,9 +5,9 @@ using PrideLor.Client.Logic.Child;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the switch into a child
-    /// cutscene. Each CG type has its own scene, whose ChildCGBehaviour names the type; the scene
-    /// behaviour is added through the unity logic's ChildCG case, and the cutscene window opens.
+    /// The switch into a child cutscene. Each CG type has its own scene, whose ChildCGBehaviour
+    /// names the type; the scene behaviour is added through the unity logic's ChildCG case, and the
+    /// cutscene window opens.
     /// </summary>
     public class ChildCGSceneSwitch : SceneSwitchBase
     {

@@ -4,8 +4,7 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its caller LWStarData.ShowLWStarAllScene:
-    /// the switch into the star hall's scene (its LWStarHall scene part), with the star window
+    /// The switch into the star hall's scene (its LWStarHall scene part), with the star window
     /// opened in the scene as the main window.
     /// </summary>
     public class LWStarHallScenSwitch : SceneSwitchBase

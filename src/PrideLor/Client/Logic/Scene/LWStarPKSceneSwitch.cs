@@ -4,9 +4,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (LWStarLogic, on the first round of a
-    /// promotion challenge): the switch to the PK stage, with its scene behaviour
-    /// (ScenceType.LWStarPKScene) and the PK window as the main one.
+    /// The switch to the PK stage on the first round of a promotion challenge, with its scene
+    /// behaviour (ScenceType.LWStarPKScene) and the PK window as the main one.
     /// </summary>
     public class LWStarPKSceneSwitch : SceneSwitchBase
     {

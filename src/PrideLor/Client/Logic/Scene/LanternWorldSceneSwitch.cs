@@ -4,9 +4,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (MainLogic, on the lantern base
-    /// info): the switch to the lantern world's scene with the lantern world window as the main
-    /// one.
+    /// The switch to the lantern world's scene, on the lantern base info, with the lantern world
+    /// window as the main one.
     /// </summary>
     public class LanternWorldSceneSwitch : SceneSwitchBase
     {

@@ -4,9 +4,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its user (MainLogic, when a new role is to
-    /// pick its look): the switch to the newcomer lesson, its scene behaviour (ScenceType.Novice)
-    /// and the lesson window as the main one.
+    /// The switch to the newcomer lesson when a new role is to pick its look: its scene behaviour
+    /// (ScenceType.Novice) and the lesson window as the main one.
     /// </summary>
     public class NoviceTeachSwitch : SceneSwitchBase
     {

@@ -8,10 +8,8 @@ using PrideLor.Client.Network.Room;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers (RoomLogic, NewRoomLogic,
-    /// LanternControl, MainLogic): the switch into a dance room's waiting scene. The room info is a
-    /// room's (RoomWholeInfo) or a lantern room's (LanternRoomCompleteInfo); a null one keeps the
-    /// room data already held.
+    /// The switch into a dance room's waiting scene. The room info is a room's (RoomWholeInfo) or a
+    /// lantern room's (LanternRoomCompleteInfo); a null one keeps the room data already held.
     /// </summary>
     public class RoomSceneSwitch : SceneSwitchBase
     {

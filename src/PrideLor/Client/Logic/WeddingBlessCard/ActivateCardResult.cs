@@ -1,9 +1,8 @@
 namespace PrideLor.Client.Logic.WeddingBlessCard
 {
     /// <summary>
-    /// Missing from the first commit and written from its callers: the result codes of activating a
-    /// bless-card style (an int on the wire). 4 is the code the card screen treats apart: the
-    /// style is already there, so it is unlocked like OK.
+    /// The result codes of activating a bless-card style (an int on the wire). 4 is the code the
+    /// card screen treats apart: the style is already there, so it is unlocked like OK.
     /// </summary>
     public static class ActivateCardResult
     {

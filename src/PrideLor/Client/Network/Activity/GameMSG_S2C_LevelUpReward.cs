@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from VIPLogic, its reader: the VIP level just
-    /// reached, whose level-up reward the client shows.
+    /// The VIP level just reached, whose level-up reward the client shows.
     /// </summary>
     public class GameMSG_S2C_LevelUpReward : GameMsgBase
     {

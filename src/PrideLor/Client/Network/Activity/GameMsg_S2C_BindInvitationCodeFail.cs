@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: why binding an invitation code failed, as a tips key.
+    /// Why binding an invitation code failed, as a tips key.
     /// </summary>
     public class GameMsg_S2C_BindInvitationCodeFail : GameMsgBase
     {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, which reads it: the reward for a
-    /// friend's blessing, its gold coin (an int) and a ushort count of items.
+    /// The reward for a friend's blessing, its gold coin (an int) and a ushort count of items.
     /// </summary>
     public class GameMsg_S2C_BlessFriendSuc : GameMsgBase
     {

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from MainLogic, which reads it: the role is in
-    /// the world. It carries the payment id ("account_server") and the blocks of data the client
-    /// loads on entering, each under its name ("playerInfo", "SystemSetting", "VIP"...).
+    /// The role is in the world. It carries the payment id ("account_server") and the blocks of
+    /// data the client loads on entering, each under its name ("playerInfo", "SystemSetting",
+    /// "VIP"...).
     /// </summary>
     public class GameMsg_S2C_CreateRoleSuc : GameMsgBase
     {

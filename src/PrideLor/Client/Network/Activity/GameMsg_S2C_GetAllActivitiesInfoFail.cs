@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and its reader:
-    /// it carries the error text.
+    /// Carries the error text.
     /// </summary>
     public class GameMsg_S2C_GetAllActivitiesInfoFail : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line;
-    /// its body is every activity, in the order AllActivityData.SerializeAllActivity takes them.
+    /// Its body is every activity, in the order AllActivityData.SerializeAllActivity takes them.
     /// </summary>
     public class GameMsg_S2C_GetAllActivitiesInfoSuc : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line;
-    /// its body is the CD key activity.
+    /// Its body is the CD key activity.
     /// </summary>
     public class GameMsg_S2C_GetCDKeyInfoSuc : GameMsgBase
     {

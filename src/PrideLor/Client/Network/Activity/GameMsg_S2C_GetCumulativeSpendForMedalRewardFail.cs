@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: why the spend-for-medal reward was not given, as shown text.
+    /// Why the spend-for-medal reward was not given, as shown text.
     /// </summary>
     public class GameMsg_S2C_GetCumulativeSpendForMedalRewardFail : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Missing from the first commit and written from its MsgFactoryBuilder line and MainLogic,
-    /// which reads it: the spend-for-medal reward level given.
+    /// The spend-for-medal reward level given.
     /// </summary>
     public class GameMsg_S2C_GetCumulativeSpendForMedalRewardSuc : GameMsgBase
     {
