@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
-using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Announcement;
 using PrideLor.Client.Logic.Cloth;
 using PrideLor.Client.Logic.Handbook;
@@ -146,7 +143,7 @@ namespace PrideLor.Client.Tests.Logic2
             using (Loopback server = new Loopback(m_Observer))
             {
                 server.Send(GameMsgType.MSG_S2C_AnnoucementUpdated, new NetWriteBuffer());
-                Assert.Equal(7, server.Request(GameMsgType.MSG_C2S_GetAnnouncement).GetInt());
+                Assert.Equal(7, server.Next(GameMsgType.MSG_C2S_GetAnnouncement).GetInt());
 
                 NetWriteBuffer body = new NetWriteBuffer();
                 body.PutInt(8);
@@ -184,7 +181,7 @@ namespace PrideLor.Client.Tests.Logic2
                 Assert.Equal(12u, LoveFundData.AllCount);
 
                 LoveFundLogic.RequestReceiveReward(3);
-                Assert.Equal(3u, server.Request(GameMsgType.MSG_C2S_GetInvestmentReward).GetUInt());
+                Assert.Equal(3u, server.Next(GameMsgType.MSG_C2S_GetInvestmentReward).GetUInt());
             }
         }
 
@@ -210,52 +207,32 @@ namespace PrideLor.Client.Tests.Logic2
         }
 
         /// <summary>
-        /// Plays the server on a loopback socket: NetworkMgr connects to it, what it sends goes
-        /// through ProcessNetwork to the observer, and what the client sends is read back.
+        /// The loopback server, which also sends: what it sends goes through ProcessNetwork to the
+        /// observer.
         /// </summary>
-        private class Loopback : IDisposable
+        private class Loopback : UI.Loopback
         {
-            private TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
             private NetMsgObserver m_Observer;
-            private TcpClient m_Server;
-            private NetworkStream m_Stream;
             private GameMsgType m_Arrived;
 
             public Loopback(NetMsgObserver observer)
             {
                 m_Observer = observer;
-                m_Listener.Start();
-                ServerSetting.ServerIP = "127.0.0.1";
-                ServerSetting.ServerPort = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
-                NetworkMgr.InitNetwork();
-                NetworkMgr.ReConnectNet();
-                m_Server = m_Listener.AcceptTcpClient();
-                m_Stream = m_Server.GetStream();
-                Send(GameMsgType.MSG_SYSTEM_Connect, null);
-            }
-
-            public void Dispose()
-            {
-                m_Server.Close();
-                m_Listener.Stop();
             }
 
             /// <summary>
-            /// Sends the message (a null body only waits) and runs ProcessNetwork until a message
-            /// of its type has passed the observer's processors.
+            /// Sends the message and runs ProcessNetwork until a message of its type has passed
+            /// the observer's processors.
             /// </summary>
             public void Send(GameMsgType type, NetWriteBuffer body)
             {
                 m_Observer.AddNetMsgProcessor(type, msg => m_Arrived = msg.MsgType);
                 m_Arrived = (GameMsgType)ushort.MaxValue;
-                if (body != null)
-                {
-                    NetWriteBuffer packet = new NetWriteBuffer();
-                    packet.PutUShort((ushort)type);
-                    packet.PutInt(body.Length);
-                    m_Stream.Write(packet.ToArray(), 0, packet.Length);
-                    m_Stream.Write(body.ToArray(), 0, body.Length);
-                }
+                NetWriteBuffer packet = new NetWriteBuffer();
+                packet.PutUShort((ushort)type);
+                packet.PutInt(body.Length);
+                Stream.Write(packet.ToArray(), 0, packet.Length);
+                Stream.Write(body.ToArray(), 0, body.Length);
                 DateTime end = DateTime.Now.AddSeconds(10);
                 while (m_Arrived != type)
                 {
@@ -263,24 +240,6 @@ namespace PrideLor.Client.Tests.Logic2
                     NetworkMgr.ProcessNetwork();
                     Thread.Sleep(5);
                 }
-            }
-
-            public NetReadBuffer Request(GameMsgType type)
-            {
-                NetReadBuffer head = new NetReadBuffer(Read(6));
-                Assert.Equal(type, (GameMsgType)head.GetUShort());
-                return new NetReadBuffer(Read(head.GetInt()));
-            }
-
-            private byte[] Read(int count)
-            {
-                byte[] data = new byte[count];
-                int read = 0;
-                while (read < count)
-                {
-                    read += m_Stream.Read(data, read, count - read);
-                }
-                return data;
             }
         }
     }

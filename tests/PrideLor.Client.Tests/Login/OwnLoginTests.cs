@@ -1,9 +1,6 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.UI;
@@ -28,12 +25,8 @@ namespace PrideLor.Client.Tests.Login
             }
         }
 
-        private static void WithOwnLogin(Action<UIWnd, GameObject, NetworkStream> test)
+        private static void WithOwnLogin(Action<UIWnd, GameObject, Loopback> test)
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            ServerSetting.ServerIP = "127.0.0.1";
-            ServerSetting.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             TestWindows.Install();
             GameObject main = new GameObject("MainLogic");
             main.AddComponent<MainLogic>();
@@ -41,22 +34,17 @@ namespace PrideLor.Client.Tests.Login
             Answer(tipsBox);
             try
             {
-                NetworkMgr.ReConnectNet();
-                using (TcpClient server = listener.AcceptTcpClient())
+                using (Loopback server = new Loopback())
                 {
                     MainCoroutine.mainCoroutine.StartCoroutine(MainLogic.PrepareLogin());
                     Run(10);
                     Assert.True(UIMgr.IsUIShowing(UIFlag.ui_ownlogin));
-                    NetworkStream stream = server.GetStream();
-                    stream.ReadTimeout = 5000;
                     // What the connection sent by itself before anything was typed.
-                    while (stream.DataAvailable)
+                    while (server.Stream.DataAvailable)
                     {
-                        NetReadBuffer head = Read(stream, 6);
-                        head.GetUShort();
-                        Read(stream, head.GetInt());
+                        server.Read(out _);
                     }
-                    test(UIMgr.GetUIWnd(UIFlag.ui_ownlogin), tipsBox, stream);
+                    test(UIMgr.GetUIWnd(UIFlag.ui_ownlogin), tipsBox, server);
                 }
             }
             finally
@@ -65,7 +53,6 @@ namespace PrideLor.Client.Tests.Login
                 TestWindows.PutAway();
                 UnityEngine.Object.DestroyImmediate(tipsBox);
                 UnityEngine.Object.DestroyImmediate(main);
-                listener.Stop();
             }
         }
 
@@ -83,28 +70,17 @@ namespace PrideLor.Client.Tests.Login
             window.transform.Find(input).GetComponent<UIInput>().text = text;
         }
 
-        private static NetReadBuffer Read(NetworkStream stream, int count)
-        {
-            byte[] data = new byte[count];
-            for (int read = 0; read < count;)
-            {
-                read += stream.Read(data, read, count - read);
-            }
-            return new NetReadBuffer(data);
-        }
-
         [Fact]
         public void TheTypedAccountAndPasswordGoOutAsTheLoginMessage()
         {
-            WithOwnLogin((window, tipsBox, stream) =>
+            WithOwnLogin((window, tipsBox, server) =>
             {
                 Type(window, "m_InputAccount", "tester");
                 Type(window, "m_InputPwd", "secret");
                 window.SendMessage("OnLoginBtnClick");
 
-                NetReadBuffer head = Read(stream, 6);
-                Assert.Equal(GameMsgType.MSG_ACCOUNT_Login, (GameMsgType)head.GetUShort());
-                NetReadBuffer body = Read(stream, head.GetInt());
+                NetReadBuffer body = server.Read(out GameMsgType sent);
+                Assert.Equal(GameMsgType.MSG_ACCOUNT_Login, sent);
                 Assert.Equal("tester", body.GetPerfixString());
                 Assert.Equal(XQMD5.getMd5Hash("secret"), body.GetPerfixString());
                 Assert.False(tipsBox.activeSelf);
@@ -114,7 +90,7 @@ namespace PrideLor.Client.Tests.Login
         [Fact]
         public void AnEmptyPasswordIsRefusedWithTheTipsBoxAndSendsNothing()
         {
-            WithOwnLogin((window, tipsBox, stream) =>
+            WithOwnLogin((window, tipsBox, server) =>
             {
                 Type(window, "m_InputAccount", "tester");
                 Type(window, "m_InputPwd", string.Empty);
@@ -123,7 +99,7 @@ namespace PrideLor.Client.Tests.Login
 
                 Assert.True(tipsBox.activeSelf);
                 Assert.Equal(SystemTips.GetTipsContent("Login_MainEmptyPwd"), tipsBox.transform.Find("m_LabelContent").GetComponent<UILabel>().text);
-                Assert.False(stream.DataAvailable);
+                Assert.False(server.Stream.DataAvailable);
             });
         }
     }

@@ -1,10 +1,8 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
-using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Login;
+using PrideLor.Client.Tests.UI;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Network
@@ -14,11 +12,6 @@ namespace PrideLor.Client.Tests.Network
         [Fact]
         public void RequestReachesServerAndReplyReachesItsProcessor()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            ServerSetting.ServerIP = "127.0.0.1";
-            ServerSetting.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            NetworkMgr.InitNetwork();
             NetMsgObserver observer = new NetMsgObserver();
             GAMEMSG_SYSTEM_connect connect = null;
             GameMsg_S2C_CheckActiveRes reply = null;
@@ -27,8 +20,7 @@ namespace PrideLor.Client.Tests.Network
             observer.Enable();
             try
             {
-                NetworkMgr.ReConnectNet();
-                using (TcpClient server = listener.AcceptTcpClient())
+                using (Loopback server = new Loopback())
                 {
                     Pump(() => connect != null);
                     Assert.True(connect.m_bSucceed);
@@ -37,10 +29,8 @@ namespace PrideLor.Client.Tests.Network
                     request.strCode = "code";
                     request.m_nLine = 3;
                     NetworkMgr.SendMsg(request);
-                    NetworkStream stream = server.GetStream();
-                    NetReadBuffer head = new NetReadBuffer(Read(stream, 6));
-                    Assert.Equal(GameMsgType.MSG_ACCOUNT_CheckActivate, (GameMsgType)head.GetUShort());
-                    NetReadBuffer body = new NetReadBuffer(Read(stream, head.GetInt()));
+                    NetReadBuffer body = server.Read(out GameMsgType sent);
+                    Assert.Equal(GameMsgType.MSG_ACCOUNT_CheckActivate, sent);
                     Assert.Equal("code", body.GetPerfixString());
                     Assert.Equal(3, body.GetInt());
 
@@ -48,7 +38,7 @@ namespace PrideLor.Client.Tests.Network
                     answer.PutUShort((ushort)GameMsgType.MSG_ACCOUNT_CheckActivateResult);
                     answer.PutInt(1);
                     answer.PutByte(7);
-                    stream.Write(answer.ToArray(), 0, answer.Length);
+                    server.Stream.Write(answer.ToArray(), 0, answer.Length);
                     Pump(() => reply != null);
                     Assert.Equal((byte)7, reply.mRes);
                 }
@@ -56,18 +46,12 @@ namespace PrideLor.Client.Tests.Network
             finally
             {
                 observer.Disable();
-                listener.Stop();
             }
         }
 
         [Fact]
         public void ServerClosingTheConnectionGivesDisconnect()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            ServerSetting.ServerIP = "127.0.0.1";
-            ServerSetting.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            NetworkMgr.InitNetwork();
             NetMsgObserver observer = new NetMsgObserver();
             bool connected = false;
             bool lost = false;
@@ -76,18 +60,18 @@ namespace PrideLor.Client.Tests.Network
             observer.Enable();
             try
             {
-                NetworkMgr.ReConnectNet();
-                TcpClient client = listener.AcceptTcpClient();
-                Pump(() => connected);
-                // A disconnect left queued by an earlier connection may come before the connect.
-                lost = false;
-                client.Close();
+                // Leaving the block closes the server's end.
+                using (new Loopback())
+                {
+                    Pump(() => connected);
+                    // A disconnect left queued by an earlier connection may come before the connect.
+                    lost = false;
+                }
                 Pump(() => lost);
             }
             finally
             {
                 observer.Disable();
-                listener.Stop();
             }
         }
 
@@ -100,17 +84,6 @@ namespace PrideLor.Client.Tests.Network
                 NetworkMgr.ProcessNetwork();
                 Thread.Sleep(10);
             }
-        }
-
-        private static byte[] Read(NetworkStream stream, int count)
-        {
-            byte[] data = new byte[count];
-            int read = 0;
-            while (read < count)
-            {
-                read += stream.Read(data, read, count - read);
-            }
-            return data;
         }
     }
 }

@@ -1,8 +1,5 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.Studio;
 using PrideLor.Client.Network;
@@ -99,19 +96,15 @@ namespace PrideLor.Client.Tests.Parts
         /// Reads what the client sends until a message of the type comes (true) or none comes in
         /// time, the engine running meanwhile.
         /// </summary>
-        private static bool Sent(NetworkStream stream, GameMsgType type)
+        private static bool Sent(Loopback server, GameMsgType type)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (DateTime.Now < end)
             {
                 Engine.Tick(0.02f);
-                while (stream.DataAvailable)
+                while (server.Stream.DataAvailable)
                 {
-                    byte[] head = new byte[6];
-                    stream.ReadExactly(head, 0, 6);
-                    NetReadBuffer read = new NetReadBuffer(head);
-                    GameMsgType sent = (GameMsgType)read.GetUShort();
-                    stream.ReadExactly(new byte[read.GetInt()]);
+                    server.Read(out GameMsgType sent);
                     if (sent == type)
                     {
                         return true;
@@ -128,17 +121,12 @@ namespace PrideLor.Client.Tests.Parts
         {
             TestWindows.Install();
             System.IO.File.Delete(PhotoCaptureControl.PhotoPath);
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
             GameObject go = new GameObject("MainLogic");
             go.AddComponent<MainLogic>();
             GameObject banner = Placeholder.SceneObject("ChatUI_ScrollAn", typeof(ChatUI_ScrollAnCtrl));
             try
             {
-                ServerSetting.ServerIP = "127.0.0.1";
-                ServerSetting.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-                NetworkMgr.ReConnectNet();
-                using (TcpClient server = listener.AcceptTcpClient())
+                using (Loopback server = new Loopback())
                 {
                     NetWriteBuffer canShare = new NetWriteBuffer();
                     canShare.PutByte((byte)ShareUIFlag.Studio);
@@ -150,9 +138,9 @@ namespace PrideLor.Client.Tests.Parts
                     UIMgr.ShowUISync(UIFlag.ui_studio_interior);
                     Transform panel = UIMgr.GetUIWnd(UIFlag.ui_studio_interior).transform.Find("m_CaptureDock/PhotoCapturePanel");
                     panel.Find("m_PhotoBtn").gameObject.SendMessage("OnClick");
-                    Assert.True(Sent(server.GetStream(), GameMsgType.MSG_C2S_PressPhotoButtonAction));
+                    Assert.True(Sent(server, GameMsgType.MSG_C2S_PressPhotoButtonAction));
                     panel.Find("m_ShareBtn").gameObject.SendMessage("OnClick");
-                    Assert.True(Sent(server.GetStream(), GameMsgType.MSG_C2S_ActivitySocialShare));
+                    Assert.True(Sent(server, GameMsgType.MSG_C2S_ActivitySocialShare));
                 }
             }
             finally
@@ -161,7 +149,6 @@ namespace PrideLor.Client.Tests.Parts
                 StudioData.m_Me = null;
                 Object.DestroyImmediate(banner);
                 Object.DestroyImmediate(go);
-                listener.Stop();
             }
         }
 

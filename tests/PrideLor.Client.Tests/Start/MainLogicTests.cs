@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Login;
+using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
@@ -57,36 +55,27 @@ namespace PrideLor.Client.Tests.Start
         [Fact]
         public void ConnectMessageSendsTheLoginMessageOnTheWire()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
             GameObject go = new GameObject("MainLogic");
             go.AddComponent<MainLogic>();
             try
             {
-                ServerSetting.ServerIP = "127.0.0.1";
-                ServerSetting.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
                 GameMsg_C2S_Login login = new GameMsg_C2S_Login();
                 login.m_strAccountName = "tester";
                 NetworkMgr.SendMsg(login);
-                NetworkMgr.ReConnectNet();
-                using (TcpClient server = listener.AcceptTcpClient())
+                using (Loopback server = new Loopback())
                 {
-                    NetworkStream stream = server.GetStream();
-                    stream.ReadTimeout = 5000;
-                    for (int i = 0; i < 200 && server.Available == 0; i++)
+                    for (int i = 0; i < 200 && !server.Stream.DataAvailable; i++)
                     {
                         Engine.Tick(0.02f);
                         System.Threading.Thread.Sleep(10);
                     }
-                    byte[] head = new byte[6];
-                    Assert.Equal(6, stream.Read(head, 0, 6));
-                    Assert.Equal(GameMsgType.MSG_ACCOUNT_Login, (GameMsgType)new NetReadBuffer(head).GetUShort());
+                    Assert.NotNull(server.Read(out GameMsgType sent));
+                    Assert.Equal(GameMsgType.MSG_ACCOUNT_Login, sent);
                 }
             }
             finally
             {
                 UnityEngine.Object.DestroyImmediate(go);
-                listener.Stop();
             }
         }
     }

@@ -1,8 +1,5 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.UI;
 using UnityEngine;
@@ -18,9 +15,7 @@ namespace PrideLor.Client.Tests.Windows1
     /// </summary>
     public sealed class WindowServer : IDisposable
     {
-        private TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
-        private TcpClient m_Server;
-        private NetworkStream m_Stream;
+        private Loopback m_Loopback;
         private GameObject m_Wait;
         private GameObject m_TipsBox;
 
@@ -28,25 +23,7 @@ namespace PrideLor.Client.Tests.Windows1
         {
             // No main window comes back as a window closes.
             TestWindows.Install();
-            m_Listener.Start();
-            NetworkMgr.InitNetwork();
-            ServerSetting.ServerIP = "127.0.0.1";
-            ServerSetting.ServerPort = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
-            bool connected = false;
-            NetMsgObserver observer = new NetMsgObserver();
-            observer.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_Connect, msg => connected = true);
-            observer.Enable();
-            NetworkMgr.ReConnectNet();
-            m_Server = m_Listener.AcceptTcpClient();
-            m_Stream = m_Server.GetStream();
-            m_Stream.ReadTimeout = 5000;
-            for (int i = 0; i < 500 && !connected; i++)
-            {
-                NetworkMgr.ProcessNetwork();
-                System.Threading.Thread.Sleep(5);
-            }
-            observer.Disable();
-            Assert.True(connected);
+            m_Loopback = new Loopback();
             m_Wait = new GameObject("wait");
             m_Wait.AddComponent<MsgWaitControl>();
             m_TipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
@@ -80,27 +57,14 @@ namespace PrideLor.Client.Tests.Windows1
         /// <summary>The next message the client sent: it must be of this type; its body.</summary>
         public NetReadBuffer Next(GameMsgType type)
         {
-            NetReadBuffer head = new NetReadBuffer(Read(6));
-            Assert.Equal(type, (GameMsgType)head.GetUShort());
-            return new NetReadBuffer(Read(head.GetInt()));
+            return m_Loopback.Next(type);
         }
 
         /// <summary>Whether the client has sent anything not read yet.</summary>
         public bool Idle()
         {
             System.Threading.Thread.Sleep(50);
-            return m_Server.Available == 0;
-        }
-
-        private byte[] Read(int count)
-        {
-            byte[] data = new byte[count];
-            int read = 0;
-            while (read < count)
-            {
-                read += m_Stream.Read(data, read, count - read);
-            }
-            return data;
+            return !m_Loopback.Stream.DataAvailable;
         }
 
         public void Dispose()
@@ -108,8 +72,7 @@ namespace PrideLor.Client.Tests.Windows1
             TestWindows.PutAway();
             UnityEngine.Object.DestroyImmediate(m_Wait);
             UnityEngine.Object.DestroyImmediate(m_TipsBox);
-            m_Server.Close();
-            m_Listener.Stop();
+            m_Loopback.Dispose();
         }
     }
 }

@@ -1,8 +1,5 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using PrideLor.Client.Common;
-using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Logic;
 using PrideLor.Client.Tests.UI;
@@ -18,9 +15,7 @@ namespace PrideLor.Client.Tests.Windows2
     /// </summary>
     public abstract class WindowTestBase : IDisposable
     {
-        private TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
-        private TcpClient m_Server;
-        private NetworkStream m_Stream;
+        private Loopback m_Loopback;
         private GameObject m_Main;
 
         protected WindowTestBase()
@@ -28,26 +23,7 @@ namespace PrideLor.Client.Tests.Windows2
             TestWindows.Install();
             m_Main = new GameObject("MainLogic");
             m_Main.AddComponent<MainLogic>();
-            m_Listener.Start();
-            ServerSetting.ServerIP = "127.0.0.1";
-            ServerSetting.ServerPort = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
-            NetworkMgr.InitNetwork();
-            bool connected = false;
-            NetMsgObserver observer = new NetMsgObserver();
-            observer.AddNetMsgProcessor(GameMsgType.MSG_SYSTEM_Connect, msg => connected = true);
-            observer.Enable();
-            NetworkMgr.ReConnectNet();
-            m_Server = m_Listener.AcceptTcpClient();
-            m_Stream = m_Server.GetStream();
-            m_Stream.ReadTimeout = 5000;
-            // The client sends once its own end has opened, as the program waits for the connect message.
-            for (int i = 0; i < 500 && !connected; i++)
-            {
-                NetworkMgr.ProcessNetwork();
-                System.Threading.Thread.Sleep(5);
-            }
-            observer.Disable();
-            Assert.True(connected);
+            m_Loopback = new Loopback();
         }
 
         public void Dispose()
@@ -55,8 +31,7 @@ namespace PrideLor.Client.Tests.Windows2
             TestWindows.PutAway();
             UnityEngine.Object.DestroyImmediate(m_Main);
             MainLogic.DestroyMainPlayerData();
-            m_Server.Close();
-            m_Listener.Stop();
+            m_Loopback.Dispose();
         }
 
         /// <summary>
@@ -67,13 +42,12 @@ namespace PrideLor.Client.Tests.Windows2
         {
             while (true)
             {
-                NetReadBuffer head = new NetReadBuffer(Read(6));
-                GameMsgType sent = (GameMsgType)head.GetUShort();
-                byte[] body = Read(head.GetInt());
+                NetReadBuffer body = m_Loopback.Read(out GameMsgType sent);
+                Assert.True(body != null, "the client closed the connection");
                 if (sent != GameMsgType.MSG_ACCOUNT_Login)
                 {
                     Assert.Equal(type, sent);
-                    return new NetReadBuffer(body);
+                    return body;
                 }
             }
         }
@@ -109,18 +83,6 @@ namespace PrideLor.Client.Tests.Windows2
         protected static T Part<T>(UIFlag flag, string path) where T : Component
         {
             return UIMgr.GetUIWnd(flag).transform.Find(path).GetComponent<T>();
-        }
-
-        private byte[] Read(int count)
-        {
-            byte[] data = new byte[count];
-            for (int read = 0; read < count;)
-            {
-                int n = m_Stream.Read(data, read, count - read);
-                Assert.True(n > 0, "the client closed the connection");
-                read += n;
-            }
-            return data;
         }
     }
 }
