@@ -129,8 +129,9 @@ public class PlayerManager
 
     /// <summary>
     /// The main player, from the player info block of the enter message ("playerInfo": after the
-    /// unlocked poses, the role's id, name, sex and skin colour; the titles follow); it lives
-    /// across scenes. Null when the block was not sent.
+    /// unlocked poses, the role's id, name, sex and skin colour, its constellation and whether it
+    /// may change it, the line's id and name; the titles follow); it lives across scenes. Null
+    /// when the block was not sent.
     /// </summary>
     public static PlayerBase CreateMainPlayerLogic(GameMsg_S2C_CreateRoleSuc msg)
     {
@@ -146,6 +147,11 @@ public class PlayerManager
         briefAttr.m_bIsBoy = buf.GetBool();
         briefAttr.m_nSkinColor = buf.GetByte();
         CommonLogicData.MainPlayer = CreateLogic(null, briefAttr, true, null, null, true);
+        PlayerAttr attr = CommonLogicData.MainPlayer.RoleAttr;
+        attr.Constellation = buf.GetByte();
+        attr.IsCanChangeXingzuo = buf.GetBool();
+        attr.CurLineID = buf.GetInt();
+        attr.CurLineName = buf.GetPerfixString();
         CommonLogicData.MainPlayer.RoleItem = new MainPlayerItem();
         return CommonLogicData.MainPlayer;
     }

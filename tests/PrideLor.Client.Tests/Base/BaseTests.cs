@@ -122,7 +122,7 @@ namespace PrideLor.Client.Tests.Base
                     b => b.PutString("1001_7"), b => b.PutUShort(3),
                     Block("MallDataMgr", Body(Zeros(4))),
                     Block("VIP", Body(Zeros(18))),
-                    Block("playerInfo", Body(b => b.PutUShort(0), b => b.PutUInt(1001), b => b.PutString("Tester"), b => b.PutBool(true), b => b.PutByte(0), b => b.PutUInt(0), b => b.PutUShort(0)))));
+                    Block("playerInfo", Body(b => b.PutUShort(0), b => b.PutUInt(1001), b => b.PutString("Tester"), b => b.PutBool(true), b => b.PutByte(0), b => b.PutByte(0), b => b.PutBool(false), b => b.PutInt(0), b => b.PutString(""), b => b.PutUInt(0), b => b.PutUShort(0)))));
                 LogicNet.Deliver(GameMsgType.MSG_S2C_BlackList, Body(b => b.PutUShort(0)));
                 LogicNet.Deliver(GameMsgType.MSG_S2C_DanceGroupInfo, Body(Zeros(97)));
                 LogicNet.Deliver(GameMsgType.MSG_S2C_SerializeItemInfo, Body(b => b.PutBool(true), b => b.PutUShort(2), b => b.PutUShort(0)));
