@@ -115,8 +115,15 @@ public class ClothEffectUI_Control : UIWnd
         m_BtnLevelUp.isEnabled = !IsReplace && m_NewEffectId != 0;
     }
 
+    /// <summary>
+    /// The cloth now carries the seal's effect asked for.
+    /// </summary>
     private void OnReplaceClothEffectResult(GameMsgBase msg)
     {
+        if (m_Cloth != null)
+        {
+            m_Cloth.m_EffectId = m_NewEffectId;
+        }
         InitZone();
     }
 
