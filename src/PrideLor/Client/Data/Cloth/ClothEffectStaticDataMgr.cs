@@ -12,6 +12,16 @@ namespace PrideLor.Client.Data.Cloth
         private Dictionary<uint, ClothEffectSealInfo> m_SealDic = new Dictionary<uint, ClothEffectSealInfo>();
         private Dictionary<uint, ushort> m_StoneLevelDic = new Dictionary<uint, ushort>();
 
+        public void AddEffectInfo(ClothEffectInfo info)
+        {
+            m_EffectDic[info.m_EffectID] = info;
+        }
+
+        public void AddSealInfo(ClothEffectSealInfo info)
+        {
+            m_SealDic[info.ItemType] = info;
+        }
+
         public ClothEffectInfo GetClothEffectInfoByEffectId(uint effectID)
         {
             ClothEffectInfo info = null;

@@ -67,6 +67,11 @@ namespace PrideLor.Client.Logic.Ress
             {
                 yield return null;
             }
+            itor = new ClothEffectLoader().Load(StaticDataDir, StaticDataDir, StaticDataDir, StaticDataDir, string.Empty, "clotheffect.txt");
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
             s_bAlreadyInitRequiredRes = true;
         }
 
