@@ -10,6 +10,17 @@ namespace PrideLor.Client.Data.Model
         private Dictionary<byte, CModelInfo> m_ModelInfoDic = new Dictionary<byte, CModelInfo>();
 
         /// <summary>
+        /// The first row of an id is kept.
+        /// </summary>
+        public void AddModelInfo(CModelInfo info)
+        {
+            if (!m_ModelInfoDic.ContainsKey(info.m_nModelID))
+            {
+                m_ModelInfoDic.Add(info.m_nModelID, info);
+            }
+        }
+
+        /// <summary>
         /// Null for an unknown id.
         /// </summary>
         public CModelInfo GetModelByID(byte modelID)

@@ -12,6 +12,7 @@ namespace PrideLor.Client.Logic.Ress
     public class ClientResourcesMgr
     {
         private const string TIPS_FILE = "systemtips.txt";
+        private const string MODEL_FILE = "modelinfo.txt";
         private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
@@ -66,6 +67,15 @@ namespace PrideLor.Client.Logic.Ress
             while (itor.MoveNext())
             {
                 yield return null;
+            }
+            if (!s_bAlreadyInitRequiredRes)
+            {
+                string dir = StaticDataDir;
+                itor = new CModelInfoLoader().Load(dir, dir, dir, dir, string.Empty, MODEL_FILE);
+                while (itor.MoveNext())
+                {
+                    yield return null;
+                }
             }
             s_bAlreadyInitRequiredRes = true;
         }
