@@ -6,12 +6,15 @@ namespace PrideLor.Client.Logic.Ress
 {
     /// <summary>
     /// Loads what the client needs, in its stages: the version tip and the resources needed before
-    /// login (the tips table, read from the shipped StaticData folder), then the UI and the client's
-    /// own resources, and the common UI's pieces. UI art is engine assets, which are not here.
+    /// login (the tips, dance mode and cloth effect tables, read from the shipped StaticData
+    /// folder), then the UI and the client's own resources, and the common UI's pieces. UI art is
+    /// engine assets, which are not here.
     /// </summary>
     public class ClientResourcesMgr
     {
         private const string TIPS_FILE = "systemtips.txt";
+        private const string MODEL_FILE = "modelinfo.txt";
+        private const string CLOTH_EFFECT_FILE = "clotheffect.txt";
         private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
@@ -67,10 +70,19 @@ namespace PrideLor.Client.Logic.Ress
             {
                 yield return null;
             }
-            itor = new ClothEffectLoader().Load(StaticDataDir, StaticDataDir, StaticDataDir, StaticDataDir, string.Empty, "clotheffect.txt");
-            while (itor.MoveNext())
+            if (!s_bAlreadyInitRequiredRes)
             {
-                yield return null;
+                string dir = StaticDataDir;
+                itor = new CModelInfoLoader().Load(dir, dir, dir, dir, string.Empty, MODEL_FILE);
+                while (itor.MoveNext())
+                {
+                    yield return null;
+                }
+                itor = new ClothEffectLoader().Load(dir, dir, dir, dir, string.Empty, CLOTH_EFFECT_FILE);
+                while (itor.MoveNext())
+                {
+                    yield return null;
+                }
             }
             s_bAlreadyInitRequiredRes = true;
         }
