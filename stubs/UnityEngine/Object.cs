@@ -255,7 +255,11 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    f.SetValue(to, Remap(f.GetValue(from), map, 0));
+                    // A dictionary is not serialized: the copy keeps the one its constructor made.
+                    if (!(f.GetValue(from) is IDictionary))
+                    {
+                        f.SetValue(to, Remap(f.GetValue(from), map, 0));
+                    }
                 }
             }
         }
