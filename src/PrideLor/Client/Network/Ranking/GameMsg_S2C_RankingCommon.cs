@@ -431,14 +431,10 @@ namespace PrideLor.Client.Network.Ranking
             m_rankType = rankType;
         }
 
-        /// <summary>
-        /// Writes the rank type but returns false, unlike the other encoders in this file, which
-        /// return true on success.
-        /// </summary>
         public override bool doEncode(NetWriteBuffer dataOut)
         {
             dataOut.PutByte(m_rankType);
-            return false;
+            return true;
         }
     }
 
