@@ -101,7 +101,8 @@ namespace PrideLor.Client.Logic.Couple
 
         /// <summary>
         /// The couple block of the create-role message: the pair id, then the couple when the id
-        /// is not 0.
+        /// is not 0, then the bless card styles and the photo wall's configs and state, paired or
+        /// not.
         /// </summary>
         public static void SerializeCoupleData(NetReadBuffer buf)
         {
@@ -120,6 +121,8 @@ namespace PrideLor.Client.Logic.Couple
             {
                 BeSeparate();
             }
+            WeddingBlessCard.BlessCardData.SerializeCardStyleData(buf);
+            m_PhotoWallInfo.DoDecode(buf);
         }
 
         /// <summary>
