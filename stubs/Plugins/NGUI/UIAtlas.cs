@@ -20,7 +20,7 @@ public class UIAtlas : MonoBehaviour
     public UIAtlas replacement;
     public Material spriteMaterial;
 
-    public Sprite GetSprite(string name)
+    public virtual Sprite GetSprite(string name)
     {
         if (replacement != null)
         {
