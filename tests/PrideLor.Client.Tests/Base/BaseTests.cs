@@ -52,19 +52,6 @@ namespace PrideLor.Client.Tests.Base
             return body;
         }
 
-        private static Action<NetWriteBuffer> Block(string name, NetWriteBuffer data)
-        {
-            return b =>
-            {
-                b.PutString(name);
-                b.PutUInt((uint)data.Length);
-                foreach (byte x in data.ToArray())
-                {
-                    b.PutByte(x);
-                }
-            };
-        }
-
         private static Action<NetWriteBuffer> Zeros(int count)
         {
             return b => { for (int i = 0; i < count; i++) b.PutByte(0); };
@@ -118,11 +105,10 @@ namespace PrideLor.Client.Tests.Base
             WithMainLogic(() =>
             {
                 LogicNet.Deliver(GameMsgType.MSG_ACCOUNT_LoginResult, Body(b => b.PutByte(0), b => b.PutString("")));
-                LogicNet.Deliver(GameMsgType.MSG_S2C_CreateRoleSuc, Body(
-                    b => b.PutString("1001_7"), b => b.PutUShort(3),
-                    Block("MallDataMgr", Body(Zeros(4))),
-                    Block("VIP", Body(Zeros(18))),
-                    Block("playerInfo", Body(b => b.PutUShort(0), b => b.PutUInt(1001), b => b.PutString("Tester"), b => b.PutBool(true), b => b.PutByte(0), b => b.PutByte(0), b => b.PutBool(false), b => b.PutInt(0), b => b.PutString(""), b => b.PutUInt(0), b => b.PutUShort(0)))));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_CreateRoleSuc, LogicNet.EnterMessage(
+                    ("MallDataMgr", new byte[4]),
+                    ("VIP", new byte[18]),
+                    ("playerInfo", Body(b => b.PutUShort(0), b => b.PutUInt(1001), b => b.PutString("Tester"), b => b.PutBool(true), b => b.PutByte(0), b => b.PutByte(0), b => b.PutBool(false), b => b.PutInt(0), b => b.PutString(""), b => b.PutUInt(0), b => b.PutUShort(0)).ToArray())));
                 LogicNet.Deliver(GameMsgType.MSG_S2C_BlackList, Body(b => b.PutUShort(0)));
                 LogicNet.Deliver(GameMsgType.MSG_S2C_DanceGroupInfo, Body(Zeros(97)));
                 LogicNet.Deliver(GameMsgType.MSG_S2C_SerializeItemInfo, Body(b => b.PutBool(true), b => b.PutUShort(2), b => b.PutUShort(0)));

@@ -13,6 +13,27 @@ namespace PrideLor.Client.Tests.Logic
     {
         private static bool s_FactoryBuilt = false;
 
+        /// <summary>
+        /// The body of the login's enter message (MSG_S2C_CreateRoleSuc): the payment id, the
+        /// count of the blocks, then each block's name and its bytes behind their length.
+        /// </summary>
+        public static NetWriteBuffer EnterMessage(params (string name, byte[] data)[] blocks)
+        {
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutString("1001_7");
+            body.PutUShort((ushort)blocks.Length);
+            foreach ((string name, byte[] data) in blocks)
+            {
+                body.PutString(name);
+                body.PutUInt((uint)data.Length);
+                foreach (byte b in data)
+                {
+                    body.PutByte(b);
+                }
+            }
+            return body;
+        }
+
         public static void Deliver(GameMsgType type, NetWriteBuffer body)
         {
             NetWriteBuffer frame = new NetWriteBuffer();

@@ -57,18 +57,7 @@ namespace PrideLor.Client.Tests.PhotoWall
             couple.PutUShort(1);
             couple.PutInt(1);
             couple.PutInt(0);
-            NetWriteBuffer body = new NetWriteBuffer();
-            body.PutString("1001_7");
-            body.PutUShort(4);
-            foreach (var block in new[] { ("playerInfo", info.ToArray()), ("MallDataMgr", new byte[4]), ("VIP", new byte[18]), ("Couple", couple.ToArray()) })
-            {
-                body.PutString(block.Item1);
-                body.PutUInt((uint)block.Item2.Length);
-                foreach (byte b in block.Item2)
-                {
-                    body.PutByte(b);
-                }
-            }
+            NetWriteBuffer body = LogicNet.EnterMessage(("playerInfo", info.ToArray()), ("MallDataMgr", new byte[4]), ("VIP", new byte[18]), ("Couple", couple.ToArray()));
 
             try
             {

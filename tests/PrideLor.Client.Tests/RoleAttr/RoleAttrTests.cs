@@ -27,18 +27,7 @@ namespace PrideLor.Client.Tests.RoleAttr
             info.PutUInt(5);
             info.PutUShort(0);
             // The blocks of the login's enter message (stubs/GameServer/login.txt), the others zeros.
-            NetWriteBuffer body = new NetWriteBuffer();
-            body.PutString("1001_7");
-            body.PutUShort(3);
-            foreach (var block in new[] { ("playerInfo", info.ToArray()), ("MallDataMgr", new byte[4]), ("VIP", new byte[18]) })
-            {
-                body.PutString(block.Item1);
-                body.PutUInt((uint)block.Item2.Length);
-                foreach (byte b in block.Item2)
-                {
-                    body.PutByte(b);
-                }
-            }
+            NetWriteBuffer body = LogicNet.EnterMessage(("playerInfo", info.ToArray()), ("MallDataMgr", new byte[4]), ("VIP", new byte[18]));
 
             GameObject go = new GameObject("MainLogic");
             go.AddComponent<MainLogic>();
