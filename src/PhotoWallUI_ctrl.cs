@@ -820,6 +820,11 @@ public class PhotoWallUI_ctrl : UIMenuWnd, INeedPhotoLoaderHelp
         if (framInfo != null)
         {
             framInfo.State = EPhotoFrameState.eHasPhoto;
+            // The kept wall info lists the frame too, so the wall shows its photo when opened again.
+            if (!m_msgData.m_listFramesHasPhoto.Contains(framInfo.ID))
+            {
+                m_msgData.m_listFramesHasPhoto.Add(framInfo.ID);
+            }
         }
     }
 

@@ -138,18 +138,43 @@ namespace UnityEngine
 
     public class AssetBundleRequest : AsyncOperation
     {
+        internal Object m_Asset;
+
         public Object asset
         {
-            get { return null; }
+            get { return m_Asset; }
         }
     }
 
-    /// <summary>A bundle with no assets in it: every load gives null.</summary>
+    /// <summary>
+    /// A bundle read from a file: it holds no art, so an asset loaded from it is the placeholder
+    /// that Engine.PlaceholderMaker makes for its name where that is of the type asked, else a
+    /// blank one of the type asked (a texture a blank Texture2D, a prefab a blank object).
+    /// </summary>
     public sealed class AssetBundle : Object
     {
         public AssetBundleRequest LoadAsync(string name, Type type)
         {
-            return new AssetBundleRequest();
+            AssetBundleRequest request = new AssetBundleRequest();
+            request.m_Asset = Resources.Placeholder(name);
+            if (!type.IsInstanceOfType(request.m_Asset))
+            {
+                request.m_Asset = Blank(name, type);
+            }
+            return request;
+        }
+
+        private static Object Blank(string name, Type type)
+        {
+            if (type == typeof(GameObject))
+            {
+                GameObject prefab = new GameObject(name);
+                prefab.MakeAsset();
+                return prefab;
+            }
+            Object asset = type == typeof(Texture) ? new Texture2D() : (Object)Activator.CreateInstance(type, true);
+            asset.name = name;
+            return asset;
         }
 
         public void Unload(bool unloadAllLoadedObjects)

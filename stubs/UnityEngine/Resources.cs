@@ -58,7 +58,7 @@ namespace UnityEngine
             return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
 
-        private static Object Placeholder(string path)
+        internal static Object Placeholder(string path)
         {
             Object asset;
             if (!s_Placeholders.TryGetValue(path, out asset) && Engine.PlaceholderMaker != null)

@@ -77,6 +77,8 @@ namespace PrideLor.Client.Common
         public static string MusicDir { get { return StorageDirCB() + "Music/"; } }
         public static string MusicWWWDir { get { return WWWDir(MusicDir); } }
         public static string MaterialDir { get { return StorageDirCB() + "Material/"; } }
+        public static string ExtraDir { get { return StorageDirCB() + "Extra/"; } }
+        public static string EffectDir { get { return StorageDirCB() + "Effect/"; } }
 
         // What the package ships with.
         public static string InClientVerDir { get { return InDir("ClientVer/"); } }
@@ -86,11 +88,15 @@ namespace PrideLor.Client.Common
         public static string InMusicWWWDir { get { return WWWDir(InDir("Music/")); } }
         public static string InMaterialDir { get { return InDir("Material/"); } }
         public static string InBoneWWWDir { get { return WWWDir(InDir("Bone/")); } }
+        public static string InExtraDir { get { return InDir("Extra/"); } }
+        public static string InEffectDir { get { return InDir("Effect/"); } }
 
         // What the download server holds.
         public static string NetVerDir { get { return NetDir("ServerVer/"); } }
         public static string NetStaDataDir { get { return NetDir("StaticData/"); } }
         public static string NetMusicDir { get { return NetDir("Music/"); } }
+        public static string NetExtraDir { get { return NetDir("Extra/"); } }
+        public static string NetEffectDir { get { return NetDir("Effect/"); } }
 
         private static string InDir(string name)
         {

@@ -151,7 +151,9 @@ namespace PrideLor.Client.Common
         }
 
         /// <summary>
-        /// The platform's camera or album picture; the internal platform has none to give.
+        /// The platform's camera or album picture. Nothing is drawn, so the picture is the screen's
+        /// (a blank placeholder), kept in the folder as the big and the small photo named by the
+        /// role and the photo's type ("roleId_1.jpg", "roleId_0.jpg"); the callback then gets its name.
         /// </summary>
         public static void CaptureTexture(PCallback<string> callback, byte type, uint roleId, string dir)
         {
@@ -160,7 +162,9 @@ namespace PrideLor.Client.Common
 
         public static void CaptureTexture(PCallback<string> callback, byte type, uint roleId, string dir, int width, int height, int smallWidth, int smallHeight)
         {
-            Debug.Log("Platform capture: no picture");
+            ScreenCapture.CaptureScreenshot(dir + roleId + "_" + (byte)PhotoType.Big + ".jpg");
+            ScreenCapture.CaptureScreenshot(dir + roleId + "_" + (byte)PhotoType.Small + ".jpg");
+            callback(roleId.ToString());
         }
 
         public static void ClearUnusedView()

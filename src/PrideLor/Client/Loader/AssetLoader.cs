@@ -31,6 +31,19 @@ namespace PrideLor.Client.Loader
         private string m_NetAssetDir = string.Empty;
         private string m_Extension = string.Empty;
         private Dictionary<string, AssetInfo> m_Assets = new Dictionary<string, AssetInfo>();
+        private readonly System.Type m_AssetType;
+
+        public AssetLoader() : this(typeof(Object))
+        {
+        }
+
+        /// <summary>
+        /// A loader of one kind asks its bundles for an asset of that kind's type.
+        /// </summary>
+        public AssetLoader(System.Type assetType)
+        {
+            m_AssetType = assetType;
+        }
 
         public void InitLoader(string name, string assetWWWDir, string assetDir, string inAssetWWWDir, string inAssetDir, string netAssetDir, string extension)
         {
@@ -157,7 +170,7 @@ namespace PrideLor.Client.Loader
             }
             if (info.m_Bundle != null)
             {
-                AssetBundleRequest request = info.m_Bundle.LoadAsync(assetName, typeof(Object));
+                AssetBundleRequest request = info.m_Bundle.LoadAsync(assetName, m_AssetType);
                 while (!request.isDone)
                     yield return null;
                 info.m_MainAsset = request.asset;

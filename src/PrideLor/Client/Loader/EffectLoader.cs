@@ -9,7 +9,7 @@ namespace PrideLor.Client.Loader
     /// </summary>
     public class EffectLoader
     {
-        private AssetLoader m_EffectLoader = new AssetLoader();
+        private AssetLoader m_EffectLoader = new AssetLoader(typeof(GameObject));
 
         static EffectLoader s_EffectLoader = null;
 

@@ -10,7 +10,12 @@ namespace PrideLor.Client.Loader
     /// </summary>
     public class ExtraLoader
     {
-        private static AssetLoader s_ExtraLoader = new AssetLoader();
+        private static AssetLoader s_ExtraLoader = new AssetLoader(typeof(Texture));
+
+        public static void InitExtraLoader(string assetDir, string assetWWWDir, string inAssetDir, string inAssetWWWDir, string assetNetDir)
+        {
+            s_ExtraLoader.InitLoader("ExtraLoader", assetWWWDir, assetDir, inAssetWWWDir, inAssetDir, assetNetDir, "." + AssetBundleType.Texture.ToString().ToLower());
+        }
 
         public static Texture GetExtraTexture(string textureName)
         {

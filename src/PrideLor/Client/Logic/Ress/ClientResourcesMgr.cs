@@ -31,13 +31,17 @@ namespace PrideLor.Client.Logic.Ress
         }
 
         /// <summary>
-        /// The loaders start from nothing loaded; photos are kept in the client's image folder.
+        /// The loaders start from nothing loaded; photos are kept in the client's image folder; the
+        /// extra textures and the effects are read from the Extra and Effect folders, the client's
+        /// copy before the shipped one.
         /// </summary>
         public static void InitGameLoader()
         {
             s_bTipsLoaded = false;
             s_bAlreadyInitRequiredRes = false;
             PrideLor.Client.Loader.PhotoLoader.InitPhotoLoader(PrideLor.Client.Common.CommonValue.ImageDir, PrideLor.Client.Common.CommonValue.ImageWWWDir);
+            PrideLor.Client.Loader.ExtraLoader.InitExtraLoader(PrideLor.Client.Common.CommonValue.ExtraDir, PrideLor.Client.Common.CommonFunc.GetCorrectWWWDir(PrideLor.Client.Common.CommonValue.ExtraDir, string.Empty), PrideLor.Client.Common.CommonValue.InExtraDir, PrideLor.Client.Common.CommonFunc.GetCorrectWWWDir(PrideLor.Client.Common.CommonValue.InExtraDir, string.Empty), PrideLor.Client.Common.CommonValue.NetExtraDir);
+            PrideLor.Client.Loader.EffectLoader.InitEffectLoader(PrideLor.Client.Common.CommonValue.EffectDir, PrideLor.Client.Common.CommonFunc.GetCorrectWWWDir(PrideLor.Client.Common.CommonValue.EffectDir, string.Empty), PrideLor.Client.Common.CommonValue.InEffectDir, PrideLor.Client.Common.CommonFunc.GetCorrectWWWDir(PrideLor.Client.Common.CommonValue.InEffectDir, string.Empty), PrideLor.Client.Common.CommonValue.NetEffectDir);
         }
 
         private static IEnumerator LoadTips()

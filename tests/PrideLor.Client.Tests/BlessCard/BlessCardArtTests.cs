@@ -1,0 +1,34 @@
+using System.Collections;
+using PrideLor.Client.Loader;
+using PrideLor.Client.Logic.Ress;
+using Xunit;
+
+namespace PrideLor.Client.Tests.BlessCard
+{
+    public class BlessCardArtTests
+    {
+        // A bless card shows once its style's big texture has loaded: the shipped style's art
+        // loads from the extra textures' folder, and a style with no art there gives none (the
+        // card then tips GetBlessStyle_Error).
+        [Fact]
+        public void TheShippedStylesArtLoadsAndAStyleWithNoArtHasNone()
+        {
+            string unused = CommonValueListener.RegistListener;
+            ClientResourcesMgr.InitGameLoader();
+            Run(ExtraLoader.LoadExtraTextureSync("blesscard1"));
+            Run(ExtraLoader.LoadExtraTextureSync("blesscard9"));
+
+            Assert.NotNull(ExtraLoader.GetExtraTexture("blesscard1"));
+            Assert.Null(ExtraLoader.GetExtraTexture("blesscard9"));
+            ExtraLoader.ReleaseExtraTexture("blesscard1");
+            ExtraLoader.ReleaseExtraTexture("blesscard9");
+        }
+
+        private static void Run(IEnumerator routine)
+        {
+            while (routine.MoveNext())
+            {
+            }
+        }
+    }
+}

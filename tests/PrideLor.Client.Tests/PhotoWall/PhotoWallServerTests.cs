@@ -1,0 +1,55 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data.Setting;
+using Xunit;
+
+namespace PrideLor.Client.Tests.PhotoWall
+{
+    public class PhotoWallServerTests
+    {
+        // A photo the edit window uploads for a frame is what that frame's download then keeps.
+        [Fact]
+        public void APhotoUploadedForAFrameComesBackOnItsDownload()
+        {
+            string unused = CommonValueListener.RegistListener;
+            PrideLor.Client.Logic.Ress.ClientResourcesMgr.InitGameLoader();
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            PhotoWallServer server = new PhotoWallServer(port);
+            server.Start();
+            ServerSetting.PhotoWallUploadIP = ServerSetting.PhotoWallDownloadIP = "127.0.0.1";
+            ServerSetting.PhotoWallUploadPort = ServerSetting.PhotoWallDownloadPort = port;
+            byte[] photo = { 1, 2, 3, 4 };
+            EPhotoWallError uploaded = EPhotoWallError.eNone, downloaded = EPhotoWallError.eNone;
+            try
+            {
+                Run(PhotoWallUI_loaderhelp.UploadPhoto(null, new PhotoInfo { m_Bytes = photo }, 901, 2, PhotoType.Big, null, e => uploaded = e));
+                Run(PhotoWallUI_loaderhelp.DownLoadPhoto(null, 901, 2, PhotoType.Small, e => downloaded = e));
+            }
+            finally
+            {
+                server.Stop();
+            }
+
+            Assert.Equal(EPhotoWallError.eSuccess, uploaded);
+            Assert.Equal(EPhotoWallError.eSuccess, downloaded);
+            Assert.Equal(photo, File.ReadAllBytes(CommonValue.ImageDir + PhotoWallUI_loaderhelp.GetPhotoName(null, 901, 2, PhotoType.Small) + ".lwp"));
+        }
+
+        private static void Run(IEnumerator routine)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (routine.MoveNext() && DateTime.Now < end)
+            {
+                Thread.Sleep(5);
+            }
+        }
+    }
+}
