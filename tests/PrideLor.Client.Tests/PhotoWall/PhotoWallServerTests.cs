@@ -27,6 +27,8 @@ namespace PrideLor.Client.Tests.PhotoWall
             ServerSetting.PhotoWallUploadIP = ServerSetting.PhotoWallDownloadIP = "127.0.0.1";
             ServerSetting.PhotoWallUploadPort = ServerSetting.PhotoWallDownloadPort = port;
             byte[] photo = { 1, 2, 3, 4 };
+            string kept = CommonValue.ImageDir + PhotoWallUI_loaderhelp.GetPhotoName(null, 901, 2, PhotoType.Small) + ".lwp";
+            File.Delete(kept);
             EPhotoWallError uploaded = EPhotoWallError.eNone, downloaded = EPhotoWallError.eNone;
             try
             {
@@ -40,7 +42,7 @@ namespace PrideLor.Client.Tests.PhotoWall
 
             Assert.Equal(EPhotoWallError.eSuccess, uploaded);
             Assert.Equal(EPhotoWallError.eSuccess, downloaded);
-            Assert.Equal(photo, File.ReadAllBytes(CommonValue.ImageDir + PhotoWallUI_loaderhelp.GetPhotoName(null, 901, 2, PhotoType.Small) + ".lwp"));
+            Assert.Equal(photo, File.ReadAllBytes(kept));
         }
 
         private static void Run(IEnumerator routine)
