@@ -2,12 +2,17 @@ using System.Collections.Generic;
 using UnityEngine;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Logic.Room;
+using PrideLor.Client.Logic.Scene;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Room;
 
 /// <summary>
 /// The score window after a match, which the matches open (UIFlag.ui_score) with the ranked
 /// dancers. One row a dancer by place, the team panel in team mode, the pair panel after a heart
-/// beat dance; a row's compare shows that dancer's judgements beside the player's own.
+/// beat dance; a row's compare shows that dancer's judgements beside the player's own. Its close
+/// leaves the mark award, shows the room's reward, then goes back to the room.
 /// </summary>
 public class MatchResultUI_Control : UIWnd
 {
@@ -93,6 +98,31 @@ public class MatchResultUI_Control : UIWnd
         m_CompareName.text = playerInfo.RoleName;
         ShowCounts(m_SelfCount, me.MarkInfo);
         ShowCounts(m_OtherCount, markInfo);
+    }
+
+    private void OnClickClose()
+    {
+        NetworkMgr.SendMsg(new GameMsg_C2S_QuitMarkAward() { m_nRoomType = (byte)RoomData.RoomType });
+        RewardWndParam reward = RoomData.RoomEndReward;
+        if (reward != null)
+        {
+            reward.m_OnHideReward = BackToRoom;
+            UIMgr.ShowUISync(UIFlag.ui_reward, reward);
+        }
+        else
+        {
+            BackToRoom();
+        }
+    }
+
+    /// <summary>
+    /// The room is made ready for another match and its scene and window come back, the room's
+    /// data and players kept.
+    /// </summary>
+    private static void BackToRoom()
+    {
+        RoomData.ResetRoom();
+        SceneSwitchMgr.TrySwitch(new RoomSceneSwitch(RoomData.RoomType, null));
     }
 
     private static void ShowCounts(UILabel[] labels, RoomMark mark)

@@ -469,8 +469,7 @@ namespace PrideLor.Client.Logic.Room
                 RewardWndParam roomReward = new RewardWndParam();
 				roomReward.m_type = RewardWndType.RoomEndReward;
 				roomReward.SetReward(result.m_RewardList);
-				// The reward is only stored here, not shown, so it is kept for whatever reads
-				// RoomEndReward later.
+				// The reward is only stored here, not shown: the score window's close shows it.
 				RoomData.RoomEndReward = roomReward;
 			}
         }
