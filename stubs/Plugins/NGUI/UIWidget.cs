@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UIWidget: the base of the drawn UI elements. It keeps its colour and pivot;
-// its size is its transform's local scale times relativeSize, as in this version of NGUI. Nothing
-// is drawn.
+// its size is its transform's local scale times relativeSize, as in this version of NGUI; its panel
+// is the nearest above it, made on its top object where none is there. Nothing is drawn.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -25,9 +25,14 @@ public class UIWidget : MonoBehaviour
         get { return transform; }
     }
 
+    /// <summary>The panel that holds the widget: the nearest above it, else one made on its top object.</summary>
     public UIPanel panel
     {
-        get { return NGUITools.FindInParents<UIPanel>(gameObject); }
+        get
+        {
+            UIPanel found = NGUITools.FindInParents<UIPanel>(gameObject);
+            return found != null ? found : transform.root.gameObject.AddComponent<UIPanel>();
+        }
     }
 
     /// <summary>Where the pivot puts the widget's top-left corner, in widget sizes: x 0 to -1, y 0 to 1.</summary>
