@@ -2,8 +2,9 @@
 // types. A blank line is a tap on the screen: it waits until a collider is on to take it, and the
 // engine's input sends OnClick to the objects whose collider takes it. "<path> <Message>" sends the
 // message to the object at the path (a window or scene root, then child names, "name#n" the n-th
-// of that name) as a button does; "<path> = <text>" types the text into that object's UIInput; "?"
-// prints what is on screen. The lines run in turn, one a frame.
+// of that name) as a button does; "<path> <Message> true" (or false) sends it that checked state,
+// as a checkbox calls its receiver; "<path> = <text>" types the text into that object's UIInput;
+// "?" prints what is on screen. The lines run in turn, one a frame.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -15,7 +16,7 @@ using UnityEngine;
 internal static class ScreenInput
 {
     private static readonly ConcurrentQueue<string> s_Lines = new ConcurrentQueue<string>();
-    private static readonly Regex s_Send = new Regex(@"^(\S+)\s+(\w+)$");
+    private static readonly Regex s_Send = new Regex(@"^(\S+)\s+(\w+)(?:\s+(true|false))?$");
     private static readonly Regex s_Type = new Regex(@"^(\S+)\s*=\s?(.*)$");
     private static GameObject[] s_Screens;
 
@@ -85,7 +86,8 @@ internal static class ScreenInput
             GameObject go = Find(send.Groups[1].Value);
             if (go != null)
             {
-                go.SendMessage(send.Groups[2].Value, go, SendMessageOptions.RequireReceiver);
+                object value = send.Groups[3].Success ? (object)bool.Parse(send.Groups[3].Value) : go;
+                go.SendMessage(send.Groups[2].Value, value, SendMessageOptions.RequireReceiver);
             }
         }
         else
