@@ -2,12 +2,15 @@ using UnityEngine;
 
 /// <summary>
 /// A checkbox of a group under radioButtonRoot in which at most radioMultiCount boxes may be
-/// checked at once; a change is sent to eventReceiver as OnActivate(bool).
+/// checked at once. A check sends functionName to eventReceiver, an uncheck uncheckFunctionName, and
+/// a check refused because the group is full forbiddenFunctionName, each with the box's object.
 /// </summary>
 public class UIMultiCheckbox : MonoBehaviour
 {
     public GameObject eventReceiver;
-    public string functionName = "OnActivate";
+    public string functionName = "OnInviteChoose";
+    public string uncheckFunctionName = "OnInviteUnchoose";
+    public string forbiddenFunctionName = "OnInviteForbidden";
     public Transform radioButtonRoot;
     public int radioMultiCount = 1;
     public bool startsChecked = false;
@@ -47,6 +50,7 @@ public class UIMultiCheckbox : MonoBehaviour
         // A box is not checked once the group already holds as many checked boxes as it allows.
         if (state && !mChecked && radioButtonRoot != null && CheckedCount() >= radioMultiCount)
         {
+            Send(forbiddenFunctionName);
             return;
         }
         if (mChecked == state)
@@ -58,9 +62,14 @@ public class UIMultiCheckbox : MonoBehaviour
         {
             m_CheckMark.SetActive(state);
         }
-        if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+        Send(state ? functionName : uncheckFunctionName);
+    }
+
+    private void Send(string function)
+    {
+        if (eventReceiver != null && !string.IsNullOrEmpty(function))
         {
-            eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
+            eventReceiver.SendMessage(function, gameObject, SendMessageOptions.DontRequireReceiver);
         }
     }
 
