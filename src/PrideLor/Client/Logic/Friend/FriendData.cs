@@ -221,6 +221,21 @@ namespace PrideLor.Client.Logic.Friend
             }
         }
 
+        /// <summary>
+        /// The online state of the friends; a player not in the list is skipped.
+        /// </summary>
+        public static void SetFriendListOnline(List<FriendMsgOnlineInfo> players)
+        {
+            for (int i = 0; players != null && i < players.Count; i++)
+            {
+                FriendInfo info = GetFriend(players[i].m_nRoleID);
+                if (info != null)
+                {
+                    info.SetFriendMsgInfo(players[i]);
+                }
+            }
+        }
+
         public static void RequestRemoveFriend(uint roleID)
         {
             NetworkMgr.SendMsg(new GameMsg_C2S_RemoveFriend() { m_nRoleID = roleID });

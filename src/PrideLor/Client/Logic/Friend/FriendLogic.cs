@@ -1,6 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Charge;
 using PrideLor.Client.Network.Friend;
 
 namespace PrideLor.Client.Logic.Friend
@@ -26,6 +27,7 @@ namespace PrideLor.Client.Logic.Friend
             base.RegistNetMessage();
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_BlackList, OnBlackList);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetBlackListOnlineInfoSuc, OnBlackListOnline);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetFriendOnlineInfoReuslt, OnFriendListOnline);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AcceptApplicationSuc, OnFriendAdded);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateFriendInfo, OnFriendAdded);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RemoveFriendSuc, OnFriendRemoved);
@@ -58,6 +60,15 @@ namespace PrideLor.Client.Logic.Friend
             if (res != null)
             {
                 FriendData.SetBlackListOnline(res.m_PlayerList);
+            }
+        }
+
+        private void OnFriendListOnline(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetFrindInfoListResult res = msg as GameMsg_S2C_GetFrindInfoListResult;
+            if (res != null)
+            {
+                FriendData.SetFriendListOnline(res.m_FriendList);
             }
         }
 
