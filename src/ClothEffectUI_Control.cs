@@ -49,6 +49,7 @@ public class ClothEffectUI_Control : UIWnd
     public override void OnShowWnd(WndData wndData)
     {
         m_Param = wndData.ExData as ClothEffectUIParam;
+        m_Cloth = null;
         InitZone();
         base.OnShowWnd(wndData);
     }
@@ -68,24 +69,27 @@ public class ClothEffectUI_Control : UIWnd
 
     /// <summary>
     /// The zone's cloth is the first stored cloth of the opening item's type that the zone's seed
-    /// lists.
+    /// lists; the window keeps it once found, as a cloth at its effect's top level leaves the
+    /// level-up seed's list.
     /// </summary>
     private void InitZone()
     {
         m_ReplaceZone.SetActive(IsReplace);
         m_LevelUpZone.SetActive(!IsReplace);
-        m_Cloth = null;
         m_NewEffectId = 0;
 
         PlayerBase player = CommonLogicData.MainPlayer;
         PlayerItem playerItem = player != null ? player.RoleItem : null;
-        IClothEffectSeed seed = IsReplace ? (IClothEffectSeed)new ClothEffectReplaceSeed(playerItem) : new ClothEffectLevelUpSeed(playerItem);
-        foreach (CItemBase item in seed.GetClothList())
+        if (m_Cloth == null)
         {
-            if (m_Param != null && item.ItemInfo.m_nType == m_Param.m_itemType)
+            IClothEffectSeed seed = IsReplace ? (IClothEffectSeed)new ClothEffectReplaceSeed(playerItem) : new ClothEffectLevelUpSeed(playerItem);
+            foreach (CItemBase item in seed.GetClothList())
             {
-                m_Cloth = item as CEquipItem;
-                break;
+                if (m_Param != null && item.ItemInfo.m_nType == m_Param.m_itemType)
+                {
+                    m_Cloth = item as CEquipItem;
+                    break;
+                }
             }
         }
 

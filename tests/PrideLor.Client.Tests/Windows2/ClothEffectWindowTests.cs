@@ -55,6 +55,7 @@ namespace PrideLor.Client.Tests.Windows2
 
                 Reply(GameMsgType.MSG_S2C_LevelUpEffectResult, b => b.PutUInt(5001), b => b.PutUInt(11));
                 Assert.Equal(11u, cloth.m_EffectId);
+                Assert.Equal("Shine", Part<UILabel>(UIFlag.ui_clotheffect, "m_EffectNameLabel").text);
                 Assert.False(Part<UIImageButton>(UIFlag.ui_clotheffect, "m_BtnLevelUp").isEnabled);
             }
             finally
