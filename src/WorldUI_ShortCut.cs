@@ -1056,6 +1056,7 @@ public class WorldUI_ShortCut : NetMonoBehaviour
                 // The lucky-player list request waits for MSG_S2C_LuckyPlayerInfo. The click
                 // message is sent first, and only when there is a red point to clear.
                 MsgSender.SendMsg<GameMsg_C2S_GetLuckyPlayerList>(null, GameMsgType.MSG_S2C_LuckyPlayerInfo);
+                OpenUI(UIFlag.ui_luckytoflip);
             }
         }
 	}
