@@ -15,6 +15,8 @@ namespace PrideLor.Client.Logic.Ress
         private const string TIPS_FILE = "systemtips.txt";
         private const string MODEL_FILE = "modelinfo.txt";
         private const string CLOTH_EFFECT_FILE = "clotheffect.txt";
+        private const string POSE_FILE = "pose.bytes";
+        private const string SHARE_FILE = "sharecontent.txt";
         private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
@@ -79,6 +81,16 @@ namespace PrideLor.Client.Logic.Ress
                     yield return null;
                 }
                 itor = new ClothEffectLoader().Load(dir, dir, dir, dir, string.Empty, CLOTH_EFFECT_FILE);
+                while (itor.MoveNext())
+                {
+                    yield return null;
+                }
+                itor = new PoseInfoLoader().Load(dir, dir, dir, dir, string.Empty, POSE_FILE);
+                while (itor.MoveNext())
+                {
+                    yield return null;
+                }
+                itor = new ShareContentLoader().Load(dir, dir, dir, dir, string.Empty, SHARE_FILE);
                 while (itor.MoveNext())
                 {
                     yield return null;
