@@ -10,7 +10,8 @@ namespace PrideLor.Client.Tests.UI
     /// The set-up and tear-down of the tests that open windows, so that what one test opens is not
     /// met by another: Install plugs the placeholder makers in over a clean screen; PutAway destroys
     /// every window (their listeners go with them, in the frame it runs), leaves no main window to
-    /// come back to, drops the tips boxes that wait and takes the makers out.
+    /// come back to, drops the tips boxes that wait and takes the makers out with the placeholders
+    /// they made.
     /// </summary>
     public static class TestWindows
     {
@@ -32,6 +33,7 @@ namespace PrideLor.Client.Tests.UI
             UIMgr.SetMainUI(UIFlag.none);
             Boxes.GetType().GetMethod("Clear").Invoke(Boxes, null);
             Engine.PlaceholderMaker = null;
+            ((IDictionary)typeof(Resources).GetField("s_Placeholders", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             Engine.LevelMaker = null;
             Engine.Tick(0.01f);
         }
