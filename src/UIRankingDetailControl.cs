@@ -12,6 +12,9 @@ public class UIRankingDetailControl : NetMonoBehaviour
     [SerializeField]
     private RankingDetailGrid m_DetailGrid = null;
 
+    [SerializeField]
+    private GameObject m_DetailItemPrefab = null;
+
     private RankingParam m_Param;
 
     /// <summary>
@@ -32,6 +35,7 @@ public class UIRankingDetailControl : NetMonoBehaviour
         m_Param = param;
         m_SelectRank = 0;
         m_DetailGrid.TypeId = param.m_nTypeId;
+        m_DetailGrid.DetailItemPrefab = m_DetailItemPrefab;
         m_DetailGrid.InitGrid();
         RequestRankingDetailDatas(0);
     }
