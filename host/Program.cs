@@ -21,11 +21,8 @@ internal static class Program
         // The scene's font set-up (GlobalValue.s_UIFont) comes first.
         Placeholder.SceneObject("GameStart", typeof(GameStart));
         new GameObject("MainLogic").AddComponent<MainLogic>();
+        // The login screen, its "click the screen" collider starting the login.
         GameObject loginUI = Placeholder.SceneObject("LoginUI", typeof(LoginUI_Control));
-        // The scene's "click the screen" collider starts the login.
-        UIButtonMessage start = loginUI.transform.Find("m_Collider").gameObject.AddComponent<UIButtonMessage>();
-        start.target = loginUI;
-        start.functionName = "OnClickStart";
         GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
         // The exit and notice box: its texts and buttons are in the part that it hides and shows.
         GameObject gameExit = Placeholder.SceneObject("GameExit", typeof(GameExitControl));

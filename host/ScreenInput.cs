@@ -18,15 +18,16 @@ internal static class ScreenInput
     private static readonly ConcurrentQueue<string> s_Lines = new ConcurrentQueue<string>();
     private static readonly Regex s_Send = new Regex(@"^(\S+)\s+(\w+)(?:\s+(true|false))?$");
     private static readonly Regex s_Type = new Regex(@"^(\S+)\s*=\s?(.*)$");
-    private static GameObject[] s_Screens;
+    private static string[] s_Screens;
 
     /// <summary>
     /// Reads standard input from now on; screens are the first scene's screen objects, printed by
-    /// "?" while they are active, before the shown windows.
+    /// "?" while one of that name is active (the login screen made again on a reconnect), before
+    /// the shown windows.
     /// </summary>
     public static void Start(params GameObject[] screens)
     {
-        s_Screens = screens;
+        s_Screens = Array.ConvertAll(screens, screen => screen.name);
         new Thread(() =>
         {
             string line;
@@ -164,8 +165,9 @@ internal static class ScreenInput
     private static void Print()
     {
         List<GameObject> shown = new List<GameObject>();
-        foreach (GameObject screen in s_Screens)
+        foreach (string name in s_Screens)
         {
+            GameObject screen = GameObject.Find("/" + name);
             if (screen != null && screen.activeInHierarchy)
             {
                 shown.Add(screen);
