@@ -36,18 +36,18 @@ public class AuditionControl : UIWnd
                 itemGo.gameObject.SetActive(false);
             }
         }
-        StartCoroutine(Init());
+        StartCoroutine(Init(wndData.ExData as byte[]));
     }
 
     /// <summary>
     /// Send Clear before battle
     /// </summary>
     /// <returns></returns>
-    private IEnumerator Init()
+    private IEnumerator Init(byte[] stage)
     {
         // Steps the match init by hand one frame at a time, so any values it yields are dropped;
         // ReadyShow is set only once it finishes.
-        IEnumerator itor = m_MatchBase.InitMatch(m_UIFlag);
+        IEnumerator itor = m_MatchBase.InitMatch(m_UIFlag, stage);
         while (itor.MoveNext())
         {
             yield return null;

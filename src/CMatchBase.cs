@@ -13,7 +13,7 @@ using PrideLor.Client.Network.Room;
 /// The engine of a dance match, the base of CRhythmMatch, RainbowMatch and CHeartBeatMatch. The
 /// mode builds a timeline of events from its stage info when the match is prepared; the match clock
 /// runs with the song, and each event, when its time comes, is sent by its function name to the
-/// scripts of the match object (the mode, its animation and sound).
+/// scripts of the match object and of the objects under it (the mode, its animation and sound).
 /// </summary>
 public abstract class CMatchBase : NetMonoBehaviour
 {
@@ -108,18 +108,23 @@ public abstract class CMatchBase : NetMonoBehaviour
         {
             TimeLineElement tle = mEvents[mNextEvent];
             mNextEvent++;
-            SendMessage(tle.m_functionName, tle, SendMessageOptions.DontRequireReceiver);
+            BroadcastMessage(tle.m_functionName, tle, SendMessageOptions.DontRequireReceiver);
         }
         ShowLeftTime();
     }
 
     /// <summary>
-    /// Run by the match window as it opens: loads the song, lets the scripts of the match object
-    /// prepare (OnMatchPrepare, where the mode builds its timeline), then starts the song and the
-    /// clock (OnMatchBegin).
+    /// Run by the match window as it opens, with the stage bytes it was shown with: reads the
+    /// stage (none for a guide), loads the song, lets the scripts of the match object prepare
+    /// (OnMatchPrepare, where the mode builds its timeline), then starts the song and the clock
+    /// (OnMatchBegin).
     /// </summary>
-    public IEnumerator InitMatch(UIFlag flag)
+    public IEnumerator InitMatch(UIFlag flag, byte[] stage)
     {
+        if (stage != null)
+        {
+            StageInfo.Load(stage);
+        }
         mUIFlag = flag;
         mIsStart = false;
         mMatchOpen = false;

@@ -38,12 +38,12 @@ public class HeartBeatUI_Control : UIWnd
             }
         }
 
-        StartCoroutine(Init());
+        StartCoroutine(Init(wndData.ExData as byte[]));
     }
 
-    IEnumerator Init()
+    IEnumerator Init(byte[] stage)
     {
-        IEnumerator itor = m_MatchBase.InitMatch(UIFlag.ui_heartbeat);
+        IEnumerator itor = m_MatchBase.InitMatch(UIFlag.ui_heartbeat, stage);
         // Steps the setup enumerator by hand, one step per frame; the values it yields are
         // ignored.
         while (itor.MoveNext())

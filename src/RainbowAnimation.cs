@@ -13,10 +13,12 @@ public class RainbowAnimation : CMatchBallAnimation
 
     private void OnRoundBall(TimeLineElement tle)
     {
+        RainbowBallType type = (RainbowBallType)tle.GetParamByIndex(0);
+        Debug.Log("RainbowAnimation: ball " + type + ((bool)tle.GetParamByIndex(1) ? ", the round's key ball" : string.Empty));
         GameObject ball = AddBall();
         if (ball != null)
         {
-            ball.name = ((RainbowBallType)tle.GetParamByIndex(0)).ToString();
+            ball.name = type.ToString();
         }
     }
 

@@ -1,9 +1,10 @@
 // Stands in for the game server: a console program on 127.0.0.1 that speaks the client's framing
 // (ushort message type, int body length, body) with the client's own NetReadBuffer, NetWriteBuffer
 // and GameMsgType. It prints every message the client sends and sends only what it is told to, one
-// command a line on standard input or in the file named on the command line:
-//   send MSG_NAME u8:1 u16:2 i16:-2 u32:3 i32:-4 i64:5 f:1.5 b:1 str:text hex:0A0B
-// (str: a ushort byte count and UTF-8; hex: the bytes as they are), or
+// command a line in the files named on the command line, in turn, then on standard input:
+//   send MSG_NAME u8:1 u16:2 i16:-2 u32:3 i32:-4 i64:5 f:1.5 b:1 str:text hex:0A0B bytes:0A0B
+// (str: a ushort byte count and UTF-8; hex: the bytes as they are; bytes: a uint byte count and
+// the bytes, as NetReadBuffer.GetFixLenBytes reads them), or
 //   wait MSG_NAME
 // which waits until the client has sent that message (one not waited for before).
 using System;
@@ -33,8 +34,15 @@ class Program
         accept.IsBackground = true;
         accept.Start();
 
-        TextReader commands = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+        // The files named on the command line in turn, then the standard input.
+        List<TextReader> sources = new List<TextReader>();
+        foreach (string file in args)
+        {
+            sources.Add(new StreamReader(file));
+        }
+        sources.Add(Console.In);
         string line;
+        foreach (TextReader commands in sources)
         while ((line = commands.ReadLine()) != null)
         {
             line = line.Trim();
@@ -178,6 +186,7 @@ class Program
                 case "b": body.PutBool(value == "1" || value == "true"); break;
                 case "str": body.PutString(value); break;
                 case "hex": for (int j = 0; j + 1 < value.Length; j += 2) body.PutByte(Convert.ToByte(value.Substring(j, 2), 16)); break;
+                case "bytes": body.PutUInt((uint)(value.Length / 2)); for (int j = 0; j + 1 < value.Length; j += 2) body.PutByte(Convert.ToByte(value.Substring(j, 2), 16)); break;
                 default: throw new FormatException("unknown field: " + words[i]);
             }
         }

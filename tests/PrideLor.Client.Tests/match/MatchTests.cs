@@ -79,7 +79,7 @@ namespace PrideLor.Client.Tests.Matches
                 match.StageInfo.mOffset = 10f;
                 match.StageInfo.mDanceTime = 6f;
                 match.StageInfo.mMatchTime = 20f;
-                IEnumerator init = match.InitMatch(UIFlag.ui_rainbow);
+                IEnumerator init = match.InitMatch(UIFlag.ui_rainbow, null);
                 while (init.MoveNext())
                 {
                 }

@@ -15,6 +15,7 @@ namespace PrideLor.Client.Logic.Ress
         private const string TIPS_FILE = "systemtips.txt";
         private const string MODEL_FILE = "modelinfo.txt";
         private const string CLOTH_EFFECT_FILE = "clotheffect.txt";
+        private const string MUSIC_FILE = "musicinfo.txt";
         private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
@@ -79,6 +80,11 @@ namespace PrideLor.Client.Logic.Ress
                     yield return null;
                 }
                 itor = new ClothEffectLoader().Load(dir, dir, dir, dir, string.Empty, CLOTH_EFFECT_FILE);
+                while (itor.MoveNext())
+                {
+                    yield return null;
+                }
+                itor = new CMusicInfoLoader().Load(dir, dir, dir, dir, string.Empty, MUSIC_FILE);
                 while (itor.MoveNext())
                 {
                     yield return null;

@@ -32,6 +32,22 @@ namespace PrideLor.Client.Network.Music
         }
 
         /// <summary>
+        /// A song of the music table, as its loader reads it.
+        /// </summary>
+        public void AddMusicInfo(CMusicInfo info)
+        {
+            m_MusicInfoDic[info.m_nMusicID] = info;
+        }
+
+        /// <summary>
+        /// A mode and level the song can be danced in, as the music table's loader reads it.
+        /// </summary>
+        public void AddMusicStage(CMusicStage stage)
+        {
+            m_MusicStageList.Add(stage);
+        }
+
+        /// <summary>
         /// The songs with a stage of that mode and level, in table order.
         /// </summary>
         public List<CMusicInfo> GetMusicList(SongMode mode, SongLevel level)
