@@ -265,6 +265,8 @@ public class ChildManager
 	public static void RemoveChild (PlayerBase newPlayer)
 	{
 		NewPlayer player = newPlayer as NewPlayer;
+		if (player == null)
+			return;
 		if (m_ChildDic.ContainsKey (player)) {
 			StopChildCreat(player);
 			NewChild cd = m_ChildDic [player];
