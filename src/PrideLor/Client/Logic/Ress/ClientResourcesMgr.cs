@@ -17,6 +17,7 @@ namespace PrideLor.Client.Logic.Ress
         private const string CLOTH_EFFECT_FILE = "clotheffect.txt";
         private const string POSE_FILE = "pose.bytes";
         private const string SHARE_FILE = "sharecontent.txt";
+        private const string MUSIC_FILE = "musicinfo.txt";
         private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
@@ -95,6 +96,11 @@ namespace PrideLor.Client.Logic.Ress
                     yield return null;
                 }
                 itor = new ShareContentLoader().Load(dir, dir, dir, dir, string.Empty, SHARE_FILE);
+                while (itor.MoveNext())
+                {
+                    yield return null;
+                }
+                itor = new CMusicInfoLoader().Load(dir, dir, dir, dir, string.Empty, MUSIC_FILE);
                 while (itor.MoveNext())
                 {
                     yield return null;
