@@ -90,6 +90,7 @@ public partial class MainLogic : NetMonoBehaviour
 
        // 初始化游戏配置
         PlayerSetting.InitPlayerSetting(CommonValue.ConfDir);
+        AutoChatSetting.InitAutoChatSetting(CommonValue.ConfDir);
         GameSetting.gameSetting.InitGameSetting(this.gameObject, SystemSetting.IsShowFrame(), CommonDef.GAMESETTING_IDLE_VSYNC);
 
         // 初始化自动下载
