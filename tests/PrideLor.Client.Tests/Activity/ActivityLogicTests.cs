@@ -2,7 +2,7 @@ using PrideLor.Client.Logic.LuckyToFlip;
 using PrideLor.Client.Logic.Rank;
 using PrideLor.Client.Logic.Signin;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Activity

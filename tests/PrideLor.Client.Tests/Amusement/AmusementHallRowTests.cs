@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.Windows1;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Amusement
@@ -13,7 +12,7 @@ namespace PrideLor.Client.Tests.Amusement
         {
             using (WindowServer server = new WindowServer())
             {
-                AmusementHall_Control wnd = WindowServer.Show<AmusementHall_Control>(UIFlag.ui_amusementhall, null);
+                AmusementHall_Control wnd = TestWindows.Show<AmusementHall_Control>(UIFlag.ui_amusementhall, null);
                 UnityEngine.Engine.Tick(0.1f);
                 server.Next(GameMsgType.MSG_C2S_GetAmuseRoomList);
                 NetWriteBuffer list = new NetWriteBuffer();

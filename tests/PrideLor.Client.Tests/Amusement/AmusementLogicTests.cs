@@ -2,7 +2,7 @@ using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Vehicle;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Amusement;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Amusement

@@ -6,7 +6,7 @@ using PrideLor.Client.Logic.AntiAddictionTip;
 using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Child;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -18,59 +18,6 @@ namespace PrideLor.Client.Tests.Base
     /// </summary>
     public class BaseTests
     {
-        private static void Run(float seconds)
-        {
-            for (float t = 0; t < seconds; t += 0.5f)
-            {
-                Engine.Tick(0.5f);
-            }
-        }
-
-        private static void WithMainLogic(Action test)
-        {
-            GameObject go = new GameObject("MainLogic");
-            go.AddComponent<MainLogic>();
-            try
-            {
-                test();
-            }
-            finally
-            {
-                UnityEngine.Object.DestroyImmediate(go);
-                MainLogic.DestroyMainPlayerData();
-                MallGoodsData.DestroyData();
-            }
-        }
-
-        private static NetWriteBuffer Body(params Action<NetWriteBuffer>[] fields)
-        {
-            NetWriteBuffer body = new NetWriteBuffer();
-            foreach (Action<NetWriteBuffer> field in fields)
-            {
-                field(body);
-            }
-            return body;
-        }
-
-        private static Action<NetWriteBuffer> Zeros(int count)
-        {
-            return b => { for (int i = 0; i < count; i++) b.PutByte(0); };
-        }
-
-        /// <summary>
-        /// The mall's goods of type 0: each good with its id and the rest zero.
-        /// </summary>
-        private static NetWriteBuffer Goods(params uint[] ids)
-        {
-            NetWriteBuffer body = Body(b => b.PutByte(0), b => b.PutUShort((ushort)ids.Length));
-            foreach (uint id in ids)
-            {
-                body.PutUInt(id);
-                Zeros(60)(body);
-            }
-            return body;
-        }
-
         private static void AddCloth(uint id)
         {
             StaticData.ItemDataMgr.AddItemInfo(new CItemInfo
@@ -83,17 +30,17 @@ namespace PrideLor.Client.Tests.Base
         [Fact]
         public void AWaitEndsWhenItsReplyArrivesAndCallsItsCallbackWhenNoneComes()
         {
-            WithMainLogic(() =>
+            MainLogicScope.With(() =>
             {
                 int timeouts = 0;
                 MsgSender.SendMsg<GameMsg_C2S_GetHomeInfo>(null, () => timeouts++, GameMsgType.MSG_S2C_GetHomeInfoRes);
-                Run(1);
-                LogicNet.Deliver(GameMsgType.MSG_S2C_GetHomeInfoRes, Body(b => b.PutUShort(0)));
-                Run(20);
+                MainLogicScope.Run(1);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_GetHomeInfoRes, LogicNet.Body(b => b.PutUShort(0)));
+                MainLogicScope.Run(20);
                 Assert.Equal(0, timeouts);
 
                 MsgSender.SendMsg<GameMsg_C2S_GetHomeInfo>(null, () => timeouts++, GameMsgType.MSG_S2C_GetHomeInfoRes);
-                Run(20);
+                MainLogicScope.Run(20);
                 Assert.Equal(1, timeouts);
             });
         }
@@ -102,22 +49,22 @@ namespace PrideLor.Client.Tests.Base
         public void TheRoleEntersTheWorldOnceTheMallGoodsHaveCome()
         {
             MallGoodsData.DestroyData();
-            WithMainLogic(() =>
+            MainLogicScope.With(() =>
             {
-                LogicNet.Deliver(GameMsgType.MSG_ACCOUNT_LoginResult, Body(b => b.PutByte(0), b => b.PutString("")));
+                LogicNet.Deliver(GameMsgType.MSG_ACCOUNT_LoginResult, LogicNet.Body(b => b.PutByte(0), b => b.PutString("")));
                 LogicNet.Deliver(GameMsgType.MSG_S2C_CreateRoleSuc, LogicNet.EnterMessage(
                     ("MallDataMgr", new byte[4]),
                     ("VIP", new byte[18]),
-                    ("playerInfo", Body(b => b.PutUShort(0), b => b.PutUInt(1001), b => b.PutString("Tester"), b => b.PutBool(true), b => b.PutByte(0), b => b.PutByte(0), b => b.PutBool(false), b => b.PutInt(0), b => b.PutString(""), b => b.PutUInt(0), b => b.PutUShort(0)).ToArray())));
-                LogicNet.Deliver(GameMsgType.MSG_S2C_BlackList, Body(b => b.PutUShort(0)));
-                LogicNet.Deliver(GameMsgType.MSG_S2C_DanceGroupInfo, Body(Zeros(97)));
-                LogicNet.Deliver(GameMsgType.MSG_S2C_SerializeItemInfo, Body(b => b.PutBool(true), b => b.PutUShort(2), b => b.PutUShort(0)));
-                LogicNet.Deliver(GameMsgType.MSG_S2C_GuideStepRes, Body(b => b.PutBool(true), b => b.PutByte(0), b => b.PutUShort(0)));
-                Run(2);
+                    ("playerInfo", LogicNet.Body(b => b.PutUShort(0), b => b.PutUInt(1001), b => b.PutString("Tester"), b => b.PutBool(true), b => b.PutByte(0), b => b.PutByte(0), b => b.PutBool(false), b => b.PutInt(0), b => b.PutString(""), b => b.PutUInt(0), b => b.PutUShort(0)).ToArray())));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_BlackList, LogicNet.Body(b => b.PutUShort(0)));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_DanceGroupInfo, LogicNet.Body(LogicNet.Zeros(97)));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_SerializeItemInfo, LogicNet.Body(b => b.PutBool(true), b => b.PutUShort(2), b => b.PutUShort(0)));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_GuideStepRes, LogicNet.Body(b => b.PutBool(true), b => b.PutByte(0), b => b.PutUShort(0)));
+                MainLogicScope.Run(2);
                 Assert.False(AntiAddictionData.HasEnterWorld);
 
-                LogicNet.Deliver(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, Goods());
-                Run(2);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, LogicNet.MallGoods());
+                MainLogicScope.Run(2);
                 Assert.True(AntiAddictionData.HasEnterWorld);
             });
         }
@@ -127,9 +74,9 @@ namespace PrideLor.Client.Tests.Base
         {
             AddCloth(910001);
             AddCloth(910002);
-            WithMainLogic(() =>
+            MainLogicScope.With(() =>
             {
-                LogicNet.Deliver(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, Goods(910001, 910002));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, LogicNet.MallGoods(910001, 910002));
                 Assert.True(MallGoodsData.IsGoodsLoaded);
                 Assert.NotNull(MallGoodsData.GetMallGoods(910001));
                 Assert.NotNull(MallGoodsData.GetMallGoods(910002));

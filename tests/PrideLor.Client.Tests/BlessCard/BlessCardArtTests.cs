@@ -1,6 +1,7 @@
 using System.Collections;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Ress;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.BlessCard
@@ -15,20 +16,13 @@ namespace PrideLor.Client.Tests.BlessCard
         {
             string unused = CommonValueListener.RegistListener;
             ClientResourcesMgr.InitGameLoader();
-            Run(ExtraLoader.LoadExtraTextureSync("blesscard1"));
-            Run(ExtraLoader.LoadExtraTextureSync("blesscard9"));
+            Steps.Drain(ExtraLoader.LoadExtraTextureSync("blesscard1"));
+            Steps.Drain(ExtraLoader.LoadExtraTextureSync("blesscard9"));
 
             Assert.NotNull(ExtraLoader.GetExtraTexture("blesscard1"));
             Assert.Null(ExtraLoader.GetExtraTexture("blesscard9"));
             ExtraLoader.ReleaseExtraTexture("blesscard1");
             ExtraLoader.ReleaseExtraTexture("blesscard9");
-        }
-
-        private static void Run(IEnumerator routine)
-        {
-            while (routine.MoveNext())
-            {
-            }
         }
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Dancegroup

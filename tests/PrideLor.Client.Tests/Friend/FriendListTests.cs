@@ -1,7 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Windows2;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Friend

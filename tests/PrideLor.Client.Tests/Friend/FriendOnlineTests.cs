@@ -1,7 +1,7 @@
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Friend

@@ -8,7 +8,7 @@ using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Mall;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

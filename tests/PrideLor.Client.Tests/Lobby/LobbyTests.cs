@@ -5,8 +5,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -37,28 +36,6 @@ namespace PrideLor.Client.Tests.Lobby
             CommonLogicData.RegisteredUnityLogic(m_UnityLogic);
         }
 
-        /// <summary>
-        /// Reads what the client sends until a message of the type comes (true) or none comes in
-        /// time, the engine running meanwhile.
-        /// </summary>
-        private static bool Sent(Loopback server, GameMsgType type)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (DateTime.Now < end)
-            {
-                Engine.Tick(0.033f);
-                while (server.Stream.DataAvailable)
-                {
-                    server.Read(out GameMsgType sent);
-                    if (sent == type)
-                    {
-                        return true;
-                    }
-                }
-            }
-            return false;
-        }
-
         // A room with a boy and a girl of four places shows their seats and two empty ones; the
         // match apply asks for the ordinary match on the normal rooms' tab, which the lobby opens
         // on, and for the lantern match once the lantern tab is tapped.
@@ -74,7 +51,7 @@ namespace PrideLor.Client.Tests.Lobby
             {
                 UIMgr.ShowUISync(UIFlag.ui_lobby);
                 Transform lobby = UIMgr.GetUIWnd(UIFlag.ui_lobby).transform;
-                Assert.True(Sent(server, GameMsgType.MSG_C2S_GetRoomList));
+                Assert.True(server.Sent(GameMsgType.MSG_C2S_GetRoomList, 0.033f, 0));
                 NetWriteBuffer list = new NetWriteBuffer();
                 list.PutUShort(0);
                 list.PutUShort(1);
@@ -102,11 +79,11 @@ namespace PrideLor.Client.Tests.Lobby
 
                 lobby.SendMessage("OnMatchBtnClick");
                 lobby.Find("m_MatchApplyUI").SendMessage("OnApplyClickEvent");
-                Assert.True(Sent(server, GameMsgType.MSG_C2S_ApplyMatch));
+                Assert.True(server.Sent(GameMsgType.MSG_C2S_ApplyMatch, 0.033f, 0));
                 lobby.Find("m_CheckLanternRoom").SendMessage("OnClick");
                 lobby.SendMessage("OnMatchBtnClick");
                 lobby.Find("m_MatchApplyUI").SendMessage("OnApplyClickEvent");
-                Assert.True(Sent(server, GameMsgType.MSG_C2S_ApplyLanternMatch));
+                Assert.True(server.Sent(GameMsgType.MSG_C2S_ApplyLanternMatch, 0.033f, 0));
             }
         }
     }

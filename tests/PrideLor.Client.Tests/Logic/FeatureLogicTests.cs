@@ -5,6 +5,7 @@ using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.MsgBox;
 using PrideLor.Client.Network.Wedding;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Logic

@@ -9,6 +9,7 @@ using PrideLor.Client.Logic.Mail;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Mail;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

@@ -1,7 +1,7 @@
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Logic2

@@ -12,7 +12,7 @@ using PrideLor.Client.Logic.Puzzle;
 using PrideLor.Client.Logic.RedEnvelope;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Puzzle;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Logic2
@@ -21,20 +21,8 @@ namespace PrideLor.Client.Tests.Logic2
     /// Each test hands a logic server messages as the network does (LogicNet, or a loopback
     /// server through NetworkMgr) and checks its data, its events or its requests on the wire.
     /// </summary>
-    public class Logic2Tests : IDisposable
+    public class Logic2Tests : ObserverTestBase
     {
-        private NetMsgObserver m_Observer = new NetMsgObserver();
-
-        public Logic2Tests()
-        {
-            m_Observer.Enable();
-        }
-
-        public void Dispose()
-        {
-            m_Observer.Disable();
-        }
-
         [Fact]
         public void BagConfigFillsItemBagData()
         {
@@ -204,43 +192,6 @@ namespace PrideLor.Client.Tests.Logic2
             body.PutUInt(collected);
             body.PutBool(isEnd);
             LogicNet.Deliver(GameMsgType.MSG_S2C_RequestHandbookCostumeInfo, body);
-        }
-
-        /// <summary>
-        /// The loopback server, which also sends: what it sends goes through ProcessNetwork to the
-        /// observer.
-        /// </summary>
-        private class Loopback : UI.Loopback
-        {
-            private NetMsgObserver m_Observer;
-            private GameMsgType m_Arrived;
-
-            public Loopback(NetMsgObserver observer)
-            {
-                m_Observer = observer;
-            }
-
-            /// <summary>
-            /// Sends the message and runs ProcessNetwork until a message of its type has passed
-            /// the observer's processors.
-            /// </summary>
-            public void Send(GameMsgType type, NetWriteBuffer body)
-            {
-                m_Observer.AddNetMsgProcessor(type, msg => m_Arrived = msg.MsgType);
-                m_Arrived = (GameMsgType)ushort.MaxValue;
-                NetWriteBuffer packet = new NetWriteBuffer();
-                packet.PutUShort((ushort)type);
-                packet.PutInt(body.Length);
-                Stream.Write(packet.ToArray(), 0, packet.Length);
-                Stream.Write(body.ToArray(), 0, body.Length);
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (m_Arrived != type)
-                {
-                    Assert.True(DateTime.Now < end, "timed out waiting for " + type);
-                    NetworkMgr.ProcessNetwork();
-                    Thread.Sleep(5);
-                }
-            }
         }
     }
 }

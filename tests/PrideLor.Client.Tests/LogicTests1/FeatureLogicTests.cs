@@ -10,8 +10,7 @@ using PrideLor.Client.Logic.OneYuan;
 using PrideLor.Client.Logic.ThemeCheck;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.OneYuan;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.LogicTests1

@@ -4,7 +4,7 @@ using PrideLor.Client.Logic.MagicArray;
 using PrideLor.Client.Logic.Pose;
 using PrideLor.Client.Logic.RedPacket;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.LogicTests2

@@ -3,7 +3,7 @@ using System.Threading;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

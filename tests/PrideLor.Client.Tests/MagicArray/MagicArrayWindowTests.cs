@@ -3,7 +3,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.MagicArray;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.MagicArray;
-using PrideLor.Client.Tests.Windows2;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.MagicArray

@@ -2,7 +2,7 @@ using System.Collections;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

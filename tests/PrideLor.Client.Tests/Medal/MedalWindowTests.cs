@@ -1,6 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Windows2;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Medal

@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Login;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Network

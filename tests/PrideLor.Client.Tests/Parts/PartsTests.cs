@@ -3,8 +3,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.Studio;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
@@ -92,29 +91,6 @@ namespace PrideLor.Client.Tests.Parts
             }
         }
 
-        /// <summary>
-        /// Reads what the client sends until a message of the type comes (true) or none comes in
-        /// time, the engine running meanwhile.
-        /// </summary>
-        private static bool Sent(Loopback server, GameMsgType type)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (DateTime.Now < end)
-            {
-                Engine.Tick(0.02f);
-                while (server.Stream.DataAvailable)
-                {
-                    server.Read(out GameMsgType sent);
-                    if (sent == type)
-                    {
-                        return true;
-                    }
-                }
-                System.Threading.Thread.Sleep(10);
-            }
-            return false;
-        }
-
         // The tests below run frames, so the windows that other tests left are put away first.
         [Fact]
         public void SharedStudioPhotoIsReportedByTheStudioWindow()
@@ -138,9 +114,9 @@ namespace PrideLor.Client.Tests.Parts
                     UIMgr.ShowUISync(UIFlag.ui_studio_interior);
                     Transform panel = UIMgr.GetUIWnd(UIFlag.ui_studio_interior).transform.Find("m_CaptureDock/PhotoCapturePanel");
                     panel.Find("m_PhotoBtn").gameObject.SendMessage("OnClick");
-                    Assert.True(Sent(server, GameMsgType.MSG_C2S_PressPhotoButtonAction));
+                    Assert.True(server.Sent(GameMsgType.MSG_C2S_PressPhotoButtonAction, 0.02f, 10));
                     panel.Find("m_ShareBtn").gameObject.SendMessage("OnClick");
-                    Assert.True(Sent(server, GameMsgType.MSG_C2S_ActivitySocialShare));
+                    Assert.True(server.Sent(GameMsgType.MSG_C2S_ActivitySocialShare, 0.02f, 10));
                 }
             }
             finally

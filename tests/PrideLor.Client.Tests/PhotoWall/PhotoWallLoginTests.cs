@@ -5,8 +5,7 @@ using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Wedding;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.Windows2;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

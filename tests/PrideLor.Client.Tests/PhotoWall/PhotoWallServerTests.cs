@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Threading;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.PhotoWall

@@ -4,6 +4,7 @@ using PrideLor.Client.Data;
 using PrideLor.Client.Data.Pose;
 using PrideLor.Client.Logic.Pose;
 using PrideLor.Client.Logic.Ress;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -15,20 +16,12 @@ namespace PrideLor.Client.Tests.Pose
     /// </summary>
     public class PoseTableTests
     {
-        private static void Run(IEnumerator itor)
-        {
-            while (itor.MoveNext())
-            {
-                Engine.Tick(0.033f);
-            }
-        }
-
         // Each record gives a pose to both sexes with its own animation; a pose with an unlock
         // rule stays locked until the server's unlocked list names it.
         [Fact]
         public void EachSexGetsItsPoseAndARuledPoseOpensOnceUnlocked()
         {
-            Run(ClientResourcesMgr.LoadRequiredResource());
+            Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
             PoseInfo boy = StaticData.PoseMgr.GetPoseByID(3, Sex_Type.Male);
             Assert.Equal("boy_pose_3", boy.StrAniName);
             Assert.Equal("girl_pose_3", StaticData.PoseMgr.GetPoseByID(3, Sex_Type.Female).StrAniName);

@@ -1,7 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.Windows1;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Ranking
@@ -29,7 +28,7 @@ namespace PrideLor.Client.Tests.Ranking
         {
             using (WindowServer server = new WindowServer())
             {
-                UIRankingControl wnd = WindowServer.Show<UIRankingControl>(UIFlag.ui_ranking, null);
+                UIRankingControl wnd = TestWindows.Show<UIRankingControl>(UIFlag.ui_ranking, null);
                 server.Next(GameMsgType.MSG_C2S_GetRankingTypes);
                 wnd.gameObject.SendMessage("OnClick_gotoRankList");
                 server.Next(GameMsgType.MSG_C2S_GetRankingTypes);

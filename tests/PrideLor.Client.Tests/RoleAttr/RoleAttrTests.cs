@@ -3,7 +3,7 @@ using PrideLor.Client.Logic.Mall;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Title;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

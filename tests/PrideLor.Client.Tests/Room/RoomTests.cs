@@ -8,8 +8,7 @@ using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Room

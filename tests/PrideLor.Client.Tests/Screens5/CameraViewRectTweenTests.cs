@@ -1,4 +1,5 @@
 using System.Reflection;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -12,9 +13,9 @@ namespace PrideLor.Client.Tests.Screens5
         public void TheViewportSlidesOverItsTimeAndEndsOnItsTarget()
         {
             TweenCameraViewRectMoveNode node = new TweenCameraViewRectMoveNode();
-            Set(node, "m_nFrom", 1f);
-            Set(node, "m_nTo", 0f);
-            Set(node, "m_nTime", 0.5f);
+            Reflect.Set(node, "m_nFrom", 1f);
+            Reflect.Set(node, "m_nTo", 0f);
+            Reflect.Set(node, "m_nTime", 0.5f);
             Camera camera = new GameObject("Camera").AddComponent<Camera>();
             node.InitNode(camera);
 
@@ -29,11 +30,6 @@ namespace PrideLor.Client.Tests.Screens5
             Assert.Equal(0f, camera.rect.x);
             Assert.False(node.IsPlayering);
             Object.Destroy(camera.gameObject);
-        }
-
-        private static void Set(TweenCameraViewRectMoveNode node, string field, float value)
-        {
-            typeof(TweenCameraViewRectMoveNode).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(node, value);
         }
     }
 }

@@ -5,7 +5,7 @@ using PrideLor.Client.Logic.BusinessCard;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

@@ -2,7 +2,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic.MiShu;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Social

@@ -3,7 +3,7 @@ using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.Intimacy;
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Social

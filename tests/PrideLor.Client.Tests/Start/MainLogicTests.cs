@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Login;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using PrideLor.Client.Common;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -45,13 +46,6 @@ namespace PrideLor.Client.Tests.UI
             return wnd;
         }
 
-        private static void Run(IEnumerator itor)
-        {
-            while (itor.MoveNext())
-            {
-            }
-        }
-
         [Fact]
         public void ClosingReturnsToThePreviousWindowThenToTheMainWindow()
         {
@@ -89,7 +83,7 @@ namespace PrideLor.Client.Tests.UI
             UIMgr.ShowUISync(UIFlag.ui_world, null);
             UIMgr.ShowUISync(UIFlag.ui_mall, null);
 
-            Run(UIMgr.SwitchUIAsync(UIFlag.ui_vip, null));
+            Steps.Drain(UIMgr.SwitchUIAsync(UIFlag.ui_vip, null));
             Assert.Equal(new List<UIFlag> { UIFlag.ui_vip }, UIMgr.GetShowUIIDList());
             UIMgr.CloseUI(vip);
             Assert.Empty(UIMgr.GetShowUIIDList());
@@ -97,7 +91,7 @@ namespace PrideLor.Client.Tests.UI
             IEnumerator prepare = UIMgr.PrepareUIAsync(UIFlag.none);
             prepare.MoveNext();
             Assert.True(UIMgr.IsUICaching(UIFlag.none));
-            Run(prepare);
+            Steps.Drain(prepare);
             Assert.False(UIMgr.IsUICaching(UIFlag.none));
             Assert.Null(UIMgr.GetUIWnd(UIFlag.none));
         }

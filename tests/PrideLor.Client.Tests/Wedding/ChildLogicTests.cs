@@ -1,6 +1,6 @@
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Wedding

@@ -5,7 +5,7 @@ using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.WeddingRing;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Wedding

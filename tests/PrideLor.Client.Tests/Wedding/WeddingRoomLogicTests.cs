@@ -1,7 +1,7 @@
 using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Logic.Wedding;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Wedding

@@ -2,7 +2,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -21,17 +21,17 @@ namespace PrideLor.Client.Tests.Windows1
                 CommonLogicData.MainPlayer = player;
                 try
                 {
-                    ChangeConstellationUI_Control wnd = WindowServer.Show<ChangeConstellationUI_Control>(UIFlag.ui_changeconstellation, null);
+                    ChangeConstellationUI_Control wnd = TestWindows.Show<ChangeConstellationUI_Control>(UIFlag.ui_changeconstellation, null);
                     Engine.Tick(0.01f);
-                    Assert.Equal("Constellation3", WindowServer.Part<UILabel>(wnd, "m_CurConstellation").text);
-                    WindowServer.Part<UIInput>(wnd, "m_InputYear").text = "2001";
-                    WindowServer.Part<UIInput>(wnd, "m_InputMonth").text = "2";
-                    WindowServer.Part<UIInput>(wnd, "m_InputDay").text = "29";
+                    Assert.Equal("Constellation3", TestWindows.Part<UILabel>(wnd, "m_CurConstellation").text);
+                    TestWindows.Part<UIInput>(wnd, "m_InputYear").text = "2001";
+                    TestWindows.Part<UIInput>(wnd, "m_InputMonth").text = "2";
+                    TestWindows.Part<UIInput>(wnd, "m_InputDay").text = "29";
                     wnd.gameObject.SendMessage("OnClickOK");
                     Assert.Equal("ChangeConstellation_Res1", server.Tip());
                     Assert.True(server.Idle());
 
-                    WindowServer.Part<UIInput>(wnd, "m_InputDay").text = "28";
+                    TestWindows.Part<UIInput>(wnd, "m_InputDay").text = "28";
                     wnd.gameObject.SendMessage("OnClickOK");
                     NetReadBuffer sent = server.Next(GameMsgType.MSG_C2S_ChangeConstellation);
                     Assert.Equal("2001", sent.GetPerfixString());

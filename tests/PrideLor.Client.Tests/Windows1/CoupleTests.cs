@@ -2,6 +2,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Couple;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +19,7 @@ namespace PrideLor.Client.Tests.Windows1
                 answer.m_IsResult = true;
                 answer.m_RoleId = 5;
                 answer.m_RoleName = "Amy";
-                CoupleUI_AcceptCtrl wnd = WindowServer.Show<CoupleUI_AcceptCtrl>(UIFlag.ui_couple_accept, answer);
+                CoupleUI_AcceptCtrl wnd = TestWindows.Show<CoupleUI_AcceptCtrl>(UIFlag.ui_couple_accept, answer);
                 Assert.False(wnd.transform.Find("m_BtnAccept").gameObject.activeSelf);
                 Assert.True(wnd.transform.Find("m_BtnOK").gameObject.activeSelf);
 

@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Windows1
@@ -11,11 +12,11 @@ namespace PrideLor.Client.Tests.Windows1
         {
             using (WindowServer server = new WindowServer())
             {
-                CreateRoleUI_Control wnd = WindowServer.Show<CreateRoleUI_Control>(UIFlag.ui_createrole, null);
+                CreateRoleUI_Control wnd = TestWindows.Show<CreateRoleUI_Control>(UIFlag.ui_createrole, null);
                 wnd.gameObject.SendMessage("OnClickOK");
                 Assert.Equal("CreateRole_EmptyNick", server.Tip());
 
-                WindowServer.Part<UIInput>(wnd, "m_InputName").text = "Tester";
+                TestWindows.Part<UIInput>(wnd, "m_InputName").text = "Tester";
                 wnd.gameObject.SendMessage("OnClickBoy");
                 wnd.gameObject.SendMessage("OnClickOK");
                 NetReadBuffer sent = server.Next(GameMsgType.MSG_C2S_CreateRole);

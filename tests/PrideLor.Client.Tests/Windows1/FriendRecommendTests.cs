@@ -2,7 +2,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Friend;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +15,7 @@ namespace PrideLor.Client.Tests.Windows1
         {
             using (WindowServer server = new WindowServer())
             {
-                FriendUI_RecommendCtrl wnd = WindowServer.Show<FriendUI_RecommendCtrl>(UIFlag.ui_friendrecommend, null);
+                FriendUI_RecommendCtrl wnd = TestWindows.Show<FriendUI_RecommendCtrl>(UIFlag.ui_friendrecommend, null);
                 Engine.Tick(0.01f);
                 Assert.Equal(0, server.Next(GameMsgType.MSG_C2S_GetRecommendFriends).GetByte());
 

@@ -1,7 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Mail;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -18,10 +18,10 @@ namespace PrideLor.Client.Tests.Windows1
                 param.m_RoleId = 7;
                 param.m_RoleName = "Amy";
                 param.m_DefaultTitle = "Re: hi";
-                MailWriterUI_Ctrl wnd = WindowServer.Show<MailWriterUI_Ctrl>(UIFlag.ui_mailwriter, param);
+                MailWriterUI_Ctrl wnd = TestWindows.Show<MailWriterUI_Ctrl>(UIFlag.ui_mailwriter, param);
                 Engine.Tick(0.01f);
-                Assert.Equal("Re: hi", WindowServer.Part<UIInput>(wnd, "m_InputTitle").text);
-                WindowServer.Part<UIInput>(wnd, "m_InputContent").text = "hello";
+                Assert.Equal("Re: hi", TestWindows.Part<UIInput>(wnd, "m_InputTitle").text);
+                TestWindows.Part<UIInput>(wnd, "m_InputContent").text = "hello";
                 wnd.gameObject.SendMessage("OnClickSendBtn");
                 NetReadBuffer sent = server.Next(GameMsgType.MSG_C2S_SENDMAIL);
                 Assert.Equal(7u, sent.GetUInt());
@@ -31,10 +31,10 @@ namespace PrideLor.Client.Tests.Windows1
 
                 LogicNet.Deliver(GameMsgType.MSG_S2C_SENDMAIL, Body((byte)SendMailResult.CannotSend));
                 Assert.Equal("Mail_SendFail37", server.Tip());
-                WindowServer.Part<UIInput>(wnd, "m_InputReceiver").text = string.Empty;
+                TestWindows.Part<UIInput>(wnd, "m_InputReceiver").text = string.Empty;
                 wnd.gameObject.SendMessage("OnClickSendBtn");
                 Assert.Equal("Mail_NoReceiver", server.Tip());
-                WindowServer.Part<UIInput>(wnd, "m_InputReceiver").text = "Bob";
+                TestWindows.Part<UIInput>(wnd, "m_InputReceiver").text = "Bob";
                 wnd.gameObject.SendMessage("OnClickSendBtn");
                 sent = server.Next(GameMsgType.MSG_C2S_SENDMAIL);
                 Assert.Equal(0u, sent.GetUInt());

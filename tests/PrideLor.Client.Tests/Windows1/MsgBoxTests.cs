@@ -5,6 +5,7 @@ using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Couple;
 using PrideLor.Client.Network.MsgBox;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -29,7 +30,7 @@ namespace PrideLor.Client.Tests.Windows1
                     MsgBoxUI_BoxCtrl.BoxPanelParent.gameObject.SendMessage("OnClick");
                     UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_msgbox);
                     Assert.True(UIMgr.IsUIShowing(UIFlag.ui_msgbox));
-                    Assert.Equal("2", WindowServer.Part<UILabel>(wnd, "m_MsgTab/m_txtNewMsgCount").text);
+                    Assert.Equal("2", TestWindows.Part<UILabel>(wnd, "m_MsgTab/m_txtNewMsgCount").text);
                     Transform grid = wnd.transform.Find("m_ItemList/m_Grid");
                     Assert.Equal("gift", grid.Find("m_preItem0/m_Text").GetComponent<UILabel>().text);
                     Assert.Equal("Amy", grid.Find("m_preItem1/m_Text").GetComponent<UILabel>().text);
@@ -68,9 +69,9 @@ namespace PrideLor.Client.Tests.Windows1
                 MsgBoxData.SerializeMsgBoxData(new NetReadBuffer(keys.ToArray()));
                 try
                 {
-                    UIWnd wnd = WindowServer.Show<MsgBoxUI_Ctrl>(UIFlag.ui_msgbox, null);
+                    UIWnd wnd = TestWindows.Show<MsgBoxUI_Ctrl>(UIFlag.ui_msgbox, null);
                     // The notices a page shows, as the prefab sets it.
-                    typeof(MsgBoxUI_Sns).GetField("m_nItemCount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(WindowServer.Part<MsgBoxUI_Sns>(wnd, "m_Sns"), 4);
+                    typeof(MsgBoxUI_Sns).GetField("m_nItemCount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(TestWindows.Part<MsgBoxUI_Sns>(wnd, "m_Sns"), 4);
                     wnd.gameObject.SendMessage("OnClickSnsTab");
                     Engine.Tick(0.01f);
                     NetReadBuffer sent = server.Next(GameMsgType.MSG_C2S_InfoCenterGetIDRes);

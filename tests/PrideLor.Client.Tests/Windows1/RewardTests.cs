@@ -2,6 +2,7 @@ using System.Reflection;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Reward;
 using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -34,9 +35,9 @@ namespace PrideLor.Client.Tests.Windows1
                 int hidden = 0;
                 param.m_OnHideReward = () => hidden++;
 
-                RewardUI_Control wnd = WindowServer.Show<RewardUI_Control>(UIFlag.ui_reward, param);
-                Assert.Equal("Reward_LevelUp", WindowServer.Part<UILabel>(wnd, "m_Title").text);
-                Assert.Equal("5\nfirst\nsecond", WindowServer.Part<UILabel>(wnd, "m_Content").text);
+                RewardUI_Control wnd = TestWindows.Show<RewardUI_Control>(UIFlag.ui_reward, param);
+                Assert.Equal("Reward_LevelUp", TestWindows.Part<UILabel>(wnd, "m_Title").text);
+                Assert.Equal("5\nfirst\nsecond", TestWindows.Part<UILabel>(wnd, "m_Content").text);
                 Transform grid = wnd.transform.Find("m_RewardList/m_RewardsGrid");
                 Assert.Equal(4, grid.GetComponentsInChildren<GlobUI_GoodsItem>().Length);
 

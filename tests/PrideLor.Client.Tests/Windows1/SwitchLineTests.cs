@@ -2,6 +2,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -20,13 +21,13 @@ namespace PrideLor.Client.Tests.Windows1
                 CommonLogicData.MainPlayer = player;
                 try
                 {
-                    SwitchLineUI_Control wnd = WindowServer.Show<SwitchLineUI_Control>(UIFlag.ui_switchline, null);
-                    Assert.Equal("Line 1", WindowServer.Part<UILabel>(wnd, "m_CurLine").text);
-                    WindowServer.Part<UIInput>(wnd, "m_InputLine").text = "two";
+                    SwitchLineUI_Control wnd = TestWindows.Show<SwitchLineUI_Control>(UIFlag.ui_switchline, null);
+                    Assert.Equal("Line 1", TestWindows.Part<UILabel>(wnd, "m_CurLine").text);
+                    TestWindows.Part<UIInput>(wnd, "m_InputLine").text = "two";
                     wnd.gameObject.SendMessage("OnClickOK");
                     Assert.Equal("SwitchLine_Error", server.Tip());
                     Assert.True(server.Idle());
-                    WindowServer.Part<UIInput>(wnd, "m_InputLine").text = "2";
+                    TestWindows.Part<UIInput>(wnd, "m_InputLine").text = "2";
                     wnd.gameObject.SendMessage("OnClickOK");
                     Assert.Equal(2, server.Next(GameMsgType.MSG_C2S_SwitchLine).GetInt());
                     Assert.False(UIMgr.IsUIShowing(UIFlag.ui_switchline));

@@ -4,6 +4,7 @@ using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Logic.Announcement;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Windows2

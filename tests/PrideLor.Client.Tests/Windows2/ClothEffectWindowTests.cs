@@ -10,6 +10,7 @@ using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Windows2

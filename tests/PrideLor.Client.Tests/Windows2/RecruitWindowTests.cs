@@ -1,6 +1,7 @@
 using System;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Windows2

@@ -4,6 +4,7 @@ using PrideLor.Client.Data.MiShu;
 using PrideLor.Client.Logic.MiShu;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.MiShu;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

@@ -5,6 +5,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 

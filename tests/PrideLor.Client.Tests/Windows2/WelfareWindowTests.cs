@@ -1,6 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Activity;
 using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Windows2

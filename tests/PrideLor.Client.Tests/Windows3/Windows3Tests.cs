@@ -9,8 +9,7 @@ using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -42,37 +41,17 @@ namespace PrideLor.Client.Tests.Windows3
             CommonLogicData.RegisteredUnityLogic(m_UnityLogic);
         }
 
-        private static UIWnd TickUntilShown(UIFlag flag)
-        {
-            for (int i = 0; i < 300 && !UIMgr.IsUIShowing(flag); i++)
-            {
-                Engine.Tick(0.033f);
-            }
-            Assert.True(UIMgr.IsUIShowing(flag));
-            return UIMgr.GetUIWnd(flag);
-        }
-
-        private static GameObject Part(UIWnd wnd, string path)
-        {
-            return wnd.transform.Find(path).gameObject;
-        }
-
-        private static string Text(UIWnd wnd, string path)
-        {
-            return Part(wnd, path).GetComponent<UILabel>().text;
-        }
-
         // The stage's time left that the main window shows (mm:ss), counted on the local clock.
         private static int SecondsLeft(UIWnd main)
         {
-            string[] time = Text(main, "m_LabelTime").Split(':');
+            string[] time = TestWindows.Text(main, "m_LabelTime").Split(':');
             return int.Parse(time[0]) * 60 + int.Parse(time[1]);
         }
 
         private static List<string> Rows(UIWnd wnd, string grid = "m_Grid")
         {
             List<string> rows = new List<string>();
-            foreach (Transform row in Part(wnd, grid).transform)
+            foreach (Transform row in TestWindows.Part(wnd, grid).transform)
             {
                 rows.Add(row.GetComponentInChildren<UILabel>().text);
             }
@@ -105,13 +84,13 @@ namespace PrideLor.Client.Tests.Windows3
                 enter.PutInt(1);
             }
             LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_EnterRes, enter);
-            UIWnd main = TickUntilShown(UIFlag.ui_catwalkmain);
-            Assert.Equal("3", Text(main, "m_LabelSeason"));
-            Assert.Equal("2", Text(main, "m_LabelPeriod"));
-            Assert.Equal("Star", Text(main, "m_LabelTitle"));
-            Assert.Equal("30", Text(main, "m_LabelSignUpRes[2]"));
+            UIWnd main = TestWindows.TickUntilShown(UIFlag.ui_catwalkmain);
+            Assert.Equal("3", TestWindows.Text(main, "m_LabelSeason"));
+            Assert.Equal("2", TestWindows.Text(main, "m_LabelPeriod"));
+            Assert.Equal("Star", TestWindows.Text(main, "m_LabelTitle"));
+            Assert.Equal("30", TestWindows.Text(main, "m_LabelSignUpRes[2]"));
             Assert.InRange(SecondsLeft(main), 80, 90);
-            Assert.False(Part(main, "m_SignedUp").activeSelf);
+            Assert.False(TestWindows.Part(main, "m_SignedUp").activeSelf);
 
             NetWriteBuffer stage = new NetWriteBuffer();
             stage.PutByte(2);
@@ -174,10 +153,10 @@ namespace PrideLor.Client.Tests.Windows3
                 top.PutShort((short)name.Length);
             }
             LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_GetTopListRes, top);
-            UIWnd rank = TickUntilShown(UIFlag.ui_catwalkamuserank);
+            UIWnd rank = TestWindows.TickUntilShown(UIFlag.ui_catwalkamuserank);
             Assert.Equal(new List<string> { "1  Ann  +3", "2  Bob  +3" }, Rows(rank));
-            Assert.True(Part(rank, "m_NoRank").activeSelf);
-            Assert.False(Part(rank, "m_LabelMyRank").activeSelf);
+            Assert.True(TestWindows.Part(rank, "m_NoRank").activeSelf);
+            Assert.False(TestWindows.Part(rank, "m_LabelMyRank").activeSelf);
         }
 
         // The photo reply switches to the photo stage, whose window shows the fight's result and
@@ -199,9 +178,9 @@ namespace PrideLor.Client.Tests.Windows3
             }
             photo.PutUShort(0);
             LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_GetPhotoInfoRes, photo);
-            UIWnd window = TickUntilShown(UIFlag.ui_catwalkphoto);
-            Assert.True(Part(window, "m_Win").activeSelf);
-            Assert.False(Part(window, "m_Lose").activeSelf);
+            UIWnd window = TestWindows.TickUntilShown(UIFlag.ui_catwalkphoto);
+            Assert.True(TestWindows.Part(window, "m_Win").activeSelf);
+            Assert.False(TestWindows.Part(window, "m_Lose").activeSelf);
             Assert.Equal(new List<string> { "Ann", "Bob" }, Rows(window));
         }
 
@@ -222,11 +201,11 @@ namespace PrideLor.Client.Tests.Windows3
             {
                 UIMgr.ShowUISync(UIFlag.ui_dancegroupchallengescore, null, UIFlag.ui_rainbow);
                 UIWnd score = UIMgr.GetUIWnd(UIFlag.ui_dancegroupchallengescore);
-                Assert.Equal("Bob", Text(score, "m_Names[0]"));
-                Assert.Equal("900", Text(score, "m_Marks[0]"));
-                Assert.Equal("Ann", Text(score, "m_Names[1]"));
-                Assert.Equal("700", Text(score, "m_Marks[1]"));
-                Assert.False(Part(score, "m_Names[2]").activeSelf);
+                Assert.Equal("Bob", TestWindows.Text(score, "m_Names[0]"));
+                Assert.Equal("900", TestWindows.Text(score, "m_Marks[0]"));
+                Assert.Equal("Ann", TestWindows.Text(score, "m_Names[1]"));
+                Assert.Equal("700", TestWindows.Text(score, "m_Marks[1]"));
+                Assert.False(TestWindows.Part(score, "m_Names[2]").activeSelf);
             }
             finally
             {
@@ -244,12 +223,12 @@ namespace PrideLor.Client.Tests.Windows3
             {
                 Engine.Tick(0.033f);
             }
-            UIWnd window = TickUntilShown(UIFlag.ui_guide);
-            Assert.True(Part(window, "m_Match").activeInHierarchy);
+            UIWnd window = TestWindows.TickUntilShown(UIFlag.ui_guide);
+            Assert.True(TestWindows.Part(window, "m_Match").activeInHierarchy);
 
             ProcGuideControl.HideGuide();
             Assert.False(UIMgr.IsUIShowing(UIFlag.ui_guide));
-            Assert.False(Part(window, "m_Match").activeSelf);
+            Assert.False(TestWindows.Part(window, "m_Match").activeSelf);
         }
     }
 }

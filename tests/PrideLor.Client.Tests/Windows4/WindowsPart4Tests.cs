@@ -12,8 +12,7 @@ using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Network.Wedding;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.UI;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -24,30 +23,8 @@ namespace PrideLor.Client.Tests.Windows4
     /// envelope and the lantern room's chooser, each opened through UIMgr as its callers open it,
     /// on the placeholders the host makes.
     /// </summary>
-    public class WindowsPart4Tests : IDisposable
+    public class WindowsPart4Tests : PlaceholderWindowTestBase
     {
-        private GameObject m_Wait;
-
-        public WindowsPart4Tests()
-        {
-            TestWindows.Install();
-            MainCoroutine.InitMainCoroutine();
-            m_Wait = new GameObject("MsgWait");
-            m_Wait.AddComponent<MsgWaitControl>();
-            Assert.NotNull(VIPData.Instance);
-        }
-
-        public void Dispose()
-        {
-            TestWindows.PutAway();
-            UnityEngine.Object.DestroyImmediate(m_Wait);
-        }
-
-        private static T Part<T>(UIWnd wnd, string path) where T : Component
-        {
-            return wnd.transform.Find(path).GetComponent<T>();
-        }
-
         private static NetWriteBuffer Group(uint id, string name, bool haveRequest)
         {
             NetWriteBuffer body = new NetWriteBuffer();
@@ -83,7 +60,7 @@ namespace PrideLor.Client.Tests.Windows4
         [Fact]
         public void HallListsAPageOfGroupsAndCreatesNoGroupWithoutName()
         {
-            using (Wire wire = new Wire())
+            using (Loopback wire = new Loopback())
             {
                 UIMgr.ShowUISync(UIFlag.ui_dancegrouphall);
                 UIWnd hall = UIMgr.GetUIWnd(UIFlag.ui_dancegrouphall);
@@ -99,19 +76,19 @@ namespace PrideLor.Client.Tests.Windows4
                 Append(list, Group(42, "Stars", false));
                 Append(list, Group(43, "Moons", true));
                 LogicNet.Deliver(GameMsgType.MSG_S2C_SendDanceGroupInfoList, list);
-                Assert.Equal("Stars", Part<UILabel>(hall, "m_GroupItems[0]/m_LabelGroupName").text);
-                Assert.Equal("5/30", Part<UILabel>(hall, "m_GroupItems[0]/m_LabelMemberCount").text);
+                Assert.Equal("Stars", TestWindows.Part<UILabel>(hall, "m_GroupItems[0]/m_LabelGroupName").text);
+                Assert.Equal("5/30", TestWindows.Part<UILabel>(hall, "m_GroupItems[0]/m_LabelMemberCount").text);
                 Assert.True(hall.transform.Find("m_GroupItems[0]/m_BtnApply").gameObject.activeSelf);
                 Assert.True(hall.transform.Find("m_GroupItems[1]/m_BtnCancel").gameObject.activeSelf);
                 Assert.False(hall.transform.Find("m_GroupItems[2]").gameObject.activeSelf);
-                Assert.Equal("1/2", Part<UILabel>(hall, "m_LabelPage").text);
+                Assert.Equal("1/2", TestWindows.Part<UILabel>(hall, "m_LabelPage").text);
 
                 hall.gameObject.SendMessage("OnClickNextPageBtn");
                 Assert.Equal(6u, wire.Next(GameMsgType.MSG_C2S_GetDanceGroupInfoList).GetUInt());
 
                 hall.gameObject.SendMessage("OnClickCreateBtn");
                 hall.gameObject.SendMessage("OnClickCreateConfirmBtn");
-                Part<UIInput>(hall, "m_InputGroupName").text = "Mine";
+                TestWindows.Part<UIInput>(hall, "m_InputGroupName").text = "Mine";
                 hall.gameObject.SendMessage("OnClickCreateConfirmBtn");
                 Assert.Equal("Mine", wire.Next(GameMsgType.MSG_C2S_CreateDanceGroup).GetPerfixString());
                 Assert.Single(TestWindows.Boxes);
@@ -124,25 +101,25 @@ namespace PrideLor.Client.Tests.Windows4
         {
             DanceGroupInfo info = new DanceGroupInfo();
             info.doDecode(new NetReadBuffer(Group(42, "Stars", false).ToArray()));
-            using (Wire wire = new Wire())
+            using (Loopback wire = new Loopback())
             {
                 MyDanceGroupData.m_MyGroupId = 9;
                 UIMgr.ShowUISync(UIFlag.ui_dancegroupinfo, info);
                 UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_dancegroupinfo);
-                Assert.Equal("Stars", Part<UILabel>(wnd, "m_LabelGroupName").text);
-                Assert.Equal("Lv 3", Part<UILabel>(wnd, "m_LabelLevel").text);
-                Assert.False(Part<UIImageButton>(wnd, "m_BtnApply").isEnabled);
+                Assert.Equal("Stars", TestWindows.Part<UILabel>(wnd, "m_LabelGroupName").text);
+                Assert.Equal("Lv 3", TestWindows.Part<UILabel>(wnd, "m_LabelLevel").text);
+                Assert.False(TestWindows.Part<UIImageButton>(wnd, "m_BtnApply").isEnabled);
 
                 MyDanceGroupData.m_MyGroupId = 0;
                 UIMgr.ShowUISync(UIFlag.ui_dancegroupinfo, info);
-                Assert.True(Part<UIImageButton>(wnd, "m_BtnApply").isEnabled);
+                Assert.True(TestWindows.Part<UIImageButton>(wnd, "m_BtnApply").isEnabled);
                 wnd.gameObject.SendMessage("OnClickApply");
                 Assert.Equal(42u, wire.Next(GameMsgType.MSG_C2S_RequestEnterDanceGroup).GetUInt());
                 NetWriteBuffer result = new NetWriteBuffer();
                 result.PutUShort(0);
                 result.PutFloat(0f);
                 LogicNet.Deliver(GameMsgType.MSG_S2C_RequestEnterDanceGroupResult, result);
-                Assert.False(Part<UIImageButton>(wnd, "m_BtnApply").isEnabled);
+                Assert.False(TestWindows.Part<UIImageButton>(wnd, "m_BtnApply").isEnabled);
             }
         }
 
@@ -186,18 +163,18 @@ namespace PrideLor.Client.Tests.Windows4
             NetMsgObserver observer = new NetMsgObserver();
             observer.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetRoleInfo, GlobalFunc.GetOtherPlayerInfo);
             observer.Enable();
-            using (Wire wire = new Wire())
+            using (Loopback wire = new Loopback())
             {
                 LogicNet.Deliver(GameMsgType.MSG_S2C_GetRoleInfo, card);
                 UIWnd infocard = UIMgr.GetUIWnd(UIFlag.ui_infocard);
-                Assert.Equal("Stars", Part<UILabel>(infocard, "m_InfomationControl/m_DanceGroup").text);
+                Assert.Equal("Stars", TestWindows.Part<UILabel>(infocard, "m_InfomationControl/m_DanceGroup").text);
                 wire.Next(GameMsgType.MSG_C2S_GetPhotoInfoReq);
                 Engine.Tick(0.1f);
 
                 infocard.transform.Find("m_InfomationControl").gameObject.SendMessage("OnClickDanceGroup");
                 Assert.Equal(42u, wire.Next(GameMsgType.MSG_C2S_GetDanceGroupInfo).GetUInt());
                 LogicNet.Deliver(GameMsgType.MSG_S2C_SendSimpleDanceGroupInfo, Group(42, "Stars", false));
-                Assert.Equal("Stars", Part<UILabel>(UIMgr.GetUIWnd(UIFlag.ui_dancegroupinfo), "m_LabelGroupName").text);
+                Assert.Equal("Stars", TestWindows.Part<UILabel>(UIMgr.GetUIWnd(UIFlag.ui_dancegroupinfo), "m_LabelGroupName").text);
             }
             observer.Disable();
         }
@@ -224,9 +201,9 @@ namespace PrideLor.Client.Tests.Windows4
                 {
                 }
                 UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_dancegroupceremonyroom);
-                Assert.Equal("Ann", Part<UILabel>(wnd, "m_LabelApplicant").text);
-                Assert.Equal("First\nSecond", Part<UILabel>(wnd, "m_LabelRookies").text);
-                Assert.Equal("30", Part<UILabel>(wnd, "m_LabelCountDown").text);
+                Assert.Equal("Ann", TestWindows.Part<UILabel>(wnd, "m_LabelApplicant").text);
+                Assert.Equal("First\nSecond", TestWindows.Part<UILabel>(wnd, "m_LabelRookies").text);
+                Assert.Equal("30", TestWindows.Part<UILabel>(wnd, "m_LabelCountDown").text);
             }
             finally
             {
@@ -248,7 +225,7 @@ namespace PrideLor.Client.Tests.Windows4
         {
             GameObject locked = Room(11, true);
             GameObject open = Room(12, false);
-            using (Wire wire = new Wire())
+            using (Loopback wire = new Loopback())
             {
                 UIMgr.ShowUISync(UIFlag.ui_weddinghall, UIFlag.ui_mishu, null, UIFlag.ui_mishu);
                 UIWnd hall = UIMgr.GetUIWnd(UIFlag.ui_weddinghall);
@@ -257,7 +234,7 @@ namespace PrideLor.Client.Tests.Windows4
 
                 hall.gameObject.SendMessage("OnClickRoom", locked);
                 Assert.True(hall.transform.Find("m_PwdPanel").gameObject.activeSelf);
-                Part<UIInput>(hall, "m_InputPwd").text = "1314";
+                TestWindows.Part<UIInput>(hall, "m_InputPwd").text = "1314";
                 hall.gameObject.SendMessage("OnClickPwdConfirmBtn");
                 NetReadBuffer enter = wire.Next(GameMsgType.MSG_C2S_RequestEnterWeddingRoom);
                 Assert.Equal(11u, enter.GetUInt());
@@ -277,13 +254,13 @@ namespace PrideLor.Client.Tests.Windows4
         public void RedEnvelopeRefusesABadAmountAndSendsAGoodOneToThePair()
         {
             MyWeddingRoomData.m_PairID = 77;
-            using (Wire wire = new Wire())
+            using (Loopback wire = new Loopback())
             {
                 UIMgr.ShowUISync(UIFlag.ui_sendredenvelope, MyWeddingRoomData.m_PairID);
                 UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_sendredenvelope);
                 foreach (string amount in new string[] { "abc", "0", "520" })
                 {
-                    Part<UIInput>(wnd, "m_InputValue").text = amount;
+                    TestWindows.Part<UIInput>(wnd, "m_InputValue").text = amount;
                     wnd.gameObject.SendMessage("OnClickSend");
                 }
                 NetReadBuffer sent = wire.Next(GameMsgType.MSG_C2S_MoneyBlessingPair);
@@ -334,12 +311,12 @@ namespace PrideLor.Client.Tests.Windows4
                 new LanternInstanceZoneBriefInfo() { m_ZoneIndex = 1 },
                 new LanternInstanceZoneBriefInfo() { m_ZoneIndex = 2 },
             };
-            using (Wire wire = new Wire())
+            using (Loopback wire = new Loopback())
             {
                 UIMgr.ShowUISync(UIFlag.ui_lantern_multi_choose, null);
                 UIWnd chooser = UIMgr.GetUIWnd(UIFlag.ui_lantern_multi_choose);
                 Assert.IsType<LanternMultiChooseUI_Control>(chooser);
-                LanternZone_StagePageList pages = Part<LanternZone_StagePageList>(chooser, "m_StagePageList");
+                LanternZone_StagePageList pages = TestWindows.Part<LanternZone_StagePageList>(chooser, "m_StagePageList");
                 typeof(LanternZone_StagePageList).GetField("m_Prefab", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(pages, Placeholder.Make("Page", typeof(LanternZone_StagePageItem), null));
                 Engine.Tick(0.1f);

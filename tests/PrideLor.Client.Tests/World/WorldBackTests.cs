@@ -1,8 +1,7 @@
 using System.Collections;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Scene;
-using PrideLor.Client.Tests.UI;
-using PrideLor.Client.Tests.Windows2;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.World

@@ -1,5 +1,6 @@
 using System.Reflection;
 using PrideLor.Client.Logic.Mall;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -7,11 +8,6 @@ namespace PrideLor.Client.Tests.Lantern
 {
     public class MallSpecialScreenTests
     {
-        private static void Set(object o, string field, object value)
-        {
-            o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
-        }
-
         [Fact]
         public void GroupBuyingPageIsAskedAgainEveryThirtySecondsWhileOnSale()
         {
@@ -21,11 +17,11 @@ namespace PrideLor.Client.Tests.Lantern
             grid.transform.parent = root.transform;
             GameObject cell = new GameObject("Cell");
             cell.AddComponent<MallSpecialUI_GroupBuyingUnit>();
-            Set(grid, "m_CellPrefab", cell);
+            Reflect.Set(grid, "m_CellPrefab", cell);
             UISprite loading = new GameObject("Loading").AddComponent<UISprite>();
-            Set(list, "m_GroupBuyingGrid", grid);
-            Set(list, "m_LoadingAni", loading);
-            Set(list, "m_LoadingBlock", new GameObject("Block").AddComponent<BoxCollider>());
+            Reflect.Set(list, "m_GroupBuyingGrid", grid);
+            Reflect.Set(list, "m_LoadingAni", loading);
+            Reflect.Set(list, "m_LoadingBlock", new GameObject("Block").AddComponent<BoxCollider>());
             MallSpecialData.m_GroupBuyingState = 2;
             try
             {

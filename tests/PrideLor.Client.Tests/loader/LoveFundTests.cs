@@ -1,7 +1,7 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.LoveFund;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
+using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Loader

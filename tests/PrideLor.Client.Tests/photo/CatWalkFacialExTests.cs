@@ -3,6 +3,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network.CatWalk;
+using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
@@ -10,11 +11,6 @@ namespace PrideLor.Client.Tests.photo
 {
     public class CatWalkFacialExTests
     {
-        static void Set(object o, string field, object value)
-        {
-            o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
-        }
-
         // A player's emoticons show one at a time over the player: the next one clicked waits
         // until the shown one has faded.
         [Fact]
@@ -27,15 +23,15 @@ namespace PrideLor.Client.Tests.photo
             try
             {
                 CatWalkScene scene = new GameObject("Scene").AddComponent<CatWalkScene>();
-                Set(scene, "mLeftPlayer", me);
-                Set(scene, "mMainCamera", new GameObject("Cam").AddComponent<Camera>());
+                Reflect.Set(scene, "mLeftPlayer", me);
+                Reflect.Set(scene, "mMainCamera", new GameObject("Cam").AddComponent<Camera>());
                 GameObject pic = new GameObject("Pic");
                 UISprite sprite = pic.AddComponent<UISprite>();
                 pic.AddComponent<TweenAlpha>();
                 CatWalkPKUI_FacialExControl ctrl = new GameObject("FacialEx").AddComponent<CatWalkPKUI_FacialExControl>();
-                Set(ctrl, "m_CatWalkScene", scene);
-                Set(ctrl, "m_UICamera", new GameObject("UICam").AddComponent<Camera>());
-                Set(ctrl, "m_prePicFacialEx", sprite);
+                Reflect.Set(ctrl, "m_CatWalkScene", scene);
+                Reflect.Set(ctrl, "m_UICamera", new GameObject("UICam").AddComponent<Camera>());
+                Reflect.Set(ctrl, "m_prePicFacialEx", sprite);
 
                 ctrl.ClickFacialEx(1);
                 ctrl.ClickFacialEx(2);

@@ -4,9 +4,10 @@ using System.Net.Sockets;
 using System.Threading;
 using PrideLor.Client.Data.Setting;
 using PrideLor.Client.Network;
+using UnityEngine;
 using Xunit;
 
-namespace PrideLor.Client.Tests.UI
+namespace PrideLor.Client.Tests.Support
 {
     /// <summary>
     /// Plays the server on a loopback socket: ServerSetting points at a listener on a free port,
@@ -18,6 +19,8 @@ namespace PrideLor.Client.Tests.UI
     {
         private TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
         private TcpClient m_Server;
+        private NetMsgObserver m_Observer;
+        private GameMsgType m_Arrived;
 
         /// <summary>The server's end of the connection.</summary>
         public NetworkStream Stream { get; private set; }
@@ -45,6 +48,60 @@ namespace PrideLor.Client.Tests.UI
             }
             observer.Disable();
             Assert.True(connected);
+        }
+
+        /// <summary>A loopback whose Send waits for the message to pass this observer's processors.</summary>
+        public Loopback(NetMsgObserver observer) : this()
+        {
+            m_Observer = observer;
+        }
+
+        /// <summary>
+        /// Sends the message and runs ProcessNetwork until a message of its type has passed
+        /// the observer's processors.
+        /// </summary>
+        public void Send(GameMsgType type, NetWriteBuffer body)
+        {
+            m_Observer.AddNetMsgProcessor(type, msg => m_Arrived = msg.MsgType);
+            m_Arrived = (GameMsgType)ushort.MaxValue;
+            NetWriteBuffer packet = new NetWriteBuffer();
+            packet.PutUShort((ushort)type);
+            packet.PutInt(body.Length);
+            Stream.Write(packet.ToArray(), 0, packet.Length);
+            Stream.Write(body.ToArray(), 0, body.Length);
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (m_Arrived != type)
+            {
+                Assert.True(DateTime.Now < end, "timed out waiting for " + type);
+                NetworkMgr.ProcessNetwork();
+                Thread.Sleep(5);
+            }
+        }
+
+        /// <summary>
+        /// Reads what the client sends until a message of the type comes (true) or none comes in
+        /// 10 s, the engine ticking tick seconds a pass and sleeping sleepMs after a pass.
+        /// </summary>
+        public bool Sent(GameMsgType type, float tick, int sleepMs)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (DateTime.Now < end)
+            {
+                Engine.Tick(tick);
+                while (Stream.DataAvailable)
+                {
+                    Read(out GameMsgType sent);
+                    if (sent == type)
+                    {
+                        return true;
+                    }
+                }
+                if (sleepMs > 0)
+                {
+                    Thread.Sleep(sleepMs);
+                }
+            }
+            return false;
         }
 
         /// <summary>
@@ -77,6 +134,7 @@ namespace PrideLor.Client.Tests.UI
         {
             m_Server.Close();
             m_Listener.Stop();
+            NetworkMgr.ProcessNetwork();
         }
     }
 }

@@ -1,12 +1,10 @@
 using System;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.Logic;
-using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
-namespace PrideLor.Client.Tests.Windows2
+namespace PrideLor.Client.Tests.Support
 {
     /// <summary>
     /// A window test as the program runs it: the placeholders plugged in, MainLogic's object (its
@@ -60,12 +58,7 @@ namespace PrideLor.Client.Tests.Windows2
 
         protected static void Reply(GameMsgType type, params Action<NetWriteBuffer>[] fields)
         {
-            NetWriteBuffer body = new NetWriteBuffer();
-            foreach (Action<NetWriteBuffer> field in fields)
-            {
-                field(body);
-            }
-            LogicNet.Deliver(type, body);
+            LogicNet.Deliver(type, LogicNet.Body(fields));
         }
 
         /// <summary>

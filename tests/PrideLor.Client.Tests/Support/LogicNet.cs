@@ -1,8 +1,9 @@
+using System;
 using System.Reflection;
 using PrideLor.Client.Network;
 using Xunit;
 
-namespace PrideLor.Client.Tests.Logic
+namespace PrideLor.Client.Tests.Support
 {
     /// <summary>
     /// Hands a server reply to the enabled observers the way NetworkMgr.ProcessNetwork does: the
@@ -30,6 +31,37 @@ namespace PrideLor.Client.Tests.Logic
                 {
                     body.PutByte(b);
                 }
+            }
+            return body;
+        }
+
+        /// <summary>A message body written field by field.</summary>
+        public static NetWriteBuffer Body(params Action<NetWriteBuffer>[] fields)
+        {
+            NetWriteBuffer body = new NetWriteBuffer();
+            foreach (Action<NetWriteBuffer> field in fields)
+            {
+                field(body);
+            }
+            return body;
+        }
+
+        /// <summary>A field of count zero bytes.</summary>
+        public static Action<NetWriteBuffer> Zeros(int count)
+        {
+            return b => { for (int i = 0; i < count; i++) b.PutByte(0); };
+        }
+
+        /// <summary>
+        /// The mall's goods of type 0: each good with its id and the rest zero.
+        /// </summary>
+        public static NetWriteBuffer MallGoods(params uint[] ids)
+        {
+            NetWriteBuffer body = Body(b => b.PutByte(0), b => b.PutUShort((ushort)ids.Length));
+            foreach (uint id in ids)
+            {
+                body.PutUInt(id);
+                Zeros(60)(body);
             }
             return body;
         }

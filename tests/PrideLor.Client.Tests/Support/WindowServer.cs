@@ -1,11 +1,10 @@
 using System;
 using PrideLor.Client.Common;
 using PrideLor.Client.Network;
-using PrideLor.Client.Tests.UI;
 using UnityEngine;
 using Xunit;
 
-namespace PrideLor.Client.Tests.Windows1
+namespace PrideLor.Client.Tests.Support
 {
     /// <summary>
     /// The server's end for the window tests: the windows' prefabs are the host's placeholders,
@@ -39,19 +38,6 @@ namespace PrideLor.Client.Tests.Windows1
             string text = m_TipsBox.transform.Find("m_LabelContent").GetComponent<UILabel>().text;
             m_TipsBox.SendMessage("OnClickYes");
             return text;
-        }
-
-        public static T Show<T>(UIFlag flag, object exData) where T : UIWnd
-        {
-            UIMgr.ShowUISync(flag, exData);
-            Assert.True(UIMgr.IsUIShowing(flag));
-            return (T)UIMgr.GetUIWnd(flag);
-        }
-
-        /// <summary>A window's child (a serialized part) by its path, with its component.</summary>
-        public static T Part<T>(UIWnd wnd, string path) where T : Component
-        {
-            return wnd.transform.Find(path).GetComponent<T>();
         }
 
         /// <summary>The next message the client sent: it must be of this type; its body.</summary>

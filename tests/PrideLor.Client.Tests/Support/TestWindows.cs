@@ -3,8 +3,9 @@ using System.Reflection;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Tips;
 using UnityEngine;
+using Xunit;
 
-namespace PrideLor.Client.Tests.UI
+namespace PrideLor.Client.Tests.Support
 {
     /// <summary>
     /// The set-up and tear-down of the tests that open windows, so that what one test opens is not
@@ -36,6 +37,42 @@ namespace PrideLor.Client.Tests.UI
             ((IDictionary)typeof(Resources).GetField("s_Placeholders", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             Engine.LevelMaker = null;
             Engine.Tick(0.01f);
+        }
+
+        public static T Show<T>(UIFlag flag, object exData) where T : UIWnd
+        {
+            UIMgr.ShowUISync(flag, exData);
+            Assert.True(UIMgr.IsUIShowing(flag));
+            return (T)UIMgr.GetUIWnd(flag);
+        }
+
+        /// <summary>A window's child (a serialized part) by its path, with its component.</summary>
+        public static T Part<T>(UIWnd wnd, string path) where T : Component
+        {
+            return wnd.transform.Find(path).GetComponent<T>();
+        }
+
+        /// <summary>A window's child by its path.</summary>
+        public static GameObject Part(UIWnd wnd, string path)
+        {
+            return wnd.transform.Find(path).gameObject;
+        }
+
+        /// <summary>The text of the label at the path in the window.</summary>
+        public static string Text(UIWnd wnd, string path)
+        {
+            return Part(wnd, path).GetComponent<UILabel>().text;
+        }
+
+        /// <summary>Ticks the engine until the window shows (at most 300 frames), which must then show.</summary>
+        public static UIWnd TickUntilShown(UIFlag flag)
+        {
+            for (int i = 0; i < 300 && !UIMgr.IsUIShowing(flag); i++)
+            {
+                Engine.Tick(0.033f);
+            }
+            Assert.True(UIMgr.IsUIShowing(flag));
+            return UIMgr.GetUIWnd(flag);
         }
     }
 }
