@@ -1,14 +1,16 @@
+using System.Reflection;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
-using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Friend;
 using PrideLor.Client.Logic.MsgBox;
-using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Ress;
-using PrideLor.Client.Network.Friend;
+using PrideLor.Client.Logic.Role;
+using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Friend;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Tests.Support;
+using UnityEngine;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Room
@@ -41,6 +43,7 @@ namespace PrideLor.Client.Tests.Room
             Assert.Equal(RoomPosState.Open, RoomData.GetRoomPosState(RoleRoomType.Dancer, 2));
             Assert.Equal(RoomDanceMode.TEAM, RoomData.DanceMode);
         }
+
         private static NetWriteBuffer Invitation(uint inviterId)
         {
             NetWriteBuffer body = new NetWriteBuffer();
@@ -72,6 +75,7 @@ namespace PrideLor.Client.Tests.Room
             Assert.Equal(1, MsgBoxData.NewCountAll);
             MsgBoxData.ClearMsgBoxCache();
         }
+
         // Each currency must cover its own price: points do not stand in for bound points.
         [Fact]
         public void MoneyCheckTakesEachCurrencyOnItsOwn()
@@ -84,6 +88,7 @@ namespace PrideLor.Client.Tests.Room
             CommonLogicData.MainPlayer = null;
             Assert.False(CommonLogic.CheckMoneyEnough(0, 0, 0));
         }
+
         // A room shows its window as RoomData holds it: the host's own place, and the team button,
         // which a single-dance room lets its host tap. Leaving it takes the main player back with
         // its name board: the board it got from the common UI when its body was made, on the pivot
@@ -134,6 +139,78 @@ namespace PrideLor.Client.Tests.Room
                 CommonUI.PlayerTitle = loaded;
                 CommonUI.ChildTitle = childTitle;
                 CommonUI.AtlasCommonUIPic = atlas;
+            }
+        }
+
+        // The host's room settings refuse a password with Chinese in it and stay open to correct
+        // it; any other password closes the panel.
+        [Fact]
+        public void RoomSettingsRefuseAPasswordWithChinese()
+        {
+            GameObject panel = new GameObject("RoomInfoSet");
+            RoomUI_RoomInfomationSet set = panel.AddComponent<RoomUI_RoomInfomationSet>();
+            UIInput pwd = new GameObject("Pwd").AddComponent<UIInput>();
+            typeof(RoomUI_RoomInfomationSet).GetField("m_RoomName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(set, new GameObject("Name").AddComponent<UIInput>());
+            typeof(RoomUI_RoomInfomationSet).GetField("m_RoomPwd", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(set, pwd);
+            pwd.text = "舞123";
+            set.SendMessage("OnConfirmClick");
+            Assert.True(panel.activeSelf);
+            pwd.text = "123";
+            set.SendMessage("OnConfirmClick");
+            Assert.False(panel.activeSelf);
+        }
+
+        // The start area by place: a ready dancer sees Cancel and Watch, an audience member sees
+        // an enabled Join and the watching mark, the host sees Start and a greyed Join.
+        [Fact]
+        public void StartAreaShowsTheButtonsOfThePlayersPlace()
+        {
+            RoomUI_StartAreaControl area = new GameObject("StartArea").AddComponent<RoomUI_StartAreaControl>();
+            GameObject watching = new GameObject("Watching");
+            typeof(RoomUI_StartAreaControl).GetField("m_Watching", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(area, watching);
+            string[] names = { "m_StartBtn", "m_ReadyBtn", "m_CancleBtn", "m_InviteBtn", "m_WatchBtn", "m_JoinBtn" };
+            UIImageButton[] btns = new UIImageButton[names.Length];
+            for (int i = 0; i < names.Length; i++)
+            {
+                btns[i] = new GameObject(names[i]).AddComponent<UIImageButton>();
+                typeof(RoomUI_StartAreaControl).GetField(names[i], BindingFlags.NonPublic | BindingFlags.Instance).SetValue(area, btns[i]);
+            }
+            area.SetStartArea(false, RoleRoomType.Dancer, RoleRoomState.Ready);
+            Assert.Equal(new[] { false, false, true, false, true, false }, System.Array.ConvertAll(btns, b => b.gameObject.activeSelf));
+            area.SetStartArea(false, RoleRoomType.Audience, RoleRoomState.Wait);
+            Assert.True(btns[5].gameObject.activeSelf && btns[5].isEnabled && watching.activeSelf);
+            area.SetStartArea(true, RoleRoomType.Dancer, RoleRoomState.Wait);
+            Assert.True(btns[0].gameObject.activeSelf && btns[5].gameObject.activeSelf && !btns[5].isEnabled);
+        }
+
+        // The theme-room switch notice counts down one whole second of frame time at a time as
+        // mm:ss after its tips, and at zero keeps the tips with no time.
+        [Fact]
+        public void TheSwitchNoticeCountsDownWholeSeconds()
+        {
+            GameObject go = new GameObject("ThemeRoomSwitch");
+            UILabel label = go.AddComponent<UILabel>();
+            UI_ThemeRoomSwitchCtrl ctrl = go.AddComponent<UI_ThemeRoomSwitchCtrl>();
+            typeof(UI_ThemeRoomSwitchCtrl).GetField("m_LblCountDown", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ctrl, label);
+            try
+            {
+                ctrl.OnShowWnd(new WndData(new ThemeRoomSwitchParam { Tips = "Switch", CountdownTime = 62 }));
+                Assert.Equal("Switch 01:02", label.text);
+
+                Engine.Tick(0.6f);
+                Assert.Equal("Switch 01:02", label.text);
+                Engine.Tick(0.6f);
+                Assert.Equal("Switch 01:01", label.text);
+
+                for (int i = 0; i < 61; i++)
+                {
+                    Engine.Tick(1f);
+                }
+                Assert.Equal("Switch ", label.text);
+            }
+            finally
+            {
+                Object.DestroyImmediate(go);
             }
         }
     }

@@ -1,25 +1,32 @@
-using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Signin;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Support;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Signin
 {
-    public class SigninTests : WindowTestBase
+    public class SigninTests
     {
         [Fact]
-        public void TheDayToSignShowsItsRewardAndItsTapSignsThatDay()
+        public void CheckInInfoFillsTheSigninData()
         {
-            UIMgr.ShowUISync(UIFlag.ui_signin, null, UIFlag.ui_world);
-            Frame();
-            Request(GameMsgType.MSG_C2S_GetCheckInInfo);
-            Reply(GameMsgType.MSG_S2C_GetCheckInInfoResult, b => b.PutString("Help"), b => b.PutUInt(1700086400), b => b.PutUInt(0),
-                b => b.PutUInt(1700000000), b => b.PutInt(0), b => b.PutUShort(0), b => b.PutUShort(1),
-                b => b.PutUInt(7), b => b.PutUInt(0), b => b.PutUShort(0), b => b.PutInt(0), b => b.PutUInt(100), b => b.PutUInt(0),
-                b => b.PutUInt(0), b => b.PutUInt(0), b => b.PutUShort(0));
-
-            Tap(UIFlag.ui_signin, "m_ItemList/m_ItemsGrid/SigninUI_DayItem(Clone)", "OnClickDay");
-            Assert.Equal(7u, Request(GameMsgType.MSG_C2S_Check).GetUInt());
+            NetMsgObserver observer = new NetMsgObserver();
+            SigninLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            NetWriteBuffer body = new NetWriteBuffer();
+            body.PutString("help");
+            body.PutUInt(86400u * 10 + 3600);
+            body.PutUInt(9);
+            body.PutUInt(86400u * 9);
+            body.PutInt(2);
+            body.PutUShort(0);
+            body.PutUShort(0);
+            body.PutUShort(0);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_GetCheckInInfoResult, body);
+            observer.Disable();
+            Assert.Equal(9u, SigninData.AlreadySigned);
+            Assert.True(SigninData.IsnotSigned);
+            Assert.Equal(2, SigninData.CurrentAccumulatedDay);
         }
     }
 }

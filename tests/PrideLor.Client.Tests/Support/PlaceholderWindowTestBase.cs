@@ -1,5 +1,4 @@
 using System;
-using PrideLor.Client.Common;
 using PrideLor.Client.Logic.VIP;
 using UnityEngine;
 using Xunit;

@@ -1,8 +1,6 @@
 using System;
-using PrideLor.Client.Common;
 using PrideLor.Client.Network;
 using UnityEngine;
-using Xunit;
 
 namespace PrideLor.Client.Tests.Support
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using PrideLor.Client.Common;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Activity;
+using PrideLor.Client.Logic.Announcement;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.Activity;
+using PrideLor.Client.Tests.Support;
+using Xunit;
+
+namespace PrideLor.Client.Tests.Activity
+{
+    public class ActivityWindowTests : WindowTestBase
+    {
+        [Fact]
+        public void TheGiftCodePanelShowsTheCodeInfoAndSendsOnlyATypedCode()
+        {
+            AllActivityData.m_CDKeyInfo = new CDKeyActivityInfo { m_Title = "Gift codes", m_Content = "Type your code" };
+            UIMgr.ShowUISync(UIFlag.ui_activity, null, UIFlag.ui_world);
+            Assert.Equal("Gift codes", Part<UILabel>(UIFlag.ui_activity, "m_GiftExchange/m_ActiveTitle").text);
+
+            Tap(UIFlag.ui_activity, "m_GiftExchange", "OnClickConfirmBtn");
+            Part<UIInput>(UIFlag.ui_activity, "m_GiftExchange/m_AwardCodeInput").text = "GIFT-1";
+            Tap(UIFlag.ui_activity, "m_GiftExchange", "OnClickConfirmBtn");
+            Assert.Equal("GIFT-1", Request(GameMsgType.MSG_C2S_ItemAward).GetPerfixString());
+        }
+
+        [Fact]
+        public void TheAnnouncementTabShowsTheFirstAnnouncementAndMarksItRead()
+        {
+            AnnouncementData.ListAnnounce = new List<CAnnounceInfo>
+            {
+                new CAnnounceInfo { m_nIndex = 1, m_nAnnounceID = 7, m_strAnnounceTitle = "News", m_strAnnounceContent = "Hello" },
+            };
+            UIMgr.ShowUISync(UIFlag.ui_activity, null, UIFlag.ui_world);
+            Tap(UIFlag.ui_activity, "", "OnClickAnnounce");
+            Assert.Equal("Hello", Part<UILabel>(UIFlag.ui_activity, "m_AnnounTab/m_Content").text);
+            Assert.Equal(7, Request(GameMsgType.MSG_C2S_ReadAnnouncement).GetInt());
+        }
+
+        private static Action<NetWriteBuffer> Tier(byte flag, byte level, int cumulation)
+        {
+            return b =>
+            {
+                b.PutByte(flag);
+                b.PutByte(level);
+                b.PutInt(cumulation);
+                b.PutInt(100);
+                b.PutUShort(0);
+            };
+        }
+
+        [Fact]
+        public void TheInvitersInfoOpensTheWindowAndOnlyATierWaitingToBeClaimedIsAskedFor()
+        {
+            Reply(GameMsgType.MSG_S2C_GetInvitationInviterInfoSuc, b => b.PutString("INV42"), b => b.PutInt(3),
+                b => b.PutString("Invite friends"), b => b.PutUShort(2), Tier(1, 1, 1), Tier(0, 2, 3), b => b.PutString(""));
+            Frame();
+            Assert.Equal("INV42", Part<UILabel>(UIFlag.ui_recruit, "m_CodeLabel").text);
+            RecruitUI_RewardItem[] tiers = UIMgr.GetUIWnd(UIFlag.ui_recruit).GetComponentsInChildren<RecruitUI_RewardItem>();
+            Assert.Equal(2, tiers.Length);
+
+            tiers[0].SendMessage("OnClickGet", tiers[0].gameObject);
+            tiers[1].SendMessage("OnClickGet", tiers[1].gameObject);
+            NetReadBuffer request = Request(GameMsgType.MSG_C2S_GetInvitationInviterReward);
+            request.GetByte();
+            Assert.Equal(2, request.GetByte());
+        }
+
+        [Fact]
+        public void OnlyTheKindsThatAreOnAreListedAndTheInvitationRewardAsksForTheInvitersInfo()
+        {
+            AllActivityData.m_FresherRewardDataInfo.m_bIsOpen = false;
+            UIMgr.ShowUISync(UIFlag.ui_welfare, null, UIFlag.ui_world);
+            Frame();
+            Assert.NotNull(Part<WelfareUI_Item>(UIFlag.ui_welfare, "m_Grid/InvitationCode"));
+            Assert.Null(UIMgr.GetUIWnd(UIFlag.ui_welfare).transform.Find("m_Grid/SevenDaysGifts"));
+            Assert.Null(UIMgr.GetUIWnd(UIFlag.ui_welfare).transform.Find("m_Grid/ReChargeCumulation"));
+
+            Tap(UIFlag.ui_welfare, "m_Grid/InvitationCode", "OnClick");
+            Request(GameMsgType.MSG_C2S_GetInvitationInviterInfo);
+            Reply(GameMsgType.MSG_S2C_GetInvitationInviterInfoSuc, b => b.PutString("INV7"), b => b.PutInt(0),
+                b => b.PutString(""), b => b.PutUShort(0), b => b.PutString(""));
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_recruit));
+        }
+    }
+}

@@ -1,0 +1,182 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Amusement;
+using PrideLor.Client.Logic.CatWalk;
+using PrideLor.Client.Logic.Scene;
+using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Support;
+using UnityEngine;
+using Xunit;
+
+namespace PrideLor.Client.Tests.CatWalk
+{
+    public class CatWalkWindowTests : IDisposable
+    {
+        private NetMsgObserver m_Observer = new NetMsgObserver();
+
+        private IUnityLogic m_UnityLogic = CommonLogicData.UnityLogic;
+
+        public CatWalkWindowTests()
+        {
+            TestWindows.Install();
+            CommonLogicData.RegisteredUnityLogic(new UnityLogic());
+            MainCoroutine.InitMainCoroutine();
+            CatWalkLogic.CreateLogic(m_Observer).RegistNetMessage();
+            m_Observer.Enable();
+        }
+
+        public void Dispose()
+        {
+            m_Observer.Disable();
+            CatWalkData.ReleaseCatWalkData();
+            TestWindows.PutAway();
+            CommonLogicData.RegisteredUnityLogic(m_UnityLogic);
+        }
+
+        // The stage's time left that the main window shows (mm:ss), counted on the local clock.
+        private static int SecondsLeft(UIWnd main)
+        {
+            string[] time = TestWindows.Text(main, "m_LabelTime").Split(':');
+            return int.Parse(time[0]) * 60 + int.Parse(time[1]);
+        }
+
+        private static List<string> Rows(UIWnd wnd, string grid = "m_Grid")
+        {
+            List<string> rows = new List<string>();
+            foreach (Transform row in TestWindows.Part(wnd, grid).transform)
+            {
+                rows.Add(row.GetComponentInChildren<UILabel>().text);
+            }
+            return rows;
+        }
+
+        // Entering the show switches to the backstage, whose main window shows the show's season,
+        // period, title and sign-up costs, and the time left in the stage as the stage replies set it.
+        [Fact]
+        public void CatWalkEnterOpensTheMainWindowWithTheShowAndItsStageTime()
+        {
+            NetWriteBuffer enter = new NetWriteBuffer();
+            enter.PutShort(3);
+            enter.PutByte(2);
+            enter.PutByte((byte)ETShowStage.ETShowStage_SigningUp);
+            enter.PutByte(0);
+            enter.PutBool(false);
+            enter.PutBool(false);
+            enter.PutByte(0);
+            enter.PutUInt(1090);
+            enter.PutUInt(1000);
+            enter.PutUInt(10);
+            enter.PutUInt(20);
+            enter.PutUInt(30);
+            enter.PutString("Star");
+            enter.PutByte(5);
+            enter.PutInt(30);
+            for (int i = 0; i < 5; i++)
+            {
+                enter.PutInt(1);
+            }
+            LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_EnterRes, enter);
+            UIWnd main = TestWindows.TickUntilShown(UIFlag.ui_catwalkmain);
+            Assert.Equal("3", TestWindows.Text(main, "m_LabelSeason"));
+            Assert.Equal("2", TestWindows.Text(main, "m_LabelPeriod"));
+            Assert.Equal("Star", TestWindows.Text(main, "m_LabelTitle"));
+            Assert.Equal("30", TestWindows.Text(main, "m_LabelSignUpRes[2]"));
+            Assert.InRange(SecondsLeft(main), 80, 90);
+            Assert.False(TestWindows.Part(main, "m_SignedUp").activeSelf);
+
+            NetWriteBuffer stage = new NetWriteBuffer();
+            stage.PutByte(2);
+            stage.PutByte((byte)ETShowStage.ETShowStage_Preparing);
+            stage.PutUInt(2030);
+            stage.PutUInt(2000);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_GetStageInfoRes, stage);
+            Engine.Tick(0.033f);
+            Assert.InRange(SecondsLeft(main), 20, 30);
+        }
+
+        // A cat-walk room's scene switch shows the room window as the cat-walk room, which lists
+        // the back room's members by name.
+        [Fact]
+        public void TheCatWalkRoomSwitchShowsTheRoomWindowAsTheCatWalkRoom()
+        {
+            AmusementData.m_isCatWalk = true;
+            try
+            {
+                IEnumerator prepare = new AmusementRoomSceneSwitch().PrepareUIAndData();
+                while (prepare.MoveNext())
+                {
+                    Engine.Tick(0.033f);
+                }
+            }
+            finally
+            {
+                AmusementData.m_isCatWalk = false;
+            }
+            Assert.True(((AmusementUI_Control)UIMgr.GetUIWnd(UIFlag.ui_catwalkroom)).IsCatWalk);
+            Assert.Equal(new List<UIFlag> { UIFlag.ui_catwalkroom }, UIMgr.GetShowUIIDList());
+
+            Engine.Tick(0.033f);
+            NetWriteBuffer members = new NetWriteBuffer();
+            members.PutUInt(7);
+            members.PutUShort(2);
+            foreach (string name in new[] { "Ann", "Bob" })
+            {
+                members.PutUInt((uint)name.Length);
+                members.PutString(name);
+            }
+            LogicNet.Deliver(GameMsgType.MSG_S2C_TShowBackroom_GetListRes, members);
+            UIWnd room = UIMgr.GetUIWnd(UIFlag.ui_catwalkroom);
+            Assert.Equal(new List<string> { "Ann", "Bob" }, Rows(room, "m_CatWalkMemberList/m_Grid"));
+        }
+
+        // The top list lists the members in rank order with their additions; a player not ranked
+        // sees the no-rank mark instead of a rank.
+        [Fact]
+        public void TopListShowsTheMembersInRankOrderAndTheNoRankMark()
+        {
+            NetWriteBuffer top = new NetWriteBuffer();
+            top.PutByte(0);
+            top.PutUShort(2);
+            foreach (string name in new[] { "Ann", "Bob" })
+            {
+                top.PutUInt(7);
+                top.PutString(name);
+                top.PutByte(1);
+                top.PutShort((short)name.Length);
+            }
+            LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_GetTopListRes, top);
+            UIWnd rank = TestWindows.TickUntilShown(UIFlag.ui_catwalkamuserank);
+            Assert.Equal(new List<string> { "1  Ann  +3", "2  Bob  +3" }, Rows(rank));
+            Assert.True(TestWindows.Part(rank, "m_NoRank").activeSelf);
+            Assert.False(TestWindows.Part(rank, "m_LabelMyRank").activeSelf);
+        }
+
+        // The photo reply switches to the photo stage, whose window shows the fight's result and
+        // its top dancers.
+        [Fact]
+        public void PhotoReplyShowsTheResultAndTheTopDancers()
+        {
+            NetWriteBuffer photo = new NetWriteBuffer();
+            photo.PutBool(true);
+            photo.PutUShort(2);
+            foreach (string name in new[] { "Ann", "Bob" })
+            {
+                photo.PutUInt(7);
+                photo.PutByte(0);
+                photo.PutString(name);
+                photo.PutUShort(0);
+                photo.PutShort(0);
+                photo.PutUShort(0);
+            }
+            photo.PutUShort(0);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_GetPhotoInfoRes, photo);
+            UIWnd window = TestWindows.TickUntilShown(UIFlag.ui_catwalkphoto);
+            Assert.True(TestWindows.Part(window, "m_Win").activeSelf);
+            Assert.False(TestWindows.Part(window, "m_Lose").activeSelf);
+            Assert.Equal(new List<string> { "Ann", "Bob" }, Rows(window));
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Chat;
+using PrideLor.Client.Network;
+using PrideLor.Client.Tests.Support;
+using Xunit;
+
+namespace PrideLor.Client.Tests.Chat
+{
+    public class ChatTests
+    {
+        [Fact]
+        public void ChatSkinChangesOnlyWhenTheServerAgrees()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            ChatLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            foreach (byte res in new byte[] { (byte)ChatChangeSkinRes.LockedSkin, (byte)ChatChangeSkinRes.Success })
+            {
+                NetWriteBuffer body = new NetWriteBuffer();
+                body.PutByte(res);
+                body.PutByte((byte)ChatChannel.World);
+                body.PutShort((short)(7 + res));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_ChangeChatSkin, body);
+            }
+            observer.Disable();
+            Assert.Equal(7, ChatData.GetCurSkin(ChatChannel.World));
+        }
+    }
+}
