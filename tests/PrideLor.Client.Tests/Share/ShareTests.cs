@@ -11,7 +11,7 @@ namespace PrideLor.Client.Tests.Share
     /// The share texts shipped in assets/StaticData, parsed with the login screen's required
     /// tables, as a micro-blog share takes its text.
     /// </summary>
-    public class ShareContentTests
+    public class ShareTests
     {
         // A share's text is the [Text] line followed by lines of the platform's own section.
         [Fact]

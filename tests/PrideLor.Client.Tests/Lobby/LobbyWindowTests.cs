@@ -12,12 +12,12 @@ using Xunit;
 namespace PrideLor.Client.Tests.Lobby
 {
     /// <summary>The lobby window (ui_lobby) as UIMgr shows it, its room list and match apply.</summary>
-    public class LobbyTests : IDisposable
+    public class LobbyWindowTests : IDisposable
     {
         private IUnityLogic m_UnityLogic = CommonLogicData.UnityLogic;
         private CallbackReturn<Phone_OS> m_PhoneOS = CommonValue.PhoneOSCB;
 
-        public LobbyTests()
+        public LobbyWindowTests()
         {
             TestWindows.Install();
             CommonLogicData.RegisteredUnityLogic(new UnityLogic());
