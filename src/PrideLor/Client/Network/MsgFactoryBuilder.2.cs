@@ -872,6 +872,7 @@ namespace PrideLor.Client.Network
 			MsgFactory.AddProductLine(GameMSG_S2C_SetPhotoWallJurisdictionResult.CreateMsg, GameMsgType.MSG_S2C_SetPhotoWallJurisdictionResult);
 			MsgFactory.AddProductLine(GameMSG_S2C_UploadPhotoResult.CreateMsg, GameMsgType.MSG_S2C_UploadPhotoResult);
 			MsgFactory.AddProductLine(GameMSG_S2C_SyncUploadPhoto.CreateMsg, GameMsgType.MSG_S2C_SyncUploadPhoto);
+			MsgFactory.AddProductLine(GameMSG_S2C_InformPhoneUploadResultRet.CreateMsg, GameMsgType.MSG_S2C_InformPhoneUploadResultRet);
 			MsgFactory.AddProductLine(GameMSG_S2C_ViewPhotoWallResult.CreateMsg, GameMsgType.MSG_S2C_ViewPhotoWallResult);
 			//摄影棚
 			MsgFactory.AddProductLine(GameMsg_S2C_GetMyStudioInfoSuc.CreateMsg, GameMsgType.MSG_S2C_GetMyStudioInfoSuc);
