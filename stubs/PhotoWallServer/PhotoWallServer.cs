@@ -186,25 +186,11 @@ public class PhotoWallServer
 
     static void Main(string[] args)
     {
-        ServerSetting.InitServerSetting(FindAssetDir());
+        // Servers.ini is read from the assets/ folder, found as the engine stand-in finds it.
+        ServerSetting.InitServerSetting(UnityEngine.Application.dataPath + "/");
         PhotoWallServer server = new PhotoWallServer(ServerSetting.PhotoWallDownloadPort, ServerSetting.PhotoWallUploadPort);
         server.Start();
         Console.WriteLine("PhotoWallServer listening on 127.0.0.1:" + ServerSetting.PhotoWallDownloadPort + (ServerSetting.PhotoWallUploadPort != ServerSetting.PhotoWallDownloadPort ? " and :" + ServerSetting.PhotoWallUploadPort : string.Empty));
         Thread.Sleep(Timeout.Infinite);
-    }
-
-    // Servers.ini is looked for in assets/ under the working directory, then above the program.
-    static string FindAssetDir()
-    {
-        string dir = Directory.GetCurrentDirectory();
-        if (!File.Exists(Path.Combine(dir, "assets", "Servers.ini")))
-        {
-            dir = AppContext.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "assets", "Servers.ini")))
-            {
-                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            }
-        }
-        return Path.Combine(dir ?? ".", "assets") + Path.DirectorySeparatorChar;
     }
 }
