@@ -54,7 +54,10 @@ namespace PrideLor.Client.Tests.PhotoWall
             ServerSetting.PhotoWallUploadPort = ServerSetting.PhotoWallDownloadPort = port;
             byte[] photo = { 1, 2, 3, 4 };
             string kept = CommonValue.ImageDir + PhotoWallUI_loaderhelp.GetPhotoName(null, 901, 2, PhotoType.Small) + ".lwp";
-            File.Delete(kept);
+            if (File.Exists(kept))
+            {
+                File.Delete(kept);
+            }
             EPhotoWallError uploaded = EPhotoWallError.eNone, downloaded = EPhotoWallError.eNone;
             try
             {
