@@ -460,11 +460,15 @@ public partial class MainLogic : NetMonoBehaviour
 	private void OnGetGoodsResult(GameMsgBase msg)
 	{
 		GameMsg_S2C_MallGoodsInfo gameMsg_S2C_MallGoodsInfo = msg as GameMsg_S2C_MallGoodsInfo;
-		// Only goods of type 0 are loaded into the shop here; any other type is ignored, and
-		// MallGoodsData is left unchanged.
+		// Goods of type 0 are the mall's, those of the child type (EMallItemType.Child) the child
+		// shop's; any other type is ignored.
 		if (gameMsg_S2C_MallGoodsInfo != null && gameMsg_S2C_MallGoodsInfo.nGoodType < 6 && gameMsg_S2C_MallGoodsInfo.nGoodType == 0)
 		{
 			MallGoodsData.Load(gameMsg_S2C_MallGoodsInfo.aGoodMap);
+		}
+		else if (gameMsg_S2C_MallGoodsInfo != null && gameMsg_S2C_MallGoodsInfo.nGoodType == (byte)EMallItemType.Child)
+		{
+			ChildShopData.Load(gameMsg_S2C_MallGoodsInfo.aGoodMap);
 		}
 	}
 
