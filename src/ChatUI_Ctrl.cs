@@ -848,9 +848,9 @@ public class ChatUI_Ctrl : UIWnd
         if (isChecked)
         {
             ResetBigWindowPanel();
-            // None stands for the combined view of all channels. GetScreenChannelTips maps it to
-            // the "all" text.
-            AssembleChannelText(ChatChannel.None);
+            // All stands for the combined view of all channels, as ChatData takes it.
+            // GetScreenChannelTips maps it to the "all" text.
+            AssembleChannelText(ChatChannel.All);
         }
     }
 
@@ -1109,7 +1109,7 @@ public class ChatUI_Ctrl : UIWnd
             case ChatChannel.DanceGroup:
                 tipsId = "Chat_Dance";
                 break;
-            case ChatChannel.None:
+            case ChatChannel.All:
                 tipsId = "Chat_Quanbu";
                 break;
             default:
