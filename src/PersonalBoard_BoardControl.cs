@@ -1,4 +1,5 @@
 using PrideLor.Client.Common;
+using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data.GeneEffect;
 using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Loader;
@@ -52,6 +53,19 @@ public class PersonalBoard_BoardControl : MonoBehaviour
     private GameObject m_StyleEditorUI;
 
     private bool m_bNeedRefreshUI;
+
+    /// <summary>
+    /// While the board is on, a change of the main player's constellation (RoleLogic) shows on it.
+    /// </summary>
+    void OnEnable()
+    {
+        Messenger.AddListener(LogicEvent.CONSTELLATION_CHANGED, RefreshConstellation);
+    }
+
+    void OnDisable()
+    {
+        Messenger.RemoveListener(LogicEvent.CONSTELLATION_CHANGED, RefreshConstellation);
+    }
 
     public UIFlag BelongUIID
     {

@@ -9,5 +9,6 @@ namespace PrideLor.Client.Common
         public const string QuestFunction = "QuestFunction";
         public const string PHOTOCAPTURE_SHOW_EFFECT = "PHOTOCAPTURE_SHOW_EFFECT";
         public const string STARMENTOR_ONTIMEREFRESH = "STARMENTOR_ONTIMEREFRESH";
+        public const string CONSTELLATION_CHANGED = "CONSTELLATION_CHANGED";
     }
 }

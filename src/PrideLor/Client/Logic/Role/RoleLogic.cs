@@ -1,4 +1,5 @@
 using PrideLor.Client.Common;
+using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Gene;
@@ -117,6 +118,7 @@ namespace PrideLor.Client.Logic.Role
                 attr.Constellation = res.m_constellation;
                 // The constellation can be changed once (CHANGECONSTELLATION_CANNOT_CHANGE after).
                 attr.IsCanChangeXingzuo = false;
+                Messenger.Broadcast(LogicEvent.CONSTELLATION_CHANGED);
             }
         }
 
