@@ -28,6 +28,13 @@ class Program
         ServerSetting.InitServerSetting(FindAssetDir());
         int port = ServerSetting.ServerPort;
         TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+        if (OperatingSystem.IsLinux())
+        {
+            // SO_REUSEADDR alone (SOL_SOCKET 1, option 2): the port is taken again at once while
+            // the last run's connection waits out its close, and no second server shares it, as
+            // ReuseAddress (which adds SO_REUSEPORT here) would let one.
+            listener.Server.SetRawSocketOption(1, 2, BitConverter.GetBytes(1));
+        }
         listener.Start();
         Console.WriteLine("GameServer listening on 127.0.0.1:" + port);
         Thread accept = new Thread(() => Accept(listener));
