@@ -25,6 +25,7 @@ public class MallSpecialUI_Control : UIWnd
     private void Start()
     {
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestLimitedEditionListRes, OnLimitedEditionList);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestLimitedEditionBuyItemRes, OnLimitedEditionBuyItem);
     }
 
     public override void OnShowWnd(WndData wndData)
@@ -49,6 +50,18 @@ public class MallSpecialUI_Control : UIWnd
             {
                 m_LimitedEdition.ShowLimitedEditionPage(res.m_nPage, res.m_nTotal, res.m_Items);
             }
+        }
+    }
+
+    /// <summary>
+    /// A buy is done: the page is asked for again and the money shown again, as the refresh does.
+    /// </summary>
+    private void OnLimitedEditionBuyItem(GameMsgBase msg)
+    {
+        if (m_LimitedEdition != null)
+        {
+            m_LimitedEdition.RequestLimitedEditionCurPage();
+            m_LimitedEdition.SetMoney();
         }
     }
 
