@@ -1,12 +1,18 @@
-// Stands in for the photo wall's HTTP server (assets/Servers.ini [PhotoWallDownload] and
-// [PhotoWallUpload]), which the client's PhotoWallUI_loaderhelp and PhotoLoader call: a multipart
-// POST to /AndroidServer/servlet/PhotoWallUpLoadServlet (fields pairId, frameId, textureType,
-// textureMD5, serverid, textureBytes) stores the photo by pair and frame; one to
-// /AndroidServer/servlet/PhotoWallDownLoadServlet (the same fields but the bytes, textureMD5 being
-// the client's kept copy's) hands it back. Each answer carries the response headers the client
-// reads: RESULT (true when the photo was stored, or is there to hand back) and, on a download,
-// ISNEW (true when the client's copy is the stored one, so the body is left empty; else the body
-// is the photo). It prints a line for each request.
+// Stands in for the photo servers of assets/Servers.ini, which the client's PhotoWallUI_loaderhelp
+// and PhotoLoader call, on the ports of [PhotoWallDownload], [PhotoWallUpload], [Upload] and
+// [Download]. The photo wall's: a multipart POST to /AndroidServer/servlet/PhotoWallUpLoadServlet
+// (fields pairId, frameId, textureType, textureMD5, serverid, textureBytes) stores the photo by
+// pair and frame; one to /AndroidServer/servlet/PhotoWallDownLoadServlet (the same fields but the
+// bytes, textureMD5 being the client's kept copy's) hands it back. The player's own photo: a POST
+// to /AndroidServer/servlet/HttpServlet (roleId, textureType, textureMD5 and serverid in the query
+// string, textureBytes in the form) stores it by role and photo type; one to
+// /AndroidServer/servlet/HttpDownLoadServlet (form fields roleId, textureType, textureMD5,
+// serverid) hands it back, a type never uploaded (the small photo) being the role's uploaded photo,
+// as the server makes the smaller ones from it and the stand-in scales nothing. Each answer carries
+// the response headers the client reads: RESULT (true when the photo was stored, or is there to
+// hand back) and, on the photo wall's download, ISNEW (true when the client's copy is the stored
+// one, so the body is left empty; else the body is the photo). Any other GET is a file of assets/,
+// as the resource download server ([Download]) hands them out. It prints a line for each request.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,14 +26,14 @@ public class PhotoWallServer
 {
     private const string ServletDir = "/AndroidServer/servlet/";
     private readonly HttpListener m_Listener = new HttpListener();
-    // The photos by "pairId_frameId".
+    // The photo wall's photos by "pairId_frameId", the players' own by "roleId/textureType".
     private readonly Dictionary<string, byte[]> m_Photos = new Dictionary<string, byte[]>();
 
     public PhotoWallServer(params int[] ports)
     {
         foreach (int port in ports)
         {
-            string prefix = "http://127.0.0.1:" + port + ServletDir;
+            string prefix = "http://127.0.0.1:" + port + "/";
             if (!m_Listener.Prefixes.Contains(prefix))
             {
                 m_Listener.Prefixes.Add(prefix);
@@ -76,8 +82,18 @@ public class PhotoWallServer
 
     private void Answer(HttpListenerContext context)
     {
+        string path = context.Request.Url.AbsolutePath;
+        if (!path.StartsWith(ServletDir))
+        {
+            SendFile(context.Response, path);
+            return;
+        }
         Dictionary<string, byte[]> fields = ReadForm(context.Request);
-        string servlet = context.Request.Url.AbsolutePath.Substring(ServletDir.Length);
+        foreach (string name in context.Request.QueryString.AllKeys)
+        {
+            fields[name] = Encoding.UTF8.GetBytes(context.Request.QueryString[name]);
+        }
+        string servlet = path.Substring(ServletDir.Length);
         string key = Field(fields, "pairId") + "_" + Field(fields, "frameId");
         string asked = "pairId=" + Field(fields, "pairId") + " frameId=" + Field(fields, "frameId") + " textureType=" + Field(fields, "textureType") + " serverid=" + Field(fields, "serverid");
         HttpListenerResponse response = context.Response;
@@ -111,11 +127,67 @@ public class PhotoWallServer
             }
             Console.WriteLine("download " + asked + ": " + (photo == null ? "no photo" : isNew ? "the client's copy is current" : "sent " + photo.Length + " bytes"));
         }
+        else if (servlet == "HttpServlet" || servlet == "HttpDownLoadServlet")
+        {
+            AnswerOwnPhoto(servlet == "HttpServlet", fields, response);
+        }
         else
         {
             response.StatusCode = 404;
             Console.WriteLine("unknown servlet " + servlet);
         }
+    }
+
+    private void AnswerOwnPhoto(bool upload, Dictionary<string, byte[]> fields, HttpListenerResponse response)
+    {
+        string role = Field(fields, "roleId");
+        string key = role + "/" + Field(fields, "textureType");
+        string asked = "roleId=" + role + " textureType=" + Field(fields, "textureType") + " serverid=" + Field(fields, "serverid");
+        byte[] photo;
+        if (upload)
+        {
+            photo = fields.ContainsKey("textureBytes") ? fields["textureBytes"] : null;
+            bool stored = photo != null && XQMD5.GetByteMd5String(photo) == Field(fields, "textureMD5");
+            if (stored)
+            {
+                lock (m_Photos)
+                {
+                    m_Photos[key] = photo;
+                }
+            }
+            response.AddHeader("RESULT", stored.ToString());
+            Console.WriteLine("photo upload " + asked + ": " + (stored ? "stored " + photo.Length + " bytes" : "refused, the bytes do not match their MD5"));
+            return;
+        }
+        lock (m_Photos)
+        {
+            if (!m_Photos.TryGetValue(key, out photo))
+            {
+                m_Photos.TryGetValue(role + "/" + (byte)PhotoType.Big, out photo);
+            }
+        }
+        response.AddHeader("RESULT", (photo != null).ToString());
+        if (photo != null)
+        {
+            response.OutputStream.Write(photo, 0, photo.Length);
+        }
+        Console.WriteLine("photo download " + asked + ": " + (photo == null ? "no photo" : "sent " + photo.Length + " bytes"));
+    }
+
+    // A file of assets/ by its path, as the resource download server hands them out.
+    private static void SendFile(HttpListenerResponse response, string path)
+    {
+        string file = UnityEngine.Application.dataPath + path;
+        if (File.Exists(file))
+        {
+            byte[] bytes = File.ReadAllBytes(file);
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+        }
+        else
+        {
+            response.StatusCode = 404;
+        }
+        Console.WriteLine("GET " + path + ": " + response.StatusCode);
     }
 
     private static string Field(Dictionary<string, byte[]> fields, string name)
@@ -188,9 +260,10 @@ public class PhotoWallServer
     {
         // Servers.ini is read from the assets/ folder, found as the engine stand-in finds it.
         ServerSetting.InitServerSetting(UnityEngine.Application.dataPath + "/");
-        PhotoWallServer server = new PhotoWallServer(ServerSetting.PhotoWallDownloadPort, ServerSetting.PhotoWallUploadPort);
+        int[] ports = { ServerSetting.PhotoWallDownloadPort, ServerSetting.PhotoWallUploadPort, ServerSetting.UploadPort, ServerSetting.DownloadPort };
+        PhotoWallServer server = new PhotoWallServer(ports);
         server.Start();
-        Console.WriteLine("PhotoWallServer listening on 127.0.0.1:" + ServerSetting.PhotoWallDownloadPort + (ServerSetting.PhotoWallUploadPort != ServerSetting.PhotoWallDownloadPort ? " and :" + ServerSetting.PhotoWallUploadPort : string.Empty));
+        Console.WriteLine("PhotoWallServer listening on 127.0.0.1:" + string.Join(" and :", new SortedSet<int>(ports)));
         Thread.Sleep(Timeout.Infinite);
     }
 }

@@ -1,7 +1,15 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using PrideLor.Client.Common;
+using PrideLor.Client.Data.Setting;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Couple;
 using PrideLor.Client.Logic.Mall;
+using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.WeddingBlessCard;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Wedding;
@@ -75,6 +83,65 @@ namespace PrideLor.Client.Tests.PhotoWall
             {
                 MallGoodsData.DestroyData();
             }
+        }
+
+        // The player's own photo, taken in the upload window, is stored by the photo server and
+        // the window's progress ends with no error; the photo scan of that player downloads it.
+        [Fact]
+        public void ThePhotoTakenInTheUploadWindowIsStoredAndThePlayersPhotoScanDownloadsIt()
+        {
+            string unused = CommonValueListener.RegistListener;
+            PrideLor.Client.Logic.Ress.ClientResourcesMgr.InitGameLoader();
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            PhotoWallServer server = new PhotoWallServer(port);
+            server.Start();
+            int uploadPort = ServerSetting.UploadPort, downloadPort = ServerSetting.DownloadPort;
+            ServerSetting.UploadIP = ServerSetting.DownloadIP = "127.0.0.1";
+            ServerSetting.UploadPort = ServerSetting.DownloadPort = port;
+            CommonLogicData.MainPlayer = new GameObject("main").AddComponent<NewPlayer>();
+            CommonLogicData.MainPlayer.RoleAttr = new PlayerAttr { RoleID = 902 };
+            string big = CommonValue.ImageDir + "902_" + (byte)PhotoType.Big + ".lwp";
+            try
+            {
+                UIMgr.ShowUISync(UIFlag.ui_photoupload, UIFlag.ui_world, UIFlag.ui_world);
+                GameObject loading = Part<Transform>(UIFlag.ui_photoupload, "m_BigLoading").gameObject;
+                TickUntil(() => !loading.activeSelf);
+                Tap(UIFlag.ui_photoupload, "", "OnFromCameraClickEvent");
+                TickUntil(() => File.Exists(big));
+                Frame();
+                Assert.Equal("", Part<UILabel>(UIFlag.ui_photoupload, "m_BigProgressLabel").text);
+                Assert.True(Part<UITexture>(UIFlag.ui_photoupload, "m_BigTexture").gameObject.activeSelf);
+                byte[] photo = File.ReadAllBytes(big);
+                File.Delete(big);
+
+                UIMgr.ShowUISync(UIFlag.ui_photoscan, 902u, UIFlag.ui_world);
+                Frame();
+                Reply(GameMsgType.MSG_S2C_GetPhotoInfoRes, b => b.PutUInt(902), b => b.PutUShort(0), b => b.PutUShort(0));
+                TickUntil(() => File.Exists(big));
+                Assert.Equal(photo, File.ReadAllBytes(big));
+            }
+            finally
+            {
+                server.Stop();
+                ServerSetting.UploadPort = uploadPort;
+                ServerSetting.DownloadPort = downloadPort;
+                UnityEngine.Object.DestroyImmediate(CommonLogicData.MainPlayer.gameObject);
+                CommonLogicData.MainPlayer = null;
+            }
+        }
+
+        private static void TickUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < end)
+            {
+                Frame();
+                Thread.Sleep(5);
+            }
+            Assert.True(done());
         }
     }
 }

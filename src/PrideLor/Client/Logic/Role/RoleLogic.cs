@@ -7,7 +7,8 @@ using PrideLor.Client.Network.Player;
 namespace PrideLor.Client.Logic.Role
 {
     /// <summary>
-    /// 角色: a failed role creation, and the main player's genes, signature and constellation.
+    /// 角色: a failed role creation, the main player's genes, signature and constellation, and a
+    /// role's photo info.
     /// </summary>
     public class RoleLogic : BaseLogic
     {
@@ -32,6 +33,7 @@ namespace PrideLor.Client.Logic.Role
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SerializeItemInfo, OnSerializeItemInfo);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_HeadBorder_InitDataRes, OnHeadBorderInitData);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_HeadBorder_Sync, OnHeadBorderSync);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetPhotoInfoRes, OnGetPhotoInfo);
         }
 
         /// <summary>
@@ -126,6 +128,19 @@ namespace PrideLor.Client.Logic.Role
             if (res != null)
             {
                 HeadBorder.HeadBorderData.InitData(res);
+            }
+        }
+
+        /// <summary>
+        /// A role's photo info: the photos of that role waiting for it show, with its gene's ugly
+        /// photo and its head border.
+        /// </summary>
+        private void OnGetPhotoInfo(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetPhotoInfoRes res = msg as GameMsg_S2C_GetPhotoInfoRes;
+            if (res != null)
+            {
+                GlobUIPhotoManager.UnRegisterPhoto(res.m_nRoleId, res.m_nGeneId, res.m_nHeadBorderID);
             }
         }
 
