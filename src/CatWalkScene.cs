@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using PrideLor.Client.Common;
+using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.CatWalk;
 using PrideLor.Client.Network;
@@ -8,13 +9,23 @@ using PrideLor.Client.Network.CatWalk;
 
 /// <summary>
 /// The catwalk PK stage's scene (ScenceType.CatWalkPK), which asks the server for the fight data of
-/// the current round, the first time as the player enters, and with each round's fight data puts
-/// that round's two players on the stage, as the show stage (LWStarPKScene) does; the catwalk PK
-/// screens release it on leaving, and the emoticon panel shows over its two players through its
-/// camera.
+/// the current round, the first time as the player enters, and plays each round as the show stage
+/// (LWStarPKScene) does: it puts the round's two players on the stage, tells the server it has
+/// loaded and, once the server starts the round, sets the PK window's round switch going; after the
+/// switch the two walk their four parts, then the window shows the round's result, and once it
+/// hides the scene asks for the next round, or has the window show the end's result when the fight
+/// has its winner. The catwalk PK screens release it on leaving, and the emoticon panel shows over
+/// its two players through its camera.
 /// </summary>
 public class CatWalkScene : ICatWalkScene
 {
+    /// <summary>
+    /// How long a walk part lasts; the stage's walk animations are not in the tree.
+    /// </summary>
+    private const float WalkPartTime = 3f;
+
+    private bool mIsRoundSwitching = false;
+    private bool mIsWaittingRoundResult = false;
     private PlayerBase mLeftPlayer = null;
     private PlayerBase mRightPlayer = null;
     private Camera mMainCamera = null;
@@ -77,7 +88,78 @@ public class CatWalkScene : ICatWalkScene
 
     private void OnMsgRequestFightDataRes(GameMsgBase msg)
     {
-        StartCoroutine(CreateCurRoundPlayer());
+        StartCoroutine(StartCatWalk());
+    }
+
+    /// <summary>
+    /// The round switch begins once the server has started the round (IsAllPlayerLoadFinish); each
+    /// walk part that ends after it lets the scores of that part show (CatWalkBattleData.MovePart).
+    /// </summary>
+    private IEnumerator StartCatWalk()
+    {
+        CatWalkBattleData.MovePart = 0;
+        IEnumerator itor = CreateCurRoundPlayer();
+        while (itor.MoveNext()) { yield return null; }
+
+        NetworkMgr.SendMsg(new GameMsg_C2S_TShow_SyncLoading() { m_nLoadingPercent = 100 });
+        while (!CatWalkBattleData.IsAllPlayerLoadFinish)
+        {
+            yield return null;
+        }
+
+        mIsRoundSwitching = true;
+        Messenger.Broadcast("CATWALK_ROUNDSWITCH_BEGIN");
+        while (mIsRoundSwitching)
+        {
+            yield return null;
+        }
+
+        while (CatWalkBattleData.MovePart < 4)
+        {
+            yield return new WaitForSeconds(WalkPartTime);
+            CatWalkBattleData.MovePart += 1;
+        }
+
+        Messenger.Broadcast("CATWALK_PK_RESULT");
+        Messenger.Broadcast("CATWALK_PK_ROUND_RESULT_SHOW");
+        mIsWaittingRoundResult = true;
+        while (mIsWaittingRoundResult)
+        {
+            yield return null;
+        }
+
+        if (CatWalkBattleData.HasResult)
+        {
+            Messenger.Broadcast("CATWALK_PK_ALL_END");
+        }
+        else
+        {
+            SendGetNextRoundInfo(false);
+        }
+    }
+
+    private void OnMessengerRoundSwitchEnd()
+    {
+        mIsRoundSwitching = false;
+    }
+
+    private void OnMessengerHideRoundResult()
+    {
+        mIsWaittingRoundResult = false;
+    }
+
+    override protected void OnEnable()
+    {
+        base.OnEnable();
+        Messenger.AddListener("CATWALK_ROUNDSWITCH_END", OnMessengerRoundSwitchEnd);
+        Messenger.AddListener("CATWALK_PK_ROUND_RESULT_HIDE", OnMessengerHideRoundResult);
+    }
+
+    override protected void OnDisable()
+    {
+        base.OnDisable();
+        Messenger.RemoveListener("CATWALK_ROUNDSWITCH_END", OnMessengerRoundSwitchEnd);
+        Messenger.RemoveListener("CATWALK_PK_ROUND_RESULT_HIDE", OnMessengerHideRoundResult);
     }
 
     /// <summary>

@@ -5,8 +5,10 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.CatWalk;
+using PrideLor.Client.Logic.DanceGroup;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.CatWalk;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -177,6 +179,71 @@ namespace PrideLor.Client.Tests.CatWalk
             Assert.True(TestWindows.Part(window, "m_Win").activeSelf);
             Assert.False(TestWindows.Part(window, "m_Lose").activeSelf);
             Assert.Equal(new List<string> { "Ann", "Bob" }, Rows(window));
+        }
+
+        // Half a second a frame, until it holds (at most 30 s).
+        private static void TickUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 60 && !done(); i++)
+            {
+                Engine.Tick(0.5f);
+            }
+            Assert.True(done());
+        }
+
+        // The fight's start switches to the PK stage, whose scene plays the round once the server
+        // starts it: the round switch, after which a player who does not dance may praise; the
+        // walk, after which the round's result shows; and, the fight over, the end's result with
+        // the winner group marked.
+        [Fact]
+        public void APKRoundPlaysItsSwitchAndWalkThenShowsTheRoundAndTheEndResults()
+        {
+            MyDanceGroupData.m_MyGroupId = 501;
+            CallbackReturn<Phone_OS> phoneOS = CommonValue.PhoneOSCB;
+            CommonValue.PhoneOSCB = () => default(Phone_OS);
+            try
+            {
+                LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_StartFighting, LogicNet.Body(b => { b.PutByte(1); b.PutByte(3); b.PutUInt(501); b.PutUInt(502); },
+                    LogicNet.Zeros(6), b => { b.PutString("Stars"); b.PutString("Moons"); b.PutUInt(100); b.PutUInt(10); b.PutUInt(5); }));
+                UIWnd pk = TestWindows.TickUntilShown(UIFlag.ui_catwalkpk);
+                NetWriteBuffer fight = LogicNet.Body(b => { b.PutBool(false); b.PutByte(1); b.PutUInt(501); b.PutUInt(502); b.PutUShort(0); });
+                foreach ((uint id, string name) in new[] { (1002u, "Ann"), (2001u, "Nina") })
+                {
+                    fight.PutUInt(id);
+                    fight.PutByte(0);
+                    fight.PutString(name);
+                    LogicNet.Zeros(6)(fight);
+                }
+                LogicNet.Zeros(4)(fight);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_RequestFightDataRes, fight);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_StartRoleRound, LogicNet.Body(b => b.PutByte(1)));
+                GameObject praise = TestWindows.Part(pk, "m_PraiseUIControl/mPraiseParent");
+                Assert.False(praise.activeSelf);
+                TickUntil(() => praise.activeSelf);
+
+                LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_NotifyRoundScore, LogicNet.Body(b => { b.PutByte(1); b.PutUInt(501); },
+                    b => { b.PutUInt(1002); b.PutUInt(60); b.PutUInt(20); b.PutUInt(200); }, b => { b.PutUInt(2001); b.PutUInt(40); b.PutUInt(0); b.PutUInt(150); }));
+                LogicNet.Deliver(GameMsgType.MSG_S2C_TShow_EndFighting, LogicNet.Body(b => { b.PutUInt(501); b.PutUInt(502); b.PutByte(1); b.PutByte(0); }));
+                GameObject round = TestWindows.Part(pk, "m_curRoundResult");
+                GameObject end = TestWindows.Part(pk, "m_endResult");
+                Assert.False(round.activeSelf);
+                TickUntil(() => round.activeSelf);
+                Assert.Equal("200", TestWindows.Text(pk, "m_curRoundResult/m_leftNode/m_txtRoundScore"));
+                Assert.False(end.activeSelf);
+
+                TickUntil(() => end.activeSelf);
+                Assert.False(round.activeSelf);
+                Assert.True(TestWindows.Part(pk, "m_endResult/m_leftPart/m_objWin").activeSelf);
+                Assert.False(TestWindows.Part(pk, "m_endResult/m_rightPart/m_objWin").activeSelf);
+            }
+            finally
+            {
+                CSceneBehaviour.Current.GetComponent<CatWalkScene>().OnReleaseScene();
+                UnityEngine.Object.DestroyImmediate(CSceneBehaviour.Current.gameObject);
+                CatWalkBattleData.ReleaseCatWalkBattleData();
+                MyDanceGroupData.m_MyGroupId = 0;
+                CommonValue.PhoneOSCB = phoneOS;
+            }
         }
     }
 }
