@@ -860,6 +860,7 @@ public class CHeartBeatMatch : CMatchBase
 			UIMgr.HideUI(UIFlag.ui_heartbeat);
             
             m_EffectControl.ShowWinnerEffect((byte)teamRank);
+            MainCoroutine.mainCoroutine.StartCoroutine(ShowResult());
             
 		}
 	}

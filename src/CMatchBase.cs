@@ -427,7 +427,7 @@ public abstract class CMatchBase : NetMonoBehaviour
         }
     }
 
-    private IEnumerator ShowResult()
+    protected IEnumerator ShowResult()
     {
         List<RoomPlayer> players = new List<RoomPlayer>();
         for (int i = 0; i < 4; i++)

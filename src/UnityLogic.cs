@@ -403,6 +403,8 @@ public class UnityLogic : IUnityLogic
                 case ScenceType.Room_Scene:
                     {
                         iType = CSceneBehaviour.Current.gameObject.AddComponent<RoomScene>() as IScenceType;
+                        // The room's scene is the stage its matches are danced on.
+                        CSceneBehaviour.Current.gameObject.AddComponent<StageScene>();
                     }
                     break;
                 case ScenceType.Novice:

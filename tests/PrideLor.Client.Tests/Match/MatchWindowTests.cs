@@ -1,8 +1,11 @@
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 using PrideLor.Client.Tests.Support;
+using UnityEngine;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Match
@@ -37,6 +40,63 @@ namespace PrideLor.Client.Tests.Match
             finally
             {
                 RoomData.DestroyRoom();
+            }
+        }
+
+        // The heart beat danced in a room of three: the room's scene is the stage, so the pick's
+        // time shows an item over each other dancer, and its tap picks that dancer; the server's
+        // pairs and end put the pair's marks on the score window's heart beat panel.
+        [Fact]
+        public void TheHeartBeatPicksOnTheRoomsStageAndEndsOnTheScoresPairPanel()
+        {
+            GameObject scene = new GameObject("room_scene");
+            scene.AddComponent<CSceneBehaviour>();
+            CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
+            RoomWholeInfo room = new RoomWholeInfo() { m_strRoomName = "Alice_room", m_bIsHost = true };
+            string[] names = { "Tester", "Bob", "Carol" };
+            for (byte i = 0; i < names.Length; i++)
+            {
+                room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001u + i, m_RoleName = names[i], m_nRoleType = (byte)RoleRoomType.Dancer, m_nRolePos = i });
+            }
+            RoomData.Serialize(room, CreateRoomType.Normal);
+            try
+            {
+                new RoomSceneSwitch(CreateRoomType.Normal, null).AddComponent();
+                // BPM 120, the first round at 4 s, the end at 10 s; the pick in rounds 1 and 2.
+                NetWriteBuffer stage = LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f, 4f }) b.PutFloat(f); },
+                    b => { b.PutUShort(1); b.PutUShort(1); b.PutUShort(2); }, LogicNet.Zeros(8));
+                RoomData.PrepareRoom(false, 1, 2, SongMode.HeartBeat, SongLevel.Easy, "key", stage.ToArray(), 0);
+                Steps.Ticking(UIMgr.LoadMatch(stage.ToArray()));
+                Assert.Equal(100, Request(GameMsgType.MSG_C2S_LoadingStartRoomProgress).GetByte());
+                // The prefab's pick items, one for each other dancer's place (a dancer of no sex takes a girl's).
+                HeartBeatSelectControl pick = Part<HeartBeatSelectControl>(UIFlag.ui_heartbeat, "m_MatchBase/m_SelectControl");
+                HeartBeatSelectItem[] girls = new HeartBeatSelectItem[3];
+                for (int i = 0; i < girls.Length; i++)
+                {
+                    girls[i] = Placeholder.Make("m_SelectGirl", typeof(HeartBeatSelectItem), null).GetComponent<HeartBeatSelectItem>();
+                }
+                Reflect.Set(pick, "m_SelectGirl", girls);
+                Reply(GameMsgType.MSG_S2C_BeginToSelectPartner);
+                Engine.Tick(5f);
+                Assert.True(girls[0].gameObject.activeSelf && girls[1].gameObject.activeSelf && !girls[2].gameObject.activeSelf);
+                girls[0].SendMessage("OnSelectPartner");
+                Assert.Equal(1002u, Request(GameMsgType.MSG_C2S_SelectPartner).GetUInt());
+
+                Reply(GameMsgType.MSG_S2C_EndToSelectPartner, b => b.PutUShort(2), b => { b.PutByte(1); b.PutBool(true); b.PutUShort(2); b.PutUInt(1001); b.PutUInt(1002); },
+                    b => { b.PutByte(2); b.PutBool(false); b.PutUShort(1); b.PutUInt(1003); });
+                Engine.Tick(6f);
+                Request(GameMsgType.MSG_C2S_EndRoom);
+                Reply(GameMsgType.MSG_S2C_EndRoomSuc, b => { b.PutByte(1); b.PutByte(2); b.PutByte(3); b.PutByte(0); }, LogicNet.Zeros(4 + 4 * 4 * 9),
+                    b => { b.PutUShort(0); b.PutUShort(1); b.PutByte(1); b.PutInt(520); b.PutInt(159700); });
+                UIWnd score = TestWindows.TickUntilShown(UIFlag.ui_score);
+                Assert.Equal("520", TestWindows.Text(score, "m_HeartBeatResult/m_WinHeartValue"));
+                Assert.Equal("159700", TestWindows.Text(score, "m_HeartBeatResult/m_WinScore"));
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+                RoomData.DestroyRoom();
+                Object.DestroyImmediate(scene);
             }
         }
     }
