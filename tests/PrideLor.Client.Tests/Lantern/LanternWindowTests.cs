@@ -1,17 +1,17 @@
-using System.Collections.Generic;
+using System.Collections;
 using System.Reflection;
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.Room;
+using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Network;
-using PrideLor.Client.Network.Lantern;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Lantern
 {
-    public class LanternWindowTests : PlaceholderWindowTestBase
+    public class LanternWindowTests : WindowTestBase
     {
         private static NetWriteBuffer Zone(byte zone, params byte[] stages)
         {
@@ -46,58 +46,75 @@ namespace PrideLor.Client.Tests.Lantern
         public void LanternChooserShowsTheRoomsZoneAndOpensStageInfoAsTheRooms()
         {
             RoomData.ChangeLanternStage(2, 5, 0, 0);
-            LanternData.m_InstanceZoneList = new List<LanternInstanceZoneBriefInfo>
+            UIMgr.ShowUISync(UIFlag.ui_lantern_multi_choose, null);
+            UIWnd chooser = UIMgr.GetUIWnd(UIFlag.ui_lantern_multi_choose);
+            Assert.IsType<LanternMultiChooseUI_Control>(chooser);
+            LanternZone_StagePageList pages = TestWindows.Part<LanternZone_StagePageList>(chooser, "m_StagePageList");
+            typeof(LanternZone_StagePageList).GetField("m_Prefab", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(pages, Placeholder.Make("Page", typeof(LanternZone_StagePageItem), null));
+            Frame();
+            Request(GameMsgType.MSG_C2S_RequestMainStageList);
+
+            // The main plot's zones 1 and 2.
+            NetWriteBuffer zones = new NetWriteBuffer();
+            zones.PutUShort(0);
+            zones.PutUShort(2);
+            for (byte zone = 1; zone <= 2; zone++)
             {
-                new LanternInstanceZoneBriefInfo() { m_ZoneIndex = 1 },
-                new LanternInstanceZoneBriefInfo() { m_ZoneIndex = 2 },
-            };
-            using (Loopback wire = new Loopback())
-            {
-                UIMgr.ShowUISync(UIFlag.ui_lantern_multi_choose, null);
-                UIWnd chooser = UIMgr.GetUIWnd(UIFlag.ui_lantern_multi_choose);
-                Assert.IsType<LanternMultiChooseUI_Control>(chooser);
-                LanternZone_StagePageList pages = TestWindows.Part<LanternZone_StagePageList>(chooser, "m_StagePageList");
-                typeof(LanternZone_StagePageList).GetField("m_Prefab", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .SetValue(pages, Placeholder.Make("Page", typeof(LanternZone_StagePageItem), null));
-                Engine.Tick(0.1f);
-                wire.Next(GameMsgType.MSG_C2S_RequestMainStageList);
-
-                NetWriteBuffer none = new NetWriteBuffer();
-                none.PutUShort(0);
-                none.PutUShort(0);
-                LogicNet.Deliver(GameMsgType.MSG_S2C_RequestMainStageListRes, none);
-                NetReadBuffer ask = wire.Next(GameMsgType.MSG_C2S_RequestInstanceZoneInfo);
-                Assert.True(ask.GetBool());
-                Assert.Equal(2, ask.GetByte());
-
-                LogicNet.Deliver(GameMsgType.MSG_S2C_SendInstanceZoneInfo, Zone(2, 4, 5, 6));
-                Assert.Equal(5, LanternData.m_ChoosedStage);
-                Assert.True(chooser.transform.Find("m_BtnPrevZone").gameObject.activeSelf);
-                Assert.False(chooser.transform.Find("m_BtnNextZone").gameObject.activeSelf);
-
-                NetWriteBuffer stage = new NetWriteBuffer();
-                stage.PutByte(5);
-                stage.PutBool(false);
-                stage.PutByte(0);
-                stage.PutShort(0);
-                stage.PutByte(1);
-                stage.PutUShort(1);
-                stage.PutString("Song");
-                stage.PutByte(0);
-                stage.PutByte(1);
-                stage.PutUShort(0);
-                stage.PutUInt(0);
-                for (int i = 0; i < 5; i++)
-                {
-                    stage.PutUShort(0);
-                }
-                LogicNet.Deliver(GameMsgType.MSG_S2C_SendZoneStageInfo, stage);
-                UIWnd info = UIMgr.GetUIWnd(UIFlag.ui_lantern_stage_info);
-                Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lantern_stage_info));
-                Assert.Equal(UIFlag.ui_lantern_multi_choose, typeof(LanternStageInfoCtrl).GetField("m_BelongTo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(info));
+                zones.PutByte(zone);
+                LogicNet.Zeros(17)(zones);
             }
+            LogicNet.Deliver(GameMsgType.MSG_S2C_RequestMainStageListRes, zones);
+            NetReadBuffer ask = Request(GameMsgType.MSG_C2S_RequestInstanceZoneInfo);
+            Assert.True(ask.GetBool());
+            Assert.Equal(2, ask.GetByte());
+
+            LogicNet.Deliver(GameMsgType.MSG_S2C_SendInstanceZoneInfo, Zone(2, 4, 5, 6));
+            Assert.Equal(5, LanternData.m_ChoosedStage);
+            Assert.True(chooser.transform.Find("m_BtnPrevZone").gameObject.activeSelf);
+            Assert.False(chooser.transform.Find("m_BtnNextZone").gameObject.activeSelf);
+
+            NetWriteBuffer stage = new NetWriteBuffer();
+            stage.PutByte(5);
+            stage.PutBool(false);
+            stage.PutByte(0);
+            stage.PutShort(0);
+            stage.PutByte(1);
+            stage.PutUShort(1);
+            stage.PutString("Song");
+            stage.PutByte(0);
+            stage.PutByte(1);
+            stage.PutUShort(0);
+            stage.PutUInt(0);
+            for (int i = 0; i < 5; i++)
+            {
+                stage.PutUShort(0);
+            }
+            LogicNet.Deliver(GameMsgType.MSG_S2C_SendZoneStageInfo, stage);
+            UIWnd info = UIMgr.GetUIWnd(UIFlag.ui_lantern_stage_info);
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lantern_stage_info));
+            Assert.Equal(UIFlag.ui_lantern_multi_choose, typeof(LanternStageInfoCtrl).GetField("m_BelongTo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(info));
             LanternData.ClearLanternData();
             RoomData.ChangeLanternStage(0, 0, 0, 0);
+        }
+
+        // The lantern world's switch adds the scene's LanternScene, whose book the world window
+        // opened over it waits on.
+        [Fact]
+        public void TheLanternWorldsSceneHoldsTheBookThatItsWindowOpens()
+        {
+            LanternData.m_IsChooseMainPlot = false;
+            LanternData.m_IsChooseThemedPlot = false;
+            IEnumerator itor = SceneSwitchMgr.SwitchToScence(new LanternWorldSceneSwitch());
+            while (itor.MoveNext())
+            {
+                Frame();
+            }
+            LanternScene scene = CSceneBehaviour.Current.GetComponent<LanternScene>();
+            Assert.NotNull(scene);
+            Assert.Same(scene, CSceneBehaviour.Current.CurScene);
+            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lanternworld));
+            Assert.NotNull(scene.m_OnFinished);
         }
     }
 }

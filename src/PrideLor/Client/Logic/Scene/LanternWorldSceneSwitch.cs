@@ -4,14 +4,20 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// The switch to the lantern world's scene, on the lantern base info, with the lantern world
-    /// window as the main one.
+    /// The switch to the lantern world's scene, on the lantern base info, with its scene behaviour
+    /// (LanternScene, which drives the scene's magic book) and the lantern world window as the main
+    /// one.
     /// </summary>
     public class LanternWorldSceneSwitch : SceneSwitchBase
     {
         public override string SceneName
         {
             get { return "lantern_world"; }
+        }
+
+        public override IScenceType AddComponent()
+        {
+            return CSceneBehaviour.Current != null ? CSceneBehaviour.Current.gameObject.AddComponent<LanternScene>() : null;
         }
 
         public override IEnumerator PrepareUIAndData()
