@@ -13,7 +13,8 @@ using PrideLor.Client.Network.Lantern;
 /// room, opened from the lantern room without data. It asks for the main plot's zones, then for
 /// the room's zone, and shows that zone's stages with the room's stage chosen; the arrows go to
 /// the zone before or after. A stage clicked opens its info as the room's (the host confirms it
-/// there), and the chooser goes once the room's stage has changed.
+/// there), after its story where it has one, and the chooser goes once the room's stage has
+/// changed.
 /// </summary>
 public class LanternMultiChooseUI_Control : LanternZoneUI_Control
 {
@@ -34,6 +35,7 @@ public class LanternMultiChooseUI_Control : LanternZoneUI_Control
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SendInstanceZoneInfo, OnGetZoneInfo);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SendInstanceZoneInfoFail, OnGetZoneInfoFail);
         NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeLanternStageInfoSuc, OnChangeStageSuc);
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_RequestLanternStoryRes, OnGetLanternStory);
     }
 
     /// <summary>
@@ -99,6 +101,25 @@ public class LanternMultiChooseUI_Control : LanternZoneUI_Control
     private void OnClickNextZoneBtn()
     {
         RequestZone(LanternData.NextZoneIndex());
+    }
+
+    /// <summary>
+    /// A stage's story shows as the single play's does (LanternControl); at its end the story
+    /// window asks for the stage's info, which opens as the room's.
+    /// </summary>
+    private void OnGetLanternStory(GameMsgBase msg)
+    {
+        GameMsg_S2C_RequestLanternStoryRes res = msg as GameMsg_S2C_RequestLanternStoryRes;
+        if (res != null)
+        {
+            LanternStroyWndParam param = new LanternStroyWndParam();
+            param.m_StroyType = res.m_StoryType;
+            param.m_ZoneID = res.m_ZoneID;
+            param.m_StageID = res.m_StageID;
+            param.m_UIFrom = this;
+            param.m_Param = new LanternZoneWndParam { m_CurStage = res.m_StageID, m_NextStage = res.m_StageID };
+            UIMgr.ShowUISync(UIFlag.ui_lanternstory, param);
+        }
     }
 
     private void OnChangeStageSuc(GameMsgBase msg)

@@ -116,5 +116,25 @@ namespace PrideLor.Client.Tests.Lantern
             Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lanternworld));
             Assert.NotNull(scene.m_OnFinished);
         }
+
+        // A story stage in the room's chooser: its story shows, and at its end the stage's info is
+        // asked for.
+        [Fact]
+        public void LanternChooserShowsAStagesStoryThenAsksForItsInfo()
+        {
+            UIMgr.ShowUISync(UIFlag.ui_lantern_multi_choose, null);
+            Request(GameMsgType.MSG_C2S_RequestMainStageList);
+            Reply(GameMsgType.MSG_S2C_RequestLanternStoryRes, b => { b.PutByte(3); b.PutByte(2); b.PutByte(6); b.PutUShort(0); },
+                b => { b.PutUShort(1); b.PutByte(0); b.PutString("Hello"); });
+            Frame();
+            Assert.Equal("Hello", Part<UILabel>(UIFlag.ui_lanternstory, "m_StroyLine").text);
+
+            Tap(UIFlag.ui_lanternstory, "", "OnClickSkipBtn");
+            NetReadBuffer ask = Request(GameMsgType.MSG_C2S_RequestZoneStageInfo);
+            Assert.True(ask.GetBool());
+            Assert.Equal(2, ask.GetByte());
+            Assert.Equal(6, ask.GetByte());
+            LanternData.ClearLanternData();
+        }
     }
 }
