@@ -120,7 +120,10 @@ public class LanternControl : UIMenuWnd
             bShowWholeUI = false;
             m_bIsMainPlot = true;
             ShowWholeUI();
-            OnClickMainPlotBtn();
+            // The world opened on the main plot enters it at the zone and stage already chosen
+            // (an accepted invitation's, the stage just played); the main plot's button goes to
+            // the player's best.
+            RequestMainPlot();
         }
         // 专题地图
         else if (LanternData.m_IsChooseThemedPlot)
@@ -261,6 +264,14 @@ public class LanternControl : UIMenuWnd
 
     private void OnClickMainPlotBtn()
     {
+        // 进入主线地图
+        LanternData.m_ChoosedZone = LanternData.m_MyBestZone;
+        LanternData.m_ChoosedStage = LanternData.m_MyBestStage;
+        RequestMainPlot();
+    }
+
+    private void RequestMainPlot()
+    {
         if (LanternData.CurentGuideSmallStep == LanternGuideSmallStep.SingleMainStory)
         {
             if (m_LanternGuideMgr != null)
@@ -274,9 +285,6 @@ public class LanternControl : UIMenuWnd
         LanternData.m_IsChooseMainPlot = m_bIsMainPlot;
         LanternData.m_IsChooseThemedPlot = !m_bIsMainPlot;
 
-        // 进入主线地图
-        LanternData.m_ChoosedZone = LanternData.m_MyBestZone;
-        LanternData.m_ChoosedStage = LanternData.m_MyBestStage;
         GameMsg_C2S_RequestMainStageList msg = new GameMsg_C2S_RequestMainStageList();
         NetworkMgr.SendMsg(msg);
         // The main-stage list reply opens the zone window and then asks for the chosen zone's

@@ -731,6 +731,8 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 			}
 			else if (SystemManager.SysMgr.GetFunctionState(FunctionSwitch.MagicLamp))
 			{
+				// The world opens closed, on no plot (the room's layout chose the main plot).
+				LanternData.m_IsChooseMainPlot = false;
 				NetworkMgr.SendMsg(new GameMsg_C2S_RequestLanternBaseInfo
 				{
 					m_nPhoneOS = (byte)CommonValue.PhoneOS

@@ -414,10 +414,8 @@ public partial class MainLogic : NetMonoBehaviour
             PrideLor.Client.Network.Lantern.GameMsg_S2C_GetLanternBaseInfoResult mMsg = msg as PrideLor.Client.Network.Lantern.GameMsg_S2C_GetLanternBaseInfoResult;
 
             LanternData.SerializeLanternData(mMsg);
-            // Each base-info load resets the main-plot choice to false. The best-zone and
-            // best-stage tracking in the zone and skip handlers stays off until something sets it
-            // again.
-            LanternData.m_IsChooseMainPlot = false;
+            // The world opens on the plot already chosen: an accepted invitation's; the lantern
+            // room's single play chooses none.
             SceneSwitchMgr.TrySwitch(new LanternWorldSceneSwitch());
         }
     }

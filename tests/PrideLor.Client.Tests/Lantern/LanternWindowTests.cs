@@ -4,7 +4,9 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic.Lantern;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Scene;
+using PrideLor.Client.Logic.VIP;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -135,6 +137,43 @@ namespace PrideLor.Client.Tests.Lantern
             Assert.Equal(2, ask.GetByte());
             Assert.Equal(6, ask.GetByte());
             LanternData.ClearLanternData();
+        }
+
+        // An accepted invitation's base info ends the wait and opens the lantern world on the
+        // invited plot, which asks for the invited zone, its stage chosen.
+        [Fact]
+        public void AnAcceptedInvitationOpensTheLanternWorldOnTheInvitedZoneAndStage()
+        {
+            LanternData.m_MyBestZone = 1;
+            Assert.NotNull(VIPData.Instance);
+            NetWriteBuffer switches = LogicNet.Body(b => { b.PutUShort(1); b.PutByte((byte)FunctionSwitch.MagicLamp); b.PutBool(true); }, LogicNet.Zeros(19));
+            SystemManager.SysMgr.LoadSystemSetInfo(new NetReadBuffer(switches.ToArray()));
+            UIMgr.ShowUISync(UIFlag.ui_lanterninvite, new LanternInviteData() { m_IsMainStage = true, m_ZoneIndex = 2, m_StageIndex = 5 });
+            Tap(UIFlag.ui_lanterninvite, "", "OnClickAccept");
+            Request(GameMsgType.MSG_C2S_RequestLanternBaseInfo);
+            MsgWaitControl wait = Object.FindObjectsOfType<MsgWaitControl>()[0];
+            FieldInfo waiting = typeof(MsgWaitControl).GetField("m_bWaiting", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.True((bool)waiting.GetValue(wait));
+
+            Reply(GameMsgType.MSG_S2C_GetLanternBaseInfoResult, b => { b.PutUShort(12); b.PutUShort(0); b.PutString(""); b.PutString(""); b.PutUShort(10); },
+                LogicNet.Zeros(15), b => { b.PutString(""); b.PutString(""); }, LogicNet.Zeros(33));
+            Assert.False((bool)waiting.GetValue(wait));
+            for (int i = 0; i < 300 && !UIMgr.IsUIShowing(UIFlag.ui_lanternworld); i++)
+            {
+                Frame();
+            }
+            Request(GameMsgType.MSG_C2S_EnterLanternSingleGame);
+            Request(GameMsgType.MSG_C2S_RequestMainStageList);
+            Frame();
+            Request(GameMsgType.MSG_C2S_GetFriendContactInfo);
+            Reply(GameMsgType.MSG_S2C_RequestMainStageListRes, LogicNet.Zeros(4));
+            NetReadBuffer ask = Request(GameMsgType.MSG_C2S_RequestInstanceZoneInfo);
+            Assert.True(ask.GetBool());
+            Assert.Equal(2, ask.GetByte());
+            Assert.Equal(5, LanternData.m_ChoosedStage);
+            LanternData.ClearLanternData();
+            RoomData.IsSingle = false;
+            SystemManager.SysMgr.DestroySysData();
         }
     }
 }

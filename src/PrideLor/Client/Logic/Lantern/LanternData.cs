@@ -1779,7 +1779,7 @@ namespace PrideLor.Client.Logic.Lantern
                 {
                     m_nPhoneOS = (byte)CommonValue.PhoneOS //设备类型 IOS/ANDROID/PC
                 });
-                MsgWaitMgr.StartWaiting(GameMsgType.S2C_LANTERN_BASE_INFO);
+                MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_GetLanternBaseInfoResult);
             }
             else
             {
