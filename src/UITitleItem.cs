@@ -116,7 +116,7 @@ public class UITitleItem : DragpanelItem
                 m_Selected.alpha = 0f;
             }
             m_LName.text = m_TitleInfo.m_strName;
-            // A FindTitleResult of 0 marks the title as not yet obtained.
+            // A FindTitleResult of 0 marks the title as obtained.
             SetNotGetInfo(TitleData.FindTitleResult(m_TitleInfo.m_nId) == 0);
         }
     }

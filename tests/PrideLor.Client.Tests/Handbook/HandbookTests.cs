@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data.Handbook;
 using PrideLor.Client.Logic.Handbook;
+using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Support;
 using Xunit;
@@ -20,6 +24,17 @@ namespace PrideLor.Client.Tests.Handbook
             Assert.True(HandbookData.HasGetHandbookInfo);
             Assert.Equal(7, HandbookData.GetCollectmount(1001));
             Assert.Equal(9, HandbookData.GetCollectmount(1002));
+        }
+
+        // The shipped handbook table holds both collected clothes, in the collection's order, each
+        // shown as its item; an id the table lacks is left out.
+        [Fact]
+        public void TheCollectionListsTheShippedClothesAsTheirItems()
+        {
+            Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
+            List<CHandbookInfo> list = new CollectHandbookSeed(new List<uint> { 10002, 99, 10001 }).GetHandbookInfoList();
+            Assert.Equal(new List<uint> { 10002, 10001 }, list.ConvertAll(info => ((IItemBriefInfo)info).ItemId));
+            Assert.Equal(new List<uint> { 10001 }, list[0].mMaleRecommendedGroups);
         }
 
         private void SendHandbookPart(uint itemType, uint collected, bool isEnd)

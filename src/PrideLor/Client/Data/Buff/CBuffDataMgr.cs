@@ -11,6 +11,16 @@ namespace PrideLor.Client.Data.Buff
         private Dictionary<ushort, CBuffInfo> m_BuffInfoDic = new Dictionary<ushort, CBuffInfo>();
         private Dictionary<byte, CBuffSrcInfo> m_BuffSrcInfoDic = new Dictionary<byte, CBuffSrcInfo>();
 
+        public void AddBuffInfo(CBuffInfo info)
+        {
+            m_BuffInfoDic[info.BuffType] = info;
+        }
+
+        public void AddBuffSrcInfo(CBuffSrcInfo info)
+        {
+            m_BuffSrcInfoDic[info.BuffSrcType] = info;
+        }
+
         public List<CBuffTab> GetBuffTabList()
         {
             return m_BuffTabList;

@@ -14,6 +14,11 @@ namespace PrideLor.Client.Data.Handbook
         private Dictionary<byte, List<byte>> m_GroupAttrDic = new Dictionary<byte, List<byte>>();
         private List<CHandbookVehicleInfo> m_VehicleList = null;
 
+        public void AddHandbookInfo(CHandbookInfo info)
+        {
+            m_HandbookDic[info.mItemType] = info;
+        }
+
         /// <summary>
         /// Null for a cloth not in the handbook.
         /// </summary>

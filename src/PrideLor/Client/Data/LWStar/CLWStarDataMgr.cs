@@ -22,6 +22,16 @@ namespace PrideLor.Client.Data.LWStar
 
         public string DanceGroupHelpDoc { get; set; }
 
+        public void AddCharmInfo(CLWStarCharmInfo info)
+        {
+            m_CharmDic[info.CharmLevel] = info;
+        }
+
+        public void AddNPCData(CNPCData npc)
+        {
+            m_NPCDic[npc.Index] = npc;
+        }
+
         public CLWStarCharmInfo GetCharmByCharmLv(int charmLv)
         {
             CLWStarCharmInfo info = null;

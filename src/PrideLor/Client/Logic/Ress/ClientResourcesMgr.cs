@@ -1,14 +1,16 @@
 using System.Collections;
 using UnityEngine;
+using PrideLor.Client.Data;
 using PrideLor.Client.Data.Tips;
 
 namespace PrideLor.Client.Logic.Ress
 {
     /// <summary>
     /// Loads what the client needs, in its stages: the version tip and the resources needed before
-    /// login (the tips, dance mode and cloth effect tables, read from the shipped StaticData
-    /// folder), then the UI and the client's own resources, and the common UI's pieces. UI art is
-    /// engine assets, which are not here.
+    /// login (the tips table, then the dance mode, cloth effect, pose, share, music, title, buff,
+    /// handbook, wedding ring and LW star tables, read from the shipped StaticData folder), then
+    /// the UI and the client's own resources, and the common UI's pieces. UI art is engine assets,
+    /// which are not here.
     /// </summary>
     public class ClientResourcesMgr
     {
@@ -18,6 +20,11 @@ namespace PrideLor.Client.Logic.Ress
         private const string POSE_FILE = "pose.bytes";
         private const string SHARE_FILE = "sharecontent.txt";
         private const string MUSIC_FILE = "musicinfo.txt";
+        private const string TITLE_FILE = "title.bytes";
+        private const string BUFF_FILE = "buff.txt";
+        private const string HANDBOOK_FILE = "handbook.txt";
+        private const string WEDDING_RING_FILE = "weddingring.txt";
+        private const string LWSTAR_FILE = "lwstar.txt";
         private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
@@ -80,30 +87,23 @@ namespace PrideLor.Client.Logic.Ress
             if (!s_bAlreadyInitRequiredRes)
             {
                 string dir = StaticDataDir;
-                itor = new CModelInfoLoader().Load(dir, dir, dir, dir, string.Empty, MODEL_FILE);
-                while (itor.MoveNext())
+                TxtDataLoader[] loaders =
                 {
-                    yield return null;
-                }
-                itor = new ClothEffectLoader().Load(dir, dir, dir, dir, string.Empty, CLOTH_EFFECT_FILE);
-                while (itor.MoveNext())
+                    new CModelInfoLoader(), new ClothEffectLoader(), new PoseInfoLoader(), new ShareContentLoader(), new CMusicInfoLoader(),
+                    new TitleInfoLoader(), new BuffInfoLoader(), new HandbookInfoLoader(), new WeddingRingLoader(), new LWStarDataLoader(),
+                };
+                string[] files =
                 {
-                    yield return null;
-                }
-                itor = new PoseInfoLoader().Load(dir, dir, dir, dir, string.Empty, POSE_FILE);
-                while (itor.MoveNext())
+                    MODEL_FILE, CLOTH_EFFECT_FILE, POSE_FILE, SHARE_FILE, MUSIC_FILE,
+                    TITLE_FILE, BUFF_FILE, HANDBOOK_FILE, WEDDING_RING_FILE, LWSTAR_FILE,
+                };
+                for (int i = 0; i < loaders.Length; i++)
                 {
-                    yield return null;
-                }
-                itor = new ShareContentLoader().Load(dir, dir, dir, dir, string.Empty, SHARE_FILE);
-                while (itor.MoveNext())
-                {
-                    yield return null;
-                }
-                itor = new CMusicInfoLoader().Load(dir, dir, dir, dir, string.Empty, MUSIC_FILE);
-                while (itor.MoveNext())
-                {
-                    yield return null;
+                    itor = loaders[i].Load(dir, dir, dir, dir, string.Empty, files[i]);
+                    while (itor.MoveNext())
+                    {
+                        yield return null;
+                    }
                 }
             }
             s_bAlreadyInitRequiredRes = true;

@@ -68,11 +68,12 @@ namespace PrideLor.Client.Logic.Title
         }
 
         /// <summary>
-        /// 0 when the title is not owned, else 1.
+        /// 0 when the title is owned, else 1, as its callers read it (the title rows, the wedding
+        /// dress's exchange).
         /// </summary>
         public static int FindTitleResult(uint titleID)
         {
-            return s_SurplusTimes.ContainsKey(titleID) ? 1 : 0;
+            return s_SurplusTimes.ContainsKey(titleID) ? 0 : 1;
         }
 
         public static bool IsSelected(uint titleID)
