@@ -106,6 +106,7 @@ public class RainbowMatch : CMatchBase
         NetObserver.AddNetMsgProcessor(GameMsgDefine.MSG_S2C_LanternStageEnd, OnRoomEnd);
         NetObserver.AddNetMsgProcessor(GameMsgDefine.MSG_S2C_ChallengeStageEnd, OnGetChallengeStageEnd);
         NetObserver.AddNetMsgProcessor(GameMsgDefine.MSG_S2C_LanternStageMultiEnd, OnRoomEnd);
+        NetObserver.AddNetMsgProcessor(GameMsgDefine.MSG_S2C_LWStar_CommonDanceEndResult, OnLWStarPVEEnd);
     }
 
     /// <summary>
