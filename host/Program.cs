@@ -20,7 +20,10 @@ internal static class Program
         Placeholder.Install();
         // The scene's font set-up (GlobalValue.s_UIFont) comes first.
         Placeholder.SceneObject("GameStart", typeof(GameStart));
-        new GameObject("MainLogic").AddComponent<MainLogic>();
+        GameObject main = new GameObject("MainLogic");
+        main.AddComponent<MainLogic>();
+        // The guide's dialog listener, which alone opens the guide dialog, kept with MainLogic.
+        main.AddComponent<GuideDialogListener>();
         // The login screen, its "click the screen" collider starting the login.
         GameObject loginUI = Placeholder.SceneObject("LoginUI", typeof(LoginUI_Control));
         GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));

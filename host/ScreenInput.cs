@@ -3,7 +3,8 @@
 // engine's input sends OnClick to the objects whose collider takes it. "<path> <Message>" sends the
 // message to the object at the path (a window or scene root, then child names, "name#n" the n-th
 // of that name) as a button does; "<path> <Message> true" (or false) sends it that checked state,
-// as a checkbox calls its receiver; "<path> = <text>" types the text into that object's UIInput;
+// as a checkbox calls its receiver, and "<path> <Message> <n>" that number, as an FSM tells its
+// receiver a value; "<path> = <text>" types the text into that object's UIInput;
 // "?" prints what is on screen. The lines run in turn, one a frame.
 using System;
 using System.Collections.Concurrent;
@@ -16,7 +17,7 @@ using UnityEngine;
 internal static class ScreenInput
 {
     private static readonly ConcurrentQueue<string> s_Lines = new ConcurrentQueue<string>();
-    private static readonly Regex s_Send = new Regex(@"^(\S+)\s+(\w+)(?:\s+(true|false))?$");
+    private static readonly Regex s_Send = new Regex(@"^(\S+)\s+(\w+)(?:\s+(true|false|-?\d+))?$");
     private static readonly Regex s_Type = new Regex(@"^(\S+)\s*=\s?(.*)$");
     private static string[] s_Screens;
 
@@ -87,7 +88,8 @@ internal static class ScreenInput
             GameObject go = Find(send.Groups[1].Value);
             if (go != null)
             {
-                object value = send.Groups[3].Success ? (object)bool.Parse(send.Groups[3].Value) : go;
+                int number;
+                object value = !send.Groups[3].Success ? go : int.TryParse(send.Groups[3].Value, out number) ? number : (object)bool.Parse(send.Groups[3].Value);
                 go.SendMessage(send.Groups[2].Value, value, SendMessageOptions.RequireReceiver);
             }
         }
