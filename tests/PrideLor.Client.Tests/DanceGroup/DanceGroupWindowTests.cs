@@ -1,6 +1,8 @@
 using System.Collections;
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.DanceGroup;
+using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
@@ -225,6 +227,51 @@ namespace PrideLor.Client.Tests.DanceGroup
             finally
             {
                 RoomData.DestroyRoom();
+            }
+        }
+
+        // The shop lists its goods; a row's exchange opens the goods' detail, whose exchange asks
+        // first, refuses a player with too little money and sends the exchange for one with enough.
+        [Fact]
+        public void TheShopsExchangeAsksRefusesTooLittleMoneyAndSends()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            DanceGroupShopLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            PlayerBase player = new GameObject("main").AddComponent<PlayerBase>();
+            player.RoleAttr = new PlayerAttr { Pt = 10 };
+            CommonLogicData.MainPlayer = player;
+            try
+            {
+                using (WindowServer server = new WindowServer())
+                {
+                    UIMgr.ShowUISync(UIFlag.ui_dancegroupshop, UIFlag.ui_mall, null, UIFlag.ui_mall);
+                    server.Next(GameMsgType.MSG_C2S_DanceGroupShopGetInfo);
+                    Engine.Tick(0.03f);
+                    LogicNet.Deliver(GameMsgType.MSG_S2C_DanceGroupShopGetInfoResult, LogicNet.Body(b => b.PutByte(0), b => b.PutUShort(1),
+                        b => b.PutUInt(1), b => b.PutUInt(6301), b => b.PutUShort(1), b => b.PutInt(0), b => b.PutUShort(0), b => b.PutBool(false),
+                        b => b.PutByte(0), b => b.PutUInt(100), LogicNet.Zeros(21)));
+                    Engine.Tick(0.03f);
+                    UIWnd shop = UIMgr.GetUIWnd(UIFlag.ui_dancegroupshop);
+                    shop.GetComponentInChildren<DanceGroup_ShopExchangeItem>().SendMessage("OnClickExchangeBtn");
+                    GameObject detail = TestWindows.Part(shop, "m_PrefabExchange/m_Parent/ShopExchangeDetial(Clone)");
+                    detail.SendMessage("OnClickExchangeBtn");
+                    Assert.NotNull(server.Tip());
+                    Assert.Equal("DanceGroupShop_NotEnoughMoney", server.Tip());
+                    Assert.True(server.Idle());
+
+                    player.RoleAttr.Pt = 1000;
+                    detail.SendMessage("OnClickExchangeBtn");
+                    Assert.NotNull(server.Tip());
+                    Assert.Equal(1u, server.Next(GameMsgType.MSG_C2S_DanceGroupShopExchange).GetUInt());
+                }
+            }
+            finally
+            {
+                observer.Disable();
+                CommonLogicData.MainPlayer = null;
+                Object.DestroyImmediate(player.gameObject);
+                DanceGroupShopData.ClearData();
             }
         }
     }

@@ -4,6 +4,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Guide;
 using PrideLor.Client.Logic.Ress;
+using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -61,6 +62,31 @@ namespace PrideLor.Client.Tests.Guide
             ProcGuideControl.HideGuide();
             Assert.False(UIMgr.IsUIShowing(UIFlag.ui_guide));
             Assert.False(TestWindows.Part(window, "m_Match").activeSelf);
+        }
+
+        // The novice lesson shows its tips in the guide dialog, which the dialog's listener opens;
+        // at the style guide a style is picked and confirmed, and the choice goes to the server.
+        [Fact]
+        public void TheNoviceLessonShowsItsTipsAndSendsTheConfirmedStyle()
+        {
+            GameObject listener = new GameObject("GuideDialogListener");
+            listener.AddComponent<GuideDialogListener>();
+            using (WindowServer server = new WindowServer())
+            {
+                Engine.Tick(0.033f);
+                UIWnd lesson = TestWindows.Show<NoviceTeachContr>(UIFlag.ui_noviceteaching, null);
+                UIWnd dialog = UIMgr.GetUIWnd(UIFlag.ui_guidedialog);
+                Assert.True(UIMgr.IsUIShowing(UIFlag.ui_guidedialog));
+                Assert.Equal("NoviceTeach_Tips", TestWindows.Text(dialog, "m_LabelContent"));
+                dialog.gameObject.SendMessage("OnClickNext");
+                Assert.Equal(1, server.Next(GameMsgType.MSG_C2S_GuideStep).GetByte());
+
+                TestWindows.Part(lesson, "m_OnClickInt[2]").SendMessage("OnClick");
+                TestWindows.Part(lesson, "m_ConfirmButton").SendMessage("OnClick");
+                Assert.Equal("NoviceTeach_Confirm", server.Tip());
+                Assert.Equal(2, server.Next(GameMsgType.MSG_C2S_SelectFace).GetByte());
+            }
+            UnityEngine.Object.DestroyImmediate(listener);
         }
     }
 }

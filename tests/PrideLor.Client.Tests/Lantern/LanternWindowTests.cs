@@ -41,7 +41,8 @@ namespace PrideLor.Client.Tests.Lantern
         }
 
         // The chooser asks for the room's zone, shows it with the room's stage chosen and the
-        // arrows to the zones there are, and a stage's info opens as the room's.
+        // arrows to the zones there are, and a stage's info opens as the room's, with the stars
+        // the stage was cleared with.
         [Fact]
         public void LanternChooserShowsTheRoomsZoneAndOpensStageInfoAsTheRooms()
         {
@@ -78,7 +79,7 @@ namespace PrideLor.Client.Tests.Lantern
                 NetWriteBuffer stage = new NetWriteBuffer();
                 stage.PutByte(5);
                 stage.PutBool(false);
-                stage.PutByte(0);
+                stage.PutByte(LanternData.MAX_STAR_GAINED);
                 stage.PutShort(0);
                 stage.PutByte(1);
                 stage.PutUShort(1);
@@ -94,6 +95,10 @@ namespace PrideLor.Client.Tests.Lantern
                 LogicNet.Deliver(GameMsgType.MSG_S2C_SendZoneStageInfo, stage);
                 UIWnd info = UIMgr.GetUIWnd(UIFlag.ui_lantern_stage_info);
                 Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lantern_stage_info));
+                for (int i = 0; i < LanternData.MAX_STAR_GAINED; i++)
+                {
+                    Assert.True(info.transform.Find("m_StageInfo/m_Stars[" + i + "]").gameObject.activeSelf);
+                }
                 Assert.Equal(UIFlag.ui_lantern_multi_choose, typeof(LanternStageInfoCtrl).GetField("m_BelongTo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(info));
             }
             LanternData.ClearLanternData();

@@ -62,20 +62,42 @@ namespace PrideLor.Client.Tests.Rank
                 LogicNet.Deliver(GameMsgType.MSG_S2C_GetRankingTypesSuc, Types());
                 Assert.Equal(2, server.Next(GameMsgType.MSG_C2S_GetRankingDatas).GetByte());
 
+                // A page of two rows: a player, then a couple.
                 NetWriteBuffer page = new NetWriteBuffer();
                 page.PutUShort(0);
                 page.PutUShort(0);
                 page.PutUShort(1);
-                page.PutByte(1);
-                page.PutUShort(1);
-                page.PutByte(1);
-                page.PutString("Adam");
-                page.PutUInt(3001);
-                page.PutByte(0);
-                page.PutUInt(0);
+                page.PutByte(2);
+                string[][] rows = { new[] { "1", "Adam", "30" }, new[] { "Bob", "Eve", "520" } };
+                for (int row = 0; row < rows.Length; row++)
+                {
+                    page.PutUShort((ushort)(row + 1));
+                    page.PutByte(3);
+                    System.Array.ForEach(rows[row], page.PutString);
+                    page.PutUInt(3001);
+                    page.PutByte((byte)(row + 1));
+                    for (int person = 0; person <= row; person++)
+                    {
+                        page.PutUInt(3001u + (uint)person);
+                        page.PutByte((byte)(person + 1));
+                        page.PutByte(0);
+                        page.PutBool(false);
+                        page.PutUShort(0);
+                        page.PutUShort(0);
+                        page.PutUInt(0);
+                        page.PutUInt(0);
+                    }
+                    page.PutUInt(0);
+                }
                 LogicNet.Deliver(GameMsgType.MSG_S2C_GetRankingDatasSuc, page);
-                RankingDetailItem row = wnd.GetComponentInChildren<RankingDetailItem>();
-                Assert.Equal("NO.1", row.transform.Find("m_RankLabel").GetComponent<UILabel>().text);
+                RankingDetailItem[] shown = wnd.GetComponentsInChildren<RankingDetailItem>();
+                Assert.Equal(2, shown.Length);
+                for (int row = 0; row < rows.Length; row++)
+                {
+                    Assert.Equal("NO." + (row + 1), shown[row].transform.Find("m_RankLabel").GetComponent<UILabel>().text);
+                    Assert.Equal(rows[row], System.Array.ConvertAll(shown[row].transform.Find("m_DataLabels").GetComponentsInChildren<UILabel>(), label => label.text));
+                }
+                Assert.True(shown[1].transform.Find("m_Girls[1]").gameObject.activeSelf);
             }
         }
     }

@@ -10,28 +10,37 @@ namespace PrideLor.Client.Tests.Wedding
 {
     public class WeddingWindowTests : PlaceholderWindowTestBase
     {
-        private static GameObject Room(uint id, bool hasPwd)
+        private static void Room(NetWriteBuffer body, uint id, bool hasPwd)
         {
-            GameObject go = new GameObject("Room" + id);
-            WeddingRoomBriefInfo info = new WeddingRoomBriefInfo() { m_nRoomID = id, m_bHasPwd = hasPwd };
-            go.AddComponent<WeddingHallUI_WeddingRoomItem>().UpdateRoom(info);
-            return go;
+            body.PutUInt(id);
+            body.PutString("Room" + id);
+            body.PutBool(hasPwd);
+            body.PutByte(1);
+            LogicNet.Zeros(8)(body);
+            body.PutUInt(2001);
+            body.PutString("Adam");
+            body.PutUInt(2002);
+            body.PutString("Eve");
         }
 
-        // A room with a password asks for it before entering; one without enters at once.
+        // A row of the hall's list asks to enter its room: one with a password asks for it first.
         [Fact]
         public void WeddingHallAsksTheRoomPasswordOnlyWhereThereIsOne()
         {
-            GameObject locked = Room(11, true);
-            GameObject open = Room(12, false);
             using (Loopback wire = new Loopback())
             {
                 UIMgr.ShowUISync(UIFlag.ui_weddinghall, UIFlag.ui_mishu, null, UIFlag.ui_mishu);
                 UIWnd hall = UIMgr.GetUIWnd(UIFlag.ui_weddinghall);
                 wire.Next(GameMsgType.MSG_C2S_RequestWeddingRoomList);
                 wire.Next(GameMsgType.MSG_C2S_GetWeddingRecordList);
+                NetWriteBuffer page = LogicNet.Body(b => b.PutUShort(0), b => b.PutUShort(2), b => b.PutUShort(2));
+                Room(page, 11, true);
+                Room(page, 12, false);
+                LogicNet.Deliver(GameMsgType.MSG_S2C_RequestWeddingRoomListRes, page);
+                WeddingHallUI_WeddingRoomItem[] rows = hall.GetComponentsInChildren<WeddingHallUI_WeddingRoomItem>();
+                Assert.Equal(2, rows.Length);
 
-                hall.gameObject.SendMessage("OnClickRoom", locked);
+                rows[0].SendMessage("OnClick");
                 Assert.True(hall.transform.Find("m_PwdPanel").gameObject.activeSelf);
                 TestWindows.Part<UIInput>(hall, "m_InputPwd").text = "1314";
                 hall.gameObject.SendMessage("OnClickPwdConfirmBtn");
@@ -39,13 +48,11 @@ namespace PrideLor.Client.Tests.Wedding
                 Assert.Equal(11u, enter.GetUInt());
                 Assert.Equal("1314", enter.GetPerfixString());
 
-                hall.gameObject.SendMessage("OnClickRoom", open);
+                rows[1].SendMessage("OnClick");
                 enter = wire.Next(GameMsgType.MSG_C2S_RequestEnterWeddingRoom);
                 Assert.Equal(12u, enter.GetUInt());
                 Assert.Equal(string.Empty, enter.GetPerfixString());
             }
-            UnityEngine.Object.DestroyImmediate(locked);
-            UnityEngine.Object.DestroyImmediate(open);
         }
 
         // Only a whole amount above zero goes to the couple; the window goes when it is taken.
