@@ -65,6 +65,14 @@ public class MallSpecialUI_Control : UIWnd
         }
     }
 
+    /// <summary>
+    /// The close button, as the other shops' windows close.
+    /// </summary>
+    private void OnClickCloseBtn()
+    {
+        UIMgr.CloseUI(this);
+    }
+
     public void RequestLimitedEditionPage(bool isSearch, string keywords, int page, int count)
     {
         NetworkMgr.SendMsg(new GameMsg_C2S_RequestLimitedEditionList

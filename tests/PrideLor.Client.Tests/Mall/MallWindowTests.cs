@@ -29,6 +29,10 @@ namespace PrideLor.Client.Tests.Mall
                 NetReadBuffer page = Request(GameMsgType.MSG_C2S_RequestLimitedEditionList);
                 Assert.False(page.GetBool());
                 Assert.Equal("900", Part<UILabel>(UIFlag.ui_specialmall, "m_LimitedEdition/m_MCount").text);
+
+                // Its close goes back to the window it came from, as the other shops' do.
+                Tap(UIFlag.ui_specialmall, "", "OnClickCloseBtn");
+                Assert.False(UIMgr.IsUIShowing(UIFlag.ui_specialmall));
             }
             finally
             {
