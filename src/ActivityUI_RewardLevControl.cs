@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The activity center's pages that list one reward-tier row a tier (ActivityUI_ItemRewardControl,
-/// ActivityUI_SpendRewardControl), each row below the one before.
+/// ActivityUI_SpendRewardControl, and with ActivityUI_RewardLevItem rows the recharge, online
+/// time, daily recharge and spend and spend-for-medal pages), each row below the one before.
 /// </summary>
 public class ActivityUI_RewardLevControl<TItem> : MonoBehaviour where TItem : DragpanelItem
 {

@@ -1575,7 +1575,7 @@ public class WorldUI_ShortCut : NetMonoBehaviour
         if (AllActivityData.m_OnLineTimeInfo.m_ActivityOpen) 
         {
             ActCenWndParam wndParam = new ActCenWndParam();
-            wndParam.m_ActType = (byte)ActivityType.Activity_OnlineReward;
+            wndParam.m_ActType = (byte)ActivityType.Activity_OnLineTime;
             OpenUI(UIFlag.ui_activitycenter, wndParam);
         }
     }

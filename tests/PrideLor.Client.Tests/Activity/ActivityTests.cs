@@ -53,5 +53,30 @@ namespace PrideLor.Client.Tests.Activity
             Assert.True(AllActivityData.m_ExpenseAndRechargeDay.m_ListRewardElem[0].m_bAlreadyGet);
             AllActivityData.m_ExpenseAndRechargeDay = new ExpenseAndRechargeDay();
         }
+
+        [Fact]
+        public void ATakenTierIsMarkedTakenAndAnExchangeTakesItsCost()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            ActivityLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            AllActivityData.m_ChargeRewardInfo = new ChargeRewardActivityInfo();
+            AllActivityData.m_ChargeRewardInfo.m_ListRewardInfo.Add(new ChargeRewardInfo { m_nIndex = 1 });
+            AllActivityData.m_ChargeRewardInfo.m_ListRewardInfo.Add(new ChargeRewardInfo { m_nIndex = 2 });
+            AllActivityData.m_ItemRewardInfo = new ItemRewardActivityInfo { m_CoinCount = 5 };
+            AllActivityData.m_ItemRewardInfo.m_ListRewardInfo.Add(new ItemRewardInfo { m_nIndex = 1, m_nTarget = 3 });
+            NetWriteBuffer second = new NetWriteBuffer();
+            second.PutByte(2);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_GetCumulativeRechargeRewardSuc, second);
+            NetWriteBuffer first = new NetWriteBuffer();
+            first.PutByte(1);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_ExchangeItemSuc, first);
+            observer.Disable();
+            Assert.False(AllActivityData.m_ChargeRewardInfo.m_ListRewardInfo[0].m_bAlreadyGet);
+            Assert.True(AllActivityData.m_ChargeRewardInfo.m_ListRewardInfo[1].m_bAlreadyGet);
+            Assert.Equal(2, AllActivityData.m_ItemRewardInfo.m_CoinCount);
+            AllActivityData.m_ChargeRewardInfo = new ChargeRewardActivityInfo();
+            AllActivityData.m_ItemRewardInfo = new ItemRewardActivityInfo();
+        }
     }
 }

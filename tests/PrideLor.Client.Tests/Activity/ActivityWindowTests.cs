@@ -83,5 +83,46 @@ namespace PrideLor.Client.Tests.Activity
                 b => b.PutString(""), b => b.PutUShort(0), b => b.PutString(""));
             Assert.True(UIMgr.IsUIShowing(UIFlag.ui_recruit));
         }
+
+        /// <summary>The open recharge activity, a tier of 100 reached, then the closed activities before the spend.</summary>
+        private static readonly Action<NetWriteBuffer> Recharge = b =>
+        {
+            b.PutByte(1); b.PutString("recharge"); b.PutInt(0); b.PutBool(true); b.PutBool(false); b.PutString("");
+            b.PutUInt(0); b.PutUInt(0); b.PutString("Recharge"); b.PutString("Gifts"); b.PutInt(100);
+            b.PutUShort(1); b.PutByte(1); b.PutInt(100); b.PutUShort(0); b.PutInt(0); b.PutInt(0); b.PutBool(false);
+        };
+
+        private static readonly Action<NetWriteBuffer> Spend = b =>
+        {
+            b.PutByte(15); b.PutString("spend"); b.PutInt(0); b.PutBool(true); b.PutBool(false); b.PutString("");
+            b.PutByte(1); b.PutInt(0); b.PutUShort(0);
+        };
+
+        [Fact]
+        public void TheCentreListsItsActivitiesShowsTheOneAskedForAndAnotherFromItsRow()
+        {
+            UIMgr.ShowUISync(UIFlag.ui_activitycenter, new ActCenWndParam { m_ActType = 1 }, UIFlag.ui_world);
+            Request(GameMsgType.MSG_C2S_GetAllActivitiesInfo);
+            Frame();
+            // Closed activities are an empty header each (the exchange seal its type byte), the
+            // fresher reward closed and empty.
+            Reply(GameMsgType.MSG_S2C_GetAllActivitiesInfoSuc, Recharge, LogicNet.Zeros(8 * 11), Spend, LogicNet.Zeros(11 + 1 + 11 + 11 + 22 + 14));
+            try
+            {
+                ActivityItem[] rows = UIMgr.GetUIWnd(UIFlag.ui_activitycenter).GetComponentsInChildren<ActivityItem>();
+                Assert.Equal(new[] { "recharge", "spend" }, Array.ConvertAll(rows, r => r.transform.Find("m_Picture").GetComponent<UISprite>().spriteName));
+                Assert.Equal("Recharge", Part<UILabel>(UIFlag.ui_activitycenter, "m_ChargeReward/m_ActiveText/m_ActiveTitle").text);
+                Assert.Equal(1, Request(GameMsgType.MSG_C2S_ReadActivity).GetByte());
+
+                rows[1].gameObject.SendMessage("OnClick");
+                Assert.True(Part<ActivityUI_SpendRewardControl>(UIFlag.ui_activitycenter, "m_SpendReward").gameObject.activeSelf);
+                Assert.False(Part<ActivityUI_ChargeRewardControl>(UIFlag.ui_activitycenter, "m_ChargeReward").gameObject.activeSelf);
+                Assert.Equal(15, Request(GameMsgType.MSG_C2S_ReadActivity).GetByte());
+            }
+            finally
+            {
+                AllActivityData.m_AllActList.Clear();
+            }
+        }
     }
 }

@@ -1,5 +1,7 @@
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
+using PrideLor.Client.Network.Charge;
+using PrideLor.Client.Network.Item;
 
 namespace PrideLor.Client.Logic.Activity
 {
@@ -33,6 +35,9 @@ namespace PrideLor.Client.Logic.Activity
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_UpdateOnlineRewardInfo, OnUpdateOnlineRewardInfo);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetOnlineRewardSuc, OnGetOnlineRewardSuc);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetDailyRechargeSpendRewardResult, OnGetDailyRechargeSpendReward);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCumulativeRechargeRewardSuc, OnGetChargeRewardSuc);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCumulativeSpendRewardSuc, OnGetSpendRewardSuc);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ExchangeItemSuc, OnExchangeItemSuc);
         }
 
         private void OnGetAllActivitiesInfo(GameMsgBase msg)
@@ -117,6 +122,36 @@ namespace PrideLor.Client.Logic.Activity
             if (res != null && res.m_nError == 0)
             {
                 AllActivityData.RefreshRechargeSpendData(res.m_nIndex);
+            }
+        }
+
+        private void OnGetChargeRewardSuc(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetCumulativeRechargeRewardSuc res = msg as GameMsg_S2C_GetCumulativeRechargeRewardSuc;
+            if (res != null)
+            {
+                AllActivityData.GetChargeRewardSuc(res.m_nLevel);
+            }
+        }
+
+        private void OnGetSpendRewardSuc(GameMsgBase msg)
+        {
+            GameMsg_S2C_GetCumulativeSpendRewardSuc res = msg as GameMsg_S2C_GetCumulativeSpendRewardSuc;
+            if (res != null)
+            {
+                AllActivityData.GetSpendRewardSuc(res.m_nLevel);
+            }
+        }
+
+        /// <summary>
+        /// The exchanged tier's cost is taken from the items counted.
+        /// </summary>
+        private void OnExchangeItemSuc(GameMsgBase msg)
+        {
+            GameMsg_S2C_ExchangeItemSuc res = msg as GameMsg_S2C_ExchangeItemSuc;
+            if (res != null)
+            {
+                AllActivityData.ChangeCoinCountByIndex(res.m_nLevel);
             }
         }
     }

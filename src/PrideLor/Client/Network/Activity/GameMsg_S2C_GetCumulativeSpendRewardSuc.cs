@@ -1,13 +1,22 @@
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// Carries its message type only.
+    /// The tier taken: its index, as the request's m_nLevel (a guessed layout, as the
+    /// spend-for-medal reward's answer carries its level).
     /// </summary>
     public class GameMsg_S2C_GetCumulativeSpendRewardSuc : GameMsgBase
     {
+        public byte m_nLevel;
+
         public GameMsg_S2C_GetCumulativeSpendRewardSuc()
             : base(GameMsgType.MSG_S2C_GetCumulativeSpendRewardSuc)
         {
+        }
+
+        public override bool doDecode(NetReadBuffer DataIn)
+        {
+            m_nLevel = DataIn.GetByte();
+            return true;
         }
 
         public static GameMsgBase CreateMsg()
