@@ -194,7 +194,7 @@ namespace PrideLor.Client.Tests.CatWalk
         // The fight's start switches to the PK stage, whose scene plays the round once the server
         // starts it: the round switch, after which a player who does not dance may praise; the
         // walk, after which the round's result shows; and, the fight over, the end's result with
-        // the winner group marked.
+        // the winner group marked and each group's wins.
         [Fact]
         public void APKRoundPlaysItsSwitchAndWalkThenShowsTheRoundAndTheEndResults()
         {
@@ -235,6 +235,7 @@ namespace PrideLor.Client.Tests.CatWalk
                 Assert.False(round.activeSelf);
                 Assert.True(TestWindows.Part(pk, "m_endResult/m_leftPart/m_objWin").activeSelf);
                 Assert.False(TestWindows.Part(pk, "m_endResult/m_rightPart/m_objWin").activeSelf);
+                Assert.Equal("1", TestWindows.Text(pk, "m_endResult/m_leftPart/m_txtNumLabel/m_ArrayLabel[1]"));
             }
             finally
             {

@@ -105,10 +105,11 @@ namespace PrideLor.Client.Tests.Lantern
             RoomData.ChangeLanternStage(0, 0, 0, 0);
         }
 
-        // The lantern world's switch adds the scene's LanternScene, whose book the world window
-        // opened over it waits on.
+        // The lantern world's switch adds the scene's LanternScene, and its level's book (the
+        // placeholder's FSM, fades and stages) opens on the main plot's zone, whose stage's tap
+        // asks for that stage's info.
         [Fact]
-        public void TheLanternWorldsSceneHoldsTheBookThatItsWindowOpens()
+        public void TheLanternWorldsBookOpensOnTheMainPlotsZoneWhoseStageAsksForItsInfo()
         {
             LanternData.m_IsChooseMainPlot = false;
             LanternData.m_IsChooseThemedPlot = false;
@@ -117,11 +118,23 @@ namespace PrideLor.Client.Tests.Lantern
             {
                 Frame();
             }
-            LanternScene scene = CSceneBehaviour.Current.GetComponent<LanternScene>();
-            Assert.NotNull(scene);
-            Assert.Same(scene, CSceneBehaviour.Current.CurScene);
-            Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lanternworld));
-            Assert.NotNull(scene.m_OnFinished);
+            Assert.Same(CSceneBehaviour.Current.GetComponent<LanternScene>(), CSceneBehaviour.Current.CurScene);
+            Request(GameMsgType.MSG_C2S_GetFriendContactInfo);
+            Tap(UIFlag.ui_lanternworld, "", "OnClickMainPlotBtn");
+            Request(GameMsgType.MSG_C2S_RequestMainStageList);
+            Reply(GameMsgType.MSG_S2C_RequestMainStageListRes, LogicNet.Zeros(4));
+            Request(GameMsgType.MSG_C2S_RequestInstanceZoneInfo);
+            LogicNet.Deliver(GameMsgType.MSG_S2C_SendInstanceZoneInfo, Zone(1, 1, 2));
+            for (int i = 0; i < 30; i++)
+            {
+                Frame();
+            }
+            GameObject.Find("/lantern_world/Stage1").SendMessage("OnClick");
+            NetReadBuffer ask = Request(GameMsgType.MSG_C2S_RequestZoneStageInfo);
+            Assert.True(ask.GetBool());
+            Assert.Equal(1, ask.GetByte());
+            Assert.Equal(1, ask.GetByte());
+            LanternData.ClearLanternData();
         }
 
         // A story stage in the room's chooser: its story shows, and at its end the stage's info is

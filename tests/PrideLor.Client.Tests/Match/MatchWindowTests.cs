@@ -68,14 +68,14 @@ namespace PrideLor.Client.Tests.Match
                 RoomData.PrepareRoom(false, 1, 2, SongMode.HeartBeat, SongLevel.Easy, "key", stage.ToArray(), 0);
                 Steps.Ticking(UIMgr.LoadMatch(stage.ToArray()));
                 Assert.Equal(100, Request(GameMsgType.MSG_C2S_LoadingStartRoomProgress).GetByte());
-                // The prefab's pick items, one for each other dancer's place (a dancer of no sex takes a girl's).
-                HeartBeatSelectControl pick = Part<HeartBeatSelectControl>(UIFlag.ui_heartbeat, "m_MatchBase/m_SelectControl");
+                // The prefab's pick items, hidden until the pick shows one for each other dancer's
+                // place (a dancer of no sex takes a girl's).
                 HeartBeatSelectItem[] girls = new HeartBeatSelectItem[3];
                 for (int i = 0; i < girls.Length; i++)
                 {
-                    girls[i] = Placeholder.Make("m_SelectGirl", typeof(HeartBeatSelectItem), null).GetComponent<HeartBeatSelectItem>();
+                    girls[i] = Part<HeartBeatSelectItem>(UIFlag.ui_heartbeat, "m_MatchBase/m_SelectControl/m_SelectGirl[" + i + "]");
                 }
-                Reflect.Set(pick, "m_SelectGirl", girls);
+                Assert.False(girls[0].gameObject.activeSelf);
                 Reply(GameMsgType.MSG_S2C_BeginToSelectPartner);
                 Engine.Tick(5f);
                 Assert.True(girls[0].gameObject.activeSelf && girls[1].gameObject.activeSelf && !girls[2].gameObject.activeSelf);
