@@ -18,6 +18,7 @@ namespace PrideLor.Client.Tests.PlayerBuff
         [Fact]
         public void BothExperienceBuffsComeUnderTheShippedExperienceTab()
         {
+            string unused = CommonValueListener.RegistListener;
             Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
             ClientResourcesMgr.InitGameLoader();
             Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
