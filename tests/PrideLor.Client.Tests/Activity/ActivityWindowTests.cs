@@ -113,6 +113,9 @@ namespace PrideLor.Client.Tests.Activity
                 Assert.Equal(new[] { "recharge", "spend" }, Array.ConvertAll(rows, r => r.transform.Find("m_Picture").GetComponent<UISprite>().spriteName));
                 Assert.Equal("Recharge", Part<UILabel>(UIFlag.ui_activitycenter, "m_ChargeReward/m_ActiveText/m_ActiveTitle").text);
                 Assert.Equal(1, Request(GameMsgType.MSG_C2S_ReadActivity).GetByte());
+                // The reached tier's row, from the page's own row prefab, claims through the centre.
+                Part<ActivityUI_RewardLevItem>(UIFlag.ui_activitycenter, "m_ChargeReward/m_Parent/ActivityUI_RewardLevItem(Clone)").SendMessage("OnClickGetBtn");
+                Assert.Equal(1, Request(GameMsgType.MSG_C2S_GetCumulativeRechargeReward).GetByte());
 
                 rows[1].gameObject.SendMessage("OnClick");
                 Assert.True(Part<ActivityUI_SpendRewardControl>(UIFlag.ui_activitycenter, "m_SpendReward").gameObject.activeSelf);
