@@ -18,6 +18,9 @@ namespace PrideLor.Client.Tests.RedEnvelope
                 b => { b.PutUInt(2); b.PutString("Ann"); b.PutBool(false); b.PutBool(true); b.PutUInt(0); });
             RedEnvelope_Item[] rows = UIMgr.GetUIWnd(UIFlag.ui_redenvelope).GetComponentsInChildren<RedEnvelope_Item>();
             Assert.Equal(2, rows.Length);
+            // Each row's sender line is the one of its state's background: the new one's, the taken one's.
+            Assert.NotEmpty(rows[0].transform.Find("m_ArrayBg[0]/m_LabelSenderName").GetComponent<UILabel>().text);
+            Assert.NotEmpty(rows[1].transform.Find("m_ArrayBg[1]/m_LabelSenderName").GetComponent<UILabel>().text);
 
             rows[1].SendMessage("OnClickItem");
             Assert.Equal(2u, Request(GameMsgType.MSG_C2S_OpenRedEnvelope).GetUInt());
