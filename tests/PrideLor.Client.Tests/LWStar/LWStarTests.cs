@@ -29,7 +29,7 @@ namespace PrideLor.Client.Tests.LWStar
             }
             finally
             {
-                LWStarPromoteData.sCurPromoteWay = null;
+                LWStarPromoteData.ReleaseData();
                 LWStarPromoteData.sCurrentNpc = null;
             }
         }

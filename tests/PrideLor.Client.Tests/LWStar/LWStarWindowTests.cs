@@ -1,7 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using PrideLor.Client.Data;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.LWStar;
@@ -69,6 +71,53 @@ namespace PrideLor.Client.Tests.LWStar
                 CSceneBehaviour.Current.GetComponent<LWStarPKScene>().OnReleaseScene();
                 Object.DestroyImmediate(CSceneBehaviour.Current.gameObject);
                 LWStarPromoteData.ReleaseData();
+            }
+        }
+
+        // A show of several rounds (the shipped table's way to charm level 3): once its last
+        // round's result has shown and gone, the show's end result shows, each side's wins.
+        [Fact]
+        public void AShowOfSeveralRoundsEndsOnItsEndResultAfterTheLastRound()
+        {
+            Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
+            LWStarPromoteData.sCurPromoteWay = StaticData.LWStarDataMgr.GetPromoteWayByCharmLv(3);
+            LWStarPromoteData.sCurrentNpc = StaticData.LWStarDataMgr.GetNPCData(LWStarPromoteData.sCurPromoteWay.NPCIndex);
+            LWStarPromoteData.InitTShowRoundData(new LWStarPVPPlayerInfo { m_nRoleId = 1001, m_strRoleName = "Tester" }, new LWStarPVPPlayerInfo { m_nRoleId = uint.MaxValue, m_strRoleName = "Lin" });
+            IEnumerator itor = SceneSwitchMgr.SwitchToScence(new LWStarPKSceneSwitch());
+            while (itor.MoveNext())
+            {
+                Frame();
+            }
+            try
+            {
+                Reply(GameMsgType.MSG_S2C_LWStar_TShowSingleResult, b => { b.PutInt(1); b.PutUInt(1001); }, LogicNet.Zeros(20), b => { b.PutInt(2); b.PutUInt(9); }, LogicNet.Zeros(20));
+                Reply(GameMsgType.MSG_S2C_LWStar_TShowDanceEndResult, b => { b.PutInt(1); b.PutUInt(1001); b.PutInt(2); }, b => { b.PutInt(2); b.PutUInt(9); b.PutInt(0); });
+                GameObject round = Part<Transform>(UIFlag.ui_lwstarpk, "mPromotePKRound").gameObject;
+                GameObject end = Part<Transform>(UIFlag.ui_lwstarpk, "mPromotePKResult").gameObject;
+                for (int i = 0; i < 60 && !round.activeSelf; i++)
+                {
+                    Engine.Tick(0.5f);
+                }
+                Assert.False(end.activeSelf);
+                // Each side's photo waits for its role's photo info, then for its download.
+                System.DateTime stop = System.DateTime.Now.AddSeconds(10);
+                while (!end.activeSelf && System.DateTime.Now < stop)
+                {
+                    Reply(GameMsgType.MSG_S2C_GetPhotoInfoRes, b => b.PutUInt(1001), LogicNet.Zeros(4));
+                    Reply(GameMsgType.MSG_S2C_GetPhotoInfoRes, b => b.PutUInt(uint.MaxValue), LogicNet.Zeros(4));
+                    Engine.Tick(0.5f);
+                    System.Threading.Thread.Sleep(5);
+                }
+                Assert.False(round.activeSelf);
+                Assert.True(end.activeSelf);
+                Assert.Equal("Tester", Part<UILabel>(UIFlag.ui_lwstarpk, "mPromotePKResult/mLeftPKResult/mLblRoleName").text);
+            }
+            finally
+            {
+                CSceneBehaviour.Current.GetComponent<LWStarPKScene>().OnReleaseScene();
+                Object.DestroyImmediate(CSceneBehaviour.Current.gameObject);
+                LWStarPromoteData.ReleaseData();
+                LWStarPromoteData.sCurrentNpc = null;
             }
         }
     }
