@@ -100,17 +100,7 @@ public class PhotoWallServer
         byte[] photo;
         if (servlet == "PhotoWallUpLoadServlet")
         {
-            photo = fields.ContainsKey("textureBytes") ? fields["textureBytes"] : null;
-            bool stored = photo != null && XQMD5.GetByteMd5String(photo) == Field(fields, "textureMD5");
-            if (stored)
-            {
-                lock (m_Photos)
-                {
-                    m_Photos[key] = photo;
-                }
-            }
-            response.AddHeader("RESULT", stored.ToString());
-            Console.WriteLine("upload " + asked + ": " + (stored ? "stored " + photo.Length + " bytes" : "refused, the bytes do not match their MD5"));
+            Store(fields, key, response, "upload " + asked);
         }
         else if (servlet == "PhotoWallDownLoadServlet")
         {
@@ -146,17 +136,7 @@ public class PhotoWallServer
         byte[] photo;
         if (upload)
         {
-            photo = fields.ContainsKey("textureBytes") ? fields["textureBytes"] : null;
-            bool stored = photo != null && XQMD5.GetByteMd5String(photo) == Field(fields, "textureMD5");
-            if (stored)
-            {
-                lock (m_Photos)
-                {
-                    m_Photos[key] = photo;
-                }
-            }
-            response.AddHeader("RESULT", stored.ToString());
-            Console.WriteLine("photo upload " + asked + ": " + (stored ? "stored " + photo.Length + " bytes" : "refused, the bytes do not match their MD5"));
+            Store(fields, key, response, "photo upload " + asked);
             return;
         }
         lock (m_Photos)
@@ -172,6 +152,22 @@ public class PhotoWallServer
             response.OutputStream.Write(photo, 0, photo.Length);
         }
         Console.WriteLine("photo download " + asked + ": " + (photo == null ? "no photo" : "sent " + photo.Length + " bytes"));
+    }
+
+    // An upload's photo is kept under the key where its bytes match their MD5; RESULT says whether.
+    private void Store(Dictionary<string, byte[]> fields, string key, HttpListenerResponse response, string asked)
+    {
+        byte[] photo = fields.ContainsKey("textureBytes") ? fields["textureBytes"] : null;
+        bool stored = photo != null && XQMD5.GetByteMd5String(photo) == Field(fields, "textureMD5");
+        if (stored)
+        {
+            lock (m_Photos)
+            {
+                m_Photos[key] = photo;
+            }
+        }
+        response.AddHeader("RESULT", stored.ToString());
+        Console.WriteLine(asked + ": " + (stored ? "stored " + photo.Length + " bytes" : "refused, the bytes do not match their MD5"));
     }
 
     // A file of assets/ by its path, as the resource download server hands them out.

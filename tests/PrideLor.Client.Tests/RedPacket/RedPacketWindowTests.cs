@@ -1,4 +1,5 @@
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic.MsgBox;
 using PrideLor.Client.Logic.RedPacket;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Support;
@@ -57,6 +58,8 @@ namespace PrideLor.Client.Tests.RedPacket
             {
                 observer.Disable();
                 RedPacketData.ClearData();
+                // Another player's packet grabbed puts a line in the message box.
+                MsgBoxData.ClearMsgBoxCache();
             }
         }
     }
