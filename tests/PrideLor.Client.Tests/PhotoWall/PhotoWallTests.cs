@@ -38,18 +38,28 @@ namespace PrideLor.Client.Tests.PhotoWall
             Assert.All(frames, f => Assert.Equal(5, f.StyleID));
         }
 
-        // A photo the edit window uploads for a frame is what that frame's download then keeps.
-        [Fact]
-        public void APhotoUploadedForAFrameComesBackOnItsDownload()
+        /// <summary>
+        /// The client's folders and loaders as the start sets them, and the photo server stand-in
+        /// on a free port of this machine.
+        /// </summary>
+        internal static PhotoWallServer StartPhotoServer(out int port)
         {
             string unused = CommonValueListener.RegistListener;
             PrideLor.Client.Logic.Ress.ClientResourcesMgr.InitGameLoader();
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             PhotoWallServer server = new PhotoWallServer(port);
             server.Start();
+            return server;
+        }
+
+        // A photo the edit window uploads for a frame is what that frame's download then keeps.
+        [Fact]
+        public void APhotoUploadedForAFrameComesBackOnItsDownload()
+        {
+            PhotoWallServer server = StartPhotoServer(out int port);
             ServerSetting.PhotoWallUploadIP = ServerSetting.PhotoWallDownloadIP = "127.0.0.1";
             ServerSetting.PhotoWallUploadPort = ServerSetting.PhotoWallDownloadPort = port;
             byte[] photo = { 1, 2, 3, 4 };

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Setting;
@@ -90,14 +88,7 @@ namespace PrideLor.Client.Tests.PhotoWall
         [Fact]
         public void ThePhotoTakenInTheUploadWindowIsStoredAndThePlayersPhotoScanDownloadsIt()
         {
-            string unused = CommonValueListener.RegistListener;
-            PrideLor.Client.Logic.Ress.ClientResourcesMgr.InitGameLoader();
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            PhotoWallServer server = new PhotoWallServer(port);
-            server.Start();
+            PhotoWallServer server = PhotoWallTests.StartPhotoServer(out int port);
             int uploadPort = ServerSetting.UploadPort, downloadPort = ServerSetting.DownloadPort;
             ServerSetting.UploadIP = ServerSetting.DownloadIP = "127.0.0.1";
             ServerSetting.UploadPort = ServerSetting.DownloadPort = port;
