@@ -1,12 +1,14 @@
 // Stand-in for PlayMaker's Fsm (HutongGames.PlayMaker): the state machine a PlayMakerFSM runs.
 // Its states, actions and transitions are the data the editor would have saved; an event moves
 // it along a transition of the active state, and a state whose actions have all finished sends
-// FINISHED.
+// FINISHED. It is serialized with its component, so a copy of a prefab runs a copy of its states.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
+    [Serializable]
     public class Fsm
     {
         public const string FinishedEvent = "FINISHED";
