@@ -155,6 +155,14 @@ namespace PrideLor.Client.Data.LWStar
         }
 
         /// <summary>
+        /// The title suits' clothes, in the table's order.
+        /// </summary>
+        public List<CExchangeExtern> ExchangeList
+        {
+            get { return m_ExchangeList; }
+        }
+
+        /// <summary>
         /// Suits are numbered from 1.
         /// </summary>
         public int ExchangeSuitCount()
