@@ -4,8 +4,8 @@ using PrideLor.Client.Data.Tips;
 
 /// <summary>
 /// The title, text and time of an activity on its page of the activity center (the recharge,
-/// daily recharge and spend, spend-for-medal and red envelope pages), as the mall share's page
-/// shows its own.
+/// daily recharge and spend, spend-for-medal, red envelope, hourly online, plain text and studio
+/// share pages), as the mall share's page shows its own.
 /// </summary>
 public class ActivityUI_ActiveText : MonoBehaviour
 {

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
+using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Activity;
+using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Activity;
 
@@ -11,6 +13,19 @@ public class ActivityUI_MedalUseMoney : ActivityUI_RewardLevControl<ActivityUI_R
 {
     [SerializeField]
     private ActivityUI_ActiveText m_ActiveText;
+
+    /// <summary>
+    /// A claim's success (its level marked taken by MainLogic first) shows the page again, as the
+    /// medal buy package's page does with its own.
+    /// </summary>
+    void Start()
+    {
+        NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCumulativeSpendForMedalRewardSuc, msg =>
+        {
+            TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("Activity_GetMedalSuc"));
+            InitMedalUseMoney();
+        });
+    }
 
     /// <summary>
     /// The text and time of AllActivityData.m_MedalSpendActivitiInfo, as the medal buy package's

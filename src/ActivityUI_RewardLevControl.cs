@@ -7,7 +7,7 @@ using UnityEngine;
 /// ActivityUI_SpendRewardControl, and with ActivityUI_RewardLevItem rows the recharge, online
 /// time, daily recharge and spend and spend-for-medal pages), each row below the one before.
 /// </summary>
-public class ActivityUI_RewardLevControl<TItem> : MonoBehaviour where TItem : DragpanelItem
+public class ActivityUI_RewardLevControl<TItem> : NetMonoBehaviour where TItem : DragpanelItem
 {
     [SerializeField]
     private Transform m_Parent;

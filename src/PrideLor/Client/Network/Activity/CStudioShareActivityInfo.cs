@@ -3,19 +3,16 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// The studio share activity: after the header, whether the first share can be done.
+    /// The studio share activity: after the header, whether the first share can be done, then its
+    /// times, title and text.
     /// </summary>
-    public class CStudioShareActivityInfo : CActivityCommonInfo
+    public class CStudioShareActivityInfo : CActivityTextInfo
     {
         public bool m_IsOpenShare;
 
-        public override void doDecode(NetReadBuffer DataIn)
+        protected override void DecodeBody(NetReadBuffer DataIn)
         {
-            base.doDecode(DataIn);
-            if (CheckSelfActivityType())
-            {
-                m_IsOpenShare = DataIn.GetBool();
-            }
+            m_IsOpenShare = DataIn.GetBool();
         }
 
         public override bool CheckSelfActivityType()

@@ -1,9 +1,15 @@
+using PrideLor.Client.Common;
+
 namespace PrideLor.Client.Network.Activity
 {
     /// <summary>
-    /// The hourly online activity. It carries only the common activity header.
+    /// The hourly online activity: after the header, its times, title and text.
     /// </summary>
-    public class HourlyOnlineActivityInfo : CActivityCommonInfo
+    public class HourlyOnlineActivityInfo : CActivityTextInfo
     {
+        public override bool CheckSelfActivityType()
+        {
+            return m_ActivityType == (byte)ActivityType.Activity_HourlyOnline;
+        }
     }
 }
