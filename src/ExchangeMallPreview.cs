@@ -105,6 +105,7 @@ public class ExchangeMallPreview : MonoBehaviour
             {
                 yield return null;
             }
+            this.m_Player.CurrentStyle = PlayerStyleType.World;
             // Each preview model gets its own registered world position, freed again in Clear.
             this.m_ObjectPosition = ObjectPositionData.RegistModelPosition();
             this.m_Player.transform.position = this.m_ObjectPosition;
@@ -184,7 +185,7 @@ public class ExchangeMallPreview : MonoBehaviour
                         }
                     }
                 }
-                else if (null != ShiningJewelryDataMgr.GetShiningJewelryName(itemInfo.m_nType))
+                if (null != ShiningJewelryDataMgr.GetShiningJewelryName(itemInfo.m_nType))
                 {
                     IEnumerator itor = this.ShowShiningJewelryAnimation(itemInfo);
                     while (itor.MoveNext())

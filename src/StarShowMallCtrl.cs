@@ -409,6 +409,7 @@ public class StarShowMallCtrl : UIMenuWnd , IOnSortHandle<SortType>,IUISearchHan
             Vector3 tempPos = m_Player.transform.position;
             // 将角色的位置移出屏幕范围，以免模糊遮挡Logo
             m_Player.transform.position = new Vector3(-10000, tempPos.y, tempPos.z);
+            m_Player.CurrentStyle = PlayerStyleType.World;
             while (!m_Player.BodyCreated)
             {
                 yield return null;
