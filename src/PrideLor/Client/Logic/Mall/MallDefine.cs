@@ -64,8 +64,12 @@ namespace PrideLor.Client.Logic.Mall
         SortType_End,
         SortType_Time_UP,
         SortType_Time_Down,
-        SortType_Quality,
-        SortType_Price,
-        SortType_TimeLimit,
+        /// <summary>
+        /// Another version's names, which the cloth decompose's comparers use: its default order
+        /// and its fashion value orders, from low to high and from high to low.
+        /// </summary>
+        SortType_Quality = SortType_Default,
+        SortType_Price = SortType_Fashion_UP,
+        SortType_TimeLimit = SortType_Fashion_Down,
     }
 }

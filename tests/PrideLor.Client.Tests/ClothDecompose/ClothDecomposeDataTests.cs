@@ -1,0 +1,62 @@
+using PrideLor.Client.Common;
+using PrideLor.Client.Data;
+using PrideLor.Client.Data.Item;
+using PrideLor.Client.Logic.ClothDecompose;
+using PrideLor.Client.Logic.Mall;
+using PrideLor.Client.Network;
+using PrideLor.Client.Network.ClothDecompose;
+using PrideLor.Client.Tests.Support;
+using Xunit;
+
+namespace PrideLor.Client.Tests.ClothDecompose
+{
+    public class ClothDecomposeDataTests
+    {
+        // The compose store's two goods from the server list in its default order (their index),
+        // and the window's sort choices reorder them by the fashion value of what they give.
+        [Fact]
+        public void TheComposeStoresGoodsListInTheirOrderAndTheSortChoicesReorderThem()
+        {
+            AddCloth(6311, 50);
+            AddCloth(6312, 0);
+            NetMsgObserver observer = new NetMsgObserver();
+            ClothDecomposeLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            try
+            {
+                LogicNet.Deliver(GameMsgType.MSG_S2C_SyncMysticalStoreInfo, LogicNet.Body(b => b.PutUShort(2), Good(1, 6311), Good(2, 6312),
+                    b => b.PutInt(0), b => b.PutUInt(600), b => b.PutInt(0)));
+                ItemFilter<CMysteriousShopConfig> compose = ClothDecomposeData.Compose;
+                Assert.Equal(new uint[] { 1, 2 }, compose.CurrentList.ConvertAll(g => g.m_nIndex).ToArray());
+                compose.CurSortType = SortType.SortType_Price;
+                Assert.Equal(new uint[] { 2, 1 }, compose.CurrentList.ConvertAll(g => g.m_nIndex).ToArray());
+                compose.CurSortType = SortType.SortType_TimeLimit;
+                Assert.Equal(new uint[] { 1, 2 }, compose.CurrentList.ConvertAll(g => g.m_nIndex).ToArray());
+            }
+            finally
+            {
+                observer.Disable();
+                ClothDecomposeData.ClearData();
+            }
+        }
+
+        private static void AddCloth(uint type, uint fashion)
+        {
+            CItemInfo info = new CItemInfo { m_nType = type, m_Fashion = fashion };
+            info.m_anType = new byte[] { (byte)ItemClass_Type.ItemClassType_Equip, (byte)ItemEquip_Type.ItemEquipType_Cloth, (byte)ItemCloth_Type.ItemCloth_Type_Body };
+            StaticData.ItemDataMgr.AddItemInfo(info);
+        }
+
+        // A good: its index, the item it gives (one, for ever), no debris, a price of 100 MB, no
+        // exchange limit, not rare, none exchanged.
+        private static System.Action<NetWriteBuffer> Good(int index, uint item)
+        {
+            return b =>
+            {
+                b.PutInt(index); b.PutUInt(item); b.PutUShort(1); b.PutInt(0);
+                b.PutUShort(0); b.PutUShort(0);
+                b.PutInt((int)Money_Type.MB); b.PutInt(100); b.PutInt(0); b.PutBool(false); b.PutInt(0);
+            };
+        }
+    }
+}
