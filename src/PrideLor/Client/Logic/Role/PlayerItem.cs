@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Network.Item;
 using PrideLor.Client.Network.Player;
 
@@ -59,16 +60,23 @@ namespace PrideLor.Client.Logic.Role
         }
 
         /// <summary>
-        /// Puts item at the slot in place of what was there; null empties the slot.
+        /// Puts item at the slot in place of what was there; null empties the slot. Each item that
+        /// leaves is told (ON_ITEM_DEL), then the one that comes (ON_ITEM_ADD).
         /// </summary>
         public void RefreshItem(ushort column, ushort index, CItemBase item)
         {
-            m_Items.RemoveAll(old => old.m_nColumn == column && old.m_nIndex == index);
+            List<CItemBase> gone = m_Items.FindAll(old => old.m_nColumn == column && old.m_nIndex == index);
+            m_Items.RemoveAll(gone.Contains);
             if (item != null)
             {
                 item.m_nColumn = column;
                 item.m_nIndex = index;
                 m_Items.Add(item);
+            }
+            gone.ForEach(old => Messenger<CItemBase>.Broadcast("ON_ITEM_DEL", old));
+            if (item != null)
+            {
+                Messenger<CItemBase>.Broadcast("ON_ITEM_ADD", item);
             }
         }
 
