@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Logic.Role;
 
 /// <summary>
@@ -519,13 +520,25 @@ public class PlayerBase : MonoBehaviour
         return RevertVehicleAsync(false);
     }
 
+    /// <summary>
+    /// Loads the vehicle of the role's attributes (none for 0).
+    /// </summary>
     public IEnumerator RevertVehicleAsync(bool bShowLoading)
     {
-        yield break;
+        return LoadVehicleAsync(m_RoleAttr != null ? m_RoleAttr.VehicleID : 0, bShowLoading);
     }
 
+    /// <summary>
+    /// The vehicle's art comes from the asset side; once it is loaded under the role (its owner),
+    /// the riders are told to move as the owner does (SYNC_VEHICLE_PASSENGER_ANIMATION).
+    /// </summary>
     public IEnumerator LoadVehicleAsync(uint vehicleID, bool bShowLoading)
     {
+        if (vehicleID != 0 && m_RoleAttr != null)
+        {
+            AniMoveState moveState = m_MovementMotor != null && m_MovementMotor.IsMoving ? AniMoveState.Move : AniMoveState.Stand;
+            Messenger<uint, byte>.Broadcast("SYNC_VEHICLE_PASSENGER_ANIMATION", m_RoleAttr.RoleID, (byte)moveState);
+        }
         yield break;
     }
 
