@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.MsgBox;
 using UnityEngine;
@@ -9,7 +10,8 @@ namespace PrideLor.Client.Logic.MsgBox
     /// <summary>
     /// The entries of the message box and the info-center notices (their keys come with the role; a
     /// notice's text is cached once fetched). Everything is dropped with ClearMsgBoxCache when the
-    /// connection goes.
+    /// connection goes. An entry added or removed tells the screens that show the count
+    /// (MsgBox_NoticeMsgBox).
     /// </summary>
     public class MsgBoxData
     {
@@ -58,6 +60,7 @@ namespace PrideLor.Client.Logic.MsgBox
             info.m_strTxt = strTxt;
             info.m_bSingleBtn = bSingleBtn;
             s_MsgList.Add(info);
+            Messenger<int>.Broadcast("MsgBox_NoticeMsgBox", NewCountAll);
         }
 
         /// <summary>
@@ -73,6 +76,7 @@ namespace PrideLor.Client.Logic.MsgBox
         public static void RemoveMsg(MsgBoxInfo info)
         {
             s_MsgList.Remove(info);
+            Messenger<int>.Broadcast("MsgBox_NoticeMsgBox", NewCountAll);
         }
 
         public static bool IsInShow(UIFlag flag)
