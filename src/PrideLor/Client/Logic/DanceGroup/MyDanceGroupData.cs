@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.DanceGroup;
 
@@ -148,7 +149,13 @@ namespace PrideLor.Client.Logic.DanceGroup
             if (CommonLogicData.IsMainPlayer(member.m_nRoleId))
             {
                 m_MyPosition = member.m_nPosition;
-                m_MyContribution = member.m_nContribution;
+                // A change of the player's own contribution tells the open dance group shop,
+                // whose rows it lets be exchanged.
+                if (m_MyContribution != member.m_nContribution)
+                {
+                    m_MyContribution = member.m_nContribution;
+                    Messenger.Broadcast("DANCEGROUP_SHOP_REFRESH");
+                }
             }
         }
 
