@@ -12,8 +12,10 @@ namespace PrideLor.Client.Tests.MsgBox
         [Fact]
         public void AMessageThatComesInTheParkLightsTheMenusDotAndReadingItClearsIt()
         {
-            // The server's clock is set, so no star show invitation is still open.
+            // The server's clock is set, so no star show invitation is still open, and no star show
+            // announcement that another test left waits for its award.
             GameUnixTime.Now = 1700000000;
+            PrideLor.Client.Logic.StarShow.StarShowData.SerializeCanAwardTime(0);
             try
             {
                 UIMgr.ShowUISync(UIFlag.ui_amusementroom, null);
