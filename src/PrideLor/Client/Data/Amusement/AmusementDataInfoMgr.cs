@@ -108,6 +108,11 @@ namespace PrideLor.Client.Data.Amusement
             return style;
         }
 
+        public void AddInteractInfo(CAmusementInteractionInfo info)
+        {
+            m_InteractDic[info.ID] = info;
+        }
+
         public CAmusementInteractionInfo GetAmusementInteractInfoByID(byte actionID)
         {
             CAmusementInteractionInfo info = null;

@@ -19,6 +19,11 @@ namespace PrideLor.Client.Data.BigEmoji
             get { return m_EmojiInfoList; }
         }
 
+        public void AddEmojiAtlas(uint atlasID, string atlasName)
+        {
+            m_AtlasNameDic[atlasID] = atlasName;
+        }
+
         /// <summary>
         /// The atlas an emoji's sprite lies in; null for an unknown atlas.
         /// </summary>

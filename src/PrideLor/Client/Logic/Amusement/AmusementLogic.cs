@@ -25,6 +25,20 @@ namespace PrideLor.Client.Logic.Amusement
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ChangeAmuseRoomPosStateFail, OnChangeRoomPosStateFail);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_PickUpItemRes, OnPickUpItemRes);
             NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_CollisionConfig, OnCollisionConfig);
+            NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_AmusementRecommendInteractResult, OnRecommendInteractResult);
+        }
+
+        /// <summary>
+        /// The interactions recommended for the amusement room's interaction menu (the room's own
+        /// are RoomLogic's).
+        /// </summary>
+        private void OnRecommendInteractResult(GameMsgBase msg)
+        {
+            GameMsg_S2C_AmusementRecommendInteractResult res = msg as GameMsg_S2C_AmusementRecommendInteractResult;
+            if (res != null)
+            {
+                AmusementData.SyncInteractRecommend(res.m_listInteractActionInfo);
+            }
         }
 
         private void OnChangeRoomPosStateFail(GameMsgBase msg)
