@@ -12,6 +12,15 @@ namespace PrideLor.Client.Data.HeadBorder
         private List<CHeadBorderTabInfo> m_TabInfoList = new List<CHeadBorderTabInfo>();
 
         /// <summary>
+        /// A head border of the table, with the texture that a photo wearing it shows.
+        /// </summary>
+        public void AddHeadBorder(CHeadBorderInfo info, string srcName)
+        {
+            m_PhotoBoxDic[info.PhotoBoxID] = info;
+            m_HeadBorderSrcDic[info.PhotoBoxID] = srcName;
+        }
+
+        /// <summary>
         /// The texture of a head border; empty for an unknown border.
         /// </summary>
         public string GetHeadBoderSrcNameByID(ushort headBorderID)
