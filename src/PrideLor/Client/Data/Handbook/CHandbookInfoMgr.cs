@@ -38,6 +38,25 @@ namespace PrideLor.Client.Data.Handbook
         }
 
         /// <summary>
+        /// An attribute of a group of the search's attribute filter, after those the group has, and
+        /// its sprite; once, however often the table is read.
+        /// </summary>
+        public void AddGroupAttr(byte groupID, byte attrID, string spriteName)
+        {
+            List<byte> ids = null;
+            if (!m_GroupAttrDic.TryGetValue(groupID, out ids))
+            {
+                ids = new List<byte>();
+                m_GroupAttrDic[groupID] = ids;
+            }
+            if (!ids.Contains(attrID))
+            {
+                ids.Add(attrID);
+            }
+            m_AttrSpriteDic[attrID] = spriteName;
+        }
+
+        /// <summary>
         /// Empty for an unknown attribute.
         /// </summary>
         public string GetAttrSpriteNameByID(byte attrID)
