@@ -1,5 +1,6 @@
-// Stand-in for NGUI's UICheckbox: keeps its checked state; checking one of a radio group (the
-// checkboxes under radioButtonRoot) unchecks the others.
+// Stand-in for NGUI's UICheckbox: keeps its checked state, which a click turns over (a box of a
+// radio group it checks); checking one of a radio group (the checkboxes under radioButtonRoot)
+// unchecks the others.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
@@ -24,5 +25,10 @@ public class UICheckbox : MonoBehaviour
             }
             m_Checked = value;
         }
+    }
+
+    private void OnClick()
+    {
+        isChecked = radioButtonRoot != null || !isChecked;
     }
 }

@@ -16,11 +16,14 @@ namespace PrideLor.Client.Data.Item
         private Dictionary<ushort, uint> m_EffectLevelScoreDic = new Dictionary<ushort, uint>();
 
         /// <summary>
-        /// Puts the row in the table, in place of a row of the same type.
+        /// Puts the row in the table, in place of a row of the same type; a cloth of the handbook
+        /// takes its base attribute from there.
         /// </summary>
         public void AddItemInfo(CItemInfo info)
         {
             m_ItemInfoDic[info.m_nType] = info;
+            Handbook.CHandbookInfo handbook = StaticData.HandbookInfoMgr.GetHandBookInfo(info.m_nType);
+            info.m_ClothAttr = handbook != null ? handbook.mClothAttr : info.m_ClothAttr;
         }
 
         /// <summary>

@@ -8,10 +8,9 @@ namespace PrideLor.Client.Logic.Ress
     /// <summary>
     /// Loads what the client needs, in its stages: the version tip and the resources needed before
     /// login (the tips table, then the dance mode, cloth effect, pose, share, music, title, buff,
-    /// handbook, wedding ring, LW star, star show, star show fan and shining jewelry tables, read
-    /// from the shipped StaticData folder), then
-    /// the UI and the client's own resources, and the common UI's pieces. UI art is engine assets,
-    /// which are not here.
+    /// handbook, wedding ring, LW star, star show, star show fan, shining jewelry, amusement, head
+    /// border and big emoji tables, read from the shipped StaticData folder), then the UI and the
+    /// client's own resources, and the common UI's pieces. UI art is engine assets, which are not here.
     /// </summary>
     public class ClientResourcesMgr
     {
@@ -29,6 +28,9 @@ namespace PrideLor.Client.Logic.Ress
         private const string STAR_SHOW_FILE = "starshow.bytes";
         private const string STAR_SHOW_FAN_FILE = "starshowfan.bytes";
         private const string SHINING_JEWELRY_FILE = "shiningjewelry.bytes";
+        private const string AMUSEMENT_FILE = "amusement.txt";
+        private const string HEAD_BORDER_FILE = "headborder.txt";
+        private const string BIG_EMOJI_FILE = "bigemoji.txt";
         private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
@@ -96,12 +98,14 @@ namespace PrideLor.Client.Logic.Ress
                     new CModelInfoLoader(), new ClothEffectLoader(), new PoseInfoLoader(), new ShareContentLoader(), new CMusicInfoLoader(),
                     new TitleInfoLoader(), new BuffInfoLoader(), new HandbookInfoLoader(), new WeddingRingLoader(), new LWStarDataLoader(),
                     new StarShowDataLoader(), new StarShowFanDataLoader(), new ShiningJewelryDataLoader(),
+                    new AmusementInfoLoader(), new HeadBorderLoader(), new BigEmojiLoader(),
                 };
                 string[] files =
                 {
                     MODEL_FILE, CLOTH_EFFECT_FILE, POSE_FILE, SHARE_FILE, MUSIC_FILE,
                     TITLE_FILE, BUFF_FILE, HANDBOOK_FILE, WEDDING_RING_FILE, LWSTAR_FILE,
                     STAR_SHOW_FILE, STAR_SHOW_FAN_FILE, SHINING_JEWELRY_FILE,
+                    AMUSEMENT_FILE, HEAD_BORDER_FILE, BIG_EMOJI_FILE,
                 };
                 for (int i = 0; i < loaders.Length; i++)
                 {
