@@ -31,6 +31,7 @@ namespace PrideLor.Client.Logic.Ress
         private const string AMUSEMENT_FILE = "amusement.txt";
         private const string HEAD_BORDER_FILE = "headborder.txt";
         private const string BIG_EMOJI_FILE = "bigemoji.txt";
+        private const string TRANSFORM_FILE = "transform.bytes";
         private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
@@ -99,6 +100,7 @@ namespace PrideLor.Client.Logic.Ress
                     new TitleInfoLoader(), new BuffInfoLoader(), new HandbookInfoLoader(), new WeddingRingLoader(), new LWStarDataLoader(),
                     new StarShowDataLoader(), new StarShowFanDataLoader(), new ShiningJewelryDataLoader(),
                     new AmusementInfoLoader(), new HeadBorderLoader(), new BigEmojiLoader(),
+                    new TransformInfoLoader(),
                 };
                 string[] files =
                 {
@@ -106,6 +108,7 @@ namespace PrideLor.Client.Logic.Ress
                     TITLE_FILE, BUFF_FILE, HANDBOOK_FILE, WEDDING_RING_FILE, LWSTAR_FILE,
                     STAR_SHOW_FILE, STAR_SHOW_FAN_FILE, SHINING_JEWELRY_FILE,
                     AMUSEMENT_FILE, HEAD_BORDER_FILE, BIG_EMOJI_FILE,
+                    TRANSFORM_FILE,
                 };
                 for (int i = 0; i < loaders.Length; i++)
                 {
