@@ -42,6 +42,7 @@ public class StudioUI_ActionList : MonoBehaviour
            
             m_ItemGrid.AddData(actionItem);
         }
+        m_ItemGrid.RefreshGrid();
     }
 }
 
