@@ -70,6 +70,12 @@ public class UIInput : MonoBehaviour
         }
     }
 
+    /// <summary>A text put at the end, as the chat window puts an emoticon's code.</summary>
+    private void Append(string input)
+    {
+        text = m_Text + input;
+    }
+
     private void UpdateLabel()
     {
         if (label != null)

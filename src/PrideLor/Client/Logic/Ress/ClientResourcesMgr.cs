@@ -9,8 +9,9 @@ namespace PrideLor.Client.Logic.Ress
     /// Loads what the client needs, in its stages: the version tip and the resources needed before
     /// login (the tips table, then the dance mode, cloth effect, pose, share, music, title, buff,
     /// handbook, wedding ring, LW star, star show, star show fan, shining jewelry, amusement, head
-    /// border and big emoji tables, read from the shipped StaticData folder), then the UI and the
-    /// client's own resources, and the common UI's pieces. UI art is engine assets, which are not here.
+    /// border, big emoji, transform, chat motion, studio and vehicle tables, read from the shipped
+    /// StaticData folder), then the UI and the client's own resources, and the common UI's pieces.
+    /// UI art is engine assets, which are not here.
     /// </summary>
     public class ClientResourcesMgr
     {
@@ -32,6 +33,9 @@ namespace PrideLor.Client.Logic.Ress
         private const string HEAD_BORDER_FILE = "headborder.txt";
         private const string BIG_EMOJI_FILE = "bigemoji.txt";
         private const string TRANSFORM_FILE = "transform.bytes";
+        private const string CHAT_MOTION_FILE = "chatmotion.bytes";
+        private const string STUDIO_FILE = "studio.bytes";
+        private const string VEHICLE_FILE = "vehicle.bytes";
         private const string COMMON_UI_DIR = "CommonUI/";
 
         private static bool s_bTipsLoaded;
@@ -101,6 +105,7 @@ namespace PrideLor.Client.Logic.Ress
                     new StarShowDataLoader(), new StarShowFanDataLoader(), new ShiningJewelryDataLoader(),
                     new AmusementInfoLoader(), new HeadBorderLoader(), new BigEmojiLoader(),
                     new TransformInfoLoader(),
+                    new ChatMotionLoader(), new StudioDataLoader(), new VehicleInfoLoader(),
                 };
                 string[] files =
                 {
@@ -109,6 +114,7 @@ namespace PrideLor.Client.Logic.Ress
                     STAR_SHOW_FILE, STAR_SHOW_FAN_FILE, SHINING_JEWELRY_FILE,
                     AMUSEMENT_FILE, HEAD_BORDER_FILE, BIG_EMOJI_FILE,
                     TRANSFORM_FILE,
+                    CHAT_MOTION_FILE, STUDIO_FILE, VEHICLE_FILE,
                 };
                 for (int i = 0; i < loaders.Length; i++)
                 {
