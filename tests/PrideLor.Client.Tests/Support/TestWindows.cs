@@ -11,7 +11,8 @@ namespace PrideLor.Client.Tests.Support
     /// The set-up and tear-down of the tests that open windows, so that what one test opens is not
     /// met by another: Install plugs the placeholder makers in over a clean screen; PutAway destroys
     /// every window (their listeners go with them, in the frame it runs), leaves no main window to
-    /// come back to, drops the tips boxes that wait and takes the makers out with the placeholders
+    /// come back to, drops the tips boxes that wait and the photos' requests that no reply ended
+    /// (a role still asked for is not asked again), and takes the makers out with the placeholders
     /// they made.
     /// </summary>
     public static class TestWindows
@@ -37,6 +38,7 @@ namespace PrideLor.Client.Tests.Support
             ((IDictionary)typeof(Resources).GetField("s_Placeholders", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             Engine.LevelMaker = null;
             Engine.Tick(0.01f);
+            GlobUIPhotoManager.ClearData();
         }
 
         public static T Show<T>(UIFlag flag, object exData) where T : UIWnd
