@@ -17,8 +17,8 @@ namespace PrideLor.Client.Tests.Amusement
 {
     public class AmusementWindowTests : WindowTestBase
     {
-        // The park with Nina (2001) a step from the player, who owns the seal an interaction costs.
-        private static AmusementPlayer EnterPark()
+        // The main player (1001), who owns the seal an interaction costs, the tables loaded.
+        internal static PlayerBase MainPlayerWithSeal()
         {
             Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
             CItemInfo seal = new CItemInfo { m_nType = 30001, m_strName = "Seal", m_anType = new byte[] { (byte)ItemClass_Type.ItemClassType_Expendable, 10, 0 } };
@@ -28,6 +28,13 @@ namespace PrideLor.Client.Tests.Amusement
             player.RoleItem = new PlayerItem();
             player.RoleItem.RefreshItem((ushort)Item_Column.ItemBagColumn_Expandable, 0, CItemBase.CreateItem(seal));
             CommonLogicData.MainPlayer = player;
+            return player;
+        }
+
+        // The park with Nina (2001) a step from the player.
+        private static AmusementPlayer EnterPark()
+        {
+            MainPlayerWithSeal();
             AmusementRoomInfo room = new AmusementRoomInfo();
             AmusementPlayer nina = new AmusementPlayer { m_RoleId = 2001, m_RoleName = "Nina", m_fPosX = 1f };
             room.m_PlayerList.Add(nina);
