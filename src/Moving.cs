@@ -33,16 +33,20 @@ public class Moving
         }
     }
 
+    /// <summary>
+    /// Removed at once, so that a style taken on in the same frame (an interaction whose clips are
+    /// missing ends as it starts) adds its own instead of taking up these.
+    /// </summary>
     public void RemoveMovingScript()
     {
         if (m_MoveController != null)
         {
-            Object.Destroy(m_MoveController);
+            Object.DestroyImmediate(m_MoveController);
             m_MoveController = null;
         }
         if (m_Motor != null)
         {
-            Object.Destroy(m_Motor);
+            Object.DestroyImmediate(m_Motor);
             m_Motor = null;
         }
     }

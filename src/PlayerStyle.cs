@@ -118,12 +118,23 @@ public class PlayerStyle : MonoBehaviour
         OnUpdate();
     }
 
+    /// <summary>
+    /// A style that the player walks in adds its moving scripts as it wakes.
+    /// </summary>
     public virtual void OnAwake()
     {
+        if (CanMove)
+        {
+            AddMovingScript();
+        }
     }
 
+    /// <summary>
+    /// A style taken on again wakes again, as leaving it removed what it had set up.
+    /// </summary>
     public virtual void ReAwake()
     {
+        OnAwake();
     }
 
     public virtual void OnUpdate()

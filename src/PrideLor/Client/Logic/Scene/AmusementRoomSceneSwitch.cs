@@ -8,8 +8,9 @@ using PrideLor.Client.Network.Amusement;
 namespace PrideLor.Client.Logic.Scene
 {
     /// <summary>
-    /// The switch into an amusement room's scene. Without a room info the room already taken in (a
-    /// cat-walk room) is used.
+    /// The switch into an amusement room's scene, with its scene behaviour (AmusementScene, which
+    /// gives the players the park's style and walk). Without a room info the room already taken in
+    /// (a cat-walk room) is used.
     /// </summary>
     public class AmusementRoomSceneSwitch : SceneSwitchBase
     {
@@ -45,6 +46,11 @@ namespace PrideLor.Client.Logic.Scene
                 AmusementSceneData scene = StaticData.AmusementMgr.GetAllAmusementSceneList().Find(s => s.m_SceneID == AmusementData.m_SceneId);
                 return scene != null && !string.IsNullOrEmpty(scene.m_SceneName) ? scene.m_SceneName : DefaultSceneName;
             }
+        }
+
+        public override IScenceType AddComponent()
+        {
+            return CSceneBehaviour.Current != null ? CSceneBehaviour.Current.gameObject.AddComponent<AmusementScene>() : null;
         }
 
         public override IEnumerator CreateScenePlayer()
