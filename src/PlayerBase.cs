@@ -125,7 +125,7 @@ public class PlayerBase : MonoBehaviour
 
     /// <summary>
     /// Switching the style puts the player's style component of that type in charge, added the
-    /// first time; the old one is removed from duty.
+    /// first time and woken again after; the old one is removed from duty.
     /// </summary>
     public PlayerStyleType CurrentStyle
     {
@@ -148,6 +148,7 @@ public class PlayerBase : MonoBehaviour
                     break;
                 }
             }
+            bool again = newStyle != null && newStyle.HasAwaked;
             System.Type script;
             if (newStyle == null && s_StyleScripts.TryGetValue(value, out script))
             {
@@ -158,6 +159,10 @@ public class PlayerBase : MonoBehaviour
                 m_RoleStyle.BeRemoved();
             }
             m_RoleStyle = newStyle;
+            if (again)
+            {
+                newStyle.ReAwake();
+            }
         }
     }
 
