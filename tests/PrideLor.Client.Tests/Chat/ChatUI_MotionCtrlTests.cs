@@ -9,10 +9,11 @@ namespace PrideLor.Client.Tests.Chat
 {
     public class ChatUI_MotionCtrlTests : WindowTestBase
     {
-        // The shipped chat motion table lists its emoticons in the chat window's emoticon panel;
-        // a large one is sent at once as a chat line of its code.
+        // The shipped chat motion table lists its emoticons in the chat window's emoticon panel,
+        // a group a page: the small group's two first, the large group's one on its tab's page,
+        // from where it is sent at once as a chat line of its code.
         [Fact]
-        public void TheShippedEmoticonsShowAndALargeOneIsSentAsItsCode()
+        public void EachGroupsTabShowsItsOwnPageAndALargeOneIsSentAsItsCode()
         {
             Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
             try
@@ -21,10 +22,14 @@ namespace PrideLor.Client.Tests.Chat
                 Frame();
                 Tap(UIFlag.ui_chat, "", "OnSubmitEmotionButton");
                 Frame();
-                ChatUI_MotionItem[] rows = TestWindows.Part(chat, "chatUI_MotionCtrl/m_MotionGrid").GetComponentsInChildren<ChatUI_MotionItem>();
-                Assert.Equal(3, rows.Length);
+                Assert.Equal(2, TestWindows.Part(chat, "chatUI_MotionCtrl/m_MotionGrid").GetComponentsInChildren<ChatUI_MotionItem>().Length);
 
-                rows[2].SendMessage("OnClick");
+                TestWindows.Part(chat, "chatUI_MotionCtrl/m_GroupGrid").GetComponentsInChildren<ChatUI_GroupItem>()[1].SendMessage("OnClick");
+                Frame();
+                ChatUI_MotionItem[] rows = TestWindows.Part(chat, "chatUI_MotionCtrl/m_MotionGrid").GetComponentsInChildren<ChatUI_MotionItem>();
+                Assert.Single(rows);
+
+                rows[0].SendMessage("OnClick");
                 NetReadBuffer line = Request(GameMsgType.MSG_C2S_CHAT);
                 Assert.Equal(0u, line.GetUInt());
                 Assert.Equal((byte)ChatChannel.Current, line.GetByte());
