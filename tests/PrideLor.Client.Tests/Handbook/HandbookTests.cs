@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using PrideLor.Client.Common;
+using PrideLor.Client.Data;
 using PrideLor.Client.Data.Handbook;
+using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.Handbook;
 using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Network;
@@ -35,6 +37,19 @@ namespace PrideLor.Client.Tests.Handbook
             List<CHandbookInfo> list = new CollectHandbookSeed(new List<uint> { 10002, 99, 10001 }).GetHandbookInfoList();
             Assert.Equal(new List<uint> { 10002, 10001 }, list.ConvertAll(info => ((IItemBriefInfo)info).ItemId));
             Assert.Equal(new List<uint> { 10001 }, list[0].mMaleRecommendedGroups);
+        }
+
+        // The cloth library's every-type page lists the shipped table's clothes and leaves out its
+        // vehicle, which the handbook's vehicle tab lists.
+        [Fact]
+        public void TheClothLibraryLeavesOutTheVehicle()
+        {
+            Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
+            StaticData.ItemDataMgr.AddItemInfo(new CItemInfo { m_nType = 10001, m_anType = new byte[] { 1, 1, (byte)ItemCloth_Type.ItemCloth_Type_Body } });
+            StaticData.ItemDataMgr.AddItemInfo(new CItemInfo { m_nType = 10002, m_anType = new byte[] { 1, 1, (byte)ItemCloth_Type.ItemCloth_Type_Leg } });
+            StaticData.ItemDataMgr.AddItemInfo(new CItemInfo { m_nType = 50001, m_anType = new byte[] { 1, (byte)ItemEquip_Type.ItemEquipType_Vehicle, 0 } });
+            List<CHandbookInfo> list = new HandbookSeed(EffectLevel.All, HandbookClothTypeFilter.All, HandbookSortType.OldFront, true).GetHandbookInfoList();
+            Assert.Equal(new List<uint> { 10001, 10002 }, list.ConvertAll(info => info.mItemType));
         }
 
         private void SendHandbookPart(uint itemType, uint collected, bool isEnd)

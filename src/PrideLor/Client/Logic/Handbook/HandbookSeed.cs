@@ -7,7 +7,8 @@ using PrideLor.Client.Data.Item;
 namespace PrideLor.Client.Logic.Handbook
 {
     /// <summary>
-    /// The handbook's clothes for the player's sex, of a cloth type and an effect level, in the
+    /// The handbook's clothes (not its vehicles, which the vehicle tab lists) for the player's sex,
+    /// of a cloth type and an effect level, in the
     /// chosen order: newest (highest item type) or oldest first, or most liked, disliked or
     /// collected first.
     /// </summary>
@@ -36,7 +37,7 @@ namespace PrideLor.Client.Logic.Handbook
             List<CHandbookInfo> list = StaticData.HandbookInfoMgr.GetAllHandbookInfo().FindAll(info =>
             {
                 CItemInfo itemInfo = StaticData.ItemDataMgr.GetByID(info.mItemType);
-                return IsForSex(itemInfo, m_IsBoy) && IsOfClothType(itemInfo, m_ClothType)
+                return IsForSex(itemInfo, m_IsBoy) && !itemInfo.IsVehicle() && IsOfClothType(itemInfo, m_ClothType)
                     && (m_EffectLevel == EffectLevel.All || itemInfo.m_EffectLevel == (int)m_EffectLevel);
             });
             list.Sort((x, y) =>
