@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
-using PrideLor.Client.Data.Vehicle;
 using PrideLor.Client.Logic.MagicArray;
 using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Network.MagicArray;
@@ -14,17 +13,14 @@ namespace PrideLor.Client.Tests.MagicArray
 {
     public class TransformInfoLoaderTests : WindowTestBase
     {
-        // The transform table ships with the required tables, so a magic array's vehicle prize
-        // naming its rows (1 the boy, 2 the girl) makes both dancers, the boy on the vehicle, and
-        // its preview shows them. The vehicle's row is the test's own.
+        // The transform and vehicle tables ship with the required tables, so a magic array's vehicle
+        // prize naming their rows (1 the boy, 2 the girl, the vehicle 1) makes both dancers, the boy
+        // on the vehicle; the vehicle loaded under him tells its riders, and the preview's loading
+        // goes and its camera shows them.
         [Fact]
         public void AVehiclePrizeMadeFromTheShippedRowsShowsItsTwoDancersOnIt()
         {
             Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
-            List<VehicleInfo> vehicles = (List<VehicleInfo>)typeof(VehicleInfoMgr)
-                .GetField("m_ListVehicleInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(StaticData.VehicleMgr);
-            VehicleInfo vehicle = new VehicleInfo { m_nVehicleID = 77 };
-            vehicles.Add(vehicle);
             Reply(GameMsgType.MSG_S2C_SyncMagicArrayConfig, b =>
             {
                 b.PutByte(1); b.PutInt(10); b.PutUShort(1);
@@ -32,7 +28,7 @@ namespace PrideLor.Client.Tests.MagicArray
                 b.PutByte(1); b.PutInt(100); b.PutInt(900);
                 b.PutUInt(1); b.PutInt(1); b.PutUShort(0); b.PutBool(false);
                 b.PutUInt(2); b.PutInt(2); b.PutUShort(0); b.PutBool(false);
-                b.PutUInt(77); b.PutUShort(0); b.PutFloat(0); b.PutBool(false);
+                b.PutUInt(1); b.PutUShort(0); b.PutFloat(0); b.PutBool(false);
             });
             try
             {
@@ -44,12 +40,11 @@ namespace PrideLor.Client.Tests.MagicArray
                 MagicArray_MainUIControl preview = Part<MagicArray_MainUIControl>(UIFlag.ui_magicarray, "m_MainUICtrl");
                 PlayerBase boy = (PlayerBase)typeof(MagicArray_MainUIControl).GetField("m_PlayerMale", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(preview);
                 Assert.NotNull(typeof(MagicArray_MainUIControl).GetField("m_PlayerFemale", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(preview));
-                Assert.Equal(77u, boy.RoleAttr.VehicleID);
+                Assert.Equal(1u, boy.RoleAttr.VehicleID);
                 Assert.False(preview.transform.Find("m_PlayerLoading").gameObject.activeSelf);
             }
             finally
             {
-                vehicles.Remove(vehicle);
                 MagicArrayData.m_ListMagicArray = new List<MagicArrayInfo>();
             }
         }
