@@ -15,10 +15,10 @@ namespace PrideLor.Client.Tests.Activity
             return b => { b.PutByte(type); b.PutString(picture); b.PutInt(0); b.PutBool(true); b.PutBool(false); b.PutString(""); };
         }
 
-        /// <summary>An activity's times, title and text.</summary>
+        /// <summary>An activity's times (noons, UTC: 2023-11-15 and 2027-01-15), title and text.</summary>
         private static Action<NetWriteBuffer> Text(string title, string content)
         {
-            return b => { b.PutUInt(1700000000); b.PutUInt(1800000000); b.PutString(title); b.PutString(content); };
+            return b => { b.PutUInt(1700049600); b.PutUInt(1800014400); b.PutString(title); b.PutString(content); };
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace PrideLor.Client.Tests.Activity
         }
 
         [Fact]
-        public void TheHourlyOnlinePlainTextAndStudioSharePagesShowTheirTitleAndText()
+        public void TheHourlyOnlinePlainTextAndStudioSharePagesShowTheirTitleTextAndTimes()
         {
             // Closed activities are an empty header each (the exchange seal its type byte), the
             // fresher reward closed and empty.
@@ -47,6 +47,8 @@ namespace PrideLor.Client.Tests.Activity
             try
             {
                 Assert.Equal("Hourly", Part<UILabel>(UIFlag.ui_activitycenter, "m_HourlyOnline/m_ActiveText/m_ActiveTitle").text);
+                // The time's tip, which the table lacks, shows its key and the days sent.
+                Assert.Equal("ChargeReward_AcitveTime  2023-11-15 2027-01-15", Part<UILabel>(UIFlag.ui_activitycenter, "m_HourlyOnline/m_ActiveText/m_ActiveTime").text);
                 ActivityItem[] rows = centre.GetComponentsInChildren<ActivityItem>();
                 rows[1].gameObject.SendMessage("OnClick");
                 Assert.Equal("News", Part<UILabel>(UIFlag.ui_activitycenter, "m_PlainText/m_ActiveText/m_ActiveContent").text);

@@ -55,7 +55,7 @@ namespace PrideLor.Client.Tests.ClothDecompose
                     Assert.Equal("ClothDecompose_EmptyCounts", server.Tip());
                     row.SendMessage("OnClick");
                     bin.SendMessage("OnClickBin");
-                    Assert.Equal("ClothDecompose_Tips", server.Tip());
+                    Assert.Equal("ClothDecompose_Tips ClothEffectLevel_0 1 ", server.Tip());
                     NetReadBuffer decompose = server.Next(GameMsgType.MSG_C2S_ClothDecompose);
                     Assert.Equal(1, decompose.GetUShort());
                     Assert.Equal(6201u, decompose.GetUInt());

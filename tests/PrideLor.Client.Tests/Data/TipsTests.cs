@@ -7,7 +7,8 @@ namespace PrideLor.Client.Tests.Data
 {
     public class TipsTests
     {
-        // The tips table: "{1}" takes an argument, "{#n}" is a line break, a missing key gives the key.
+        // The tips table: "{1}" takes an argument, "{#n}" is a line break, a missing key gives the key
+        // and its arguments.
         [Fact]
         public void TipsLoaderFillsSystemTips()
         {
@@ -15,6 +16,7 @@ namespace PrideLor.Client.Tests.Data
 
             Assert.Equal("Page 2/5\nend", SystemTips.GetTipsContent("LoaderTest_Page", "", 2, 5));
             Assert.Equal("LoaderTest_Missing", SystemTips.GetTipsContent("LoaderTest_Missing"));
+            Assert.Equal("LoaderTest_Missing  2 5", SystemTips.GetTipsContent("LoaderTest_Missing", "", 2, 5));
         }
 
         // The shipped tips table, read through TxtLoader from assets/, gives the start its version line.

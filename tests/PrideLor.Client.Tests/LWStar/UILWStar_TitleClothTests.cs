@@ -59,10 +59,10 @@ namespace PrideLor.Client.Tests.LWStar
                 Reply(GameMsgType.MSG_S2C_LWStar_SyncCharmInfoRes, b => b.PutByte(1), b => b.PutInt(50));
 
                 rows[1].SendMessage("OnClickExchangeBtn");
-                Assert.Equal("LWStar_ExchangeCloth_ExchangeNotEnoughTips", tipsBox.transform.Find("m_LabelContent").GetComponent<UILabel>().text);
+                Assert.Equal("LWStar_ExchangeCloth_ExchangeNotEnoughTips 50 Star Medal Star Trousers", tipsBox.transform.Find("m_LabelContent").GetComponent<UILabel>().text);
                 tipsBox.SendMessage("OnClickYes");
                 rows[0].SendMessage("OnClickExchangeBtn");
-                Assert.Equal("LWStar_ExchangeCloth_ExchangeEnoughTips", tipsBox.transform.Find("m_LabelContent").GetComponent<UILabel>().text);
+                Assert.Equal("LWStar_ExchangeCloth_ExchangeEnoughTips 15 Star Medal Star Jacket", tipsBox.transform.Find("m_LabelContent").GetComponent<UILabel>().text);
                 tipsBox.SendMessage("OnClickYes");
                 Assert.Equal(1, Request(GameMsgType.MSG_C2S_LWStar_ExchangeReq).GetUShort());
             }

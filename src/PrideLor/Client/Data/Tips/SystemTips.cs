@@ -7,7 +7,7 @@ namespace PrideLor.Client.Data.Tips
     /// <summary>
     /// The tips table: "key=value" lines, read like the star-show rules. "{#n}" in a value is a
     /// line break, and "{0}", "{1}" ... take the arguments of GetTipsContent. A key missing from
-    /// the table gives the key itself.
+    /// the table gives the key followed by its arguments, separated by spaces.
     /// </summary>
     public class SystemTips
     {
@@ -42,7 +42,7 @@ namespace PrideLor.Client.Data.Tips
         {
             string content;
             if (key == null || !s_Tips.TryGetValue(key, out content))
-                return key;
+                return args == null || args.Length == 0 ? key : key + " " + string.Join(" ", args);
             if (args != null && args.Length > 0)
                 return string.Format(content, args);
             return content;
