@@ -3,6 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Common.Messengers;
+using PrideLor.Client.Data;
+using PrideLor.Client.Data.Vehicle;
+using PrideLor.Client.Loader;
 using PrideLor.Client.Logic.Role;
 
 /// <summary>
@@ -33,7 +36,8 @@ public class PlayerBase : MonoBehaviour
     protected GameObject m_UIBustCamera;
     protected bool m_bIsToShow = true;
     protected bool m_bBodyCreated;
-    protected bool m_bShowVehicle = true;
+    protected GameObject m_VehicleGo;
+    protected string m_strVehicleRes = string.Empty;
     protected bool m_bShowClothEffect = true;
     protected bool m_bShowTrailEffect = true;
 
@@ -534,21 +538,54 @@ public class PlayerBase : MonoBehaviour
     }
 
     /// <summary>
-    /// The vehicle's art comes from the asset side; once it is loaded under the role (its owner),
-    /// the riders are told to move as the owner does (SYNC_VEHICLE_PASSENGER_ANIMATION).
+    /// The vehicle of the table (by its id, else by its item type, as the previews name it) in
+    /// place of the one loaded: its model from the effect bundles under the role, the motor at
+    /// its speed, and then the riders are told to move as the owner does
+    /// (SYNC_VEHICLE_PASSENGER_ANIMATION).
     /// </summary>
     public IEnumerator LoadVehicleAsync(uint vehicleID, bool bShowLoading)
     {
-        if (vehicleID != 0 && m_RoleAttr != null)
+        IEnumerator itor = UnloadVehicleAsync(bShowLoading);
+        while (itor.MoveNext())
         {
-            AniMoveState moveState = m_MovementMotor != null && m_MovementMotor.IsMoving ? AniMoveState.Move : AniMoveState.Stand;
+            yield return null;
+        }
+        VehicleInfo info = StaticData.VehicleMgr.GetVehicleInfoByID(vehicleID) ?? StaticData.VehicleMgr.GetVehicleInfoByItemType(vehicleID);
+        if (info != null && m_RoleAttr != null)
+        {
+            if (MovementMotor != null)
+            {
+                MovementMotor.ChangeMoveSpeed(info.m_nVehicleSpeed);
+            }
+            m_strVehicleRes = info.m_strResourceName;
+            itor = EffectLoader.LoadEffectSync(m_strVehicleRes);
+            while (itor.MoveNext())
+            {
+                yield return null;
+            }
+            GameObject source = EffectLoader.GetEffectSource(m_strVehicleRes);
+            if (source != null)
+            {
+                m_VehicleGo = (GameObject)Instantiate(source, cachedTransform);
+            }
+            AniMoveState moveState = MovementMotor != null && MovementMotor.IsMoving ? AniMoveState.Move : AniMoveState.Stand;
             Messenger<uint, byte>.Broadcast("SYNC_VEHICLE_PASSENGER_ANIMATION", m_RoleAttr.RoleID, (byte)moveState);
         }
-        yield break;
     }
 
+    /// <summary>
+    /// Takes the vehicle's model off and gives the motor back its walking speed.
+    /// </summary>
     public IEnumerator UnloadVehicleAsync(bool bShowLoading)
     {
+        Destroy(m_VehicleGo);
+        EffectLoader.ReleaseEffect(m_strVehicleRes, null);
+        m_VehicleGo = null;
+        m_strVehicleRes = string.Empty;
+        if (MovementMotor != null)
+        {
+            MovementMotor.ChangeMoveSpeed(0);
+        }
         yield break;
     }
 
@@ -599,9 +636,12 @@ public class PlayerBase : MonoBehaviour
         useLightProb = bEnable;
     }
 
+    /// <summary>
+    /// Loads the vehicle that the role rides (true) or takes it off (false).
+    /// </summary>
     public void ShowVehicle(bool bShow)
     {
-        m_bShowVehicle = bShow;
+        StartCoroutine(bShow ? RevertVehicleAsync() : UnloadVehicleAsync(false));
     }
 
     /// <summary>
@@ -609,7 +649,7 @@ public class PlayerBase : MonoBehaviour
     /// </summary>
     public GameObject GetVehicleMainGo()
     {
-        return null;
+        return m_VehicleGo;
     }
     #endregion
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.Ress;
@@ -18,6 +20,47 @@ namespace PrideLor.Client.Tests.Vehicle
         [Fact]
         public void RidingTheShippedVehicleLetsARiderBeInvited()
         {
+            InThePark(() =>
+            {
+                LogicNet.Deliver(GameMsgType.MSG_S2C_SYNC_HorseDataNew, Sync(1001, 1));
+                Assert.True(VehicleData.CheckCanInvite());
+            });
+        }
+
+        // Riding it, its model is asked for (its art is missing, so the effect loader's load line
+        // names it) and the player moves at the table's speed, 2.5; getting off gives back the
+        // walking speed, 1.5.
+        [Fact]
+        public void RidingTheShippedVehicleLoadsItsModelAndSpeedUntilGettingOff()
+        {
+            InThePark(() =>
+            {
+                PlayerMovementMotor motor = CommonLogicData.MainPlayer.gameObject.AddComponent<PlayerMovementMotor>();
+                StringWriter log = new StringWriter();
+                TextWriter stdout = Console.Out;
+                Console.SetOut(log);
+                try
+                {
+                    LogicNet.Deliver(GameMsgType.MSG_S2C_SYNC_HorseDataNew, Sync(1001, 1));
+                    MainLogicScope.Run(1);
+                    Assert.Contains("EffectLoader Load Error! AssetName : vehicle_1.pre", log.ToString());
+                    Assert.Equal(2.5f, motor.m_WalkingSpeed);
+                    LogicNet.Deliver(GameMsgType.MSG_S2C_SYNC_HorseDataNew, Sync(0, 0));
+                    Assert.Equal(1.5f, motor.m_WalkingSpeed);
+                }
+                finally
+                {
+                    Console.SetOut(stdout);
+                }
+            });
+        }
+
+        /// <summary>
+        /// The required tables loaded and the main player, 1001, alone in a park; off any vehicle
+        /// after the test.
+        /// </summary>
+        private static void InThePark(Action test)
+        {
             MainLogicScope.With(() =>
             {
                 Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
@@ -28,8 +71,7 @@ namespace PrideLor.Client.Tests.Vehicle
                 AmusementData.SerializeAmusementRoom(room);
                 try
                 {
-                    LogicNet.Deliver(GameMsgType.MSG_S2C_SYNC_HorseDataNew, Sync(1001, 1));
-                    Assert.True(VehicleData.CheckCanInvite());
+                    test();
                 }
                 finally
                 {

@@ -1,7 +1,10 @@
+using System;
+using System.IO;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Item;
@@ -47,6 +50,35 @@ namespace PrideLor.Client.Tests.Vehicle
             }
             finally
             {
+                CommonLogicData.MainPlayer = null;
+            }
+        }
+
+        // The handbook's vehicle tab shows the shipped vehicle in full: its preview asks for the
+        // vehicle's model, whose art is missing, so the effect loader's load line names it.
+        [Fact]
+        public void TheHandbooksVehiclePreviewAsksForItsModel()
+        {
+            Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
+            CommonLogicData.MainPlayer = new GameObject("main").AddComponent<NewPlayer>();
+            CommonLogicData.MainPlayer.RoleAttr = new PlayerAttr();
+            StringWriter log = new StringWriter();
+            TextWriter stdout = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                UIMgr.ShowUISync(UIFlag.ui_handbook, UIFlag.ui_world, UIFlag.ui_world);
+                Frame();
+                Tap(UIFlag.ui_handbook, "", "OnClickVehicle");
+                Frame();
+                Tap(UIFlag.ui_handbook, "m_VehicleCtrl/mOverlapgrid/UIOverlappedCellImp(Clone)/m_ItemMgr/m_SimpleGrid/HandbookUI_VehicleItem(Clone)", "OnClickFullBtn");
+                MainLogicScope.Run(2);
+                Assert.Contains("EffectLoader Load Error! AssetName : vehicle_1.pre", log.ToString());
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+                UnityEngine.Object.DestroyImmediate(CommonLogicData.MainPlayer.gameObject);
                 CommonLogicData.MainPlayer = null;
             }
         }
