@@ -10,7 +10,7 @@ namespace PrideLor.Client.Loader
     /// Loads the asset bundles of one kind (icons, effects ...) by asset name, from the download
     /// when an update is due, else from the local copy, else from the bundled one, the way
     /// TxtLoader finds its files. Each asset counts its users: a release by the last one unloads
-    /// it. The bools of the load and release calls are not used.
+    /// it; the loader starts from nothing loaded. The bools of the load and release calls are not used.
     /// </summary>
     public class AssetLoader
     {
@@ -54,6 +54,7 @@ namespace PrideLor.Client.Loader
             m_InAssetDir = inAssetDir;
             m_NetAssetDir = netAssetDir;
             m_Extension = extension;
+            m_Assets.Clear();
         }
 
         /// <summary>
