@@ -72,6 +72,10 @@ public class RoomScene : IRoomScene
             player.cachedTransform.position = pos.position;
             player.cachedTransform.rotation = pos.rotation;
         }
+        if (player != null)
+        {
+            player.CurrentStyle = PlayerStyleType.Room;
+        }
     }
 
     public override Transform GetPosTransForm(int nPos)
