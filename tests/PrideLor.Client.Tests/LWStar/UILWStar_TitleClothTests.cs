@@ -73,5 +73,36 @@ namespace PrideLor.Client.Tests.LWStar
                 Object.DestroyImmediate(player.gameObject);
             }
         }
+
+        // A cloth's pop list tells its row the choice: the 7-day one shows its price and its
+        // exchange sends its own index id.
+        [Fact]
+        public void TheSevenDayChoiceShowsItsPriceAndExchangesItsIndex()
+        {
+            PlayerBase player = StarPlayer(1);
+            GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
+            try
+            {
+                UIWnd star = ShowHall();
+                Tap(UIFlag.ui_lwstar, "mTabItemArr[1]", "OnClick");
+                Request(GameMsgType.MSG_C2S_LWStar_GetExchangeClothReq);
+                Frame();
+                Reply(GameMsgType.MSG_S2C_LWStar_GetExchangeClothRes, b => b.PutBool(false), b => b.PutUShort(0), LogicNet.Zeros(12), b => b.PutUShort(0));
+                Frame();
+                Transform jacket = star.transform.Find("mTabUIDic/m_KVList[1]/m_Value/mGrid").GetComponentInChildren<UILWStar_TitleClothItem>().transform;
+
+                jacket.GetComponentsInChildren<PopListItem>()[1].SendMessage("OnClickOption");
+                Assert.Equal("5", jacket.Find("mLableMedal").GetComponent<UILabel>().text);
+                jacket.SendMessage("OnClickExchangeBtn");
+                tipsBox.SendMessage("OnClickYes");
+                Assert.Equal(2, Request(GameMsgType.MSG_C2S_LWStar_ExchangeReq).GetUShort());
+            }
+            finally
+            {
+                Reply(GameMsgType.MSG_S2C_LWStar_SyncCharmInfoRes, b => b.PutByte(0), b => b.PutInt(0));
+                Object.DestroyImmediate(tipsBox);
+                Object.DestroyImmediate(player.gameObject);
+            }
+        }
     }
 }
