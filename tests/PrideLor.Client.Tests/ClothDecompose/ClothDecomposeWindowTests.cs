@@ -69,5 +69,27 @@ namespace PrideLor.Client.Tests.ClothDecompose
                 ClothDecomposeData.ClearData();
             }
         }
+
+        // The window's tabs are one radio group: the compose tab shows its list in place of the
+        // decompose list and back, and a tap on the checked tab keeps it.
+        [Fact]
+        public void TheTabsSwitchBothWaysEachShowingItsOwnList()
+        {
+            using (WindowServer server = new WindowServer())
+            {
+                UIMgr.ShowUISync(UIFlag.ui_clothdecompose, UIFlag.ui_itembag, null, UIFlag.ui_itembag);
+                UIWnd wnd = UIMgr.GetUIWnd(UIFlag.ui_clothdecompose);
+                Engine.Tick(0.03f);
+                GameObject decompose = TestWindows.Part(wnd, "m_Grids[0]");
+                GameObject compose = TestWindows.Part(wnd, "m_Grids[1]");
+
+                TestWindows.Part(wnd, "m_CheckTab[1]").SendMessage("OnClick");
+                Assert.Equal((false, true), (decompose.activeSelf, compose.activeSelf));
+                TestWindows.Part(wnd, "m_CheckTab[0]").SendMessage("OnClick");
+                TestWindows.Part(wnd, "m_CheckTab[0]").SendMessage("OnClick");
+                Assert.Equal((true, false), (decompose.activeSelf, compose.activeSelf));
+            }
+            ClothDecomposeData.ClearData();
+        }
     }
 }
