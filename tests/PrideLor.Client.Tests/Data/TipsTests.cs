@@ -8,7 +8,7 @@ namespace PrideLor.Client.Tests.Data
     public class TipsTests
     {
         // The tips table: "{1}" takes an argument, "{#n}" is a line break, a missing key gives the key
-        // and its arguments.
+        // and its arguments, and a number in place of a key stays as it is.
         [Fact]
         public void TipsLoaderFillsSystemTips()
         {
@@ -17,6 +17,7 @@ namespace PrideLor.Client.Tests.Data
             Assert.Equal("Page 2/5\nend", SystemTips.GetTipsContent("LoaderTest_Page", "", 2, 5));
             Assert.Equal("LoaderTest_Missing", SystemTips.GetTipsContent("LoaderTest_Missing"));
             Assert.Equal("LoaderTest_Missing  2 5", SystemTips.GetTipsContent("LoaderTest_Missing", "", 2, 5));
+            Assert.Equal("5", SystemTips.GetTipsContent("5", 5));
         }
 
         // The shipped tips table, read through TxtLoader from assets/, gives the start its version line.

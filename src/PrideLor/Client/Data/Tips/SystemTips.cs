@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace PrideLor.Client.Data.Tips
@@ -7,7 +8,8 @@ namespace PrideLor.Client.Data.Tips
     /// <summary>
     /// The tips table: "key=value" lines, read like the star-show rules. "{#n}" in a value is a
     /// line break, and "{0}", "{1}" ... take the arguments of GetTipsContent. A key missing from
-    /// the table gives the key followed by its arguments, separated by spaces.
+    /// the table gives the key followed by its arguments, separated by spaces; a number that the code
+    /// shows in place of a key (a price, a rank) shows as it is.
     /// </summary>
     public class SystemTips
     {
@@ -42,7 +44,7 @@ namespace PrideLor.Client.Data.Tips
         {
             string content;
             if (key == null || !s_Tips.TryGetValue(key, out content))
-                return args == null || args.Length == 0 ? key : key + " " + string.Join(" ", args);
+                return args == null || args.Length == 0 || !key.Any(char.IsLetter) ? key : key + " " + string.Join(" ", args);
             if (args != null && args.Length > 0)
                 return string.Format(content, args);
             return content;
