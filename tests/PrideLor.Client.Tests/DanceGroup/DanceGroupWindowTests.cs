@@ -274,5 +274,49 @@ namespace PrideLor.Client.Tests.DanceGroup
                 DanceGroupShopData.ClearData();
             }
         }
+
+        // The detail lists the goods' costs, each against what the player holds (1000 MB of 100
+        // enough, a contribution of 5 of 10 short), and turns the exchange off for too little
+        // contribution.
+        [Fact]
+        public void TheShopsDetailListsItsCostsAndRefusesTooLittleContribution()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            DanceGroupShopLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            PlayerBase player = new GameObject("main").AddComponent<PlayerBase>();
+            player.RoleAttr = new PlayerAttr { Pt = 1000 };
+            CommonLogicData.MainPlayer = player;
+            MyDanceGroupData.m_MyContribution = 5;
+            try
+            {
+                using (WindowServer server = new WindowServer())
+                {
+                    UIMgr.ShowUISync(UIFlag.ui_dancegroupshop, UIFlag.ui_mall, null, UIFlag.ui_mall);
+                    server.Next(GameMsgType.MSG_C2S_DanceGroupShopGetInfo);
+                    Engine.Tick(0.03f);
+                    LogicNet.Deliver(GameMsgType.MSG_S2C_DanceGroupShopGetInfoResult, LogicNet.Body(b => b.PutByte(0), b => b.PutUShort(1),
+                        b => b.PutUInt(1), b => b.PutUInt(6301), b => b.PutUShort(1), b => b.PutInt(0), b => b.PutUShort(0), b => b.PutBool(false),
+                        b => b.PutByte(0), b => b.PutUInt(100), b => b.PutUInt(10), LogicNet.Zeros(17)));
+                    Engine.Tick(0.03f);
+                    UIWnd shop = UIMgr.GetUIWnd(UIFlag.ui_dancegroupshop);
+                    shop.GetComponentInChildren<DanceGroup_ShopExchangeItem>().SendMessage("OnClickExchangeBtn");
+                    string path = "m_PrefabExchange/m_Parent/ShopExchangeDetial(Clone)/";
+                    Assert.True(TestWindows.Part(shop, path + "m_ListItemRequest[0]").activeSelf);
+                    Assert.StartsWith("DanceGroup_ShopItemEnough", TestWindows.Text(shop, path + "m_ListLabelItemCount[0]"));
+                    Assert.True(TestWindows.Part(shop, path + "m_ListItemRequest[1]").activeSelf);
+                    Assert.StartsWith("DanceGroup_ShopItemShort", TestWindows.Text(shop, path + "m_ListLabelItemCount[1]"));
+                    Assert.False(TestWindows.Part<UIImageButton>(shop, path + "m_BtnExchange").isEnabled);
+                }
+            }
+            finally
+            {
+                observer.Disable();
+                CommonLogicData.MainPlayer = null;
+                MyDanceGroupData.m_MyContribution = 0;
+                Object.DestroyImmediate(player.gameObject);
+                DanceGroupShopData.ClearData();
+            }
+        }
     }
 }

@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using System.Reflection;
 using PrideLor.Client.Common;
+using PrideLor.Client.Common.Messengers;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Data.StarShow;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Ress;
+using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;
@@ -19,6 +21,8 @@ namespace PrideLor.Client.Tests.StarShow
     /// </summary>
     public class StarShowPreviewWindowTests : WindowTestBase
     {
+        private const string Fans = "m_PrefabPraiseFlowerCtrl/m_Parent/StarShowPraiseFlowerCtrl(Clone)/";
+
         /// <summary>The tables loaded, the dress 10001 and the bracelet 10011, and the player.</summary>
         public static void LoadTablesAndClothes()
         {
@@ -48,6 +52,30 @@ namespace PrideLor.Client.Tests.StarShow
             }
         }
 
+        /// <summary>
+        /// Another star's card (2001, as the host's lines), switched to her star show board: in the
+        /// dress and the bracelet, with the fans' action Wave; a like costs a rose 40001, five likes
+        /// a day, a flower 300 gold.
+        /// </summary>
+        private void OpenStarsCard()
+        {
+            Reply(GameMsgType.MSG_S2C_StarShow_SyncStaticData, b => b.PutUInt(0), b => b.PutUInt(40001), LogicNet.Zeros(6), b => b.PutUShort(5),
+                b => b.PutUShort(0), b => b.PutShort(1), b => b.PutShort(300), LogicNet.Zeros(15));
+            // A player of level 10 with no couple, no group and no items (as the host's line).
+            Reply(GameMsgType.MSG_S2C_GetRoleInfo, b => b.PutUInt(2001), b => b.PutString("Stranger"), b => b.PutByte(1), b => b.PutByte(0),
+                b => b.PutUShort(10), b => b.PutUInt(0), b => b.PutString(""), b => b.PutByte(3), b => b.PutString(""), LogicNet.Zeros(10),
+                b => b.PutInt(1), b => b.PutString("Line1"), b => b.PutUShort(0), b => b.PutByte(0), b => b.PutUInt(0), b => b.PutString(""),
+                b => b.PutUInt(0), b => b.PutString(""), LogicNet.Zeros(59));
+            Request(GameMsgType.MSG_C2S_GetPhotoInfoReq);
+            Ticks(10);
+            Tap(UIFlag.ui_infocard, "", "OnClickSwitchBtn");
+            Assert.Equal(2001u, Request(GameMsgType.MSG_C2S_StarShow_GetRoleSignUpInfo).GetUInt());
+            Reply(GameMsgType.MSG_S2C_StarShow_GetRoleSignUpInfoRes, b => b.PutUInt(2001), b => b.PutString("Star"), b => b.PutByte(1), b => b.PutBool(true),
+                b => b.PutUShort(2), b => b.PutByte(2), b => b.PutUInt(10001), b => b.PutByte(11), b => b.PutUInt(10011),
+                b => b.PutUShort(1), b => b.PutByte(1), b => b.PutByte(0), b => b.PutString(""));
+            Ticks(10);
+        }
+
         // The info card's star show board dresses the idol in her show clothes, whose bracelet's
         // action joins her stand actions, and loads the fans' action she uses.
         [Fact]
@@ -56,25 +84,67 @@ namespace PrideLor.Client.Tests.StarShow
             LoadTablesAndClothes();
             try
             {
-                // A player of level 10 with no couple, no group and no items (as the host's line).
-                Reply(GameMsgType.MSG_S2C_GetRoleInfo, b => b.PutUInt(2001), b => b.PutString("Stranger"), b => b.PutByte(1), b => b.PutByte(0),
-                    b => b.PutUShort(10), b => b.PutUInt(0), b => b.PutString(""), b => b.PutByte(3), b => b.PutString(""), LogicNet.Zeros(10),
-                    b => b.PutInt(1), b => b.PutString("Line1"), b => b.PutUShort(0), b => b.PutByte(0), b => b.PutUInt(0), b => b.PutString(""),
-                    b => b.PutUInt(0), b => b.PutString(""), LogicNet.Zeros(59));
-                Request(GameMsgType.MSG_C2S_GetPhotoInfoReq);
-                Ticks(10);
-                Tap(UIFlag.ui_infocard, "", "OnClickSwitchBtn");
-                Assert.Equal(2001u, Request(GameMsgType.MSG_C2S_StarShow_GetRoleSignUpInfo).GetUInt());
-                Reply(GameMsgType.MSG_S2C_StarShow_GetRoleSignUpInfoRes, b => b.PutUInt(2001), b => b.PutString("Star"), b => b.PutByte(1), b => b.PutBool(true),
-                    b => b.PutUShort(2), b => b.PutByte(2), b => b.PutUInt(10001), b => b.PutByte(11), b => b.PutUInt(10011),
-                    b => b.PutUShort(1), b => b.PutByte(1), b => b.PutByte(0), b => b.PutString(""));
-                Ticks(10);
+                OpenStarsCard();
                 InfocardUI_Control card = (InfocardUI_Control)UIMgr.GetUIWnd(UIFlag.ui_infocard);
                 PlayerBase idol = Field<PlayerBase>(card, "mStarShowPlayer");
                 Assert.Equal(new List<string> { "jewelry_shine" }, Field<List<string>>(idol.RoleStyle, "mStandAniList"));
                 StarShowPraiseFlowerCtrl fans = Field<StarShowPraiseFlowerCtrl>(card, "m_StarShowPraiseFlowerCtrl");
                 List<CStarShowActionInfo> praise = Field<Dictionary<EStarShowInteractionType, List<CStarShowActionInfo>>>(fans, "mAniNameDic")[EStarShowInteractionType.Praised];
                 Assert.Equal("Wave", Assert.Single(praise).ActionName);
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+            }
+        }
+
+        // On the card, the fans' flowers list their amounts; one given asks for the support once
+        // the box is answered, and the answer is shown.
+        [Fact]
+        public void TheInfoCardsFlowersGiveAnAmountAndShowTheAnswer()
+        {
+            LoadTablesAndClothes();
+            List<string> toasts = new List<string>();
+            Callback<object> toast = info => toasts.Add(((ToastTipInfo)info).m_Tips);
+            Messenger<object>.AddListener("TOASTTIPS_SHOW", toast);
+            GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
+            StarShowSignInfoData.State = StarShowState.SigningUp;
+            try
+            {
+                CommonLogicData.MainPlayer.RoleAttr.Money = 2000;
+                OpenStarsCard();
+                Assert.Equal("送花x5", Part<UILabel>(UIFlag.ui_infocard, Fans + "mFlowerInfo/mSinglePraiseList[1]/mPraiseCountLabel").text);
+                Tap(UIFlag.ui_infocard, Fans + "mFlowerInfo", "OnClickItemSelf");
+                Tap(UIFlag.ui_infocard, Fans + "mFlowerInfo/mSinglePraiseList[1]", "OnClickItemSelf");
+                tipsBox.SendMessage("OnClickYes");
+                NetReadBuffer support = Request(GameMsgType.MSG_C2S_StarShow_Support);
+                Assert.Equal((byte)EStarShowSupportType.Flower, support.GetByte());
+                Assert.Equal(2001u, support.GetUInt());
+                Assert.Equal(5, support.GetShort());
+                Reply(GameMsgType.MSG_S2C_StarShow_SupportRes, b => b.PutByte(0), b => b.PutBool(false), b => b.PutByte(0), b => b.PutByte(1),
+                    b => b.PutUInt(2001), b => b.PutInt(5), b => b.PutInt(0));
+                Assert.Equal("StarShowPraiseOrFlowerResult_Txt_0_Flower", Assert.Single(toasts));
+            }
+            finally
+            {
+                StarShowSignInfoData.State = StarShowState.None;
+                Object.DestroyImmediate(tipsBox);
+                Messenger<object>.RemoveListener("TOASTTIPS_SHOW", toast);
+                CommonLogicData.MainPlayer = null;
+            }
+        }
+
+        // A like amount above the likes left today (five) is refused: its button is off.
+        [Fact]
+        public void TheInfoCardsLikesRefuseAnAmountAboveTheLikesLeft()
+        {
+            LoadTablesAndClothes();
+            try
+            {
+                OpenStarsCard();
+                Assert.True(Part<UIImageButton>(UIFlag.ui_infocard, Fans + "mPraiseInfo/mSinglePraiseList[1]/mSelfImageButton").isEnabled);
+                Assert.Equal("赞x10", Part<UILabel>(UIFlag.ui_infocard, Fans + "mPraiseInfo/mSinglePraiseList[2]/mPraiseCountLabel").text);
+                Assert.False(Part<UIImageButton>(UIFlag.ui_infocard, Fans + "mPraiseInfo/mSinglePraiseList[2]/mSelfImageButton").isEnabled);
             }
             finally
             {
