@@ -54,5 +54,26 @@ namespace PrideLor.Client.Tests.Handbook
                 CommonLogicData.MainPlayer = null;
             }
         }
+
+        // The vehicle tab's pop list offers the handbook's vehicle types, and a choice lists the
+        // vehicles of its type: the shipped vehicle 50001 seats two, so it is a double's, not a
+        // single's.
+        [Fact]
+        public void TheVehicleTabsChoiceListsTheVehiclesOfItsType()
+        {
+            Steps.Ticking(ClientResourcesMgr.LoadRequiredResource());
+            UIMgr.ShowUISync(UIFlag.ui_handbook, UIFlag.ui_world, UIFlag.ui_world);
+            Frame();
+            Tap(UIFlag.ui_handbook, "", "OnClickVehicle");
+            Frame();
+            PopListItem[] options = Part<PopListPanel>(UIFlag.ui_handbook, "m_VehicleCtrl/mPopListPanel").GetComponentsInChildren<PopListItem>();
+            Assert.Equal("Double", options[2].transform.Find("m_ItemLabel").GetComponent<UILabel>().text);
+            options[1].SendMessage("OnClickOption");
+            Frame();
+            Assert.Empty(Part<Transform>(UIFlag.ui_handbook, "m_VehicleCtrl/mOverlapgrid").GetComponentsInChildren<HandbookUI_VehicleItem>());
+            options[2].SendMessage("OnClickOption");
+            Frame();
+            Assert.Single(Part<Transform>(UIFlag.ui_handbook, "m_VehicleCtrl/mOverlapgrid").GetComponentsInChildren<HandbookUI_VehicleItem>());
+        }
     }
 }

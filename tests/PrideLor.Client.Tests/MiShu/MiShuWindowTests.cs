@@ -37,5 +37,49 @@ namespace PrideLor.Client.Tests.MiShu
                 PushFuncData.InitFuncDicData(null, false);
             }
         }
+
+        // The server's quest table names the side quests' kinds; the branch selector offers them,
+        // and a kind chosen lists its own quest alone.
+        [Fact]
+        public void TheBranchSelectorsChoiceListsTheSideQuestsOfItsKind()
+        {
+            NetWriteBuffer table = LogicNet.Body(b => b.PutUShort(2), Quest(1, "Join a Group", 6), Quest(2, "Find a Partner", 7));
+            Reply(GameMsgType.MSG_S2C_SendQuestNewStaticBinData, b => b.PutBool(true), b => b.PutUInt((uint)table.Length), b => System.Array.ForEach(table.ToArray(), b.PutByte));
+            Reply(GameMsgType.MSG_S2C_GetQuestListResult, b => b.PutUShort(2), b => b.PutUShort(1), b => b.PutByte(3), LogicNet.Zeros(3), b => b.PutUShort(2), b => b.PutByte(3), LogicNet.Zeros(3));
+            try
+            {
+                UIMgr.ShowUISync(UIFlag.ui_mishu, null, UIFlag.ui_world);
+                Tap(UIFlag.ui_mishu, "", "OnClickSideQuest");
+                Frame();
+                Assert.Equal(2, SideQuests().Count);
+                PopListItem[] options = Part<PopListPanel>(UIFlag.ui_mishu, "m_branchSelector").GetComponentsInChildren<PopListItem>();
+                options[1].SendMessage("OnClickOption");
+                Frame();
+                Assert.Equal(new[] { "Join a Group" }, SideQuests());
+                options[2].SendMessage("OnClickOption");
+                Frame();
+                Assert.Equal(new[] { "Find a Partner" }, SideQuests());
+            }
+            finally
+            {
+                Reply(GameMsgType.MSG_S2C_GetQuestListResult, b => b.PutUShort(0));
+            }
+        }
+
+        // A quest of the table, of group 2 (side quests), with no conditions, goals or rewards.
+        private static System.Action<NetWriteBuffer> Quest(ushort id, string name, byte kind)
+        {
+            return b => { b.PutUShort(id); b.PutString(name); b.PutByte(kind); b.PutByte(2); LogicNet.Zeros(9)(b); };
+        }
+
+        private static List<string> SideQuests()
+        {
+            List<string> titles = new List<string>();
+            foreach (DailyQuestItem row in Part<UnityEngine.Transform>(UIFlag.ui_mishu, "m_SideQuestOverlapped").GetComponentsInChildren<DailyQuestItem>())
+            {
+                titles.Add(row.transform.Find("m_QuestTitle").GetComponent<UILabel>().text);
+            }
+            return titles;
+        }
     }
 }
