@@ -293,6 +293,8 @@ public class PlayerBase : MonoBehaviour
         {
             m_RoleBody = new GameObject("RoleBody");
             m_RoleBody.transform.parent = cachedTransform;
+            // The body's art carries its Animation; the blank body carries one as well.
+            m_RoleBody.AddComponent<Animation>();
         }
         if (RolePivot == null)
         {

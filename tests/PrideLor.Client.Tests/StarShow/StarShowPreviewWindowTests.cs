@@ -9,6 +9,7 @@ using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Logic.StarShow;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Item;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -128,6 +129,38 @@ namespace PrideLor.Client.Tests.StarShow
             finally
             {
                 StarShowSignInfoData.State = StarShowState.None;
+                Object.DestroyImmediate(tipsBox);
+                Messenger<object>.RemoveListener("TOASTTIPS_SHOW", toast);
+                CommonLogicData.MainPlayer = null;
+            }
+        }
+
+        // A like given for a rose is answered: the idol plays her like action (its clip is art,
+        // missing here) on her body's animation, and the answer is shown.
+        [Fact]
+        public void TheInfoCardsLikeShowsItsAnswer()
+        {
+            LoadTablesAndClothes();
+            List<string> toasts = new List<string>();
+            Callback<object> toast = info => toasts.Add(((ToastTipInfo)info).m_Tips);
+            Messenger<object>.AddListener("TOASTTIPS_SHOW", toast);
+            GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
+            try
+            {
+                CItemInfo rose = new CItemInfo { m_nType = 40001, m_strName = "Rose", m_anType = new byte[] { 2, 10, 0 } };
+                StaticData.ItemDataMgr.AddItemInfo(rose);
+                CommonLogicData.MainPlayer.RoleItem.RefreshItem((ushort)Item_Column.ItemBagColumn_Expandable, 1, CItemBase.CreateItem(rose));
+                OpenStarsCard();
+                Tap(UIFlag.ui_infocard, Fans + "mPraiseInfo", "OnClickItemSelf");
+                Tap(UIFlag.ui_infocard, Fans + "mPraiseInfo/mSinglePraiseList[0]", "OnClickItemSelf");
+                tipsBox.SendMessage("OnClickYes");
+                Assert.Equal((byte)EStarShowSupportType.Praise, Request(GameMsgType.MSG_C2S_StarShow_Support).GetByte());
+                Reply(GameMsgType.MSG_S2C_StarShow_SupportRes, b => b.PutByte(0), b => b.PutBool(false), b => b.PutByte(0), b => b.PutByte(0),
+                    b => b.PutUInt(2001), b => b.PutInt(1), b => b.PutInt(0));
+                Assert.Equal("StarShowPraiseOrFlowerResult_Txt_0_Praise  1 0", Assert.Single(toasts));
+            }
+            finally
+            {
                 Object.DestroyImmediate(tipsBox);
                 Messenger<object>.RemoveListener("TOASTTIPS_SHOW", toast);
                 CommonLogicData.MainPlayer = null;
