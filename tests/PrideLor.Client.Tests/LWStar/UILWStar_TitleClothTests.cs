@@ -39,6 +39,18 @@ namespace PrideLor.Client.Tests.LWStar
             return UIMgr.GetUIWnd(UIFlag.ui_lwstar);
         }
 
+        // The hall on the title suit's tab, its clothes asked for and answered (none exchanged, no
+        // discount): the tab's grid of clothes.
+        private Transform ShowTitleClothTab()
+        {
+            UIWnd star = ShowHall();
+            Tap(UIFlag.ui_lwstar, "mTabItemArr[1]", "OnClick");
+            Request(GameMsgType.MSG_C2S_LWStar_GetExchangeClothReq);
+            Frame();
+            Reply(GameMsgType.MSG_S2C_LWStar_GetExchangeClothRes, b => b.PutBool(false), b => b.PutUShort(0), LogicNet.Zeros(12), b => b.PutUShort(0));
+            return star.transform.Find("mTabUIDic/m_KVList[1]/m_Value/mGrid");
+        }
+
         // The title suit's tab of a new player (charm level 0) lists the suit's clothes of the
         // player's sex from the shipped table; at the clothes' charm level, an exchange the medals
         // do not pay for is refused, sending nothing, and one they pay for asks and sends its index.
@@ -49,12 +61,7 @@ namespace PrideLor.Client.Tests.LWStar
             GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
             try
             {
-                UIWnd star = ShowHall();
-                Tap(UIFlag.ui_lwstar, "mTabItemArr[1]", "OnClick");
-                Request(GameMsgType.MSG_C2S_LWStar_GetExchangeClothReq);
-                Frame();
-                Reply(GameMsgType.MSG_S2C_LWStar_GetExchangeClothRes, b => b.PutBool(false), b => b.PutUShort(0), LogicNet.Zeros(12), b => b.PutUShort(0));
-                UILWStar_TitleClothItem[] rows = star.transform.Find("mTabUIDic/m_KVList[1]/m_Value/mGrid").GetComponentsInChildren<UILWStar_TitleClothItem>();
+                UILWStar_TitleClothItem[] rows = ShowTitleClothTab().GetComponentsInChildren<UILWStar_TitleClothItem>();
                 Assert.Equal(new[] { "Star Jacket", "Star Trousers" }, System.Array.ConvertAll(rows, r => r.transform.Find("mGlobGoods/m_NameLabel").GetComponent<UILabel>().text));
                 Reply(GameMsgType.MSG_S2C_LWStar_SyncCharmInfoRes, b => b.PutByte(1), b => b.PutInt(50));
 
@@ -83,13 +90,9 @@ namespace PrideLor.Client.Tests.LWStar
             GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
             try
             {
-                UIWnd star = ShowHall();
-                Tap(UIFlag.ui_lwstar, "mTabItemArr[1]", "OnClick");
-                Request(GameMsgType.MSG_C2S_LWStar_GetExchangeClothReq);
+                Transform grid = ShowTitleClothTab();
                 Frame();
-                Reply(GameMsgType.MSG_S2C_LWStar_GetExchangeClothRes, b => b.PutBool(false), b => b.PutUShort(0), LogicNet.Zeros(12), b => b.PutUShort(0));
-                Frame();
-                Transform jacket = star.transform.Find("mTabUIDic/m_KVList[1]/m_Value/mGrid").GetComponentInChildren<UILWStar_TitleClothItem>().transform;
+                Transform jacket = grid.GetComponentInChildren<UILWStar_TitleClothItem>().transform;
 
                 jacket.GetComponentsInChildren<PopListItem>()[1].SendMessage("OnClickOption");
                 Assert.Equal("5", jacket.Find("mLableMedal").GetComponent<UILabel>().text);
