@@ -135,6 +135,16 @@ public abstract class CMatchBase : NetMonoBehaviour
         ShowSettleDown(false);
 
         m_bIsDancer = RoomData.Me != null && RoomData.Me.RoleType == RoleRoomType.Dancer;
+        // The dancers take the stage style for the dance; the room's scene gives them the room's
+        // style again as the room comes back.
+        for (int i = 0; i < 4; i++)
+        {
+            PlayerBase player = RoomData.GetRoomPlayerByPos(i);
+            if (player != null)
+            {
+                player.CurrentStyle = PlayerStyleType.Stage;
+            }
+        }
         if (m_TopInfo != null)
         {
             m_TopInfo.Init(ShowGuide(), this);
