@@ -1,9 +1,13 @@
+using System.Reflection;
 using PrideLor.Client.Common;
+using PrideLor.Client.Data.Setting;
+using PrideLor.Client.Logic.Chat;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
+using PrideLor.Client.Network.SystemSetting;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -40,6 +44,63 @@ namespace PrideLor.Client.Tests.Match
             finally
             {
                 RoomData.DestroyRoom();
+            }
+        }
+
+        // The room's dancers dance in the stage style, as the match is loaded: the match bar's
+        // effect switch refreshes each dancer's trail effect with the setting, and the lamp's banner
+        // runs on the stage; the room's scene gives them the room's style back, so they walk again.
+        [Fact]
+        public void TheDancersDanceInTheStageStyleAndGoBackToTheRoomsStyle()
+        {
+            GameObject scene = new GameObject("room_scene");
+            scene.AddComponent<CSceneBehaviour>();
+            GameObject banner = Placeholder.SceneObject("ChatUI_ScrollAn", typeof(ChatUI_ScrollAnCtrl));
+            CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
+            RoomWholeInfo room = new RoomWholeInfo() { m_strRoomName = "Alice_room", m_bIsHost = true };
+            room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
+            room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1002, m_RoleName = "Bob", m_nRoleType = (byte)RoleRoomType.Dancer, m_nRolePos = 1 });
+            RoomData.Serialize(room, CreateRoomType.Normal);
+            NetWriteBuffer on = LogicNet.Body(b => { b.PutUShort(1); b.PutByte((byte)FunctionSwitch.ClothEffect); b.PutBool(true); }, LogicNet.Zeros(19));
+            SystemManager.SysMgr.LoadSystemSetInfo(new NetReadBuffer(on.ToArray()));
+            bool hide = PlayerSetting.HideEffect;
+            try
+            {
+                IScenceType roomScene = new RoomSceneSwitch(CreateRoomType.Normal, null).AddComponent();
+                Steps.Ticking(roomScene.IEPlayerEnterScene(true));
+                // BPM 120, the first round at 8 s, the end at 20 s; no rounds, no show time.
+                NetWriteBuffer stage = LogicNet.Body(b => { foreach (float f in new[] { 120f, 8f, 1f, 8f, 20f }) b.PutFloat(f); }, LogicNet.Zeros(4));
+                RoomData.PrepareRoom(false, 1, 1, SongMode.Taiko, SongLevel.Easy, "key", stage.ToArray(), 0);
+                Steps.Ticking(UIMgr.LoadMatch(stage.ToArray()));
+                Tap(UIFlag.ui_rainbow, "m_MatchBase/m_TopInfo", "OnCloseEffect");
+                Assert.Equal(!hide, PlayerSetting.HideEffect);
+                for (int i = 0; i < 2; i++)
+                {
+                    PlayerStageStyle style = Assert.IsType<PlayerStageStyle>(RoomData.GetRoomPlayerByPos(i).RoleStyle);
+                    Assert.Equal(!hide, typeof(PlayerStageStyle).GetField("m_bHideTrailEffect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(style));
+                }
+
+                Reply(GameMsgType.MSG_S2C_HorseRaceLampConfig, b => { b.PutUShort(1); b.PutUShort(13); b.PutByte(2); b.PutByte(1); b.PutInt(1); });
+                Reply(GameMsgType.MSG_S2C_CHAT, b => { b.PutString("Tester"); b.PutUInt(0); b.PutByte(0); b.PutBool(false); b.PutUShort(0); b.PutUShort(0); b.PutShort(1); },
+                    b => { b.PutByte((byte)ChatChannel.Admin); b.PutString("Hello_lamp"); b.PutByte(0); b.PutUShort(13); });
+                Frame();
+                Assert.Equal("TesterAll_ColonHello_lamp", banner.transform.Find("m_ContentLabel").GetComponent<UILabel>().text);
+
+                Steps.Ticking(roomScene.IEPlayerEnterScene(true));
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.True(Assert.IsType<PlayerRoomStyle>(RoomData.GetRoomPlayerByPos(i).RoleStyle).CanMove);
+                }
+            }
+            finally
+            {
+                PlayerSetting.HideEffect = hide;
+                SystemManager.SysMgr.DestroySysData();
+                ChatData.ClearAdminCache();
+                CommonLogicData.MainPlayer = null;
+                RoomData.DestroyRoom();
+                Object.DestroyImmediate(banner);
+                Object.DestroyImmediate(scene);
             }
         }
 
