@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Ress;
+using PrideLor.Client.Logic.Room;
 using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.LWStar;
+using PrideLor.Client.Network.Room;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;
 using Xunit;
@@ -118,6 +121,48 @@ namespace PrideLor.Client.Tests.LWStar
                 Object.DestroyImmediate(CSceneBehaviour.Current.gameObject);
                 LWStarPromoteData.ReleaseData();
                 LWStarPromoteData.sCurrentNpc = null;
+            }
+        }
+
+        // A trial danced by an avatar of the player's own (a way of promote type 2): the close of
+        // its score leads back to the hall, and the trial's room is gone with its avatar, the
+        // main player the player's own again.
+        [Fact]
+        public void ATrialsCloseLeavesNoRoomAndGivesTheMainPlayerBack()
+        {
+            PlayerBase me = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
+            Object.DontDestroyOnLoad(me.gameObject);
+            CommonLogicData.MainPlayer = me;
+            typeof(LWStarPromoteData).GetProperty("IsUsingMainPlayer").SetValue(null, false);
+            LWStarPVERoomInfo trial = new LWStarPVERoomInfo { m_listDancer = new List<RoomPlayerInfo>() };
+            trial.m_listDancer.Add(new RoomPlayerInfo { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
+            trial.m_listDancer.Add(new RoomPlayerInfo { m_RoleId = 9, m_RoleName = "Lin", m_nRoleType = (byte)RoleRoomType.Dancer, m_nRolePos = 1, m_bIsBoss = true });
+            RoomData.SerializeLWStarPVERoom(trial, true);
+            PlayerBase avatar = CommonLogicData.MainPlayer;
+            try
+            {
+                UIMgr.ShowUISync(UIFlag.ui_lwstarscore, null);
+                Tap(UIFlag.ui_lwstarscore, "", "OnClickCloseBtn");
+                Request(GameMsgType.MSG_C2S_LWStar_GetFameOfHallInfoReq);
+                Reply(GameMsgType.MSG_S2C_LWStar_GetFameOfHallInfoRes, b => b.PutUShort(0));
+                while (SceneSwitchMgr.IsSwitch)
+                {
+                    Frame();
+                }
+                Frame();
+                Assert.True(UIMgr.IsUIShowing(UIFlag.ui_lwstar));
+                Assert.Equal(0u, RoomData.RoomID);
+                Assert.Null(RoomData.GetRoomDancerById(9));
+                Assert.Same(me, CommonLogicData.MainPlayer);
+                Assert.True(avatar == null);
+            }
+            finally
+            {
+                CSceneBehaviour.Current.GetComponent<LWStarHallScene>().OnReleaseScene();
+                Object.DestroyImmediate(CSceneBehaviour.Current.gameObject);
+                LWStarData.ClearModelData();
+                CommonLogicData.MainPlayer = null;
+                Object.DestroyImmediate(me.gameObject);
             }
         }
     }

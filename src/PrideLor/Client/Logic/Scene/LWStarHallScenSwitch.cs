@@ -1,5 +1,6 @@
 using System.Collections;
 using PrideLor.Client.Common;
+using PrideLor.Client.Logic.Room;
 
 namespace PrideLor.Client.Logic.Scene
 {
@@ -9,6 +10,19 @@ namespace PrideLor.Client.Logic.Scene
     /// </summary>
     public class LWStarHallScenSwitch : SceneSwitchBase
     {
+        /// <summary>
+        /// A trial's room, left for the hall from its score, is torn down before the switch starts:
+        /// its dancers go, and the main player is the player's own again. From the world there is
+        /// no room to tear down.
+        /// </summary>
+        public LWStarHallScenSwitch()
+        {
+            if (RoomData.RoomID > 0)
+            {
+                RoomData.DestroyRoom();
+            }
+        }
+
         public override string SceneName
         {
             get { return "LWStarHall"; }
