@@ -6,6 +6,7 @@ using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Loading;
 using PrideLor.Client.Logic.Room;
+using PrideLor.Client.Logic.Scene;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.Room;
 
@@ -117,10 +118,18 @@ public abstract class CMatchBase : NetMonoBehaviour
     /// Run by the match window as it opens, with the stage bytes it was shown with: reads the
     /// stage (none for a guide), loads the song, lets the scripts of the match object prepare
     /// (OnMatchPrepare, where the mode builds its timeline), then starts the song and the clock
-    /// (OnMatchBegin).
+    /// (OnMatchBegin). No lesson is written for the audition and rhythm guides: their window goes
+    /// back to the world as the drum lesson's skip does, with the screen the guide was opened from.
     /// </summary>
     public IEnumerator InitMatch(UIFlag flag, byte[] stage)
     {
+        if (flag == UIFlag.ui_guideaudition || flag == UIFlag.ui_guiderhythm)
+        {
+            BackToWorldData switchData = new BackToWorldData();
+            switchData.m_SecondFlagToWorld = UIMgr.GetUIWnd(flag).ShowData as ISecondFlagToWorld;
+            SceneSwitchMgr.TrySwitch(new WorldSceneSwitch(UIFlag.ui_world, switchData));
+            yield break;
+        }
         if (stage != null)
         {
             StageInfo.Load(stage);

@@ -75,6 +75,7 @@ public class UIMgr
     {
         UIFlag flag = wnd.UIID;
         wnd.PreWndID = preID;
+        wnd.ShowData = exData;
         wnd.ReadyShow = false;
         if (!wnd.gameObject.activeSelf)
         {

@@ -9,6 +9,7 @@ public abstract class UIWnd : NetMonoBehaviour
 {
     private UIFlag m_PreWndID = UIFlag.none;
     private bool m_ReadyShow;
+    private object m_ShowData;
 
     #region Proprety
 
@@ -36,6 +37,15 @@ public abstract class UIWnd : NetMonoBehaviour
     {
         get { return m_ReadyShow; }
         set { m_ReadyShow = value; }
+    }
+
+    /// <summary>
+    /// The extra data the window was last shown with, kept while it is refreshed.
+    /// </summary>
+    public object ShowData
+    {
+        get { return m_ShowData; }
+        set { m_ShowData = value; }
     }
     #endregion
 

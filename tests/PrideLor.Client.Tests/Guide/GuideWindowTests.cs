@@ -30,7 +30,7 @@ namespace PrideLor.Client.Tests.Guide
         }
 
         // The guide list offers the four modes that have a guide (tradition, osu, audition,
-        // rhythm), as the table has them; tapping the rhythm row opens the rhythm guide's window.
+        // rhythm), as the table has them; tapping the osu row opens the osu guide's window.
         [Fact]
         public void TheGuideListOffersTheTablesGuidedModesAndOpensTheirGuide()
         {
@@ -42,8 +42,8 @@ namespace PrideLor.Client.Tests.Guide
 
             Transform rows = settings.transform.Find("m_ViewGuid/m_ItemList/m_ItemsGrid");
             Assert.Equal(4, rows.childCount);
-            rows.GetChild(3).SendMessage("OnClick");
-            TestWindows.TickUntilShown(UIFlag.ui_guiderhythm);
+            rows.GetChild(1).SendMessage("OnClick");
+            TestWindows.TickUntilShown(UIFlag.ui_guideosu);
         }
 
         // The traditional mode's guide opens its tutorial window, whose drum tutorial runs while
