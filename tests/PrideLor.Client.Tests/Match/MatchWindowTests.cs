@@ -104,6 +104,44 @@ namespace PrideLor.Client.Tests.Match
             }
         }
 
+        // The room's dancer presses each beat-ball's colour as the ball reaches the check point:
+        // each press is judged (a Perfect, then half again for the second in a row), its mark goes
+        // on the player's row, and the round's key ball reports the round's mark and ranks.
+        [Fact]
+        public void ABeatBallPressedInTimeIsMarkedAndItsRoundReported()
+        {
+            CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
+            RoomWholeInfo room = new RoomWholeInfo() { m_strRoomName = "Alice_room", m_bIsHost = true };
+            room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
+            RoomData.Serialize(room, CreateRoomType.Normal);
+            try
+            {
+                // BPM 120 (a round of 2 s), the first round at 4 s, the end at 10 s: a round of a red
+                // and a blue ball, on the check point at 4 s and 5 s, 2 s after each sets off.
+                NetWriteBuffer stage = LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f }) b.PutFloat(f); },
+                    b => { b.PutUShort(1); b.PutByte(2); b.PutByte((byte)RainbowBallType.Red); b.PutByte((byte)RainbowBallType.Blue); b.PutUShort(0); });
+                RoomData.PrepareRoom(false, 1, 1, SongMode.Taiko, SongLevel.Easy, "key", stage.ToArray(), 0);
+                Steps.Ticking(UIMgr.LoadMatch(stage.ToArray()));
+                Assert.Equal(100, Request(GameMsgType.MSG_C2S_LoadingStartRoomProgress).GetByte());
+                Ticks(0.5f, 8);
+                Press(UIFlag.ui_rainbow, "m_MatchBase/m_Animation/m_BeatBtns[0]");
+                Assert.Equal("750", Part<UILabel>(UIFlag.ui_rainbow, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
+                Ticks(0.5f, 2);
+                Press(UIFlag.ui_rainbow, "m_MatchBase/m_Animation/m_BeatBtns[3]");
+                Assert.Equal("1750", Part<UILabel>(UIFlag.ui_rainbow, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
+
+                NetReadBuffer report = Request(GameMsgType.MSG_C2S_ReportRoundMark);
+                Assert.Equal((byte)CreateRoomType.Normal, report.GetByte());
+                Assert.Equal(new object[] { 1, (int)BeatResultRank.Perfect, 1750u, 2, (int)BeatResultRank.Perfect, (int)BeatResultRank.Perfect },
+                    new object[] { (int)report.GetByte(), (int)report.GetByte(), report.GetUInt(), (int)report.GetUShort(), (int)report.GetByte(), (int)report.GetByte() });
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+                RoomData.DestroyRoom();
+            }
+        }
+
         // The heart beat danced in a room of three: the room's scene is the stage, so the pick's
         // time shows an item over each other dancer, and its tap picks that dancer; the server's
         // pairs and end put the pair's marks on the score window's heart beat panel.
@@ -159,6 +197,20 @@ namespace PrideLor.Client.Tests.Match
                 RoomData.DestroyRoom();
                 Object.DestroyImmediate(scene);
             }
+        }
+
+        private static void Ticks(float seconds, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Engine.Tick(seconds);
+            }
+        }
+
+        /// <summary>A press on the button at the path in the shown window, as NGUI tells it.</summary>
+        private static void Press(UIFlag flag, string path)
+        {
+            Part<MatchBeatButton>(flag, path).SendMessage("OnPress", true);
         }
     }
 }
