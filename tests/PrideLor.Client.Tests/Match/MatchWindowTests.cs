@@ -199,6 +199,93 @@ namespace PrideLor.Client.Tests.Match
             }
         }
 
+        // The heart beat's dancer drums each ball on its side as it reaches the check point (a red
+        // ball Left, a blue one Right): each press is judged, its mark goes on the player's row, and
+        // the round's key ball reports the round's mark and ranks.
+        [Fact]
+        public void ADrumBallPressedInTimeIsMarkedAndItsRoundReported()
+        {
+            DanceTheDrum(TaiguBallType.Red, TaiguBallType.Blue);
+            try
+            {
+                Ticks(0.5f, 8);
+                Press(UIFlag.ui_heartbeat, "m_MatchBase/m_TGAni/m_BeatBtns[0]");
+                Assert.Equal("750", Part<UILabel>(UIFlag.ui_heartbeat, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
+                Ticks(0.5f, 2);
+                Press(UIFlag.ui_heartbeat, "m_MatchBase/m_TGAni/m_BeatBtns[1]");
+                Assert.Equal("1750", Part<UILabel>(UIFlag.ui_heartbeat, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
+
+                NetReadBuffer report = Request(GameMsgType.MSG_C2S_ReportRoundMark);
+                report.GetByte();
+                Assert.Equal(new object[] { 1, (int)BeatResultRank.Perfect, 1750u, 2, (int)BeatResultRank.Perfect, (int)BeatResultRank.Perfect },
+                    new object[] { (int)report.GetByte(), (int)report.GetByte(), report.GetUInt(), (int)report.GetUShort(), (int)report.GetByte(), (int)report.GetByte() });
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+                RoomData.DestroyRoom();
+            }
+        }
+
+        // Five drum hits in a row reach the first combo level, reported to the room; a press of the
+        // other side is a Miss and ends the combo (reported again), and a ball let past the check
+        // window is a Miss, here the round's key ball.
+        [Fact]
+        public void AWrongSideOrABallLetByIsAMissThatEndsTheCombo()
+        {
+            DanceTheDrum(TaiguBallType.Red, TaiguBallType.Blue, TaiguBallType.Red, TaiguBallType.Blue, TaiguBallType.Red, TaiguBallType.Red,
+                TaiguBallType.Blue, TaiguBallType.Empty);
+            try
+            {
+                Ticks(0.25f, 16);
+                for (int i = 0; i < 5; i++)
+                {
+                    Press(UIFlag.ui_heartbeat, "m_MatchBase/m_TGAni/m_BeatBtns[" + (i % 2) + "]");
+                    Ticks(0.25f, 1);
+                }
+                NetReadBuffer effect = Request(GameMsgType.MSG_C2S_ReportEffectChange);
+                effect.GetByte();
+                Assert.Equal(new object[] { 6250u, 5 }, new object[] { effect.GetUInt(), effect.GetInt() });
+
+                Press(UIFlag.ui_heartbeat, "m_MatchBase/m_TGAni/m_BeatBtns[1]");
+                effect = Request(GameMsgType.MSG_C2S_ReportEffectChange);
+                effect.GetByte();
+                Assert.Equal(new object[] { 6250u, 0 }, new object[] { effect.GetUInt(), effect.GetInt() });
+
+                Ticks(0.25f, 3);
+                NetReadBuffer report = Request(GameMsgType.MSG_C2S_ReportRoundMark);
+                report.GetByte();
+                Assert.Equal(new object[] { 1, (int)BeatResultRank.Miss, 6250u, 7 }, new object[] { (int)report.GetByte(), (int)report.GetByte(), report.GetUInt(), (int)report.GetUShort() });
+                Assert.Equal(new byte[] { 5, 5, 5, 5, 5, 1, 1 }, new[] { report.GetByte(), report.GetByte(), report.GetByte(), report.GetByte(), report.GetByte(), report.GetByte(), report.GetByte() });
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+                RoomData.DestroyRoom();
+            }
+        }
+
+        /// <summary>
+        /// The heart beat danced by Tester (the player) and Bob, its stage (BPM 120, a round of 2 s;
+        /// the end at 10 s) one drum round of these balls in equal shares of the round, the first on
+        /// the check point at 4 s, each 2 s after it sets off.
+        /// </summary>
+        private void DanceTheDrum(params TaiguBallType[] balls)
+        {
+            CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
+            RoomWholeInfo room = new RoomWholeInfo() { m_strRoomName = "Alice_room", m_bIsHost = true };
+            room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
+            room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1002, m_RoleName = "Bob", m_nRoleType = (byte)RoleRoomType.Dancer, m_nRolePos = 1 });
+            RoomData.Serialize(room, CreateRoomType.Normal);
+            // No pick or traditional rounds; drum round 1.
+            NetWriteBuffer stage = LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f, 4f }) b.PutFloat(f); },
+                b => { b.PutUShort(0); b.PutUShort(0); b.PutUShort(1); b.PutUShort(1); b.PutUShort(1); },
+                b => { b.PutUShort(1); b.PutByte((byte)TraditionalType.Taigu); b.PutByte((byte)balls.Length); foreach (TaiguBallType ball in balls) b.PutByte((byte)ball); b.PutUShort(0); });
+            RoomData.PrepareRoom(false, 1, 2, SongMode.HeartBeat, SongLevel.Easy, "key", stage.ToArray(), 0);
+            Steps.Ticking(UIMgr.LoadMatch(stage.ToArray()));
+            Assert.Equal(100, Request(GameMsgType.MSG_C2S_LoadingStartRoomProgress).GetByte());
+        }
+
         private static void Ticks(float seconds, int count)
         {
             for (int i = 0; i < count; i++)
