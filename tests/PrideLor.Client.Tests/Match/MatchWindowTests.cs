@@ -104,6 +104,54 @@ namespace PrideLor.Client.Tests.Match
             }
         }
 
+        // An audition round danced: its arrows pressed in order, then Space as the line crosses
+        // the check line; the round is judged Perfect, its mark goes to the player's row on the
+        // mark board and to the server with its rank.
+        [Fact]
+        public void AnAuditionRoundsPressesAreJudgedAndReported()
+        {
+            CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
+            RoomWholeInfo room = new RoomWholeInfo() { m_strRoomName = "Alice_room", m_bIsHost = true };
+            room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
+            RoomData.Serialize(room, CreateRoomType.Normal);
+            try
+            {
+                // BPM 120 (a round of 2 s), the first round at 4 s, the end at 10 s; one round, Up
+                // then Left, open from 4.6 s to 6.2 s, its line on the check line at 6 s.
+                NetWriteBuffer stage = LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f }) b.PutFloat(f); },
+                    b => { b.PutUShort(1); b.PutByte(2); b.PutByte((byte)AuditionBallType.Up); b.PutByte((byte)AuditionBallType.Left); b.PutUShort(0); });
+                RoomData.PrepareRoom(false, 1, 1, SongMode.Audition, SongLevel.Easy, "key", stage.ToArray(), 0);
+                Steps.Ticking(UIMgr.LoadMatch(stage.ToArray()));
+                Assert.Equal(100, Request(GameMsgType.MSG_C2S_LoadingStartRoomProgress).GetByte());
+                for (int i = 0; i < 150; i++)
+                {
+                    Frame();
+                }
+                foreach (AuditionBeatType key in new[] { AuditionBeatType.Up, AuditionBeatType.Left })
+                {
+                    Part<AuditionDrumBeat>(UIFlag.ui_audition, "m_MatchBase/m_Animation/m_BeatBtns[" + (int)key + "]").SendMessage("OnPress", true);
+                }
+                for (int i = 0; i < 30; i++)
+                {
+                    Frame();
+                }
+                Part<AuditionDrumBeat>(UIFlag.ui_audition, "m_MatchBase/m_Animation/m_BeatBtns[4]").SendMessage("OnPress", true);
+
+                NetReadBuffer report = Request(GameMsgType.MSG_C2S_ReportRoundMark);
+                Assert.Equal((byte)CreateRoomType.Normal, report.GetByte());
+                Assert.Equal(1, report.GetByte());
+                Assert.Equal((byte)BeatResultRank.Perfect, report.GetByte());
+                // 500 and 50 for the pair of arrows, and half again for the first Perfect in a row.
+                Assert.Equal(900u, report.GetUInt());
+                Assert.Equal("900", Part<UILabel>(UIFlag.ui_audition, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+                RoomData.DestroyRoom();
+            }
+        }
+
         // The heart beat danced in a room of three: the room's scene is the stage, so the pick's
         // time shows an item over each other dancer, and its tap picks that dancer; the server's
         // pairs and end put the pair's marks on the score window's heart beat panel.
