@@ -141,7 +141,7 @@ namespace PrideLor.Client.Tests.Match
                 Assert.Equal((byte)CreateRoomType.Normal, report.GetByte());
                 Assert.Equal(1, report.GetByte());
                 Assert.Equal((byte)BeatResultRank.Perfect, report.GetByte());
-                // 500 and 50 for the pair of arrows, and half again for the first Perfect in a row.
+                // 500 and 50 * 2 * 1 for its two arrows, and half again for the first Perfect in a row.
                 Assert.Equal(900u, report.GetUInt());
                 Assert.Equal("900", Part<UILabel>(UIFlag.ui_audition, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
             }
