@@ -68,8 +68,6 @@ public class AuditionMatch : CMatchBase
         m_bIsDancer = isDancer;
         m_MarkBoard.InitBoard();
         m_btnQuitRoom.SetActive(!m_bIsDancer);
-        // The animation, on an object of its own, readies its judge: the check window's width.
-        m_Animation.SendMessage("OnMatchPrepare", isDancer);
         SetMatchEvent();
     }
 

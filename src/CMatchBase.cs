@@ -116,10 +116,11 @@ public abstract class CMatchBase : NetMonoBehaviour
 
     /// <summary>
     /// Run by the match window as it opens, with the stage bytes it was shown with: reads the
-    /// stage (none for a guide), loads the song, lets the scripts of the match object prepare
-    /// (OnMatchPrepare, where the mode builds its timeline), then starts the song and the clock
-    /// (OnMatchBegin). No lesson is written for the audition and rhythm guides: their window goes
-    /// back to the world as the drum lesson's skip does, with the screen the guide was opened from.
+    /// stage (none for a guide), loads the song, lets the scripts of the match object and its
+    /// parts prepare (OnMatchPrepare, where the mode builds its timeline and the audition's
+    /// animation its judge), then starts the song and the clock (OnMatchBegin). No lesson is
+    /// written for the audition and rhythm guides: their window goes back to the world as the drum
+    /// lesson's skip does, with the screen the guide was opened from.
     /// </summary>
     public IEnumerator InitMatch(UIFlag flag, byte[] stage)
     {
@@ -168,7 +169,7 @@ public abstract class CMatchBase : NetMonoBehaviour
         }
         LoadingMgr.RequestProgressMsg(100);
 
-        SendMessage("OnMatchPrepare", m_bIsDancer, SendMessageOptions.DontRequireReceiver);
+        BroadcastMessage("OnMatchPrepare", m_bIsDancer, SendMessageOptions.DontRequireReceiver);
 
         if (mMusic == null)
         {
@@ -177,7 +178,7 @@ public abstract class CMatchBase : NetMonoBehaviour
         mMusic.clip = RoomData.PlaySongAC;
         mMusic.Play();
         mIsStart = true;
-        SendMessage("OnMatchBegin", SendMessageOptions.DontRequireReceiver);
+        BroadcastMessage("OnMatchBegin", SendMessageOptions.DontRequireReceiver);
     }
 
     /// <summary>
