@@ -110,30 +110,13 @@ namespace PrideLor.Client.Tests.Match
         [Fact]
         public void ABeatBallPressedInTimeIsMarkedAndItsRoundReported()
         {
-            CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
-            RoomWholeInfo room = new RoomWholeInfo() { m_strRoomName = "Alice_room", m_bIsHost = true };
-            room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
-            RoomData.Serialize(room, CreateRoomType.Normal);
+            // BPM 120 (a round of 2 s), the first round at 4 s, the end at 10 s: a round of a red and a
+            // blue ball, on the check point at 4 s and 5 s, 2 s after each sets off.
+            Dance(SongMode.Taiko, 1, LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f }) b.PutFloat(f); },
+                b => { b.PutUShort(1); b.PutByte(2); b.PutByte((byte)RainbowBallType.Red); b.PutByte((byte)RainbowBallType.Blue); b.PutUShort(0); }));
             try
             {
-                // BPM 120 (a round of 2 s), the first round at 4 s, the end at 10 s: a round of a red
-                // and a blue ball, on the check point at 4 s and 5 s, 2 s after each sets off.
-                NetWriteBuffer stage = LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f }) b.PutFloat(f); },
-                    b => { b.PutUShort(1); b.PutByte(2); b.PutByte((byte)RainbowBallType.Red); b.PutByte((byte)RainbowBallType.Blue); b.PutUShort(0); });
-                RoomData.PrepareRoom(false, 1, 1, SongMode.Taiko, SongLevel.Easy, "key", stage.ToArray(), 0);
-                Steps.Ticking(UIMgr.LoadMatch(stage.ToArray()));
-                Assert.Equal(100, Request(GameMsgType.MSG_C2S_LoadingStartRoomProgress).GetByte());
-                Ticks(0.5f, 8);
-                Press(UIFlag.ui_rainbow, "m_MatchBase/m_Animation/m_BeatBtns[0]");
-                Assert.Equal("750", Part<UILabel>(UIFlag.ui_rainbow, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
-                Ticks(0.5f, 2);
-                Press(UIFlag.ui_rainbow, "m_MatchBase/m_Animation/m_BeatBtns[3]");
-                Assert.Equal("1750", Part<UILabel>(UIFlag.ui_rainbow, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
-
-                NetReadBuffer report = Request(GameMsgType.MSG_C2S_ReportRoundMark);
-                Assert.Equal((byte)CreateRoomType.Normal, report.GetByte());
-                Assert.Equal(new object[] { 1, (int)BeatResultRank.Perfect, 1750u, 2, (int)BeatResultRank.Perfect, (int)BeatResultRank.Perfect },
-                    new object[] { (int)report.GetByte(), (int)report.GetByte(), report.GetUInt(), (int)report.GetUShort(), (int)report.GetByte(), (int)report.GetByte() });
+                Assert.Equal((byte)CreateRoomType.Normal, HitTwoBallsInTime(UIFlag.ui_rainbow, "m_MatchBase/m_Animation/m_BeatBtns", 0, 3));
             }
             finally
             {
@@ -148,19 +131,12 @@ namespace PrideLor.Client.Tests.Match
         [Fact]
         public void AnAuditionRoundsPressesAreJudgedAndReported()
         {
-            CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
-            RoomWholeInfo room = new RoomWholeInfo() { m_strRoomName = "Alice_room", m_bIsHost = true };
-            room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
-            RoomData.Serialize(room, CreateRoomType.Normal);
+            // BPM 120 (a round of 2 s), the first round at 4 s, the end at 10 s; one round, Up then
+            // Left, open from 4.6 s to 6.2 s, its line on the check line at 6 s.
+            Dance(SongMode.Audition, 1, LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f }) b.PutFloat(f); },
+                b => { b.PutUShort(1); b.PutByte(2); b.PutByte((byte)AuditionBallType.Up); b.PutByte((byte)AuditionBallType.Left); b.PutUShort(0); }));
             try
             {
-                // BPM 120 (a round of 2 s), the first round at 4 s, the end at 10 s; one round, Up
-                // then Left, open from 4.6 s to 6.2 s, its line on the check line at 6 s.
-                NetWriteBuffer stage = LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f }) b.PutFloat(f); },
-                    b => { b.PutUShort(1); b.PutByte(2); b.PutByte((byte)AuditionBallType.Up); b.PutByte((byte)AuditionBallType.Left); b.PutUShort(0); });
-                RoomData.PrepareRoom(false, 1, 1, SongMode.Audition, SongLevel.Easy, "key", stage.ToArray(), 0);
-                Steps.Ticking(UIMgr.LoadMatch(stage.ToArray()));
-                Assert.Equal(100, Request(GameMsgType.MSG_C2S_LoadingStartRoomProgress).GetByte());
                 for (int i = 0; i < 150; i++)
                 {
                     Frame();
@@ -256,17 +232,7 @@ namespace PrideLor.Client.Tests.Match
             DanceTheDrum(TaiguBallType.Red, TaiguBallType.Blue);
             try
             {
-                Ticks(0.5f, 8);
-                Press(UIFlag.ui_heartbeat, "m_MatchBase/m_TGAni/m_BeatBtns[0]");
-                Assert.Equal("750", Part<UILabel>(UIFlag.ui_heartbeat, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
-                Ticks(0.5f, 2);
-                Press(UIFlag.ui_heartbeat, "m_MatchBase/m_TGAni/m_BeatBtns[1]");
-                Assert.Equal("1750", Part<UILabel>(UIFlag.ui_heartbeat, "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel").text);
-
-                NetReadBuffer report = Request(GameMsgType.MSG_C2S_ReportRoundMark);
-                report.GetByte();
-                Assert.Equal(new object[] { 1, (int)BeatResultRank.Perfect, 1750u, 2, (int)BeatResultRank.Perfect, (int)BeatResultRank.Perfect },
-                    new object[] { (int)report.GetByte(), (int)report.GetByte(), report.GetUInt(), (int)report.GetUShort(), (int)report.GetByte(), (int)report.GetByte() });
+                HitTwoBallsInTime(UIFlag.ui_heartbeat, "m_MatchBase/m_TGAni/m_BeatBtns", 0, 1);
             }
             finally
             {
@@ -320,18 +286,50 @@ namespace PrideLor.Client.Tests.Match
         /// </summary>
         private void DanceTheDrum(params TaiguBallType[] balls)
         {
+            // No pick or traditional rounds; drum round 1.
+            Dance(SongMode.HeartBeat, 2, LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f, 4f }) b.PutFloat(f); },
+                b => { b.PutUShort(0); b.PutUShort(0); b.PutUShort(1); b.PutUShort(1); b.PutUShort(1); },
+                b => { b.PutUShort(1); b.PutByte((byte)TraditionalType.Taigu); b.PutByte((byte)balls.Length); foreach (TaiguBallType ball in balls) b.PutByte((byte)ball); b.PutUShort(0); }),
+                new RoomPlayerInfo() { m_RoleId = 1002, m_RoleName = "Bob", m_nRoleType = (byte)RoleRoomType.Dancer, m_nRolePos = 1 });
+        }
+
+        /// <summary>
+        /// The room's match of that mode, song and stage danced by Tester (the player), with these
+        /// other dancers, its window loaded and the download reported done.
+        /// </summary>
+        private void Dance(SongMode mode, int song, NetWriteBuffer stage, params RoomPlayerInfo[] others)
+        {
             CommonLogicData.MainPlayer = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
             RoomWholeInfo room = new RoomWholeInfo() { m_strRoomName = "Alice_room", m_bIsHost = true };
             room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
-            room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1002, m_RoleName = "Bob", m_nRoleType = (byte)RoleRoomType.Dancer, m_nRolePos = 1 });
+            room.m_lstDancer.AddRange(others);
             RoomData.Serialize(room, CreateRoomType.Normal);
-            // No pick or traditional rounds; drum round 1.
-            NetWriteBuffer stage = LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 10f, 4f }) b.PutFloat(f); },
-                b => { b.PutUShort(0); b.PutUShort(0); b.PutUShort(1); b.PutUShort(1); b.PutUShort(1); },
-                b => { b.PutUShort(1); b.PutByte((byte)TraditionalType.Taigu); b.PutByte((byte)balls.Length); foreach (TaiguBallType ball in balls) b.PutByte((byte)ball); b.PutUShort(0); });
-            RoomData.PrepareRoom(false, 1, 2, SongMode.HeartBeat, SongLevel.Easy, "key", stage.ToArray(), 0);
+            RoomData.PrepareRoom(false, 1, song, mode, SongLevel.Easy, "key", stage.ToArray(), 0);
             Steps.Ticking(UIMgr.LoadMatch(stage.ToArray()));
             Assert.Equal(100, Request(GameMsgType.MSG_C2S_LoadingStartRoomProgress).GetByte());
+        }
+
+        /// <summary>
+        /// The round's two balls, on the check point 4 s and 5 s into the song, each hit by the
+        /// button of that index as it reaches it: both Perfect (the second half again for the
+        /// second in a row), their marks on the player's row, the round reported with them; the
+        /// report's room type.
+        /// </summary>
+        private byte HitTwoBallsInTime(UIFlag flag, string buttons, int first, int second)
+        {
+            string mark = "m_MatchBase/m_MarkBoard/m_MarkElems[0]/m_MarkLabel";
+            Ticks(0.5f, 8);
+            Press(flag, buttons + "[" + first + "]");
+            Assert.Equal("750", Part<UILabel>(flag, mark).text);
+            Ticks(0.5f, 2);
+            Press(flag, buttons + "[" + second + "]");
+            Assert.Equal("1750", Part<UILabel>(flag, mark).text);
+
+            NetReadBuffer report = Request(GameMsgType.MSG_C2S_ReportRoundMark);
+            byte roomType = report.GetByte();
+            Assert.Equal(new object[] { 1, (int)BeatResultRank.Perfect, 1750u, 2, (int)BeatResultRank.Perfect, (int)BeatResultRank.Perfect },
+                new object[] { (int)report.GetByte(), (int)report.GetByte(), report.GetUInt(), (int)report.GetUShort(), (int)report.GetByte(), (int)report.GetByte() });
+            return roomType;
         }
 
         private static void Ticks(float seconds, int count)
