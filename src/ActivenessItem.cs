@@ -55,9 +55,8 @@ public class ActivenessItem : MonoBehaviour
             m_DescriptionLabel.text = SystemTips.GetTipsContent("Activeness_" + ActivenessItemInfo.Condition)+" +" + ActivenessItemInfo.ActivenessValue;
             m_CompleteStatusLabel.text = ActivenessItemInfo.CurrentValue
                 + "/" + ActivenessItemInfo.MinValue;
-            // The item counts as complete only when the current value exactly equals the target; a
-            // value past the target still shows the goto button.
-            if (ActivenessItemInfo.CurrentValue == ActivenessItemInfo.MinValue)
+            // The item counts as complete when the current value reaches or passes the target.
+            if (ActivenessItemInfo.CurrentValue >= ActivenessItemInfo.MinValue)
             {
                 m_GotoButtonObj.SetActive(false);
                 m_CompletedIconObj.SetActive(true);
