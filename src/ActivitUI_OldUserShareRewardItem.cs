@@ -89,9 +89,9 @@ public class ActivitUI_OldUserShareRewardItem : MonoBehaviour
             }
         }
 
-        // Line count is taken as count / perLine + 1, so a full last line adds an extra empty
-        // line. For 6 items at 3 per line this gives 3 lines, not 2.
-        m_nItemHeight = (m_GoodsItemCached.ItemList.Count / m_GridReward.MaxPerLine + 1) * m_GridReward.CellHeight;
+        // Line count is the count divided by perLine, rounded up. For 6 items at 3 per line
+        // this gives 2 lines.
+        m_nItemHeight = ((m_GoodsItemCached.ItemList.Count + m_GridReward.MaxPerLine - 1) / m_GridReward.MaxPerLine) * m_GridReward.CellHeight;
         UIUtils.SetActive(m_BtnGroup, true);
     }
 
