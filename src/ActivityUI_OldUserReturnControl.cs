@@ -103,12 +103,11 @@ public class ActivityUI_OldUserReturnControl : MonoBehaviour
                 tmpItem = GoodsItemCached.OccupyItem();
                 tmpItem.InitGlobItem(dataInfo.m_RewardItemWithCurrency.m_listRewardItems[i]);
             }
-            // Same count / perLine + 1 line count as the share row, so a full last line adds one
-            // spare line.
-            int lineCount = GoodsItemCached.ItemList.Count / m_GridReward.MaxPerLine + 1;
-            // Only half a cell height per line is subtracted. For 4 items at 3 per line with
-            // 100-high cells, that is 2 × 50 = 100.
-            m_CurOffset -= lineCount * (m_GridReward.CellHeight / 2f);
+            // The line count is the count divided by perLine, rounded up, as in the share row.
+            int lineCount = (GoodsItemCached.ItemList.Count + m_GridReward.MaxPerLine - 1) / m_GridReward.MaxPerLine;
+            // A full cell height per line is subtracted. For 4 items at 3 per line with
+            // 100-high cells, that is 2 × 100 = 200.
+            m_CurOffset -= lineCount * m_GridReward.CellHeight;
             m_CurOffset -= m_FontScale * 2f;
             pos = m_BtnShare.transform.localPosition;
             pos.y = m_CurOffset;
