@@ -306,7 +306,7 @@ public class AmusementHall_RoomItem : DragpanelItem
             {
                 m_clip.enabled = false;
                 m_effect.ReleaseItem();
-                m_BgTheme.gameObject.SetActive(true);
+                m_BgTheme.gameObject.SetActive(!m_BgNormal.activeSelf && null != m_BgTheme.atlas);
             }
         }
     }
