@@ -570,7 +570,7 @@ public class AmusementUI_Control : UIMenuWnd, ISingleActionHandler, IMarryIntera
             IEnumerator itor = m_BusinessCardCtrl.Load();
             while (itor.MoveNext())
             {
-                yield return itor.MoveNext();
+                yield return itor.Current;
             }
         }
         ReadyShow = true;
