@@ -379,7 +379,7 @@ public class AmusementUI_InteractMainCtrl : MonoBehaviour
 
         // The UI is restored only when this client's own animation was running, so finishing
         // another pair's animation does not reset it.
-        if (m_IsOwnPlayingAni)
+        if (m_IsOwnPlayingAni && null != interactInfo && (CommonLogicData.MainPlayer.Equals(interactInfo.m_BeInviterPlayer) || CommonLogicData.MainPlayer.Equals(interactInfo.m_InviterPlayer)))
         {
             m_IsOwnPlayingAni = false;
             RevertUIToDefault();
@@ -419,7 +419,10 @@ public class AmusementUI_InteractMainCtrl : MonoBehaviour
             }
             InteractInfo interactInfo = new InteractInfo(this, beInviterPlayer, inviterPlayer, msg.m_nInteractActionId, isAnimator, FinishAniPlay, PlayerStyleType.Amusement);
             m_InteractInfoList.Add(interactInfo);
-            AmusementData.m_IsInteracting = true;
+            if (msg.m_nBeInviterRoleId == CommonLogicData.MainPlayerID || msg.m_nInviterRoleId == CommonLogicData.MainPlayerID)
+            {
+                AmusementData.m_IsInteracting = true;
+            }
         }
         // These resets run even when the message fails to cast, so any broadcast clears the
         // pending wait state.

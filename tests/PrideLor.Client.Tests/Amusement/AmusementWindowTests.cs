@@ -93,6 +93,26 @@ namespace PrideLor.Client.Tests.Amusement
             }
         }
 
+        // An interaction between two other dancers does not mark the player as interacting.
+        [Fact]
+        public void OthersInteractionLeavesThePlayerNotInteracting()
+        {
+            EnterPark();
+            try
+            {
+                ShowPark();
+                Reply(GameMsgType.MSG_S2C_SyncOtherStartInteract, b => b.PutUInt(2001), b => b.PutUInt(2002), b => b.PutByte(2));
+                Frame();
+                Frame();
+                Assert.False(AmusementData.m_IsInteracting);
+            }
+            finally
+            {
+                AmusementData.DestroyRoom();
+                CommonLogicData.MainPlayer = null;
+            }
+        }
+
         // The emoji menu lists the shipped table's two emojis; the dice sent shows over the player
         // at the server's throw, and Nina's heart over her.
         [Fact]
