@@ -320,11 +320,11 @@ public class AmusementUI_OptionList : MonoBehaviour
         Vector3 v3RightBottomScreenPos = m_Camera.WorldToScreenPoint(m_BottonRightTran.position);
 
         // If the bottom edge falls below the bottom-right marker, the menu is raised by the
-        // bottom's screen y, bringing its bottom edge to screen y 0.
+        // gap, bringing its bottom edge to the marker's screen y.
         if (v3BottomScreenPos.y < v3RightBottomScreenPos.y)
         {
             //取差 调整经坐标
-            v3ScreenPos = v3ScreenPos - new Vector3(0, v3BottomScreenPos.y, 0);
+            v3ScreenPos = v3ScreenPos + new Vector3(0, v3RightBottomScreenPos.y - v3BottomScreenPos.y, 0);
             v3WorldPos = m_Camera.ScreenToWorldPoint(v3ScreenPos);
             v3LocalPos = m_OptionParentTran.parent.InverseTransformPoint(v3WorldPos);      //世界坐标转本地坐标
         }
