@@ -31,7 +31,7 @@ public class AnnounPicture : CacheItemBase
         if (m_Icon != null && itemInfo != null)
         {
             //图片
-            IEnumerator itor = UIAtlasLoader.LoadUIAtlasAsync(itemInfo.m_strIcon);
+            IEnumerator itor = UIAtlasLoader.LoadUIAtlasAsync(itemInfo.m_strAtlas);
             // Steps the atlas load a frame at a time so it runs inside the caller's coroutine.
             while (itor.MoveNext())
             {
