@@ -78,6 +78,7 @@ public class AnnounTab : MonoBehaviour
             // hyperlinkPos computed here.
             SetOrgPosition(pInfo.m_strAnnounceContent);
 
+            StopAllCoroutines();
             StartCoroutine(SetAnnouncePic(pInfo.m_listIcon));
 
             // Hyperlink type 1 shows the shop button; type 2 shows the top-up button only while
