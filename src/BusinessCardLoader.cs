@@ -38,6 +38,7 @@ public class BusinessCardLoader : MonoBehaviour
 		{
 			Destroy (m_LoadedGO);
 		}
+		m_LoadedGO = null;
 		if (!string.IsNullOrEmpty (m_LoadedName))
 		{
 			UIPrefabLoader.Instance.ReleaseUIPrefab (m_LoadedName, OnFinishLoad);
@@ -47,6 +48,7 @@ public class BusinessCardLoader : MonoBehaviour
 		{
 			UIPrefabLoader.Instance.ReleaseUIPrefab (m_LoadingName, OnFinishLoad);
 			m_LoadingName = null;
+			IsLoading = false;
 		}
 	}
 
@@ -59,6 +61,7 @@ public class BusinessCardLoader : MonoBehaviour
 			if (!string.IsNullOrEmpty (m_LoadingName))
 			{
 				UIPrefabLoader.Instance.ReleaseUIPrefab (m_LoadingName, OnFinishLoad);
+				IsLoading = false;
 			}
 			m_LoadingName = res;
 			IsLoading = true;
