@@ -240,7 +240,7 @@ public class CHeartBeatMatch : CMatchBase
 							// empty rounds; with fBegin 40, fRoundTime 2, index 5 and AdjustRound
 							// 3 it is 40 - 2*2 = 36.
 							float modifyPos = fBegin - adjustRoundsCount * fRoundTime;
-							if (!InShowTime(allValid, mStageInfo.ShowTimeList))
+							if (modifyPos + fAppearLine < fBegin - fAppearLine && !InShowTime(allValid, mStageInfo.ShowTimeList))
 							{
 								AddHideUIBegin(modifyPos + fAppearLine); 
 								AddHideUIEnd(fBegin - fAppearLine);
