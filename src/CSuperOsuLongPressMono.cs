@@ -168,7 +168,7 @@ public class CSuperOsuLongPressMono : CSuperOsuOpBaseMono
         m_bPress = false;
         m_bStartSetTime = false;
         m_TimeRoot.SetActive(false);
-        SetEffect(true);
+        SetEffect(false);
     }
 
     /// <summary>
