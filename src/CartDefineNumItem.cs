@@ -73,9 +73,9 @@ public class CartDefineNumItem : MonoBehaviour
                 m_Input.text = m_num.ToString();
             }
 
-            // GetPatchPrice may have changed m_num by ref; the stored count is restored so the
-            // tier checks below use the player's quantity, while m_price keeps the patched price.
-            m_num = m_MallGood.m_nIndexInMap;
+            // GetPatchPrice may have changed m_num by ref; the adjusted count is stored back so the
+            // tier checks below, the total and the box all match the patched price in m_price.
+            m_MallGood.m_nIndexInMap = m_num;
 
             if (m_Discount1 != null)
             {
