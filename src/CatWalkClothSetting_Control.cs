@@ -359,8 +359,10 @@ public class CatWalkClothSetting_Control : UIWnd
         if (m_playerBase != null)
         {
             // Destruction runs on a global coroutine runner because this window's coroutines were
-            // just stopped and the window may be hidden. The field itself is not cleared here.
+            // just stopped and the window may be hidden. The field is cleared so the next build
+            // creates a new model.
             MainCoroutine.mainCoroutine.StartCoroutine(m_playerBase.DestroyPlayer());
+            m_playerBase = null;
         }
 
         for (int i = 0; i < m_listSettingItems.Length; ++i)
