@@ -123,6 +123,10 @@ public class CatWalkClothSetting_Item : MonoBehaviour
                     Debug.LogError("CatWalkClothSetting_Item InitItem, m_RenderClothPhoto can not be null.");
                 }
             }
+            else
+            {
+                m_BtnDetail.SetActive(true);
+            }
         }
         else
         {
