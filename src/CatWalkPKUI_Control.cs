@@ -488,7 +488,7 @@ public class CatWalkPKUI_Control : UIWnd
 
         if (null != m_panelScoreNode)
         {
-            m_panelScoreNode.enabled = false;
+            m_panelScoreNode.enabled = true;
         }
     }
 

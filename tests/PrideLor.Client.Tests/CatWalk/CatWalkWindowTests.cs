@@ -233,6 +233,7 @@ namespace PrideLor.Client.Tests.CatWalk
 
                 TickUntil(() => end.activeSelf);
                 Assert.False(round.activeSelf);
+                Assert.True(TestWindows.Part(pk, "m_panelScoreNode").GetComponent<UIPanel>().enabled);
                 Assert.True(TestWindows.Part(pk, "m_endResult/m_leftPart/m_objWin").activeSelf);
                 Assert.False(TestWindows.Part(pk, "m_endResult/m_rightPart/m_objWin").activeSelf);
                 Assert.Equal("1", TestWindows.Text(pk, "m_endResult/m_leftPart/m_txtNumLabel/m_ArrayLabel[1]"));
