@@ -202,6 +202,7 @@ public class CatWalkSwitching_Control : UIWnd
     private void ShowOne(CatWalkSwitchUIType cwsuType)
     {
         m_eCurSwitchType = cwsuType;
+        m_nCurProgress = 0;
         ResetAnimationProgress();
         
         for (int nIndex = 0;nIndex < m_CameraObject.Length;nIndex++)
