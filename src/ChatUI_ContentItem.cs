@@ -489,6 +489,7 @@ public class ChatUI_ContentItem : MonoBehaviour, IChatVoiceHander {
 							m_SpriteTitle.gameObject.SetActive(false);
 
 							string strIconRes = titleInfo.m_UIIconName.m_strName;
+							m_TransformTitleRes = strIconRes;
 
 							if (m_TitileBoundsShow != null)
 							{
@@ -514,7 +515,7 @@ public class ChatUI_ContentItem : MonoBehaviour, IChatVoiceHander {
 					m_TransformTitle.SetActive(true);
 				}
 			}
-			else
+			else if (m_TransformTitleID != 0 && String.IsNullOrEmpty(m_TransformTitleRes))
 			{
 				UIUtils.SetActive<UISprite>(m_SpriteTitle, true);
 			}
