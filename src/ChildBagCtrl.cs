@@ -96,6 +96,7 @@ public class ChildBagCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
             // Setting the filter to Max means the next GetSortFilterItems finds no list until a
             // filter button or InitWnd sets a real filter again.
             m_nCurrentFilter = ChildBagFilter.Max;
+            mSearchName = itemName;
             bhasRes=GetSearchNameList(itemName);
             RefreshItemGrid();
         }
@@ -217,6 +218,7 @@ public class ChildBagCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
       
         //默认选择全部
         m_nCurrentFilter = ChildBagFilter.All;
+        mSearchName = string.Empty;
         GetSortFilterItems();
         RefreshItemGrid();
 
@@ -244,8 +246,8 @@ public class ChildBagCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
             // ShowPage then returns the grid to that page instead of the first one.
             InitAllFilterDic();
             // The dictionary is rebuilt from the player's columns, so counts and removed items are
-            // current before the list is picked by m_nCurrentFilter.
-            GetSortFilterItems();
+            // current before the list is picked by the search name or m_nCurrentFilter.
+            GetCurrentItems();
             int curPage = m_CurPage;
             m_BagItemOverlapped.RefreshGrid(m_CurItemList, this, this); //不需要点击回调 
             m_BagItemOverlapped.ShowPage(curPage);
@@ -275,7 +277,10 @@ public class ChildBagCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
     {
         if (!string.IsNullOrEmpty(mSearchName))
         {
-            GetSearchNameList(mSearchName);
+            if (!GetSearchNameList(mSearchName))
+            {
+                m_CurItemList = new List<CItemBase>();
+            }
             return;
         }
         GetSortFilterItems();
@@ -561,6 +566,7 @@ public class ChildBagCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
         if (m_nCurrentFilter != type)
         {
             m_nCurrentFilter = type;
+            mSearchName = string.Empty;
             GetSortFilterItems();
             RefreshItemGrid();
         }
@@ -682,10 +688,13 @@ public class ChildBagCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
     /// <param name="itemGrid"></param>
     void RequestUseItem(Item_Column itemColumn, ushort itemGrid)
     {
-        // The request is sent only for the player columns from Head through Cloth and for the
-        // wedding-ring column. For any other column nothing is sent.
+        // The request is sent only for the player columns from Head through Cloth, the bag
+        // columns from ChildCloth through Third and the wedding-ring column. For any other column
+        // nothing is sent.
         if ((int)itemColumn >= (int)Item_Column.ItemPlayerColumn_Head
             && (int)itemColumn <= (int)Item_Column.ItemPlayerColumn_Cloth
+            || (int)itemColumn >= (int)Item_Column.ItemBagColumn_ChildCloth
+            && (int)itemColumn <= (int)Item_Column.ItemBagColumn_Third
             || itemColumn == Item_Column.ItemPlayerColumn_WeddingRing)
         {
             MsgSender.SendMsg<GameMsg_C2S_UseItem>(msg =>

@@ -1,9 +1,14 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Child;
+using PrideLor.Client.Logic.Couple;
+using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Item;
 using PrideLor.Client.Tests.Support;
+using UnityEngine;
 using Xunit;
 
 namespace PrideLor.Client.Tests.Child
@@ -47,6 +52,39 @@ namespace PrideLor.Client.Tests.Child
             ChildShopData.DestroyData();
             ChildData.SerializeHomeInfo(null);
             Assert.Equal(2, rows);
+        }
+
+        // A child prop in the child bag's props column, tapped by a married player and confirmed,
+        // is asked to be used from its column and slot.
+        [Fact]
+        public void AChildPropTappedInTheChildBagIsAskedToBeUsed()
+        {
+            CItemInfo info = new CItemInfo { m_nType = 960021, m_strName = "Toy",
+                m_anType = new byte[] { (byte)ItemClass_Type.ItemClassType_Expendable, (byte)ItemExpendable_Type.ItemExpendableType_Child, 0 } };
+            StaticData.ItemDataMgr.AddItemInfo(info);
+            CommonLogicData.MainPlayer = new GameObject("main").AddComponent<NewPlayer>();
+            CommonLogicData.MainPlayer.RoleAttr = new PlayerAttr();
+            CommonLogicData.MainPlayer.RoleItem = new PlayerItem();
+            CommonLogicData.MainPlayer.RoleItem.RefreshItem((ushort)Item_Column.ItemBagColumn_ChildPorps, 2, CItemBase.CreateItem(info));
+            GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
+            CoupleData.m_MyCoupleInfo.m_HasMarried = true;
+            try
+            {
+                UIMgr.ShowUISync(UIFlag.ui_childbag, null);
+                Frame();
+                TestWindows.TickUntilShown(UIFlag.ui_childbag).GetComponentInChildren<ChildBag_Item>().SendMessage("OnClickItem");
+                tipsBox.SendMessage("OnClickYes");
+                NetReadBuffer use = Request(GameMsgType.MSG_C2S_UseItem);
+                Assert.Equal((ushort)Item_Column.ItemBagColumn_ChildPorps, use.GetUShort());
+                Assert.Equal(2, use.GetUShort());
+            }
+            finally
+            {
+                CoupleData.m_MyCoupleInfo.m_HasMarried = false;
+                Object.DestroyImmediate(tipsBox);
+                Object.DestroyImmediate(CommonLogicData.MainPlayer.gameObject);
+                CommonLogicData.MainPlayer = null;
+            }
         }
     }
 }
