@@ -243,6 +243,16 @@ public class ChildBag_ChildOption :MonoBehaviour{
         {
             NewChild child = m_LoadingChild;
             m_LoadingChild = null;
+            if (m_DefultModelDic != null)
+            {
+                foreach (Sex_Type key in new List<Sex_Type>(m_DefultModelDic.Keys))
+                {
+                    if (m_DefultModelDic[key] == child)
+                    {
+                        m_DefultModelDic.Remove(key);
+                    }
+                }
+            }
             child.DestroyChildObj();
         }
     }
@@ -387,7 +397,7 @@ public class ChildBag_ChildOption :MonoBehaviour{
 
     /// <summary>
     /// The revert coroutine is only started here; ChangeChildModel then switches CurrentAttr at
-    /// once, so the coroutine's later steps read the newly chosen child.
+    /// once, so the coroutine keeps the old child's fitting and data from its first step.
     /// </summary>
     void ClearFitting(object changeAttr)
     {
@@ -411,6 +421,8 @@ public class ChildBag_ChildOption :MonoBehaviour{
     {
         if (CurrentChildManger != null)
         {
+            ChildAttr attr = CurrentAttr;
+            ChildBagFitting fitting = m_BagFittingDic != null && m_BagFittingDic.ContainsKey(childID) ? m_BagFittingDic[childID] : null;
             //恢复宝宝模型
             IEnumerator itor = CurrentChildManger.RevertBodyAsync(true);
             while (itor.MoveNext())
@@ -421,12 +433,11 @@ public class ChildBag_ChildOption :MonoBehaviour{
             }
 
             //重置当前宝宝的装备数据
-            ChildBagFitting fitting = GetCurFitting();
-            if (fitting != null && CurrentAttr != null)
+            if (fitting != null && attr != null)
             {
                 // The fitting is reset to the clothes worn, so CheckNeedChangeEquip turns false
                 // and the save effect is hidden.
-                fitting.InitDicData(CurrentAttr.CurBodyClothDic);
+                fitting.InitDicData(attr.CurBodyClothDic);
             }
 			ShowSaveEffect(CheckNeedChangeEquip());
         }
