@@ -328,8 +328,8 @@ public class ChildManager
 			}
 		}
 		
-		// If the player is not registered, newPlayer is null and ContainsKey will throw.
-		if (m_ChildDic.ContainsKey (newPlayer)) {
+		// If the player is not registered, newPlayer is null and nothing is done.
+		if (newPlayer != null && m_ChildDic.ContainsKey (newPlayer)) {
 			NewChild cd = m_ChildDic [newPlayer];
 			cd.SetChildStyleState (state, ChildStateType.Stand);
 		}
@@ -344,7 +344,7 @@ public class ChildManager
 			}
 		}
 		
-		if (m_ChildDic.ContainsKey (newPlayer)) {
+		if (newPlayer != null && m_ChildDic.ContainsKey (newPlayer)) {
 			NewChild child = m_ChildDic [newPlayer];
 			child.ChangeChildStyleType(styleType);
 		}
