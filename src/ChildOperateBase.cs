@@ -144,9 +144,8 @@ public class ChildOperateBase : NetMonoBehaviour
             for (int i = 0; i < msgInfo.m_RefreshAttr.Count; i++)
             {
                 child = msgInfo.m_RefreshAttr[i];
-                // CurrentAttr is not null-checked here, so a cleared slot that gets this reply
-                // with a non-null entry will throw.
-                if (child != null && child.ChildID == CurrentAttr.ChildID)
+                // A cleared slot has no CurrentAttr and ignores this reply.
+                if (child != null && CurrentAttr != null && child.ChildID == CurrentAttr.ChildID)
                 {
                     RefreshOutInfo();
                 }
