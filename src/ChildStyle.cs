@@ -390,7 +390,7 @@ public class ChildStyle : MonoBehaviour
     /// </summary>
     private void PlayAniByLoop(List<string> aniList)
     {
-        if (aniList != null)
+        if (aniList != null && aniList.Count > 0)
         {
             if (m_CurIndex < aniList.Count)
             {
@@ -506,7 +506,7 @@ public class ChildStyle : MonoBehaviour
             return waitTime;
         // Gap times are whole numbers in the data and are used directly as seconds.
         List<uint> gapTimeIntList = curAniList.GapTime;
-        if (gapTimeIntList != null)
+        if (gapTimeIntList != null && gapTimeIntList.Count > 0)
         {
             if (curIndex < gapTimeIntList.Count)
             {
