@@ -106,9 +106,17 @@ public class DailyRewardItem : OverlappedItemBase
                 {
                     if (m_DailyItem != null && m_DailyItem.MiShuCtrl != null)
                     {
-                        // Dictionary.Add throws if this medal id is already registered, for
-                        // example when the row is refreshed again before the server reply arrives.
-                        m_DailyItem.MiShuCtrl.MedalCallBackDic.Add(m_MedalItemInfo.m_MedalId, InitMedalItem);
+                        // Rows waiting on the same medal id share one entry, and each row's
+                        // callback is added to it only once.
+                        if (m_DailyItem.MiShuCtrl.MedalCallBackDic.ContainsKey(m_MedalItemInfo.m_MedalId))
+                        {
+                            m_DailyItem.MiShuCtrl.MedalCallBackDic[m_MedalItemInfo.m_MedalId] -= InitMedalItem;
+                            m_DailyItem.MiShuCtrl.MedalCallBackDic[m_MedalItemInfo.m_MedalId] += InitMedalItem;
+                        }
+                        else
+                        {
+                            m_DailyItem.MiShuCtrl.MedalCallBackDic.Add(m_MedalItemInfo.m_MedalId, InitMedalItem);
+                        }
                     }
 
                     if (m_listIDs == null)
