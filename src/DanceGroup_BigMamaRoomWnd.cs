@@ -213,7 +213,7 @@ public class DanceGroup_BigMamaRoomWnd : UIMenuWnd
 		if (m_BusinessCardCtrl != null) {
 			IEnumerator itor = m_BusinessCardCtrl.Load ();
 			while (itor.MoveNext ()) {
-				yield return itor.MoveNext ();
+				yield return itor.Current;
 			}
 		}
 		ReadyShow = true;
