@@ -535,12 +535,18 @@ public class DanceGroup_ShopExchangeWnd : UIMenuWnd, IUISearchHandler
 
         List<DanceGroupShopExchangeInfo> exchangeList = DanceGroupShopData.GetExchangListBytePage(page, count);
 
-        // Stops every coroutine on this window, including a running PreparePlayer or
-        // ProcDressPlayer, so an in-flight model load or dress-up is abandoned when a page is
-        // requested.
-        StopAllCoroutines();
-        StartCoroutine(InitList(page, DanceGroupShopData.m_ListSortExchangeList.Count, exchangeList));
+        // Stops a pending list fill and a running ProcDressPlayer, so an in-flight dress-up is
+        // abandoned when a page is requested; PreparePlayer keeps loading the model.
+        if (m_InitListItor != null)
+        {
+            StopCoroutine(m_InitListItor);
+        }
+        StopCoroutine("ProcDressPlayer");
+        m_InitListItor = InitList(page, DanceGroupShopData.m_ListSortExchangeList.Count, exchangeList);
+        StartCoroutine(m_InitListItor);
     }
+
+    private IEnumerator m_InitListItor = null;
 
     #endregion
 
