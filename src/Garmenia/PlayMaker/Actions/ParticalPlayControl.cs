@@ -25,6 +25,7 @@ namespace Garmenia.PlayMaker.Actions
                 m_PS.Stop();
             }
             m_PS.Play();
+            Finish();
         }
     }
 }
