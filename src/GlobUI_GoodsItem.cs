@@ -41,6 +41,7 @@ public class GlobUI_GoodsItem : DragpanelItem
     [SerializeField]
     private UIClothEffectSign m_EffectSign;
     private CItemInfo m_CurItemInfo = null;
+    private string m_CurIconName = null;
     /// <summary>
     /// 当前GlobUI_GoodsItem对应的CItemInfo
     /// </summary>
@@ -535,6 +536,7 @@ public class GlobUI_GoodsItem : DragpanelItem
 	{
         FreeResourcesAll();
 
+        m_CurIconName = iconName;
         EnableLoadingTexture(true);
         IconLoader.LoadTextureAsync(iconName, LoadIconFinish);
 		SetName (describeName);
@@ -682,6 +684,14 @@ public class GlobUI_GoodsItem : DragpanelItem
             IconLoader.ReleaseTexture(m_CurItemInfo.m_strIcon, LoadIconFinish);
             EnableLoadingTexture(false);
             m_CurItemInfo = null;
+        }
+
+        if (m_CurIconName != null)
+        {
+            SetIcon(m_DefaultTexture);
+            IconLoader.ReleaseTexture(m_CurIconName, LoadIconFinish);
+            EnableLoadingTexture(false);
+            m_CurIconName = null;
         }
     }
 
