@@ -37,14 +37,15 @@ public class GlobUI_RestartCtrl : MonoBehaviour
             NetworkMgr.SendMsg(msg);
         }
         
-        // If the room has already been quit, the lobby switch is requested, yet the restart
-        // coroutine below still starts.
+        // If the room has already been quit, the lobby switch is requested and the restart
+        // coroutine below is not started.
         if (RoomData.HasQuit)
         {
             BackToWorldData backInfo = new BackToWorldData();
             backInfo.m_strTips = RoomData.QuitTips();
             RoomData.DestroyRoom();
             SceneSwitchMgr.TrySwitch(new WorldSceneSwitch(UIFlag.ui_lobby, backInfo));
+            return;
         }
         else
         {
