@@ -226,6 +226,7 @@ public class Glob_UIPhoto : MonoBehaviour
 
                 if (m_TexIcon != null)
                 {
+                    m_TexIcon.gameObject.SetActive(true);
                     m_TexIcon.mainTexture = ExtraLoader.GetExtraTexture(npcPhotoName);
                     m_IsShowDefault = false;
                 }
