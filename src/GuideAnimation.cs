@@ -386,6 +386,7 @@ public class GuideAnimation : MonoBehaviour
                 // ball2
                 GuideBall ball2 = this.mBallArr[5];
                 ball2.ClickCount = 1;
+                multiOp.AddElement(ball2);
 
                 Vector3 pos2 = ball2.transform.position;
                 Vector3 pos1 = ball1.transform.position;
