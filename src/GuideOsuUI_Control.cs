@@ -208,6 +208,10 @@ public class GuideOsuUI_Control : UIWnd
         {
             m_GuideBtnSetting.SetActive(true);
         }
+        else if (m_DescripIndex == 14)
+        {
+            m_GuideBtnSetting.SetActive(false);
+        }
     }
 
     private void OnClickContinue()
