@@ -411,6 +411,7 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
         {
             yield return null;
         }
+        SetBtnState();
     }
 
     /// <summary>
