@@ -140,6 +140,8 @@ public class InfocardUI_Infomation : MonoBehaviour
 	{
 		float length = 0;
 		
+		m_ExpBar.gameObject.SetActive(exp != 0);
+		
 		if(exp == 0)
 		{
 			length = 0.01f;
