@@ -144,6 +144,8 @@ public class InfocardUI_Control : UIMenuWnd
 
     private Vector3 mRegisPos = Vector3.zero;
 
+    private bool m_PositionRegistered = false;
+
     #endregion
 
     #region 主逻辑
@@ -216,8 +218,12 @@ public class InfocardUI_Control : UIMenuWnd
     private void _InitWnd(PrideLor.Client.Network.Friend.PlayerCardInfo info)
     {
         // Two model positions are registered here. OnHideWnd unregisters both.
-        m_playerPosition = PrideLor.Client.Logic.ObjectPosition.ObjectPositionData.RegistModelPosition();
-        mRegisPos = PrideLor.Client.Logic.ObjectPosition.ObjectPositionData.RegistModelPosition();
+        if (!m_PositionRegistered)
+        {
+            m_playerPosition = PrideLor.Client.Logic.ObjectPosition.ObjectPositionData.RegistModelPosition();
+            mRegisPos = PrideLor.Client.Logic.ObjectPosition.ObjectPositionData.RegistModelPosition();
+            m_PositionRegistered = true;
+        }
         if (info != null)
         {
             this.StartCoroutine("PrepareAllInfo");
@@ -234,7 +240,7 @@ public class InfocardUI_Control : UIMenuWnd
         if (m_BusinessCardMain != null)
         {
             var itor = m_BusinessCardMain.Load(info);
-            while (itor.MoveNext()) { yield return itor.MoveNext(); }
+            while (itor.MoveNext()) { yield return itor.Current; }
         }
         this.ReadyShow = true;
     }
@@ -256,6 +262,7 @@ public class InfocardUI_Control : UIMenuWnd
 
         m_playerPosition = PrideLor.Client.Logic.ObjectPosition.ObjectPositionData.UnRegistModelPosition(m_playerPosition);
         mRegisPos = PrideLor.Client.Logic.ObjectPosition.ObjectPositionData.UnRegistModelPosition(mRegisPos);
+        m_PositionRegistered = false;
 
         if (m_BusinessCardMain != null)
         {
