@@ -66,6 +66,10 @@ public class InfocardUI_EquiptItem : DragpanelItem
 				m_ItemID = itemID;
 				m_ItemName.text = item.m_strName;
 				
+				if (null != m_ItemInfo)
+				{
+					IconLoader.ReleaseTexture(m_ItemInfo.m_strIcon, LoadIconFinish);
+				}
 				m_ItemInfo = item;
 				
 				EnableLoadingTexture(true);
