@@ -96,7 +96,7 @@ public class InteractInfo
 		if(m_IsPlayingAnimation) {
 			m_AnimationLength -= deltaTime;
 			if(m_AnimationLength <= 0) {
-				m_IsPlayingAnimation = true;
+				m_IsPlayingAnimation = false;
 				CoroutineRevertInitStatus.StartCoroutine (callback, true);
 				if(m_AniPlayEndCallback != null) {
 					m_AniPlayEndCallback(this);
