@@ -486,8 +486,11 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
         // 人物恢复透明.在关闭UI之前
         mPlayerCurtain.OnHide();
 
-        // Dereferences m_OwnerPlayer before the null checks below.
-        m_OwnerPlayer.PlayerMoveType = m_LastPlayerMoveType;
+        // Restores the move type saved when the window was shown.
+        if (m_OwnerPlayer != null)
+        {
+            m_OwnerPlayer.PlayerMoveType = m_LastPlayerMoveType;
+        }
         RoomData.HasInEquip = false;
 
         // Reverts the unsaved fitting if ExitItemBag did not already do so. It runs on the main
