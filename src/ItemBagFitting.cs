@@ -223,7 +223,7 @@ public class ItemBagFitting
             {
                 part = (ItemCloth_Type)ii;
                 if (ItemCloth_Type.ItemCloth_Type_Transform != part
-                    && ItemCloth_Type.ItemCloth_Type_Skin != partType
+                    && ItemCloth_Type.ItemCloth_Type_Skin != part
                     && part != partType)
                 {
                     itor = LoadClothPart(part);
