@@ -269,9 +269,9 @@ public class ItemBagStoreGrid : MonoBehaviour {
     List<CItemBase> GetSearchList(string searchName)
     {
         List<CItemBase> itemList = new List<CItemBase>();
-        // Tests the field mSearchName, not the parameter, so HasSearchResult finds nothing unless
-        // a name search is already active.
-        if (!string.IsNullOrEmpty(mSearchName))
+        // Tests the searchName parameter, so HasSearchResult works whether or not a name search
+        // is already active.
+        if (!string.IsNullOrEmpty(searchName))
         {
             // A name search ignores the current filter and looks at all stored items, matching the
             // name case-sensitively.
