@@ -926,6 +926,9 @@ public class LWStarPKScene : ICatWalkScene
         // released objects.
         StopAllCoroutines();
 
+        CatWalkStageTempoModeManage.Instance.CallBackClick -= OnCallBackTempoModeItemEnd;
+        CatWalkStageTempoModeManage.Instance.CallBackGroupEnd -= OnCallBackTempoModeGroupEnd;
+
         DestroyAllPlayer();
 
         ReleaseMusic();
