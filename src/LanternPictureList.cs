@@ -80,6 +80,7 @@ public class LanternPictureList : MonoBehaviour
         {
             IconLoader.ReleaseTexture(m_ListIconNames[i], null);
         }
+        m_ListIconNames.Clear();
     }
     
     private void Awake()
@@ -128,8 +129,11 @@ public class LanternPictureList : MonoBehaviour
             if (info != null)
             {
                 m_DragGrid.AddData(info);
-                // Names are appended on every rebuild and never removed.
-                m_ListIconNames.Add(info.m_PictureSpriteName);
+                // Each name is recorded once until ClearPictureList empties the list.
+                if (!m_ListIconNames.Contains(info.m_PictureSpriteName))
+                {
+                    m_ListIconNames.Add(info.m_PictureSpriteName);
+                }
             }
             else
             {
