@@ -149,6 +149,7 @@ public class LanternRoom_PlayerInfo : RoomUI_PlayerInfoBase
 
     public void SetOffOn(int pos, RoomPosState state, RoleRoomType roleType)
     {
+        m_RoomPlayer       = null;
         m_Pos              = pos;
         m_RoleRoomType     = roleType;
         if (RoomData.IsHost)
@@ -178,7 +179,7 @@ public class LanternRoom_PlayerInfo : RoomUI_PlayerInfoBase
     }
 
     /// <summary>
-    /// Here the invite button is enabled when the slot is closed. This is the opposite of SetOffOn,
+    /// Here the invite button is enabled when the slot is not closed. This matches SetOffOn,
     /// which enables it when the slot is open.
     /// </summary>
     public void SetOffOnState(byte state)
@@ -186,7 +187,7 @@ public class LanternRoom_PlayerInfo : RoomUI_PlayerInfoBase
         bool isClose = state == (byte)RoomPosState.Close;
         if (RoomData.IsHost)
         {
-            m_InviteBtn.isEnabled = isClose;
+            m_InviteBtn.isEnabled = !isClose;
         }
         else
         {
