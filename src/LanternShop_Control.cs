@@ -147,6 +147,8 @@ public class LanternShop_Control : UIMenuWnd, IUISearchHandler
     private MallUICategoryInfoFactory m_MallUICategoryInfoFactory = new MallUICategoryInfoFactory();
 
     private SearchUI m_SearchUI;
+
+    private IEnumerator m_InitListItor;
     #endregion
 
     #region Unity3D Methods
@@ -518,11 +520,14 @@ public class LanternShop_Control : UIMenuWnd, IUISearchHandler
 
 
         List<LanternShopItemInfo> exchangeList = LanternShopData.GetExchangListBytePage(page, count);
-        // This stops every coroutine on this component, including PreparePlayer and
-        // ProcDressPlayer. A preview or player load that is still running when the list pages is
-        // cut off and does not resume.
-        StopAllCoroutines();
-        StartCoroutine(InitList(page, LanternShopData.SortShopInfoList.Count, exchangeList));
+        // Only the earlier list fill is stopped. PreparePlayer and ProcDressPlayer keep running
+        // when the list pages.
+        if (m_InitListItor != null)
+        {
+            StopCoroutine(m_InitListItor);
+        }
+        m_InitListItor = InitList(page, LanternShopData.SortShopInfoList.Count, exchangeList);
+        StartCoroutine(m_InitListItor);
     }
     /// <summary>
     /// 初始化拉条
