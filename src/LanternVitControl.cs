@@ -338,12 +338,16 @@ public class LanternVitControl : NetMonoBehaviour
         m_VitFriendGird.ResetFilter(ELanternVitType.LANTERN_VIT_SEND,false);
     }
 
+    /// <summary>
+    /// Closes the panel as a second click on the icon does, so each variant puts its grid back its
+    /// own way (the base by scale, LanternVitControlOld by position) and frees the blocking.
+    /// </summary>
     private void OnClickClose()
     {
-        RefreshState(ELanternVitType.LANTERN_VIT_NONE);
-        Vector3 targetPos = m_VitGridOutPos.position;
-        iTween.MoveTo(m_VitFriendGird.gameObject, targetPos, m_VitGirdToggleTime);
-        RefreshAcceptCount();
+        if (m_VitFriendType != ELanternVitType.LANTERN_VIT_NONE)
+        {
+            OnClickVitIcon();
+        }
     }
     #endregion
 

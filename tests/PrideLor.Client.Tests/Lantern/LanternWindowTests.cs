@@ -120,6 +120,11 @@ namespace PrideLor.Client.Tests.Lantern
             }
             Assert.Same(CSceneBehaviour.Current.GetComponent<LanternScene>(), CSceneBehaviour.Current.CurScene);
             Request(GameMsgType.MSG_C2S_GetFriendContactInfo);
+            // The gift panel, opened from its icon, closes from its button and frees the input.
+            LanternVitControl vit = UIMgr.GetUIWnd(UIFlag.ui_lanternworld).GetComponentInChildren<LanternVitControl>();
+            vit.SendMessage("OnClickVitIcon");
+            vit.SendMessage("OnClickClose");
+            Assert.False(vit.transform.Find("m_Blocking").gameObject.activeSelf);
             Tap(UIFlag.ui_lanternworld, "", "OnClickMainPlotBtn");
             Request(GameMsgType.MSG_C2S_RequestMainStageList);
             Reply(GameMsgType.MSG_S2C_RequestMainStageListRes, LogicNet.Zeros(4));
