@@ -583,6 +583,9 @@ public class LobbyUI_DRoomItem : MonoBehaviour
             m_RoomName.text = roomInfo.m_strRoomName;
             m_RoomStatus.gameObject.SetActive(roomInfo.m_bHasStart);
             m_TopSprite.gameObject.SetActive(roomInfo.m_bTop );
+            UIUtils.SetActive(m_ForeGround, true);
+            UIUtils.SetActive(m_RoomBG, true);
+            UIUtils.SetActive(m_RoomBG.target, true);
 			m_SpriteTenTimes.gameObject.SetActive(false);
             if (roomInfo.m_nRoomColor > 0)
             {
