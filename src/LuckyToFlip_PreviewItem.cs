@@ -100,6 +100,9 @@ public class LuckyToFlip_PreviewItem : OverlappedItemBase
         }
         else
         {
+            m_ItemInfo = null;
+            m_DetailBtn.transform.localPosition = m_ItemDetailPos;
+            UIUtils.SetActive(m_PreviewBtn, false);
             // Currency types without a case leave the goods slot as it was.
             switch(m_PreviewInfo.m_MoneyType)
             {
