@@ -539,7 +539,10 @@ public class MagicArray_ControlWnd : UIWnd
     {
         // A config sync rebuilds the array on screen, which can also close the window if it is no
         // longer available.
-        InitMagicArrayInfo(m_CurMagicArray.m_nIndex);
+        if (null != m_CurMagicArray)
+        {
+            InitMagicArrayInfo(m_CurMagicArray.m_nIndex);
+        }
     }
 
     #endregion Get Network Message

@@ -42,5 +42,14 @@ namespace PrideLor.Client.Tests.MagicArray
                 MagicArrayData.m_ListMagicArray = new List<MagicArrayInfo>();
             }
         }
+
+        // Shown before any config, the window holds no array; a config sync then passes quietly.
+        [Fact]
+        public void AConfigSyncReachingTheWindowWithoutAnArrayThrowsNothing()
+        {
+            UIMgr.ShowUISync(UIFlag.ui_magicarray, null);
+            Frame();
+            Reply(GameMsgType.MSG_S2C_SyncMagicArrayConfig, b => { b.PutByte(1); b.PutInt(10); b.PutUShort(0); });
+        }
     }
 }
