@@ -424,7 +424,7 @@ public class MagicArray_MainUIControl : MonoBehaviour, IDragMoveComponentHandler
 
 				else
 				{
-					m_PlayerFemale.ChangeCurrentLayer(GameLayer.Player_UI, GameLayer.Player);
+					player.ChangeCurrentLayer(GameLayer.Player_UI, GameLayer.Player);
 				}
 
 				player.CurrentStyle = PlayerStyleType.Interaction;
@@ -584,6 +584,14 @@ public class MagicArray_MainUIControl : MonoBehaviour, IDragMoveComponentHandler
 		if (player != null)
 		{
 			PlayerBase localPlayer = player;
+			if (player == m_PlayerMale)
+			{
+				m_PlayerMale = null;
+			}
+			if (player == m_PlayerFemale)
+			{
+				m_PlayerFemale = null;
+			}
 			player = null;
 			localPlayer.DestroyPlayerImmediate();
 		}
