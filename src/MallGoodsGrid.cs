@@ -254,12 +254,12 @@ public class MallGoodsGrid : MonoBehaviour
 
     /// <summary>
     /// Price high to low; equal prices put the larger item type first. A pair of precious goods
-    /// always returns -1, which is not a consistent ordering, so their relative order after
+    /// compares as equal, so their relative order after
     /// List.Sort is not guaranteed.
     /// </summary>
     private static int CompareGoodsPriceDown(MallGood x, MallGood y)
     {
-        int iDefaultResult = -1;
+        int iDefaultResult = 0;
         if (x.IsPrecious && y.IsPrecious)
         {
             return iDefaultResult;
@@ -276,7 +276,11 @@ public class MallGoodsGrid : MonoBehaviour
         {
             return -1;
         }
-        return 1;
+        if (x.m_nType < y.m_nType)
+        {
+            return 1;
+        }
+        return 0;
     }
 
     /// <summary>
@@ -284,7 +288,7 @@ public class MallGoodsGrid : MonoBehaviour
     /// </summary>
     private static int CompareGoodsPriceUP(MallGood x, MallGood y)
     {
-        int iDefaultResult = -1;
+        int iDefaultResult = 0;
         if (x.IsPrecious && y.IsPrecious)
         {
             return iDefaultResult;
@@ -301,7 +305,11 @@ public class MallGoodsGrid : MonoBehaviour
         {
             return -1;
         }
-        return 1;
+        if (x.m_nType < y.m_nType)
+        {
+            return 1;
+        }
+        return 0;
     }
     #endregion
 
