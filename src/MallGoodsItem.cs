@@ -216,6 +216,13 @@ public class MallGoodsItem : MonoBehaviour
 
     private void InitGoodItemSelf(MallGood mg, bool showRightTips)
     {
+        //假如已经创建过了商品，那么释放之前被创建的商品
+        if (m_mallGood != null)
+        {
+			// Releases the previous good's icon before m_mallGood is replaced, because the
+			// reference is lost after that.
+			IconLoader.ReleaseTexture(m_mallGood.m_ItemInfo.m_strIcon, CallBackLoadIconFinish);
+        }
 
         if (null != m_iconGoods)
         {
@@ -240,14 +247,6 @@ public class MallGoodsItem : MonoBehaviour
             {
                 m_NoRes.SetActive(!isRes);
             }
-        }
-
-        //假如已经创建过了商品，那么释放之前被创建的商品
-        if (m_mallGood != null)
-        {
-			// Releases the previous good's icon before m_mallGood is replaced, because the
-			// reference is lost after that.
-			IconLoader.ReleaseTexture(m_mallGood.m_ItemInfo.m_strIcon, null);
         }
 
         if (null != m_iconTag)
