@@ -395,7 +395,7 @@ public class MallSpecialUI_LimitedEdition : NetMonoBehaviour
         m_BuyResult.SetActive(true);
         m_ResultContent.text = content;
 
-        GameObject obj = GetComponent("LimitedResult").gameObject;
+        GameObject obj = Array.Find(GetComponentsInChildren<Transform>(true), t => t.name == "LimitedResult").gameObject;
         Vector3 v = obj.transform.localPosition;
         DOTween.To(() => v, (Vector3 x) => v = x, new Vector3(5, v.y, 0), 10).SetEase(Ease.Linear).OnComplete(() =>
         {
