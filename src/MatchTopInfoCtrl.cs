@@ -96,7 +96,7 @@ public class MatchTopInfoCtrl : MonoBehaviour
     {
         if (m_GuideRadio != null)
         {
-            m_GuideRadio.CheckedInstantly = !guide;
+            m_GuideRadio.CheckedInstantly = guide;
             PlayerSetting.GuideRadio = guide;
         }
     }
