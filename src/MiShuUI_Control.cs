@@ -260,6 +260,8 @@ public class MiShuUI_Control : UIMenuWnd,IUpdatePageHandler
         // All tab roots are hidden first. Each OnClick method activates only its own root, and
         // only when the page type changes.
         SetGameObjActive(false, false, false, false);
+        ClearDataByType(m_CurPageType);
+        m_CurPageType = MiShuType.None;
 
         // An unfinished Mishu guide forces the daily tab. An unfinished TheGuideEnds guide forces
         // the push tab. Otherwise the window opens on the activity tab. Each branch also advances
