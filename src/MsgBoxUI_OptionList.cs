@@ -366,6 +366,7 @@ public class MsgBoxUI_OptionList : MonoBehaviour
             {
                 // Re-enable Open since the object is reused for the next message.
                 m_OptionOpenObj.gameObject.SetActive(true);
+                m_BackgroundSprite.transform.localScale = m_OriginalScale;
             }
         }
     }
