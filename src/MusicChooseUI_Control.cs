@@ -373,9 +373,10 @@ public class MusicChooseUI_Control : UIWnd
         Messenger<bool>.Broadcast("UI_MusicChoose_LoadModeAtlas", true);
 
         // 等待场景/模式加载完成
+        SongLevel expectedLevel = (RoomData.ChoosedSongLevel == SongLevel.Easy || RoomData.ChoosedSongLevel == SongLevel.Normal) ? RoomData.ChoosedSongLevel : SongLevel.Hard;
         while (RoomData.ChoosedScene != mTempScene ||
             RoomData.ChoosedSongMode != mTempMode ||
-            RoomData.ChoosedSongLevel != mTempLevel)
+            expectedLevel != mTempLevel)
         {
             yield return null;
         }
