@@ -501,9 +501,9 @@ public class NewChild : NetMonoBehaviour {
                 for (int i = 0; i < bodyList.Count; i++) {
                     GameObject go = bodyList[i];
                     if (go != null && go.renderer != null) {
-                        // This is a direct cast, so every render object with a renderer in this
-                        // list is expected to be a SkinnedMeshRenderer.
-                        SkinnedMeshRenderer smr = (SkinnedMeshRenderer)go.renderer;
+                        // Any renderer type is accepted here, so plain mesh renderers are handled
+                        // too.
+                        Renderer smr = go.renderer;
                         foreach (Material mat in smr.materials) {
                             if (mat != null) {
                                 Destroy(mat);
@@ -654,8 +654,8 @@ public class NewChild : NetMonoBehaviour {
             m_arBodyRenderList[(byte)bodyLoader.ChildItemType] = skinBodyList;
             m_dicClothParticleEffect[(byte)bodyLoader.ChildItemType] = bodyLoader.GetClothParticleEffect;
 
-            // The bone list to use is read at boneIndex, which counts only objects that have a
-            // renderer. The range check beside it uses i, which counts all objects.
+            // The bone list to use is read and range-checked at boneIndex, which counts only
+            // objects that have a renderer.
             int boneIndex = 0;
             int length = skinBodyList.Count;
             for (int i = 0; i < length; i++) {
@@ -671,7 +671,7 @@ public class NewChild : NetMonoBehaviour {
                             skinBody.updateWhenOffscreen = true;
                             skinBody.useLightProbes = m_bUseLightProb;
                             go.SetLayer(m_CurrentChildLayer);
-                            if (i < boneNames.Count && boneNames[i] != null) {
+                            if (boneIndex < boneNames.Count && boneNames[boneIndex] != null) {
                                 List<Transform> bones = new List<Transform>();
                                 string[] names = boneNames[boneIndex];
                                 int boneNameLength = names.Length;
@@ -1132,6 +1132,7 @@ public class NewChild : NetMonoBehaviour {
             ProcessBody(attachLoaderList, releaseTypeList);
             SkinColor = ComSkinColor.CurSkinColor;
         }
+        StartDownLoadCloth();
 
         EndHandling();
         if (bShowLoading) {
@@ -1232,13 +1233,14 @@ public class NewChild : NetMonoBehaviour {
 
     /// <summary>
     /// Changes only the slots whose item ID differs. An ID of 0 reverts the slot; any other ID
-    /// loads that item's resource. The attributes are stored last, so later compares use the new
-    /// outfit.
+    /// loads that item's resource. The attributes are stored before any slot changes, so reverts
+    /// and later compares use the new outfit.
     /// </summary>
     private void RefreshChild(ChildAttr refreshAttr) {
         if (refreshAttr != null) {
-            Dictionary<ChildItemType, UInt32> dicCur = ChildAttrData.CurBodyClothDic;
+            Dictionary<ChildItemType, UInt32> dicCur = ChildAttrData.CurBodyClothDic != null ? new Dictionary<ChildItemType, UInt32>(ChildAttrData.CurBodyClothDic) : null;
             Dictionary<ChildItemType, UInt32> dicToBe = refreshAttr.CurBodyClothDic;
+            ChildAttrData.Refresh(refreshAttr);
             UInt32 curItemID = 0;
             UInt32 toBeItemID = 0;
             for (ChildItemType type = ChildItemType.ItemType_Hair; type < ChildItemType.TypeMax; type = (ChildItemType)((byte)type + 1)) {
@@ -1255,7 +1257,6 @@ public class NewChild : NetMonoBehaviour {
                     ReplaceBodyPartSync(item.m_nType, (ChildItemType)item.GetChildType(), item.m_strAtlas + ".clh", false);
                 }
             }
-            ChildAttrData.Refresh(refreshAttr);
         }
     }
 
