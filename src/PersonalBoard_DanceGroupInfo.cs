@@ -42,6 +42,7 @@ public class PersonalBoard_DanceGroupInfo : MonoBehaviour
 
     EffectElemTuanhui m_EffectBase = null;
     UInt16 m_nEffectType = 0;
+    bool m_bEffectLoadingShown = false;
 
 
     public void InitDanceGroupInfo()
@@ -67,6 +68,11 @@ public class PersonalBoard_DanceGroupInfo : MonoBehaviour
             IconLoader.ReleaseTexture("t_tuan_" + m_DanceGroupInfo.m_nBadge, LoadIconFinish);
         }
         StopAllCoroutines();
+        if (m_bEffectLoadingShown)
+        {
+            m_bEffectLoadingShown = false;
+            LoadingMgr.ShowLoading(false);
+        }
         UnloadEffectSync(m_EffectBase);
         m_DanceGroupInfo = null;
         // Resetting to 0 forces the next SetDanceGroupInfo to reload the effect.
@@ -118,6 +124,11 @@ public class PersonalBoard_DanceGroupInfo : MonoBehaviour
         if (m_nEffectType == 0 || m_nEffectType != m_DanceGroupInfo.m_nEffect)
         {
             StopAllCoroutines();
+            if (m_bEffectLoadingShown)
+            {
+                m_bEffectLoadingShown = false;
+                LoadingMgr.ShowLoading(false);
+            }
             UnloadEffectSync(m_EffectBase);
             m_EffectBase = new EffectElemTuanhui();
             m_EffectBase.tf = m_SpriteBadge.transform;
@@ -134,6 +145,7 @@ public class PersonalBoard_DanceGroupInfo : MonoBehaviour
     IEnumerator LoadEffectPartAsyn(EffectBase effectBase, UInt16 effectId)
     {
         LoadingMgr.ShowLoading(true);
+        m_bEffectLoadingShown = true;
         CTuanhuiEffectInfo tempEffectInfo = EffectInfoMgr.GetTuanhuiEffectInfoById(effectId);
         if (tempEffectInfo != null)
         {
@@ -145,6 +157,7 @@ public class PersonalBoard_DanceGroupInfo : MonoBehaviour
 
             m_nEffectType = effectId;
         }
+        m_bEffectLoadingShown = false;
         LoadingMgr.ShowLoading(false);
     }
 
