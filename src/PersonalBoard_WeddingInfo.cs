@@ -139,7 +139,7 @@ public class PersonalBoard_WeddingInfo : MonoBehaviour
     IEnumerator InitWedding()
     {
         IEnumerator itor = null;
-        // After any earlier successful load this does nothing, so the textures stay cached across
+        // Once both textures have loaded this does nothing, so the textures stay cached across
         // opens until ClearWeddingTex.
         if (!m_bLoadTexture)
         {
@@ -157,6 +157,7 @@ public class PersonalBoard_WeddingInfo : MonoBehaviour
                 yield return null;
             }
             m_LoadingTextureRight.SetActive(false);
+            m_bLoadTexture = m_TextureBack.mainTexture != null && m_TextureRight.mainTexture != null;
         }
     }
 
@@ -177,9 +178,7 @@ public class PersonalBoard_WeddingInfo : MonoBehaviour
             Texture tempTex = UIWndLoader.GetTexture(texName);
             if (tempTex != null)
             {
-                // Set when either texture succeeds, and shared by both, so a success on the first
-                // one alone also skips both on later opens.
-                m_bLoadTexture = true;
+                // The shared loaded flag is set by InitWedding only once both textures are present.
                 tex.gameObject.SetActive(true);
                 tex.mainTexture = tempTex;
             }
