@@ -68,7 +68,11 @@ public class PhotoWallUI_ctrl : UIMenuWnd, INeedPhotoLoaderHelp
     {
         GlobalFunc.SetFont(this.gameObject);       
 
-        InitData(wndData);
+        if (!InitData(wndData))
+        {
+            CloseWnd();
+            return;
+        }
         InitDel();
 
         PhotoWallUI_loaderhelp.InitLoaderHelper(this, m_nPairID);
