@@ -31,6 +31,7 @@ public class PhotoWall_frame : MonoBehaviour, INeedPhotoLoaderHelp
     public EPhotoWallMode Mode { get; set; }
     Material m_cachMat;
     Coroutine m_coroutine;
+    readonly List<Coroutine> m_subCoroutines = new List<Coroutine>();
     public bool Loading { get; private set; }
 
     void OnDestroy()
@@ -64,11 +65,19 @@ public class PhotoWall_frame : MonoBehaviour, INeedPhotoLoaderHelp
     private IEnumerator DoLoad()
     {
         // The placeholder loads first so it shows while the photo downloads.
-        yield return StartCoroutine(DoLoadTex());
-        yield return StartCoroutine(DoLoadPhoto());
+        yield return StartSubCoroutine(DoLoadTex());
+        yield return StartSubCoroutine(DoLoadPhoto());
 
         m_coroutine = null;
+        m_subCoroutines.Clear();
         Loading = false;
+    }
+
+    private Coroutine StartSubCoroutine(IEnumerator routine)
+    {
+        Coroutine sub = StartCoroutine(routine);
+        m_subCoroutines.Add(sub);
+        return sub;
     }
 
     bool m_bWaitCallback;
@@ -107,7 +116,7 @@ public class PhotoWall_frame : MonoBehaviour, INeedPhotoLoaderHelp
         EPhotoWallError error = EPhotoWallError.eNone;
         var itor = PhotoWallUI_loaderhelp.DownLoadPhoto(this, RoleID, FrameInfo.ID, PhotoType.Small,
             err => error = err);
-        yield return StartCoroutine(itor);
+        yield return StartSubCoroutine(itor);
 
         // Any result other than eSuccess keeps the placeholder. That includes eNone, which remains
         // when the callback never ran.
@@ -127,7 +136,7 @@ public class PhotoWall_frame : MonoBehaviour, INeedPhotoLoaderHelp
                 OnLoadPhotoFinish(photoInfo);
             }
         });
-        yield return StartCoroutine(itor);
+        yield return StartSubCoroutine(itor);
     }
 
     void LoadTex(string tex)
@@ -211,6 +220,14 @@ public class PhotoWall_frame : MonoBehaviour, INeedPhotoLoaderHelp
         {
             StopCoroutine(m_coroutine);
             m_coroutine = null;
+            foreach (Coroutine sub in m_subCoroutines)
+            {
+                if (sub != null)
+                {
+                    StopCoroutine(sub);
+                }
+            }
+            m_subCoroutines.Clear();
             Loading = false;
         }
     }
