@@ -55,6 +55,7 @@ public class PhotoWall_modelCtrl : MonoBehaviour
     private IPhotoWallStyle m_curStyle = null;
 	private IPhotoFrameInfo m_updateFrame = null;
 	private string m_styleAsset = string.Empty;
+	private string m_loadingAsset = string.Empty;
 
     private bool m_bRefreshWall = false;
 	private bool m_bRefreshFrame = false;
@@ -89,6 +90,7 @@ public class PhotoWall_modelCtrl : MonoBehaviour
 		{
 			StopCoroutine(m_coroutine);
 			m_coroutine = null;
+			m_bLoadingFlag = false;
 		}
 
 		if(m_bRefreshWall)
@@ -151,13 +153,14 @@ public class PhotoWall_modelCtrl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Polls once per frame until OnLoadFinish clears the flag. Nothing else clears it, so the
-	/// loader must call back even if it fails.
+	/// Polls once per frame until OnLoadFinish clears the flag, or RefreshUI_wallModel does as it
+	/// stops this load, so the loader must call back even if it fails.
 	/// </summary>
 	private IEnumerator LoadWall()
 	{
 		m_bLoadingFlag = true;
-		EffectLoader.LoadEffectAsync(GetWallAssetPathName(WallStyle), OnLoadFinish);
+		m_loadingAsset = GetWallAssetPathName(WallStyle);
+		EffectLoader.LoadEffectAsync(m_loadingAsset, OnLoadFinish);
 		
 		while (m_bLoadingFlag)
 		{
@@ -206,6 +209,11 @@ public class PhotoWall_modelCtrl : MonoBehaviour
 
 	private void OnLoadFinish(string str)
 	{
+		if (!m_bLoadingFlag || str != m_loadingAsset)
+		{
+			if (null != EffectLoader.GetEffectSource(str)) EffectLoader.ReleaseEffect(str, OnLoadFinish);
+			return;
+		}
 		GameObject go = EffectLoader.GetEffectSource(str);
 		if (null != go)
 		{
