@@ -365,7 +365,7 @@ public class PlayerAmusementStyle : PlayerStyle
 	// Stop ani.
 	void StopAnimation(AnimType type)
 	{
-		StopCoroutine("Add" + type.ToString() + "Animation");
+		StopCoroutine("AddAnimation");
 		
 		string aniName = null;
 		if(type == AnimType.Scene || type == AnimType.Action)
@@ -386,7 +386,10 @@ public class PlayerAmusementStyle : PlayerStyle
 			// is released.
 			AnimationLoader.ReleaseSingleAnimation(aniName);
 			
-			m_ActionAniName = null;
+			if(type == AnimType.Behaivour)
+				m_BehaviourAniName = null;
+			else
+				m_ActionAniName = null;
 		}
 	}
 
