@@ -275,7 +275,7 @@ public class PlayerBuffUI_Item : CacheItemBase
         if (!string.IsNullOrEmpty(m_LoadedItemName))
         {
             SetToDefaultBufferIcon();
-            if (m_BuffInfo != null)
+            if (m_BuffInfo != null && m_SrcBuffInfo != null)
             {
                 //这两种释放得分开
                 if (m_SrcBuffInfo.IconInfo.BuffIconType == EBuffIconType.ExtraTexture)
