@@ -487,9 +487,9 @@ public class PlayerComBody
 
                             CommonFunc.SetLayer(renderer_obj, m_CurrentPlayerLayer);
 							
-                            // The bounds check uses i, but the lookup uses index, which counts
+                            // The bounds check and the lookup both use index, which counts
                             // only objects that have a renderer.
-                            if (i < boneNameList.Count && boneNameList[i] != null)
+                            if (index < boneNameList.Count && boneNameList[index] != null)
                             {
                                 List<Transform> boneList = new List<Transform>();
                                 foreach (var boneName in boneNameList[index])
@@ -1018,9 +1018,9 @@ public class PlayerComBody
                     GameObject renderObj = renderList[j];
                     if (renderObj != null && renderObj.renderer != null)
                     {
-                        // This is a direct cast, so any renderer that is not a SkinnedMeshRenderer
-                        // throws here.
-                        SkinnedMeshRenderer skinnedR = (SkinnedMeshRenderer)renderObj.renderer;
+                        // Any renderer type is accepted here, so plain mesh renderers are handled
+                        // too.
+                        Renderer skinnedR = renderObj.renderer;
                         Material[] materials = skinnedR.materials;
                         foreach (Material mat in materials)
                         {
