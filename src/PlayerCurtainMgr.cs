@@ -89,7 +89,7 @@ public class PlayerCurtainMgr : PlayerCurtainMgrBase
         InitCurtainGo();
         SetCurtainState(false);
         CreateRoleCamera();
-        if (mCurtainCtrl != null)
+        if (mCurtainCtrl != null && mCamera != null)
         {
             mCurtainCtrl.SetLookAtTarget(mCamera.transform);
         }
