@@ -145,7 +145,10 @@ public class PlayerEmoji : NetMonoBehaviour
                 // Other types keep m_EmojiName from before, which ReleaseEffect has just cleared.
                 default: break;
             }
-            EffectLoader.LoadEffectAsync(m_EmojiName, CallBackLoadFinish);
+            if (!string.IsNullOrEmpty(m_EmojiName))
+            {
+                EffectLoader.LoadEffectAsync(m_EmojiName, CallBackLoadFinish);
+            }
         }
     }
 
