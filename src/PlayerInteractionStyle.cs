@@ -85,6 +85,11 @@ public class PlayerInteractionStyle:PlayerStyle
             m_AniClipEffectDic.Clear();
         }
 
+        if (null != m_StandAniList)
+        {
+            m_StandAniList.Clear();
+        }
+
         m_TempAniIndex = 0;
         m_TempRandomAniName = null;
         m_TempRandomEffectName = null;
@@ -215,11 +220,15 @@ public class PlayerInteractionStyle:PlayerStyle
                     yield return null;
             }
         }
-        // The pool is extended only after every clip has loaded. The finished callback is never
+        // The pool is extended only after every clip has loaded, then the finished callback is
         // invoked.
         if (isNeedRandom && null != clipNames)
         {
             m_StandAniList.AddRange(clipNames);
+        }
+        if (null != finished)
+        {
+            finished();
         }
     }
 
@@ -304,6 +313,8 @@ public class PlayerInteractionStyle:PlayerStyle
             GameObject obj = EffectLoader.GetEffectSource(effectName);
             if (null != obj)
             {
+                if (null != m_EffectDic[effectName])
+                    Object.Destroy(m_EffectDic[effectName]);
                 obj = Object.Instantiate(obj) as GameObject;
                 m_EffectDic[effectName] = obj;
                 // The effect matches the player's render layer and is parented to the player so it
