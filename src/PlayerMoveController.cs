@@ -85,6 +85,11 @@ public class PlayerMoveController : MonoBehaviour {
              SetCameraCollisionDetection();
      }
 
+     void OnEnable()
+     {
+         Enable();
+     }
+
      void Enable()
      {
          if (m_JoystickLeft == null)
