@@ -38,6 +38,7 @@ public class PlayerPivot : MonoBehaviour
 
     public void SetTargetCamera(Camera ca)
     {
+        mSceneCamera = ca;
         mSceneCameraTrans = ca.transform;
     }
     
