@@ -166,7 +166,7 @@ public class PlayerTitle : MonoBehaviour,PlayerTitleBase
                     if (info.m_RoomIconName.GetFlagType == TitleResFrom.FromAtlas)
                     {
                         m_SpriteTitle.gameObject.SetActive(true);
-                        m_SpriteTitle.spriteName = info.m_UIIconName.m_strName;
+                        m_SpriteTitle.spriteName = info.m_RoomIconName.m_strName;
                         m_SpriteTitle.transform.localScale = GlobalFunc.SpriteScale(m_SpriteTitle.atlas, info.m_RoomIconName.m_strName) * 1.5f;
                         RefreshPos_TransformTitle();
                     }
@@ -764,8 +764,7 @@ public class PlayerTitle : MonoBehaviour,PlayerTitleBase
 
     private void UnloadMedal()
     {
-        // Icons are freed before their objects are destroyed, but the list is not cleared, so it
-        // still holds the destroyed entries.
+        // Icons are freed before their objects are destroyed, and the list is then cleared.
         FreeEmptyMedalItemNode(0);
         for (int i = 0; i < m_ListMedalItem.Count; i++)
         {
@@ -774,6 +773,8 @@ public class PlayerTitle : MonoBehaviour,PlayerTitleBase
                 GameObject.DestroyObject(m_ListMedalItem[i].gameObject);
             }
         }
+        m_ListMedalItem.Clear();
+        m_nMedalUsePos = 0;
     }
  
     /// <summary>
