@@ -37,6 +37,23 @@ public class XQHashtable : Hashtable
         list.Remove(key);
     }
 
+    public override object this[object key]
+    {
+        get
+        {
+            return base[key];
+        }
+        set
+        {
+            bool isNew = !base.ContainsKey(key);
+            base[key] = value;
+            if (isNew)
+            {
+                list.Add(key);
+            }
+        }
+    }
+
     public override ICollection Keys
     {
         get
