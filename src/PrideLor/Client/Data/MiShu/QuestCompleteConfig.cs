@@ -203,13 +203,13 @@ namespace PrideLor.Client.Data.MiShu
             m_ComponentID = xFs.ReadUInt();
         }
         /// <summary>
-        /// The getter boxes a UInt32, but the setter unboxes a UInt16. Unboxing needs the exact
-        /// boxed type, so any other boxed type throws InvalidCastException.
+        /// The getter boxes a UInt32, and the setter converts the given value to a UInt32, so a
+        /// boxed UInt16 or UInt32 is accepted.
         /// </summary>
         public override object Value
         {
             get { return m_ComponentID; }
-            set { m_ComponentID = (UInt16)value; }
+            set { m_ComponentID = Convert.ToUInt32(value); }
         }
 
         public UInt32 ComponentID
