@@ -152,9 +152,9 @@ namespace PrideLor.Client.Data.RoleName
 				this.GetName(sexType),
 				this.GetShowSymbol(0.7f)
 			});
-			// Only a non-empty repeat of originalName that fits maxLength is drawn again. Any
-			// other result is returned as it is.
-			if (originalName == text && text != string.Empty && CommonFunc.GetTextCharCount(text) <= maxLength)
+			// A non-empty repeat of originalName, or a result longer than maxLength, is drawn
+			// again. Any other result is returned as it is.
+			if ((originalName == text && text != string.Empty) || CommonFunc.GetTextCharCount(text) > maxLength)
 			{
 				text = this.GetRandomName(sexType, originalName, maxLength);
 			}
