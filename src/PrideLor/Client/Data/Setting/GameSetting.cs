@@ -29,6 +29,7 @@ namespace PrideLor.Client.Data.Setting
 				{
 					this.m_nVSyncCount = num;
 				}
+				QualitySettings.vSyncCount = this.m_nVSyncCount;
 			}
 		}
 
