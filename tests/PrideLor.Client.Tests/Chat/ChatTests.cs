@@ -25,5 +25,15 @@ namespace PrideLor.Client.Tests.Chat
             observer.Disable();
             Assert.Equal(7, ChatData.GetCurSkin(ChatChannel.World));
         }
+
+        // A banned word is masked also where a longer banned word begins with it.
+        [Fact]
+        public void ABannedWordIsMaskedWhereALongerOneBeginsWithIt()
+        {
+            PrideLor.Client.Data.XQFilterTrie filter = new PrideLor.Client.Data.XQFilterTrie('*');
+            filter.AddString("ab");
+            filter.AddString("abcd");
+            Assert.Equal("**c!", filter.FilterChatDeny("abc!"));
+        }
     }
 }

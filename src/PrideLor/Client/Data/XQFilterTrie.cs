@@ -72,9 +72,9 @@ namespace PrideLor.Client.Data
                 }
 
                 denyBegin = i;
-                denyEnd = denyBegin + 1;
-                // Takes the longest path present in the trie, not the longest complete word. If
-                // that path overshoots a shorter word and ends on a node without a marker, nothing
+                denyEnd = (null != curNode.GetChild((char)0)) ? denyBegin + 1 : denyBegin;
+                // Walks the longest path present in the trie and remembers the end of the longest
+                // complete word seen along it. If no node on the path has a marker, nothing
                 // starting at i is masked.
                 for (int j = denyBegin + 1; j < content.Length; j++)
                 {
@@ -84,10 +84,13 @@ namespace PrideLor.Client.Data
                         break;
                     }
                     curNode = findNode;
-                    denyEnd++;
+                    if (null != curNode.GetChild((char)0))
+                    {
+                        denyEnd = j + 1;
+                    }
                 }
 
-                if (null == curNode.GetChild((char)0))
+                if (denyEnd == denyBegin)
                 {
                     // 未查找到叶子节点，非脏话
                     continue;
