@@ -134,6 +134,7 @@ namespace PrideLor.Client.Loader
                     UnityEngine.Object.Destroy(obj);
                 }
                 m_SMRs.Clear();
+                m_SMRs = null;
             }
             if (m_SkinLoader != null)
             {
