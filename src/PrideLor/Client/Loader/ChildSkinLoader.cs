@@ -333,6 +333,7 @@ namespace PrideLor.Client.Loader
                         }
                         else if (tempTransform.childCount > 0 && tempTransform.GetComponent<SkinnedMeshRenderer>() == null)
                         {
+                            tempTransform.parent = null;
                             skinMesh.Add(tempTransform.gameObject);
                         }
                     }
