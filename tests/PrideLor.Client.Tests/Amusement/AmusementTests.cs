@@ -61,6 +61,30 @@ namespace PrideLor.Client.Tests.Amusement
             Assert.Equal("normal", device.GetBoyCoupleAnimation(0));
         }
 
+        // A photo scale step past the limit stops the players at 2.5, and leaving photo mode starts
+        // the steps from 1 again.
+        [Fact]
+        public void PhotoScaleStaysInItsLimitsAndLeavingPhotoModeResetsIt()
+        {
+            PlayerBase player = new GameObject("p").AddComponent<PlayerBase>();
+            player.RoleBody = new GameObject("body");
+            AmusementData.DicPlayer[7] = player;
+            try
+            {
+                AmusementData.IsPhotoMode = false;
+                AmusementData.ChangePlayerScale(2f);
+                Assert.Equal(2.5f, player.RoleBody.transform.localScale.x);
+                AmusementData.IsPhotoMode = false;
+                AmusementData.ChangePlayerScale(0.5f);
+                Assert.Equal(1.5f, player.RoleBody.transform.localScale.x);
+            }
+            finally
+            {
+                AmusementData.DicPlayer.Remove(7);
+                Object.DestroyImmediate(player.gameObject);
+            }
+        }
+
         [Fact]
         public void AHallRowsTapAsksToEnterItsRoom()
         {

@@ -390,7 +390,7 @@ namespace PrideLor.Client.Logic.Amusement
                         if (ai != null && ai.m_ItemIndex == 0 && ai.m_PoseAniID == 0)
                         {
                             player = GetAmusementPlayerById(id);
-                            player.RoleAttr.RolePosition = info.Pos;
+                            if (player != null) player.RoleAttr.RolePosition = info.Pos;
                             if (player != null && player.MovementMotor != null)
                             {
                                 // The position is snapped only for recorded stops.
@@ -1412,7 +1412,7 @@ namespace PrideLor.Client.Logic.Amusement
 							if (sceneBehavior != null)
 							{
 								ICatWalkScene catwalkScene = sceneBehavior.CurScene as ICatWalkScene;
-								if(catwalkScene)
+								if(catwalkScene != null)
 								{
 									catwalkScene.OnReleaseScene();
 								}
@@ -1708,10 +1708,10 @@ namespace PrideLor.Client.Logic.Amusement
         /// <param name="scale"></param>
         static void SetAllPlayersScale(float scale)
         {
-            s_RoleScale = Mathf.Clamp(s_RoleScale, s_MinScale, s_MaxScale);
+            s_RoleScale = Mathf.Clamp(scale, s_MinScale, s_MaxScale);
             foreach (KeyValuePair<uint, PlayerBase> kvp in m_dicPlayer)
             {
-                SetPlayerScale(kvp.Value, scale);
+                SetPlayerScale(kvp.Value, s_RoleScale);
             }
         }
         /// <summary>
