@@ -110,12 +110,12 @@ namespace PrideLor.Client.Logic.Chat
             if (needPrefix)
             {
                 // Any non-empty Txt rebuilds the cache on every call, so the prefixed text follows
-                // PrefixTxt changes. With Txt null and only PrefixTxt set, Txt.Replace throws.
+                // PrefixTxt changes. With Txt null or empty, only PrefixTxt is shown.
                 if ((string.IsNullOrEmpty(m_PrefixShowTxt) && !string.IsNullOrEmpty(PrefixTxt)) ||
                     !string.IsNullOrEmpty(Txt))
                 {
-                    m_PrefixShowTxt = PrefixTxt +
-                        CChatDenyMgr.FilterChatDeny(Txt.Replace("\n", string.Empty));
+                    m_PrefixShowTxt = PrefixTxt + (string.IsNullOrEmpty(Txt) ? string.Empty :
+                        CChatDenyMgr.FilterChatDeny(Txt.Replace("\n", string.Empty)));
                 }
 
                 return m_PrefixShowTxt;
