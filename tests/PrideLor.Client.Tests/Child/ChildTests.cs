@@ -1,5 +1,10 @@
+using System.Collections.Generic;
+using PrideLor.Client.Common;
+using PrideLor.Client.Data;
+using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.Child;
 using PrideLor.Client.Network;
+using PrideLor.Client.Network.Mall;
 using PrideLor.Client.Tests.Support;
 using Xunit;
 
@@ -39,6 +44,21 @@ namespace PrideLor.Client.Tests.Child
             observer.Disable();
             Assert.Equal("Bea", ChildData.GetAttrByIndex(0).StrChildName);
             ChildData.SerializeHomeInfo(null);
+        }
+
+        [Fact]
+        public void AGoodTakenOffSaleLeavesTheOtherChildGoodsListed()
+        {
+            foreach (uint id in new uint[] { 960011, 960012 })
+            {
+                StaticData.ItemDataMgr.AddItemInfo(new CItemInfo { m_nType = id, m_strName = "Child" + id,
+                    m_anType = new byte[] { (byte)ItemClass_Type.ItemClassType_Equip, (byte)ItemEquip_Type.ItemEquipType_Child, (byte)ChildItemType.ItemType_Suit } });
+            }
+            ChildShopData.RefreshChildMallGoodsInfo(new List<MallGood> { new MallGood { m_nType = 960011, m_nState = 1 }, new MallGood { m_nType = 960012, m_nState = 1 } });
+            ChildShopData.RefreshChildMallGoodsInfo(new List<MallGood> { new MallGood { m_nType = 960011 } });
+            List<MallGood> all = new List<MallGood>(ChildShopData.DataByGoodsTypeDic[new ChildShopItemDataKey((byte)GoodsType.ChildAll, 0)]);
+            ChildShopData.DestroyData();
+            Assert.Equal(960012u, Assert.Single(all).m_nType);
         }
     }
 }

@@ -237,10 +237,10 @@ namespace PrideLor.Client.Logic.Child
             List<GoodsType> types = PrideLor.Client.Logic.Mall.GoodsCategory.GetChildTypeList(aGood);
 			for (byte i = 0; i < types.Count; i++)
 			{
-				ChildShopItemDataKey key = new ChildShopItemDataKey((byte)i, 0);
+				ChildShopItemDataKey key = new ChildShopItemDataKey((byte)types[i], 0);
 				if (s_dicDataByGoodsType.ContainsKey(key))
 				{
-					s_dicDataByGoodsType[key].Clear();
+					s_dicDataByGoodsType[key].RemoveAll(g => g != null && g.m_nType == aGood.m_nType);
 				}
             }
 		}
@@ -445,6 +445,7 @@ namespace PrideLor.Client.Logic.Child
             int nRtn = -1;
             if (x.IsPrecious && y.IsPrecious)
             {
+                nRtn = y.m_nType.CompareTo(x.m_nType);
                 return nRtn;
             }
 
@@ -460,9 +461,13 @@ namespace PrideLor.Client.Logic.Child
             {
                 return -1;
             }
-            else
+            else if (x.m_nType < y.m_nType)
             {
                 return 1;
+            }
+            else
+            {
+                return 0;
             }
         }
 
@@ -474,6 +479,7 @@ namespace PrideLor.Client.Logic.Child
             int nRtn = -1;
             if (x.IsPrecious && y.IsPrecious)
             {
+                nRtn = y.m_nType.CompareTo(x.m_nType);
                 return nRtn;
             }
             if (x.ShowPrice > y.ShowPrice)
@@ -488,9 +494,13 @@ namespace PrideLor.Client.Logic.Child
             {
                 return -1;
             }
-            else
+            else if (x.m_nType < y.m_nType)
             {
                 return 1;
+            }
+            else
+            {
+                return 0;
             }
         }
 
