@@ -32,6 +32,12 @@ namespace PrideLor.Client.Tests.ClothDecompose
                 Assert.Equal(new uint[] { 2, 1 }, compose.CurrentList.ConvertAll(g => g.m_nIndex).ToArray());
                 compose.CurSortType = SortType.SortType_TimeLimit;
                 Assert.Equal(new uint[] { 1, 2 }, compose.CurrentList.ConvertAll(g => g.m_nIndex).ToArray());
+                // A name search stays applied when the sort changes under it.
+                StaticData.ItemDataMgr.GetByID(6311).m_strName = "Dress";
+                compose.CurFilter = "Dress";
+                Assert.Single(compose.CurrentList);
+                compose.CurSortType = SortType.SortType_Price;
+                Assert.Single(compose.CurrentList);
             }
             finally
             {

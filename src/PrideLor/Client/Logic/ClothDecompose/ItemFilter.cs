@@ -283,8 +283,7 @@ namespace PrideLor.Client.Logic.ClothDecompose
                         CItemInfo itemInfo = null;
                         bool changed = false;
                         //name filter
-                        if (!string.IsNullOrEmpty(m_CurrentFilter) 
-                            && m_CurrentFilter != m_LastFilter)
+                        if (!string.IsNullOrEmpty(m_CurrentFilter))
                         {
                             if (!changed)
                             {
@@ -399,6 +398,10 @@ namespace PrideLor.Client.Logic.ClothDecompose
             }
 
             List<GoodsType> goodsTypeList = GoodsCategory.GetTypesByItemInfo(itemInfo);
+            if (goodsTypeList == null)
+            {
+                return;
+            }
             if (m_GoodsTypeDic != null)
             {
                 m_GoodsTypeDic.Add(t, goodsTypeList);
