@@ -372,7 +372,8 @@ namespace PrideLor.Client.Logic.DanceGroup
                     //在当前展示的玩家列表中查找BringID对应的玩家，为其创建宝宝对象
                     PlayerBase player = null;
                     // Looks up the owner among the shown players only; if none matches, player
-                    // stays null and the child is still created with no owner.
+                    // stays null and CreatChildByMsg, which finds no managed player for it,
+                    // creates no child.
                     for (int i = 0; i < DanceGroupCeremonyData.m_ListShowPlayers.Count; i++)
                     {
                         PlayerBase tempPlayer = DanceGroupCeremonyData.m_ListShowPlayers[i];
