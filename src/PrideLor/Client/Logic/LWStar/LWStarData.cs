@@ -133,6 +133,7 @@ namespace PrideLor.Client.Logic.LWStar
                 if (sCharmLevel != value)
                 {
                     sCharmLevel = value;
+                    sExchangeNeedItem = null;
                     // 魅力等级改变，重新排序
                     // 魅力礼包
                     StaticData.LWStarDataMgr.SortPrivilegeData(sCharmLevel);
@@ -275,8 +276,8 @@ namespace PrideLor.Client.Logic.LWStar
         {
             get
             {
-                // Cached from the level at first read; ClearModelData resets it, but a CharmLevel
-                // change alone does not.
+                // Cached from the level at first read; ClearModelData and a CharmLevel change
+                // reset it.
                 if (sExchangeNeedItem == null)
                 {
                     sExchangeNeedItem = StaticData.LWStarDataMgr.GetExchangeNeedItem(sCharmLevel);
