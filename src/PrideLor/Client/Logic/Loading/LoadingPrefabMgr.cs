@@ -87,9 +87,8 @@ namespace PrideLor.Client.Logic.Loading
                     showObj.SetActive(true);
                     if (!String.IsNullOrEmpty(EventDef))
                     {
-                        // This always broadcasts the "LOADING_STAGE_SHOW" event name, not the
-                        // subclass's EventDef, and uses EventDef only as a switch.
-                        Messenger<bool>.Broadcast("LOADING_STAGE_SHOW", true, MessengerMode.DONT_REQUIRE_LISTENER);
+                        // This broadcasts the subclass's EventDef event name.
+                        Messenger<bool>.Broadcast(EventDef, true, MessengerMode.DONT_REQUIRE_LISTENER);
                     }
                 }
                 
