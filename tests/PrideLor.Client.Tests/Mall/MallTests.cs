@@ -66,6 +66,22 @@ namespace PrideLor.Client.Tests.Mall
             });
         }
 
+        // A good carted before the goods came, then taken out, stays out of the cart.
+        [Fact]
+        public void AGoodCartedBeforeTheGoodsCameStaysOutOnceTakenOut()
+        {
+            AddCloth(910003);
+            MallCartData.Add(910003);
+            MainLogicScope.With(() =>
+            {
+                LogicNet.Deliver(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, LogicNet.MallGoods(910003));
+                Assert.True(MallCartData.Data.ContainsKey(910003));
+                MallCartData.Remove(910003);
+                Assert.False(MallCartData.Data.ContainsKey(910003));
+            });
+            MallCartData.Clear();
+        }
+
         [Fact]
         public void CouponGoodsPayTheirPercentInCouponsAndTheRestInBoundM()
         {

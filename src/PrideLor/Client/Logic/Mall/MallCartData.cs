@@ -149,18 +149,20 @@ namespace PrideLor.Client.Logic.Mall
                 return;
             }
 
+            tempIds.Remove(id);
             if (cartGoods.ContainsKey(id)) cartGoods.Remove(id);
         }
 
         //Remove
         static public void RemoveChild(uint id)
         {
-            // Only parked child ids are removed, and only once child goods have loaded; cart
-            // entries stay.
+            // Parked child ids are removed only once child goods have loaded; the cart entry is
+            // removed as well.
             if (ChildShopData.IsChildGoodsLoaded && childTempIds.Contains(id))
             {
                 childTempIds.Remove(id);
             }
+            cartGoods.Remove(id);
         }
 
         #endregion INTERFACE
