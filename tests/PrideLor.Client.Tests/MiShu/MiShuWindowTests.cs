@@ -66,6 +66,27 @@ namespace PrideLor.Client.Tests.MiShu
             }
         }
 
+        // A quest list that comes again counts its claimable (finished) quest once.
+        [Fact]
+        public void AQuestListThatComesAgainCountsItsRewardOnce()
+        {
+            NetWriteBuffer table = LogicNet.Body(b => b.PutUShort(1), Quest(1, "Join a Group", 6));
+            Reply(GameMsgType.MSG_S2C_SendQuestNewStaticBinData, b => b.PutBool(true), b => b.PutUInt((uint)table.Length), b => System.Array.ForEach(table.ToArray(), b.PutByte));
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    Reply(GameMsgType.MSG_S2C_GetQuestListResult, b => b.PutUShort(1), b => b.PutUShort(1), b => b.PutByte(4), LogicNet.Zeros(3));
+                }
+                Assert.Equal(1, QuestData.SideRewardCount);
+                Assert.Equal(1, QuestData.HasRewardCount);
+            }
+            finally
+            {
+                Reply(GameMsgType.MSG_S2C_GetQuestListResult, b => b.PutUShort(0));
+            }
+        }
+
         // A quest of the table, of group 2 (side quests), with no conditions, goals or rewards.
         private static System.Action<NetWriteBuffer> Quest(ushort id, string name, byte kind)
         {

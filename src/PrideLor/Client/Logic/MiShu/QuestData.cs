@@ -755,6 +755,10 @@ namespace PrideLor.Client.Logic.MiShu
             // scratch.
             ClearListData(); // 每次接受任务（响应加载列表），都会重新构造数据
             Clear_KindList();//刷新任务列表时 同时清空过滤类型列表
+            HasRewardCount = 0;
+            DailyRewardCount = 0;
+            SideRewardCount = 0;
+            ActivityRewardCount = 0;
             for (int i = 0; i < msgList.m_nCount; i++)
             {
                 QuestInfo info = msgList.m_questList[i];
@@ -954,7 +958,7 @@ namespace PrideLor.Client.Logic.MiShu
 
         /// <summary>
         /// Keeps the badge counts in step with state changes. Finished adds one; Removed drops the
-        /// quest and subtracts one; a drop from Finished to a lower state subtracts one. Setting
+        /// quest and subtracts one if it was Finished; a drop from Finished to a lower state subtracts one. Setting
         /// the same state again changes nothing.
         /// </summary>
         public static void SetQuestState(UInt16 nID, byte nState)
@@ -970,23 +974,26 @@ namespace PrideLor.Client.Logic.MiShu
                     if (quest != null)
                     {
                         EQuestType questType = (EQuestType)quest.BaseInfo.GroupID;
-                        // The count is lowered on removal whatever the previous state was.
+                        // The count is lowered on removal only when the quest was Finished.
                         if (nState == (byte)EQuestStatus.Removed)
                         {
                             m_QuestDic.Remove(nID);
                             m_QuestListDic[questType].Remove(nID);
-                            --HasRewardCount;
-                            if (questType == EQuestType.NORMAL)
+                            if (oldState == (byte)EQuestStatus.Finished)
                             {
-                                --SideRewardCount;
-                            }
-                            else if (questType == EQuestType.EVERYDAY)
-                            {
-                                --DailyRewardCount;
-                            }
-                            else if (questType == EQuestType.ACTIVITY)
-                            {
-                                --ActivityRewardCount;
+                                --HasRewardCount;
+                                if (questType == EQuestType.NORMAL)
+                                {
+                                    --SideRewardCount;
+                                }
+                                else if (questType == EQuestType.EVERYDAY)
+                                {
+                                    --DailyRewardCount;
+                                }
+                                else if (questType == EQuestType.ACTIVITY)
+                                {
+                                    --ActivityRewardCount;
+                                }
                             }
                         }
                         else if (nState == (byte)EQuestStatus.Finished)
