@@ -388,11 +388,11 @@ namespace PrideLor.Client.Logic.MiShu
                         if (null != qItem)
                         {
                             uint itemCount = GetItemCount(mainPlayer.RoleItem, qItem, questItem);
-                            // A uint count is cast to int. Each item's owned count (capped by the
-                            // quest state rule) is summed across all listed items. For example,
+                            // A uint count is cast to int. Each item's owned count (capped at its
+                            // QuantityRequired) is summed across all listed items. For example,
                             // items needing 2 and 3, with 1 and 3 owned, give 4 against a target
                             // of 5.
-                            num += (int)itemCount;
+                            num += Math.Min((int)itemCount, (int)qItem.Item.QuantityRequired);
                         }
                     }
                 }
@@ -488,8 +488,9 @@ namespace PrideLor.Client.Logic.MiShu
                         {
                             uint itemCount = GetItemCount(mainPlayer.RoleItem, qItem, questItem);
                             // The worn-item rule in GetItemCount applies here as well. A worn
-                            // piece of clothing adds 0 to the count.
-                            num += (int)itemCount;
+                            // piece of clothing adds 0 to the count; each count is capped at
+                            // its QuantityRequired.
+                            num += Math.Min((int)itemCount, (int)qItem.Item.QuantityRequired);
                         }
                     }
                 }
