@@ -142,6 +142,36 @@ namespace PrideLor.Client.Tests.Room
             }
         }
 
+        // A dancer who enters while the main player is on the stage (no room scene, so the avatar
+        // waits in the cache) and then leaves is gone from the room's places and slots.
+        [Fact]
+        public void ADancerWhoEntersWhileOnTheStageAndLeavesIsGoneFromTheRoom()
+        {
+            IUnityLogic unityLogic = CommonLogicData.UnityLogic;
+            CommonLogicData.RegisteredUnityLogic(new UnityLogic());
+            MainCoroutine.InitMainCoroutine();
+            PlayerBase me = PlayerManager.CreateLogic(new BriefAttr() { m_nRoleID = 1001, m_strRoleName = "Tester" });
+            CommonLogicData.MainPlayer = me;
+            try
+            {
+                RoomWholeInfo room = new RoomWholeInfo() { m_bIsHost = true };
+                room.m_lstDancer.Add(new RoomPlayerInfo() { m_RoleId = 1001, m_RoleName = "Tester", m_nRoleType = (byte)RoleRoomType.Dancer });
+                RoomData.Serialize(room, CreateRoomType.Normal);
+                me.CurrentStyle = PlayerStyleType.Stage;
+                RoomData.EnterPlayer(new RoomPlayerInfo() { m_RoleId = 1002, m_RoleName = "Bob", m_nRoleType = (byte)RoleRoomType.Dancer, m_nRolePos = 1 });
+                Assert.NotNull(RoomData.GetRoomPlayerByPos(1));
+                RoomData.QuitPlayer(RoleRoomType.Dancer, 1);
+                Assert.Null(RoomData.GetPlayerInfoByPos(RoleRoomType.Dancer, 1));
+                Assert.Null(RoomData.GetRoomPlayerByPos(1));
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+                RoomData.DestroyRoom();
+                CommonLogicData.RegisteredUnityLogic(unityLogic);
+            }
+        }
+
         // The host's room settings refuse a password with Chinese in it and stay open to correct
         // it; any other password closes the panel.
         [Fact]

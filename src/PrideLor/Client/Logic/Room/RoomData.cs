@@ -1698,18 +1698,13 @@ namespace PrideLor.Client.Logic.Room
         public static void QuitPlayer(RoleRoomType type, int pos)
         {
             int playerPos = pos;
-            // A cached player never got physics or a room slot of its own here, so leaving only
-            // drops the cache entry. The curtain and loaded-slot cleanup below still runs with the
-            // raw position.
-            if (mCachePlayer.ContainsKey(pos))
-            {
-                mCachePlayer.Remove(pos);
-            }
-            else
+            // A cached player never got physics of its own here, so besides the list, slot and
+            // avatar cleanup its cache entry (keyed by slot index) is dropped as well.
             {
                 if (type == RoleRoomType.Dancer && pos >= 0 && pos < 4)
                 {
                     RemoveDancerByPos(pos);
+                    mCachePlayer.Remove(playerPos);
                     DestroyPlayer(playerPos);
                 }
                 if (type == RoleRoomType.Audience && pos >= 0 && pos < 4)
@@ -1719,6 +1714,7 @@ namespace PrideLor.Client.Logic.Room
                     // (audience 0 to 3 maps to 4 to 7). The curtain and loaded-slot entries are
                     // removed by that index.
                     playerPos += 4;
+                    mCachePlayer.Remove(playerPos);
                     DestroyPlayer(playerPos);
                 }
             }
