@@ -173,7 +173,7 @@ namespace PrideLor.Client.Logic.Share
             Rect viewRect = new Rect((topLeftScreen.x / (float)Screen.width), (bottomRightScreen.y / (float)Screen.height), (bottomRightScreen.x - topLeftScreen.x) / Screen.width, (topLeftScreen.y - bottomRightScreen.y) / Screen.height);
             if (viewRect != newCamera.rect)
             {
-                newCamera.rect = new Rect(0f, 0f, 1f, 1f);
+                newCamera.rect = viewRect;
             }
             newCamera.clearFlags = CameraClearFlags.Depth;
             newCamera.orthographic = true;
