@@ -30,6 +30,24 @@ namespace PrideLor.Client.Tests.StarShow
             StarShowData.ClearAllData();
         }
 
+        // The day's refresh comes before any friend list was asked for.
+        [Fact]
+        public void TheDaysRefreshWithNoFriendListIsTaken()
+        {
+            StarShowData.ClearAllData();
+            NetMsgObserver observer = new NetMsgObserver();
+            StarShowLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            try
+            {
+                LogicNet.Deliver(GameMsgType.MSG_S2C_StarShow_SyncRefresh, new NetWriteBuffer());
+            }
+            finally
+            {
+                observer.Disable();
+            }
+        }
+
         [Fact]
         public void GuideWalksTheStepsInOrderAndEndsAtMax()
         {

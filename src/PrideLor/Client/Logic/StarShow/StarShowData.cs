@@ -1979,19 +1979,22 @@ namespace PrideLor.Client.Logic.StarShow
 
         /// <summary>
         /// Daily reset: drops the office cache and restores guest and execute allowances for every
-        /// friend. Throws if the friend dictionary is null.
+        /// friend. Friends are skipped when the friend dictionary is null.
         /// </summary>
         public static void SerializeSyncRefresh()
         {
             s_OfficeInfo = null;
 
-            foreach (StarShowFriendInfo info in s_FriendInfoDic.Values)
+            if (s_FriendInfoDic != null)
             {
-                if (info != null)
+                foreach (StarShowFriendInfo info in s_FriendInfoDic.Values)
                 {
-                    info.m_CanGuest = true;
-                    info.m_HasExcuteCount = true;
-                    info.m_CanReceive = false;
+                    if (info != null)
+                    {
+                        info.m_CanGuest = true;
+                        info.m_HasExcuteCount = true;
+                        info.m_CanReceive = false;
+                    }
                 }
             }
 
