@@ -233,9 +233,8 @@ namespace PrideLor.Client.Logic.VIP
 
         public static Color GetVIPNameColor(ushort nVipLevel, Color originColor)
         {
-            // Uses the instance field directly rather than Instance, so it throws if
-            // VIPData.Instance has not been accessed yet.
-            CVIPPrivilegeInfo vipInfo = instance.GetVIPPrivilegeInfoByLevel(nVipLevel);
+            // Goes through Instance, so the singleton is created if it has not been accessed yet.
+            CVIPPrivilegeInfo vipInfo = Instance.GetVIPPrivilegeInfoByLevel(nVipLevel);
             if (vipInfo != null)
             {
                 // Any non-zero colour flag yields the same fixed colour; the flag's value picks no
