@@ -532,7 +532,7 @@ namespace PrideLor.Client.Logic.Vehicle {
                 // only the owner shows the vehicle model.
                 player.RoleAttr.VehiclePos = vehiclePos;
                 // 跟随主人移动
-                if (player.MovementMotor != null) {
+                if (player.MovementMotor != null && owner != null) {
                     // The passenger is moved by following the owner's transform rather than by its
                     // own movement.
                     player.MovementMotor.SetFollowTarget(owner.transform, 0f, 0f, null);
