@@ -47,5 +47,16 @@ namespace PrideLor.Client.Tests.WeddingBlessCard
             Assert.Equal(5, BlessCardData.m_BlessCardInfo.m_StyleId);
             BlessCardData.m_BlessCardInfo = null;
         }
+
+        // The couple block comes with every login: a style given again is listed once.
+        [Fact]
+        public void AStyleGivenAgainIsListedOnce()
+        {
+            NetWriteBuffer styles = LogicNet.Body(b => b.PutUShort(1), b => b.PutInt(1), LogicNet.Zeros(14), b => b.PutString("small"), b => b.PutString("big"), b => b.PutBool(true));
+            BlessCardData.SerializeCardStyleData(new NetReadBuffer(styles.ToArray()));
+            BlessCardData.SerializeCardStyleData(new NetReadBuffer(styles.ToArray()));
+            Assert.Single(BlessCardData.m_SortStyleList);
+            BlessCardData.ClearBlessCardData();
+        }
     }
 }

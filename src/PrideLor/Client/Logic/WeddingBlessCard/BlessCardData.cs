@@ -110,13 +110,14 @@ namespace PrideLor.Client.Logic.WeddingBlessCard
 		}
 
 		/// <summary>
-		/// Only the dictionary is cleared, not the list, so decoding twice adds the styles to the
-		/// list again. A repeated style ID makes Dictionary.Add throw.
+		/// Both the list and the dictionary are cleared before decoding. A repeated style ID makes
+		/// Dictionary.Add throw.
 		/// </summary>
 		public static void SerializeCardStyleData(NetReadBuffer DataIn)
 		{
 			if (m_SortStyleList != null)
 			{
+				m_SortStyleList.Clear();
 				m_CardStyleInfoDic.Clear();
 				ushort count = DataIn.GetUShort();
 				for (int i = 0; i < count; i++)
