@@ -208,11 +208,11 @@ namespace PrideLor.Client.Network.Ranking
                 m_LevelStart = dataIn.GetUShort();
                 m_LevelEnd = dataIn.GetUShort();
                 
-				// The count is sent as a UInt16, but the loop index is a byte. With a count above
-				// 255 the index wraps from 255 back to 0 and the loop never ends.
+				// The count is sent as a UInt16, so the loop index is an int to cover the full
+				// UInt16 count range.
 				UInt16 itemCount = dataIn.GetUShort();
                 RewardItemElem rewardInfo = null;
-                for (byte i = 0; i < itemCount; i++)
+                for (int i = 0; i < itemCount; i++)
                 {
                     rewardInfo = new RewardItemElem();
                     rewardInfo.doDecode(dataIn);
