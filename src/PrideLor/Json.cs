@@ -181,6 +181,16 @@ namespace PrideLor
                             {
                                 ++i;
                                 c = scan.json[i];
+                                if (c == 'n') c = '\n';
+                                else if (c == 't') c = '\t';
+                                else if (c == 'r') c = '\r';
+                                else if (c == 'b') c = '\b';
+                                else if (c == 'f') c = '\f';
+                                else if (c == 'u')
+                                {
+                                    c = (char)Convert.ToInt32(scan.json.Substring(i + 1, 4), 16);
+                                    i += 4;
+                                }
                                 ret += c;
                             }
                             else if (c == '"')

@@ -18,5 +18,12 @@ namespace PrideLor.Client.Tests.Common
             Assert.Equal(12, (int)(json["count"] as JsonNode_ValueNumber));
             Assert.False(json.ContainsKey("upload"));
         }
+
+        [Fact]
+        public void EscapesInAStringDecode()
+        {
+            JsonNode_Object json = Json.Parse("{\"t\":\"a\\nb\\u00e9\"}") as JsonNode_Object;
+            Assert.Equal("a\nb\u00e9", (string)(json["t"] as JsonNode_ValueString));
+        }
     }
 }
