@@ -477,14 +477,15 @@ public class RainbowMatch : CMatchBase
                 }
                 else
                 {
-                    // Once the gap reaches AdjustRound rounds, the UI is hidden for its last
-                    // AdjustRound rounds, shrunk 0.1 s at each end, unless that part falls inside
-                    // show time. The time adjust runs half a second before the next filled round.
+                    // Once the gap reaches AdjustRound rounds, the UI is hidden for the rest of it
+                    // after its first AdjustRound rounds (none when the gap is just AdjustRound),
+                    // shrunk 0.1 s at each end, unless that part falls inside show time. The time
+                    // adjust runs half a second before the next filled round.
                     if (count >= SystemSetting.AdjustRound)
                     {
                         int result = count - SystemSetting.AdjustRound;
                         float ftime = time - result * roundTime;
-                        if (!InShowTime(index, mStageInfo.ShowTimeList))
+                        if (result > 0 && !InShowTime(index, mStageInfo.ShowTimeList))
                         {
                             AddHideUIBegin(ftime + checkTime);
                             AddHideUIEnd(time - checkTime);

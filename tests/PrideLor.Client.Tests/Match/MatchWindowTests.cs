@@ -125,6 +125,25 @@ namespace PrideLor.Client.Tests.Match
             }
         }
 
+        // A gap of just AdjustRound (3) empty rounds hides no part of the ball track, so the track
+        // is still shown for the filled round after the gap.
+        [Fact]
+        public void TheBallTrackStaysShownAfterAGapOfAdjustRoundEmptyRounds()
+        {
+            Dance(SongMode.Taiko, 1, LogicNet.Body(b => { foreach (float f in new[] { 120f, 4f, 1f, 4f, 14f }) b.PutFloat(f); },
+                b => { b.PutUShort(5); foreach (RainbowBallType t in new[] { RainbowBallType.Red, RainbowBallType.None, RainbowBallType.None, RainbowBallType.None, RainbowBallType.Red }) { b.PutByte(1); b.PutByte((byte)t); } b.PutUShort(0); }));
+            try
+            {
+                Ticks(0.5f, 24);
+                Assert.True(Part<Transform>(UIFlag.ui_rainbow, "m_MatchBase/m_Animation/m_TrackUI").gameObject.activeSelf);
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+                RoomData.DestroyRoom();
+            }
+        }
+
         // An audition round danced: its arrows pressed in order, then Space as the line crosses
         // the check line; the round is judged Perfect, its mark goes to the player's row on the
         // mark board and to the server with its rank.
