@@ -188,6 +188,8 @@ public class RedPacketTypeSelect
             if (m_People != null && exchange > 0)
             {
                 m_People.defaultText = SystemTips.GetTipsContent("RedPacket_DefaultPeopleTip", curMinNum, curMaxNum);
+                m_MinNum = curMinNum;
+                m_MaxNum = curMaxNum;
             }
 
             //钻极限
