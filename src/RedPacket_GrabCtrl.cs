@@ -117,6 +117,7 @@ public class RedPacket_GrabCtrl : NetMonoBehaviour
     {
         base.OnDisable();
         ReleasePhoto();
+        m_ShowEffecting = false;
     }
     
     private void OnGetRedPacketSyn(GameMsgBase Msg)

@@ -50,6 +50,14 @@ namespace PrideLor.Client.Tests.RedPacket
                     Assert.True(grab.transform.Find("m_SuccessShow").gameObject.activeSelf);
 
                     grab.SendMessage("OnClickClose");
+                    // Hidden while a grab's effect plays, the button takes taps again when shown.
+                    LogicNet.Deliver(GameMsgType.MSG_S2C_RedPacketSyn, LogicNet.Body(b => b.PutUInt(78)));
+                    grab.SendMessage("OnClickRedPacketBtn");
+                    Assert.Equal(78u, wire.Next(GameMsgType.MSG_C2S_GrabRedPacket).GetUInt());
+                    LogicNet.Deliver(GameMsgType.MSG_S2C_GrabRedPacket, LogicNet.Body(b => b.PutInt(1), b => b.PutInt(0), b => b.PutUInt(50),
+                        b => b.PutUInt(2001), b => b.PutString("Anna"), b => b.PutUShort(0)));
+                    grab.SetActive(false);
+                    grab.SetActive(true);
                     grab.SendMessage("OnClickRedPacketBtn");
                     Assert.True(UIMgr.IsUIShowing(UIFlag.ui_redpacket));
                 }
