@@ -203,9 +203,18 @@ public class RewardWithVipItem : DragpanelItem
     {
         m_Control = control;
         m_LabelContent.text = content;
-        // Counts every cell InitItemList will fill, but leaves out cards, so a reward with cards
-        // may be given fewer grid lines than it needs.
+        // Counts every cell InitItemList will fill, cards included.
         int nCount = rewardInfo.m_ListRewardItems.Count;
+        if (rewardInfo.m_nListCardID != null)
+        {
+            for (int i = 0; i < rewardInfo.m_nListCardID.Count; i++)
+            {
+                if (rewardInfo.m_nListCardID[i] != null)
+                {
+                    nCount++;
+                }
+            }
+        }
         if (rewardInfo.m_nMoney > 0)
         {
             nCount++;
@@ -432,6 +441,7 @@ public class RewardWithVipUIControl : UIWnd
         // Medal info must be present before rows are built, because InitItemList skips medals it
         // cannot find; when some are missing the build waits for the server reply.
         List<int> needReqID = new List<int>();
+        m_hasMedal = false;
         for (int i = 0; i < m_WndParam.m_ListRewards.Count; i++ )
         {
             int medalId = m_WndParam.m_ListRewards[i].m_nMedalID;
@@ -439,8 +449,7 @@ public class RewardWithVipUIControl : UIWnd
             {
                 continue;
             }
-            // Once set, m_hasMedal is never reset, so later showings of this window keep scrolling
-            // disabled.
+            // m_hasMedal is reset on each showing and set here when any reward has a medal.
             m_hasMedal = true;
             if (MedalData.GetMedalInfo(medalId) == null)
             {
