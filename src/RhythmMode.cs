@@ -479,7 +479,7 @@ public abstract class CRhythmOperator
     {
         foreach (var value in m_dicBeatInfo)
         {
-            if (!value.Value.IsDragged())
+            if (!value.Value.IsDragged() && !value.Value.IsRealesed())
             {
                 return false;
             }
