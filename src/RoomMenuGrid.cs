@@ -75,6 +75,12 @@ public class RoomMenuGrid : NetMonoBehaviour
         StarShowData.UnRegistOnChangeTips(ShowStarShowTips);
     }
 
+    protected override void OnDestroy()
+    {
+        OnDestory();
+        base.OnDestroy();
+    }
+
     /************************************************************************/
     /* 这个函数包括从主菜单的初始化到显示，初始化
      /************************************************************************/
