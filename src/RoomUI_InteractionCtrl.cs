@@ -52,6 +52,7 @@ public class RoomUI_InteractionCtrl : NetMonoBehaviour
     private bool m_IsInteractSender;
     private List<InteractInfo> m_InteractInfoList;
     private bool m_IsOwnPlayingAni;
+    private InteractInfo m_OwnInteractInfo;
     private Vehicle_StateControl m_VehicleControl;
 
     /// <summary>
@@ -392,6 +393,7 @@ public class RoomUI_InteractionCtrl : NetMonoBehaviour
                 var otherPlayer = RoomData.GetRoomPlayerByID(otherRoleID);
                 var info = new InteractInfo(this, hostPlayer, otherPlayer, msgRes.m_nActionId, true, FinishAniPlay, PlayerStyleType.Room);
                 m_InteractInfoList.Add(info);
+                m_OwnInteractInfo = info;
                 // Reset so that the next interaction defaults to the invited role until an
                 // acceptance sets it again.
                 m_IsInteractSender = false;
@@ -413,8 +415,9 @@ public class RoomUI_InteractionCtrl : NetMonoBehaviour
 
         // Only the interaction this client takes part in restores the hidden UI. Animations
         // between other players leave it alone.
-        if (m_IsOwnPlayingAni) {
+        if (m_IsOwnPlayingAni && interactInfo == m_OwnInteractInfo) {
             m_IsOwnPlayingAni = false;
+            m_OwnInteractInfo = null;
             RevertUIToDefault();
         }
     }
@@ -447,6 +450,9 @@ public class RoomUI_InteractionCtrl : NetMonoBehaviour
 
             var info = new InteractInfo(this, hostPlayer, otherPlayer, msgRes.m_nInteractActionId, isPlayOwnAni, FinishAniPlay, PlayerStyleType.Room);
             m_InteractInfoList.Add(info);
+            if (isPlayOwnAni) {
+                m_OwnInteractInfo = info;
+            }
         }
 
         AutoPathingInstance.HideUIView();
