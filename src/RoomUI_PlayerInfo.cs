@@ -126,9 +126,10 @@ public class RoomUI_PlayerInfo : RoomUI_PlayerInfoBase {
     }
 
     /// <summary>
-    /// Sets up the slot as an empty seat; m_RoomPlayer is left unchanged here.
+    /// Sets up the slot as an empty seat and clears m_RoomPlayer.
     /// </summary>
     public void SetOffOn(int pos, RoleRoomType type, RoomPosState state) {
+        m_RoomPlayer = null;
         m_Pos = pos;
         m_RoleRoomType = type;
         // Only an open seat outside a Fairy room can be invited into, and only the host gets the
