@@ -29,8 +29,9 @@ public class RoomUI_StartAreaControl : MonoBehaviour
     {
         if (ishost)
         {
-            // The host branch does not change the invite button, so it keeps its prior state.
+            // The host sees the invite button.
             m_StartBtn.gameObject.SetActive(true);
+            m_InviteBtn.gameObject.SetActive(true);
             m_ReadyBtn.gameObject.SetActive(false);
             m_CancleBtn.gameObject.SetActive(false);
             m_WatchBtn.gameObject.SetActive(false);

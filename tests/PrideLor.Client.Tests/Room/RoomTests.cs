@@ -191,7 +191,7 @@ namespace PrideLor.Client.Tests.Room
         }
 
         // The start area by place: a ready dancer sees Cancel and Watch, an audience member sees
-        // an enabled Join and the watching mark, the host sees Start and a greyed Join.
+        // an enabled Join and the watching mark, the host sees Start, Invite and a greyed Join.
         [Fact]
         public void StartAreaShowsTheButtonsOfThePlayersPlace()
         {
@@ -211,6 +211,7 @@ namespace PrideLor.Client.Tests.Room
             Assert.True(btns[5].gameObject.activeSelf && btns[5].isEnabled && watching.activeSelf);
             area.SetStartArea(true, RoleRoomType.Dancer, RoleRoomState.Wait);
             Assert.True(btns[0].gameObject.activeSelf && btns[5].gameObject.activeSelf && !btns[5].isEnabled);
+            Assert.True(btns[3].gameObject.activeSelf);
         }
 
         // The theme-room switch notice counts down one whole second of frame time at a time as
