@@ -227,6 +227,7 @@ public class SceneEvent_MerryGoRound : MonoBehaviour, ISceneEventHandle, ISceneE
 					if (!NeedPlayMusic())
 					{
 						m_IsMusic = false;
+						MediaPlayerMgr.StartMusic();
 						ReleaseMusic();
 					}
 				}
