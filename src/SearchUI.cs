@@ -160,6 +160,7 @@ public class SearchUI : MonoBehaviour {
     private void InitSearch(IUISearchHandler handler) {
         List<EItemSearchFilter> filterList = handler.GetFilterList();
         SearchFilterItem item = null;
+        this.m_ListShowItem.Clear();
         for (int i=0; i<m_SearchArray.Length; ++i) {
             item = m_SearchArray[i];
             if (item != null) {
