@@ -38,7 +38,7 @@ public class ShowFrame : MonoBehaviour {
             frames = 0;
         }
 
-        if (showWating)
+        if (showWating && frames == 0)
         {
             m_str += " Wating for other player ! ";
         }
