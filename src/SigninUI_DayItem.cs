@@ -182,8 +182,8 @@ public class SigninUI_DayItem : DragpanelItem {
         if (m_SigninAward != null)
         {
             SigninRewardType lType = m_SigninAward.m_RewardType;
-			// Only clothing shows a duration; Prop, Gold and BindCoin keep whatever label text the
-			// item already had.
+			// Only clothing shows a duration; every other type clears the label text the item
+			// already had.
 			if (lType == SigninRewardType.Cloth)
             {
                 RewardItemElem lItem = m_SigninAward.m_Item;
@@ -196,7 +196,7 @@ public class SigninUI_DayItem : DragpanelItem {
                     Debug.LogError("Cloth item is null, please check id" + m_DayItemIndex);
                 }
             }
-            else if (lType == SigninRewardType.None || lType == SigninRewardType.Error)
+            else
             {
                 m_lblValidTime.text = string.Empty;
             }
