@@ -139,6 +139,7 @@ public class StarShowCtrl : UIMenuWnd
         // Helps are released on every hide, and the help coroutine is stopped first so it cannot
         // set ReadyShow after the release.
         ReleaseHelps();
+        m_CurTabType = StarShowTabType.None;
 
         //反注册事件
         Messenger.RemoveListener("NewGuide_ShowGuideArrow", OnHideGuideDialog);
