@@ -206,6 +206,10 @@ public class StarShowLevelUpCtrl : NetMonoBehaviour
 
     public void Show()
     {
+        if (m_PrivilegeWidgetArr == null)
+        {
+            BuildPrivilegeWidgetArr();
+        }
         //特权
         if (m_PrivilegeWidgetArr != null)
         {
