@@ -53,6 +53,7 @@ public class StarShowPresentCtrl : MonoBehaviour
     {
         // Dropping the list on close means the next opening starts with nothing selected.
         m_CheckedList = null;
+        m_ChkAll.CheckedWithoutSendMsg = false;
         gameObject.SetActive(false);
         if (m_StarShowGuideMgr != null)
         {
