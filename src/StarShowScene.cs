@@ -679,6 +679,7 @@ public class StarShowScene : IScenceType
         bool onAgentTab = type == StarShowTabType.Agent;
         if (onAgentTab)
         {
+            StopCoroutine("RefreshNpc");
             StartCoroutine("RefreshNpc");
         }
         else
@@ -889,6 +890,11 @@ public class StarShowScene : IScenceType
                     m_HeadLineRoleList.Add(player);
                 }
             }
+            else if (m_HeadLineRoleList != null)
+            {
+                // A null entry keeps the list aligned with the rank ids.
+                m_HeadLineRoleList.Add(null);
+            }
         }
     }
     /// <summary>
@@ -1012,16 +1018,15 @@ public class StarShowScene : IScenceType
                 ++showport;
                 ++pageIndex;
                 tempTransform = GetHeadRankTransform(sexType, i);
-                if (tempTransform != null)
+                PlayerBase rankPlayer = pageIndex < m_HeadLineRoleList.Count ? m_HeadLineRoleList[pageIndex] : null;
+                if (tempTransform != null && rankPlayer != null)
                 {
                     if (crownOffset != null)
                     {
                         // pageIndex walks m_HeadLineRoleList in the same order CreateHealineRoles
-                        // added players, sex by sex, so it only matches when every non-null role
-                        // produced a player. If CreateLogic returned null for one role, its id is
-                        // still in m_IdListDic but no player was added, and later crowns shift
-                        // onto the wrong player or index past the list end.
-                        tempTransform.transform.position = m_HeadLineRoleList[pageIndex].RoleTitle.GameObject.transform.position + crownOffset.localPosition;
+                        // added players, sex by sex; a role whose player failed to be created
+                        // holds a null entry, and players not yet loaded get no crown.
+                        tempTransform.transform.position = rankPlayer.RoleTitle.GameObject.transform.position + crownOffset.localPosition;
                         tempTransform.transform.localScale = crownOffset.localScale;
                     }
                     if (!tempTransform.gameObject.activeSelf)
