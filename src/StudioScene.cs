@@ -151,6 +151,7 @@ public class StudioScene : IStudioScene
         if (studioType != m_StudioType)
         {
             m_StudioType = studioType;
+            mListBgInfo = StaticData.StudioInfoMgr.GetThemeListBGInfo(m_StudioType);
             curIndex = 0;
         }
         else
