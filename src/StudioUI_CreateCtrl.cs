@@ -195,7 +195,7 @@ public class StudioUI_CreateCtrl : UIWnd
                 msg.m_StudioType = (byte)type;
                 NetworkMgr.SendMsg(msg);
             }
-            else if (m_StudioType != StudioType.None && m_StudioType != m_TempType)
+            else if (m_StudioType != StudioType.None && m_StudioType != type)
             {
                 TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("Studio_HasOpenOther"), null);
             }
