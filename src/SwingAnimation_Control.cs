@@ -92,7 +92,7 @@ public class SwingAnimation_Control : MonoBehaviour {
     }
 
     private void ResetAffect() {
-        if (m_AffectObject != null) {
+        if (m_AffectObject != null && !string.IsNullOrEmpty(mCurAniClipName)) {
             m_AffectObject.transform.localRotation = mOriAffectRot;
             m_AffectObject.transform.localPosition = mOriAffectPos;
         }
