@@ -89,8 +89,6 @@ public class TeamMatchResultUI_Control : MonoBehaviour
         }
         RoomTeamColor ownTeamColor = RoomTeamColor.NONE;
 
-        //找到相关的位置;
-        mOwnGo.transform.localPosition = mOwnPos[teamMarkInfo[0].m_eRoomTeamColor - 1];
         // Pads a team with no score entry with zero, so both teams' labels and rows are refreshed.
         if (teamMarkInfo.Count < 2)
         {
@@ -106,6 +104,9 @@ public class TeamMatchResultUI_Control : MonoBehaviour
                 }
             }            
         }
+
+        //找到相关的位置;
+        mOwnGo.transform.localPosition = mOwnPos[teamMarkInfo[0].m_eRoomTeamColor - 1];
 
         int currIndex = 0;
         for(int i = 0; i < teamMarkInfo.Count; ++i)
