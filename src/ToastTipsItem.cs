@@ -103,8 +103,9 @@ public class ToastTipsItem : MonoBehaviour
         {
             // The finish callback runs on every recycle, including early eviction, and is cleared
             // so it runs only once.
-            m_OnFinishToast();
+            OnFinishToast onFinish = m_OnFinishToast;
             m_OnFinishToast = null;
+            onFinish();
         }
 
         m_TweenAlpha.Reset();
