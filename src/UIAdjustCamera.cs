@@ -20,14 +20,14 @@ public class UIAdjustCamera : MonoBehaviour
 		float fHAspect = (float)Screen.height / m_AspectHeight;
 		// A screen narrower than the reference aspect grows the size to keep the full reference
 		// width visible. For an 800x600 screen, fW=1 and fH=1.25, so the size becomes
-		// m_fOrthSize*1.25. Otherwise the size is set to 1.
+		// m_fOrthSize*1.25. Otherwise the original size is restored.
 		if(fWAspect < fHAspect)
 		{
 			m_Camera.orthographicSize = m_fOrthSize * fHAspect / fWAspect;
 		}
 		else
 		{
-			m_Camera.orthographicSize = 1.0f;
+			m_Camera.orthographicSize = m_fOrthSize;
 		}
 	}
 	// Update is called once per frame
