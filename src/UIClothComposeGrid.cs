@@ -113,6 +113,7 @@ public class UIClothComposeGrid : UIClothDecomposeGridBase
             else
             {
                 // 自动刷新
+                UpdateMgr.Instance.UnRegisterUpdatePerSecond(OnCD);
                 TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("ClothCompose_AutoRefresh"), () =>
                 {
                     // Clear the previous window id so closing does not go back to the window this
@@ -248,11 +249,11 @@ public class UIClothComposeGrid : UIClothDecomposeGridBase
             }
             else
             {
-                // A free refresh shows this confirm box, then still falls through to the money
-                // check below.
+                // A free refresh shows this confirm box and skips the money check below.
                 if (type == Money_Type.Free)
                 {
                     TipsBoxMgr.ShowYesNoTipsBox(SystemTips.GetTipsContent("ClothCompose_RefreshFree"), OnConfirmRefresh);
+                    return;
                 }
                 PlayerBase player = CommonLogicData.MainPlayer;
                 if(player != null && player.RoleAttr != null)

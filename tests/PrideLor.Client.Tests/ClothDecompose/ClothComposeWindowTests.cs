@@ -49,5 +49,32 @@ namespace PrideLor.Client.Tests.ClothDecompose
                 ClothDecomposeData.ClearData();
             }
         }
+
+        // A free refresh asks once, and not a second time for its money.
+        [Fact]
+        public void AFreeRefreshAsksOnce()
+        {
+            ClothDecomposeData.ClearData();
+            PlayerBase player = AmusementWindowTests.MainPlayerWithSeal();
+            try
+            {
+                UIMgr.ShowUISync(UIFlag.ui_clothdecompose, UIFlag.ui_itembag, null, UIFlag.ui_itembag);
+                Request(GameMsgType.MSG_C2S_GetClothDecomposeInfo);
+                Frame();
+                Tap(UIFlag.ui_clothdecompose, "m_CheckTab[1]", "OnClick");
+                Request(GameMsgType.MSG_C2S_GetMysticalStoreInfo);
+                Frame();
+                Reply(GameMsgType.MSG_S2C_GetMysticalStoreInfoResult, b => b.PutInt(3), b => b.PutUShort(1), b => b.PutInt(1), b => b.PutInt((int)Money_Type.Free), b => b.PutInt(0));
+                int before = TestWindows.Boxes.Count;
+                Tap(UIFlag.ui_clothdecompose, "m_Grids[1]", "OnClickRefreshButton");
+                Assert.Equal(before + 1, TestWindows.Boxes.Count);
+            }
+            finally
+            {
+                CommonLogicData.MainPlayer = null;
+                Object.DestroyImmediate(player.gameObject);
+                ClothDecomposeData.ClearData();
+            }
+        }
     }
 }
