@@ -25,8 +25,7 @@ public class UIDragPanelDirectionCtrl : MonoBehaviour
 	
 	void Start ()
 	{
-		// A bar taken from the panel is not hooked to onChange. It updates only at Start and
-		// through Refresh.
+		// A bar taken from the panel is hooked to onChange as well, when the panel has one.
 		if (null == m_ScrollBar)
 		{
 			if(null != m_DraggablePanel)
@@ -40,7 +39,11 @@ public class UIDragPanelDirectionCtrl : MonoBehaviour
 						m_ScrollBar = m_DraggablePanel.verticalScrollBar;
 						break;
 				}
-				RefreshBtn();
+				if (null != m_ScrollBar)
+				{
+					m_ScrollBar.onChange += OnScrollChange;
+					RefreshBtn();
+				}
 			}
 			else
 			{
