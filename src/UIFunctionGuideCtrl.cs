@@ -236,9 +236,9 @@ public class UIFunctionGuideCtrl : MonoBehaviour
                 m_Content.gameObject.SetActive(false);
             }
         }
-        // The long-press finger is not reparented back here, so it stays under the last target
-        // while inactive.
+        // Both fingers are reparented back here so they do not stay under the last target.
         m_ClickFinger.transform.parent = m_parentTrans;
+        m_LongPressFinger.transform.parent = m_parentTrans;
         m_Blocking.SetActive(false);
         m_ClickFinger.SetActive(false);
         m_LongPressFinger.SetActive(false);
