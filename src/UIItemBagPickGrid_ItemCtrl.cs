@@ -729,7 +729,15 @@ public class UIItemBagPickGrid_ItemCtrl : MonoBehaviour, IUISearchHandler, IUpda
 				if( m_Player != null && m_Player.RoleStyle != null )
 				{
 					//恢复成玩家需要着装的动作
-					m_Player.RoleStyle.ChangeMoveAnimation(itemInfo.m_nType, partType);
+					uint wingType = m_Fitting.CurrentFittingCloths[ItemCloth_Type.ItemCloth_Type_Wing];
+					if(wingType != 0)
+					{
+						m_Player.RoleStyle.ChangeMoveAnimation(wingType, ItemCloth_Type.ItemCloth_Type_Wing);
+					}
+					else
+					{
+						m_Player.RoleStyle.ChangeMoveAnimation();
+					}
 				}
 			}
 			RefreshGrid();
