@@ -368,6 +368,14 @@ public class UILWStar_Ctrl : UIWnd, ITabCtrlBase
         {
             yield return null;
         }
+
+        mHelpCoroutine = null;
+
+        // Re-initialise the hall of fame tab, when shown, so its help picks up the loaded rules.
+        if (mCurrentShowTab == (byte)ELWStarMainTabType.FrameOfHall && mTabUIDic != null && mTabUIDic[mCurrentShowTab] != null)
+        {
+            mTabUIDic[mCurrentShowTab].InitUI(this);
+        }
     }
 
 }
