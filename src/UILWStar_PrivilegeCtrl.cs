@@ -267,8 +267,8 @@ public class UILWStar_PrivilegeCtrl : UIBaseBehavior
 
     /// <summary>
     /// On success, closes the popup that sent the request. For parties (11) and lotteries (12) it
-    /// also stores the ID and requests the player's own view so the result can be shown. With no
-    /// popup info the request came from the my-events list, so that list is searched again instead.
+    /// also stores the ID and requests the player's own view so the result can be shown. A reply to a
+    /// use from the my-events list (IsRespone) searches that list again instead.
     /// </summary>
     private void OnUsePrivilegeRes(GameMsgBase msg)
     {
@@ -278,7 +278,7 @@ public class UILWStar_PrivilegeCtrl : UIBaseBehavior
         {
             if ((ELWStarUsePrivilegeRes)usePrivilegeRes.Error == ELWStarUsePrivilegeRes.Success)
             {
-                if(mPrivilegeInfo != null)
+                if(mPrivilegeInfo != null && !LWStarData.IsRespone)
                 {
                     if (mPrivilegeInfo.PrivilegeID == 13)
                     {

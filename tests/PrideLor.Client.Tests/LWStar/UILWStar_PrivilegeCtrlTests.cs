@@ -1,5 +1,6 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Logic;
+using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Network;
 using PrideLor.Client.Tests.Support;
 using UnityEngine;
@@ -44,6 +45,43 @@ namespace PrideLor.Client.Tests.LWStar
                 Assert.False(Part<Transform>(UIFlag.ui_lwstar, book + "/mPartyViewCtrl").gameObject.activeSelf);
                 Reply(GameMsgType.MSG_S2C_LWStar_GetPartyInfoRes, LogicNet.Zeros(13), b => b.PutUShort(0));
                 Assert.Equal("Party", Part<UILabel>(UIFlag.ui_lwstar, book + "/mPartyViewCtrl/mLblTitle").text);
+            }
+            finally
+            {
+                Reply(GameMsgType.MSG_S2C_LWStar_SyncCharmInfoRes, b => b.PutByte(0), b => b.PutInt(0));
+                Object.DestroyImmediate(tipsBox);
+                Object.DestroyImmediate(player.gameObject);
+            }
+        }
+
+        // After a party used from its popup, a use made from the my-events list asks for that
+        // list again, not for the party's view.
+        [Fact]
+        public void AUseFromMyEventsAfterAPopupsUseAsksForMyEventsAgain()
+        {
+            PlayerBase player = UILWStar_TitleClothTests.StarPlayer(1);
+            GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
+            try
+            {
+                UIMgr.ShowUISync(UIFlag.ui_lwstar, new LWStarParam(true, false, UIFlag.none));
+                Request(GameMsgType.MSG_C2S_Affair);
+                Frame();
+                Reply(GameMsgType.MSG_S2C_AffairResult, b => b.PutUShort(1), b => { b.PutByte(11); b.PutShort(1); });
+                Frame();
+                string book = "mTabUIDic/m_KVList[3]/m_Value";
+                Part<Transform>(UIFlag.ui_lwstar, book + "/mPrivilegeAllCtrl").GetComponentsInChildren<UILWStar_PrivilegeBookItem>()[1].SendMessage("OnClickDetailBtn");
+                Tap(UIFlag.ui_lwstar, book + "/mPartyCtrl", "OnClickOpenBtn");
+                tipsBox.SendMessage("OnClickYes");
+                Request(GameMsgType.MSG_C2S_UsePrivilege);
+                Reply(GameMsgType.MSG_S2C_UsePrivilegeResult, b => b.PutByte(0), b => b.PutByte(11));
+                Request(GameMsgType.MSG_C2S_LWStar_GetPartyInfoReq);
+                Part<Transform>(UIFlag.ui_lwstar, book).SendMessage("OnCheckMyBtn", true);
+                Frame();
+                Request(GameMsgType.MSG_C2S_MyAffair);
+                LWStarMsgSender.SendUsePrivilege(11, 9, 0, true);
+                Request(GameMsgType.MSG_C2S_UsePrivilege);
+                Reply(GameMsgType.MSG_S2C_UsePrivilegeResult, b => b.PutByte(0), b => b.PutByte(11));
+                Request(GameMsgType.MSG_C2S_MyAffair);
             }
             finally
             {
