@@ -83,6 +83,10 @@ public class UILWStar_PromotePKRound : MonoBehaviour
                             {
                                 GameObject.DestroyImmediate(go);
                             }
+                            else
+                            {
+                                m_ScoreTypeList.Add(lable);
+                            }
                         }
                     }
                     if (lable != null)
@@ -100,6 +104,16 @@ public class UILWStar_PromotePKRound : MonoBehaviour
                     // Advances even when no label was produced, so a failed clone leaves a gap
                     // instead of moving later rows up.
                     mshowCount++;
+                }
+
+                // Hides rows left over from an earlier call that had more score types.
+                for (int i = winerResult.m_listScoreType.Count; i < m_ScoreTypeList.Count; i++)
+                {
+                    UIUtils.SetActive(m_ScoreTypeList[i], false);
+                }
+                for (int i = winerResult.m_listScoreType.Count; i < m_ScoreBgList.Count; i++)
+                {
+                    UIUtils.SetActive(m_ScoreBgList[i], false);
                 }
 
                 //背景条
@@ -128,6 +142,10 @@ public class UILWStar_PromotePKRound : MonoBehaviour
                             {
                                 GameObject.DestroyImmediate(go);
                             }
+                            else
+                            {
+                                m_ScoreBgList.Add(sprite);
+                            }
                         }
                     }
                     if (sprite != null)
@@ -135,9 +153,9 @@ public class UILWStar_PromotePKRound : MonoBehaviour
 
                         UIUtils.SetLocalPersition(sprite.cachedTransform, new Vector3(sprite.cachedTransform.localPosition.x , - m_HeightReduceRate * mshowCount , sprite.cachedTransform.localPosition.z));
 
-                        // Each bar is narrowed by m_BgReduceRate * row, subtracted from its
-                        // current x scale. With 20, row 2 loses 40.
-                        sprite.cachedTransform.localScale = new Vector3( sprite.cachedTransform.localScale.x - m_BgReduceRate * mshowCount , sprite.cachedTransform.localScale.y , sprite.cachedTransform.localScale.z );
+                        // Each bar is narrowed by m_BgReduceRate * row, subtracted from the
+                        // prefab's x scale. With 20, row 2 loses 40.
+                        sprite.cachedTransform.localScale = new Vector3( m_OrignWidth - m_BgReduceRate * mshowCount , sprite.cachedTransform.localScale.y , sprite.cachedTransform.localScale.z );
                         
                         UIUtils.SetActive(sprite, true);
                     }
