@@ -50,6 +50,7 @@ public class UILWStar_PromotionTargetScore : MonoBehaviour {
         UIUtils.SetActive(m_GoTarget, true);
 
         m_nPlayerScore = 0;
+        m_bGetTarget = false;
 
        // The target comes from the next charm level; if no promote way exists, the previous target
        // score is kept unchanged.
