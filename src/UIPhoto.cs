@@ -75,7 +75,7 @@ public class UIPhoto
         // A role ID of 0 means nothing is loaded, so nothing is released.
         if (m_RoleID != 0)
         {
-            PhotoLoader.ReleaseLocalTexture(m_RoleID, m_PhotoType);
+            PhotoLoader.ReleaseLocalTexture(m_RoleID, PhotoType.Small);
         }
         m_RoleID = 0;
     }
