@@ -202,6 +202,7 @@ public class UIRankingControl : UIWnd
     private void OnGetRankingTypesSuc(GameMsgBase msg)
     {
         GameMsg_S2C_GetRankingTypesSuc receive = msg as GameMsg_S2C_GetRankingTypesSuc ;
+        m_RankLoading.SetActive(false);
 
         if (receive != null)
         {
