@@ -93,7 +93,7 @@ public class UserAgreementControl : MonoBehaviour {
                 }
                 tempstr.Add(temp);
                 // The tag is closed when the last '[' starts "[-]". Otherwise the last tag is kept
-                // as 8 characters, the length of a tag like "[ff0000]".
+                // as up to 8 characters, the length of a tag like "[ff0000]".
                 if (temp.LastIndexOf("[-]") == temp.LastIndexOf('['))
                 {
                     isTagEnd = false;
@@ -101,7 +101,8 @@ public class UserAgreementControl : MonoBehaviour {
                 else
                 {
                     isTagEnd = true;
-                    tagTemp = temp.Substring(temp.LastIndexOf('['), 8);
+                    int tagStart = temp.LastIndexOf('[');
+                    tagTemp = temp.Substring(tagStart, Mathf.Min(8, temp.Length - tagStart));
                 }
                 temp = null;
                 tempWidth = 0;
