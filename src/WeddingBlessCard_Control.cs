@@ -164,6 +164,7 @@ public class WeddingBlessCard_Control : UIMenuWnd
 
     public override void OnRefreshWnd()
     {
+        ClearData();
         Inited(m_cardInfo);
         base.OnRefreshWnd();
     }
