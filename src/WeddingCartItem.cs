@@ -149,8 +149,7 @@ public class WeddingCartItem : MonoBehaviour {
         if (!m_WeddingCartInfo.m_HasExchanged) {
             // Sets the tick without sending the click message, so restoring a row does not call
             // SelectPrice again.
-            if (currSelected != -1)
-                m_CheckBox.CheckedWithoutSendMsg = true;
+            m_CheckBox.CheckedWithoutSendMsg = currSelected != -1;
         }
     }
 
