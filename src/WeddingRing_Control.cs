@@ -189,6 +189,7 @@ public class WeddingRing_Control : UIWnd , IUpdatePageHandler
             m_WeddingDressPlayer.DestroyPlayerImmediate();
             ObjectPositionData.UnRegistModelPosition(m_WeddingPlayerRegisterPos);
             AnimationLoader.ClearHandbookPoseAnimation();
+            m_WeddingDressPlayer = null;
         }
 
         base.OnHideWnd();
