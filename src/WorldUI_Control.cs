@@ -243,7 +243,7 @@ public class WorldUI_Control : UIMenuWnd
                 IEnumerator itor = m_BusinessCardCtrl.Load();
                 while (itor.MoveNext())
                 {
-                    yield return itor.MoveNext();
+                    yield return itor.Current;
                 }
             }
         }
