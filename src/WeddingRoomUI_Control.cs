@@ -230,7 +230,7 @@ public class WeddingRoomUI_Control : UIMenuWnd
             IEnumerator itor = m_BusinessCardCtrl.Load();
             while (itor.MoveNext())
             {
-                yield return itor.MoveNext();
+                yield return itor.Current;
             }
         }
 
