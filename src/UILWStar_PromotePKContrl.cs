@@ -330,7 +330,7 @@ public class UILWStar_PromotePKContrl : UIWnd
 
         if (null != mPanelScoreNode)
         {
-            mPanelScoreNode.enabled = false;
+            mPanelScoreNode.enabled = true;
         }
     }
 
