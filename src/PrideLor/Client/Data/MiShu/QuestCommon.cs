@@ -1261,8 +1261,8 @@ namespace PrideLor.Client.Data.MiShu
         }
 
         /// <summary>
-        /// The getter returns a boxed int. The setter unboxes as ushort, so it must be given a
-        /// boxed ushort. It throws for a boxed int.
+        /// The getter returns a boxed int. The setter converts the given value to an int, so a
+        /// boxed ushort or int is accepted.
         /// </summary>
         public override object Value
         {
@@ -1273,7 +1273,7 @@ namespace PrideLor.Client.Data.MiShu
 
             set
             {
-                m_nRequiredTimes = (ushort)value;
+                m_nRequiredTimes = Convert.ToInt32(value);
             }
         }
 
@@ -1331,7 +1331,7 @@ namespace PrideLor.Client.Data.MiShu
         }
 
         /// <summary>
-        /// The setter must be given a boxed ushort, which then widens to the int target.
+        /// The setter converts the given value, such as a boxed ushort or int, to the int target.
         /// </summary>
         public override object Value
         {
@@ -1342,7 +1342,7 @@ namespace PrideLor.Client.Data.MiShu
 
             set
             {
-                m_nRequiredTimes = (ushort)value;
+                m_nRequiredTimes = Convert.ToInt32(value);
             }
         }
 
@@ -1398,7 +1398,7 @@ namespace PrideLor.Client.Data.MiShu
         }
 
         /// <summary>
-        /// The setter must be given a boxed ushort.
+        /// The setter converts the given value, such as a boxed ushort or int, to an int.
         /// </summary>
         public override object Value
         {
@@ -1409,7 +1409,7 @@ namespace PrideLor.Client.Data.MiShu
 
             set
             {
-                m_nRequiredTimes = (ushort)value;
+                m_nRequiredTimes = Convert.ToInt32(value);
             }
         }
 
@@ -1462,7 +1462,7 @@ namespace PrideLor.Client.Data.MiShu
         }
 
         /// <summary>
-        /// The setter must be given a boxed ushort.
+        /// The setter converts the given value, such as a boxed ushort or int, to an int.
         /// </summary>
         public override object Value
         {
@@ -1473,7 +1473,7 @@ namespace PrideLor.Client.Data.MiShu
 
             set
             {
-                m_nRequiredTimes = (ushort)value;
+                m_nRequiredTimes = Convert.ToInt32(value);
             }
         }
 
