@@ -45,6 +45,7 @@ public class DanceGroup_BigMamaStoryCtrl : MonoBehaviour
 	private Dictionary<byte, PlayerBase> m_DicNpcPlayer = new Dictionary<byte, PlayerBase>();
 	BigMamaStoryData m_StoryData;
 	PlayerBase m_curNpcPlayer;
+	bool m_bNpcLoadingShown = false;
 
 	int m_nMaxLine;
 	int m_nLineIndex;
@@ -82,8 +83,13 @@ public class DanceGroup_BigMamaStoryCtrl : MonoBehaviour
 	public void ClearStory()
 	{
 		// Stops PrepareNpc if it is still running, so no model is added after the dictionary is
-		// cleared.
+		// cleared; the loading it showed is hidden here.
 		StopAllCoroutines();
+		if (m_bNpcLoadingShown)
+		{
+			m_bNpcLoadingShown = false;
+			LoadingMgr.ShowLoading(false);
+		}
 		m_SpriteBlock.gameObject.SetActive(false);
 		m_StoryData = null;
 		m_CallBack = null;	
@@ -223,6 +229,7 @@ public class DanceGroup_BigMamaStoryCtrl : MonoBehaviour
 	IEnumerator PrepareNpc()
 	{
 		LoadingMgr.ShowLoading(true);
+		m_bNpcLoadingShown = true;
 
 		IEnumerator itor = null;
 		List<byte> tempNpcList = m_StoryData.m_ListNpcID;
@@ -275,6 +282,7 @@ public class DanceGroup_BigMamaStoryCtrl : MonoBehaviour
 		}
 
 		// Lines start only after every model is loaded, then the loading screen is hidden.
+		m_bNpcLoadingShown = false;
 		PrepareLine();
 		LoadingMgr.ShowLoading(false);
 	}
