@@ -13,6 +13,18 @@ namespace PrideLor.Client.Tests.ClothDecompose
 {
     public class ClothComposeWindowTests : WindowTestBase
     {
+        // Opens the compose tab and answers its store info, a refresh costing the given money.
+        private void OpenComposeTab(int refreshMoneyType, int refreshCost)
+        {
+            UIMgr.ShowUISync(UIFlag.ui_clothdecompose, UIFlag.ui_itembag, null, UIFlag.ui_itembag);
+            Request(GameMsgType.MSG_C2S_GetClothDecomposeInfo);
+            Frame();
+            Tap(UIFlag.ui_clothdecompose, "m_CheckTab[1]", "OnClick");
+            Request(GameMsgType.MSG_C2S_GetMysticalStoreInfo);
+            Frame();
+            Reply(GameMsgType.MSG_S2C_GetMysticalStoreInfoResult, b => b.PutInt(3), b => b.PutUShort(1), b => b.PutInt(1), b => b.PutInt(refreshMoneyType), b => b.PutInt(refreshCost));
+        }
+
         // The compose tab's goods' detail lists its costs, and turns its exchange off where the
         // player has too few of the debris it takes (one seal of two), its 100 MB being paid.
         [Fact]
@@ -24,13 +36,7 @@ namespace PrideLor.Client.Tests.ClothDecompose
             StaticData.ItemDataMgr.AddItemInfo(new CItemInfo { m_nType = 10001, m_anType = new byte[] { 1, 1, (byte)ItemCloth_Type.ItemCloth_Type_Body } });
             try
             {
-                UIMgr.ShowUISync(UIFlag.ui_clothdecompose, UIFlag.ui_itembag, null, UIFlag.ui_itembag);
-                Request(GameMsgType.MSG_C2S_GetClothDecomposeInfo);
-                Frame();
-                Tap(UIFlag.ui_clothdecompose, "m_CheckTab[1]", "OnClick");
-                Request(GameMsgType.MSG_C2S_GetMysticalStoreInfo);
-                Frame();
-                Reply(GameMsgType.MSG_S2C_GetMysticalStoreInfoResult, b => b.PutInt(3), b => b.PutUShort(1), b => b.PutInt(1), b => b.PutInt(1), b => b.PutInt(10));
+                OpenComposeTab(1, 10);
                 // The dress for two seals and 100 MB.
                 Reply(GameMsgType.MSG_S2C_SyncMysticalStoreInfo, b => b.PutUShort(1), b => b.PutInt(1), b => b.PutUInt(10001), b => b.PutUShort(1), b => b.PutInt(0),
                     b => b.PutUShort(1), b => b.PutUInt(30001), b => b.PutUShort(2), b => b.PutInt(0), b => b.PutUShort(0),
@@ -58,13 +64,7 @@ namespace PrideLor.Client.Tests.ClothDecompose
             PlayerBase player = AmusementWindowTests.MainPlayerWithSeal();
             try
             {
-                UIMgr.ShowUISync(UIFlag.ui_clothdecompose, UIFlag.ui_itembag, null, UIFlag.ui_itembag);
-                Request(GameMsgType.MSG_C2S_GetClothDecomposeInfo);
-                Frame();
-                Tap(UIFlag.ui_clothdecompose, "m_CheckTab[1]", "OnClick");
-                Request(GameMsgType.MSG_C2S_GetMysticalStoreInfo);
-                Frame();
-                Reply(GameMsgType.MSG_S2C_GetMysticalStoreInfoResult, b => b.PutInt(3), b => b.PutUShort(1), b => b.PutInt(1), b => b.PutInt((int)Money_Type.Free), b => b.PutInt(0));
+                OpenComposeTab((int)Money_Type.Free, 0);
                 int before = TestWindows.Boxes.Count;
                 Tap(UIFlag.ui_clothdecompose, "m_Grids[1]", "OnClickRefreshButton");
                 Assert.Equal(before + 1, TestWindows.Boxes.Count);

@@ -10,6 +10,18 @@ namespace PrideLor.Client.Tests.LWStar
 {
     public class UILWStar_PrivilegeCtrlTests : WindowTestBase
     {
+        // Opens the LW star window and answers its event list with the given privileges; gives
+        // the event book's path.
+        private string OpenEventBook(params System.Action<NetWriteBuffer>[] affairs)
+        {
+            UIMgr.ShowUISync(UIFlag.ui_lwstar, new LWStarParam(true, false, UIFlag.none));
+            Request(GameMsgType.MSG_C2S_Affair);
+            Frame();
+            Reply(GameMsgType.MSG_S2C_AffairResult, affairs);
+            Frame();
+            return "mTabUIDic/m_KVList[3]/m_Value";
+        }
+
         // The event book lists the shipped table's privileges, the lottery locked below its charm
         // level; the like's view asks for its first kind of target, and the party, once opened,
         // shows its view from the server's answer.
@@ -20,12 +32,7 @@ namespace PrideLor.Client.Tests.LWStar
             GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
             try
             {
-                UIMgr.ShowUISync(UIFlag.ui_lwstar, new LWStarParam(true, false, UIFlag.none));
-                Request(GameMsgType.MSG_C2S_Affair);
-                Frame();
-                Reply(GameMsgType.MSG_S2C_AffairResult, b => b.PutUShort(3), b => { b.PutByte(2); b.PutShort(3); }, b => { b.PutByte(11); b.PutShort(1); }, b => { b.PutByte(12); b.PutShort(1); });
-                Frame();
-                string book = "mTabUIDic/m_KVList[3]/m_Value";
+                string book = OpenEventBook(b => b.PutUShort(3), b => { b.PutByte(2); b.PutShort(3); }, b => { b.PutByte(11); b.PutShort(1); }, b => { b.PutByte(12); b.PutShort(1); });
                 UILWStar_PrivilegeBookItem[] rows = Part<Transform>(UIFlag.ui_lwstar, book + "/mPrivilegeAllCtrl").GetComponentsInChildren<UILWStar_PrivilegeBookItem>();
                 Assert.Equal(new[] { "Cheer", "Party", "Lottery" }, System.Array.ConvertAll(rows, r => r.transform.Find("mLabelPrivilegeName").GetComponent<UILabel>().text));
                 Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(rows, r => r.transform.Find("mImageBtnView").GetComponent<UIImageButton>().isEnabled));
@@ -63,12 +70,7 @@ namespace PrideLor.Client.Tests.LWStar
             GameObject tipsBox = Placeholder.SceneObject("TipsBox", typeof(TipsBoxControl));
             try
             {
-                UIMgr.ShowUISync(UIFlag.ui_lwstar, new LWStarParam(true, false, UIFlag.none));
-                Request(GameMsgType.MSG_C2S_Affair);
-                Frame();
-                Reply(GameMsgType.MSG_S2C_AffairResult, b => b.PutUShort(1), b => { b.PutByte(11); b.PutShort(1); });
-                Frame();
-                string book = "mTabUIDic/m_KVList[3]/m_Value";
+                string book = OpenEventBook(b => b.PutUShort(1), b => { b.PutByte(11); b.PutShort(1); });
                 Part<Transform>(UIFlag.ui_lwstar, book + "/mPrivilegeAllCtrl").GetComponentsInChildren<UILWStar_PrivilegeBookItem>()[1].SendMessage("OnClickDetailBtn");
                 Tap(UIFlag.ui_lwstar, book + "/mPartyCtrl", "OnClickOpenBtn");
                 tipsBox.SendMessage("OnClickYes");
