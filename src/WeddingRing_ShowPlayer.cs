@@ -92,6 +92,12 @@ public class WeddingRing_ShowPlayer : MonoBehaviour
         attr.m_strRoleName = CommonLogicData.MainPlayer.RoleAttr.RoleName;
         attr.m_bIsBoy = CommonLogicData.MainPlayer.RoleAttr.IsBoy;
         
+        if (m_Player != null)
+        {
+            PlayerBase oldPlayer = m_Player;
+            m_Player = null;
+            oldPlayer.DestroyPlayerImmediate();
+        }
         m_Player = CommonLogicData.UnityLogic.CreateRoleLogic(attr, true, null, null);
         
         if (m_Player != null)
