@@ -317,7 +317,7 @@ public class WorldUI_Control : UIMenuWnd
             // Cleared right after the box is shown, so the legalize prompt appears only once.
             OldUserLegalizeData.LegalizeNeedShow = false;
         }
-        else if (!NewGuideData.m_GuideBlocking)
+        else if (!NewGuideData.m_GuideBlocking && InstanceBase<ExtraResLogic>.Instance.NeedCheckExtraRes())
         {   
             if (InstanceBase<ExtraResLogic>.Instance.NeedCheckExtraRes())
             {
