@@ -89,7 +89,7 @@ internal static class ScreenInput
             if (go != null)
             {
                 int number;
-                object value = !send.Groups[3].Success ? go : int.TryParse(send.Groups[3].Value, out number) ? number : (object)bool.Parse(send.Groups[3].Value);
+                object value = !send.Groups[3].Success ? go : int.TryParse(send.Groups[3].Value, out number) ? number : bool.Parse(send.Groups[3].Value);
                 go.SendMessage(send.Groups[2].Value, value, SendMessageOptions.RequireReceiver);
             }
         }
