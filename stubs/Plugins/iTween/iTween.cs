@@ -210,14 +210,14 @@ public class iTween : MonoBehaviour
             case EaseType.easeInBack:
                 return t * t * ((back + 1f) * t - back);
             case EaseType.easeInOutBack:
-                const float b2 = back * 1.525f;
+                const float inOutBack = back * 1.525f;
                 t *= 2f;
                 if (t < 1f)
                 {
-                    return 0.5f * t * t * ((b2 + 1f) * t - b2);
+                    return 0.5f * t * t * ((inOutBack + 1f) * t - inOutBack);
                 }
                 t -= 2f;
-                return 0.5f * (t * t * ((b2 + 1f) * t + b2) + 2f);
+                return 0.5f * (t * t * ((inOutBack + 1f) * t + inOutBack) + 2f);
             case EaseType.easeOutCirc:
                 t -= 1f;
                 return Mathf.Sqrt(1f - t * t);
