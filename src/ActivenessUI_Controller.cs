@@ -142,7 +142,7 @@ public class ActivenessUI_Controller : NetMonoBehaviour
 
             // The reward entry already shows this value, so the marker is hidden to avoid two
             // overlapping labels.
-            if (m_MinActivenessList.Contains((uint)ActivenessData.DayActiveness))
+            if (m_MinActivenessList.Contains(ActivenessData.DayActiveness))
             {
                 m_CurScoreObj.SetActive(false);
             }

@@ -80,7 +80,7 @@ public class ActivityUI_MedalBuyPackageList : MonoBehaviour
                     m_ListIDs = new List<int>(listIDs),
                 });
 
-                MsgWaitMgr.StartWaiting((GameMsgType)GameMsgType.MSG_S2C_GET_MEDALINFO);
+                MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_GET_MEDALINFO);
             }
         }
     }

@@ -226,7 +226,7 @@ public class AmusementHall_Control : UIWnd
 		}
 
 		
-		int totalCount = (int)totle;
+		int totalCount = totle;
 		int curPageCount = m_RequestRoomUnit.RoomCount;
 		// Ceiling division, e.g. 25 rooms at 10 per page gives 3 pages; RoomCount must not be
 		// zero.

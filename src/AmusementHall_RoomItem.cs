@@ -113,7 +113,7 @@ public class AmusementHall_RoomItem : DragpanelItem
 			}
 			else if (roomInfo.m_Color > 0)
 			{
-				IEnumerator itor = RoomItemThemeInfo((byte)roomInfo.m_Color);
+				IEnumerator itor = RoomItemThemeInfo(roomInfo.m_Color);
 				while (itor.MoveNext())
 				{
 					yield return null;
@@ -161,7 +161,7 @@ public class AmusementHall_RoomItem : DragpanelItem
 				yield return null;
 			}
 			
-			atlas = UIAtlasLoader.GetUIAtlas(strAtlasName) as UIAtlas;
+			atlas = UIAtlasLoader.GetUIAtlas(strAtlasName);
 			if (atlas != null && null != m_BgTheme)
 			{
 				m_BgTheme.atlas = atlas;
@@ -187,7 +187,7 @@ public class AmusementHall_RoomItem : DragpanelItem
                 yield return null;
             }
 
-            atlas = UIAtlasLoader.GetUIAtlas(strAtlasName) as UIAtlas;
+            atlas = UIAtlasLoader.GetUIAtlas(strAtlasName);
             // The foreground is applied only when both icons and the normal background exist,
             // since all three are changed together.
             if (atlas != null && null != m_vipIcon && null != m_vipIcon2 && null != m_BgNormal)
@@ -229,7 +229,7 @@ public class AmusementHall_RoomItem : DragpanelItem
 					yield return null;
 				}
 				
-				atlas = UIAtlasLoader.GetUIAtlas(strAtlasName) as UIAtlas;
+				atlas = UIAtlasLoader.GetUIAtlas(strAtlasName);
 				if (atlas != null)
 				{
 					m_BgTheme.atlas = atlas;

@@ -1967,7 +1967,7 @@ public class AmusementUI_Control : UIMenuWnd, ISingleActionHandler, IMarryIntera
                 AmusementActionParam_UseItem param = (AmusementActionParam_UseItem)sucmsg.m_Param;
                 if (null != param && null != CSceneBehaviour.Current)
                 {
-                    ISceneItem scenitem = CSceneBehaviour.Current.GetSceneObjByIndex((int)param.m_ItemIndex);
+                    ISceneItem scenitem = CSceneBehaviour.Current.GetSceneObjByIndex(param.m_ItemIndex);
                     // For the egg device only the main player gets the tip, and that player's use
                     // is stopped at once. Other devices refresh the buttons only for the player's
                     // own item.
@@ -2311,7 +2311,7 @@ public class AmusementUI_Control : UIMenuWnd, ISingleActionHandler, IMarryIntera
         }
         else if (null != poseInfo)
         {
-            OnPose((byte)poseInfo.PoseId);
+            OnPose(poseInfo.PoseId);
         }
     }
 

@@ -85,7 +85,7 @@ public class AmusementUI_GetRequest : UIWnd
 			{
 				AmusementMgr.ShowPhotoMode(false);
 			}
-			ISceneItem sceneItem = CSceneBehaviour.Current.GetSceneObjByIndex((int)m_ItemIndex);
+			ISceneItem sceneItem = CSceneBehaviour.Current.GetSceneObjByIndex(m_ItemIndex);
 			if (sceneItem != null)
 			{
 				if (AmusementData.m_MePoseID != 0)

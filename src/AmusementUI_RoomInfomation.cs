@@ -103,7 +103,7 @@ public class AmusementUI_RoomInfomation : MonoBehaviour
         m_InitRoomBackground.gameObject.SetActive(false);
         if (!string.IsNullOrEmpty(atlasName))
         {
-            UIAtlas atlas = UIAtlasLoader.GetUIAtlas(atlasName) as UIAtlas;
+            UIAtlas atlas = UIAtlasLoader.GetUIAtlas(atlasName);
             if (null == atlas)
             {
                 var itor = UIAtlasLoader.LoadUIAtlasAsync(atlasName);
@@ -111,7 +111,7 @@ public class AmusementUI_RoomInfomation : MonoBehaviour
                 {
                     yield return null;
                 }
-                atlas = UIAtlasLoader.GetUIAtlas(atlasName) as UIAtlas;
+                atlas = UIAtlasLoader.GetUIAtlas(atlasName);
             }
 
             if (null != atlas)

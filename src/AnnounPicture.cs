@@ -38,7 +38,7 @@ public class AnnounPicture : CacheItemBase
                 yield return null;
             }
 
-            UIAtlas picAtlas = (UIAtlas)UIAtlasLoader.GetUIAtlas(itemInfo.m_strAtlas);
+            UIAtlas picAtlas = UIAtlasLoader.GetUIAtlas(itemInfo.m_strAtlas);
 
             if (picAtlas != null)
             {

@@ -147,7 +147,7 @@ public class AnnounTab : MonoBehaviour
 
         // Content height is taken as one local y-scale unit per line, measured down from the
         // label's top.
-        float verticalVlaue = (m_Content.transform.localPosition.y - (float)txtLines*m_Content.cachedTransform.localScale.y);
+        float verticalVlaue = (m_Content.transform.localPosition.y - txtLines*m_Content.cachedTransform.localScale.y);
         // Pictures start 110 below the text and the link button 50 below it; both are moved
         // further down as pictures are added.
         orgPosition = new Vector3(-100f, verticalVlaue - 110, -2);

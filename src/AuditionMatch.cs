@@ -90,7 +90,7 @@ public class AuditionMatch : CMatchBase
         float fTimeLenth = m_TimeLineEnd.position.x - m_TimeLineBegin.position.x;
         float fRichtDis = m_TimeLineEnd.position.x - m_CheckLine.position.x + m_TimeLineShow.position.x - m_TimeLineBegin.position.x;
         int iPrepare = (int)(fOffset / fRoundTime) - 1;
-        float fPrepareTime = fOffset - fRoundTime * (float)iPrepare;
+        float fPrepareTime = fOffset - fRoundTime * iPrepare;
 
         AddCountDown(fOffset - fRoundTime, MatchCountDown.TimeLine);
         float fDanceTime = fRoundTime * 4.0f;

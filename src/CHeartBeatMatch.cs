@@ -128,7 +128,7 @@ public class CHeartBeatMatch : CMatchBase
 		// iPrepare is the whole number of rounds in the offset, minus one; with fOffset 10 and
 		// fRoundTime 3 it is 2, so fPrepareTime is 10 - 6 = 4 seconds.
 		int iPrepare = (int)(fOffset / fRoundTime) - 1;
-		float fPrepareTime = fOffset - fRoundTime * (float)iPrepare;
+		float fPrepareTime = fOffset - fRoundTime * iPrepare;
 		//倒数时间
 		AddCountDown(fOffset - fRoundTime, MatchCountDown.Ready);
 		//准备跳舞时间
@@ -155,26 +155,26 @@ public class CHeartBeatMatch : CMatchBase
 			int iStart = i.BeginTime-2;
 			if (iStart < 0)
 				iStart = 0;
-			AddStopMissForSelectTime(fOffset + (fRoundTime * (float)iStart));
+			AddStopMissForSelectTime(fOffset + (fRoundTime * iStart));
 			//选择开始时间
-			AddSelectTimeBegin(fOffset + (fRoundTime * (float)(i.BeginTime-1)));
+			AddSelectTimeBegin(fOffset + (fRoundTime * (i.BeginTime-1)));
 			//选择结束时间
-			AddSelectTimeEnd(fOffset + (fRoundTime * (float)(i.EndTime-1)));
+			AddSelectTimeEnd(fOffset + (fRoundTime * (i.EndTime-1)));
 		}
 		foreach (HeartBeatTranditionalTime i in mStageInfo.TranditionalTimeList)
 		{
 			//传统时间
 			//传统开始时间
-			AddTranditionalTimeBegin(fOffset + (fRoundTime * (float)(i.BeginTime-1)));
+			AddTranditionalTimeBegin(fOffset + (fRoundTime * (i.BeginTime-1)));
 			// Traditional and drum end times use EndTime without the minus one, so the section
 			// stays open through its whole last round.
-			AddTranditionalTimeEnd(fOffset + (fRoundTime * (float)i.EndTime));
+			AddTranditionalTimeEnd(fOffset + (fRoundTime * i.EndTime));
 		} 
 		foreach (HeartBeatTaiguTime i in mStageInfo.TaiguTimeList)
 		{
 			// Drum time begins one round earlier than other sections, two rounds before BeginTime.
-			AddTaiguTimeBegin(fOffset + (fRoundTime * (float)(i.BeginTime-2)));
-			AddTaiguTimeEnd(fOffset + (fRoundTime * (float)i.EndTime));
+			AddTaiguTimeBegin(fOffset + (fRoundTime * (i.BeginTime-2)));
+			AddTaiguTimeEnd(fOffset + (fRoundTime * i.EndTime));
 		}
 		//判定条长度
 		if (m_bIsDancer)
@@ -589,7 +589,7 @@ public class CHeartBeatMatch : CMatchBase
 
 		// The winning-team check for show time tests only GIRL_107; any other result, a tie
 		// included, shows BOY_006's effect.
-		if (RoomData.IsHeartBeatWinner((byte)(int)HeartBeatTeam.GIRL_107))
+		if (RoomData.IsHeartBeatWinner((byte)HeartBeatTeam.GIRL_107))
 		{
 			m_EffectControl.OnShowTimeBegin((int)HeartBeatTeam.GIRL_107);
 		}

@@ -294,7 +294,7 @@ public class CRhythmMatch : CMatchBase
             if (bPreviousBallIsEnd)
             {
                 bPreviousBallIsEnd = false;
-                AddRoundBall(fPreviousBallValidTime, ePreviousBallType, (float)nPreviousBallEmptyCount * fBallWidth * fBallSpeed, bIsFirstBall, nPreviousBallEmptyCount);
+                AddRoundBall(fPreviousBallValidTime, ePreviousBallType, nPreviousBallEmptyCount * fBallWidth * fBallSpeed, bIsFirstBall, nPreviousBallEmptyCount);
             }
 
             // 回合结束处理

@@ -71,7 +71,7 @@ public class CatWalkPKUI_FacialExControl : MonoBehaviour
 		{
 			m_dicRoleFacial.Add(CommonLogicData.MainPlayerID, new Queue<byte>());
 		}
-		m_dicRoleFacial[(uint)CommonLogicData.MainPlayerID].Enqueue(nID);
+		m_dicRoleFacial[CommonLogicData.MainPlayerID].Enqueue(nID);
 		PlayFacialAni(CommonLogicData.MainPlayerID);
 	}
 	

@@ -114,7 +114,7 @@ public class CatWalkPKResultNode
 		var texture = IconLoader.GetTexture(strIcon);
 		if (texture != null)
 		{
-			m_picDanceGroupIcon.mainTexture = texture as Texture;
+			m_picDanceGroupIcon.mainTexture = texture;
 		}
 		else
 		{

@@ -61,7 +61,7 @@ public class CatWalkDanceGroupInfoUI
         if(groupInfo != null)
         {
             m_txtDanceGroupName.text = groupInfo.m_strName;
-            m_txtDanceGroupScore.SetNumValue((int)groupInfo.m_nCurRoundScore);
+            m_txtDanceGroupScore.SetNumValue(groupInfo.m_nCurRoundScore);
             // The loading placeholder stays visible until the icon callback runs, whether the load
             // succeeds or fails.
             EnableLoadingTexture(true);

@@ -288,7 +288,7 @@ public class ChatBubble : NetMonoBehaviour
         if (papawInfo != null)
         {
             m_strAtlasName = papawInfo.m_strBGAtlasName;
-            UIAtlas papawAtlas = UIAtlasLoader.GetUIAtlas(papawInfo.m_strBGAtlasName) as UIAtlas;
+            UIAtlas papawAtlas = UIAtlasLoader.GetUIAtlas(papawInfo.m_strBGAtlasName);
             if (papawAtlas == null)
             {
                 IEnumerator itor = UIAtlasLoader.LoadUIAtlasAsync(papawInfo.m_strBGAtlasName);
@@ -296,7 +296,7 @@ public class ChatBubble : NetMonoBehaviour
                 {
                     yield return null;
                 }
-                papawAtlas = UIAtlasLoader.GetUIAtlas(papawInfo.m_strBGAtlasName) as UIAtlas;
+                papawAtlas = UIAtlasLoader.GetUIAtlas(papawInfo.m_strBGAtlasName);
             }
 
             if (papawAtlas != null)
@@ -419,7 +419,7 @@ public class ChatBubble : NetMonoBehaviour
             }
 
             string atlasName = StaticData.ChatDataMgr.GetAtlasNameByEmoticonId(motionID);
-            UIAtlas atlas = UIAtlasLoader.GetUIAtlas(atlasName) as UIAtlas;
+            UIAtlas atlas = UIAtlasLoader.GetUIAtlas(atlasName);
             if (atlas != null)
             {
                 UISprite sprite = null;

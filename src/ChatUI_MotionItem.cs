@@ -33,7 +33,7 @@ public class ChatUI_MotionItem : OverlappedItemBase
             CChatEmoticonGroupInfo group = ChatDataMgr.GetGroupInfoById(m_Info.GroupId);
             if (group != null)
             {
-                UIAtlas atlas = (UIAtlas)UIAtlasLoader.GetUIAtlas(group.Atlas);
+                UIAtlas atlas = UIAtlasLoader.GetUIAtlas(group.Atlas);
                 if (atlas != null)
                 {
                     if (group.EmoticonType == ChatEmoticonType.Action)

@@ -280,7 +280,7 @@ public class ChatUI_ScreenList : MonoBehaviour
             }
 
             string atlasName = PrideLor.Client.Data.StaticData.ChatDataMgr.GetAtlasNameByEmoticonId(id);
-            UIAtlas atlasUse = (UIAtlas)PrideLor.Client.Loader.UIAtlasLoader.GetUIAtlas(atlasName);
+            UIAtlas atlasUse = PrideLor.Client.Loader.UIAtlasLoader.GetUIAtlas(atlasName);
             if (atlasUse != null)
             {
                 UISprite sprite = null;
@@ -473,7 +473,7 @@ public class ChatUI_ScreenList : MonoBehaviour
                 i += key.Length;
             }
             //宽度设置
-            else if (isVoice && durationSecond == (ushort)12345)
+            else if (isVoice && durationSecond == 12345)
             {
                 int s = 0;
                 int.TryParse(voiceSecond, out s);

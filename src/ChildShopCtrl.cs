@@ -1110,7 +1110,7 @@ public class ChildShopCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
                 break;
         }
 
-        ((Component)m_arrowSortPrice).gameObject.SetActive(!isNoSort);
+        m_arrowSortPrice.gameObject.SetActive(!isNoSort);
         m_arrowSortPrice.cachedTransform.localEulerAngles = arrowRotation;
         
         if (sortKey != null)
