@@ -513,66 +513,66 @@ public class ActivityCenterUI_Control : UIWnd
         // The cases are not in numeric order, since 15 comes before 13.
         switch (info.m_ActivityType)
         {
-            case 1:
+            case (byte)ActivityType.Activity_ChargeReward:
                 m_ChargeReward.gameObject.SetActive(true);
                 m_ChargeReward.InitChargeReward(true);
                 break;
-            case 2:
+            case (byte)ActivityType.Activity_ItemReward:
                 m_ItemReward.gameObject.SetActive(true);
                 m_ItemReward.InitItemReward(true);
                 break;
-            case 3:
+            case (byte)ActivityType.Activity_HourlyOnline:
                 m_HourlyOnline.gameObject.SetActive(true);
                 m_HourlyOnline.InitHourlyOnline(true);
                 break;
-            case 4:
+            case (byte)ActivityType.Activity_PlainText:
                 m_PlainText.gameObject.SetActive(true);
                 m_PlainText.InitItemReward();
                 break;
-            case 9:
+            case (byte)ActivityType.Activity_OnLineTime:
                 m_OnLineTime.gameObject.SetActive(true);
                 m_OnLineTime.InitOnLineReward(true, m_NeedJump);
                 // Cleared right away so the jump applies only to the first online-time panel shown
                 // after opening.
                 m_NeedJump = false;
                 break;
-            case 12:
+            case (byte)ActivityType.Activity_Proprietary:
                 m_proprietary.gameObject.SetActive(true);
                 m_proprietary.InitActivityInfo();
                 break;
-            case 15:
+            case (byte)ActivityType.Activity_SpendReward:
                 m_SpendReward.gameObject.SetActive(true);
                 m_SpendReward.InitSpendReward(true);
                 break;
-            case 13:
+            case (byte)ActivityType.Activity_MallShare:
                 m_MallShare.gameObject.SetActive(true);
                 m_MallShare.InitChargeReward(true);
                 break;
-            case 14:                   /**< 工作室分享好友抱US团 */
+            case (byte)ActivityType.Activity_StudioShare:                   /**< 工作室分享好友抱US团 */
                 m_StudioShare.gameObject.SetActive(true);
                 m_StudioShare.InitChargeReward(true);
                 break;
-            case 16:               /**< 青春的舞动 */
+            case (byte)ActivityType.Activity_SpendMedalReward:               /**< 青春的舞动 */
                 m_MedalUseMoney.gameObject.SetActive(true);
                 m_MedalUseMoney.InitMedalUseMoney();
                 break;
-            case 17:               /**< 青春的范儿 */
+            case (byte)ActivityType.Activity_MedalBuyPackage:               /**< 青春的范儿 */
                 m_MedalBuyPackage.gameObject.SetActive(true);
                 m_MedalBuyPackage.InitMedalBuyPackage();
                 break;
-            case 18:                   /**< 幸运红包 */
+            case (byte)ActivityType.Activity_RedEnvelope:                   /**< 幸运红包 */
                 m_RedEnvelope.gameObject.SetActive(true);
                 m_RedEnvelope.InitRedEnvelope();
                 break;
-            case 20:       /**< 消费充值送装备 */
+            case (byte)ActivityType.Activity_ExpenseAndRecharge:       /**< 消费充值送装备 */
                 m_ExpenseAndRecharge.gameObject.SetActive(true);
                 m_ExpenseAndRecharge.Init(true);
                 break;
-            case 21:
+            case (byte)ActivityType.Activity_OldUserReturn:
                 m_OldUserReturn.gameObject.SetActive(true);
                 m_OldUserReturn.InitData(AllActivityData.m_OldUserReturnInfo);
                 break;
-            case 22:
+            case (byte)ActivityType.Activity_InviteShare:
                 m_OldUserShaerCtrl.gameObject.SetActive(true);
                 m_OldUserShaerCtrl.InitData(AllActivityData.m_OldUserInviteShareInfo);
                 break;

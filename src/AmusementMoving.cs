@@ -22,7 +22,7 @@ public class AmusementMoving : Moving
         roleObj.transform.parent = player.gameObject.transform;
         roleObj.transform.localPosition = Vector3.zero;
         roleObj.transform.localScale = Vector3.one;
-        roleObj.layer = 8;
+        roleObj.layer = (int)GameLayer.Player;
         m_CapsuleCollider = roleObj.AddComponent<CapsuleCollider>();
         m_CapsuleCollider.center = new Vector3(0, 1, 0);
         m_CapsuleCollider.radius = 0.25f;

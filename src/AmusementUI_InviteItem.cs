@@ -34,7 +34,7 @@ public class AmusementUI_InviteItem : DragpanelItem
 		m_RoleID = info.m_nRoleID;
 		m_RoleName.text = info.m_strRoleName;
 		// Any sex value other than 1 shows the girl icon.
-		bool isBoy = info.m_nSex == 1 ? true : false;
+		bool isBoy = info.m_nSex == (byte)Sex_Type.Male ? true : false;
 		m_BoyIcon.gameObject.SetActive(isBoy);
 		m_GirlIcon.gameObject.SetActive(!isBoy);
 

@@ -99,7 +99,7 @@ public class AmusementUI_PhotoMode : MonoBehaviour
         {
             m_OriMask = m_PhotoModeCamera.cullingMask;
             // Clears culling layer 9 so the title layer is not rendered when titles are hidden.
-            m_HideMask = m_OriMask & ~(1 << 9); 
+            m_HideMask = m_OriMask & ~(1 << (int)GameLayer.Player_Title); 
         }
     }
 

@@ -180,7 +180,7 @@ public class AmusementUI_PlayerItem : OverlappedItemBase
                     isShow = true;
                     m_picGuestPosition.spriteName = "titai_zj";
                 }
-                else if (info.m_DanceGroupPos == 4)
+                else if (info.m_DanceGroupPos == (int)EDanceGroupPos.DanceGroupPos_Teacher)
                 {
                     isShow = true;
                     m_picGuestPosition.spriteName = "wt_4";

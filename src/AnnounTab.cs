@@ -83,13 +83,13 @@ public class AnnounTab : MonoBehaviour
 
             // Hyperlink type 1 shows the shop button; type 2 shows the top-up button only while
             // charging is open; anything else hides both.
-            if (pInfo.m_nHyperlinkType == 1)
+            if (pInfo.m_nHyperlinkType == (byte)HyperlinkType.Mall)
             {
                 m_HyperMallBtn.gameObject.SetActive(true);
                 m_HyperMallBtn.transform.localPosition = hyperlinkPos;
                 m_HyperRechargeBtn.gameObject.SetActive(false);
             }
-            else if (pInfo.m_nHyperlinkType == 2 && SystemSetting.IsOpenCharge())
+            else if (pInfo.m_nHyperlinkType == (byte)HyperlinkType.Recharge && SystemSetting.IsOpenCharge())
             {
                 m_HyperRechargeBtn.gameObject.SetActive(true);
                 m_HyperRechargeBtn.transform.localPosition = hyperlinkPos;

@@ -91,7 +91,7 @@ public class ChatBubble : NetMonoBehaviour
 
             if (pp != null && attr != null)
             {
-                gameObject.layer = 9;
+                gameObject.layer = (int)GameLayer.Player_Title;
 
                 transform.parent = pp.PivotLookCamera;
                 transform.localRotation = Quaternion.Euler(0f, 180f, 0f);

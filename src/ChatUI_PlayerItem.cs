@@ -76,10 +76,10 @@ public class ChatUI_PlayerItem : MonoBehaviour
         string mSex = "dating_nv";
         switch (sex)
         {
-            case 1:
+            case (byte)Sex_Type.Male:
                 mSex = "dating_nan";
                 break;
-            case 2:
+            case (byte)Sex_Type.Female:
                 mSex = "dating_nv";
                 break;
         }

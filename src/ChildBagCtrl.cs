@@ -801,7 +801,7 @@ public class ChildBagCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
         GameMsg_S2C_MallGoodsInfo res = Msg as GameMsg_S2C_MallGoodsInfo;
         // Goods type 5 is the value this screen itself requests in OnClickChildShop. Results for
         // other goods types are ignored.
-        if (res != null && res.nGoodType == 5)
+        if (res != null && res.nGoodType == (int)EMallItemType.Child)
         {
             ShowChildShopUI();
         }
@@ -1020,7 +1020,7 @@ public class ChildBagCtrl : UIMenuWnd, IUISearchHandler, IUpdatePageHandler
             {
                 if (msg != null)
                 {
-                    msg.nGoodType = 5;
+                    msg.nGoodType = (int)EMallItemType.Child;
                 }
             }, GameMsgType.MSG_S2C_MALL_GETGOODSRESULT); //发送请求获取小孩商品
         }

@@ -93,7 +93,7 @@ public class ChildCGScene : IScenceType
                 BriefAttr attr = new BriefAttr();
                 attr.m_strRoleName = m_CoupleInfo.m_roleName;
                 // Sex code 1 is treated as a boy, the same as in the hall of fame scene.
-                attr.m_bIsBoy = (m_CoupleInfo.m_cSex == 1);
+                attr.m_bIsBoy = (m_CoupleInfo.m_cSex == (byte)Sex_Type.Male);
                 attr.m_nSkinColor = m_CoupleInfo.m_cSkin;
                 attr.m_nRoleID = m_CoupleInfo.m_nRoleId;
                 standPlayer = PlayerManager.CreateLogic(standTrans.gameObject, attr, true, m_CoupleInfo.m_ItemPacket);
