@@ -20,7 +20,7 @@ using PrideLor.Client.Network.CatWalk;
 public class CatWalkScene : ICatWalkScene
 {
     /// <summary>
-    /// How long a walk part lasts; the stage's walk animations are not in the tree.
+    /// How long a walk part lasts.
     /// </summary>
     private const float WalkPartTime = 3f;
 
