@@ -15,8 +15,7 @@ public class AmusementHall_Find : MonoBehaviour
 		uint room;
 		// Non-numeric or negative input fails to parse and closes the panel without sending
 		// anything.
-		bool result = uint.TryParse(m_InputRoomId.text, out room);
-		if(result)
+		if(uint.TryParse(m_InputRoomId.text, out room))
 		{
 			m_Control.RequestTryEnterRoomNormal(room);
 		}

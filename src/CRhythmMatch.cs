@@ -97,8 +97,7 @@ public class CRhythmMatch : CMatchBase
 
             //最高分玩家，引导他跳舞
             {
-                bool bFlag = m_MarkBoard.IsTopMark(msg.m_nDancerPos);
-                if (bFlag)
+                if (m_MarkBoard.IsTopMark(msg.m_nDancerPos))
                 {
                     mLeadDance.UpdateLead(msg.m_nDancerPos);
                 }
@@ -472,8 +471,7 @@ public class CRhythmMatch : CMatchBase
         // 更新引导
         if (RoomData.Me != null)
         {
-            bool bMark = m_MarkBoard.IsTopMark(RoomData.Me.RolePos);
-            if (bMark)
+            if (m_MarkBoard.IsTopMark(RoomData.Me.RolePos))
             {
                 mLeadDance.UpdateLead(RoomData.Me.RolePos);
             }

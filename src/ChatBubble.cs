@@ -405,8 +405,7 @@ public class ChatBubble : NetMonoBehaviour
             int line = string.IsNullOrEmpty(strArray[1]) ? 0 : int.Parse(strArray[1]);
             float width = string.IsNullOrEmpty(strArray[2]) ? 0f : float.Parse(strArray[2]);
             short motionID;
-            bool ret = short.TryParse(id, out motionID);
-            if (!ret || !StaticData.ChatDataMgr.IsEmoticon(motionID))
+            if (!short.TryParse(id, out motionID) || !StaticData.ChatDataMgr.IsEmoticon(motionID))
             {
                 Debug.LogError("Can not find motion id," + id);
                 continue;
