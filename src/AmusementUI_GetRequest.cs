@@ -66,10 +66,10 @@ public class AmusementUI_GetRequest : UIWnd
 
 	private void SetVIPColor(bool bIsVIP, ushort nVIPLevel)
 	{
-		ushort num = 0;
+		ushort vipLevel = 0;
 		if (bIsVIP && nVIPLevel > 0)
-			num = nVIPLevel;
-		m_RoleName.color = VIPData.GetVIPNameColor(num, new Color(1f, 1f, 1f, 1f));
+			vipLevel = nVIPLevel;
+		m_RoleName.color = VIPData.GetVIPNameColor(vipLevel, new Color(1f, 1f, 1f, 1f));
 	}
 
 	private void OnClickInfoBtn()

@@ -124,11 +124,11 @@ public class AmusementUI_GuestItem : MonoBehaviour
 
 	private void SetVIPColor(bool bIsVIP, ushort nVIPLevel)
 	{
-		ushort num = 0;
+		ushort vipLevel = 0;
 		if (bIsVIP && nVIPLevel > 0)
-			num = nVIPLevel;
+			vipLevel = nVIPLevel;
 		// Black is the name colour for non VIP guests; VIP level 0 also yields it.
-		m_Guest.color = VIPData.GetVIPNameColor(num, new Color(0f, 0f, 0f, 1f));
+		m_Guest.color = VIPData.GetVIPNameColor(vipLevel, new Color(0f, 0f, 0f, 1f));
 	}
 
 	public void EnableMenuHook(bool isEnable)

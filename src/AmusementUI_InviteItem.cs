@@ -96,9 +96,9 @@ public class AmusementUI_InviteItem : DragpanelItem
 
 	private void SetVIPColor(bool bIsVIP, ushort nVIPLevel)
 	{
-		ushort num = 0;
+		ushort vipLevel = 0;
 		if (bIsVIP && nVIPLevel > 0)
-			num = nVIPLevel;
-		m_RoleName.color = VIPData.GetVIPNameColor(num, new Color(0f, 0f, 0f, 1f));
+			vipLevel = nVIPLevel;
+		m_RoleName.color = VIPData.GetVIPNameColor(vipLevel, new Color(0f, 0f, 0f, 1f));
 	}
 }

@@ -45,7 +45,7 @@ public class CSpriteNumber : MonoBehaviour
             score = mMaxScore;
         }
         int tempScore = score;
-        int temp = 0;
+        int digit = 0;
         int count = 0;   // 数字个数
         int countPoint = 0;  // 小数点个数
         float lastXLength = 0;    // 数字X轴长度
@@ -58,8 +58,8 @@ public class CSpriteNumber : MonoBehaviour
             {
                 // Digits come out least significant first, so count is the digit's position from
                 // the right.
-                temp = tempScore % 10;
-                tempScore = (tempScore - temp) / 10;
+                digit = tempScore % 10;
+                tempScore = (tempScore - digit) / 10;
 
                 //注：达到千位数（从0开始）显示小数点
                 if (mSpritePoint.Length > 0 && count > 1 && (count % 3) == 0)
@@ -82,7 +82,7 @@ public class CSpriteNumber : MonoBehaviour
                 //设置数字
                 pos = mSpriteNumber[count].transform.localPosition;
                 mSpriteNumber[count].gameObject.SetActive(true);
-                mSpriteNumber[count].spriteName = mSpriteName + temp;
+                mSpriteNumber[count].spriteName = mSpriteName + digit;
                 // Resizing to the sprite's native size first makes localScale.x below reflect this
                 // digit's width.
                 mSpriteNumber[count].MakePixelPerfect();

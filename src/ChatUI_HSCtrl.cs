@@ -252,7 +252,7 @@ public class ChatUI_HSCtrl : NetMonoBehaviour
     {
         // From the Button state a first click only expands the overlay back to the small chat and
         // returns false. The big window opens only on a click made in the SmallChat state.
-        bool bFlag = false;
+        bool canOpen = false;
         if (m_ChatWindowState == EChatWindowState.Button)
         {
             Messenger<bool>.Broadcast("RECOMPENSTATEMOVE", true);
@@ -261,13 +261,13 @@ public class ChatUI_HSCtrl : NetMonoBehaviour
         }
         else if (m_ChatWindowState == EChatWindowState.SmallChat)
         {
-            bFlag = true;
+            canOpen = true;
             if (m_IsWindowInit)
             {
                 m_ChatWindowState = EChatWindowState.SmallChat; //当前就显示小聊天窗口
             }
         }
-        return bFlag;
+        return canOpen;
     }
 
     #endregion

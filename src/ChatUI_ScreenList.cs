@@ -262,7 +262,7 @@ public class ChatUI_ScreenList : MonoBehaviour
             // 新表情序列
             ChatItemMotion motion = motions[i];
             short id = motion.MotionID;
-            int num = motion.LineNum;
+            int lineNum = motion.LineNum;
             float width = motion.LineWidth;
 
             if (!PrideLor.Client.Data.StaticData.ChatDataMgr.IsEmoticon(id))
@@ -302,7 +302,7 @@ public class ChatUI_ScreenList : MonoBehaviour
                 }
 
                 //计算添加位置,关键的缩进位置换算
-                sprite.cachedTransform.localPosition = new Vector3(width + fontScale / 2 + item.ContentLabel.cachedTransform.localPosition.x, (lineCount - 1) * fontScale / 2 - num * fontScale, -3);
+                sprite.cachedTransform.localPosition = new Vector3(width + fontScale / 2 + item.ContentLabel.cachedTransform.localPosition.x, (lineCount - 1) * fontScale / 2 - lineNum * fontScale, -3);
                 sprite.cachedTransform.localScale = new Vector3(fontScale, fontScale, 1);
                 sprite.pivot = UIWidget.Pivot.Center;
             }
@@ -392,12 +392,12 @@ public class ChatUI_ScreenList : MonoBehaviour
             if (key == '#'.ToString() && i + 1 < chatContent.Length)
             {
                 // If there is no closing marker, the character stays an ordinary glyph.
-                int num = chatContent.IndexOf('#', i + 1);
-                if (num != -1)
+                int endIndex = chatContent.IndexOf('#', i + 1);
+                if (endIndex != -1)
                 {
-                    string temp = chatContent.Substring(i + 1, num - i - 1);
+                    string temp = chatContent.Substring(i + 1, endIndex - i - 1);
                     isMotion = short.TryParse(temp, out motionIndex);
-                    key = chatContent.Substring(i, num - i + 1);
+                    key = chatContent.Substring(i, endIndex - i + 1);
                 }
             }
             //处理&的情况
@@ -408,15 +408,15 @@ public class ChatUI_ScreenList : MonoBehaviour
                 bool isVIPEnable = info.NeedShowVIP(fullText);
                 if (isVIPEnable)
                 {
-                    int num = chatContent.IndexOf('&', i + 1);
-                    if (num != -1)
+                    int endIndex = chatContent.IndexOf('&', i + 1);
+                    if (endIndex != -1)
                     {
-                        string temp = chatContent.Substring(i + 1, num - i - 1);
+                        string temp = chatContent.Substring(i + 1, endIndex - i - 1);
                         isVIP = ushort.TryParse(temp, out vipLevel);
                         if (isVIP)
                         {
                             vipLevel = (ushort)(vipLevel - 12345);
-                            key = chatContent.Substring(i, num - i + 1);
+                            key = chatContent.Substring(i, endIndex - i + 1);
                             // A level outside 1..VIPMaxLevel drops the badge. The marker is still
                             // skipped, because key was already widened.
                             if (vipLevel <= 0 || vipLevel > PrideLor.Client.Logic.VIP.VIPData.Instance.VIPMaxLevel)
@@ -430,26 +430,26 @@ public class ChatUI_ScreenList : MonoBehaviour
             //处理@的情况
             else if (key == '@'.ToString() && i + 1 < chatContent.Length && voiceSecond != string.Empty && info.m_nIsVoice)
             {
-                int num = chatContent.IndexOf('@', i + 1);
-                if (num != -1)
+                int endIndex = chatContent.IndexOf('@', i + 1);
+                if (endIndex != -1)
                 {
-                    string temp = chatContent.Substring(i + 1, num - i - 1);
+                    string temp = chatContent.Substring(i + 1, endIndex - i - 1);
                     isVoice = ushort.TryParse(temp, out durationSecond);
-                    key = chatContent.Substring(i, num - i + 1);
+                    key = chatContent.Substring(i, endIndex - i + 1);
                 }
             }
             //处理$的情况
             else if (key == '$'.ToString() && i + 1 < chatContent.Length)
             {
-                int num = chatContent.IndexOf('$', i + 1);
-                if (num != -1)
+                int endIndex = chatContent.IndexOf('$', i + 1);
+                if (endIndex != -1)
                 {
-                    string temp = chatContent.Substring(i + 1, num - i - 1);
+                    string temp = chatContent.Substring(i + 1, endIndex - i - 1);
                     isTransform = ushort.TryParse(temp, out titleID);
                     if (isTransform)
                     {
                         titleID = (ushort)(titleID - 12345);
-                        key = chatContent.Substring(i, num - i + 1);
+                        key = chatContent.Substring(i, endIndex - i + 1);
                         transTitleInfo = PrideLor.Client.Data.StaticData.TitleDataMgr.GetTitleInfoByID(titleID);
                         if (transTitleInfo == null)
                         {
@@ -776,10 +776,10 @@ public class ChatUI_ScreenList : MonoBehaviour
         {
             ChatItemTransformTitle itemTransform = listTransform[i];
             float width = itemTransform.Width;
-            int num = itemTransform.LineNum;
+            int lineNum = itemTransform.LineNum;
             float lineWidth = itemTransform.LineWidth;
             item.TransfromTitle.gameObject.SetActive(true);
-            item.TransfromTitle.transform.localPosition = new Vector3(lineWidth + width * scale / 2 + item.ContentLabel.transform.localPosition.x, (lineCount - 1) * fontScale / 2 - num * fontScale, -5);
+            item.TransfromTitle.transform.localPosition = new Vector3(lineWidth + width * scale / 2 + item.ContentLabel.transform.localPosition.x, (lineCount - 1) * fontScale / 2 - lineNum * fontScale, -5);
         }
     }
     private void AddVoice(ChatUI_ContentItem item, int lineCount, List<ChatItemVoice> listVoice, float fontScale, bool needCollider)
@@ -794,7 +794,7 @@ public class ChatUI_ScreenList : MonoBehaviour
         for (int i = 0; i < count; ++i)
         {
             ChatItemVoice itemVoice = listVoice[i];
-            int num = itemVoice.LineNum;
+            int lineNum = itemVoice.LineNum;
             float lineWidth = itemVoice.LineWidth;
             string s = itemVoice.Seconds;
             string url = itemVoice.VoiceUrl;
@@ -803,7 +803,7 @@ public class ChatUI_ScreenList : MonoBehaviour
             item.VoiceBg.gameObject.SetActive(true);
             //背景
 
-            item.VoiceBg.cachedTransform.localPosition = new Vector3(lineWidth + GetVoiceBgWidth(second) * scale / 2 + item.ContentLabel.cachedTransform.localPosition.x, (lineCount - 1) * fontScale / 2 - num * fontScale, 0);
+            item.VoiceBg.cachedTransform.localPosition = new Vector3(lineWidth + GetVoiceBgWidth(second) * scale / 2 + item.ContentLabel.cachedTransform.localPosition.x, (lineCount - 1) * fontScale / 2 - lineNum * fontScale, 0);
             // The background width grows with the clip length, while its height stays at 26 units
             // times the scale.
             item.VoiceBg.cachedTransform.localScale = new Vector3(GetVoiceBgWidth(second) * scale, 26 * scale, 1);

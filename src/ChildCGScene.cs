@@ -153,23 +153,23 @@ public class ChildCGScene : IScenceType
 
                 // If the player or its item bag is missing, these placeholder items stay non-null
                 // and are still marked as new.
-                CItemBase item1 = new CItemBase();
-                CItemBase item2 = new CItemBase();
+                CItemBase wishCard = new CItemBase();
+                CItemBase wishLetter = new CItemBase();
                 PlayerBase player = CommonLogicData.MainPlayer;
                 if (player != null && player.RoleItem != null)
                 {
-                    item1 = player.RoleItem.GetItemByType(ChildData.WishCardID);
-                    item2 = player.RoleItem.GetItemByType(ChildData.WishLetterID);
+                    wishCard = player.RoleItem.GetItemByType(ChildData.WishCardID);
+                    wishLetter = player.RoleItem.GetItemByType(ChildData.WishLetterID);
                 }
-                if (item1 != null)
+                if (wishCard != null)
                 {
-                    ItemBagData.mItemBagNewItem.AddItem((Item_Column)item1.m_nColumn, item1.m_nIndex);
+                    ItemBagData.mItemBagNewItem.AddItem((Item_Column)wishCard.m_nColumn, wishCard.m_nIndex);
                     ItemBagData.mItemBagNewItem.Save();
                 }
 
-                if (item2 != null)
+                if (wishLetter != null)
                 {
-                    ItemBagData.mItemBagNewItem.AddItem((Item_Column)item2.m_nColumn, item2.m_nIndex);
+                    ItemBagData.mItemBagNewItem.AddItem((Item_Column)wishLetter.m_nColumn, wishLetter.m_nIndex);
                     ItemBagData.mItemBagNewItem.Save();
                 }
             }

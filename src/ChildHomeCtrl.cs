@@ -257,14 +257,14 @@ public class ChildHomeCtrl : UIWnd
     /// <summary>
     ///  遮罩层，切换背景相机对第9、10层的渲染
     /// </summary>
-    private void ChangeMask(bool b)
+    private void ChangeMask(bool needMask)
     {
-        m_NeedMask = b;
+        m_NeedMask = needMask;
         if (null != m_BackCamera)
         {
             int cullMask = m_BackCamera.cullingMask;
 
-            if (b)
+            if (needMask)
             {
                 // Only layers 9 and 10 are toggled. For example, a mask of 0x7FF becomes 0x1FF
                 // when the mask is on and goes back to 0x7FF when it is off. All other bits keep
