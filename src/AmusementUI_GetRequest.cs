@@ -66,10 +66,10 @@ public class AmusementUI_GetRequest : UIWnd
 
 	private void SetVIPColor(bool bIsVIP, ushort nVIPLevel)
 	{
-		ushort num = 0;
+		ushort vipLevel = 0;
 		if (bIsVIP && nVIPLevel > 0)
-			num = nVIPLevel;
-		m_RoleName.color = VIPData.GetVIPNameColor(num, new Color(1f, 1f, 1f, 1f));
+			vipLevel = nVIPLevel;
+		m_RoleName.color = VIPData.GetVIPNameColor(vipLevel, new Color(1f, 1f, 1f, 1f));
 	}
 
 	private void OnClickInfoBtn()
@@ -85,7 +85,7 @@ public class AmusementUI_GetRequest : UIWnd
 			{
 				AmusementMgr.ShowPhotoMode(false);
 			}
-			ISceneItem sceneItem = CSceneBehaviour.Current.GetSceneObjByIndex((int)m_ItemIndex);
+			ISceneItem sceneItem = CSceneBehaviour.Current.GetSceneObjByIndex(m_ItemIndex);
 			if (sceneItem != null)
 			{
 				if (AmusementData.m_MePoseID != 0)

@@ -34,7 +34,7 @@ public class AmusementUI_InviteItem : DragpanelItem
 		m_RoleID = info.m_nRoleID;
 		m_RoleName.text = info.m_strRoleName;
 		// Any sex value other than 1 shows the girl icon.
-		bool isBoy = info.m_nSex == 1 ? true : false;
+		bool isBoy = info.m_nSex == (byte)Sex_Type.Male ? true : false;
 		m_BoyIcon.gameObject.SetActive(isBoy);
 		m_GirlIcon.gameObject.SetActive(!isBoy);
 
@@ -96,9 +96,9 @@ public class AmusementUI_InviteItem : DragpanelItem
 
 	private void SetVIPColor(bool bIsVIP, ushort nVIPLevel)
 	{
-		ushort num = 0;
+		ushort vipLevel = 0;
 		if (bIsVIP && nVIPLevel > 0)
-			num = nVIPLevel;
-		m_RoleName.color = VIPData.GetVIPNameColor(num, new Color(0f, 0f, 0f, 1f));
+			vipLevel = nVIPLevel;
+		m_RoleName.color = VIPData.GetVIPNameColor(vipLevel, new Color(0f, 0f, 0f, 1f));
 	}
 }

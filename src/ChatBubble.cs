@@ -91,7 +91,7 @@ public class ChatBubble : NetMonoBehaviour
 
             if (pp != null && attr != null)
             {
-                gameObject.layer = 9;
+                gameObject.layer = (int)GameLayer.Player_Title;
 
                 transform.parent = pp.PivotLookCamera;
                 transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
@@ -288,7 +288,7 @@ public class ChatBubble : NetMonoBehaviour
         if (papawInfo != null)
         {
             m_strAtlasName = papawInfo.m_strBGAtlasName;
-            UIAtlas papawAtlas = UIAtlasLoader.GetUIAtlas(papawInfo.m_strBGAtlasName) as UIAtlas;
+            UIAtlas papawAtlas = UIAtlasLoader.GetUIAtlas(papawInfo.m_strBGAtlasName);
             if (papawAtlas == null)
             {
                 IEnumerator itor = UIAtlasLoader.LoadUIAtlasAsync(papawInfo.m_strBGAtlasName);
@@ -296,7 +296,7 @@ public class ChatBubble : NetMonoBehaviour
                 {
                     yield return null;
                 }
-                papawAtlas = UIAtlasLoader.GetUIAtlas(papawInfo.m_strBGAtlasName) as UIAtlas;
+                papawAtlas = UIAtlasLoader.GetUIAtlas(papawInfo.m_strBGAtlasName);
             }
 
             if (papawAtlas != null)
@@ -405,8 +405,7 @@ public class ChatBubble : NetMonoBehaviour
             int line = string.IsNullOrEmpty(strArray[1]) ? 0 : int.Parse(strArray[1]);
             float width = string.IsNullOrEmpty(strArray[2]) ? 0f : float.Parse(strArray[2]);
             short motionID;
-            bool ret = short.TryParse(id, out motionID);
-            if (!ret || !StaticData.ChatDataMgr.IsEmoticon(motionID))
+            if (!short.TryParse(id, out motionID) || !StaticData.ChatDataMgr.IsEmoticon(motionID))
             {
                 Debug.LogError("Can not find motion id," + id);
                 continue;
@@ -419,7 +418,7 @@ public class ChatBubble : NetMonoBehaviour
             }
 
             string atlasName = StaticData.ChatDataMgr.GetAtlasNameByEmoticonId(motionID);
-            UIAtlas atlas = UIAtlasLoader.GetUIAtlas(atlasName) as UIAtlas;
+            UIAtlas atlas = UIAtlasLoader.GetUIAtlas(atlasName);
             if (atlas != null)
             {
                 UISprite sprite = null;
