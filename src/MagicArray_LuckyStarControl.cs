@@ -18,7 +18,7 @@ public class MagicArray_LuckyStarControl : MonoBehaviour
     public void Init(List<MagicArrayLuckyStarInfo> luckyStarList)
     {
         gameObject.SetActive(true);
-        m_OverlappedGrid.RefreshGrid(luckyStarList as IList<MagicArrayLuckyStarInfo>, this, null);
+        m_OverlappedGrid.RefreshGrid(luckyStarList, this, null);
         UIUtils.LabelShow(m_labelRefreshTime, string.Intern("MagicArray_LuckyStarRefreshTime"));
     }
 

@@ -303,7 +303,7 @@ public class MallGoodsItem : MonoBehaviour
         m_btnDesire.SetActive(!m_mallGood.IsPrecious);
         if (m_btnDesire != null)
         {
-            UIImageButton btnImg = m_btnDesire.GetComponent<UIImageButton>() as UIImageButton;
+            UIImageButton btnImg = m_btnDesire.GetComponent<UIImageButton>();
             if (btnImg != null)
             {
                 btnImg.isEnabled = m_mallGood.bCanDesire;

@@ -80,7 +80,7 @@ public class MallSpecialUI_GroupBuyingItem : DragpanelItem
         {
             // The row only updates when itemInfo is non-null; on null it keeps showing whatever it
             // held before.
-            m_Item.InitGlobItem((uint)itemInfo.m_Item.m_nItemID, itemInfo.m_Item.m_nCount, itemInfo.m_Item.m_nMatune);
+            m_Item.InitGlobItem(itemInfo.m_Item.m_nItemID, itemInfo.m_Item.m_nCount, itemInfo.m_Item.m_nMatune);
             m_OrgPrice.text = itemInfo.m_OrgPrice.ToString();
             m_SalePrice.text = itemInfo.m_SalePrice.ToString();
             m_CustomCount.text = SystemTips.GetTipsContent("SpecialMall_GroupBuyingCustomCount", string.Empty, itemInfo.m_CustomCount.ToString());

@@ -331,7 +331,7 @@ public class NewChild : NetMonoBehaviour {
         // Only mesh part types between the skin value and TypeMax get a loader; skin and
         // out-of-range values are ignored.
         if (childType > ChildItemType.ItemType_Skin && childType < ChildItemType.TypeMax) {
-            int index = (int)((byte)childType);
+            int index = (byte)childType;
             if (index < attachList.Length) {
                 attachList[index] = GetCurrentBodyLoader(childType);
             }
@@ -527,7 +527,7 @@ public class NewChild : NetMonoBehaviour {
     /// before the objects are destroyed.
     /// </summary>
     private void DettachExtraFromBone(ChildItemType clothType) {
-        int index = (int)((byte)clothType);
+        int index = (byte)clothType;
         if (index < m_arBodyExtra.Length) {
             if (m_arBodyExtra[index] != null) {
                 GameObject gbodyExtra = m_arBodyExtra[index];
@@ -574,7 +574,7 @@ public class NewChild : NetMonoBehaviour {
             }
             mTempTrans = gbodyExtra.transform;
             gbodyExtra.name = bodyLoader.ResuceName.Replace(".clh", string.Empty);
-            int index = (int)((byte)bodyLoader.ChildItemType);
+            int index = (byte)bodyLoader.ChildItemType;
             if (index < m_arBodyExtra.Length) {
                 m_arBodyExtra[index] = gbodyExtra;
                 m_arBodyExtraScale[index] = mTempTrans.localScale;
@@ -1014,7 +1014,7 @@ public class NewChild : NetMonoBehaviour {
             ChildRoleLoader newLoader = GetCurrentBodyLoader(clothType);
             if (newLoader != null) {
                 if (LoaderNeedProc(newLoader)) {
-                    int index = (int)((byte)clothType);
+                    int index = (byte)clothType;
                     if (index <= arrAttachLoader.Length) {
                         arrAttachLoader[index] = newLoader;
                     }
@@ -1043,7 +1043,7 @@ public class NewChild : NetMonoBehaviour {
     /// Returns false only when the slot already holds a loader with the same resource name.
     /// </summary>
     private bool LoaderNeedProc(ChildRoleLoader bodyLoader) {
-        int index = (int)((byte)bodyLoader.ChildItemType);
+        int index = (byte)bodyLoader.ChildItemType;
         if (index < m_arBodyLoader.Length && m_arBodyLoader[index] != null && bodyLoader != null && m_arBodyLoader[index].ResuceName == bodyLoader.ResuceName) {
             return false;
         }
@@ -1054,7 +1054,7 @@ public class NewChild : NetMonoBehaviour {
         bool bRes = false;
         if (releaseTypeList != null) {
             for (int i = 0; i < releaseTypeList.Count; i++) {
-                if (m_arBodyLoader[(int)((byte)releaseTypeList[i])] != null) {
+                if (m_arBodyLoader[(byte)releaseTypeList[i]] != null) {
                     bRes = true;
                     break;
                 }

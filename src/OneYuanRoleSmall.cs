@@ -70,7 +70,7 @@ public class OneYuanRoleSmall : MonoBehaviour {
             // The main player's sex type is used as the array index; a missing array, a short
             // array or an empty slot falls back to the world style.
             if( null != m_LoopStyleParams && nSexIndex < m_LoopStyleParams.Length ) {
-                param = m_LoopStyleParams[(int)nSexIndex] ;
+                param = m_LoopStyleParams[nSexIndex] ;
             }
 
             if( null == param ) {

@@ -175,7 +175,7 @@ public class PersonalBoard_PersonInfo : MonoBehaviour
                 m_LabelLevel.text = "Lv " + m_Player.RoleAttr.Level.ToString();
                 float totalExp = m_Player.RoleAttr.GetTotalExpByLev(m_Player.RoleAttr.Level);
                 m_LabelExp.text = m_Player.RoleAttr.Exp.ToString() + "/" + totalExp.ToString();
-                SetExpBar((float)m_Player.RoleAttr.Exp, totalExp);
+                SetExpBar(m_Player.RoleAttr.Exp, totalExp);
 
                 m_FashionLabel.text = m_Player.RoleAttr.FashionValue.ToString();
                 SetBuffInfo(m_Player.RoleGene);
@@ -263,7 +263,7 @@ public class PersonalBoard_PersonInfo : MonoBehaviour
             m_LabelLevel.text = "Lv " + m_Player.RoleAttr.Level.ToString();
             float totalExp = m_Player.RoleAttr.GetTotalExpByLev(m_Player.RoleAttr.Level);
             m_LabelExp.text = m_Player.RoleAttr.Exp.ToString() + "/" + totalExp.ToString();
-            SetExpBar((float)m_Player.RoleAttr.Exp, totalExp);
+            SetExpBar(m_Player.RoleAttr.Exp, totalExp);
         }
     }
 

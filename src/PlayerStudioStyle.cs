@@ -208,7 +208,7 @@ public class PlayerStudioStyle : PlayerStyle
         if (studioType == StudioType.Lover)
         {
             // Male maps to slot 0 and female to slot 1.
-            int newPosID = (int)((playerSex == Sex_Type.Male) ? 0 : 1);
+            int newPosID = (playerSex == Sex_Type.Male) ? 0 : 1;
             actionClipName = studioAniDiction + GetGroupClipNameByPos((uint)groupActionId, (byte)newPosID);
         }
         else
@@ -247,7 +247,7 @@ public class PlayerStudioStyle : PlayerStyle
         string actionClipName = string.Empty;
         if (studioType == StudioType.Lover)
         {
-            int newPosID = (int)((playerSex == Sex_Type.Male) ? 0 : 1);
+            int newPosID = (playerSex == Sex_Type.Male) ? 0 : 1;
             actionClipName = studioAniDiction + GetGroupClipNameByPos((uint)index, (byte)newPosID);
         }
         else
@@ -285,7 +285,7 @@ public class PlayerStudioStyle : PlayerStyle
     private string GetGroupClipNameByPos(uint index,byte posId)
     {
         string result = string.Empty;
-        CStudioGroupActionInfo tmpInfo = StaticData.StudioInfoMgr.GetStudioActionGroupByID((uint)index);
+        CStudioGroupActionInfo tmpInfo = StaticData.StudioInfoMgr.GetStudioActionGroupByID(index);
         if (tmpInfo != null)
         {
             if (posId == 0)

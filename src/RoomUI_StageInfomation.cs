@@ -39,7 +39,7 @@ public class RoomUI_StageInfomation : MonoBehaviour
         string modeName = string.Empty;
         // Mode value 0 means random and shows a tip string; other values are looked up in the
         // model table, and an unknown id shows an empty name.
-        if ((byte)mode == 0)
+        if (mode == 0)
         {
             modeName = SystemTips.GetTipsContent("Room_ModeRandom");
         }
