@@ -293,15 +293,15 @@ public class MagicArray_ExchangeControl : NetMonoBehaviour
     {
         string moneyName = string.Empty;
 
-        if (moneyType == 1)
+        if (moneyType == (byte)Money_Type.MB)
         {
             moneyName = SystemTips.GetTipsContent("Goods_Mcoin");
         }
-        else if (moneyType == 3)
+        else if (moneyType == (byte)Money_Type.MBbind)
         {
             moneyName = SystemTips.GetTipsContent("Goods_MbindCoin");
         }
-        else if (moneyType == 2)
+        else if (moneyType == (byte)Money_Type.GoldCoin)
         {
             moneyName = SystemTips.GetTipsContent("Goods_Gold");
         }

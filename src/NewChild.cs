@@ -258,7 +258,7 @@ public class NewChild : NetMonoBehaviour {
             m_NewChildTitle = cTitle;
             m_NewChildTitle.OwnChild = this;
             // Layer 9 is a fixed layer number; it does not follow m_CurrentChildLayer.
-            gTitle.layer = 9;
+            gTitle.layer = (int)GameLayer.Player_Title;
             mTempTrans = gTitle.transform;
             mTempTrans.parent = m_ChildPivot.PivotLookCamera;
             mTempTrans.localRotation = CommonUI.ChildTitle.transform.localRotation;

@@ -493,7 +493,7 @@ public class PersonalBoard_ShowControl : NetMonoBehaviour
 	{
 		BriefAttr tempAttr									= new BriefAttr();
 		tempAttr.m_strRoleName								= coupleInfo.m_roleName;
-		tempAttr.m_bIsBoy									= coupleInfo.m_cSex == 1;
+		tempAttr.m_bIsBoy									= coupleInfo.m_cSex == (byte)Sex_Type.Male;
 		tempAttr.m_nSkinColor								= coupleInfo.m_cSkin;
 		tempAttr.m_nRoleID									= coupleInfo.m_nRoleId;
 		m_CouplePlayer										= PlayerManager.CreateLogic(tempAttr, true, coupleInfo.m_ItemPacket, coupleInfo.m_GenePacket, false);

@@ -118,7 +118,7 @@ public class PlayerCurtainMgr : PlayerCurtainMgrBase
             mCamera.depth = srcCamera.camera.depth + 1;
             // The camera and the light share the same single-layer mask, so the light only affects
             // what this camera renders.
-            mCamera.cullingMask = 1 << 25;
+            mCamera.cullingMask = 1 << (int)GameLayer.Curtain;
             
             GameObject lightObj = new GameObject("UI_LIGHT");
             Light light = lightObj.AddComponent<Light>();
@@ -126,7 +126,7 @@ public class PlayerCurtainMgr : PlayerCurtainMgrBase
             light.color = Color.white;
             light.intensity = 0.35f;
             light.renderMode = LightRenderMode.ForcePixel;
-            light.cullingMask = 1 << 25;
+            light.cullingMask = 1 << (int)GameLayer.Curtain;
             // Parented to the camera so the light turns with it when OnStartEx copies the role
             // camera's rotation.
             light.transform.parent = mCamera.transform;

@@ -252,7 +252,7 @@ public class PlayerMoveController : MonoBehaviour {
          }
          cd.m_Target = transControl;
          cd.m_Distance = (transControl.position - sceneCamera.transform.position).magnitude;
-         cd.m_Layer = 1 << 19;
+         cd.m_Layer = 1 << (int)GameLayer.Scene_Wall;
      }
 
      #endregion

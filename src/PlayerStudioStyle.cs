@@ -376,7 +376,7 @@ public class PlayerStudioStyle : PlayerStyle
         roleObj.transform.localScale = Vector3.one;
         // The child sits on layer 8 at the owner's origin; with direction 1 the capsule is
         // vertical, spanning about y -0.1 to 2.1.
-        roleObj.layer = 8;
+        roleObj.layer = (int)GameLayer.Player;
         m_CapsuleCollider = roleObj.AddComponent<CapsuleCollider>();
         m_CapsuleCollider.center = new Vector3(0, 1, 0);
         m_CapsuleCollider.radius = 0.25f;

@@ -81,11 +81,11 @@ public class PlayerUI_Item : DragpanelItem
         string sexKey=string.Empty;
         // 1 and 2 are the only sex values accepted; any other value returns early, leaving the sex
         // and constellation labels unchanged.
-        if (info.m_nSex == 1)
+        if (info.m_nSex == (byte)Sex_Type.Male)
         {
             sexKey = "Sex_Type_Male";
         }
-        else if (info.m_nSex == 2)
+        else if (info.m_nSex == (byte)Sex_Type.Female)
         {
             sexKey = "Sex_Type_Female";
         }

@@ -352,7 +352,7 @@ public class RankModel
             {
                 attr.m_strRoleName = randData.DisplayedDatas[1];
             }
-            attr.m_bIsBoy = info.Sex == 1;
+            attr.m_bIsBoy = info.Sex == (byte)Sex_Type.Male;
             attr.m_nSkinColor = info.Skin;
             attr.m_bIsVIP = info.IsVIP;
             attr.m_nVIPLevel = info.VIPLevel;

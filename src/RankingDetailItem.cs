@@ -84,7 +84,7 @@ public class RankingDetailItem : MonoBehaviour
 				    CRankingPlayerInfo playerInfo = data.PersonInfos[i];
                     // The portrait sex uses the stored sex, not the SmallRoleId override that
                     // RankModel applies.
-                    bool isBoy = playerInfo.Sex == 1;
+                    bool isBoy = playerInfo.Sex == (byte)Sex_Type.Male;
                     m_Boys[i].SetActive(isBoy);
                     m_Girls[i].SetActive(!isBoy);
 

@@ -108,7 +108,7 @@ public class RoomSceneBehaviourHandler : MonoBehaviour
                         // For entering a device, FinishUseRoomItem is sent only when RoomType is
                         // nonzero. The other behaviours send it whenever the player is the local
                         // player.
-                        if (RoomData.RoomType != 0 &&
+                        if (RoomData.RoomType != CreateRoomType.Unknown &&
                         m_Player.RoleAttr.RoleID == RoomData.Me.RoleID)
                         {
                             gameObject.SendMessage("FinishUseRoomItem",
@@ -582,11 +582,11 @@ public class RoomSceneBehaviourHandler : MonoBehaviour
     private void PlayExpressLoveEffect(byte relationType)
     {
         ParticleSystem effect = null;
-        if (relationType == 1)
+        if (relationType == (byte)PlayerRelationType.CUR_PLAYER_COUPLE)
         {
             effect = m_SceneItem.SceneBehaviour.GetExpressLoveEffect();
         }
-        else if (relationType == 2)
+        else if (relationType == (byte)PlayerRelationType.CUR_PLAYER_OWNER)
         {
             effect = m_SceneItem.SceneBehaviour.GetShowLoveEffect();
         }

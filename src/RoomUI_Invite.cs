@@ -254,7 +254,7 @@ public class RoomUI_Invite : MonoBehaviour
                     friend.m_nLev = player.RoleAttr.Level;
                     // Sex is coded as 1 for boy and 2 for girl, the same values read back as
                     // Sex_Type in the item list.
-                    friend.m_nSex = player.RoleAttr.IsBoy ? (byte)1 : (byte)2;
+                    friend.m_nSex = player.RoleAttr.IsBoy ? (byte)Sex_Type.Male : (byte)Sex_Type.Female;
                     friend.m_bIsVIP = player.RoleAttr.IsVIP;
                     friend.m_nVIPLevel = player.RoleAttr.VIPLevel;
 
@@ -295,7 +295,7 @@ public class RoomUI_Invite : MonoBehaviour
                         friend.m_nRoleID = player.RoleAttr.RoleID;
                         friend.m_strRoleName = player.RoleAttr.RoleName;
                         friend.m_nLev = player.RoleAttr.Level;
-                        friend.m_nSex = player.RoleAttr.IsBoy ? (byte)1 : (byte)2;
+                        friend.m_nSex = player.RoleAttr.IsBoy ? (byte)Sex_Type.Male : (byte)Sex_Type.Female;
                         friend.m_bIsVIP = player.RoleAttr.IsVIP;
                         friend.m_nVIPLevel = player.RoleAttr.VIPLevel;
 

@@ -127,7 +127,7 @@ public class RoomUI_PlayerList : NetMonoBehaviour {
     public void SetReadyState(int pos, byte roleType, byte state) {
         if (roleType == (byte)RoleRoomType.Dancer) {
             // Only dancer seats show ready; the state byte 3 is treated as ready.
-            this.m_Players[pos].SetReady(state == 3);
+            this.m_Players[pos].SetReady(state == (byte)RoleRoomState.Ready);
         }
     }
 
