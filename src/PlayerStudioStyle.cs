@@ -208,7 +208,7 @@ public class PlayerStudioStyle : PlayerStyle
         if (studioType == StudioType.Lover)
         {
             // Male maps to slot 0 and female to slot 1.
-            int newPosID = (int)((playerSex == Sex_Type.Male) ? 0 : 1);
+            int newPosID = (playerSex == Sex_Type.Male) ? 0 : 1;
             actionClipName = studioAniDiction + GetGroupClipNameByPos((uint)groupActionId, (byte)newPosID);
         }
         else
@@ -247,7 +247,7 @@ public class PlayerStudioStyle : PlayerStyle
         string actionClipName = string.Empty;
         if (studioType == StudioType.Lover)
         {
-            int newPosID = (int)((playerSex == Sex_Type.Male) ? 0 : 1);
+            int newPosID = (playerSex == Sex_Type.Male) ? 0 : 1;
             actionClipName = studioAniDiction + GetGroupClipNameByPos((uint)index, (byte)newPosID);
         }
         else
@@ -285,7 +285,7 @@ public class PlayerStudioStyle : PlayerStyle
     private string GetGroupClipNameByPos(uint index,byte posId)
     {
         string result = string.Empty;
-        CStudioGroupActionInfo tmpInfo = StaticData.StudioInfoMgr.GetStudioActionGroupByID((uint)index);
+        CStudioGroupActionInfo tmpInfo = StaticData.StudioInfoMgr.GetStudioActionGroupByID(index);
         if (tmpInfo != null)
         {
             if (posId == 0)
@@ -376,7 +376,7 @@ public class PlayerStudioStyle : PlayerStyle
         roleObj.transform.localScale = Vector3.one;
         // The child sits on layer 8 at the owner's origin; with direction 1 the capsule is
         // vertical, spanning about y -0.1 to 2.1.
-        roleObj.layer = 8;
+        roleObj.layer = (int)GameLayer.Player;
         m_CapsuleCollider = roleObj.AddComponent<CapsuleCollider>();
         m_CapsuleCollider.center = new Vector3(0, 1, 0);
         m_CapsuleCollider.radius = 0.25f;
