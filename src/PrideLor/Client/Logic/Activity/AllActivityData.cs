@@ -649,7 +649,7 @@ namespace PrideLor.Client.Logic.Activity
                 m_OnLineTimeInfo.m_ActivityOpen = true;
             }
             m_OnLineTimeInfo.m_CurIndex = info.m_nIndex;
-            m_OnLineTimeInfo.m_CurTimeRemain = (float)info.m_nRemainTime;
+            m_OnLineTimeInfo.m_CurTimeRemain = info.m_nRemainTime;
         }
 
         public static void GetOlTimeSuc(OnLineRewardInfo info, ushort index)
@@ -972,7 +972,7 @@ namespace PrideLor.Client.Logic.Activity
                         {
                             continue;
                         }
-                        all[(int)item_data.m_anType[2]] = item_data;
+                        all[item_data.m_anType[2]] = item_data;
                     }
                 }
             }

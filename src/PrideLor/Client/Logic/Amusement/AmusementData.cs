@@ -1792,9 +1792,9 @@ namespace PrideLor.Client.Logic.Amusement
         /// <param name="config"></param>
         public static void OnProcessCollisionConfig(AsmusementCollisionConfig config)
         {
-            s_VictorDistance = (float)config.m_VictorDistance;
-            s_LoserDistance = (float)config.m_LoserDistance;
-            s_CantOptTime = (float)config.m_CantOptTime;
+            s_VictorDistance = config.m_VictorDistance;
+            s_LoserDistance = config.m_LoserDistance;
+            s_CantOptTime = config.m_CantOptTime;
             s_VictorMoveTime = config.m_VictorMoveTime;
             s_LoserMoveTime = config.m_LoserMoveTime;
         }

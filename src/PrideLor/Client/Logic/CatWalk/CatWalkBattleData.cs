@@ -547,7 +547,7 @@ namespace PrideLor.Client.Logic.CatWalk
                 uint differenceTime = nowTime - LastPraiseTime;
                 // For example, with a 30-second CD and 12 seconds elapsed, this returns 18. Past
                 // 30 seconds the result is clamped to 0 below.
-                currentCD = (int)CatWalkData.TShowPraiseData.m_nPraiseCD - (int)differenceTime;
+                currentCD = CatWalkData.TShowPraiseData.m_nPraiseCD - (int)differenceTime;
                 if (currentCD < 0)
                 {
                     currentCD = 0;
@@ -569,7 +569,7 @@ namespace PrideLor.Client.Logic.CatWalk
                 // This uses the same unsigned wrap rules as the praise cooldown, measured against
                 // m_nCallPraiseCD instead.
                 uint differenceTime = nowTime - LastCallPraiseTime;
-                currentCD =(int)CatWalkData.TShowPraiseData.m_nCallPraiseCD - (int)differenceTime;
+                currentCD =CatWalkData.TShowPraiseData.m_nCallPraiseCD - (int)differenceTime;
                 if (currentCD < 0)
                 {
                     currentCD = 0;

@@ -176,7 +176,7 @@ namespace PrideLor.Client.Logic.CatWalk
                         Debug.LogError("CatWalkEquipData GetFreeGroupID,No VIP Info " + CommonLogicData.MainPlayer.RoleAttr.VIPLevel);
                     }
                 }
-                for (int i = 0; i < (int)maxGroups; i++)
+                for (int i = 0; i < maxGroups; i++)
                 {
                     if (!CatWalkEquipData.m_listArrClothItem.Contains((byte)i))
                     {
@@ -227,7 +227,7 @@ namespace PrideLor.Client.Logic.CatWalk
         /// </summary>
         public static bool CheckGroupIDCanBeUse(byte nGroupID)
         {
-            if ((int)nGroupID >= (int)CatWalkEquipData.m_nMaxGroups)
+            if (nGroupID >= CatWalkEquipData.m_nMaxGroups)
             {
                 Debug.LogError(string.Concat(new object[]
                 {

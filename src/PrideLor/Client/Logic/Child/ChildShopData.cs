@@ -311,7 +311,7 @@ namespace PrideLor.Client.Logic.Child
 			foreach (ChildShopItemDataKey typekey in DataByGoodsTypeDic.Keys)
 			{
                 List<PrideLor.Client.Network.Mall.MallGood> goodsList = DataByGoodsTypeDic[typekey];
-                SortByType(goodsList, (PrideLor.Client.Logic.Mall.SortType)PrideLor.Client.Logic.Mall.SortType.SortType_Begin);
+                SortByType(goodsList, PrideLor.Client.Logic.Mall.SortType.SortType_Begin);
 			}
 		}
         /// <summary>
@@ -429,12 +429,12 @@ namespace PrideLor.Client.Logic.Child
         /// </summary>
         private static IComparable GetID(PrideLor.Client.Network.Mall.MallGood mall)
         {
-            return (uint)(mall == null ? 0 : mall.m_nType);
+            return mall == null ? 0 : mall.m_nType;
         }
 
         private static IComparable GetFashion(PrideLor.Client.Network.Mall.MallGood mall)
         {
-            return (uint)(mall == null ? 0 : ItemDataMgr.GetFashionValueById(mall.m_nType));
+            return mall == null ? 0 : ItemDataMgr.GetFashionValueById(mall.m_nType);
         }
 
         /// <summary>

@@ -671,23 +671,23 @@ public class ClothDecomposeData
     }
     private static IComparable ComparerByteAsc(CItemBase itemBase)
     {
-        return (itemBase == null || itemBase.ItemInfo == null) ? (byte)0 : itemBase.ItemInfo.GetClothPos();
+        return (itemBase == null || itemBase.ItemInfo == null) ? 0 : itemBase.ItemInfo.GetClothPos();
     }
     private static IComparable ComparerUint(CItemBase itemBase)
     {
-        return (itemBase == null || itemBase.ItemInfo == null) ? (uint)0 : itemBase.ItemInfo.m_Fashion;
+        return (itemBase == null || itemBase.ItemInfo == null) ? 0 : itemBase.ItemInfo.m_Fashion;
     }
 
     private static IComparable ComparerByFashionValueAsc(CItemBase itemBase)
     {
         // The fashion value is negated so an ascending sort lists the highest value first. Casting
         // to long avoids the wraparound that negating a uint would cause.
-        return (itemBase == null || itemBase.ItemInfo == null) ? 0 : -(long)itemBase.ItemInfo.m_Fashion;
+        return (itemBase == null || itemBase.ItemInfo == null) ? 0 : -itemBase.ItemInfo.m_Fashion;
     }
 
     private static IComparable ComparerByIdAsc(CMysteriousShopConfig itemBase)
     {
-        return (itemBase == null) ? (uint)0 : itemBase.m_nIndex;
+        return (itemBase == null) ? 0 : itemBase.m_nIndex;
     }
     private static IComparable ComparerByIdDesc(CMysteriousShopConfig itemBase)
     {
@@ -696,7 +696,7 @@ public class ClothDecomposeData
     private static IComparable ComparerByFashionValueDesc(CMysteriousShopConfig itemBase)
     {
         // The value is negated to reverse the sort order, with a long cast as above.
-        return (itemBase == null) ? 0 : -(long)itemBase.FasionValueTemp;
+        return (itemBase == null) ? 0 : -itemBase.FasionValueTemp;
     }
     #endregion Comparer
 }

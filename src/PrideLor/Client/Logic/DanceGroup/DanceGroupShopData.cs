@@ -246,12 +246,12 @@ namespace PrideLor.Client.Logic.DanceGroup
 
         private static IComparable GetFashion(DanceGroupShopExchangeInfo info)
         {
-            return info == null ? (uint)0 : ItemDataMgr.GetFashionValueById(info.ExchangeItemId);
+            return info == null ? 0 : ItemDataMgr.GetFashionValueById(info.ExchangeItemId);
         }
 
         private static IComparable GetIndex(DanceGroupShopExchangeInfo info)
         {
-            return info == null ? (uint)0 : info.m_nIndex;
+            return info == null ? 0 : info.m_nIndex;
         }
     }
 }

@@ -400,7 +400,7 @@ namespace PrideLor.Client.Logic.DanceGroup
         {
             // Quits with zeroed arguments and the None destination, since no server quit info
             // exists after a failed start.
-            MainCoroutine.mainCoroutine.StartCoroutine(DanceGroupCeremonyData.QuitCeremonyRoom((byte)0, 0, ECeremonyRoomQuitTo.ECRQI_None));
+            MainCoroutine.mainCoroutine.StartCoroutine(DanceGroupCeremonyData.QuitCeremonyRoom(0, 0, ECeremonyRoomQuitTo.ECRQI_None));
         }
     }
 }

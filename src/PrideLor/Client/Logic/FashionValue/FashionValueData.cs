@@ -49,7 +49,7 @@ namespace PrideLor.Client.Logic.FashionValue
 
         public static bool HaveAdditionFashionValue(uint fashionValue)
         {
-            return LanternData.m_CurZoneInfo != null && (long)fashionValue >= LanternData.m_CurZoneInfo.m_ZoneFashionValue;
+            return LanternData.m_CurZoneInfo != null && fashionValue >= LanternData.m_CurZoneInfo.m_ZoneFashionValue;
         }
 
         /// <summary>

@@ -160,12 +160,12 @@ namespace PrideLor.Client.Logic.LWStar
                 if (gameMsg_S2C_BeUsedPrivilege != null)
                 {
                     LWStarMsgBoxParam lWStarMsgBoxParam = new LWStarMsgBoxParam();
-                    lWStarMsgBoxParam.mType = (byte)gameMsg_S2C_BeUsedPrivilege.PrivilegeID;
+                    lWStarMsgBoxParam.mType = gameMsg_S2C_BeUsedPrivilege.PrivilegeID;
                     lWStarMsgBoxParam.mRoleName = gameMsg_S2C_BeUsedPrivilege.RoleName;
                     // Only privilege IDs of 11 or more get a message box. Its text key is built
                     // from the ID, so each such ID needs a matching
                     // "MsgBox_LWStar_NotifyEvent_<id>" tip.
-                    if ((int)gameMsg_S2C_BeUsedPrivilege.PrivilegeID >= 11)
+                    if (gameMsg_S2C_BeUsedPrivilege.PrivilegeID >= 11)
                     {
                         PrideLor.Client.Logic.MsgBox.MsgBoxData.AddMsg(MsgBoxInfoType.MsgboxInfoType_lwstar, UIFlag.ui_lwstar, lWStarMsgBoxParam, PrideLor.Client.Data.Tips.SystemTips.GetTipsContent("MsgBox_LWStar_NotifyEvent_" + lWStarMsgBoxParam.mType, new object[]
 						{

@@ -509,12 +509,12 @@ namespace PrideLor.Client.Logic.Lantern
         /// </summary>
         private static IComparable GetFashion(LanternShopItemInfo info)
         {
-            return info == null ? (uint)0 : ItemDataMgr.GetFashionValueById(info.ExchangeItemId);
+            return info == null ? 0 : ItemDataMgr.GetFashionValueById(info.ExchangeItemId);
         }
 
         private static IComparable GetIndex(LanternShopItemInfo info)
         {
-            return info == null ? (uint)0 : info.m_nIndex;
+            return info == null ? 0 : info.m_nIndex;
         }
 
         #endregion

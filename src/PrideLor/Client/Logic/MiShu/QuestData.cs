@@ -564,9 +564,9 @@ namespace PrideLor.Client.Logic.MiShu
                         {
                             GameMsg_C2S_ClientCompleteQuest msg = new GameMsg_C2S_ClientCompleteQuest();
                             msg.m_QuestID = nQuestID;
-                            msg.m_Param1 = (uint)1;
+                            msg.m_Param1 = 1;
                             msg.m_QuestType = Quest_Complete_Type.Quest_Complete_Couple_AmuseRoomEffect;
-                            msg.m_Param2 = (byte)0;
+                            msg.m_Param2 = 0;
                             NetworkMgr.SendMsg(msg);
                         }
                         else
@@ -600,7 +600,7 @@ namespace PrideLor.Client.Logic.MiShu
                             msg.m_QuestID = nQuestID;
                             msg.m_Param1 = nTag;
                             msg.m_QuestType = Quest_Complete_Type.Quest_Complete_HasDanceGroup;
-                            msg.m_Param2 = (byte)0;
+                            msg.m_Param2 = 0;
                             NetworkMgr.SendMsg(msg);
                         }
                         else

@@ -392,7 +392,7 @@ namespace PrideLor.Client.Logic.MiShu
                             // QuantityRequired) is summed across all listed items. For example,
                             // items needing 2 and 3, with 1 and 3 owned, give 4 against a target
                             // of 5.
-                            num += Math.Min((int)itemCount, (int)qItem.Item.QuantityRequired);
+                            num += Math.Min((int)itemCount, qItem.Item.QuantityRequired);
                         }
                     }
                 }
@@ -490,7 +490,7 @@ namespace PrideLor.Client.Logic.MiShu
                             // The worn-item rule in GetItemCount applies here as well. A worn
                             // piece of clothing adds 0 to the count; each count is capped at
                             // its QuantityRequired.
-                            num += Math.Min((int)itemCount, (int)qItem.Item.QuantityRequired);
+                            num += Math.Min((int)itemCount, qItem.Item.QuantityRequired);
                         }
                     }
                 }

@@ -82,7 +82,7 @@ namespace PrideLor.Client.Logic.StarMentor
                 int min = 0;
                 for (int i = (s_RefreshCostList != null ? s_RefreshCostList.Count - 1 : -1); i >= 0; i--)
                 {
-                    if (num >= (int)s_RefreshCostList[i])
+                    if (num >= s_RefreshCostList[i])
                     {
                         min = s_RefreshCostList[i];
                         break;
@@ -288,10 +288,10 @@ namespace PrideLor.Client.Logic.StarMentor
                 {
                     if (curSecond > s_RefreshTimeConfigs[i])
                     {
-                        secondOfDay = (uint)((long)s_RefreshTimeConfigs[i] + date);
+                        secondOfDay = (uint)(s_RefreshTimeConfigs[i] + date);
                         canRefresh = lastBoxOpenTime < secondOfDay;
 
-                        nextSecond = (uint)((long)s_RefreshTimeConfigs[i + 1] + date);
+                        nextSecond = (uint)(s_RefreshTimeConfigs[i + 1] + date);
                         break;
                     }
                 }

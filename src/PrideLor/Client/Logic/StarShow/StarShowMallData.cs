@@ -548,12 +548,12 @@ namespace PrideLor.Client.Logic.StarShow
 
         private static IComparable GetFashionValueById(StarShowMallInfo info)
         {
-            return info == null ? (uint)0 : ItemDataMgr.GetFashionValueById(info.ExchangeItemId);
+            return info == null ? 0 : ItemDataMgr.GetFashionValueById(info.ExchangeItemId);
         }
 
         private static IComparable GetIndex(StarShowMallInfo info)
         {
-            return info == null ? (uint)0 : info.m_nIndex;
+            return info == null ? 0 : info.m_nIndex;
         }
 
         private static List<StarShowMallInfo> GetSearchListByAttribute(GoodsType goodType, byte nAttr)

@@ -65,7 +65,7 @@ namespace PrideLor.Client.Logic.Studio
 
             // The movement ID comes as a narrow field and is widened to int for the animation
             // coroutine; playback runs on the shared coroutine host, not on this object.
-            MainCoroutine.mainCoroutine.StartCoroutine(StudioData.PlayGroupAnimation((int)ntf.m_bMovementID));
+            MainCoroutine.mainCoroutine.StartCoroutine(StudioData.PlayGroupAnimation(ntf.m_bMovementID));
         }
 
         private void OnQuitStudio()
@@ -109,7 +109,7 @@ namespace PrideLor.Client.Logic.Studio
             // notices just play the animation.
             StudioData.AddOwnedGroupAction(ntf.m_bMovementID);
 
-            MainCoroutine.mainCoroutine.StartCoroutine(StudioData.PlayGroupAnimation((int)ntf.m_bMovementID));
+            MainCoroutine.mainCoroutine.StartCoroutine(StudioData.PlayGroupAnimation(ntf.m_bMovementID));
         }
 
         private void OnInViteeResponseFail(GameMsgBase msg)

@@ -206,21 +206,21 @@ namespace PrideLor.Client.Logic.WeddingBlessCard
 		private static IComparable IsUnlocked(BlessCardStyleInfo styleInfo)
 		{
 			if (styleInfo == null)
-				return (IComparable)0;
+				return 0;
 
 			if (styleInfo.m_IsUnlocked)
 			{
-				return (IComparable)0;
+				return 0;
 			}
 			else
 			{
-				return (IComparable)1;
+				return 1;
 			}
 		}
 
 		private static IComparable SortByIntimacy(BlessCardStyleInfo styleInfo)
 		{
-			return (IComparable)(styleInfo == null ? 0 : styleInfo.m_Intimacy);
+			return styleInfo == null ? 0 : styleInfo.m_Intimacy;
 		}
 
 		public static void ClearBlessCardData()

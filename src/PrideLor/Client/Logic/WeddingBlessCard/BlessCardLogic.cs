@@ -22,10 +22,10 @@ namespace PrideLor.Client.Logic.WeddingBlessCard
 
 		public override void RegistNetMessage()
 		{
-			NetObserver.AddNetMsgProcessor((GameMsgType)GameMsgType.MSG_S2C_ActivateBlessCardStyleResult, new NetMsgProcessor(OnActivateCardStyle));
-			NetObserver.AddNetMsgProcessor((GameMsgType)GameMsgType.MSG_S2C_ActivateBlessCardStyleSyn, new NetMsgProcessor(OnActivateCardStyleSyn));
-			NetObserver.AddNetMsgProcessor((GameMsgType)GameMsgType.MSG_S2C_SelectBlessCardStyleResult, new NetMsgProcessor(OnSelectCardStyle));
-			NetObserver.AddNetMsgProcessor((GameMsgType)GameMsgType.MSG_S2C_GetCoupleInfoResult, new NetMsgProcessor(OnGetCoupleInfoResponse));
+			NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ActivateBlessCardStyleResult, new NetMsgProcessor(OnActivateCardStyle));
+			NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_ActivateBlessCardStyleSyn, new NetMsgProcessor(OnActivateCardStyleSyn));
+			NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SelectBlessCardStyleResult, new NetMsgProcessor(OnSelectCardStyle));
+			NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetCoupleInfoResult, new NetMsgProcessor(OnGetCoupleInfoResponse));
 			// Both the select result and this sync write m_StyleId, and neither re-sorts the style
 			// list.
 			NetObserver.AddNetMsgProcessor((GameMsgType)(ushort)GameMsgType.MSG_S2C_SelectBlessCardStyleSyn,new NetMsgProcessor(OnRefreshSelectStyle));

@@ -343,27 +343,27 @@ namespace PrideLor.Client.Logic.WeddingRing
 		{
 			if(ringInfo != null && ringInfo.m_RingInfoBase != null)
 			{
-				return (IComparable)ringInfo.m_RingInfoBase.Intimacy;
+				return ringInfo.m_RingInfoBase.Intimacy;
 			}
-			return (IComparable)0;
+			return 0;
 		}
 
 		private static IComparable GetIndex(WeddingCommonRing ringInfo)
 		{
 			if(ringInfo != null && ringInfo.m_RingInfoBase != null)
 			{
-				return (IComparable)ringInfo.m_RingInfoBase.Index;
+				return ringInfo.m_RingInfoBase.Index;
 			}
-			return (IComparable)0;
+			return 0;
 		}
 
 		private static IComparable GetSpecialIndex(WeddingSpecialRing ringInfo)
 		{
 			if(ringInfo != null && ringInfo.m_RingInfoBase != null)
 			{
-				return (IComparable)ringInfo.m_RingInfoBase.Index;
+				return ringInfo.m_RingInfoBase.Index;
 			}
-			return (IComparable)0;
+			return 0;
 		}
 
 		public static void ClearData()

@@ -18,9 +18,9 @@ namespace PrideLor.Client.Logic.WeddingRing
 			// Base registration runs first here, unlike BlessCardLogic, which calls it last.
 			base.RegistNetMessage();
 			// Sync action is received but its contents are not applied.
-			NetObserver.AddNetMsgProcessor((GameMsgType)GameMsgType.MSG_S2C_SyncWeddingRingAction,new NetMsgProcessor(OnSyncRingAction));
-			NetObserver.AddNetMsgProcessor((GameMsgType)GameMsgType.MSG_S2C_GetWeddingRingResult,new NetMsgProcessor(OnGetRingResult));
-			NetObserver.AddNetMsgProcessor((GameMsgType)GameMsgType.MSG_S2C_LevelUpWeddingRingResult,new NetMsgProcessor(OnLevelUpResult));
+			NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_SyncWeddingRingAction,new NetMsgProcessor(OnSyncRingAction));
+			NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_GetWeddingRingResult,new NetMsgProcessor(OnGetRingResult));
+			NetObserver.AddNetMsgProcessor(GameMsgType.MSG_S2C_LevelUpWeddingRingResult,new NetMsgProcessor(OnLevelUpResult));
 		   
 		}
 
