@@ -359,7 +359,7 @@ namespace PrideLor.Client.Logic.MiShu
                 return 1;
             // State 4 is the claimable state. It maps to 0 so those quests sort to the top.
             // Unknown IDs map to 1.
-            return qItem.m_nState == 4 ? 0 : 1;
+            return qItem.m_nState == (byte)EQuestStatus.Finished ? 0 : 1;
         }
 
         /// <summary>
@@ -765,7 +765,7 @@ namespace PrideLor.Client.Logic.MiShu
                 AddQuest(info);
                 // The total badge counts state 4 here. The per-group counts are raised separately
                 // inside AddToQuestDic for the Finished state.
-                if (info.m_nState == 4)
+                if (info.m_nState == (byte)EQuestStatus.Finished)
                 {
                     ++HasRewardCount;
                 }            

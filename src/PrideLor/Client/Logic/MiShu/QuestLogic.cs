@@ -1,5 +1,6 @@
 namespace PrideLor.Client.Logic.MiShu
 {
+    using PrideLor.Client.Data.MiShu;
     using PrideLor.Client.Logic;
     using PrideLor.Client.Logic.Ress;
     using PrideLor.Client.Network;
@@ -65,7 +66,7 @@ namespace PrideLor.Client.Logic.MiShu
             {
                 // A successful reward claim moves the quest to state 5 locally; any nonzero
                 // m_nResult leaves the stored state unchanged.
-                QuestData.SetQuestState(result.m_nQuestID, 5);
+                QuestData.SetQuestState(result.m_nQuestID, (byte)EQuestStatus.Removed);
             }
         }
 

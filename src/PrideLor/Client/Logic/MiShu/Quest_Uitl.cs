@@ -27,7 +27,7 @@ namespace PrideLor.Client.Logic.MiShu
             // Both states are shown as fully met. They report QuantityRequired without looking in
             // the bag, so the count stays at the target even after the items were handed in or
             // used up.
-            if (questItem.m_nState == 4 || questItem.m_nState == 5)
+            if (questItem.m_nState == (byte)EQuestStatus.Finished || questItem.m_nState == (byte)EQuestStatus.Removed)
             {
                 //这里是判断是否是已完成或者已提交的任务,如果是已完成任务则按最大值显示
                 newCount = item.Item.QuantityRequired;
@@ -266,7 +266,7 @@ namespace PrideLor.Client.Logic.MiShu
             bool flag = false;
             // If any of these four goal types is present, one fixed praise/flowers text stands for
             // the whole quest. No per-goal text is built for it.
-            if (completes.ContainsKey((Quest_Complete_Type)44) || completes.ContainsKey((Quest_Complete_Type)43) || completes.ContainsKey((Quest_Complete_Type)42) || completes.ContainsKey((Quest_Complete_Type)41))
+            if (completes.ContainsKey(Quest_Complete_Type.EQuest_Complete_StarShow_BeFlowers) || completes.ContainsKey(Quest_Complete_Type.EQuest_Complete_StarShow_BePraise) || completes.ContainsKey(Quest_Complete_Type.EQuest_Complete_StarShow_Flowers) || completes.ContainsKey(Quest_Complete_Type.EQuest_Complete_StarShow_Praise))
             {
                 str = CompleteString.Instance.cs_praise_flowers;
                 flag = true;
