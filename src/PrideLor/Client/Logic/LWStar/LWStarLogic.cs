@@ -441,7 +441,7 @@ namespace PrideLor.Client.Logic.LWStar
         {
             LWStarPVPPlayerInfo lWStarPVPPlayerInfo = new LWStarPVPPlayerInfo();
             lWStarPVPPlayerInfo.m_nRoleId = roomPlayerInfo.m_RoleId;
-            lWStarPVPPlayerInfo.m_bIsBoy = (roomPlayerInfo.m_RoleSex == 1);
+            lWStarPVPPlayerInfo.m_bIsBoy = (roomPlayerInfo.m_RoleSex == (byte)Sex_Type.Male);
             lWStarPVPPlayerInfo.m_strRoleName = roomPlayerInfo.m_RoleName;
             lWStarPVPPlayerInfo.m_ItemBuffer = roomPlayerInfo.m_ItemPacket;
             lWStarPVPPlayerInfo.m_GeneBuffer = roomPlayerInfo.m_GenePacket;

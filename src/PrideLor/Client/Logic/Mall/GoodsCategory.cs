@@ -303,7 +303,7 @@ namespace PrideLor.Client.Logic.Mall {
 			{
 				list.Add(GoodsType.REBATE);
 			}
-			else if(goods.m_nPayType == 2 && goods.m_nRushBuy > 0)
+			else if(goods.m_nPayType == (byte)Pay_Type.MBbindAndGlodCoinPencent && goods.m_nRushBuy > 0)
 			{
 				list.Add(GoodsType.RECOMMEND);
 
@@ -412,7 +412,7 @@ namespace PrideLor.Client.Logic.Mall {
 				{
 					list.Add(GoodsType.ChildRebate);
 				}
-				else if(goods.m_nPayType == 2 && goods.m_nRushBuy > 0)
+				else if(goods.m_nPayType == (byte)Pay_Type.MBbindAndGlodCoinPencent && goods.m_nRushBuy > 0)
 				{
 					list.Add(GoodsType.ChildRecommend);	
 

@@ -227,7 +227,7 @@ namespace PrideLor.Client.Logic.StarShow
                 {
                     s_GuideNPC = new FriendInfo();
                     s_GuideNPC.m_nRoleID = 0;
-                    s_GuideNPC.m_nSex = 2;
+                    s_GuideNPC.m_nSex = (byte)Sex_Type.Female;
                     s_GuideNPC.m_strRoleName = SystemTips.GetTipsContent("Guide_NpcName");
                 }
 

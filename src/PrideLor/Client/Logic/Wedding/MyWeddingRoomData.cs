@@ -170,7 +170,7 @@ namespace PrideLor.Client.Logic.Wedding
         {
             WeddingRoomPlayer guest = new WeddingRoomPlayer();
             guest.m_PlayerType = (byte)WeddingPlayerType.Minister;
-            guest.m_RoleSex = 1;
+            guest.m_RoleSex = (byte)Sex_Type.Male;
             guest.m_RoleName = PrideLor.Client.Data.Tips.SystemTips.GetTipsContent("Wedding_MinisterName");
 			m_GuestList.Add(guest);
 
