@@ -34,8 +34,7 @@ namespace PrideLor
                             ScanObj sobj = new ScanObj();
                             sobj.json = json;
                             sobj.seed = 0;
-                            IJsonNode ret = Json.Scan(sobj);
-                            return ret;
+                            return Json.Scan(sobj);
                         }
                         catch (Exception ex)
                         {

@@ -471,8 +471,7 @@ namespace PrideLor.Client.Logic.Amusement
             // rooms never use the distance-based outfit limit.
             bool needCache = !m_isCatWalk && m_NeedShowDefault;
 
-            AmusementThemeCheck amusementThemeCheckTemp = new AmusementThemeCheck();
-            m_ClothEffectTransformID = amusementThemeCheckTemp.GetClothEffectTransformID(m_SceneId);
+            m_ClothEffectTransformID = new AmusementThemeCheck().GetClothEffectTransformID(m_SceneId);
 
             for (int i = 0; i < roomInfo.m_PlayerList.Count; i++)
             {
@@ -1025,8 +1024,7 @@ namespace PrideLor.Client.Logic.Amusement
                         PoseInfo poseInfo = StaticData.PoseMgr.GetPoseByID((byte)aniID, CommonLogic.GetPlayerSexType(player));
                         if (poseInfo != null)
                         {
-                            string tempName = poseInfo.StrAniName;
-                            player.SendMessage("PlayActionAnimation", tempName, SendMessageOptions.DontRequireReceiver);
+                            player.SendMessage("PlayActionAnimation", poseInfo.StrAniName, SendMessageOptions.DontRequireReceiver);
                         }
                         guest.m_PoseAniID = aniID;
                         if (roleID == m_MeInfo.m_RoleId)
@@ -1624,13 +1622,11 @@ namespace PrideLor.Client.Logic.Amusement
                     // given the default move type, and has its vehicle state quit.
                     if (!CommonLogicData.IsMainPlayer(kvp.Value.RoleAttr.RoleID))
                     {
-                        PlayerBase tempPlayer = kvp.Value;
-                        MainCoroutine.mainCoroutine.StartCoroutine(DestoryPlayer(tempPlayer));
+                        MainCoroutine.mainCoroutine.StartCoroutine(DestoryPlayer(kvp.Value));
                     }
                     else
                     {
-                        PlayerBase tempPlayer = kvp.Value;
-                        CommonLogicData.UnityLogic.RemoveChild(tempPlayer);
+                        CommonLogicData.UnityLogic.RemoveChild(kvp.Value);
                         kvp.Value.cachedTransform.parent = null;
                         kvp.Value.cachedTransform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
                         kvp.Value.cachedTransform.position = Vector3.zero;

@@ -201,8 +201,7 @@ namespace PrideLor.Client.Logic.Chat
                 var info = m_ComplexList[i];
                 if (info != null)
                 {
-                    var tempChannel = info.Channel;
-                    if (tempChannel == eChannel)
+                    if (info.Channel == eChannel)
                     {
                         list.Add(info);
                     }

@@ -589,8 +589,7 @@ namespace PrideLor.Client.Logic.Lantern
                 m_NpcScore = msg.m_NpcScore;                    // NPC成绩.
                 m_TargetInfo = msg.m_TargetInfo;                // 关卡难度描述.
                 m_Money = msg.m_Money;                          // 金币.
-                var info = msg.lanternEndData;
-                SetLanternEndData(info);
+                SetLanternEndData(msg.lanternEndData);
             }
         }
 

@@ -535,8 +535,7 @@ namespace PrideLor.Client.Logic.Lantern
 
         private static List<LanternShopItemInfo> GetGoodsListByAttribute(GoodsType goodsType,byte nAttr)
         {
-            List<LanternShopItemInfo> tmpList = GetGoodsListByType(goodsType);
-            return ClothAttributeData.GetLanternMallListByAttr(tmpList, nAttr);
+            return ClothAttributeData.GetLanternMallListByAttr(GetGoodsListByType(goodsType), nAttr);
         }
         private static Dictionary<GoodsType, Dictionary<byte, bool>> s_ClothAttribute = new Dictionary<GoodsType, Dictionary<byte, bool>>();
         /// <summary>

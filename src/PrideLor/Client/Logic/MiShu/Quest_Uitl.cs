@@ -868,8 +868,7 @@ namespace PrideLor.Client.Logic.MiShu
         }
         private static PlayerBase MainPlayer()
         {
-            PlayerBase player = CommonLogicData.MainPlayer;
-            return player;
+            return CommonLogicData.MainPlayer;
         }
     }
 }
