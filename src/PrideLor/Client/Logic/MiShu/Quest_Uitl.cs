@@ -146,47 +146,47 @@ namespace PrideLor.Client.Logic.MiShu
         /// </summary>
         public static int GetTargetCount(IQuestComplete comp, QuestItem questItem)
         {
-            int num = 0;
+            int target = 0;
             Quest_Complete_Type type = comp.CompleteType;
             if (type == Quest_Complete_Type.Quest_Complete_FriendCount)
             {
-                num = QuestFriendTargetCount(comp as QuestCompleteFriendCount);
+                target = QuestFriendTargetCount(comp as QuestCompleteFriendCount);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_HasItems)
             {
-                num = Quest_HasItems_TargetCount(comp as QuestCompleteHasItems);
+                target = Quest_HasItems_TargetCount(comp as QuestCompleteHasItems);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_UseCloth)
             {
-                num = Quest_UseCloth_TargetCount(comp as QuestCompleteUseCloth);
+                target = Quest_UseCloth_TargetCount(comp as QuestCompleteUseCloth);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_UseItem)
             {
-                num = Quest_UseItem_TargetCount(comp as QuestCompleteUseItem);
+                target = Quest_UseItem_TargetCount(comp as QuestCompleteUseItem);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_ObtainItem)
             {
-                num = Quest_ObtainItem_TargetCount(comp as QuestCompleteObtainItem);
+                target = Quest_ObtainItem_TargetCount(comp as QuestCompleteObtainItem);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_UseMusic)
             {
-                num = Quest_UseMusic_TargetCount(comp as QuestCompleteUseMusic, questItem);
+                target = Quest_UseMusic_TargetCount(comp as QuestCompleteUseMusic, questItem);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_Item)
             {
-                num = Quest_Item_TargetCount(comp as QuestCompleteItem);
+                target = Quest_Item_TargetCount(comp as QuestCompleteItem);
             }
             else if (type == Quest_Complete_Type.EQuest_Complete_DoCallNum)
             {
-                num = QuestDoCallTargetCount(comp as QuestCompleteDoCallNum);
+                target = QuestDoCallTargetCount(comp as QuestCompleteDoCallNum);
             }
             else
             {
                 // Types without a local rule use the goal's own target. This includes scene and
                 // fashion value, which have text here but no local target.
-                num = comp.GetCompleteTarget(questItem);
+                target = comp.GetCompleteTarget(questItem);
             }
-            return num;
+            return target;
         }
         /// <summary>
         /// This returns the player's current progress toward the goal, in the same units as
@@ -194,84 +194,84 @@ namespace PrideLor.Client.Logic.MiShu
         /// </summary>
         public static int GetCompleteCount(IQuestComplete comp, QuestItem questItem)
         {
-            int num = 0;
+            int completeCount = 0;
             Quest_Complete_Type type = comp.CompleteType;
             if (type == Quest_Complete_Type.Quest_Complete_FriendCount)
             {
-                num = QuestFriendCompleteCount(comp as QuestCompleteFriendCount);
+                completeCount = QuestFriendCompleteCount(comp as QuestCompleteFriendCount);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_HasItems)
             {
-                num = Quest_HasItems_CompleteCount(comp as QuestCompleteHasItems, questItem);
+                completeCount = Quest_HasItems_CompleteCount(comp as QuestCompleteHasItems, questItem);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_UseCloth)
             {
-                num = Quest_HasItems_CompleteCount(comp as QuestCompleteUseCloth, questItem);
+                completeCount = Quest_HasItems_CompleteCount(comp as QuestCompleteUseCloth, questItem);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_UseItem)
             {
-                num = Quest_UseItem_CompleteCount(comp as QuestCompleteUseItem, questItem);
+                completeCount = Quest_UseItem_CompleteCount(comp as QuestCompleteUseItem, questItem);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_ObtainItem)
             {
-                num = Quest_ObtainItem_CompleteCount(comp as QuestCompleteObtainItem);
+                completeCount = Quest_ObtainItem_CompleteCount(comp as QuestCompleteObtainItem);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_UseMusic)
             {
-                num = Quest_UseMusic_CompleteCount(comp as QuestCompleteUseMusic, questItem);
+                completeCount = Quest_UseMusic_CompleteCount(comp as QuestCompleteUseMusic, questItem);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_Item)
             {
-                num = Quest_Item_CompleteCount(comp as QuestCompleteItem, questItem);
+                completeCount = Quest_Item_CompleteCount(comp as QuestCompleteItem, questItem);
             }
             else if (type == Quest_Complete_Type.Quest_Complete_Level)
             {
-                num = Quest_Level_CompleteCount();
+                completeCount = Quest_Level_CompleteCount();
             }
             else if (type == Quest_Complete_Type.Quest_Complete_VipLevel)
             {
-                num = Quest_VIPLevel_CompleteCount();
+                completeCount = Quest_VIPLevel_CompleteCount();
             }
             else if (type == Quest_Complete_Type.Quest_Complete_Intimacy)
             {
-                num = Quest_Intimacy_CompleteCount();
+                completeCount = Quest_Intimacy_CompleteCount();
             }
             else if (type == Quest_Complete_Type.Quest_Complete_DanceGroupContribution)
             {
-                num = Quest_Contribution_CompleteCount();
+                completeCount = Quest_Contribution_CompleteCount();
             }
             else if (type == Quest_Complete_Type.Quest_Complete_DanceGroupTotalContribution)
             {
-                num = Quest_TotalContribution_CompleteCount();
+                completeCount = Quest_TotalContribution_CompleteCount();
             }
             else if (type == Quest_Complete_Type.Quest_Complete_DanceGroupTotalHonor)
             {
-                num = Quest_TotalHonor_CompleteCount();
+                completeCount = Quest_TotalHonor_CompleteCount();
             }
             else if (type == Quest_Complete_Type.EQuest_Complete_DoCallNum)
             {
-                num = QuestDoCallCount(comp as QuestCompleteDoCallNum);
+                completeCount = QuestDoCallCount(comp as QuestCompleteDoCallNum);
             }
             else
             {
                 // Scene and fashion value fall through to the goal object for their current count.
-                num = comp.GetCompleteCount(questItem);
+                completeCount = comp.GetCompleteCount(questItem);
             }
-            return num;
+            return completeCount;
         }
         private static bool PreHandleStringPraiseAndFlowers(
           ref string str,
           Dictionary<Quest_Complete_Type, IQuestComplete> completes)
         {
-            bool flag = false;
+            bool handled = false;
             // If any of these four goal types is present, one fixed praise/flowers text stands for
             // the whole quest. No per-goal text is built for it.
             if (completes.ContainsKey(Quest_Complete_Type.EQuest_Complete_StarShow_BeFlowers) || completes.ContainsKey(Quest_Complete_Type.EQuest_Complete_StarShow_BePraise) || completes.ContainsKey(Quest_Complete_Type.EQuest_Complete_StarShow_Flowers) || completes.ContainsKey(Quest_Complete_Type.EQuest_Complete_StarShow_Praise))
             {
                 str = CompleteString.Instance.cs_praise_flowers;
-                flag = true;
+                handled = true;
             }
-            return flag;
+            return handled;
         }
         private static string QuestCompleteFriendCountDesc(QuestCompleteFriendCount comp)
         {
@@ -281,12 +281,12 @@ namespace PrideLor.Client.Logic.MiShu
         }
         private static int QuestFriendTargetCount(QuestCompleteFriendCount comp)
         {
-            int num = 0;
+            int target = 0;
             if (null != comp)
             {
-                num = comp.FriendCount;
+                target = comp.FriendCount;
             }
-            return num;
+            return target;
         }
         private static int QuestFriendCompleteCount(QuestCompleteFriendCount comp)
         {
@@ -338,7 +338,7 @@ namespace PrideLor.Client.Logic.MiShu
         }
         private static int Quest_HasItems_TargetCount(QuestCompleteHasItems gtQCUC)
         {
-            int num = 0;
+            int target = 0;
             if (null != gtQCUC && null != gtQCUC.Items)
             {
                 int count = gtQCUC.Items.Count;
@@ -359,16 +359,16 @@ namespace PrideLor.Client.Logic.MiShu
                             // The target is the sum of QuantityRequired over the item entries
                             // only. Other goal types in the list are skipped, the same as in the
                             // count and text.
-                            num += qItem.Item.QuantityRequired;
+                            target += qItem.Item.QuantityRequired;
                         }
                     }
                 }
             }
-            return num;
+            return target;
         }
         private static int Quest_HasItems_CompleteCount(QuestCompleteHasItems gtQCUC, QuestItem questItem)
         {
-            int num = 0;
+            int completeCount = 0;
             PlayerBase mainPlayer = CommonLogicData.MainPlayer;
             if ((mainPlayer != null) && (mainPlayer.RoleItem != null))
             {
@@ -392,12 +392,12 @@ namespace PrideLor.Client.Logic.MiShu
                             // QuantityRequired) is summed across all listed items. For example,
                             // items needing 2 and 3, with 1 and 3 owned, give 4 against a target
                             // of 5.
-                            num += Math.Min((int)itemCount, qItem.Item.QuantityRequired);
+                            completeCount += Math.Min((int)itemCount, qItem.Item.QuantityRequired);
                         }
                     }
                 }
             }
-            return num;
+            return completeCount;
         }
         private static string Quest_Complete_UseClothDesc(QuestCompleteUseCloth gtQCUC, QuestItem questItem)
         {
@@ -436,7 +436,7 @@ namespace PrideLor.Client.Logic.MiShu
 
         private static int Quest_UseCloth_TargetCount(QuestCompleteUseCloth gtQCUC)
         {
-            int num = 0;
+            int target = 0;
             if (null != gtQCUC && null != gtQCUC.Items)
             {
                 int count = gtQCUC.Items.Count;
@@ -454,12 +454,12 @@ namespace PrideLor.Client.Logic.MiShu
                         qItem = item as QuestCompleteItem;
                         if (null != qItem)
                         {
-                            num += qItem.Item.QuantityRequired;
+                            target += qItem.Item.QuantityRequired;
                         }
                     }
                 }
             }
-            return num;
+            return target;
         }
         /// <summary>
         /// This overload takes QuestCompleteUseCloth even though its name says HasItems.
@@ -467,7 +467,7 @@ namespace PrideLor.Client.Logic.MiShu
         /// </summary>
         private static int Quest_HasItems_CompleteCount(QuestCompleteUseCloth gtQCUC, QuestItem questItem)
         {
-            int num = 0;
+            int completeCount = 0;
             PlayerBase mainPlayer = CommonLogicData.MainPlayer;
             if ((mainPlayer != null) && (mainPlayer.RoleItem != null))
             {
@@ -490,12 +490,12 @@ namespace PrideLor.Client.Logic.MiShu
                             // The worn-item rule in GetItemCount applies here as well. A worn
                             // piece of clothing adds 0 to the count; each count is capped at
                             // its QuantityRequired.
-                            num += Math.Min((int)itemCount, qItem.Item.QuantityRequired);
+                            completeCount += Math.Min((int)itemCount, qItem.Item.QuantityRequired);
                         }
                     }
                 }
             }
-            return num;
+            return completeCount;
         }
         private static string Quest_Complete_UseItemDesc(QuestCompleteUseItem gtQCUI, QuestItem questItem)
         {
@@ -521,7 +521,7 @@ namespace PrideLor.Client.Logic.MiShu
         }
         private static int Quest_UseItem_TargetCount(QuestCompleteUseItem gtQCUI)
         {
-            int num = 0;
+            int target = 0;
             if (null != gtQCUI && null != gtQCUI.Items)
             {
                 int count = gtQCUI.Items.Count;
@@ -531,14 +531,14 @@ namespace PrideLor.Client.Logic.MiShu
                     // QuestCompleteItem, or the cast throws. A null entry passes the cast and then
                     // fails on item.Item.
                     QuestCompleteItem item = (QuestCompleteItem)gtQCUI.Items[i];
-                    num += item.Item.QuantityRequired;
+                    target += item.Item.QuantityRequired;
                 }
             }
-            return num;
+            return target;
         }
         private static int Quest_UseItem_CompleteCount(QuestCompleteUseItem gtQCUI, QuestItem questItem)
         {
-            int num = 0;
+            int completeCount = 0;
             if (null != gtQCUI && null != gtQCUI.Items)
             {
                 int count = gtQCUI.Items.Count;
@@ -548,10 +548,10 @@ namespace PrideLor.Client.Logic.MiShu
                     // Use goals count how many times the quest recorded each item ID. The bag
                     // contents are not used.
                     uint allItemCount = questItem.GetTargetTimes(item.Item.ItemID);
-                    num += (int)allItemCount;
+                    completeCount += (int)allItemCount;
                 }
             }
-            return num;
+            return completeCount;
         }
         private static string Quest_Complete_ObtainItemDesc(QuestCompleteObtainItem gtQCOI)
         {
@@ -594,7 +594,7 @@ namespace PrideLor.Client.Logic.MiShu
         }
         private static int Quest_ObtainItem_TargetCount(QuestCompleteObtainItem gtQCUC)
         {
-            int num = 0;
+            int target = 0;
             if (null != gtQCUC && null != gtQCUC.Items)
             {
                 int count = gtQCUC.Items.Count;
@@ -612,16 +612,16 @@ namespace PrideLor.Client.Logic.MiShu
                         qItem = item as QuestCompleteItem;
                         if (null != qItem)
                         {
-                            num += qItem.Item.QuantityRequired;
+                            target += qItem.Item.QuantityRequired;
                         }
                     }
                 }
             }
-            return num;
+            return target;
         }
         private static int Quest_ObtainItem_CompleteCount(QuestCompleteObtainItem gtQCUC)
         {
-            int num = 0;
+            int completeCount = 0;
             PlayerBase mainPlayer = CommonLogicData.MainPlayer;
             if ((null != gtQCUC) && (null != gtQCUC.Items))
             {
@@ -647,17 +647,17 @@ namespace PrideLor.Client.Logic.MiShu
                                 // This is the same total-holdings rule as the obtain description,
                                 // so the summed count matches what the text shows.
                                 uint itemCount = mainPlayer.RoleItem.GetAllItemTotalCount(qItem.Item.ItemID);
-                                num += (int)itemCount;
+                                completeCount += (int)itemCount;
                             }
                         }
                     }
                 }
             }
-            return num;
+            return completeCount;
         }
         private static string Quest_Complete_UseMusicDesc(QuestCompleteUseMusic gtQCM, QuestItem questItem)
         {
-            int num = 1;
+            int songNumber = 1;
             StringBuilder sbDesc = new StringBuilder();
             foreach (KeyValuePair<ushort, CompleteMusicInfo> pair in gtQCM.MusicList)
             {
@@ -675,27 +675,27 @@ namespace PrideLor.Client.Logic.MiShu
                     musicName = info.m_strMusicName;
                 }
                 completeDesc.Append(CompleteString.Instance.cs_MusicPre);
-                foreach (KeyValuePair<Quest_Complete_Type, IQuestComplete> pair2 in pair.Value.MusicQuest)
+                foreach (KeyValuePair<Quest_Complete_Type, IQuestComplete> subGoal in pair.Value.MusicQuest)
                 {
                     // Each sub-goal inside a song goes back through the main dispatcher. Nested
                     // goal types get the same text as top-level ones.
-                    completeDesc.Append(Quest_Uitl.GetCompleteString(pair2.Value, questItem));
+                    completeDesc.Append(Quest_Uitl.GetCompleteString(subGoal.Value, questItem));
                     completeDesc.Append(CompleteString.Instance.cs_End);
                 }
-                string str3 = completeDesc.ToString();
+                string songDesc = completeDesc.ToString();
                 // This strips the trailing cs_End after the last sub-goal before the song name is
                 // added, so the separator never comes right before the name.
-                str3 = str3.TrimEnd(CompleteString.Instance.cs_End.ToCharArray());
+                songDesc = songDesc.TrimEnd(CompleteString.Instance.cs_End.ToCharArray());
                 // The played count comes from the quest's own progress (GetTargetTimes by music
                 // ID), not from the bag. The target is this song's CompleteCount.
-                str3 = str3 + string.Format(CompleteString.Instance.cs_MusicName, musicName, questItem.GetTargetTimes(pair.Value.MusicID), pair.Value.CompleteCount);
+                songDesc = songDesc + string.Format(CompleteString.Instance.cs_MusicName, musicName, questItem.GetTargetTimes(pair.Value.MusicID), pair.Value.CompleteCount);
                 // Songs are numbered from 1 in the order MusicList enumerates them. For example,
                 // two songs give "(1)...", then "(2)...", each followed by cs_EndAll. The last
                 // separator is trimmed by GetFixedString.
                 sbDesc.Append("(");
-                sbDesc.Append(num++);
+                sbDesc.Append(songNumber++);
                 sbDesc.Append(")");
-                sbDesc.Append(str3);
+                sbDesc.Append(songDesc);
                 sbDesc.Append(CompleteString.Instance.cs_EndAll);
             }
             // Songs are separated by cs_EndAll rather than cs_End, so the trailing cs_EndAll is
@@ -707,16 +707,16 @@ namespace PrideLor.Client.Logic.MiShu
         /// </summary>
         private static int Quest_UseMusic_TargetCount(QuestCompleteUseMusic gtQCM, QuestItem questItem)
         {
-            int num = 0;
+            int target = 0;
             foreach (KeyValuePair<ushort, CompleteMusicInfo> pair in gtQCM.MusicList)
             {
-                num += pair.Value.CompleteCount;
+                target += pair.Value.CompleteCount;
             }
-            return num;
+            return target;
         }
         private static int Quest_UseMusic_CompleteCount(QuestCompleteUseMusic gtQCM, QuestItem questItem)
         {
-            int num = 0;
+            int completeCount = 0;
             if (null != gtQCM)
             {
                 foreach (KeyValuePair<ushort, CompleteMusicInfo> pair in gtQCM.MusicList)
@@ -724,10 +724,10 @@ namespace PrideLor.Client.Logic.MiShu
                     // The played count for each song comes from the quest's recorded times, keyed
                     // by music ID.
                     uint allItemCount = questItem.GetTargetTimes(pair.Value.MusicID);
-                    num += (int)allItemCount;
+                    completeCount += (int)allItemCount;
                 }
             }
-            return num;
+            return completeCount;
         }
         private static string Music_Complete_SceneDesc(MusicCompleteScene gtMCS)
         {
@@ -755,23 +755,23 @@ namespace PrideLor.Client.Logic.MiShu
         }
         private static int Quest_Item_TargetCount(QuestCompleteItem gtQCI)
         {
-            int num = 0;
+            int target = 0;
             if ((gtQCI != null) && (gtQCI.Item != null))
             {
-                num += gtQCI.Item.QuantityRequired;
+                target += gtQCI.Item.QuantityRequired;
             }
-            return num;
+            return target;
         }
         private static int Quest_Item_CompleteCount(QuestCompleteItem gtQCI, QuestItem questItem)
         {
-            int num = 0;
+            int completeCount = 0;
             if ((gtQCI != null) && (null != gtQCI.Item))
             {
                 //引导中的物品，从任务完成需求中获取，避免通表取不到的问题
                 uint allItemCount = questItem.GetTargetTimes(gtQCI.Item.ItemID);
-                num += (int)allItemCount;
+                completeCount += (int)allItemCount;
             }
-            return num;
+            return completeCount;
         }
         private static string Quest_Complete_ItemCountDesc(QuestCompleteItem gtQCI, uint itemCount)
         {
@@ -803,12 +803,12 @@ namespace PrideLor.Client.Logic.MiShu
         }
         private static int QuestDoCallTargetCount(QuestCompleteDoCallNum comp)
         {
-            int num = 0;
+            int target = 0;
             if (comp != null)
             {
-                num = comp.DoCallNum;
+                target = comp.DoCallNum;
             }
-            return num;
+            return target;
         }
         private static int QuestDoCallCount(QuestCompleteDoCallNum comp)
         {
@@ -817,33 +817,33 @@ namespace PrideLor.Client.Logic.MiShu
         }
         private static int Quest_Level_CompleteCount()
         {
-            int num = 0;
+            int level = 0;
             PlayerBase player = MainPlayer();
             if ((null != player) && (null != player.RoleAttr))
             {
-                num = player.RoleAttr.Level;
+                level = player.RoleAttr.Level;
             }
-            return num;
+            return level;
         }
         private static int Quest_VIPLevel_CompleteCount()
         {
-            int num = 0;
+            int vipLevel = 0;
             PlayerBase player = MainPlayer();
             if ((null != player) && (null != player.RoleAttr))
             {
-                num = player.RoleAttr.VIPLevel;
+                vipLevel = player.RoleAttr.VIPLevel;
             }
-            return num;
+            return vipLevel;
         }
         private static int Quest_Intimacy_CompleteCount()
         {
-            int num = 0;
+            int intimacy = 0;
             // Without bless card info, intimacy counts as 0.
             if (null != BlessCardData.m_BlessCardInfo)
             {
-                num = (int)BlessCardData.m_BlessCardInfo.m_intimacy;
+                intimacy = (int)BlessCardData.m_BlessCardInfo.m_intimacy;
             }
-            return num;
+            return intimacy;
         }
         private static int Quest_Contribution_CompleteCount()
         {
@@ -851,15 +851,15 @@ namespace PrideLor.Client.Logic.MiShu
         }
         private static int Quest_TotalContribution_CompleteCount()
         {
-            int num = 0;
+            int contribution = 0;
             PlayerBase player = MainPlayer();
             // The dance group total counts only when this role is in the member map. Otherwise it
             // is 0.
             if ((null != player) && (null != player.RoleAttr) && MyDanceGroupData.m_GroupMemberMap.ContainsKey(player.RoleAttr.RoleID))
             {
-                num = (int)MyDanceGroupData.m_GroupMemberMap[player.RoleAttr.RoleID].m_nContribution;
+                contribution = (int)MyDanceGroupData.m_GroupMemberMap[player.RoleAttr.RoleID].m_nContribution;
             }
-            return num;
+            return contribution;
         }
 
         private static int Quest_TotalHonor_CompleteCount()
