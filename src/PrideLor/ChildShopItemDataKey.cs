@@ -33,13 +33,13 @@ namespace PrideLor
                 /// false. The fields are public, so changing them while the key is in a dictionary
                 /// makes the entry unreachable.
                 /// </summary>
-                public override bool Equals(object v1)
+                public override bool Equals(object obj)
                 {
-                    ChildShopItemDataKey v2 = v1 as ChildShopItemDataKey;
+                    ChildShopItemDataKey other = obj as ChildShopItemDataKey;
 
-                    if (v2 != null)
+                    if (other != null)
                     {
-                        if (v2.GetHashCode() == this.GetHashCode())
+                        if (other.GetHashCode() == this.GetHashCode())
                         {
                             return true;
                         }

@@ -122,26 +122,26 @@ namespace PrideLor.Client.Logic
 
         private void OnCatWalkEnter(GameMsgBase msg)
         {
-            GameMsg_S2C_TShow_EnterRes msg2 = (GameMsg_S2C_TShow_EnterRes) msg;
-            CatWalkRewardData.SetNoReceiveRewardCount(msg2.m_nNoReceiveRewardCount);
+            GameMsg_S2C_TShow_EnterRes enterRes = (GameMsg_S2C_TShow_EnterRes) msg;
+            CatWalkRewardData.SetNoReceiveRewardCount(enterRes.m_nNoReceiveRewardCount);
             // The client stage depends on both the server stage and the fighting flag, so the same
             // server stage can map to different client stages.
-            CatWalkTimeStage timeStage = CatWalkData.ChangeServerStageToClientStage(msg2.m_eStage, msg2.m_isFighting);
-            CatWalkData.InitCatWalkInfo(msg2.m_nNextStageTime, msg2.m_nNow, msg2.m_nSeasonID, msg2.m_nPeriod, timeStage, msg2.m_strTitle, msg2.m_nClothAttrType, msg2.m_nSignUpResA, msg2.m_nSignUpResB, msg2.m_nSignUpResC, msg2.m_isAlreadySignUp, msg2.m_nMaxFightingNum);
+            CatWalkTimeStage timeStage = CatWalkData.ChangeServerStageToClientStage(enterRes.m_eStage, enterRes.m_isFighting);
+            CatWalkData.InitCatWalkInfo(enterRes.m_nNextStageTime, enterRes.m_nNow, enterRes.m_nSeasonID, enterRes.m_nPeriod, timeStage, enterRes.m_strTitle, enterRes.m_nClothAttrType, enterRes.m_nSignUpResA, enterRes.m_nSignUpResB, enterRes.m_nSignUpResC, enterRes.m_isAlreadySignUp, enterRes.m_nMaxFightingNum);
             // The server's fighting flag is kept only in the backstage photo and PK stages; in
             // every other stage IsFighting is forced to true.
             if ((timeStage == CatWalkTimeStage.BackstagePhoto) || (timeStage == CatWalkTimeStage.PKing))
             {
-                CatWalkData.IsFighting = msg2.m_isFighting;
+                CatWalkData.IsFighting = enterRes.m_isFighting;
             }
             else
             {
                 CatWalkData.IsFighting = true;
             }
-            CatWalkData.MaxLoadingTime = msg2.m_nMaxLoadingTime;
+            CatWalkData.MaxLoadingTime = enterRes.m_nMaxLoadingTime;
             // The praise data is stored as given. The praise handlers later decrement its counts
             // in place, so it must be non-null before any praise result arrives.
-            CatWalkData.TShowPraiseData = msg2.m_TShowPraiseInfo;
+            CatWalkData.TShowPraiseData = enterRes.m_TShowPraiseInfo;
             SceneSwitchMgr.TrySwitch(new CatWalkMainSceneSwitch());
         }
 

@@ -324,17 +324,17 @@ namespace PrideLor.Client.Logic
         public static bool IsPlayerHasVehicle(PlayerBase player)
         {
             // Returns false for a null player or missing style data.
-            bool flag = false;
+            bool hasVehicle = false;
 
             if (player != null && player.RoleStyle != null)
             {
                 if (player.RoleStyle.HasVehicle)
                 {
-                    flag = true;
+                    hasVehicle = true;
                 }
             }
 
-            return flag;
+            return hasVehicle;
         }
 
         /// <summary>

@@ -113,24 +113,24 @@ namespace PrideLor.Client.Logic.CatWalk
             if (CatWalkEquipData.m_dicClothItems != null && CatWalkEquipData.m_dicClothItems.Count > 0)
             {
                 List<byte> list = new List<byte>();
-                List<int> list2 = new List<int>();
+                List<int> scores = new List<int>();
                 foreach (KeyValuePair<byte, CatWalkClothGridInfo> keyValuePair in CatWalkEquipData.m_dicClothItems)
                 {
                     list.Add(keyValuePair.Key);
-                    list2.Add(keyValuePair.Value.nScore);
+                    scores.Add(keyValuePair.Value.nScore);
                 }
                 for (int i = 0; i < list.Count; i++)
                 {
                     for (int j = 0; j < list.Count; j++)
                     {
-                        if (list2[i] < list2[j])
+                        if (scores[i] < scores[j])
                         {
-                            byte b = list[i];
+                            byte groupId = list[i];
                             list[i] = list[j];
-                            list[j] = b;
-                            int score = list2[i];
-                            list2[i] = list2[j];
-                            list2[j] = score;
+                            list[j] = groupId;
+                            int score = scores[i];
+                            scores[i] = scores[j];
+                            scores[j] = score;
                         }
                     }
                 }
@@ -207,11 +207,11 @@ namespace PrideLor.Client.Logic.CatWalk
                     {
                         continue;
                     }
-                    foreach (KeyValuePair<ItemCloth_Type, CEquipItem> keyValuePair2 in keyValuePair.Value.m_dicCloth)
+                    foreach (KeyValuePair<ItemCloth_Type, CEquipItem> clothPair in keyValuePair.Value.m_dicCloth)
                     {
                         // Compares the item type id, not a unique instance, so two copies of the
                         // same item type count as a match.
-                        if (keyValuePair2.Value.m_ItemInfo.m_nType == nItemID)
+                        if (clothPair.Value.m_ItemInfo.m_nType == nItemID)
                         {
                             return true;
                         }

@@ -261,7 +261,7 @@ public class ClothDecomposeData
             return;
         }
         int highLevel = 0, highCount = 0;
-        int num2;
+        int effectLevel;
         ushort lowDebrisCount = 0, highDebrisCount = 0;
         ushort lowDebris, highDebris;
         CItemInfo itemInfo;
@@ -284,20 +284,20 @@ public class ClothDecomposeData
             }
             // Tracks the highest effect level and how many items share it. For example, levels 2,
             // 4, 4 give highLevel 4 and highCount 2.
-            num2 = itemInfo.m_EffectLevel;
-            if (num2 > highLevel)
+            effectLevel = itemInfo.m_EffectLevel;
+            if (effectLevel > highLevel)
             {
-                highLevel = num2;
+                highLevel = effectLevel;
                 highCount = 1;
             }
-            else if (num2 == highLevel)
+            else if (effectLevel == highLevel)
             {
                 highCount++;
             }
 
             // The clothing position is cast to ItemCloth_Type so the key matches the m_nClothPart
             // used when the config was loaded.
-            ComputeDebrisCount(num2, (ItemCloth_Type)itemInfo.GetClothPos(), out lowDebris, out highDebris);
+            ComputeDebrisCount(effectLevel, (ItemCloth_Type)itemInfo.GetClothPos(), out lowDebris, out highDebris);
             // The totals are ushort, and each item's counts are added straight into them.
             highDebrisCount += highDebris;
             lowDebrisCount += lowDebris;

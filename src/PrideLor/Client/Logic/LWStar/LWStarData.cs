@@ -480,15 +480,15 @@ namespace PrideLor.Client.Logic.LWStar
         /// <returns></returns>
         public static bool IsCanPromote()
         {
-            bool flag = false;
+            bool canPromote = false;
             // A next-level value of 0 means no next level exists, so the top level never reports
             // promotable; byte addition wraps 255 to 0.
             int nextVal = StaticData.LWStarDataMgr.GetCharmValueByCharmLv((byte)(sCharmLevel + 1));
             if (nextVal != 0)
             {
-                flag = (nextVal <= sCharmValue);
+                canPromote = (nextVal <= sCharmValue);
             }
-            return flag;
+            return canPromote;
         }
 
         /// <summary>

@@ -457,8 +457,8 @@ namespace PrideLor.Client.Logic.MiShu
 
                 //换装检查
                 List<uint> useClothList = questData.GetCompleteUseCloths();
-                int count2 = useClothList.Count;
-                for (int i = 0; i < count2; i++)
+                int clothCount = useClothList.Count;
+                for (int i = 0; i < clothCount; i++)
                 {
                     uint clothgroupid = useClothList[i];
                     if (!m_UseClothQuestDic.ContainsKey(clothgroupid))

@@ -2221,17 +2221,17 @@ namespace PrideLor.Client.Logic.Room
             // the second the girl part, whatever their actual sex.
             if (redTeamSex.Count != 0 && redTeamSex.Count == 2)
             {
-                PlayerBase redTeam0 = GetRoomPlayerByID(redTeamRoleIDList[0]);
-                redTeam0.RoleAttr.DanceSexIsBoy = true;
-                redTeam0 = GetRoomPlayerByID(redTeamRoleIDList[1]);
-                redTeam0.RoleAttr.DanceSexIsBoy = false;
+                PlayerBase redTeamPlayer = GetRoomPlayerByID(redTeamRoleIDList[0]);
+                redTeamPlayer.RoleAttr.DanceSexIsBoy = true;
+                redTeamPlayer = GetRoomPlayerByID(redTeamRoleIDList[1]);
+                redTeamPlayer.RoleAttr.DanceSexIsBoy = false;
             }
             if (blueTeamSex.Count != 0 && blueTeamSex.Count == 2)
             {
-                PlayerBase blueTeam0 = GetRoomPlayerByID(blueTeamRoleIDList[0]);
-                blueTeam0.RoleAttr.DanceSexIsBoy = true;
-                blueTeam0 = GetRoomPlayerByID(blueTeamRoleIDList[1]);
-                blueTeam0.RoleAttr.DanceSexIsBoy = false;
+                PlayerBase blueTeamPlayer = GetRoomPlayerByID(blueTeamRoleIDList[0]);
+                blueTeamPlayer.RoleAttr.DanceSexIsBoy = true;
+                blueTeamPlayer = GetRoomPlayerByID(blueTeamRoleIDList[1]);
+                blueTeamPlayer.RoleAttr.DanceSexIsBoy = false;
             }
         }
         public static List<HeartBeatTeamInfo> GetHeartBeatTeamList()

@@ -1381,10 +1381,10 @@ namespace PrideLor.Client.Logic.StarShow
             if (friendArr != null)
             {                
                 uint id = 0;
-                StarShowFriendInfo info2 = null;
+                StarShowFriendInfo friendInfo = null;
                 for (ushort i = 0; i < friendArr.Length; i++)
                 {
-                    info2 = null;
+                    friendInfo = null;
                     id = friendArr[i];
 
                     if (id == CommonLogicData.MainPlayerID)
@@ -1396,20 +1396,20 @@ namespace PrideLor.Client.Logic.StarShow
                     }
                     else if (s_FriendInfoDic != null && s_FriendInfoDic.ContainsKey(id))
                     {
-                        info2 = s_FriendInfoDic[id];
+                        friendInfo = s_FriendInfoDic[id];
                     }
                     else
                     {
-                        info2 = new StarShowFriendInfo();
-                        info2.InitEmpty();
-                        info2.m_nFriendId = id;
+                        friendInfo = new StarShowFriendInfo();
+                        friendInfo.InitEmpty();
+                        friendInfo.m_nFriendId = id;
                         // Throws if the friend dictionary was never created.
-                        s_FriendInfoDic.Add(id, info2);
+                        s_FriendInfoDic.Add(id, friendInfo);
                     }
 
-                    if (info2 != null)
+                    if (friendInfo != null)
                     {
-                        info2.m_IsExcuding = false;
+                        friendInfo.m_IsExcuding = false;
                     }
                 }
             }
