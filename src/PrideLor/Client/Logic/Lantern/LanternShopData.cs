@@ -509,12 +509,12 @@ namespace PrideLor.Client.Logic.Lantern
         /// </summary>
         private static IComparable GetFashion(LanternShopItemInfo info)
         {
-            return info == null ? (uint)0 : ItemDataMgr.GetFashionValueById(info.ExchangeItemId);
+            return info == null ? 0 : ItemDataMgr.GetFashionValueById(info.ExchangeItemId);
         }
 
         private static IComparable GetIndex(LanternShopItemInfo info)
         {
-            return info == null ? (uint)0 : info.m_nIndex;
+            return info == null ? 0 : info.m_nIndex;
         }
 
         #endregion
@@ -535,8 +535,7 @@ namespace PrideLor.Client.Logic.Lantern
 
         private static List<LanternShopItemInfo> GetGoodsListByAttribute(GoodsType goodsType,byte nAttr)
         {
-            List<LanternShopItemInfo> tmpList = GetGoodsListByType(goodsType);
-            return ClothAttributeData.GetLanternMallListByAttr(tmpList, nAttr);
+            return ClothAttributeData.GetLanternMallListByAttr(GetGoodsListByType(goodsType), nAttr);
         }
         private static Dictionary<GoodsType, Dictionary<byte, bool>> s_ClothAttribute = new Dictionary<GoodsType, Dictionary<byte, bool>>();
         /// <summary>

@@ -359,7 +359,7 @@ namespace PrideLor.Client.Logic.MiShu
                 return 1;
             // State 4 is the claimable state. It maps to 0 so those quests sort to the top.
             // Unknown IDs map to 1.
-            return qItem.m_nState == 4 ? 0 : 1;
+            return qItem.m_nState == (byte)EQuestStatus.Finished ? 0 : 1;
         }
 
         /// <summary>
@@ -457,8 +457,8 @@ namespace PrideLor.Client.Logic.MiShu
 
                 //换装检查
                 List<uint> useClothList = questData.GetCompleteUseCloths();
-                int count2 = useClothList.Count;
-                for (int i = 0; i < count2; i++)
+                int clothCount = useClothList.Count;
+                for (int i = 0; i < clothCount; i++)
                 {
                     uint clothgroupid = useClothList[i];
                     if (!m_UseClothQuestDic.ContainsKey(clothgroupid))
@@ -564,9 +564,9 @@ namespace PrideLor.Client.Logic.MiShu
                         {
                             GameMsg_C2S_ClientCompleteQuest msg = new GameMsg_C2S_ClientCompleteQuest();
                             msg.m_QuestID = nQuestID;
-                            msg.m_Param1 = (uint)1;
+                            msg.m_Param1 = 1;
                             msg.m_QuestType = Quest_Complete_Type.Quest_Complete_Couple_AmuseRoomEffect;
-                            msg.m_Param2 = (byte)0;
+                            msg.m_Param2 = 0;
                             NetworkMgr.SendMsg(msg);
                         }
                         else
@@ -600,7 +600,7 @@ namespace PrideLor.Client.Logic.MiShu
                             msg.m_QuestID = nQuestID;
                             msg.m_Param1 = nTag;
                             msg.m_QuestType = Quest_Complete_Type.Quest_Complete_HasDanceGroup;
-                            msg.m_Param2 = (byte)0;
+                            msg.m_Param2 = 0;
                             NetworkMgr.SendMsg(msg);
                         }
                         else
@@ -765,7 +765,7 @@ namespace PrideLor.Client.Logic.MiShu
                 AddQuest(info);
                 // The total badge counts state 4 here. The per-group counts are raised separately
                 // inside AddToQuestDic for the Finished state.
-                if (info.m_nState == 4)
+                if (info.m_nState == (byte)EQuestStatus.Finished)
                 {
                     ++HasRewardCount;
                 }            
