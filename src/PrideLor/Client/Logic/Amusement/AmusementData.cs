@@ -1481,7 +1481,7 @@ namespace PrideLor.Client.Logic.Amusement
             dataBTW.m_strTips = QuitTips(quitType);
             // A quitType of 1 means the player was kicked. The kicker's details are read before
             // DestroyRoom clears the guest table.
-            if (quitType == 1)//kick
+            if (quitType == (byte)AmusementQuitType.HostKick)//kick
             {
                 AmusementPlayer guest = GetAmusementGuestById(kickerId);
                 if (guest != null)
@@ -1593,15 +1593,15 @@ namespace PrideLor.Client.Logic.Amusement
         static string QuitTips(byte quitType)
         {
             string strTips = string.Empty;
-            if (quitType == 2)
+            if (quitType == (byte)AmusementQuitType.Destroy)
             {
                 strTips = "RoomKick_NoRoom";
             }
-            else if (quitType == 1)
+            else if (quitType == (byte)AmusementQuitType.HostKick)
             {
                 strTips = "RoomKick_HostKick";
             }
-            else if (quitType == 4)
+            else if (quitType == (byte)AmusementQuitType.DestoryByHost)
             {
                 strTips = "RoomKick_DestoryByHost";
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data.Tips;
 using PrideLor.Client.Logic.Chat;
+using PrideLor.Client.Network.DanceGroup;
 using PrideLor.Client.Network.Item;
 
 namespace PrideLor.Client.Logic.DanceGroup
@@ -40,7 +41,7 @@ namespace PrideLor.Client.Logic.DanceGroup
 
         public static void NoticeBigMamaState(byte state)
         {
-            if (state == 1 && m_nCurActivityState != 1)
+            if (state == (byte)BigMamaState.InProgress && m_nCurActivityState != (byte)BigMamaState.InProgress)
             {
                 s_bOpenChatPending = true;
             }

@@ -54,7 +54,7 @@ namespace PrideLor.Client.Logic.DanceGroup
 
                 // Only state 2 carries the winner's type, name and reward state, so those fields
                 // are read just then.
-                if (newMsg.m_nCurState == 2)
+                if (newMsg.m_nCurState == (byte)BigMamaState.Success)
                 {
                     DanceGroupBigMamaData.SyncBigMamaSuccessInfo(newMsg.m_nBeaterType, newMsg.m_strRoleName, newMsg.m_nRewardState);
                 }
@@ -72,12 +72,12 @@ namespace PrideLor.Client.Logic.DanceGroup
                 {
                     // This check runs before NoticeBigMamaState(2) changes the current state, so
                     // it sees the state the event was in before it ended.
-                    if (DanceGroupBigMamaData.m_nCurActivityState == 1)
+                    if (DanceGroupBigMamaData.m_nCurActivityState == (byte)BigMamaState.InProgress)
                     {
-                        DanceGroupBigMamaData.m_nRewardState = 1;
+                        DanceGroupBigMamaData.m_nRewardState = (byte)BigMamaRewardState.HasReward;
                     }
 
-                    DanceGroupBigMamaData.NoticeBigMamaState(2);
+                    DanceGroupBigMamaData.NoticeBigMamaState((byte)BigMamaState.Success);
                     DanceGroupBigMamaData.SyncBigMamaSuccessInfo(newMsg.m_nBeaterType, newMsg.m_strRoleName, DanceGroupBigMamaData.m_nRewardState);
                 }
                 else
@@ -145,7 +145,7 @@ namespace PrideLor.Client.Logic.DanceGroup
                     // 2 marks the stage reward as claimed.
                     if (!newMsg.m_bIsGuideReward)
                     {
-                        DanceGroupBigMamaData.m_nRewardState = 2;
+                        DanceGroupBigMamaData.m_nRewardState = (byte)BigMamaRewardState.AlreadyGet;
                     }
                     else
                     {
