@@ -229,7 +229,7 @@ public class DanceGroupHanllUI_ActivityPacketItem : MonoBehaviour
             // The stick shrinks as power grows: power 300 of target 500 gives a y scale of 0.4 of
             // the original. A target of zero divides by zero, and power above the target gives a
             // negative scale.
-            float fN = (float)(MyDanceGroupData.m_activityInfo.m_nCurrentPowerValue) * 1.0f;
+            float fN = MyDanceGroupData.m_activityInfo.m_nCurrentPowerValue * 1.0f;
             float fM = m_nTotalValue * 1.0f;
             float fPer = 1.0f - fN / fM;
 

@@ -143,7 +143,7 @@ public class DanceGroup_ShopExchangeItem : DragpanelItem
 
         if (m_bAlreadyGet)
         {
-            TipsBoxControl.ShowOKTipsBox(SystemTips.GetTipsContent("DanceGroup_ShopHasExchanged"), (CallBKNoData)null);
+            TipsBoxControl.ShowOKTipsBox(SystemTips.GetTipsContent("DanceGroup_ShopHasExchanged"), null);
         }
     }
 

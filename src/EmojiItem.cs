@@ -54,7 +54,7 @@ public class EmojiItem : OverlappedItemBase
 
             if (m_AtlasName != null)
             {
-                UIAtlas atlas = UIAtlasLoader.GetUIAtlas(m_AtlasName) as UIAtlas;
+                UIAtlas atlas = UIAtlasLoader.GetUIAtlas(m_AtlasName);
                 if (atlas != null)
                 {
                     SetSpriteValue(atlas);
@@ -124,7 +124,7 @@ public class EmojiItem : OverlappedItemBase
         {
             yield return null;
         }
-        UIAtlas atalas = UIAtlasLoader.GetUIAtlas(m_AtlasName) as UIAtlas;
+        UIAtlas atalas = UIAtlasLoader.GetUIAtlas(m_AtlasName);
         SetSpriteValue(atalas);
     }
 

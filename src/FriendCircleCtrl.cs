@@ -147,7 +147,7 @@ public class FriendCircleCtrl : NetMonoBehaviour
     /// </summary>
     IEnumerator SetPhoto()
     {
-        uint roleID = (uint)CommonLogicData.MainPlayerID;
+        uint roleID = CommonLogicData.MainPlayerID;
 
         PhotoType photoType = PhotoType.Big;
 

@@ -413,7 +413,7 @@ public class FriendUI_Ctrl : UIWnd
         {
             // On success the batch panel slides back only if it was open. Then the pending change
             // data is cleared and the friend list is rebuilt.
-            if ((byte)pMsg.m_nError == (byte)FriendGroupError.Success)
+            if (pMsg.m_nError == (byte)FriendGroupError.Success)
             {
                 if (IsGrouping)
                 {
@@ -913,7 +913,7 @@ public class FriendUI_Ctrl : UIWnd
                         Debug.LogError("FriendUI_Ctrl FriendItem friendInfo can not be null.");
                         continue;
                     }
-                    NearbyPlayerUI_Item friendItem = m_ItemCache.OccupyItem() as NearbyPlayerUI_Item;
+                    NearbyPlayerUI_Item friendItem = m_ItemCache.OccupyItem();
                     if (friendItem != null)
                         friendItem.Init(friendInfo, friendUI_OptionList, FriendType.NearPlayerList);
                 }
@@ -1025,7 +1025,7 @@ public class FriendUI_Ctrl : UIWnd
     private void OnGetNearbyPlayers(GameMsgBase pMsg)
     {
         GameMsg_S2C_NearbyPlayers pTemp = pMsg as GameMsg_S2C_NearbyPlayers;
-        if (pTemp != null && pTemp.m_LBSGetInfoType == (byte)1)
+        if (pTemp != null && pTemp.m_LBSGetInfoType == 1)
         {
             InitNearbyPlayerList();
         }

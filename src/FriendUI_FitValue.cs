@@ -64,12 +64,12 @@ public class FriendUI_FitValue : MonoBehaviour {
 		}
 		if(m_StarDegree != null)
 		{
-			m_StarDegree.SetStarNum((uint)info.m_FitDegree);
+			m_StarDegree.SetStarNum(info.m_FitDegree);
 		}
 		
 		// Starting page is the friend's fit degree kept between m_MinFitDegree and the highest
 		// level shown by m_DisplayDegree.
-		m_CurDisplayDegree = Mathf.Clamp((int)info.m_FitDegree, m_MinFitDegree, m_DisplayDegree.Level);
+		m_CurDisplayDegree = Mathf.Clamp(info.m_FitDegree, m_MinFitDegree, m_DisplayDegree.Level);
 		
 		PhotoCoroutine.StartCoroutine(roleId, true);
 		
@@ -81,7 +81,7 @@ public class FriendUI_FitValue : MonoBehaviour {
 		StarFriendDegreeCondition degreeCondition = FriendStarData.GetStarDegreeCondition(m_CurDisplayDegree);
 		if(degreeCondition !=null)
 		{
-			m_DisplayDegree.SetStarNum((uint)degreeCondition.m_StarNum);
+			m_DisplayDegree.SetStarNum(degreeCondition.m_StarNum);
 		}
 		if(m_DegreeItemList!=null)
 		{

@@ -68,7 +68,7 @@ public class FriendUI_SimpleCtrl : MonoBehaviour
         objTran.localPosition = pos;
         // The prefab is assumed to hold exactly one relevant child camera; its depth sets draw
         // order against other UI cameras.
-        camera.depth = (float)cameraDepth;
+        camera.depth = cameraDepth;
         return ctrl;
     }
 

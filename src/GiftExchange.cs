@@ -88,7 +88,7 @@ public class GiftExchange : MonoBehaviour
         }
 
         //求位置
-        m_OrgPos = new Vector3(0f, (m_ActiveContent.cachedTransform.localPosition.y - (float)txtLines * m_ActiveContent.cachedTransform.localScale.y - 50f), 0f);
+        m_OrgPos = new Vector3(0f, (m_ActiveContent.cachedTransform.localPosition.y - txtLines * m_ActiveContent.cachedTransform.localScale.y - 50f), 0f);
     }
 
     private void OnClickConfirmBtn(GameObject go)

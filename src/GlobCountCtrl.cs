@@ -46,7 +46,7 @@ public class GlobCountCtrl : NetMonoBehaviour
 		m_IdLabelDic = CommonFunc.BuildDictory(m_Params, 
 		(ItemCountParam param)=>
 		{
-			return (uint)(param == null ? 0 : param.ID);
+			return param == null ? 0 : param.ID;
 		}, 
 		(ItemCountParam param)=>
 		{

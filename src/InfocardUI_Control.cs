@@ -1026,7 +1026,7 @@ public class InfocardUI_Control : UIMenuWnd
             {
                 PrideLor.Client.Common.Sex_Type playerSex = player.RoleAttr.IsBoy ? PrideLor.Client.Common.Sex_Type.Male : PrideLor.Client.Common.Sex_Type.Female;
                 // A sex requirement of None means any sex may wish for the item.
-                if ((itemInfo.m_SexNeed == playerSex) || (byte)itemInfo.m_SexNeed == (int)PrideLor.Client.Common.Sex_Type.None)
+                if ((itemInfo.m_SexNeed == playerSex) || itemInfo.m_SexNeed == (int)PrideLor.Client.Common.Sex_Type.None)
                 {
                     good.m_nType = itemID;
                     good.m_ItemInfo = itemInfo;

@@ -630,7 +630,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
                 {
                     // Keeps the fitting model in step with the server's cloth column change at
                     // that slot.
-                    m_ItemBagFitting.RefreshCloth((Item_Column)msgRefresh.nColumn, (ushort)item.Key);
+                    m_ItemBagFitting.RefreshCloth((Item_Column)msgRefresh.nColumn, item.Key);
                 }
 
                 // Once any item needs a refresh, isNeedRefresh stays true. Cloth items are then no

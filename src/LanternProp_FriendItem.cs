@@ -77,7 +77,7 @@ public class LanternProp_FriendItem : DragpanelItem
         ushort index = 0;
         if (bIsVIP && nVIPLevel > 0) 
         {
-            index = (ushort)nVIPLevel;
+            index = nVIPLevel;
         }   
         m_FriendName.color = VIPData.GetVIPNameColor(index);
     }

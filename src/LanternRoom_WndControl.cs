@@ -315,7 +315,7 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 		{
 			// The tip shows only when the new host slot reported by the server matches this
 			// player's own type and position and local data already marks this player as host.
-			if (((int)gameMsg_S2C_QuitLanternPlayer.m_nHostRoomType == (int)RoomData.Me.RoleType && (int)gameMsg_S2C_QuitLanternPlayer.m_nHostRoomPos == RoomData.Me.RolePos && RoomData.Me.IsHost))
+			if ((gameMsg_S2C_QuitLanternPlayer.m_nHostRoomType == (int)RoomData.Me.RoleType && gameMsg_S2C_QuitLanternPlayer.m_nHostRoomPos == RoomData.Me.RolePos && RoomData.Me.IsHost))
 			{
 				string tipsContent = SystemTips.GetTipsContent("Room_BeHost");
 				TipsBoxMgr.ShowOKTipsBox(tipsContent, null);

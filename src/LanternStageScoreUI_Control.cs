@@ -115,7 +115,7 @@ public class LanternStageScoreUI_Control : UIWnd
 			// The FSM reads StarCount when it handles Win or Lose, so the value is set before the
 			// event is sent.
 			FsmInt count = m_ResFsm.FsmVariables.GetFsmInt("StarCount");
-			count.Value = (int)(LanternData.m_Star);//星星数量
+			count.Value = LanternData.m_Star;//星星数量
 			
 			if (LanternData.m_IsSuc) 
 			{

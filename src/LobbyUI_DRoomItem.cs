@@ -637,7 +637,7 @@ public class LobbyUI_DRoomItem : MonoBehaviour
             // Stage IDs count on across zones in groups of 18, and the label shows the position
             // within a group as 1..18. Stage 36 shows as 18 and stage 37 as 1, not 0.
             byte nStageID = (byte)(roomInfo.m_nStageID % 18);
-            if (nStageID == (byte)0)
+            if (nStageID == 0)
             {
                 nStageID = 18;
             }

@@ -318,7 +318,7 @@ public class LuckyToFlip_Control : UIWnd
                     m_ConsumeLabel.text = refreshInfo.m_Money.ToString();
                     // Money sprite names are indexed by the MoneyType value, so m_MoneySpriteNames
                     // must cover every type that can appear.
-                    m_ConsumeCoin.spriteName = m_MoneySpriteNames[(int)refreshInfo.m_MoneyType];
+                    m_ConsumeCoin.spriteName = m_MoneySpriteNames[refreshInfo.m_MoneyType];
                     m_ConsumeLabel2.text = m_ConsumeLabel.text;
                     m_ConsumeCoin2.spriteName = m_ConsumeCoin.spriteName;
                 }
@@ -762,7 +762,7 @@ public class LuckyToFlip_Control : UIWnd
                     confirmCB(data);
                     return;
                 }
-                else if(CommonLogic.CheckItemCountEnough(info.ItemId, (int)info.Count))
+                else if(CommonLogic.CheckItemCountEnough(info.ItemId, info.Count))
                 {
                     confirmCB(data);
                     return;

@@ -69,7 +69,7 @@ public class LuckyToFlip_PreviewItem : OverlappedItemBase
         UIUtils.SetActive(m_DetailBtn, true);
 
         // A money type of zero means the reward is an item, not currency.
-        if(0 == (byte)m_PreviewInfo.m_MoneyType)
+        if(0 == m_PreviewInfo.m_MoneyType)
         {
             PrideLor.Client.Network.RewardItemElem rwItem = m_PreviewInfo.GetRewardItemElem(m_IsMale);
             if(null != rwItem)
