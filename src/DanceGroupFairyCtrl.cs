@@ -852,7 +852,7 @@ public class DanceGroupFairyCtrl : UIMenuWnd
     {
         GameMsg_S2C_ExitDanceGroupResult msgRes = msg as GameMsg_S2C_ExitDanceGroupResult;
         // Only a result of 0 is treated as having left the group; other results show nothing here.
-        if (msgRes != null && msgRes.m_nResult == 0)
+        if (msgRes != null && msgRes.m_nResult == (byte)ExitDanceGroupResult.Success)
         {
             string strMsg = SystemTips.GetTipsContent("DanceGroup_QuitAlready");
             TipsBoxMgr.ShowOKTipsBox(strMsg, LeaveDanceGroupFairy);

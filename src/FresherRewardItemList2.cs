@@ -62,7 +62,7 @@ public class FresherRewardItemList2 : OverlappedItemBase
             {
                 RewardItemAndMoney tempRewardItem = CurRewardInfo.m_ListReward[i];
                 // Reward type 1 marks the VIP share; every other value goes into the normal grid.
-                bool isVipReward = tempRewardItem.m_nRewardType == 1;
+                bool isVipReward = tempRewardItem.m_nRewardType == (int)PrideLor.Client.Data.MiShu.QuestItemAwardType.VipAward;
                 for (int j = 0; j < tempRewardItem.m_ListRewardItems.Count; ++j)
                 {
                     AddItem(0, 0, tempRewardItem.m_ListRewardItems[j], isVipReward);

@@ -940,8 +940,8 @@ public class FriendUI_Ctrl : UIWnd
                 // men toggle and sex 2 by the women toggle, and any other value passes both.
                 if (!showFriendBG.gameObject.activeSelf && !n.isStranger ||
                     !showStrangerBG.gameObject.activeSelf && n.isStranger ||
-                    !showMenBG.gameObject.activeSelf && n.m_nSex == 1 ||
-                    !showWomenBG.gameObject.activeSelf && n.m_nSex == 2)
+                    !showMenBG.gameObject.activeSelf && n.m_nSex == (byte)Sex_Type.Male ||
+                    !showWomenBG.gameObject.activeSelf && n.m_nSex == (byte)Sex_Type.Female)
                 {
                     createList.Remove(n);
                 }
@@ -972,7 +972,7 @@ public class FriendUI_Ctrl : UIWnd
                         StartCoroutine(CoolDown(4));
                         // Type 1 marks this window's request. OnGetNearbyPlayers ignores replies
                         // of any other type.
-                        NetworkMgr.SendMsg(new GameMsg_C2S_GetNearbyPlayers() { m_LBSGetInfoType = 1 });
+                        NetworkMgr.SendMsg(new GameMsg_C2S_GetNearbyPlayers() { m_LBSGetInfoType = (byte)LBSGetInfoType.FriendUI_GetNearby });
                         MsgWaitMgr.StartWaiting(new GameMsgType[] { GameMsgType.MSG_S2C_NearbyPlayers });
                     }
                     else
@@ -1025,7 +1025,7 @@ public class FriendUI_Ctrl : UIWnd
     private void OnGetNearbyPlayers(GameMsgBase pMsg)
     {
         GameMsg_S2C_NearbyPlayers pTemp = pMsg as GameMsg_S2C_NearbyPlayers;
-        if (pTemp != null && pTemp.m_LBSGetInfoType == 1)
+        if (pTemp != null && pTemp.m_LBSGetInfoType == (byte)LBSGetInfoType.FriendUI_GetNearby)
         {
             InitNearbyPlayerList();
         }

@@ -108,7 +108,7 @@ public class FriendUI_SimpleCtrl : MonoBehaviour
                     // background.
                     item.SetName(info.m_strRoleName, true);
                     // Any value of m_nSex other than 1 is shown as female.
-                    if (info.m_nSex == 1)
+                    if (info.m_nSex == (byte)Sex_Type.Male)
                     {
                         item.SetSex(Sex_Type.Male, isOnline);
                     }

@@ -195,7 +195,7 @@ public class GuideAnimation : MonoBehaviour
             goLine.transform.parent = this.m_BallCaptain.transform;
             goLine.transform.localScale = Vector3.one;
             // Layer 31 matches the balls and holders, so the same camera renders them.
-            goLine.layer = 31;
+            goLine.layer = (int)GameLayer.UI;
             goLine.SetActive(false);
             line = goLine.GetComponent<GuideLine>();
             this.mUsinglines.Add(line);
@@ -463,13 +463,13 @@ public class GuideAnimation : MonoBehaviour
             goTemp.transform.parent = this.m_BallCaptain.transform;
             goTemp.transform.position = pos;
             goTemp.transform.localScale = Vector3.one;
-            goTemp.layer = 31;
+            goTemp.layer = (int)GameLayer.UI;
             GameObject goBall = GameObject.Instantiate(this.m_BallPreb) as GameObject;
             goBall.name = "Ball";
             goBall.transform.parent = goTemp.transform;
             goBall.transform.localPosition = Vector3.zero;
             goBall.transform.localScale = Vector3.one;
-            goBall.layer = 31;
+            goBall.layer = (int)GameLayer.UI;
             goBall.SetActive(false);
             GuideBall ball = goBall.GetComponent<GuideBall>();
             this.mBallArr[index] = ball;
@@ -484,13 +484,13 @@ public class GuideAnimation : MonoBehaviour
             goTemp.transform.parent = this.m_BallCaptain.transform;
             goTemp.transform.position = pos;
             goTemp.transform.localScale = Vector3.one;
-            goTemp.layer = 31;
+            goTemp.layer = (int)GameLayer.UI;
             goBall = GameObject.Instantiate(this.m_BallPreb) as GameObject;
             goBall.name = "Ball";
             goBall.transform.parent = goTemp.transform;
             goBall.transform.localPosition = Vector3.zero;
             goBall.transform.localScale = Vector3.one;
-            goBall.layer = 31;
+            goBall.layer = (int)GameLayer.UI;
             goBall.SetActive(false);
             ball = goBall.GetComponent<GuideBall>();
             this.mBallArr[index] = ball;

@@ -331,7 +331,7 @@ public class InfocardUI_Control : UIMenuWnd
 
         m_PlayerName.color = PrideLor.Client.Logic.VIP.VIPData.GetVIPNameColor(nShowVIPLevel);
 
-        bool isMan = (m_PlayerInfo.m_nSex == 1) ? true : false;
+        bool isMan = (m_PlayerInfo.m_nSex == (byte)PrideLor.Client.Common.Sex_Type.Male) ? true : false;
         m_PlayerSexBoy.gameObject.SetActive(isMan);
         m_PlayerSexGirl.gameObject.SetActive(!isMan);
 
@@ -707,7 +707,7 @@ public class InfocardUI_Control : UIMenuWnd
             PrideLor.Client.Common.BriefAttr attr = new PrideLor.Client.Common.BriefAttr();
             attr.m_nRoleID = m_PlayerInfo.m_nRoleID;
             attr.m_strRoleName = m_PlayerInfo.m_strName;
-            attr.m_bIsBoy = (m_PlayerInfo.m_nSex == 1) ? true : false;
+            attr.m_bIsBoy = (m_PlayerInfo.m_nSex == (byte)PrideLor.Client.Common.Sex_Type.Male) ? true : false;
             attr.m_nSkinColor = m_PlayerInfo.m_bSkin;
 
             m_ModelPlayer = PlayerManager.CreateLogic(attr, true, m_PlayerInfo.m_ItemPacket, m_PlayerInfo.m_GenePacket);

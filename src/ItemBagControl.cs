@@ -388,7 +388,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
                 {
                     GameMsg_C2S_NewChangeRoleRoomState sendMsg = new GameMsg_C2S_NewChangeRoleRoomState();
                     sendMsg.m_nRoomType = (byte)RoomData.RoomType;
-                    sendMsg.m_nRoleRoomState = 2;
+                    sendMsg.m_nRoleRoomState = (byte)RoleRoomState.Equip;
                     NetworkMgr.SendMsg(sendMsg);
                 }
                 else
@@ -456,7 +456,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
             m_OwnerPlayer.DestroyUIRoleCamera();
             // SetMainCamera is passed as the callback that rebuilds the UI role camera destroyed
             // just above.
-            m_FullShow.ShowPlayer(m_AllplayBase, SetMainCamera, (PlayerStyleType)(byte)1, moveState); 
+            m_FullShow.ShowPlayer(m_AllplayBase, SetMainCamera, PlayerStyleType.World, moveState); 
             m_FullShow.InitShowTimeArea(list);
         }
     }
@@ -1350,7 +1350,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
         sendMsg.nAddIndex = itemGrid;
         NetworkMgr.SendMsg(sendMsg);
 
-        MsgWaitMgr.StartWaiting((GameMsgType)1308);
+        MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_ItemColumn);
     }
 
     /// <summary>

@@ -156,7 +156,7 @@ public class ItemBagGuide : MonoBehaviour, IFunctionHandler
             if (!flag)
             {
                 GameMsg_C2S_RequestGuideFinish msg = new GameMsg_C2S_RequestGuideFinish();
-                msg.mGuideType = 2;
+                msg.mGuideType = (uint)GuideType.ItemBagGuide;
                 PrideLor.Client.Network.NetworkMgr.SendMsg(msg);
             }
 

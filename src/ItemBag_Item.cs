@@ -184,7 +184,7 @@ public class ItemBag_Item : DragpanelItem
     void AddMeToCart()
     {
         // Opens the mall cart for this item's type so it can be bought again as a renewal.
-        CartControl.CallMallCart((CartControl.CartType)5, new List<uint>() { BagUnitItem.ItemInfo.m_nType });
+        CartControl.CallMallCart(CartControl.CartType.ItemBag, new List<uint>() { BagUnitItem.ItemInfo.m_nType });
     }
 
     /// <summary>

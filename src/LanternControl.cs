@@ -61,7 +61,7 @@ public class LanternControl : UIMenuWnd
         // This is reset on every show, so an old special-story value cannot carry over when the
         // window opens again without ExData. The cast needs ExData to hold a boxed byte, or it
         // will throw.
-        mStoryType = 0;
+        mStoryType = (byte)LanternStroyType.None;
         if (wndData != null && wndData.ExData != null)
         {
             mStoryType = (byte)wndData.ExData;
@@ -135,12 +135,12 @@ public class LanternControl : UIMenuWnd
         }
 
         // 特殊剧情处理
-        if (mStoryType != 0)
+        if (mStoryType != (byte)LanternStroyType.None)
         {
             bShowWholeUI = false;
 
             // 星际尘埃
-            if (mStoryType == 1)
+            if (mStoryType == (byte)LanternStroyType.StarDust)
             {
                 // The flag is cleared before the button message is sent again, so the star-dust
                 // story is played once more rather than skipped.
@@ -148,7 +148,7 @@ public class LanternControl : UIMenuWnd
                 m_LanternInfo.SendMessage("OnClickDustBtn", SendMessageOptions.DontRequireReceiver);
             }
             // 章节剧情
-            else if (mStoryType == 2 && LanternData.m_CurZoneInfo != null)
+            else if (mStoryType == (byte)LanternStroyType.ZoneEnter && LanternData.m_CurZoneInfo != null)
             {
                 // 主线地图，往回走
                 if (m_bIsMainPlot)
@@ -644,7 +644,7 @@ public class LanternControl : UIMenuWnd
         if (zoneInfo != null && zoneInfo.m_HasActivated && zoneInfo.m_HasStory)
         {
             GameMsg_C2S_RequestLanternStory msg = new GameMsg_C2S_RequestLanternStory();
-            msg.m_StoryType = 2;
+            msg.m_StoryType = (byte)LanternStroyType.ZoneEnter;
             msg.m_IsMainStage = LanternData.m_IsChooseMainPlot;
             msg.m_ZoneID = zoneInfo.m_ZoneIndex;
             NetworkMgr.SendMsg(msg);
@@ -844,7 +844,7 @@ public class LanternControl : UIMenuWnd
             // stage once the story ends. Only story type 3 starts the stage automatically.
             param.m_CurStage = sendMsg.m_StageID;
             param.m_NextStage = sendMsg.m_StageID;
-            if (sendMsg.m_StoryType == 3)
+            if (sendMsg.m_StoryType == (byte)LanternStroyType.StageStart)
             {
                 param.m_EnterZoneType = 3;
                 param.m_AutoStart = true;
@@ -866,13 +866,13 @@ public class LanternControl : UIMenuWnd
         if (sendMsg != null)
         {
             // 播放星际尘埃剧情失败，重新点击星际尘埃
-            if (sendMsg.m_StoryType == 1)
+            if (sendMsg.m_StoryType == (byte)LanternStroyType.StarDust)
             {
                 LanternData.m_StarDustStroy = false;
                 m_LanternInfo.SendMessage("OnClickDustBtn", SendMessageOptions.DontRequireReceiver);
             }
             // 播放章节剧情失败，强制进入灯谜
-            else if (sendMsg.m_StoryType == 2 && LanternData.m_IsChooseThemedPlot)
+            else if (sendMsg.m_StoryType == (byte)LanternStroyType.ZoneEnter && LanternData.m_IsChooseThemedPlot)
             {
                 GameMsg_C2S_RequestInstanceZoneInfo zoneMsg = new GameMsg_C2S_RequestInstanceZoneInfo();
                 zoneMsg.m_IsMainStage = LanternData.m_IsChooseMainPlot;

@@ -274,7 +274,7 @@ public class LanternInfomation : NetMonoBehaviour
             if (LanternData.m_StarDustStroy)
             {
                 GameMsg_C2S_RequestLanternStory story = new GameMsg_C2S_RequestLanternStory();
-                story.m_StoryType = 1; // 月夜搓星尘的剧情ID固定为1
+                story.m_StoryType = (byte)LanternStroyType.StarDust; // 月夜搓星尘的剧情ID固定为1
                 NetworkMgr.SendMsg(story);
                 MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_RequestLanternStoryRes, GameMsgType.MSG_S2C_RequestLanternStoryFail);
             }

@@ -165,7 +165,7 @@ public class LanternZoneUI_Control : UIWnd
         GameMsg_S2C_RequestLanternStoryFail storyType = msg as GameMsg_S2C_RequestLanternStoryFail;
         // A failed story request of type 3 falls back to the plain stage info request, so the
         // player still reaches the stage details.
-        if (storyType != null && storyType.m_StoryType == 3)
+        if (storyType != null && storyType.m_StoryType == (byte)LanternStroyType.StageStart)
         {
             GameMsg_C2S_RequestZoneStageInfo stageInfoMsg = new GameMsg_C2S_RequestZoneStageInfo();
             stageInfoMsg.m_IsMainStage = LanternData.m_IsChooseMainPlot;

@@ -73,8 +73,7 @@ public class LobbyUI_DCreateRoom : MonoBehaviour
                 GameMsg_C2S_CreateLanternRoom msg_create = new GameMsg_C2S_CreateLanternRoom();
                 msg_create.m_strRoomName    = m_RoomName.text;
                 msg_create.m_strRoomPwd     = m_RoomPwd.text;
-                // Lantern rooms send the literal type 3 instead of a CreateRoomType value.
-                msg_create.m_nRoomType      = 3;
+                msg_create.m_nRoomType      = (byte)CreateRoomType.Lantern;
                 msg_create.m_nPhoneOS       = (byte)CommonValue.PhoneOS;
 
                 NetworkMgr.SendMsg(msg_create);
