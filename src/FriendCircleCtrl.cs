@@ -285,8 +285,7 @@ public class FriendCircleCtrl : NetMonoBehaviour
         if (tempMsg != null)
         {
             // The format is filled with the called count and the maximum, in that order.
-            string temp = SystemTips.GetTipsContent("FriendCircle_DoCallFormat", new object[] { tempMsg.m_BeCalledNum, tempMsg.m_BeCalledMaxNum });
-            UIUtils.LabelShow(m_DoCallDesc, temp);
+            UIUtils.LabelShow(m_DoCallDesc, SystemTips.GetTipsContent("FriendCircle_DoCallFormat", new object[] { tempMsg.m_BeCalledNum, tempMsg.m_BeCalledMaxNum }));
             if (m_DoCallBtn != null)
             {
                 // The server's state decides whether calling is allowed right now.

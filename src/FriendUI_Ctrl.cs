@@ -769,8 +769,7 @@ public class FriendUI_Ctrl : UIWnd
                     if (playMakerFSM != null)
                     {
                         FsmVariables fsmVariables = playMakerFSM.FsmVariables;
-                        bool isBool = fsmVariables.FindFsmBool("bool").Value;
-                        if (!isBool)
+                        if (!fsmVariables.FindFsmBool("bool").Value)
                         {
                             playMakerFSM.SendEvent("OnClick");
                         }

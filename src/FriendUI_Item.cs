@@ -395,10 +395,9 @@ public class FriendUI_Item : MonoBehaviour
                 }
                 else
                 {
-                    uint val = info.m_nOfflineTime;
                     // Online rows get "--"; offline rows get the elapsed time since
                     // m_nOfflineTime.
-                    SetLastTime(val, onlineShow);
+                    SetLastTime(info.m_nOfflineTime, onlineShow);
                 }
             }
 

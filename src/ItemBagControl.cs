@@ -1850,8 +1850,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
                 descId = "Itembag_MoveItemSuccessToStorage";
             }
 
-            string strTemp = SystemTips.GetTipsContent(descId, new string[] { string.Empty, recv.mListMoveItemDestInfo.Count.ToString() });
-            DynamicPrefabMgr.Instance.ToastTips.ShowToastMulti(strTemp);
+            DynamicPrefabMgr.Instance.ToastTips.ShowToastMulti(SystemTips.GetTipsContent(descId, new string[] { string.Empty, recv.mListMoveItemDestInfo.Count.ToString() }));
 
             // When moving from storage into the bag, the "new" marks are removed at the
             // destination slots the server reports.

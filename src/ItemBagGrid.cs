@@ -552,8 +552,7 @@ public class ItemBagGrid : MonoBehaviour
     private List<CItemBase> GetSearchAttributeList(ItemBagFilter filterType,byte nAttr)
     {
         List<CItemBase> itemList = GetFilterItems(filterType, ItemBagSortType.SortType_Begin);
-        List<CItemBase> list = ClothAttributeData.GetItemBagListByAttr(itemList, nAttr);
-        return list;
+        return ClothAttributeData.GetItemBagListByAttr(itemList, nAttr);
     }
 
     #endregion

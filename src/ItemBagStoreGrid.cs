@@ -261,8 +261,7 @@ public class ItemBagStoreGrid : MonoBehaviour {
     List<CItemBase> GetSearchAttributeList(ItemBagFilter filterType, byte nAttr)
     {
         List<CItemBase> tempList = GetFilterItems(filterType, ItemBagSortType.SortType_Begin);
-        List<CItemBase> itemList = PrideLor.Client.Logic.Cloth.ClothAttributeData.GetItemBagListByAttr(tempList, nAttr);
-        return itemList;
+        return PrideLor.Client.Logic.Cloth.ClothAttributeData.GetItemBagListByAttr(tempList, nAttr);
     }
 
     //------  按照名字搜索  ------
