@@ -437,11 +437,11 @@ public class DailyQuestItem : MiShuItemBase
 
             for (int i = 0; i < listRewardInfo.Count; i++)
             {
-                object temp = listRewardInfo[i];
-                numerical = temp as CQuestNumerical;
-                item = temp as CQuestItem;
-                medal = temp as QuestMedalItem;
-                cardFrame = temp as QuestCardFrameItem;
+                object rewardInfo = listRewardInfo[i];
+                numerical = rewardInfo as CQuestNumerical;
+                item = rewardInfo as CQuestItem;
+                medal = rewardInfo as QuestMedalItem;
+                cardFrame = rewardInfo as QuestCardFrameItem;
 
                 if (numerical != null)
                 {
@@ -648,7 +648,7 @@ public class DailyQuestItem : MiShuItemBase
 
     private void ClearDailyRewardData()
     {
-        DailyRewardItem temp = null;
+        DailyRewardItem rewardItem = null;
 
         if (m_RewardOverlapped != null
             && m_RewardOverlapped.Unit != null
@@ -661,11 +661,11 @@ public class DailyQuestItem : MiShuItemBase
             {
                 for (int i = 0; i < tempdCache.ItemList.Count; i++)
                 {
-                    temp = tempdCache.ItemList[i].GetComponent<DailyRewardItem>();
+                    rewardItem = tempdCache.ItemList[i].GetComponent<DailyRewardItem>();
 
-                    if (temp != null)
+                    if (rewardItem != null)
                     {
-                        temp.ClearData();
+                        rewardItem.ClearData();
                     }
                 }
             }

@@ -237,11 +237,11 @@ public class DanceGroupHanllUI_ActivityPacketItem : MonoBehaviour
 
             vScale.y *= (fPer);
             m_StarStickSP.transform.localScale = vScale;
-            Vector3 v= m_fireEffectOriginPos;
+            Vector3 firePos= m_fireEffectOriginPos;
             // The fire effect rises by the original height minus 1.1 times the new height, so it
             // follows the shrinking top of the stick.
-            v.y += m_nOriginScale.y-vScale.y*1.1f;
-			m_FireEffectObj.transform.localPosition = v;
+            firePos.y += m_nOriginScale.y-vScale.y*1.1f;
+			m_FireEffectObj.transform.localPosition = firePos;
         }
 		else 
 		{

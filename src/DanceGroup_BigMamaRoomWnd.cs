@@ -512,9 +512,9 @@ public class DanceGroup_BigMamaRoomWnd : UIMenuWnd
 	{
 		// Two slots are created and only index 1 is filled, matching the placeholder layout of the
 		// DanceGroup_BigMamaKickOut tip.
-		string[] ss = new string[2];
-		ss[1] = MyDanceGroupData.m_MyGroupInfo.m_strGroupName;
-		string content = SystemTips.GetTipsContent("DanceGroup_BeKickOut",ss);
+		string[] tipsArgs = new string[2];
+		tipsArgs[1] = MyDanceGroupData.m_MyGroupInfo.m_strGroupName;
+		string content = SystemTips.GetTipsContent("DanceGroup_BeKickOut",tipsArgs);
 		TipsBoxMgr.ShowOKTipsBox(content, DoQuitBigMamaRoomNormal);
 	}
 

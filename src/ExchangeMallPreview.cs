@@ -83,10 +83,10 @@ public class ExchangeMallPreview : MonoBehaviour
         {
             // The field is cleared first so running coroutines that check it stop touching the
             // player being destroyed.
-            PlayerBase temp = this.m_Player;
+            PlayerBase player = this.m_Player;
             this.m_Player = null;
-            temp.DestroyUIRoleCamera();
-            temp.DestroyPlayerImmediate();
+            player.DestroyUIRoleCamera();
+            player.DestroyPlayerImmediate();
         }
     }
 

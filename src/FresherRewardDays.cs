@@ -63,11 +63,11 @@ public class FresherRewardDays : MonoBehaviour
         }
     }
     
-    void OnActivate(bool b)
+    void OnActivate(bool isChecked)
     {
         // Only the checkbox being turned on counts; the one being turned off raises false and is
         // skipped.
-        if (b == true)
+        if (isChecked == true)
         {
             UICheckboxExtern check = UICheckboxExtern.current;
             CurDay = check.gameObject.GetComponent<FresherRewardDay>().Day;

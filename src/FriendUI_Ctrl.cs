@@ -932,17 +932,17 @@ public class FriendUI_Ctrl : UIWnd
         List<NearbyPlayer> list = FriendData.m_nearbyPlayerList;
         for (int i = 0, count = list.Count; i < count; i++)
         {
-            NearbyPlayer n = list[i];
-            if (n != null)
+            NearbyPlayer nearbyPlayer = list[i];
+            if (nearbyPlayer != null)
             {
                 // A toggle is off when its background sprite is inactive. Sex 1 is filtered by the
                 // men toggle and sex 2 by the women toggle, and any other value passes both.
-                if (!showFriendBG.gameObject.activeSelf && !n.isStranger ||
-                    !showStrangerBG.gameObject.activeSelf && n.isStranger ||
-                    !showMenBG.gameObject.activeSelf && n.m_nSex == (byte)Sex_Type.Male ||
-                    !showWomenBG.gameObject.activeSelf && n.m_nSex == (byte)Sex_Type.Female)
+                if (!showFriendBG.gameObject.activeSelf && !nearbyPlayer.isStranger ||
+                    !showStrangerBG.gameObject.activeSelf && nearbyPlayer.isStranger ||
+                    !showMenBG.gameObject.activeSelf && nearbyPlayer.m_nSex == (byte)Sex_Type.Male ||
+                    !showWomenBG.gameObject.activeSelf && nearbyPlayer.m_nSex == (byte)Sex_Type.Female)
                 {
-                    createList.Remove(n);
+                    createList.Remove(nearbyPlayer);
                 }
             }
         }
@@ -1133,19 +1133,19 @@ public class FriendUI_Ctrl : UIWnd
                 }
                 m_FriendTypeSelector.CurIndex = m_CurSelectCallIndex;
             }
-            string str = null;
+            string callName = null;
             for (int i = 0; i < listItemID.Count; i++)
             {
                 if (listItemID[i] == 0)
                 {
-                    str = SystemTips.GetTipsContent("FriendCircle_ALlCalls");
+                    callName = SystemTips.GetTipsContent("FriendCircle_ALlCalls");
                 }
                 else
                 {
-                    str = FriendCircleData.GetCallName(listItemID[i]);
+                    callName = FriendCircleData.GetCallName(listItemID[i]);
                 }
                 // Add throws on a duplicate key, so the call map must not itself contain key 0.
-                itemIDDic.Add(listItemID[i], str);
+                itemIDDic.Add(listItemID[i], callName);
             }
         }
         return itemIDDic;

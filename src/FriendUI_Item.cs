@@ -104,8 +104,8 @@ public class FriendUI_Item : MonoBehaviour
     {
         if (m_FriendInfo != null)
         {
-            string val = FriendCircleData.GetCallName(m_FriendInfo.m_bCallToID);
-            UIUtils.LabelShow(relationshipLabel, val);
+            string callName = FriendCircleData.GetCallName(m_FriendInfo.m_bCallToID);
+            UIUtils.LabelShow(relationshipLabel, callName);
         }
     }
 

@@ -190,34 +190,34 @@ public class GameExitControl : MonoBehaviour
     {
         // Each callback is copied before HandleTipsCB clears the fields; the callback then runs
         // with the box already reset, so it can open a new box.
-        Callback tmp = m_CancelCB;
+        Callback callback = m_CancelCB;
         HandleTipsCB();
         m_HideObject.SetActive(false);
-        if (tmp != null)
+        if (callback != null)
         {
-            tmp();
+            callback();
         }
     }
     ///处理ok和yes响应事件
     void OnYesClickEvent()
     {
-        Callback tmp = m_YesCB;
+        Callback callback = m_YesCB;
         HandleTipsCB();
         m_HideObject.SetActive(false);
-        if (tmp != null)
+        if (callback != null)
         {
-            tmp();
+            callback();
         }
     }
 
     void OnSureClickEvent()
     {
-        Callback tmp = m_YesCB;
+        Callback callback = m_YesCB;
         HandleTipsCB();
         m_HideObject.SetActive(false);
-        if (tmp != null)
+        if (callback != null)
         {
-            tmp();
+            callback();
         }
     }
     /// <summary>
@@ -225,12 +225,12 @@ public class GameExitControl : MonoBehaviour
     /// </summary>
     void OnNoClickEvent()
     {
-        Callback tmp = m_NoCB;
+        Callback callback = m_NoCB;
         HandleTipsCB();
         m_HideObject.SetActive(false);
-        if (tmp != null)
+        if (callback != null)
         {
-            tmp();
+            callback();
         }
     }
 

@@ -64,16 +64,16 @@ public class GiftExchange : MonoBehaviour
         int txtLines = 0;
         string txt = m_ActiveContent.text;
 
-        string[] temp = txt.Split('\n');
-        int tempNum = temp.Length;
-        for (int i = 0; i < tempNum; ++i)
+        string[] paragraphs = txt.Split('\n');
+        int paragraphCount = paragraphs.Length;
+        for (int i = 0; i < paragraphCount; ++i)
         {
-            string s = temp[i];
+            string paragraph = paragraphs[i];
 
             Vector2 size = Vector2.zero;
-            if (!string.IsNullOrEmpty(s))
+            if (!string.IsNullOrEmpty(paragraph))
             {
-                size = m_ActiveContent.font.CalculatePrintedSize(s, m_ActiveContent.supportEncoding, m_ActiveContent.symbolStyle);
+                size = m_ActiveContent.font.CalculatePrintedSize(paragraph, m_ActiveContent.supportEncoding, m_ActiveContent.symbolStyle);
             }
             else
             {

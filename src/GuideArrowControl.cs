@@ -140,9 +140,9 @@ public class GuideArrowControl : MonoBehaviour
         GuideBlockControl.HideBlock();
         if ( cam != null && dockTL != null && dockBR != null )
         {
-            Vector3 t1 = cam.WorldToScreenPoint(dockTL.position);
-            Vector3 t2 = cam.WorldToScreenPoint(dockBR.position);
-            GuideBlockControl.ShowBlock(t1, t2, isFullHide);
+            Vector3 screenTL = cam.WorldToScreenPoint(dockTL.position);
+            Vector3 screenBR = cam.WorldToScreenPoint(dockBR.position);
+            GuideBlockControl.ShowBlock(screenTL, screenBR, isFullHide);
         }
 
         // Layer is set last so the arrow is drawn by the camera for arrowLayer and not by the UI

@@ -364,10 +364,10 @@ public class HandbookUI_ClothLibraryCtrl : NetMonoBehaviour, IUISearchHandler , 
     /// </summary>
     private void OnGetMyCollect(GameMsgBase msg)
     {
-        GameMsg_S2C_RequestMyCollectHandbook m = msg as GameMsg_S2C_RequestMyCollectHandbook;
-        if (m != null)
+        GameMsg_S2C_RequestMyCollectHandbook collectMsg = msg as GameMsg_S2C_RequestMyCollectHandbook;
+        if (collectMsg != null)
         {
-            IHandbookSeed seed = new CollectHandbookSeed(m.mListCollectHandbook);
+            IHandbookSeed seed = new CollectHandbookSeed(collectMsg.mListCollectHandbook);
 
             List<CHandbookInfo> list = seed.GetHandbookInfoList();
 
@@ -377,7 +377,7 @@ public class HandbookUI_ClothLibraryCtrl : NetMonoBehaviour, IUISearchHandler , 
 
             // This is the only place the empty label is turned on; every other refresh turns it
             // off.
-            mLabelNoneCollect.SetActive(m.mListCollectHandbook.Count == 0);
+            mLabelNoneCollect.SetActive(collectMsg.mListCollectHandbook.Count == 0);
 
             SetFilterChk(false);
         }

@@ -389,8 +389,8 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
         for (int i = 0; i < diffClothType.Count; i++)
         {
             ItemCloth_Type type = diffClothType[i];
-            CItemInfo temp = ItemDataMgr.GetByID(preHandbookInfo.mItemType);
-            if (temp != null)
+            CItemInfo preItemInfo = ItemDataMgr.GetByID(preHandbookInfo.mItemType);
+            if (preItemInfo != null)
             {
                 IEnumerator releseItor = mPlayer.UnloadBodyPartAsync(type);
                 while (releseItor.MoveNext())
@@ -457,13 +457,13 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
 
         for (int i = 0; i < clothList.Count; i++)
         {
-            CItemInfo temp = ItemDataMgr.GetByID(clothList[i]);
-            if (temp != null)
+            CItemInfo itemInfo = ItemDataMgr.GetByID(clothList[i]);
+            if (itemInfo != null)
             {
-                string clothName = temp.m_strAtlas + ".clh";
-                ItemCloth_Type type = (ItemCloth_Type)temp.GetClothPos();
+                string clothName = itemInfo.m_strAtlas + ".clh";
+                ItemCloth_Type type = (ItemCloth_Type)itemInfo.GetClothPos();
 
-                IEnumerator itor = mPlayer.LoadBodyPartAsync(temp.m_nType, type, clothName, temp.ExcludeItems);
+                IEnumerator itor = mPlayer.LoadBodyPartAsync(itemInfo.m_nType, type, clothName, itemInfo.ExcludeItems);
                 while (itor.MoveNext()) { yield return null; }
             }
         }
@@ -577,34 +577,34 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
         BriefAttr attr = new BriefAttr();
         attr.m_strRoleName = string.Empty;
         attr.m_bIsBoy = mIsBoy;
-        PlayerBase temp = PlayerManager.CreateLogic(attr, true, null, null);
+        PlayerBase player = PlayerManager.CreateLogic(attr, true, null, null);
 
-        temp.cachedTransform.position = ObjectPositionData.RegistModelPosition();
+        player.cachedTransform.position = ObjectPositionData.RegistModelPosition();
 
-        return temp;
+        return player;
     }
 
     private List<uint> GetListCloth(CHandbookInfo handbookInfo)
     {
-        List<uint> temp = new List<uint>();
+        List<uint> clothList = new List<uint>();
         if (handbookInfo != null)
         {
-            temp.Add(handbookInfo.mItemType);
+            clothList.Add(handbookInfo.mItemType);
 
             if (mPlayer != null && mPlayer.RoleAttr != null)
             {
                 if (mPlayer.RoleAttr.IsBoy)
                 {
-                    temp.AddRange(handbookInfo.mMaleRecommendedGroups);
+                    clothList.AddRange(handbookInfo.mMaleRecommendedGroups);
                 }
                 else
                 {
-                    temp.AddRange(handbookInfo.mFemaleRecommendedGroups);
+                    clothList.AddRange(handbookInfo.mFemaleRecommendedGroups);
                 }
             }
         }
 
-        return temp;
+        return clothList;
     }
 
     /// <summary>
@@ -849,15 +849,15 @@ public partial class HandbookUI_DetailCtrl : NetMonoBehaviour
                 }
                 else if (itemBase.m_nMatune > 0)
                 {
-                    GameTime temp = new GameTime(itemBase.m_nMatune);
+                    GameTime timeLeft = new GameTime(itemBase.m_nMatune);
 
-                    if (temp.Day > 0)
+                    if (timeLeft.Day > 0)
                     {
-                        timeString = temp.Day.ToString() + SystemTips.GetTipsContent("ItemBag_Day");
+                        timeString = timeLeft.Day.ToString() + SystemTips.GetTipsContent("ItemBag_Day");
                     }
-                    else if (temp.Hour > 1)
+                    else if (timeLeft.Hour > 1)
                     {
-                        timeString = temp.Hour.ToString() + SystemTips.GetTipsContent("ItemBag_Hour");
+                        timeString = timeLeft.Hour.ToString() + SystemTips.GetTipsContent("ItemBag_Hour");
                     }
                     else
                     {

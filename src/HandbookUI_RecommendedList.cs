@@ -35,12 +35,12 @@ public class HandbookUI_RecommendedList : MonoBehaviour
         {
             for (int index = 0; index < itemList.Count; index++)
             {
-                var obj = ItemCache.OccupyItem();
+                var goodsItem = ItemCache.OccupyItem();
                 // OccupyItem can return null, and then that id is skipped rather than failing the
                 // whole strip.
-                if (obj != null)
+                if (goodsItem != null)
                 {
-                    obj.InitGlobItem(itemList[index]);
+                    goodsItem.InitGlobItem(itemList[index]);
                 }
             }
         }

@@ -54,19 +54,19 @@ public class HandbookUI_VehicleCtrl : MonoBehaviour, IUISearchHandler
 	void Awake()
 	{
 		m_dicTabs = new Dictionary<int, string>();
-		string text = null;
+		string tabName = null;
         string languageKey = null;
         // Builds the dropdown tabs from the vehicle types; a type whose tips text comes back equal
         // to its key has no text and gets no tab, so keys in the dictionary can skip numbers.
         for (EHankbookVehicleType i = EHankbookVehicleType.All; i < EHankbookVehicleType.Max; i++)
         {
             languageKey = string.Intern("Handbook_") + i.ToString();
-            text = PrideLor.Client.Data.Tips.SystemTips.GetTipsContent(languageKey);
-            if (text == languageKey)
+            tabName = PrideLor.Client.Data.Tips.SystemTips.GetTipsContent(languageKey);
+            if (tabName == languageKey)
             {
                 continue;
             }
-            m_dicTabs.Add((int)i, text);
+            m_dicTabs.Add((int)i, tabName);
         }
     }
     void OnEnable()

@@ -59,11 +59,11 @@ public class HornUIParam
                     m_SprTitle.spriteName = iconStruct.m_strName;
 					// The sprite scale is taken from the atlas and then multiplied by uiScale;
 					// Width is the scaled x, so a 100-wide sprite at scale 0.5 gives Width 50.
-					Vector3 v3 = GlobalFunc.SpriteScale(m_SprTitle.atlas, m_SprTitle.spriteName);
-					v3.x *= uiScale;
-					v3.y *= uiScale;
-					m_SprTitle.cachedTransform.localScale = v3;
-					Width = v3.x;
+					Vector3 scale = GlobalFunc.SpriteScale(m_SprTitle.atlas, m_SprTitle.spriteName);
+					scale.x *= uiScale;
+					scale.y *= uiScale;
+					m_SprTitle.cachedTransform.localScale = scale;
+					Width = scale.x;
                 }
 
                 if (m_LoadFinished != null)

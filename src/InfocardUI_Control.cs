@@ -774,9 +774,9 @@ public class InfocardUI_Control : UIMenuWnd
         if (m_CouplePlayer != null)
         {
             // The field is cleared before the destroy call, as for the main model.
-            PlayerBase temp = m_CouplePlayer;
+            PlayerBase couplePlayer = m_CouplePlayer;
             m_CouplePlayer = null;
-            temp.DestroyPlayerImmediate();
+            couplePlayer.DestroyPlayerImmediate();
         }
         m_CouplePlayerId = 0;
     }
@@ -912,9 +912,9 @@ public class InfocardUI_Control : UIMenuWnd
         if (mStarShowPlayer != null)
         {
             // The field is cleared before the destroy call, as for the other models.
-            PlayerBase temp = mStarShowPlayer;
+            PlayerBase starShowPlayer = mStarShowPlayer;
             mStarShowPlayer = null;
-            temp.DestroyPlayerImmediate();
+            starShowPlayer.DestroyPlayerImmediate();
         }
     }
 

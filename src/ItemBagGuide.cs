@@ -110,28 +110,28 @@ public class ItemBagGuide : MonoBehaviour, IFunctionHandler
 
     public bool NeedGuideItemBag() // 其他地方调用判断是否需要显示引导
     {
-        bool flag = false;
+        bool needGuide = false;
 
         if (CommonLogicData.MainPlayer != null && CommonLogicData.MainPlayer.RoleAttr != null)
         {
-            flag = !CommonLogicData.MainPlayer.RoleAttr.HasFinishGuide(GuideType.ItemBagGuide);
+            needGuide = !CommonLogicData.MainPlayer.RoleAttr.HasFinishGuide(GuideType.ItemBagGuide);
         }
 
-        if (flag) // 如果未引导过，需再判断背包内是否有可以拖动的物品，无则不需引导
+        if (needGuide) // 如果未引导过，需再判断背包内是否有可以拖动的物品，无则不需引导
         {
-            flag = false;
+            needGuide = false;
             List<CItemBase> list = GetFilterItems();
             for (int i = 0; i < list.Count; ++i)
             {
                 if (CanMoveItem(list[i]))
                 {
-                    flag = true;
+                    needGuide = true;
                     break;
                 }
             }
         }
 
-        return flag;
+        return needGuide;
     }
 
     private void NoticeShowGuide() // 显示引导
@@ -143,17 +143,17 @@ public class ItemBagGuide : MonoBehaviour, IFunctionHandler
         }
         else if (mCurStep == ItemBagGuideStep.Search)
         {
-            bool flag = false;
+            bool hasFinished = false;
 
             if (CommonLogicData.MainPlayer != null && CommonLogicData.MainPlayer.RoleAttr != null)
             {
                 // The finish message is sent once the search step is reached, so stopping the
                 // tutorial later still counts as done. It is sent only if the player's data does
                 // not already mark it finished.
-                flag = CommonLogicData.MainPlayer.RoleAttr.HasFinishGuide(GuideType.ItemBagGuide);
+                hasFinished = CommonLogicData.MainPlayer.RoleAttr.HasFinishGuide(GuideType.ItemBagGuide);
             }
 
-            if (!flag)
+            if (!hasFinished)
             {
                 GameMsg_C2S_RequestGuideFinish msg = new GameMsg_C2S_RequestGuideFinish();
                 msg.mGuideType = (uint)GuideType.ItemBagGuide;
@@ -227,16 +227,16 @@ public class ItemBagGuide : MonoBehaviour, IFunctionHandler
     /// </summary>
     private bool CanMoveItem(CItemBase itemBase)
     {
-        bool flag1 = PrideLor.Client.Logic.Itembag.ItemBagData.IsDefaultCloth(itemBase);
-        bool flag2 = PrideLor.Client.Logic.Itembag.ItemBagData.HasEquip(itemBase);
-        bool flag3 = PrideLor.Client.Logic.Itembag.ItemBagData.HasCollocation(itemBase);
-        bool flag = false;
-        if (!flag1 && !flag2 && !flag3)
+        bool isDefaultCloth = PrideLor.Client.Logic.Itembag.ItemBagData.IsDefaultCloth(itemBase);
+        bool isEquipped = PrideLor.Client.Logic.Itembag.ItemBagData.HasEquip(itemBase);
+        bool inCollocation = PrideLor.Client.Logic.Itembag.ItemBagData.HasCollocation(itemBase);
+        bool canMove = false;
+        if (!isDefaultCloth && !isEquipped && !inCollocation)
         {
-            flag = true;
+            canMove = true;
         }
 
-        return flag;
+        return canMove;
     }
 
     /// <summary>

@@ -165,14 +165,14 @@ public class ItemBagSort
         {
             for (int j = 0; j < listItemBase.Count - 1 - i; j++)
             {
-                int m = j + 1;
+                int next = j + 1;
                 if (listItemBase[j] != null && listItemBase[j].ItemInfo != null 
-                    && listItemBase[m] != null && listItemBase[m] != null ) 
+                    && listItemBase[next] != null && listItemBase[next] != null ) 
                 {
-                    if (listItemBase[j].ItemInfo.GetClothPos() > listItemBase[m].ItemInfo.GetClothPos())    
+                    if (listItemBase[j].ItemInfo.GetClothPos() > listItemBase[next].ItemInfo.GetClothPos())    
                     {
-                        CItemBase nTemp = listItemBase[m];    
-                        listItemBase[m] = listItemBase[j];    
+                        CItemBase nTemp = listItemBase[next];    
+                        listItemBase[next] = listItemBase[j];    
                         listItemBase[j] = nTemp;
                     }    
                 }
@@ -198,16 +198,16 @@ public class ItemBagSort
     }
 
 
-    private int GetItemTime(CItemBase a)
+    private int GetItemTime(CItemBase itemBase)
     {
         // Zero or negative time is sent to Int32.MaxValue, so those items sort after every timed
         // item.
-        int item = a.Matune;
-        if (item <= 0)
+        int time = itemBase.Matune;
+        if (time <= 0)
         {
-            item = Int32.MaxValue;
+            time = Int32.MaxValue;
         }
-        return item;
+        return time;
     }
 
     private bool IsDefaultCloth(CEquipItem equipItem)

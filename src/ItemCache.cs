@@ -94,10 +94,10 @@ public class ComponentCache<T> where T : Component
     {
         go.transform.parent = m_ItemParent;
         go.SetActive(true);
-        Vector3 s = go.transform.localScale;
+        Vector3 scale = go.transform.localScale;
         // Multiplying by the parent's lossy scale keeps the item at its prefab scale relative to
         // the parent.
-        go.transform.localScale = Vector3.Scale(s, m_ItemParent.lossyScale);
+        go.transform.localScale = Vector3.Scale(scale, m_ItemParent.lossyScale);
         go.transform.localPosition = Vector3.zero;
         go.transform.localRotation = Quaternion.identity;
     }
@@ -193,8 +193,8 @@ public class ItemCache<T> where T : CacheItemBase
     private void AddItemToParent(GameObject go)
     {
         go.transform.parent = m_ItemParent;
-        Vector3 s = go.transform.localScale;
-        go.transform.localScale = Vector3.Scale(s, m_ItemParent.lossyScale);
+        Vector3 scale = go.transform.localScale;
+        go.transform.localScale = Vector3.Scale(scale, m_ItemParent.lossyScale);
         go.transform.localPosition = Vector3.zero;
         go.transform.localRotation = Quaternion.identity;
         // Activated last, after parenting and placement, unlike ComponentCache.

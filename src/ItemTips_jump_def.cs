@@ -47,10 +47,10 @@ public abstract class ItemTips_jump
     /// </summary>
     public abstract string Jump();
 
-    public ItemTips_jump(ItemTips_jumpData t, UIFlag f)
+    public ItemTips_jump(ItemTips_jumpData jumpData, UIFlag targetFlag)
     {
-        JumpData = t;
-        TargetUIFlag = f;
+        JumpData = jumpData;
+        TargetUIFlag = targetFlag;
     }
 
     /// <summary>
@@ -114,18 +114,18 @@ public abstract class ItemTips_jump
     /// <summary>
     /// Returns null for any type other than Mall or Activity, and callers must check for that.
     /// </summary>
-    public static ItemTips_jump CreateJumpControl(ItemTips_jumpData t)
+    public static ItemTips_jump CreateJumpControl(ItemTips_jumpData jumpData)
     {
         ItemTips_jump jump = null;
-        if (t != null)
+        if (jumpData != null)
         {
-            switch (t.m_target)
+            switch (jumpData.m_target)
             {
                 case EItemTips_jump.Mall:
-                    jump = new ItemTips_jumpMall(t);
+                    jump = new ItemTips_jumpMall(jumpData);
                     break;
                 case EItemTips_jump.Activity:
-                    jump = new ItemTips_jumpActivity(t);
+                    jump = new ItemTips_jumpActivity(jumpData);
                     break;
                 default:
                     break;
@@ -141,8 +141,8 @@ public abstract class ItemTips_jump
 /// </summary>
 public class ItemTips_jumpMall : ItemTips_jump
 {
-    public ItemTips_jumpMall(ItemTips_jumpData t)
-        : base(t, UIFlag.ui_mall)
+    public ItemTips_jumpMall(ItemTips_jumpData jumpData)
+        : base(jumpData, UIFlag.ui_mall)
     {
 
     }
@@ -160,8 +160,8 @@ public class ItemTips_jumpMall : ItemTips_jump
 /// </summary>
 public class ItemTips_jumpActivity : ItemTips_jump
 {
-    public ItemTips_jumpActivity(ItemTips_jumpData t)
-        : base(t, UIFlag.ui_activitycenter)
+    public ItemTips_jumpActivity(ItemTips_jumpData jumpData)
+        : base(jumpData, UIFlag.ui_activitycenter)
     {
 
     }

@@ -511,13 +511,13 @@ public class LWStarNPC
 		
 		// Three groups each reach the full curve total, so the NPC's maximum is base + 3 ×
 		// threadScore1.
-		int test = 3 * threadScore1;
-		int overOffset = targetScore - (int)LWStarPromoteData.BaseScore - test;    
+		int curveMaxScore = 3 * threadScore1;
+		int overOffset = targetScore - (int)LWStarPromoteData.BaseScore - curveMaxScore;    
 		if (overOffset > 0)
 		{
 			// Above the maximum, the gap becomes a cloth bonus in hundredths of a percent. For
-			// example, target 1500, base 300, test 900 gives 1500×10000/1200 - 10000 = 2500.
-			sClothPercentScore = (targetScore * 10000) / ( baseScore + test) - 10000;
+			// example, target 1500, base 300, curveMaxScore 900 gives 1500×10000/1200 - 10000 = 2500.
+			sClothPercentScore = (targetScore * 10000) / ( baseScore + curveMaxScore) - 10000;
 		}
 		else if (overOffset < 0)
 		{

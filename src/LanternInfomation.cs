@@ -457,18 +457,18 @@ public class LanternInfomation : NetMonoBehaviour
         if (!string.IsNullOrEmpty(text))
         {
             m_ClickRubAddBtnNum = 0;
-            int num = 0;
-            if (int.TryParse(text, out num))
+            int dustCount = 0;
+            if (int.TryParse(text, out dustCount))
             {
-                num = Mathf.Max(num, m_RubOnceMin);
+                dustCount = Mathf.Max(dustCount, m_RubOnceMin);
 
                 // At or above the cap the field shows the cap and the button is disabled.
-                bool enableBtn = num < m_RealyRubOnceMax;
+                bool enableBtn = dustCount < m_RealyRubOnceMax;
                 UIUtils.SetButtonEnable(m_AddBtn, enableBtn);
 
                 if (enableBtn)
                 {
-                    UIUtils.InputShow(m_InputDustCount, num.ToString());
+                    UIUtils.InputShow(m_InputDustCount, dustCount.ToString());
                 }
                 else
                 {

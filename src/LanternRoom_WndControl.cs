@@ -146,7 +146,7 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 	/// </summary>
 	public void ShowLanternRoom(bool isLantern)
 	{
-		GameObject gameObject = null;
+		GameObject go = null;
 		if (null != this.m_PlayerListPanel)
 		{
 			this.m_PlayerListPanel.SetActive(false);
@@ -154,23 +154,23 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 		// Runs before the resets below, so it only rebuilds the tab if the list was still flagged
 		// as shown.
 		this.RefreshPlayerTab();
-		int num;
+		int i;
 		if (isLantern)
 		{
-			for (num = 0; num < this.m_GoArrayLantern.Length; num++)
+			for (i = 0; i < this.m_GoArrayLantern.Length; i++)
 			{
-				gameObject = this.m_GoArrayLantern[num];
-				if (null != gameObject)
+				go = this.m_GoArrayLantern[i];
+				if (null != go)
 				{
-					gameObject.SetActive(true);
+					go.SetActive(true);
 				}
 			}
-			for (num = 0; num < this.m_GoArrayOthers.Length; num++)
+			for (i = 0; i < this.m_GoArrayOthers.Length; i++)
 			{
-				gameObject = this.m_GoArrayOthers[num];
-				if (null != gameObject)
+				go = this.m_GoArrayOthers[i];
+				if (null != go)
 				{
-					gameObject.SetActive(false);
+					go.SetActive(false);
 				}
 			}
 			// Set before the info setters run, each time the lantern layout is shown.
@@ -193,12 +193,12 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 		}
 		else
 		{
-			for (num = 0; num < this.m_GoArrayLantern.Length; num++)
+			for (i = 0; i < this.m_GoArrayLantern.Length; i++)
 			{
-				gameObject = this.m_GoArrayLantern[num];
-				if (null != gameObject)
+				go = this.m_GoArrayLantern[i];
+				if (null != go)
 				{
-					gameObject.SetActive(false);
+					go.SetActive(false);
 				}
 			}
 		}
@@ -289,10 +289,10 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 
 	private void OnCreateLanternRoomSuc(GameMsgBase msg)
 	{
-		RoomScene component = CSceneBehaviour.Current.GetComponent<RoomScene>();
-		if (null != component)
+		RoomScene roomScene = CSceneBehaviour.Current.GetComponent<RoomScene>();
+		if (null != roomScene)
 		{
-			component.DettachLight();
+			roomScene.DettachLight();
 		}
 	}
 
@@ -580,37 +580,37 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 		if (RoomData.RoomType == CreateRoomType.Lantern)
 		{
 			this.m_LabelSong.text = RoomData.ChoosedSongName;
-			string text = string.Empty;
+			string modeName = string.Empty;
 			// Random mode uses a tips text; other modes look up the model name by ID, and an
 			// unknown ID leaves the label empty.
 			if (RoomData.ChoosedSongMode == SongMode.None)
 			{
-				text = SystemTips.GetTipsContent("Room_ModeRandom");
+				modeName = SystemTips.GetTipsContent("Room_ModeRandom");
 			}
 			else
 			{
 				CModelInfo modelByID = ModelDataMgr.GetModelByID((byte)RoomData.ChoosedSongMode);
 				if (null != modelByID)
 				{
-					text = modelByID.m_strModelName;
+					modeName = modelByID.m_strModelName;
 				}
 			}
-			this.m_LabelMode.text = text;
-			string text2 = string.Empty;
+			this.m_LabelMode.text = modeName;
+			string levelName = string.Empty;
 			// Levels other than Easy, Normal or Hard leave the label empty.
 			if (RoomData.ChoosedSongLevel == SongLevel.Easy)
 			{
-				text2 = SystemTips.GetTipsContent("Room_LevelEasy");
+				levelName = SystemTips.GetTipsContent("Room_LevelEasy");
 			}
 			else if (RoomData.ChoosedSongLevel == SongLevel.Normal)
 			{
-				text2 = SystemTips.GetTipsContent("Room_LevelNormal");
+				levelName = SystemTips.GetTipsContent("Room_LevelNormal");
 			}
 			else if (RoomData.ChoosedSongLevel == SongLevel.Hard)
 			{
-				text2 = SystemTips.GetTipsContent("Room_LevelHard");
+				levelName = SystemTips.GetTipsContent("Room_LevelHard");
 			}
-			this.m_LabelLevel.text = text2;
+			this.m_LabelLevel.text = levelName;
 			LanternInstanceZoneBriefInfo zoneBriefInfoByIndex = LanternData.GetZoneBriefInfoByIndex(RoomData.CurZoneID);
 			// A zero stage ID or an unknown zone index shows the "All_Unknow" text and logs an
 			// error instead of a stage label.
@@ -618,16 +618,16 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 			{
 				// Stage IDs run on across zones, so the number shown is the position inside a
 				// block of 18: ID 37 shows 1, ID 36 gives remainder 0 and is shown as 18 instead.
-				byte b = (byte)(RoomData.CurStageID % 18);
-				if (b == 0)
+				byte stageNo = (byte)(RoomData.CurStageID % 18);
+				if (stageNo == 0)
 				{
-					b = 18;
+					stageNo = 18;
 				}
 				this.m_LabelStage.text = SystemTips.GetTipsContent("LanternRoomStage", new string[]
 				{
 					string.Empty,
 					zoneBriefInfoByIndex.m_ZoneName,
-					b.ToString()
+					stageNo.ToString()
 				});
 			}
 			else
@@ -650,20 +650,20 @@ public class LanternRoom_WndControl : NetMonoBehaviour
 	{
 		if (RoomData.RoomType == CreateRoomType.Lantern)
 		{
-			string text = string.Empty;
+			string tenTimeSprite = string.Empty;
 			if (RoomData.IsTenTimes)
 			{
-				text = "dt_slz";
+				tenTimeSprite = "dt_slz";
 			}
 			else
 			{
-				text = "dt_slz_a";
+				tenTimeSprite = "dt_slz_a";
 			}
-			this.m_BtnTenTime.target.spriteName = text;
-			this.m_BtnTenTime.normalSprite = text;
-			this.m_BtnTenTime.hoverSprite = text;
-			this.m_BtnTenTime.pressedSprite = text;
-			this.m_BtnTenTime.disabledSprite = text;
+			this.m_BtnTenTime.target.spriteName = tenTimeSprite;
+			this.m_BtnTenTime.normalSprite = tenTimeSprite;
+			this.m_BtnTenTime.hoverSprite = tenTimeSprite;
+			this.m_BtnTenTime.pressedSprite = tenTimeSprite;
+			this.m_BtnTenTime.disabledSprite = tenTimeSprite;
 		}
 		else
 		{

@@ -109,8 +109,8 @@ public class LanternZone_StageItem : DragpanelItem
         // on.
         if (count > m_ShowStar && LanternData.m_IsChooseMainPlot)
         {
-            FsmInt num = m_FSM.FsmVariables.GetFsmInt("StarCount");
-            num.Value = count;
+            FsmInt starCount = m_FSM.FsmVariables.GetFsmInt("StarCount");
+            starCount.Value = count;
             m_FSM.SendEvent("ShowStar");
         }
         else

@@ -75,15 +75,15 @@ public class LobbyUI_DMatchModeList : MonoBehaviour
 
     private void AddModelItem(byte mode, string modeName, bool bFirst)
     {
-        GameObject o = (GameObject)Instantiate(m_ElemPreb,
+        GameObject go = (GameObject)Instantiate(m_ElemPreb,
                                     m_ElemPreb.transform.localPosition,
                                     m_ElemPreb.transform.localRotation);
-        if (o != null)
+        if (go != null)
         {
-            LobbyUI_DMatchModeItem scriptsMatch = o.GetComponent<LobbyUI_DMatchModeItem>();
+            LobbyUI_DMatchModeItem scriptsMatch = go.GetComponent<LobbyUI_DMatchModeItem>();
             if (scriptsMatch != null)
             {
-                m_SimpleGrid.AddItemToGrid(o, m_Shifting);
+                m_SimpleGrid.AddItemToGrid(go, m_Shifting);
                 scriptsMatch.SetMode(mode, modeName);
                 scriptsMatch.SetMatchApply(lobbyUI_DMatchApply);
 
@@ -97,7 +97,7 @@ public class LobbyUI_DMatchModeList : MonoBehaviour
                 }
             }
             else
-                Destroy(o);
+                Destroy(go);
         }
     }
 

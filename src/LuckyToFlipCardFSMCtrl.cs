@@ -42,13 +42,13 @@ public class LuckyToFlipCardFSMCtrl : NetMonoBehaviour
 
 	public void UpdateCardOpenState(int cardId, bool isOpen)
 	{
-		PlayMakerFSM fSMByID = GetFSMByID(cardId);
-		if (fSMByID != null)
+		PlayMakerFSM fsm = GetFSMByID(cardId);
+		if (fsm != null)
 		{
-			fSMByID.FsmVariables.GetFsmBool("IsOpen").Value = isOpen;
+			fsm.FsmVariables.GetFsmBool("IsOpen").Value = isOpen;
 		}
 		// Stays -1 when the card is closed or has no entry, which skips the reward refresh.
-		int num = -1;
+		int openedCardId = -1;
 		if (!isOpen)
 		{
 			return;
@@ -57,22 +57,22 @@ public class LuckyToFlipCardFSMCtrl : NetMonoBehaviour
 		{
 			if (key == cardId)
 			{
-				num = key;
+				openedCardId = key;
 				break;
 			}
 		}
-		if (num >= 0)
+		if (openedCardId >= 0)
 		{
-			HandleFlipCardRewardInfo(LuckyToFlipData.CardIdDict[(byte)num]);
+			HandleFlipCardRewardInfo(LuckyToFlipData.CardIdDict[(byte)openedCardId]);
 		}
 	}
 
 	public void InitCard(int cardId)
 	{
-		PlayMakerFSM fSMByID = GetFSMByID(cardId);
-		if (fSMByID != null)
+		PlayMakerFSM fsm = GetFSMByID(cardId);
+		if (fsm != null)
 		{
-			fSMByID.SendEvent("Init");
+			fsm.SendEvent("Init");
 		}
 	}
 
@@ -255,10 +255,10 @@ public class LuckyToFlipCardFSMCtrl : NetMonoBehaviour
 
 	private void FlipCard(int cardId)
 	{
-		PlayMakerFSM fSMByID = GetFSMByID(cardId);
-		if (fSMByID != null)
+		PlayMakerFSM fsm = GetFSMByID(cardId);
+		if (fsm != null)
 		{
-			fSMByID.SendEvent("FlipCard");
+			fsm.SendEvent("FlipCard");
 		}
 	}
 

@@ -34,31 +34,31 @@ public class LuckyToFlipTipsFSMCtrl : MonoBehaviour
 	private void OnShowTips(int state)
 	{
 		UIUtils.LabelShow(m_Title, GetTitleByState(state));
-		int num = 0;
+		int rareId = 0;
 		if (state == 1)
 		{
 			// RareId is set by the card controller from the server reply; -1 means no rare card,
 			// leaving the tip as it was.
-			num = m_CardFsm.FsmVariables.FindFsmInt("RareId").Value;
-			if (num >= 0)
+			rareId = m_CardFsm.FsmVariables.FindFsmInt("RareId").Value;
+			if (rareId >= 0)
 			{
-				int num2 = 0;
-				System.Collections.Generic.List<FlipCardRewardInfo> value = null;
-				if (LuckyToFlipData.FlipCardRewardInfoDic.TryGetValue((byte)num, out value))
+				int score = 0;
+				System.Collections.Generic.List<FlipCardRewardInfo> rewardList = null;
+				if (LuckyToFlipData.FlipCardRewardInfoDic.TryGetValue((byte)rareId, out rewardList))
 				{
-					for (int i = 0; i < value.Count; i++)
+					for (int i = 0; i < rewardList.Count; i++)
 					{
 						// The first entry with a positive score supplies the number; if none does,
 						// the tip hides.
-						if (value[i].m_Score > 0)
+						if (rewardList[i].m_Score > 0)
 						{
-							num2 = value[i].m_Score;
+							score = rewardList[i].m_Score;
 							break;
 						}
 					}
 				}
-				UIUtils.SetActive(m_Tips, num2 > 0);
-				UIUtils.LabelShow(m_Tips, string.Format(m_TipsFormat, num2));
+				UIUtils.SetActive(m_Tips, score > 0);
+				UIUtils.LabelShow(m_Tips, string.Format(m_TipsFormat, score));
 			}
 		}
 		else

@@ -368,12 +368,12 @@ public class LuckyToFlip_Control : UIWnd
 
                             if(layerCount > 0)
                             {
-                                float val = LuckyToFlipData.SuperRewardConfig[m_DurationIndex].m_Score;
+                                float superScore = LuckyToFlipData.SuperRewardConfig[m_DurationIndex].m_Score;
                                 float maxFactor = 0;
                                 float minFactor = 0;
                                 // InverseLerp clamps the result to 0..1. Example: score 30 toward
                                 // a target of 120 gives 0.25. When the target is 0, it returns 0.
-                                float factorOfDis = UnityEngine.Mathf.InverseLerp(0, val, LuckyToFlipData.TotalScore);//适合的缩放系数
+                                float factorOfDis = UnityEngine.Mathf.InverseLerp(0, superScore, LuckyToFlipData.TotalScore);//适合的缩放系数
 
                                 for (int i = 0; i < layerCount; ++i)
                                 {

@@ -38,7 +38,7 @@ public class LuckyToFlip_PlayerList
 
         if(null != rankList)
         {
-            LuckyToFlip_PlayerItem tmp = null;
+            LuckyToFlip_PlayerItem playerItem = null;
             LuckyToFlipPlayerInfo info = null;
 
             // 只创建显示的数量
@@ -47,13 +47,13 @@ public class LuckyToFlip_PlayerList
             m_NextInsIdx = m_OccupyCount;
             for(int i = 0; i < m_OccupyCount; ++i)
             {
-                tmp = m_ItemCache.OccupyItem();
+                playerItem = m_ItemCache.OccupyItem();
                 info = rankList[i];
 
-                if(null != tmp
+                if(null != playerItem
                     && null != info)
                 {
-                    tmp.OnCreate(info.m_strPlayerName, info.m_TypeId, info.m_Num);
+                    playerItem.OnCreate(info.m_strPlayerName, info.m_TypeId, info.m_Num);
                 }
             }
         }
