@@ -446,7 +446,7 @@ public class DailyQuestItem : MiShuItemBase
                 if (numerical != null)
                 {
                     reward.AddNumericalReward(numerical.m_ItemType, numerical.Value);
-                    reward.m_nRewardType = numerical.m_IsVIP ? (byte)1 : (byte)0;
+                    reward.m_nRewardType = numerical.m_IsVIP ? (byte)QuestItemAwardType.VipAward : (byte)0;
                 }
 
                 if (item != null)
@@ -461,13 +461,13 @@ public class DailyQuestItem : MiShuItemBase
                 if (medal != null)
                 {
                     reward.m_nMedalID = medal.m_MedalId;
-                    reward.m_nRewardType = medal.m_IsVIP ? (byte)1 : (byte)0;
+                    reward.m_nRewardType = medal.m_IsVIP ? (byte)QuestItemAwardType.VipAward : (byte)0;
                 }
 
                 if (cardFrame != null)
                 {
                     reward.AddCardFrame(cardFrame);
-                    reward.m_nRewardType = cardFrame.m_IsVIP ? (byte)1 : (byte)0;
+                    reward.m_nRewardType = cardFrame.m_IsVIP ? (byte)QuestItemAwardType.VipAward : (byte)0;
                 }
             }
 

@@ -35,7 +35,7 @@ public class LuckyToFlipTipsFSMCtrl : MonoBehaviour
 	{
 		UIUtils.LabelShow(m_Title, GetTitleByState(state));
 		int rareId = 0;
-		if (state == 1)
+		if (state == (int)FlipRewardType.Rare)
 		{
 			// RareId is set by the card controller from the server reply; -1 means no rare card,
 			// leaving the tip as it was.
