@@ -437,16 +437,16 @@ public class DailyQuestItem : MiShuItemBase
 
             for (int i = 0; i < listRewardInfo.Count; i++)
             {
-                object temp = listRewardInfo[i];
-                numerical = temp as CQuestNumerical;
-                item = temp as CQuestItem;
-                medal = temp as QuestMedalItem;
-                cardFrame = temp as QuestCardFrameItem;
+                object rewardInfo = listRewardInfo[i];
+                numerical = rewardInfo as CQuestNumerical;
+                item = rewardInfo as CQuestItem;
+                medal = rewardInfo as QuestMedalItem;
+                cardFrame = rewardInfo as QuestCardFrameItem;
 
                 if (numerical != null)
                 {
                     reward.AddNumericalReward(numerical.m_ItemType, numerical.Value);
-                    reward.m_nRewardType = numerical.m_IsVIP ? (byte)1 : (byte)0;
+                    reward.m_nRewardType = numerical.m_IsVIP ? (byte)QuestItemAwardType.VipAward : (byte)0;
                 }
 
                 if (item != null)
@@ -461,13 +461,13 @@ public class DailyQuestItem : MiShuItemBase
                 if (medal != null)
                 {
                     reward.m_nMedalID = medal.m_MedalId;
-                    reward.m_nRewardType = medal.m_IsVIP ? (byte)1 : (byte)0;
+                    reward.m_nRewardType = medal.m_IsVIP ? (byte)QuestItemAwardType.VipAward : (byte)0;
                 }
 
                 if (cardFrame != null)
                 {
                     reward.AddCardFrame(cardFrame);
-                    reward.m_nRewardType = cardFrame.m_IsVIP ? (byte)1 : (byte)0;
+                    reward.m_nRewardType = cardFrame.m_IsVIP ? (byte)QuestItemAwardType.VipAward : (byte)0;
                 }
             }
 
@@ -648,7 +648,7 @@ public class DailyQuestItem : MiShuItemBase
 
     private void ClearDailyRewardData()
     {
-        DailyRewardItem temp = null;
+        DailyRewardItem rewardItem = null;
 
         if (m_RewardOverlapped != null
             && m_RewardOverlapped.Unit != null
@@ -661,11 +661,11 @@ public class DailyQuestItem : MiShuItemBase
             {
                 for (int i = 0; i < tempdCache.ItemList.Count; i++)
                 {
-                    temp = tempdCache.ItemList[i].GetComponent<DailyRewardItem>();
+                    rewardItem = tempdCache.ItemList[i].GetComponent<DailyRewardItem>();
 
-                    if (temp != null)
+                    if (rewardItem != null)
                     {
-                        temp.ClearData();
+                        rewardItem.ClearData();
                     }
                 }
             }

@@ -229,7 +229,7 @@ public class DanceGroupHanllUI_ActivityPacketItem : MonoBehaviour
             // The stick shrinks as power grows: power 300 of target 500 gives a y scale of 0.4 of
             // the original. A target of zero divides by zero, and power above the target gives a
             // negative scale.
-            float fN = (float)(MyDanceGroupData.m_activityInfo.m_nCurrentPowerValue) * 1.0f;
+            float fN = MyDanceGroupData.m_activityInfo.m_nCurrentPowerValue * 1.0f;
             float fM = m_nTotalValue * 1.0f;
             float fPer = 1.0f - fN / fM;
 
@@ -237,11 +237,11 @@ public class DanceGroupHanllUI_ActivityPacketItem : MonoBehaviour
 
             vScale.y *= (fPer);
             m_StarStickSP.transform.localScale = vScale;
-            Vector3 v= m_fireEffectOriginPos;
+            Vector3 firePos= m_fireEffectOriginPos;
             // The fire effect rises by the original height minus 1.1 times the new height, so it
             // follows the shrinking top of the stick.
-            v.y += m_nOriginScale.y-vScale.y*1.1f;
-			m_FireEffectObj.transform.localPosition = v;
+            firePos.y += m_nOriginScale.y-vScale.y*1.1f;
+			m_FireEffectObj.transform.localPosition = firePos;
         }
 		else 
 		{

@@ -413,7 +413,7 @@ public class FriendUI_Ctrl : UIWnd
         {
             // On success the batch panel slides back only if it was open. Then the pending change
             // data is cleared and the friend list is rebuilt.
-            if ((byte)pMsg.m_nError == (byte)FriendGroupError.Success)
+            if (pMsg.m_nError == (byte)FriendGroupError.Success)
             {
                 if (IsGrouping)
                 {
@@ -769,8 +769,7 @@ public class FriendUI_Ctrl : UIWnd
                     if (playMakerFSM != null)
                     {
                         FsmVariables fsmVariables = playMakerFSM.FsmVariables;
-                        bool isBool = fsmVariables.FindFsmBool("bool").Value;
-                        if (!isBool)
+                        if (!fsmVariables.FindFsmBool("bool").Value)
                         {
                             playMakerFSM.SendEvent("OnClick");
                         }
@@ -913,7 +912,7 @@ public class FriendUI_Ctrl : UIWnd
                         Debug.LogError("FriendUI_Ctrl FriendItem friendInfo can not be null.");
                         continue;
                     }
-                    NearbyPlayerUI_Item friendItem = m_ItemCache.OccupyItem() as NearbyPlayerUI_Item;
+                    NearbyPlayerUI_Item friendItem = m_ItemCache.OccupyItem();
                     if (friendItem != null)
                         friendItem.Init(friendInfo, friendUI_OptionList, FriendType.NearPlayerList);
                 }
@@ -933,17 +932,17 @@ public class FriendUI_Ctrl : UIWnd
         List<NearbyPlayer> list = FriendData.m_nearbyPlayerList;
         for (int i = 0, count = list.Count; i < count; i++)
         {
-            NearbyPlayer n = list[i];
-            if (n != null)
+            NearbyPlayer nearbyPlayer = list[i];
+            if (nearbyPlayer != null)
             {
                 // A toggle is off when its background sprite is inactive. Sex 1 is filtered by the
                 // men toggle and sex 2 by the women toggle, and any other value passes both.
-                if (!showFriendBG.gameObject.activeSelf && !n.isStranger ||
-                    !showStrangerBG.gameObject.activeSelf && n.isStranger ||
-                    !showMenBG.gameObject.activeSelf && n.m_nSex == 1 ||
-                    !showWomenBG.gameObject.activeSelf && n.m_nSex == 2)
+                if (!showFriendBG.gameObject.activeSelf && !nearbyPlayer.isStranger ||
+                    !showStrangerBG.gameObject.activeSelf && nearbyPlayer.isStranger ||
+                    !showMenBG.gameObject.activeSelf && nearbyPlayer.m_nSex == (byte)Sex_Type.Male ||
+                    !showWomenBG.gameObject.activeSelf && nearbyPlayer.m_nSex == (byte)Sex_Type.Female)
                 {
-                    createList.Remove(n);
+                    createList.Remove(nearbyPlayer);
                 }
             }
         }
@@ -972,7 +971,7 @@ public class FriendUI_Ctrl : UIWnd
                         StartCoroutine(CoolDown(4));
                         // Type 1 marks this window's request. OnGetNearbyPlayers ignores replies
                         // of any other type.
-                        NetworkMgr.SendMsg(new GameMsg_C2S_GetNearbyPlayers() { m_LBSGetInfoType = 1 });
+                        NetworkMgr.SendMsg(new GameMsg_C2S_GetNearbyPlayers() { m_LBSGetInfoType = (byte)LBSGetInfoType.FriendUI_GetNearby });
                         MsgWaitMgr.StartWaiting(new GameMsgType[] { GameMsgType.MSG_S2C_NearbyPlayers });
                     }
                     else
@@ -1025,7 +1024,7 @@ public class FriendUI_Ctrl : UIWnd
     private void OnGetNearbyPlayers(GameMsgBase pMsg)
     {
         GameMsg_S2C_NearbyPlayers pTemp = pMsg as GameMsg_S2C_NearbyPlayers;
-        if (pTemp != null && pTemp.m_LBSGetInfoType == (byte)1)
+        if (pTemp != null && pTemp.m_LBSGetInfoType == (byte)LBSGetInfoType.FriendUI_GetNearby)
         {
             InitNearbyPlayerList();
         }
@@ -1134,19 +1133,19 @@ public class FriendUI_Ctrl : UIWnd
                 }
                 m_FriendTypeSelector.CurIndex = m_CurSelectCallIndex;
             }
-            string str = null;
+            string callName = null;
             for (int i = 0; i < listItemID.Count; i++)
             {
                 if (listItemID[i] == 0)
                 {
-                    str = SystemTips.GetTipsContent("FriendCircle_ALlCalls");
+                    callName = SystemTips.GetTipsContent("FriendCircle_ALlCalls");
                 }
                 else
                 {
-                    str = FriendCircleData.GetCallName(listItemID[i]);
+                    callName = FriendCircleData.GetCallName(listItemID[i]);
                 }
                 // Add throws on a duplicate key, so the call map must not itself contain key 0.
-                itemIDDic.Add(listItemID[i], str);
+                itemIDDic.Add(listItemID[i], callName);
             }
         }
         return itemIDDic;

@@ -64,16 +64,16 @@ public class GiftExchange : MonoBehaviour
         int txtLines = 0;
         string txt = m_ActiveContent.text;
 
-        string[] temp = txt.Split('\n');
-        int tempNum = temp.Length;
-        for (int i = 0; i < tempNum; ++i)
+        string[] paragraphs = txt.Split('\n');
+        int paragraphCount = paragraphs.Length;
+        for (int i = 0; i < paragraphCount; ++i)
         {
-            string s = temp[i];
+            string paragraph = paragraphs[i];
 
             Vector2 size = Vector2.zero;
-            if (!string.IsNullOrEmpty(s))
+            if (!string.IsNullOrEmpty(paragraph))
             {
-                size = m_ActiveContent.font.CalculatePrintedSize(s, m_ActiveContent.supportEncoding, m_ActiveContent.symbolStyle);
+                size = m_ActiveContent.font.CalculatePrintedSize(paragraph, m_ActiveContent.supportEncoding, m_ActiveContent.symbolStyle);
             }
             else
             {
@@ -88,7 +88,7 @@ public class GiftExchange : MonoBehaviour
         }
 
         //求位置
-        m_OrgPos = new Vector3(0f, (m_ActiveContent.cachedTransform.localPosition.y - (float)txtLines * m_ActiveContent.cachedTransform.localScale.y - 50f), 0f);
+        m_OrgPos = new Vector3(0f, (m_ActiveContent.cachedTransform.localPosition.y - txtLines * m_ActiveContent.cachedTransform.localScale.y - 50f), 0f);
     }
 
     private void OnClickConfirmBtn(GameObject go)

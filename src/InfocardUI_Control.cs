@@ -331,7 +331,7 @@ public class InfocardUI_Control : UIMenuWnd
 
         m_PlayerName.color = PrideLor.Client.Logic.VIP.VIPData.GetVIPNameColor(nShowVIPLevel);
 
-        bool isMan = (m_PlayerInfo.m_nSex == 1) ? true : false;
+        bool isMan = (m_PlayerInfo.m_nSex == (byte)PrideLor.Client.Common.Sex_Type.Male) ? true : false;
         m_PlayerSexBoy.gameObject.SetActive(isMan);
         m_PlayerSexGirl.gameObject.SetActive(!isMan);
 
@@ -707,7 +707,7 @@ public class InfocardUI_Control : UIMenuWnd
             PrideLor.Client.Common.BriefAttr attr = new PrideLor.Client.Common.BriefAttr();
             attr.m_nRoleID = m_PlayerInfo.m_nRoleID;
             attr.m_strRoleName = m_PlayerInfo.m_strName;
-            attr.m_bIsBoy = (m_PlayerInfo.m_nSex == 1) ? true : false;
+            attr.m_bIsBoy = (m_PlayerInfo.m_nSex == (byte)PrideLor.Client.Common.Sex_Type.Male) ? true : false;
             attr.m_nSkinColor = m_PlayerInfo.m_bSkin;
 
             m_ModelPlayer = PlayerManager.CreateLogic(attr, true, m_PlayerInfo.m_ItemPacket, m_PlayerInfo.m_GenePacket);
@@ -774,9 +774,9 @@ public class InfocardUI_Control : UIMenuWnd
         if (m_CouplePlayer != null)
         {
             // The field is cleared before the destroy call, as for the main model.
-            PlayerBase temp = m_CouplePlayer;
+            PlayerBase couplePlayer = m_CouplePlayer;
             m_CouplePlayer = null;
-            temp.DestroyPlayerImmediate();
+            couplePlayer.DestroyPlayerImmediate();
         }
         m_CouplePlayerId = 0;
     }
@@ -912,9 +912,9 @@ public class InfocardUI_Control : UIMenuWnd
         if (mStarShowPlayer != null)
         {
             // The field is cleared before the destroy call, as for the other models.
-            PlayerBase temp = mStarShowPlayer;
+            PlayerBase starShowPlayer = mStarShowPlayer;
             mStarShowPlayer = null;
-            temp.DestroyPlayerImmediate();
+            starShowPlayer.DestroyPlayerImmediate();
         }
     }
 
@@ -1026,7 +1026,7 @@ public class InfocardUI_Control : UIMenuWnd
             {
                 PrideLor.Client.Common.Sex_Type playerSex = player.RoleAttr.IsBoy ? PrideLor.Client.Common.Sex_Type.Male : PrideLor.Client.Common.Sex_Type.Female;
                 // A sex requirement of None means any sex may wish for the item.
-                if ((itemInfo.m_SexNeed == playerSex) || (byte)itemInfo.m_SexNeed == (int)PrideLor.Client.Common.Sex_Type.None)
+                if ((itemInfo.m_SexNeed == playerSex) || itemInfo.m_SexNeed == (int)PrideLor.Client.Common.Sex_Type.None)
                 {
                     good.m_nType = itemID;
                     good.m_ItemInfo = itemInfo;

@@ -388,7 +388,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
                 {
                     GameMsg_C2S_NewChangeRoleRoomState sendMsg = new GameMsg_C2S_NewChangeRoleRoomState();
                     sendMsg.m_nRoomType = (byte)RoomData.RoomType;
-                    sendMsg.m_nRoleRoomState = 2;
+                    sendMsg.m_nRoleRoomState = (byte)RoleRoomState.Equip;
                     NetworkMgr.SendMsg(sendMsg);
                 }
                 else
@@ -456,7 +456,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
             m_OwnerPlayer.DestroyUIRoleCamera();
             // SetMainCamera is passed as the callback that rebuilds the UI role camera destroyed
             // just above.
-            m_FullShow.ShowPlayer(m_AllplayBase, SetMainCamera, (PlayerStyleType)(byte)1, moveState); 
+            m_FullShow.ShowPlayer(m_AllplayBase, SetMainCamera, PlayerStyleType.World, moveState); 
             m_FullShow.InitShowTimeArea(list);
         }
     }
@@ -630,7 +630,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
                 {
                     // Keeps the fitting model in step with the server's cloth column change at
                     // that slot.
-                    m_ItemBagFitting.RefreshCloth((Item_Column)msgRefresh.nColumn, (ushort)item.Key);
+                    m_ItemBagFitting.RefreshCloth((Item_Column)msgRefresh.nColumn, item.Key);
                 }
 
                 // Once any item needs a refresh, isNeedRefresh stays true. Cloth items are then no
@@ -1350,7 +1350,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
         sendMsg.nAddIndex = itemGrid;
         NetworkMgr.SendMsg(sendMsg);
 
-        MsgWaitMgr.StartWaiting((GameMsgType)1308);
+        MsgWaitMgr.StartWaiting(GameMsgType.MSG_S2C_ItemColumn);
     }
 
     /// <summary>
@@ -1850,8 +1850,7 @@ public partial class ItemBagControl : UIMenuWnd, IUISearchHandler
                 descId = "Itembag_MoveItemSuccessToStorage";
             }
 
-            string strTemp = SystemTips.GetTipsContent(descId, new string[] { string.Empty, recv.mListMoveItemDestInfo.Count.ToString() });
-            DynamicPrefabMgr.Instance.ToastTips.ShowToastMulti(strTemp);
+            DynamicPrefabMgr.Instance.ToastTips.ShowToastMulti(SystemTips.GetTipsContent(descId, new string[] { string.Empty, recv.mListMoveItemDestInfo.Count.ToString() }));
 
             // When moving from storage into the bag, the "new" marks are removed at the
             // destination slots the server reports.

@@ -318,7 +318,7 @@ public class LuckyToFlip_Control : UIWnd
                     m_ConsumeLabel.text = refreshInfo.m_Money.ToString();
                     // Money sprite names are indexed by the MoneyType value, so m_MoneySpriteNames
                     // must cover every type that can appear.
-                    m_ConsumeCoin.spriteName = m_MoneySpriteNames[(int)refreshInfo.m_MoneyType];
+                    m_ConsumeCoin.spriteName = m_MoneySpriteNames[refreshInfo.m_MoneyType];
                     m_ConsumeLabel2.text = m_ConsumeLabel.text;
                     m_ConsumeCoin2.spriteName = m_ConsumeCoin.spriteName;
                 }
@@ -368,12 +368,12 @@ public class LuckyToFlip_Control : UIWnd
 
                             if(layerCount > 0)
                             {
-                                float val = LuckyToFlipData.SuperRewardConfig[m_DurationIndex].m_Score;
+                                float superScore = LuckyToFlipData.SuperRewardConfig[m_DurationIndex].m_Score;
                                 float maxFactor = 0;
                                 float minFactor = 0;
                                 // InverseLerp clamps the result to 0..1. Example: score 30 toward
                                 // a target of 120 gives 0.25. When the target is 0, it returns 0.
-                                float factorOfDis = UnityEngine.Mathf.InverseLerp(0, val, LuckyToFlipData.TotalScore);//适合的缩放系数
+                                float factorOfDis = UnityEngine.Mathf.InverseLerp(0, superScore, LuckyToFlipData.TotalScore);//适合的缩放系数
 
                                 for (int i = 0; i < layerCount; ++i)
                                 {
@@ -762,7 +762,7 @@ public class LuckyToFlip_Control : UIWnd
                     confirmCB(data);
                     return;
                 }
-                else if(CommonLogic.CheckItemCountEnough(info.ItemId, (int)info.Count))
+                else if(CommonLogic.CheckItemCountEnough(info.ItemId, info.Count))
                 {
                     confirmCB(data);
                     return;
