@@ -38,7 +38,7 @@ public class StageScene : IScenceType
     /// </summary>
     public Transform GetHeartBeatCameraTrans(byte team)
     {
-        int index = (int)team;
+        int index = team;
         if (m_HeartBeatCameraTrans != null && index >= 0 && index < m_HeartBeatCameraTrans.Length)
         {
             return m_HeartBeatCameraTrans[index];

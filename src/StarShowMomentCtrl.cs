@@ -126,7 +126,7 @@ public class StarShowMomentCtrl : StarShowTableBase
 		System.Collections.Generic.List<FriendInfo> _Data = data as System.Collections.Generic.List<FriendInfo>;
 		if (_Data != null)
 		{
-			m_OverlappedGrid.RefreshGrid(_Data as System.Collections.Generic.IList<FriendInfo>, this, null);
+			m_OverlappedGrid.RefreshGrid(_Data, this, null);
 		}
 		
 		RefreshCount();

@@ -135,7 +135,7 @@ public class StarShowMomentItem : OverlappedItemBase
 				_Display = PrideLor.Client.Logic.Friend.FriendData.GetFriendDisplayName(info.m_nRoleID, info.m_strRoleName);
 				for (_LoopCnt = 0; _LoopCnt < m_LblNames.Length; ++_LoopCnt)
 				{
-					_Lbl = m_LblNames[_LoopCnt] as UILabel;
+					_Lbl = m_LblNames[_LoopCnt];
 					if (_Lbl != null)
 					{
 						_Lbl.text = _Display;
@@ -148,7 +148,7 @@ public class StarShowMomentItem : OverlappedItemBase
 				_Display = StarShowData.GetFriendModelLevelById(info.m_nRoleID, info.IsOnLine);
 				for (_LoopCnt = 0; _LoopCnt < m_LblLevel.Length; ++_LoopCnt)
 				{
-					_Lbl = m_LblLevel[_LoopCnt] as UILabel;
+					_Lbl = m_LblLevel[_LoopCnt];
 					if (_Lbl != null)
 					{
 						_Lbl.text = _Display;

@@ -52,10 +52,10 @@ public class StarShowSignUI_Interaction : AStarShowBaseUI
     {
         // These four handlers are registered here and never unregistered in this class, so they
         // stay live while the view object exists.
-        PCommonLogic.RegisterMessageCallback((PCallback<string>)OnCaptureUrl);      //录音结束
-        PCommonLogic.RegisterMessageCallback((PCallback<string>)OnCaptureSec);      //录音时间长度监听
-        PCommonLogic.RegisterMessageCallback((PCallback<string>)OnPlayVoiceEnd);    //播放结束
-        PCommonLogic.RegisterMessageCallback((PCallback<string>)OnRecordEnd);       //录音自动结束
+        PCommonLogic.RegisterMessageCallback(OnCaptureUrl);      //录音结束
+        PCommonLogic.RegisterMessageCallback(OnCaptureSec);      //录音时间长度监听
+        PCommonLogic.RegisterMessageCallback(OnPlayVoiceEnd);    //播放结束
+        PCommonLogic.RegisterMessageCallback(OnRecordEnd);       //录音自动结束
     }
 
     void Update()

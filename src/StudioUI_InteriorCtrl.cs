@@ -996,7 +996,7 @@ public class StudioUI_InteriorCtrl : UIWnd, ISingleActionHandler
 
     void OnSelectGroupYesCallback()
     {
-        GameMsg_C2S_ChangeMovement msg = new GameMsg_C2S_ChangeMovement() { m_bMovementID = (byte)m_TempGroupActionID };
+        GameMsg_C2S_ChangeMovement msg = new GameMsg_C2S_ChangeMovement() { m_bMovementID = m_TempGroupActionID };
         NetworkMgr.SendMsg(msg);
     }
 

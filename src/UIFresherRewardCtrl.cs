@@ -128,7 +128,7 @@ public class UIFresherRewardCtrl : UIWnd
         
         // Opens on the server's current day; the grid is rebuilt only here, through
         // RefreshUI_Page(true).
-        CurDay = (ERewardDay)(byte)AllActivityData.m_FresherRewardDataInfo.GetCurDay();
+        CurDay = (ERewardDay)AllActivityData.m_FresherRewardDataInfo.GetCurDay();
         
         // The page has to be rebuilt before the tabs and button are refreshed.
         RefreshUI_Page(true);

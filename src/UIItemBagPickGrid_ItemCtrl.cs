@@ -462,7 +462,7 @@ public class UIItemBagPickGrid_ItemCtrl : MonoBehaviour, IUISearchHandler, IUpda
 			if ( itemInfo !=null && itemInfo.IsCloth()) {
 				// The cloth position is cast straight to ItemCloth_Type, so both enums must share
 				// numbering.
-				return typeList.Contains ((ItemCloth_Type)(int)itemInfo.GetClothPos());
+				return typeList.Contains ((ItemCloth_Type)itemInfo.GetClothPos());
 			}
 		}
 		return false;

@@ -134,7 +134,7 @@ public class UILWStar_LikePlayerItem : OverlappedItemBase
                 CTitleInfo info = TitleDataMgr.GetTitleInfoByID(LWStarDataMgr.GetTitleIDByCharmLv(mPlayerInfo.CharmLv));
                 if (info != null)
                 {
-                    mTitleShow.ShowTitle(info.m_UIIconName, (float)info.m_TitleEffectWidth, mTitleScale);
+                    mTitleShow.ShowTitle(info.m_UIIconName, info.m_TitleEffectWidth, mTitleScale);
                 }
                 else
                 {

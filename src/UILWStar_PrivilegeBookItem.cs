@@ -170,7 +170,7 @@ public class UILWStar_PrivilegeBookItem : OverlappedItemBase
                         // their own display instead of an item icon.
                         if ((Goods_Type)reward.ItemId == Goods_Type.Goods_Type_Money)
                         {
-                            mGoodsItemArr[i].InitMoney((int)reward.Count);
+                            mGoodsItemArr[i].InitMoney(reward.Count);
                         }
                         else if ((Goods_Type)reward.ItemId == Goods_Type.Goods_Type_BindMoney)
                         {

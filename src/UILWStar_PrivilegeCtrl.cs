@@ -276,7 +276,7 @@ public class UILWStar_PrivilegeCtrl : UIBaseBehavior
         
         if(usePrivilegeRes != null)
         {
-            if ((ELWStarUsePrivilegeRes)usePrivilegeRes.Error == ELWStarUsePrivilegeRes.Success)
+            if (usePrivilegeRes.Error == ELWStarUsePrivilegeRes.Success)
             {
                 if(mPrivilegeInfo != null && !LWStarData.IsRespone)
                 {
@@ -317,7 +317,7 @@ public class UILWStar_PrivilegeCtrl : UIBaseBehavior
             }
 
             // A tip is shown for success as well as for failure.
-            PopupTips((ELWStarUsePrivilegeRes)usePrivilegeRes.Error);
+            PopupTips(usePrivilegeRes.Error);
         }
     }
 

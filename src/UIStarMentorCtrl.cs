@@ -169,7 +169,7 @@ public class UIStarMentorCtrl : UIWndEx
 		}
 		else
 		{
-			TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarMentor_NotOpen"), (CallBKNoData)null);
+			TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarMentor_NotOpen"), null);
 		}
     }
 

@@ -118,7 +118,7 @@ public static class UIUtils  {
     {
         if (col != null)
         {
-            ((Collider)col).enabled = enabled;
+            col.enabled = enabled;
             return true;
         }
 

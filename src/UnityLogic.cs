@@ -383,48 +383,48 @@ public class UnityLogic : IUnityLogic
             switch (type)
             {
                 case ScenceType.CeremonyOut_Scene:
-                    iType = CSceneBehaviour.Current.gameObject.AddComponent<CeremonyOutScene>() as IScenceType;
+                    iType = CSceneBehaviour.Current.gameObject.AddComponent<CeremonyOutScene>();
                     break;
                 case ScenceType.CeremonyIn_Scene:
-                    iType = CSceneBehaviour.Current.gameObject.AddComponent<CeremonyInScene>() as IScenceType;
+                    iType = CSceneBehaviour.Current.gameObject.AddComponent<CeremonyInScene>();
                     break;
                 case ScenceType.Fairy_Scene:
-                    iType = CSceneBehaviour.Current.gameObject.AddComponent<FairyScene>() as IScenceType;
+                    iType = CSceneBehaviour.Current.gameObject.AddComponent<FairyScene>();
                     break;
                 case ScenceType.StarShow_Scene:
-                    iType = CSceneBehaviour.Current.gameObject.AddComponent<StarShowScene>() as IScenceType;
+                    iType = CSceneBehaviour.Current.gameObject.AddComponent<StarShowScene>();
                     break;
                 case ScenceType.CatWalkPK:
                     {
                         Debug.Log("AddComponent<CatWalkScene>");
-                        iType = CSceneBehaviour.Current.gameObject.AddComponent<CatWalkScene>() as IScenceType;
+                        iType = CSceneBehaviour.Current.gameObject.AddComponent<CatWalkScene>();
                     }
                     break;
                 case ScenceType.Room_Scene:
                     {
-                        iType = CSceneBehaviour.Current.gameObject.AddComponent<RoomScene>() as IScenceType;
+                        iType = CSceneBehaviour.Current.gameObject.AddComponent<RoomScene>();
                         // The room's scene is the stage its matches are danced on.
                         CSceneBehaviour.Current.gameObject.AddComponent<StageScene>();
                     }
                     break;
                 case ScenceType.Novice:
                     {
-                        iType = CSceneBehaviour.Current.gameObject.AddComponent<NoviceTeachScene>() as IScenceType;
+                        iType = CSceneBehaviour.Current.gameObject.AddComponent<NoviceTeachScene>();
                     }
                     break;
                 case ScenceType.LWStarHall:
                     {
-                        iType = CSceneBehaviour.Current.gameObject.AddComponent<LWStarHallScene>() as IScenceType;
+                        iType = CSceneBehaviour.Current.gameObject.AddComponent<LWStarHallScene>();
                     }
                     break;
                 case ScenceType.LWStarPKScene:
                     {
-                        iType = CSceneBehaviour.Current.gameObject.AddComponent<LWStarPKScene>() as IScenceType;
+                        iType = CSceneBehaviour.Current.gameObject.AddComponent<LWStarPKScene>();
                     }
                     break;
                 case ScenceType.ChildCG:
                     {
-                        iType = CSceneBehaviour.Current.gameObject.AddComponent<ChildCGScene>() as IScenceType;
+                        iType = CSceneBehaviour.Current.gameObject.AddComponent<ChildCGScene>();
                     }
                     break;
             }

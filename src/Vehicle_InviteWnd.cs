@@ -172,7 +172,7 @@ public class Vehicle_InviteWnd : UIWnd
         else
         {
             string tips = SystemTips.GetTipsContent("Vehicle_InviteNone");
-            TipsBoxMgr.ShowOKTipsBox(tips, (CallBKNoData)null);
+            TipsBoxMgr.ShowOKTipsBox(tips, null);
             return;
         }
     }

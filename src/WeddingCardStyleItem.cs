@@ -341,7 +341,7 @@ public class WeddingCardStyleItem : OverlappedItemBase
                 curMedalCount = playerBase.RoleItem.GetAllItemTotalCount(m_CurStyleInfo.m_LoveMedal.m_nItemID);
             }
             //条件满足
-            if ((uint)BlessCardData.m_BlessCardInfo.m_intimacy >= m_CurStyleInfo.m_Intimacy
+            if (BlessCardData.m_BlessCardInfo.m_intimacy >= m_CurStyleInfo.m_Intimacy
                 && curMedalCount >= m_CurStyleInfo.m_LoveMedal.m_nCount)
             {
                 tipString = SystemTips.GetTipsContent("BlessCardStyle_ConfirmUnlock", new string[] { string.Empty, m_CurStyleInfo.m_LoveMedal.m_nCount.ToString() });

@@ -395,7 +395,7 @@ public class WeddingRing_Control : UIWnd , IUpdatePageHandler
                 // holds it. For example, ring index 7 with 3 cells per page gives page 7 / 3 = 2.
                 // The integer division floors the result. When the cell count is zero or no player
                 // exists, the page stays 0.
-                pageIndex = (int)WeddingRingData.GetRingIndex(ringID) / m_OverlapCellImp.ItemCount;
+                pageIndex = WeddingRingData.GetRingIndex(ringID) / m_OverlapCellImp.ItemCount;
             }
         }
 
@@ -667,8 +667,7 @@ public class WeddingRing_Control : UIWnd , IUpdatePageHandler
 
             if (item != null)
             {
-                // The bag index is narrowed to ushort to fit the message field.
-                SetUseItemMsg(Item_Column.ItemBagColumn_Badge, (ushort)item.m_nIndex);
+                SetUseItemMsg(Item_Column.ItemBagColumn_Badge, item.m_nIndex);
             }
         }
     }

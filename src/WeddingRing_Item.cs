@@ -660,7 +660,7 @@ public partial class WeddingRing_Item : OverlappedItemBase
     {
         // An icon that fails to load falls back to the default texture and keeps its previous
         // scale. The loading indicator is hidden in both cases.
-        Texture text = (Texture)IconLoader.GetTexture(strKey);
+        Texture text = IconLoader.GetTexture(strKey);
         if(m_NormalLevelIcon != null)
         {
             if (text != null)
@@ -693,7 +693,7 @@ public partial class WeddingRing_Item : OverlappedItemBase
     private void LoadLevelUpIconFinish(string strKey)
     {
         // Same flow as the normal icon, for the upgraded ring's texture.
-        Texture text = (Texture)IconLoader.GetTexture(strKey);
+        Texture text = IconLoader.GetTexture(strKey);
         if (m_LevelUpIcon != null)
         {
             if(text != null)

@@ -864,7 +864,7 @@ public class WeddingRoomUI_Control : UIMenuWnd
 				
 				// The invite is queued in the message box under the inviter's name, and the answer
 				// is given from that box rather than here.
-				PrideLor.Client.Logic.MsgBox.MsgBoxData.AddMsg(PrideLor.Client.Common.MsgBoxInfoType.Vehicle, PrideLor.Client.Common.UIFlag.ui_vehiclereceive, (object)CarpoolInfo, receiveCarpoolVehicleMsg.m_strInviterName);
+				PrideLor.Client.Logic.MsgBox.MsgBoxData.AddMsg(PrideLor.Client.Common.MsgBoxInfoType.Vehicle, PrideLor.Client.Common.UIFlag.ui_vehiclereceive, CarpoolInfo, receiveCarpoolVehicleMsg.m_strInviterName);
 			}
 		}
 	}
