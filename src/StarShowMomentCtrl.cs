@@ -178,7 +178,7 @@ public class StarShowMomentCtrl : StarShowTableBase
 		{
 			// Any non-zero code picks a failure text whose key ends with that code, e.g. 2 gives
 			// "StarShow_TerminateFail_2".
-			if (_Msg.m_TerminateRes != 0)
+			if (_Msg.m_TerminateRes != StarShowTerminateRes.Success)
 			{
 				PrideLor.Client.Logic.Tips.TipsBoxMgr.ShowOKTipsBox (SystemTips.GetTipsContent("StarShow_TerminateFail_" + _Msg.m_TerminateRes));
 			}
@@ -194,7 +194,7 @@ public class StarShowMomentCtrl : StarShowTableBase
 		GameMsg_S2C_StarShow_InviteAcceptedRes _Msg = Msg as GameMsg_S2C_StarShow_InviteAcceptedRes;
 		if (_Msg != null)
 		{
-			if (_Msg.m_nAcceptedRes != 0)
+			if (_Msg.m_nAcceptedRes != StarShowInviteAcceptedRes.Success)
 			{
 				PrideLor.Client.Logic.Tips.TipsBoxMgr.ShowOKTipsBox (SystemTips.GetTipsContent("StarShow_AcceptedFail_" + _Msg.m_nAcceptedRes));
 			}
@@ -210,7 +210,7 @@ public class StarShowMomentCtrl : StarShowTableBase
 		GameMsg_S2C_StarShow_InviteRes _Msg = Msg as GameMsg_S2C_StarShow_InviteRes;
 		if (_Msg != null)
 		{
-			if (_Msg.m_InviteRes != 0)
+			if (_Msg.m_InviteRes != StarShowInviteRes.Success)
 			{
 				PrideLor.Client.Logic.Tips.TipsBoxMgr.ShowOKTipsBox (SystemTips.GetTipsContent("StarShow_InviteFail_" + _Msg.m_InviteRes));
 			}
@@ -226,7 +226,7 @@ public class StarShowMomentCtrl : StarShowTableBase
 		GameMsg_S2C_StarShow_ReceiveRes _Msg = Msg as GameMsg_S2C_StarShow_ReceiveRes;
 		if (_Msg != null)
 		{
-			if (_Msg.m_ReceiveRes != 0)
+			if (_Msg.m_ReceiveRes != StarShowReceiveRes.Success)
 			{
 				PrideLor.Client.Logic.Tips.TipsBoxMgr.ShowOKTipsBox (SystemTips.GetTipsContent("StarShow_ReceiveFail_" + _Msg.m_ReceiveRes));
 			}
@@ -246,7 +246,7 @@ public class StarShowMomentCtrl : StarShowTableBase
 		GameMsg_S2C_StarShow_GuestRes _Msg = Msg as GameMsg_S2C_StarShow_GuestRes;
 		if (_Msg != null)
 		{
-			if (_Msg.m_nGuestRes != 0)
+			if (_Msg.m_nGuestRes != StarShowGuestRes.Success)
 			{
 				PrideLor.Client.Logic.Tips.TipsBoxMgr.ShowOKTipsBox (SystemTips.GetTipsContent("StarShow_GuestFail_" + _Msg.m_nGuestRes));
 			}

@@ -151,7 +151,7 @@ public class StarShowScene : IScenceType
         GameMsg_S2C_StarShow_SendGiftRes msg = Msg as GameMsg_S2C_StarShow_SendGiftRes;
         if(msg != null)
         {
-            if ((byte)msg.m_Res == 0)
+            if (msg.m_Res == StarShowGiftRes.Success)
             {
                 //succcess
                 List<byte> greetArr = dataMgr.GetGreedIdBySendPresent(msg.m_ItemList);

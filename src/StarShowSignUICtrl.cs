@@ -546,7 +546,7 @@ public class StarShowSignUICtrl : NetMonoBehaviour
         {
             // A successful outfit save is followed by a new sign-up request, so the join view
             // reopens with the saved outfit.
-            if (retMsg.m_nSaveClothRes == 0)
+            if (retMsg.m_nSaveClothRes == StarShowSaveClothRes.Success)
             {
                 StarShowMsgSender.SendSignUpMsg();
             }

@@ -316,7 +316,7 @@ public class UIClothDecomposeCtrl : UIWnd {
     /// </summary>
     public void RevretProcDress(GameMsgBase Msg) {
         GameMsg_S2C_DecomposeResult result = Msg as GameMsg_S2C_DecomposeResult;
-        if (result != null && result.m_Error == 0 && m_MallPreview != null &&
+        if (result != null && result.m_Error == EClothDecomposeError.EClothDecomposeError_Scuess && m_MallPreview != null &&
             m_MallPreview.LastItemInfo != null && ClothDecomposeData.HasInfoINData(m_MallPreview.LastItemInfo.m_nType)) {
             m_MallPreview.ProcDress(null);
         }

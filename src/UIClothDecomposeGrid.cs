@@ -210,7 +210,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
     private void OnClothDecomposeResult(GameMsgBase Msg) {
         GameMsg_S2C_DecomposeResult result = Msg as GameMsg_S2C_DecomposeResult;
         if (result != null) {
-            if (result.m_Error == 0) {
+            if (result.m_Error == EClothDecomposeError.EClothDecomposeError_Scuess) {
                 // Leaving check mode first zeroes the totals; the toast and surprise reward wait
                 // for the bin animation callback.
                 IsCheckMode = false;

@@ -438,7 +438,7 @@ public class UILWStar_PromotionCtrl : UIBaseBehavior
 
         // A successful invite, including the empty list sent when no friends qualify, triggers the
         // actual challenge start request.
-        if (resultMsg.m_Error == 0)
+        if (resultMsg.m_Error == InviteStarError.FriendInviteStar_Ok)
         {
             // send level begin req
             LWStarMsgSender.SendStartChallengeReq();

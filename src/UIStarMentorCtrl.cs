@@ -111,7 +111,7 @@ public class UIStarMentorCtrl : UIWndEx
 	{
 		var msg = Msg as GameMsg_S2C_SMOpenBoxResult;
         // Only a result of 0 counts as success. Other results leave the tips unchanged.
-        if (msg != null && msg.m_Result == 0)
+        if (msg != null && msg.m_Result == StarMentorResult.Success)
         {
             //刷新时间
             RefreshTips();

@@ -90,7 +90,7 @@ public class UIStarMentorReward : UIBaseBehavior
 	private void OnOpenBoxResult(GameMsgBase Msg)
 	{
 		var msg = Msg as GameMsg_S2C_SMOpenBoxResult;
-        if (msg != null && msg.m_Result == 0)
+        if (msg != null && msg.m_Result == StarMentorResult.Success)
         {
             //刷新
             RefreshWnd();
