@@ -127,7 +127,7 @@ public class UILWStar_LikePlayerItem : OverlappedItemBase
                 UIUtils.LabelShow(mLabelBtnName, SystemTips.GetTipsContent("LWStar_LikePanel_BtnName_" + mLikePanelCtrl.PrivilegeID));
             }
             // Sex value 1 gets the male icon; any other value gets the female one.
-            UIUtils.SpriteShow(mSpriteSex, mPlayerInfo.Sex == 1 ? "t_nan" : "t_nv");
+            UIUtils.SpriteShow(mSpriteSex, mPlayerInfo.Sex == (byte)Sex_Type.Male ? "t_nan" : "t_nv");
 
             if (mTitleShow != null)
             {

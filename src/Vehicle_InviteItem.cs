@@ -25,7 +25,7 @@ public class Vehicle_InviteItem : DragpanelItem
         m_LabelName.text = info.m_strRoleName;
         // Sex 1 shows the boy icon; any other value, including 2 set by the invite window, shows
         // the girl icon.
-        bool isBoy = (info.m_nSex == 1 ? true : false);
+        bool isBoy = (info.m_nSex == (byte)PrideLor.Client.Common.Sex_Type.Male ? true : false);
         m_SpriteBoy.gameObject.SetActive(isBoy);
         m_SpriteGirl.gameObject.SetActive(!isBoy);
 

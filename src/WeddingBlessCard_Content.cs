@@ -635,12 +635,12 @@ public class WeddingBlessCard_Content : NetMonoBehaviour
                 {
                     m_GroomID = m_cardInfo.m_femaleRoleId;
                 }
-                if (m_cardInfo.m_nSmallSex == 1)
+                if (m_cardInfo.m_nSmallSex == (byte)Sex_Type.Male)
                 {
                     brideSexType = Sex_Type.Male;
                     groomSexType = Sex_Type.Male;
                 }
-                else if (m_cardInfo.m_nSmallSex == 2)
+                else if (m_cardInfo.m_nSmallSex == (byte)Sex_Type.Female)
                 {
                     brideSexType = Sex_Type.Female;
                     groomSexType = Sex_Type.Female;

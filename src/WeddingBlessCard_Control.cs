@@ -554,7 +554,7 @@ public class WeddingBlessCard_Control : UIMenuWnd
     {
         BriefAttr attr = new BriefAttr();
         attr.m_strRoleName = m_PlayerInfo.m_roleName;
-        attr.m_bIsBoy = (m_PlayerInfo.m_cSex == 1) ? true : false;
+        attr.m_bIsBoy = (m_PlayerInfo.m_cSex == (byte)Sex_Type.Male) ? true : false;
         attr.m_nSkinColor = m_PlayerInfo.m_cSkin;
         attr.m_nRoleID = m_PlayerInfo.m_nRoleId;
         m_GroomPlayer = PlayerManager.CreateLogic(attr, true, m_PlayerInfo.m_ItemPacket, m_PlayerInfo.m_GenePacket);
@@ -585,7 +585,7 @@ public class WeddingBlessCard_Control : UIMenuWnd
     {
         BriefAttr attr = new BriefAttr();
         attr.m_strRoleName = info.m_roleName;
-        attr.m_bIsBoy = (info.m_cSex == 1) ? true : false;
+        attr.m_bIsBoy = (info.m_cSex == (byte)Sex_Type.Male) ? true : false;
         attr.m_nSkinColor = info.m_cSkin;
         attr.m_nRoleID = info.m_nRoleId;
         m_BridePlayer = PlayerManager.CreateLogic(attr, true, info.m_ItemPacket, info.m_GenePacket);
