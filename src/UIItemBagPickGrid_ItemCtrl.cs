@@ -393,7 +393,7 @@ public class UIItemBagPickGrid_ItemCtrl : MonoBehaviour, IUISearchHandler, IUpda
 		uint newItemType = 0;
 
 		// The bound 22 must match the one in IsValidPart. Slots at 22 or above are never diffed.
-		for(ItemCloth_Type t =ItemCloth_Type.ItemCloth_Type_Hair; (int)t < 22; t++)
+		for(ItemCloth_Type t =ItemCloth_Type.ItemCloth_Type_Hair; (int)t < (int)ItemCloth_Type.ItemCloth_Type_Max; t++)
 		{
 			oldHasType = oldCloth!=null && oldCloth.ContainsKey(t);
 			newHasType = newCloth!=null && newCloth.ContainsKey(t);
@@ -749,7 +749,7 @@ public class UIItemBagPickGrid_ItemCtrl : MonoBehaviour, IUISearchHandler, IUpda
 	/// </summary>
 	bool IsValidPart( ItemCloth_Type clothType )
 	{
-		if( (int)clothType >-1 && (int)clothType < 22 )
+		if( (int)clothType >-1 && (int)clothType < (int)ItemCloth_Type.ItemCloth_Type_Max )
 		{
 			//检查穿戴的类型是否是允许穿戴的类型
 			return true;
