@@ -825,11 +825,11 @@ public class SceneBehaviourHandler : MonoBehaviour
     {
         ParticleSystem particleSys = null;
         // Any relationType other than 1 or 2 plays no effect.
-        if(relationType == 1)
+        if(relationType == (byte)PlayerRelationType.CUR_PLAYER_COUPLE)
         {
             particleSys = m_SceneItem.SceneBehaviour.GetExpressLoveEffect();            //情侣表白
         }
-        else if(relationType == 2)
+        else if(relationType == (byte)PlayerRelationType.CUR_PLAYER_OWNER)
         {
             particleSys = m_SceneItem.SceneBehaviour.GetShowLoveEffect();               //单人秀恩爱
         }
