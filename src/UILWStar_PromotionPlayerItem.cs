@@ -96,8 +96,7 @@ public class UILWStar_PromotionPlayerItem : OverlappedItemBase
                 if(playerEntity != null)
                 {                    
                     UIUtils.LabelShow(mLblPlayerName, playerEntity.RoleName);
-                    string tempStr = StaticData.TitleDataMgr.GetTitleNameByTitleID(playerEntity.TitleId);
-                    UIUtils.LabelShow(mLblTitleName, tempStr);
+                    UIUtils.LabelShow(mLblTitleName, StaticData.TitleDataMgr.GetTitleNameByTitleID(playerEntity.TitleId));
                     UIUtils.LabelShow(mLblCharmValue, mPlayerEntitySub.CharmValue.ToString());
 
                     // The first candidate is preselected; if it is already checked, the selection
