@@ -422,16 +422,16 @@ public class SceneBehaviourHandler : MonoBehaviour
             PlayerBase anotherPlayer = AmusementData.GetAmusementPlayerById(copList[0]);
             if (anotherPlayer != null)
             {
-                AmusementPlayer amuPlayer1 = AmusementData.GetAmusementGuestById(anotherPlayer.RoleAttr.RoleID);
+                AmusementPlayer anotherAmuPlayer = AmusementData.GetAmusementGuestById(anotherPlayer.RoleAttr.RoleID);
 
                 // 播放动画
                 string playName = amuPlayer.m_IsInviter ? boyPartnerAni : girlPartnerAni;
-                string playName1 = amuPlayer1.m_IsInviter ? boyPartnerAni : girlPartnerAni;
+                string anotherPlayName = anotherAmuPlayer.m_IsInviter ? boyPartnerAni : girlPartnerAni;
 
                 var playerAniCmd = new Command_PlayerAnimation(m_Player, playName, 0, WrapMode.Loop);
                 playerAniCmd.Execute();
 
-                var anotherAniCmd = new Command_PlayerAnimation(anotherPlayer, playName1, 0, WrapMode.Loop);
+                var anotherAniCmd = new Command_PlayerAnimation(anotherPlayer, anotherPlayName, 0, WrapMode.Loop);
                 anotherAniCmd.Execute();
 
                 if(m_SceneItem.SceneBehaviour.BehaviourID == BehaviourID.PlayerExpressLoveOnDevice)

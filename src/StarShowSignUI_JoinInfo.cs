@@ -243,16 +243,16 @@ public class StarShowSignUI_JoinInfo : AStarShowBaseUI
     /// A maximum of 0 means the counter does not apply and its whole group is hidden; otherwise it
     /// reads "done/max", for example 3/10.
     /// </summary>
-    private void SetObjActive(int value, int value2, GameObject obj, UILabel label)
+    private void SetObjActive(int maxCount, int doneCount, GameObject obj, UILabel label)
     {
-        if (value == 0)
+        if (maxCount == 0)
         {
             obj.SetActive(false);
         }
         else
         {
             obj.SetActive(true);
-            label.text = value2 + "/" + value;
+            label.text = doneCount + "/" + maxCount;
         }
     }
 

@@ -187,9 +187,9 @@ public class ToastTipsItem : MonoBehaviour
 
         // Measured text size times the label scale gives the text's size in local units; e.g.
         // 100x20 pixels at scale 1 plus a 20x10 base gives 120x30.
-        Vector2 size2 = m_LblTips.font.CalculatePrintedSize(m_LblTips.text, m_LblTips.supportEncoding, m_LblTips.symbolStyle);
+        Vector2 printedSize = m_LblTips.font.CalculatePrintedSize(m_LblTips.text, m_LblTips.supportEncoding, m_LblTips.symbolStyle);
 
-        Vector3 size = Vector3.Scale(vect, size2);
+        Vector3 size = Vector3.Scale(vect, printedSize);
 
         Vector3 size_add = m_OriScaleBg + size;
 

@@ -141,14 +141,14 @@ public class UIClothDecomposeCtrl : UIWnd {
         // is restored, so reopening starts with no grid selected and the next check is seen as a
         // change.
         base.OnHideWnd();
-        bool temp = false;
+        bool canBeNone = false;
 
         CommonFunc.ForEach(this.m_CheckTab, (UICheckboxExtern checkBox) => {
             if (checkBox != null) {
-                temp = checkBox.optionCanBeNone;
+                canBeNone = checkBox.optionCanBeNone;
                 checkBox.optionCanBeNone = true;
                 checkBox.CheckedInstantly = false;
-                checkBox.optionCanBeNone = temp;
+                checkBox.optionCanBeNone = canBeNone;
             }
         });
 
@@ -217,11 +217,11 @@ public class UIClothDecomposeCtrl : UIWnd {
             UIUtils.SetActive(m_TransSort, false);
         } else {
             UIUtils.SetActive(m_TransSort, true);
-            string temp = sortType.ToString().ToLower();
+            string sortName = sortType.ToString().ToLower();
             // Arrow orientation comes from the enum name: names containing "up" point one way, all
             // others are rotated 180 degrees.
-            UIUtils.SetLocalRotation(m_TransSort, temp.Contains("up") ? Vector3.zero : new Vector3(0, 0, 180f));
-            if (temp.Contains("fashion")) {
+            UIUtils.SetLocalRotation(m_TransSort, sortName.Contains("up") ? Vector3.zero : new Vector3(0, 0, 180f));
+            if (sortName.Contains("fashion")) {
                 text = SystemTips.GetTipsContent("SortTypeFashion");
             }
         }

@@ -140,7 +140,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
     /// mark.
     /// </summary>
     public bool OnCheckItem(bool isChecked, CItemBase itemBase) {
-        bool bt = true;
+        bool accepted = true;
         ushort lowDebris = 0;
         ushort heightDebris = 0;
         if (itemBase != null && itemBase.ItemInfo != null) {
@@ -160,7 +160,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
                     m_HighDebris += heightDebris;
                 } else {
                     TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("ClothDecompose_OverCounts"), null);
-                    bt = false;
+                    accepted = false;
                 }
             } else if (!isChecked && m_CheckedList.Remove(itemBase)) {
                  m_LowDebris -= lowDebris;
@@ -168,7 +168,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
             }
         }
         RefreshLables();
-        return bt;
+        return accepted;
     }
 
     /// <summary>

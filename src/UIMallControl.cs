@@ -486,8 +486,8 @@ public class UIMallControl : UIMenuWnd , IUISearchHandler
 
 		AddEventListerer();
 
-		GameMsg_C2S_MALLAction_EnterMall msg1 = new GameMsg_C2S_MALLAction_EnterMall();
-		NetworkMgr.SendMsg(msg1);
+		GameMsg_C2S_MALLAction_EnterMall enterMallActionMsg = new GameMsg_C2S_MALLAction_EnterMall();
+		NetworkMgr.SendMsg(enterMallActionMsg);
 		
 	    Messenger<uint>.Broadcast("QuestFunction", 22u, MessengerMode.DONT_REQUIRE_LISTENER);
 

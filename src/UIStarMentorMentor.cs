@@ -57,7 +57,7 @@ public class UIStarMentorMentor : UIBaseBehavior
         uint myId = PrideLor.Client.Logic.CommonLogicData.MainPlayerID;
 		// Your own entry is searched in the whole list, so it is found even when it sits past the
 		// top slots.
-		CStarMentorRank rank = ranks != null ? ranks.Find(rank2 => (rank2 != null && rank2.RoleId == myId)) : null;
+		CStarMentorRank rank = ranks != null ? ranks.Find(entry => (entry != null && entry.RoleId == myId)) : null;
 
 		UIStarMentorMentorItem item = null;
 		for (int i = 0; i < maxTop; i++)

@@ -68,10 +68,10 @@ public class UserAgreementControl : MonoBehaviour {
         m_UILabel.font = GlobalValue.s_UIFont;
         // Page budget as width. For example, lineWidth 400 and maxLineCount 10 give 4000 per page.
         float totalWidth = m_UILabel.lineWidth * m_UILabel.maxLineCount;
-        string temp = null;
+        string pageText = null;
         string tagTemp = null;
         bool isTagEnd = false;
-        List<string> tempstr = new List<string>();
+        List<string> pages = new List<string>();
         float tempWidth = 0;
         float left = totalWidth;
 
@@ -89,22 +89,22 @@ public class UserAgreementControl : MonoBehaviour {
                 {
                     // A colour tag left open on the previous page is put at the front of this one,
                     // so the colour carries over.
-                    temp = temp.Insert(0, tagTemp);
+                    pageText = pageText.Insert(0, tagTemp);
                 }
-                tempstr.Add(temp);
+                pages.Add(pageText);
                 // The tag is closed when the last '[' starts "[-]". Otherwise the last tag is kept
                 // as up to 8 characters, the length of a tag like "[ff0000]".
-                if (temp.LastIndexOf("[-]") == temp.LastIndexOf('['))
+                if (pageText.LastIndexOf("[-]") == pageText.LastIndexOf('['))
                 {
                     isTagEnd = false;
                 }
                 else
                 {
                     isTagEnd = true;
-                    int tagStart = temp.LastIndexOf('[');
-                    tagTemp = temp.Substring(tagStart, Mathf.Min(8, temp.Length - tagStart));
+                    int tagStart = pageText.LastIndexOf('[');
+                    tagTemp = pageText.Substring(tagStart, Mathf.Min(8, pageText.Length - tagStart));
                 }
-                temp = null;
+                pageText = null;
                 tempWidth = 0;
                 left = totalWidth;
             }
@@ -131,7 +131,7 @@ public class UserAgreementControl : MonoBehaviour {
                     for (int j = i; j < i + sym; j++)
                     {
                         ch = str[j];
-                        temp += ch;
+                        pageText += ch;
                     }
                     i = i + sym - 1;
                     continue;
@@ -149,14 +149,14 @@ public class UserAgreementControl : MonoBehaviour {
             }
 
             left -= letterWidth;
-            temp += ch;
+            pageText += ch;
         }
         // Keeps the last partial page.
-        if (temp != null)
+        if (pageText != null)
         {
-            tempstr.Add(temp);
+            pages.Add(pageText);
         }
-        m_ContentArray = tempstr;
+        m_ContentArray = pages;
     }
 
     void RefreshGroupInfoList()

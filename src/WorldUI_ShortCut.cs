@@ -1254,15 +1254,15 @@ public class WorldUI_ShortCut : NetMonoBehaviour
         int needShowNum = 0;
         for (int i = 0; i < PuzzleData.m_PuzzleList.Count; i++)
         {
-            uint allNum1 = CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(PuzzleData.m_PuzzleList[i].m_NormalItem.m_nItemID);
-            uint allNum2 = CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nItemID);
+            uint normalCount = CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(PuzzleData.m_PuzzleList[i].m_NormalItem.m_nItemID);
+            uint specialCount = CommonLogicData.MainPlayer.RoleItem.GetAllItemTotalCount(PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nItemID);
 
             // Only unfinished puzzles count. The loop stops at the first one that has enough
             // normal pieces, or enough special pieces when a special count is required, so the
             // total is at most 1.
             if (PuzzleData.m_PuzzleList[i].m_CompleteTime <= 0)//没有完成
             {
-                if (allNum1 >= PuzzleData.m_PuzzleList[i].m_NormalItem.m_nCount || (allNum2 >= PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nCount && PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nCount > 0))
+                if (normalCount >= PuzzleData.m_PuzzleList[i].m_NormalItem.m_nCount || (specialCount >= PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nCount && PuzzleData.m_PuzzleList[i].m_SpecialItem.m_nCount > 0))
                 {
                     needShowNum += 1;
                     break;
@@ -1919,15 +1919,15 @@ public class WorldUI_ShortCut : NetMonoBehaviour
             args.Add("position", pos);
             iTween.MoveTo(m_ContentObj, args);
 
-            Hashtable args2 = new Hashtable();
-            args2.Add("scale", scale);
-            args2.Add("time", 0.1f);
-            args2.Add("delay", 0f);
-            args2.Add("easetype", iTween.EaseType.linear);
-            args2.Add("oncomplete", "OnCompleteScale");
+            Hashtable scaleArgs = new Hashtable();
+            scaleArgs.Add("scale", scale);
+            scaleArgs.Add("time", 0.1f);
+            scaleArgs.Add("delay", 0f);
+            scaleArgs.Add("easetype", iTween.EaseType.linear);
+            scaleArgs.Add("oncomplete", "OnCompleteScale");
             // iTween calls OnCompleteScale on this panel's GameObject rather than on m_ContentObj.
-            args2.Add("oncompletetarget", gameObject);
-            iTween.ScaleTo(m_ContentObj, args2);
+            scaleArgs.Add("oncompletetarget", gameObject);
+            iTween.ScaleTo(m_ContentObj, scaleArgs);
         }
     }
 
