@@ -495,15 +495,15 @@ public class StudioUI_InteriorCtrl : UIWnd, ISingleActionHandler
         switch (type)
         {
             case StudioType.Lover:
-                Messenger<uint>.Broadcast("QuestFunction", 13u, MessengerMode.DONT_REQUIRE_LISTENER);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_PhotographLover, MessengerMode.DONT_REQUIRE_LISTENER);
                 StudioData.m_StudioType = type;
                 break;
             case StudioType.Multiple:
-                Messenger<uint>.Broadcast("QuestFunction", 14u, MessengerMode.DONT_REQUIRE_LISTENER);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_PhotographMuti, MessengerMode.DONT_REQUIRE_LISTENER);
                 StudioData.m_StudioType = type;
                 break;
             case StudioType.Single:
-                Messenger<uint>.Broadcast("QuestFunction", 12u, MessengerMode.DONT_REQUIRE_LISTENER);
+                Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_PhotographSingle, MessengerMode.DONT_REQUIRE_LISTENER);
                 StudioData.m_StudioType = type;
                 break;
         }

@@ -177,7 +177,7 @@ public class UIFresherRewardCtrl : UIWnd
         
         // Tells quest logic that function 19 happened; the value must match what the listeners
         // expect.
-        Messenger<uint>.Broadcast("QuestFunction", 19u);
+        Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_RewardSevenDay);
     }
 
     void OnGetRewardFail(GameMsgBase msg)

@@ -489,7 +489,7 @@ public class UIMallControl : UIMenuWnd , IUISearchHandler
 		GameMsg_C2S_MALLAction_EnterMall enterMallActionMsg = new GameMsg_C2S_MALLAction_EnterMall();
 		NetworkMgr.SendMsg(enterMallActionMsg);
 		
-	    Messenger<uint>.Broadcast("QuestFunction", 22u, MessengerMode.DONT_REQUIRE_LISTENER);
+	    Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_OpenMall, MessengerMode.DONT_REQUIRE_LISTENER);
 
         // When opened from the wedding ring window, the ring tab is selected at once.
         if (PreWndID == UIFlag.ui_weddingring)
