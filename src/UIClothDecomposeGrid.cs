@@ -140,7 +140,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
     /// mark.
     /// </summary>
     public bool OnCheckItem(bool isChecked, CItemBase itemBase) {
-        bool bt = true;
+        bool accepted = true;
         ushort lowDebris = 0;
         ushort heightDebris = 0;
         if (itemBase != null && itemBase.ItemInfo != null) {
@@ -160,7 +160,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
                     m_HighDebris += heightDebris;
                 } else {
                     TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("ClothDecompose_OverCounts"), null);
-                    bt = false;
+                    accepted = false;
                 }
             } else if (!isChecked && m_CheckedList.Remove(itemBase)) {
                  m_LowDebris -= lowDebris;
@@ -168,7 +168,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
             }
         }
         RefreshLables();
-        return bt;
+        return accepted;
     }
 
     /// <summary>
@@ -210,7 +210,7 @@ public class UIClothDecomposeGrid : UIClothDecomposeGridBase {
     private void OnClothDecomposeResult(GameMsgBase Msg) {
         GameMsg_S2C_DecomposeResult result = Msg as GameMsg_S2C_DecomposeResult;
         if (result != null) {
-            if (result.m_Error == 0) {
+            if (result.m_Error == EClothDecomposeError.EClothDecomposeError_Scuess) {
                 // Leaving check mode first zeroes the totals; the toast and surprise reward wait
                 // for the bin animation callback.
                 IsCheckMode = false;

@@ -128,7 +128,7 @@ public class UIFresherRewardCtrl : UIWnd
         
         // Opens on the server's current day; the grid is rebuilt only here, through
         // RefreshUI_Page(true).
-        CurDay = (ERewardDay)(byte)AllActivityData.m_FresherRewardDataInfo.GetCurDay();
+        CurDay = (ERewardDay)AllActivityData.m_FresherRewardDataInfo.GetCurDay();
         
         // The page has to be rebuilt before the tabs and button are refreshed.
         RefreshUI_Page(true);
@@ -177,7 +177,7 @@ public class UIFresherRewardCtrl : UIWnd
         
         // Tells quest logic that function 19 happened; the value must match what the listeners
         // expect.
-        Messenger<uint>.Broadcast("QuestFunction", 19u);
+        Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_RewardSevenDay);
     }
 
     void OnGetRewardFail(GameMsgBase msg)

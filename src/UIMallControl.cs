@@ -486,10 +486,10 @@ public class UIMallControl : UIMenuWnd , IUISearchHandler
 
 		AddEventListerer();
 
-		GameMsg_C2S_MALLAction_EnterMall msg1 = new GameMsg_C2S_MALLAction_EnterMall();
-		NetworkMgr.SendMsg(msg1);
+		GameMsg_C2S_MALLAction_EnterMall enterMallActionMsg = new GameMsg_C2S_MALLAction_EnterMall();
+		NetworkMgr.SendMsg(enterMallActionMsg);
 		
-	    Messenger<uint>.Broadcast("QuestFunction", 22u, MessengerMode.DONT_REQUIRE_LISTENER);
+	    Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_OpenMall, MessengerMode.DONT_REQUIRE_LISTENER);
 
         // When opened from the wedding ring window, the ring tab is selected at once.
         if (PreWndID == UIFlag.ui_weddingring)

@@ -111,7 +111,7 @@ public class UIStarMentorCtrl : UIWndEx
 	{
 		var msg = Msg as GameMsg_S2C_SMOpenBoxResult;
         // Only a result of 0 counts as success. Other results leave the tips unchanged.
-        if (msg != null && msg.m_Result == 0)
+        if (msg != null && msg.m_Result == StarMentorResult.Success)
         {
             //刷新时间
             RefreshTips();
@@ -169,7 +169,7 @@ public class UIStarMentorCtrl : UIWndEx
 		}
 		else
 		{
-			TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarMentor_NotOpen"), (CallBKNoData)null);
+			TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("StarMentor_NotOpen"), null);
 		}
     }
 
