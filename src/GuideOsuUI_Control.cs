@@ -80,7 +80,7 @@ public class GuideOsuUI_Control : UIWnd
 
         StartCoroutine(m_MatchControl.PlayGuideMusic());
 
-        Messenger<uint>.Broadcast("QuestFunction", 25u, MessengerMode.DONT_REQUIRE_LISTENER);
+        Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_WatchGuideOsu, MessengerMode.DONT_REQUIRE_LISTENER);
         base.OnShowWnd(wndData);
     }
 

@@ -391,8 +391,8 @@ public class PhotoUploadUI_Ctrl : UIWnd
 
                     // Broadcast whether or not the upload succeeded.
                     PrideLor.Client.Common.Messengers.Messenger<uint>.Broadcast("PHOTOIPLOAD_SHOW_PHOTO", roleId );
-                    // Sends 17 on the QuestFunction channel after an upload attempt.
-                    PrideLor.Client.Common.Messengers.Messenger<uint>.Broadcast("QuestFunction", 17 );
+                    // Tells the QuestFunction channel of the photo upload after an upload attempt.
+                    PrideLor.Client.Common.Messengers.Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_UploadPhotograph );
                 }
             }
             else

@@ -533,7 +533,7 @@ public class RewardWithVipUIControl : UIWnd
                     {
                         strContent = m_WndParam.m_strContent;
                     }
-                    else if (i == 1 && m_WndParam.m_ListRewards[i].m_nRewardType == 1)
+                    else if (i == 1 && m_WndParam.m_ListRewards[i].m_nRewardType == (byte)PrideLor.Client.Data.MiShu.QuestItemAwardType.VipAward)
                     {
                         if (m_bPlayerIsVip)
                         {
