@@ -168,7 +168,7 @@ public class LanternControl : UIMenuWnd
                 else
                 {
                     LanternZoneWndParam zoneParam = new LanternZoneWndParam();
-                    zoneParam.m_EnterZoneType = 0;
+                    zoneParam.m_EnterZoneType = (byte)LanternEnterZoneType.Normal;
                     zoneParam.m_CurStage = LanternData.m_CurZoneInfo.m_CurStageIndex;
                     zoneParam.m_NextStage = LanternData.m_CurZoneInfo.m_CurStageIndex;
                     zoneParam.m_AutoStart = false;
@@ -802,7 +802,7 @@ public class LanternControl : UIMenuWnd
         else
         {
             LanternZoneWndParam zoneParam = new LanternZoneWndParam();
-            zoneParam.m_EnterZoneType = 0;
+            zoneParam.m_EnterZoneType = (byte)LanternEnterZoneType.Normal;
             if (LanternData.m_CurZoneInfo != null)
             {
                 zoneParam.m_CurStage = LanternData.m_CurZoneInfo.m_CurStageIndex;
@@ -846,7 +846,7 @@ public class LanternControl : UIMenuWnd
             param.m_NextStage = sendMsg.m_StageID;
             if (sendMsg.m_StoryType == (byte)LanternStroyType.StageStart)
             {
-                param.m_EnterZoneType = 3;
+                param.m_EnterZoneType = (byte)LanternEnterZoneType.AfterStory;
                 param.m_AutoStart = true;
             }
             wndParam.m_Param = param;

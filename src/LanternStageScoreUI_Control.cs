@@ -237,11 +237,11 @@ public class LanternStageScoreUI_Control : UIWnd
 			// Zone entry type 1 follows a win and 2 a loss.
 			if(LanternData.m_IsSuc)
 			{
-				m_Param.m_EnterZoneType = 1;
+				m_Param.m_EnterZoneType = (byte)LanternEnterZoneType.StageWin;
 			}
 			else
 			{
-				m_Param.m_EnterZoneType = 2;
+				m_Param.m_EnterZoneType = (byte)LanternEnterZoneType.StageLose;
 			}
 			m_Param.m_StarCount = LanternData.m_Star;
 			m_Param.m_CurStage = LanternData.m_ChoosedStage;
@@ -263,7 +263,7 @@ public class LanternStageScoreUI_Control : UIWnd
 	void OnClickNextBtn()
 	{
 		m_Param = new LanternZoneWndParam();
-		m_Param.m_EnterZoneType = 1;
+		m_Param.m_EnterZoneType = (byte)LanternEnterZoneType.StageWin;
 		m_Param.m_StarCount = LanternData.m_Star;
 		m_Param.m_CurStage = LanternData.m_ChoosedStage;
 		// Auto-start is requested only when a valid newly unlocked stage exists; otherwise it
@@ -427,7 +427,7 @@ public class LanternStageScoreUI_Control : UIWnd
 	private void OnSkipStageSuc(GameMsgBase msg)
 	{
 		m_Param = new LanternZoneWndParam();
-		m_Param.m_EnterZoneType = 1;
+		m_Param.m_EnterZoneType = (byte)LanternEnterZoneType.StageWin;
 		m_Param.m_StarCount = LanternData.m_Star;
 		m_Param.m_CurStage = LanternData.m_ChoosedStage;
 

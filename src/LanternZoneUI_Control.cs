@@ -117,11 +117,11 @@ public class LanternZoneUI_Control : UIWnd
 
             // Entry types 1 and 2 play the stage effect; type 3 opens the stored stage's details
             // right away; any other type only fills the page list.
-            if (m_WndParam.m_EnterZoneType == 1 || m_WndParam.m_EnterZoneType == 2)
+            if (m_WndParam.m_EnterZoneType == (byte)LanternEnterZoneType.StageWin || m_WndParam.m_EnterZoneType == (byte)LanternEnterZoneType.StageLose)
             {
                 m_StagePageList.ShowStageEffect(m_WndParam.m_StarCount, m_WndParam.m_CurStage, m_WndParam.m_NextStage, m_WndParam.m_AutoStart);
             }
-            else if (m_WndParam.m_EnterZoneType == 3)
+            else if (m_WndParam.m_EnterZoneType == (byte)LanternEnterZoneType.AfterStory)
             {
                 LanternData.m_ChoosedStage = m_WndParam.m_CurStage;
                 RequestStageInfo();
