@@ -356,13 +356,13 @@ public class DanceGroup_BigMamaRoomWnd : UIMenuWnd
 	/// </summary>
 	void SetButtonState()
 	{
-		if (DanceGroupBigMamaData.m_nCurActivityState == 0)
+		if (DanceGroupBigMamaData.m_nCurActivityState == (byte)BigMamaState.NotOpen)
 		{
 			m_BtnReward.gameObject.SetActive(false);
 			m_BtnFight.gameObject.SetActive(true);
 			m_BtnFight.isEnabled = false;
 		}
-		else if (DanceGroupBigMamaData.m_nCurActivityState == 1)
+		else if (DanceGroupBigMamaData.m_nCurActivityState == (byte)BigMamaState.InProgress)
 		{
 			m_BtnReward.gameObject.SetActive(true);
 			m_BtnReward.isEnabled = false;
@@ -370,15 +370,15 @@ public class DanceGroup_BigMamaRoomWnd : UIMenuWnd
 			m_BtnFight.gameObject.SetActive(true);
 			m_BtnFight.isEnabled = true; 
 		}
-		else if (DanceGroupBigMamaData.m_nCurActivityState == 2)
+		else if (DanceGroupBigMamaData.m_nCurActivityState == (byte)BigMamaState.Success)
 		{
 			m_BtnReward.gameObject.SetActive(true);
 			// The reward button is enabled only when the reward state is 1. The glow effect shows
 			// only when that holds and the beater type is 2.
-			m_BtnReward.isEnabled = (DanceGroupBigMamaData.m_nRewardState == 1);
-			if (DanceGroupBigMamaData.m_nBeaterType == 2)
+			m_BtnReward.isEnabled = (DanceGroupBigMamaData.m_nRewardState == (byte)BigMamaRewardState.HasReward);
+			if (DanceGroupBigMamaData.m_nBeaterType == (byte)BigMamaBeaterType.DanceGroupMember)
 			{
-				m_GoRewardEffect.SetActive(DanceGroupBigMamaData.m_nRewardState == 1);
+				m_GoRewardEffect.SetActive(DanceGroupBigMamaData.m_nRewardState == (byte)BigMamaRewardState.HasReward);
 			}
 			else
 			{
@@ -401,21 +401,21 @@ public class DanceGroup_BigMamaRoomWnd : UIMenuWnd
 	{
 		// In stage 2, beater type 2 requests the reward directly. Types 0 and 1 only show a tip
 		// naming the NPC to visit.
-		if (DanceGroupBigMamaData.m_nCurActivityState == 2)
+		if (DanceGroupBigMamaData.m_nCurActivityState == (byte)BigMamaState.Success)
 		{
 			// 击倒伯伯阶段
-			if (DanceGroupBigMamaData.m_nBeaterType == 2)
+			if (DanceGroupBigMamaData.m_nBeaterType == (byte)BigMamaBeaterType.DanceGroupMember)
 			{
 				RequestGetReward();
 			}
 			else
 			{
 				string npcName = string.Empty;
-				if (DanceGroupBigMamaData.m_nBeaterType == 0)
+				if (DanceGroupBigMamaData.m_nBeaterType == (byte)BigMamaBeaterType.NpcXiaoLian)
 				{
 					npcName = SystemTips.GetTipsContent("BigMama_XiaoLian");
 				}
-				else if (DanceGroupBigMamaData.m_nBeaterType == 1)
+				else if (DanceGroupBigMamaData.m_nBeaterType == (byte)BigMamaBeaterType.NpcXiaoRuan)
 				{
 					npcName = SystemTips.GetTipsContent("BigMama_XiaoRuan");
 				}
@@ -435,21 +435,21 @@ public class DanceGroup_BigMamaRoomWnd : UIMenuWnd
 
 	void OnClickFightBtn()
 	{
-		if (DanceGroupBigMamaData.m_nCurActivityState == 1)
+		if (DanceGroupBigMamaData.m_nCurActivityState == (byte)BigMamaState.InProgress)
 		{
 			// 发起战斗
 			RequestFight();
 		}
-		else if (DanceGroupBigMamaData.m_nCurActivityState == 2)
+		else if (DanceGroupBigMamaData.m_nCurActivityState == (byte)BigMamaState.Success)
 		{
-			if (DanceGroupBigMamaData.m_nBeaterType == 2)
+			if (DanceGroupBigMamaData.m_nBeaterType == (byte)BigMamaBeaterType.DanceGroupMember)
 			{
 				string content = string.Empty;
-				if (DanceGroupBigMamaData.m_nRewardState == 1)
+				if (DanceGroupBigMamaData.m_nRewardState == (byte)BigMamaRewardState.HasReward)
 				{
 					content = SystemTips.GetTipsContent("BigMama_GoToReward", string.Empty, DanceGroupBigMamaData.m_strRoleName);
 				}
-				else if (DanceGroupBigMamaData.m_nRewardState == 2)
+				else if (DanceGroupBigMamaData.m_nRewardState == (byte)BigMamaRewardState.AlreadyGet)
 				{
 					content = SystemTips.GetTipsContent("BigMama_Success", string.Empty, DanceGroupBigMamaData.m_strRoleName);
 				}
@@ -459,16 +459,16 @@ public class DanceGroup_BigMamaRoomWnd : UIMenuWnd
 			{
 				// npc
 				// 取得奖励 如果领取不了,给出提示
-				if (DanceGroupBigMamaData.m_nRewardState == 1)
+				if (DanceGroupBigMamaData.m_nRewardState == (byte)BigMamaRewardState.HasReward)
 				{
 					// Maps beater type to story NPC id: 0 gives 1, 1 gives 2. Any other type
 					// leaves id 0, and the lookup uses that.
 					byte npcId = 0;
-					if (DanceGroupBigMamaData.m_nBeaterType == 0)
+					if (DanceGroupBigMamaData.m_nBeaterType == (byte)BigMamaBeaterType.NpcXiaoLian)
 					{
 						npcId = 1;
 					}
-					else if (DanceGroupBigMamaData.m_nBeaterType == 1)
+					else if (DanceGroupBigMamaData.m_nBeaterType == (byte)BigMamaBeaterType.NpcXiaoRuan)
 					{
 						npcId = 2;
 					}
@@ -481,7 +481,7 @@ public class DanceGroup_BigMamaRoomWnd : UIMenuWnd
 						m_StoryCtrl.InitStory(storyData, FinishStoryCallBack);
 					}
 				}
-				else if (DanceGroupBigMamaData.m_nRewardState == 2)
+				else if (DanceGroupBigMamaData.m_nRewardState == (byte)BigMamaRewardState.AlreadyGet)
 				{
 					string content = SystemTips.GetTipsContent("BigMama_AlreadyGetReward");
 					TipsBoxMgr.ShowOKTipsBox(content, null);
