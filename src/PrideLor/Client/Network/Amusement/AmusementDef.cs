@@ -131,7 +131,7 @@ namespace PrideLor.Client.Network.Amusement
             // Only a sex value of exactly 1 counts as a boy; any other value, including 0, gives
             // false.
             attr.m_bIsBoy = (m_RoleSex == 1) ? true : false;
-            attr.m_nSkinColor = (byte)m_RoleSkin;
+            attr.m_nSkinColor = m_RoleSkin;
             attr.m_strDanceGroup = m_DanceGroupName;
             attr.m_nDanceGroupPos = m_DanceGroupPos;
             // Badge and effect ids are ushort but are cut to a byte here, so values above 255

@@ -30,7 +30,7 @@ namespace PrideLor.Client.Network.Amusement
 
         override public byte ActionType
         {
-            get { return (byte)AmusementAction.Pose; }
+            get { return AmusementAction.Pose; }
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace PrideLor.Client.Network.Amusement
 
         override public byte ActionType
         {
-            get { return (byte)AmusementAction.StopPose; }
+            get { return AmusementAction.StopPose; }
         }
 
         override public void DoDecode(NetReadBuffer DataIn)
@@ -80,7 +80,7 @@ namespace PrideLor.Client.Network.Amusement
 
         override public byte ActionType
         {
-            get { return (byte)AmusementAction.UseItem; }
+            get { return AmusementAction.UseItem; }
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace PrideLor.Client.Network.Amusement
 
         override public byte ActionType
         {
-            get { return (byte)AmusementAction.StopUseItem; }
+            get { return AmusementAction.StopUseItem; }
         }
 
         override public void DoDecode(NetReadBuffer DataIn)
@@ -136,7 +136,7 @@ namespace PrideLor.Client.Network.Amusement
 
         override public byte ActionType
         {
-            get { return (byte)AmusementAction.Invite; }
+            get { return AmusementAction.Invite; }
         }
 
         override public void DoDecode(NetReadBuffer DataIn)
@@ -166,7 +166,7 @@ namespace PrideLor.Client.Network.Amusement
 
         override public byte ActionType
         {
-            get { return (byte)AmusementAction.GetRequest; }
+            get { return AmusementAction.GetRequest; }
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace PrideLor.Client.Network.Amusement
         
         override public byte ActionType
         {
-            get { return (byte)AmusementAction.Response; }
+            get { return AmusementAction.Response; }
         }
 
         /// <summary>

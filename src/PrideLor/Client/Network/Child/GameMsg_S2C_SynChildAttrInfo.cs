@@ -31,7 +31,7 @@ namespace PrideLor.Client.Network.Child
         {
             get
             {
-                return ((this.m_RefreshAttr != null) ? this.m_RefreshAttr.ChildID : ((uint) 0));
+                return ((this.m_RefreshAttr != null) ? this.m_RefreshAttr.ChildID : 0);
             }
         }
     }

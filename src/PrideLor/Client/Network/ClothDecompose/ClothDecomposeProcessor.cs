@@ -96,7 +96,7 @@ namespace PrideLor.Client.Network.ClothDecompose
 
                 }
                 //兑换次数
-                m_nExchangeCount = (int)DataIn.GetInt();
+                m_nExchangeCount = DataIn.GetInt();
 
                 //是否是稀有箱子
                 m_IsRare = DataIn.GetBool();
@@ -122,11 +122,11 @@ namespace PrideLor.Client.Network.ClothDecompose
         {
             if (DataIn != null)
             {
-                m_nRefreshCount = (int)DataIn.GetInt();
+                m_nRefreshCount = DataIn.GetInt();
 
                 m_nCurrencyType = (Money_Type)DataIn.GetInt();
 
-                m_nCurrencyValue = (int)DataIn.GetInt();
+                m_nCurrencyValue = DataIn.GetInt();
             }
         }
     }
@@ -149,7 +149,7 @@ namespace PrideLor.Client.Network.ClothDecompose
 
             if (DataIn != null)
             {
-                m_nEffectLv = (int)DataIn.GetInt();
+                m_nEffectLv = DataIn.GetInt();
                 m_nClothPart = (ItemCloth_Type)DataIn.GetInt();
                 m_listLowDebris = GetItemBriefs(DataIn);
                 m_listHighDebris = GetItemBriefs(DataIn);
@@ -164,7 +164,7 @@ namespace PrideLor.Client.Network.ClothDecompose
             IItemBriefInfo[] briefs = null;
             if (buffer != null)
             {
-                int len =(int) buffer.GetUShort();
+                int len = buffer.GetUShort();
                 briefs = new IItemBriefInfo[len];
                 RewardItemElem briefInfo = null;
                 for (int pos = 0; pos < len; pos++)

@@ -52,14 +52,14 @@ namespace PrideLor.Client.Network.Couple
             }
 
             //当前相册配置
-            m_curWallStyleID = (int)DataIn.GetInt();
+            m_curWallStyleID = DataIn.GetInt();
 
             //有相片照片的相框
             m_listFramesHasPhoto = new List<int>();
             nCount = DataIn.GetUShort();
             for (int i = 0; i < nCount; i++)
             {
-                nPhotoID = (int)DataIn.GetInt();
+                nPhotoID = DataIn.GetInt();
                 // A duplicate frame ID is logged and dropped, so the list holds each ID once.
                 if (false == m_listFramesHasPhoto.Contains(nPhotoID))
                 {
@@ -77,14 +77,14 @@ namespace PrideLor.Client.Network.Couple
             nCount = DataIn.GetUShort();
             for (int i = 0; i < nCount; i++)
 			{
-                nWallStyleID = (int)DataIn.GetInt();
+                nWallStyleID = DataIn.GetInt();
                 nSecondCount = DataIn.GetUShort();
                 // A duplicate frame within a style is logged and skipped. Its int has already been
                 // read, so the buffer stays aligned.
                 listSecond = new List<int>();
                 for (int j = 0; j < nSecondCount; j++)
                 {
-                    nFrameID = (int)DataIn.GetInt();
+                    nFrameID = DataIn.GetInt();
                     if (listSecond.Contains(nFrameID))
                     {
                         UnityEngine.Debug.LogError("PhotoWallData->DoDecode->m_dicUnlockFrame->value->key is already exist; key = " + nFrameID);
@@ -107,7 +107,7 @@ namespace PrideLor.Client.Network.Couple
 			}
 
             //当前已解锁同屏照片数量
-            m_curLimit = (int)DataIn.GetInt();
+            m_curLimit = DataIn.GetInt();
         }
 
         /// <summary>
@@ -142,11 +142,11 @@ namespace PrideLor.Client.Network.Couple
         
         public void DoDecode(NetReadBuffer DataIn)
         {
-            m_nStyleID = (int)DataIn.GetInt();
-            m_nNeedIntimacy = (int)DataIn.GetInt();
+            m_nStyleID = DataIn.GetInt();
+            m_nNeedIntimacy = DataIn.GetInt();
             m_needMedal = new RewardItemElem();
             m_needMedal.doDecode(DataIn);
-            m_nMaxPhotoCount = (int)DataIn.GetInt();
+            m_nMaxPhotoCount = DataIn.GetInt();
             
             m_dicFrameUnlockCost = new Dictionary<int, RewardItemElem>();
             ushort nCount = DataIn.GetUShort();
@@ -156,7 +156,7 @@ namespace PrideLor.Client.Network.Couple
             {
                 // The reward item is always decoded before the duplicate-key check, so a repeated
                 // frame ID still consumes its bytes.
-                id = (int)DataIn.GetInt();
+                id = DataIn.GetInt();
                 rItem = new RewardItemElem();
                 rItem.doDecode(DataIn);
                 if (false == m_dicFrameUnlockCost.ContainsKey(id))

@@ -41,11 +41,11 @@ namespace PrideLor.Client.Network.DanceGroup
             m_strCreateDate = DataIn.GetUInt();
             m_bCanRequestEnter = DataIn.GetBool();
             m_bHaveRequest = DataIn.GetBool();
-            m_nMemberCount = (ushort)DataIn.GetUShort();
-            m_nMaxMemberCount = (ushort)DataIn.GetUShort();
+            m_nMemberCount = DataIn.GetUShort();
+            m_nMaxMemberCount = DataIn.GetUShort();
             m_bLeaderIsVIP = DataIn.GetBool();
             m_nLeaderVIPLevel = DataIn.GetUShort();
-            m_nEffectID = (ushort)DataIn.GetUShort();
+            m_nEffectID = DataIn.GetUShort();
         }
     }
 

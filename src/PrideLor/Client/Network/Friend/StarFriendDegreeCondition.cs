@@ -22,7 +22,7 @@ namespace PrideLor.Client.Network.Friend
             this.m_ConditionList = new List<int>(nNum);
             for (int i = 0; i < nNum; i++)
             {
-                this.m_ConditionList.Add((int)DataIn.GetInt());
+                this.m_ConditionList.Add(DataIn.GetInt());
             }
         }
     }

@@ -909,7 +909,7 @@ namespace PrideLor.Client.Network.LWStar
             if (DataIn != null)
             {
                 m_nCharmLv = DataIn.GetByte();
-                m_nCharmValue = (int)DataIn.GetInt();
+                m_nCharmValue = DataIn.GetInt();
 
                 return true;
             }
@@ -1045,7 +1045,7 @@ namespace PrideLor.Client.Network.LWStar
         {
             if (DataIn != null)
             {
-                CharmValue = (int)DataIn.GetInt();
+                CharmValue = DataIn.GetInt();
                 PlayerEntity = new LWStarPlayerEntity();
                 PlayerEntity.DoDecode(DataIn);
             }
@@ -1076,8 +1076,8 @@ namespace PrideLor.Client.Network.LWStar
             if (DataIn != null)
             {
                 LotteryID = DataIn.GetByte();
-                CurrencyValue = (int)DataIn.GetInt();
-                CharmValue = (int)DataIn.GetInt();
+                CurrencyValue = DataIn.GetInt();
+                CharmValue = DataIn.GetInt();
                 MaxJoinNum = DataIn.GetUInt();
                 OpenSurplusTime = DataIn.GetUInt();
             }

@@ -333,7 +333,7 @@ namespace PrideLor.Client.Network.LuckyToFlip
                 m_ExtraConfig.doDecode(DataIn);
 
                 //道具预览列表
-                int iLen = (int)DataIn.GetUShort();
+                int iLen = DataIn.GetUShort();
                 m_ViewConfig = new List<PreviewInfo>(iLen);
                 PreviewInfo previewInfo = null;
                 for (int iIndex = 0; iIndex < iLen; ++iIndex)
@@ -344,7 +344,7 @@ namespace PrideLor.Client.Network.LuckyToFlip
                 }
 
                 //翻卡所需积分配置信息
-                iLen = (int)DataIn.GetUShort();
+                iLen = DataIn.GetUShort();
                 m_FlipCardConfig = new List<FlipCardPriceInfo>(iLen);
                 FlipCardPriceInfo flipCardpriceInfo = null;
                 for (int iIndex = 0; iIndex < iLen; ++iIndex)
@@ -355,7 +355,7 @@ namespace PrideLor.Client.Network.LuckyToFlip
                 }
 
                 //活动时间配置信息
-                iLen = (int)DataIn.GetUShort();
+                iLen = DataIn.GetUShort();
                 m_ActTimeConfig = new List<LuckyCardActTimeInfo>(iLen);
                 LuckyCardActTimeInfo actTimeInfo = null;
                 for (int iIndex = 0; iIndex < iLen; ++iIndex)
@@ -366,7 +366,7 @@ namespace PrideLor.Client.Network.LuckyToFlip
                 }
 
                 //终极奖励预览
-                iLen = (int)DataIn.GetUShort();
+                iLen = DataIn.GetUShort();
                 m_SuperRewardConfig = new List<SuperRewardInfo>(iLen);
                 SuperRewardInfo superRewardInfo = null;
                 for (int iIndex = 0; iIndex < iLen; ++iIndex)
@@ -377,7 +377,7 @@ namespace PrideLor.Client.Network.LuckyToFlip
                 }
 
                 //集齐卡牌奖励预览
-                iLen = (int)DataIn.GetUShort();
+                iLen = DataIn.GetUShort();
                 m_AggregateRewardConfig = new List<AggregateRewardInfo>(iLen);
                 AggregateRewardInfo aggregateRewardInfo = null;
                 for (int iIndex = 0; iIndex < iLen; ++iIndex)
@@ -388,7 +388,7 @@ namespace PrideLor.Client.Network.LuckyToFlip
                 }
 
                 //刷新卡牌配置信息
-                iLen = (int)DataIn.GetUShort();
+                iLen = DataIn.GetUShort();
                 m_RefreshCardConfig = new List<RefreshCardInfo>(iLen);
                 RefreshCardInfo refreshCardInfo = null;
                 for (int iIndex = 0; iIndex < iLen; ++iIndex)
@@ -489,7 +489,7 @@ namespace PrideLor.Client.Network.LuckyToFlip
             {
                 m_ErrorCode = DataIn.GetByte();
                 m_CardID = DataIn.GetByte();
-                int iLen = (int)DataIn.GetUShort();
+                int iLen = DataIn.GetUShort();
                 m_FlipCardReward = new List<FlipCardRewardInfo>(iLen);
                 FlipCardRewardInfo flipCardRewardInfo = null;
                 for (int iIndex = 0; iIndex < iLen; ++iIndex)
@@ -668,7 +668,7 @@ namespace PrideLor.Client.Network.LuckyToFlip
             if (null != DataIn)
             {
                 ushort iLen = DataIn.GetUShort();
-                m_LuckyPlayerInfoList = new List<LuckyToFlipPlayerInfo>((int)iLen);
+                m_LuckyPlayerInfoList = new List<LuckyToFlipPlayerInfo>(iLen);
                 LuckyToFlipPlayerInfo luckyInfo = null;
                 for (int iIndex = 0; iIndex < iLen; ++iIndex)
                 {

@@ -91,7 +91,7 @@ namespace PrideLor.Client.Network.Mail
 								// stored. The map is keyed by item type.
 								if(item.m_nType>0)
 								{
-                                    m_mapItems.Add((object)item.m_nType, (object)item);
+                                    m_mapItems.Add(item.m_nType, item);
 								}
 							}
 						}
@@ -211,7 +211,7 @@ namespace PrideLor.Client.Network.Mail
 							id = mail.m_nMailID;
 							if(id>0)
 							{
-								aMailMap.Add((object)id, (object)mail);
+								aMailMap.Add(id, mail);
 							}
 						}
 					}
@@ -536,7 +536,7 @@ namespace PrideLor.Client.Network.Mail
 				}
 				else
 				{
-					DataOut.PutUShort((ushort)0);
+					DataOut.PutUShort(0);
 				}
 				
 				return true;

@@ -46,7 +46,7 @@ namespace PrideLor.Client.Network.MonthCard
 		}
 		public static GameMsgBase   CreateMsg()
 		{
-			return (GameMsgBase)(new GameMsg_S2C_DredgeMonthCardSuc());
+			return new GameMsg_S2C_DredgeMonthCardSuc();
 		}
 	}
 
@@ -65,7 +65,7 @@ namespace PrideLor.Client.Network.MonthCard
         }
         public static GameMsgBase CreateMsg()
         {
-            return (GameMsgBase)(new GameMsg_S2C_DredgeMonthCardFail());
+            return new GameMsg_S2C_DredgeMonthCardFail();
         }
     }
 
@@ -123,7 +123,7 @@ namespace PrideLor.Client.Network.MonthCard
         }
         public static GameMsgBase   CreateMsg()
         {
-            return (GameMsgBase)(new GameMsg_S2C_RenewMonthCardSuc());
+            return new GameMsg_S2C_RenewMonthCardSuc();
         }
     }
 
@@ -140,7 +140,7 @@ namespace PrideLor.Client.Network.MonthCard
         }
         public static GameMsgBase CreateMsg()
         {
-            return (GameMsgBase)(new GameMsg_S2C_RenewMonthCardFail());
+            return new GameMsg_S2C_RenewMonthCardFail();
         }
     }
 
@@ -171,7 +171,7 @@ namespace PrideLor.Client.Network.MonthCard
         }
         public static GameMsgBase   CreateMsg()
         {
-            return (GameMsgBase)(new GameMsg_S2C_GetMonthCardRewardsSuc());
+            return new GameMsg_S2C_GetMonthCardRewardsSuc();
         }
     }
 
@@ -188,7 +188,7 @@ namespace PrideLor.Client.Network.MonthCard
         }
         public static GameMsgBase CreateMsg()
         {
-            return (GameMsgBase)(new GameMsg_S2C_GetMonthCardRewardsFail());
+            return new GameMsg_S2C_GetMonthCardRewardsFail();
         }
     }
 
@@ -262,7 +262,7 @@ namespace PrideLor.Client.Network.MonthCard
 
         public static GameMsgBase   CreateMsg()
         {
-            return (GameMsgBase)(new GameMsg_S2C_RequestMonthCardRes());
+            return new GameMsg_S2C_RequestMonthCardRes();
         }
     }
 

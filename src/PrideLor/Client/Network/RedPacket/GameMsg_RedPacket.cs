@@ -41,7 +41,7 @@ namespace PrideLor.Client.Network.RedPacket
 			m_IsOpen = DataIn.GetBool();
 
 			UInt16 size = DataIn.GetUShort();
-			m_ListNoticeDict = new Dictionary<UInt32, UInt32>((int)size);
+			m_ListNoticeDict = new Dictionary<UInt32, UInt32>(size);
 			UInt32 key = 0;
 			UInt32 value = 0;
 			for (int i = 0; i < size; i++)
@@ -55,7 +55,7 @@ namespace PrideLor.Client.Network.RedPacket
 
 			string s = null;
 			size = DataIn.GetUShort();
-			m_MsgCommond = new List<string>((int)size);
+			m_MsgCommond = new List<string>(size);
 			for (int i = 0; i < size; i++)
 			{
 				s = DataIn.GetPerfixString();
@@ -100,14 +100,14 @@ namespace PrideLor.Client.Network.RedPacket
 			// BlessingWord and the second to BlessingLucky, the types the screens look them up by.
 			m_BlessingProgress = new Dictionary<RedPacketType, List<UInt32>>();
 			size = DataIn.GetUShort();
-			List<UInt32> progressList = new List<UInt32>((int)size);
+			List<UInt32> progressList = new List<UInt32>(size);
 			for (int i = 0; i < size; i++)
 			{
 				progressList.Add(DataIn.GetUInt());
 			}
 			m_BlessingProgress.Add(RedPacketType.BlessingWord, progressList);
 			size = DataIn.GetUShort();
-			List<UInt32> goldProgressList = new List<UInt32>((int)size);
+			List<UInt32> goldProgressList = new List<UInt32>(size);
 			for (int i = 0; i < size; i++) 
 			{
 				goldProgressList.Add(DataIn.GetUInt());
@@ -234,7 +234,7 @@ namespace PrideLor.Client.Network.RedPacket
 		public override bool doDecode(NetReadBuffer DataIn) 
 		{
 			UInt16 size = DataIn.GetUShort();
-			m_GrabList = new List<RedPacketGrabMsg>((int)size);
+			m_GrabList = new List<RedPacketGrabMsg>(size);
 			RedPacketGrabMsg msg = null;
 			for (int i = 0; i < size; i++) 
 			{

@@ -18,7 +18,7 @@ namespace PrideLor.Client.Network.RedPacket
             ushort nRedPacketCount = DataIn.GetUShort();
             // The count is a ushort, so there are at most 65535 entries; the capacity is preset to
             // it.
-            m_ConfigList = new List<RedPacketConfig>((int)nRedPacketCount);
+            m_ConfigList = new List<RedPacketConfig>(nRedPacketCount);
             RedPacketConfig RedPacket = null;
             for (int i = 0; i < nRedPacketCount; i++)
             {
