@@ -77,9 +77,9 @@ namespace PrideLor.Client.Data
         /// </summary>
         public static uint ReadUInt(XQFileStream xqFile)
         {
-            return (uint)(((null == xqFile) || (!xqFile.IsOpen())) ?
+            return ((null == xqFile) || (!xqFile.IsOpen())) ?
                 0 :
-                xqFile.ReadUInt());
+                xqFile.ReadUInt();
         }
     }
 }

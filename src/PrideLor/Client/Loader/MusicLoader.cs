@@ -109,7 +109,7 @@ namespace PrideLor.Client.Loader
             {
                 if (mMusicMap.ContainsKey(FileName))
                 {
-                    MusicLoader ml = (MusicLoader)mMusicMap[FileName];
+                    MusicLoader ml = mMusicMap[FileName];
                     // Waits for the registered loader. Its m_IsReady is set even when its load
                     // failed, and then the clip copied here is null. The clip is shared by
                     // reference, so Realease on either loader destroys it for both.

@@ -37,7 +37,7 @@ namespace PrideLor.Client.Loader
             }
             if (false == m_UIPrefabCb.ContainsKey(strPrefabName))
             {
-                pack = new UIPrefabPack(strPrefabName, (MonoBehaviour)UICoroutine.uiCoroutine);
+                pack = new UIPrefabPack(strPrefabName, UICoroutine.uiCoroutine);
                 m_UIPrefabCb[strPrefabName] = pack;
             }
             else

@@ -26,7 +26,7 @@ namespace PrideLor.Client.Data.MiShu
 
         public override int GetCompleteTarget(QuestItem item)
         {
-            return (int)m_Level;
+            return m_Level;
         }
     }
 }

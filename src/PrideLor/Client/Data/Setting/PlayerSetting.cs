@@ -468,7 +468,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_nAutoDownLoadNetWorkSetting != value)
 				{
 					PlayerSetting.playersetting.m_nAutoDownLoadNetWorkSetting = value;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("DownLoad", "AutoDownLoadSetting", (int)value);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("DownLoad", "AutoDownLoadSetting", value);
 				}
 			}
 		}

@@ -33,7 +33,7 @@ namespace PrideLor.Client.Data.StarShow
             if (file != null && file.IsOpen())
             {
                 // The file stores the id as a byte, so ids above 255 cannot come from data.
-                this.m_Id = (uint)file.ReadByte();
+                this.m_Id = file.ReadByte();
                 ushort typeNum = file.ReadUShort();
                 m_ClothDic = new Dictionary<ItemCloth_Type, uint>();
 

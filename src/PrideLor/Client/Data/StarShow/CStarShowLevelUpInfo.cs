@@ -57,7 +57,7 @@ namespace PrideLor.Client.Data.StarShow
                 // example, 3 read gives ID 4; a stored 255 wraps to 0.
                 m_nLevel++;
                 m_ConditionList = new List<StarShowConditionInfo>();
-                id = (int)file.ReadInt();
+                id = file.ReadInt();
                 // Zero or negative entries mean no requirement and add nothing.
                 if (id > 0)
                 {
@@ -68,7 +68,7 @@ namespace PrideLor.Client.Data.StarShow
                 // their index. For example, values 0,5 give one condition with Level 1.
                 for (ushort i = 0; i < length; i++)
                 {
-                    id = (int)file.ReadInt();
+                    id = file.ReadInt();
                     if (id > 0)
                     {
                         m_ConditionList.Add(new StarShowConditionInfo(StarShowConditionType.Announce, (byte)i, id));
@@ -77,7 +77,7 @@ namespace PrideLor.Client.Data.StarShow
                 length = file.ReadUShort();
                 for (ushort i = 0; i < length; i++)
                 {
-                    id = (int)file.ReadInt();
+                    id = file.ReadInt();
                     if (id > 0)
                     {
                         m_ConditionList.Add(new StarShowConditionInfo(StarShowConditionType.VarietyAnn, (byte)i, id));

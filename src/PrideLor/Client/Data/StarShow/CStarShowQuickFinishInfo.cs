@@ -29,7 +29,7 @@ namespace PrideLor.Client.Data.StarShow
             if (file != null && file.IsOpen())
             {
                 m_nDuration = file.ReadUInt();
-                m_nPrice = (int)file.ReadInt();
+                m_nPrice = file.ReadInt();
 
                 return true;
             }

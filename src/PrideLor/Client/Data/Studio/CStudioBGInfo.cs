@@ -17,9 +17,9 @@ namespace PrideLor.Client.Data.Studio
             file.ReadUInt(ref this.m_nBGID);
             ushort len = 0;
             file.ReadUShort(ref len);
-            file.ReadString(ref this.m_strName, (int)len);
+            file.ReadString(ref this.m_strName, len);
             file.ReadUShort(ref len);
-            file.ReadString(ref this.m_strTexture, (int)len);
+            file.ReadString(ref this.m_strTexture, len);
             file.ReadUInt(ref this.m_nRequiredItemType);
             file.ReadUShort(ref this.m_nRequiredItemCount);
             return true;

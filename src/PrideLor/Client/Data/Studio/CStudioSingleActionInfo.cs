@@ -17,9 +17,9 @@ namespace PrideLor.Client.Data.Studio
             file.ReadUInt(ref this.m_ID);
             ushort len = 0;
             file.ReadUShort(ref len);
-            file.ReadString2(ref this.m_Name, (int)len);
+            file.ReadString2(ref this.m_Name, len);
             file.ReadUShort(ref len);
-            file.ReadString2(ref this.m_AnimationName, (int)len);
+            file.ReadString2(ref this.m_AnimationName, len);
             return true;
         }
 

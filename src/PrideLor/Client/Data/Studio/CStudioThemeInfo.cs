@@ -17,7 +17,7 @@ namespace PrideLor.Client.Data.Studio
             file.ReadByte(ref this.m_ID);
             ushort len = 0;
             file.ReadUShort(ref len);
-            file.ReadString2(ref this.m_ThemeName, (int)len);
+            file.ReadString2(ref this.m_ThemeName, len);
             file.ReadByte(ref this.m_MaxPlayerCount);
             file.ReadByte(ref this.m_ThemeInviteeType);
             file.ReadUInt(ref this.m_ThemeDefaultBG);
