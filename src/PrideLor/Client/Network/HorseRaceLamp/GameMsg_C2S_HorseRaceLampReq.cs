@@ -2,7 +2,7 @@ namespace PrideLor.Client.Network.HorseRaceLamp
 {
     /// <summary>
     /// Sends a horse race lamp text with the item that carries it, to a friend or (role 0) to
-    /// all. The wire layout is guessed.
+    /// all.
     /// </summary>
     public class GameMsg_C2S_HorseRaceLampReq : GameMsgBase
     {

@@ -5,7 +5,7 @@ namespace PrideLor.Client.Network.HorseRaceLamp
 {
     /// <summary>
     /// The lamp's configs, one for each announce type that the lamp plays. The wire layout is
-    /// guessed: a ushort count, then for each config the announce type (ushort), the skin (byte),
+    /// a ushort count, then for each config the announce type (ushort), the skin (byte),
     /// the play mode (byte) and the priority (int).
     /// </summary>
     public class GameMsg_S2C_HorseRaceLampConfig : GameMsgBase

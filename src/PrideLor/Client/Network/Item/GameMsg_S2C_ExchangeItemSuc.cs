@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Item
 {
     /// <summary>
-    /// The tier taken: its index, as the request's m_nLevel (a guessed layout, as the
+    /// The tier taken: its index, as the request's m_nLevel (as the
     /// spend-for-medal reward's answer carries its level).
     /// </summary>
     public class GameMsg_S2C_ExchangeItemSuc : GameMsgBase

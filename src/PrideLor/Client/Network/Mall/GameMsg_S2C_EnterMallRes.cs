@@ -2,7 +2,7 @@ namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
     /// On entering the mall: whether to warn that money will be cleared, and the mall's help text
-    /// and title. Written from its readers (UIMallControl, MainLogic), in that order.
+    /// and title, in that order.
     /// </summary>
     public class GameMsg_S2C_EnterMallRes : GameMsgBase
     {

@@ -3,8 +3,8 @@ using PrideLor.Client.Common;
 namespace PrideLor.Client.Network.Mall
 {
     /// <summary>
-    /// The goods of one goods type (0 the mall, 5 the child shop), keyed by id. Written from its
-    /// readers (MainLogic, the child screens): the type, then a ushort count of goods.
+    /// The goods of one goods type (0 the mall, 5 the child shop), keyed by id. The wire
+    /// layout: the type, then a ushort count of goods.
     /// </summary>
     public class GameMsg_S2C_MallGoodsInfo : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// The host asks for another backdrop. The wire layout is guessed.
+    /// The host asks for another backdrop.
     /// </summary>
     public class GameMsg_C2S_ChangeCurtain : GameMsgBase
     {

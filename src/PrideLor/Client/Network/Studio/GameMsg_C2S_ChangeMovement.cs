@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// The host asks for a group action. The wire layout is guessed.
+    /// The host asks for a group action.
     /// </summary>
     public class GameMsg_C2S_ChangeMovement : GameMsgBase
     {

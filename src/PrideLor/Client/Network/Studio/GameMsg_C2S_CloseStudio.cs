@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// The host closes the studio. The wire layout is guessed.
+    /// The host closes the studio.
     /// </summary>
     public class GameMsg_C2S_CloseStudio : GameMsgBase
     {

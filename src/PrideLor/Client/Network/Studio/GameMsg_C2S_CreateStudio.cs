@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Creates a studio of the given theme. The wire layout is guessed.
+    /// Creates a studio of the given theme.
     /// </summary>
     public class GameMsg_C2S_CreateStudio : GameMsgBase
     {

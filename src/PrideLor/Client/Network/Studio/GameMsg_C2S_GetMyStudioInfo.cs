@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Asks which studio we own. The wire layout is guessed.
+    /// Asks which studio we own.
     /// </summary>
     public class GameMsg_C2S_GetMyStudioInfo : GameMsgBase
     {

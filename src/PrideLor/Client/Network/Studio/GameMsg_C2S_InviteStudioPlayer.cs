@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Invites the listed players into the studio; the type is an InviteeType. The wire layout is
-    /// guessed.
+    /// Invites the listed players into the studio; the type is an InviteeType.
     /// </summary>
     public class GameMsg_C2S_InviteStudioPlayer : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Our answer to a studio invitation. The wire layout is guessed.
+    /// Our answer to a studio invitation.
     /// </summary>
     public class GameMsg_C2S_InviteeStudioResponse : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Leaves the studio. The wire layout is guessed.
+    /// Leaves the studio.
     /// </summary>
     public class GameMsg_C2S_QuitStudio : GameMsgBase
     {

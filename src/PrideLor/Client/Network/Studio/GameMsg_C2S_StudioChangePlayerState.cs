@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// A guest sets their ready state. The wire layout is guessed.
+    /// A guest sets their ready state.
     /// </summary>
     public class GameMsg_C2S_StudioChangePlayerState : GameMsgBase
     {

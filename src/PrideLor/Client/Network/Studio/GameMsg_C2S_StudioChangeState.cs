@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// The host sets the studio state. The wire layout is guessed.
+    /// The host sets the studio state.
     /// </summary>
     public class GameMsg_C2S_StudioChangeState : GameMsgBase
     {

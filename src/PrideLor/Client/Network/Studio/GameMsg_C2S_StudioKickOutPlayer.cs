@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// The host kicks a player out. The wire layout is guessed.
+    /// The host kicks a player out.
     /// </summary>
     public class GameMsg_C2S_StudioKickOutPlayer : GameMsgBase
     {

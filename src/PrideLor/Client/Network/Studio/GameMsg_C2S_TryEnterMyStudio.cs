@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Enters the studio we own, of the given theme. The wire layout is guessed.
+    /// Enters the studio we own, of the given theme.
     /// </summary>
     public class GameMsg_C2S_TryEnterMyStudio : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// A backdrop change failed; the code is a ChangeStudioBGError. The wire layout is guessed.
+    /// A backdrop change failed; the code is a ChangeStudioBGError.
     /// </summary>
     public class GameMsg_S2C_ChangeCurtainFail : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// A group action change failed; the code is a ChangeStudioActionError. The wire layout is
-    /// guessed.
+    /// A group action change failed; the code is a ChangeStudioActionError.
     /// </summary>
     public class GameMsg_S2C_ChangeMovementFail : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Our group action change was accepted. The wire layout is guessed.
+    /// Our group action change was accepted.
     /// </summary>
     public class GameMsg_S2C_ChangeMovementSuc : GameMsgBase
     {

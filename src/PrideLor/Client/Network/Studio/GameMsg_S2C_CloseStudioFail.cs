@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Closing the studio failed; the code is a CloseStudioError. The wire layout is guessed.
+    /// Closing the studio failed; the code is a CloseStudioError.
     /// </summary>
     public class GameMsg_S2C_CloseStudioFail : GameMsgBase
     {

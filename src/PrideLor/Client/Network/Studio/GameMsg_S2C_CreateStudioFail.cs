@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Creating a studio failed; the code is a CreateStudioError. The wire layout is guessed.
+    /// Creating a studio failed; the code is a CreateStudioError.
     /// </summary>
     public class GameMsg_S2C_CreateStudioFail : GameMsgBase
     {

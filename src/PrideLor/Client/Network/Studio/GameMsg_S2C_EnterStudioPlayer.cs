@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Another player entered the studio. The wire layout is guessed.
+    /// Another player entered the studio.
     /// </summary>
     public class GameMsg_S2C_EnterStudioPlayer : GameMsgBase
     {

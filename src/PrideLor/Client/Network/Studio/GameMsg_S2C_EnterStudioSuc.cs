@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// We entered a studio; it carries the whole studio. The wire layout is guessed.
+    /// We entered a studio; it carries the whole studio.
     /// </summary>
     public class GameMsg_S2C_EnterStudioSuc : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// An invitation could not be sent; the code is an InviteStudioError. The wire layout is
-    /// guessed.
+    /// An invitation could not be sent; the code is an InviteStudioError.
     /// </summary>
     public class GameMsg_S2C_InviteStudioPlayerFail : GameMsgBase
     {

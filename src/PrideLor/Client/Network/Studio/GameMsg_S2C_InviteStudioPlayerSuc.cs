@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Our invitation into the studio went out. The wire layout is guessed: an empty body.
+    /// Our invitation into the studio went out. The body is empty.
     /// </summary>
     public class GameMsg_S2C_InviteStudioPlayerSuc : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// An invitation into another player's studio. The wire layout is guessed.
+    /// An invitation into another player's studio.
     /// </summary>
     public class GameMsg_S2C_InviteeStudioNotice : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Our answer to a studio invitation failed; the code is a StudioInviteeResponseError. The wire
-    /// layout is guessed.
+    /// Our answer to a studio invitation failed; the code is a StudioInviteeResponseError.
     /// </summary>
     public class GameMsg_S2C_InviteeStudioResponseFail : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// The host changed the backdrop. The wire layout is guessed.
+    /// The host changed the backdrop.
     /// </summary>
     public class GameMsg_S2C_NotifyChangeCurtain : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Another player changed the studio's group action. The wire layout is guessed.
+    /// Another player changed the studio's group action.
     /// </summary>
     public class GameMsg_S2C_NotifyChangeMovement : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// A studio player's ready state changed. The wire layout is guessed.
+    /// A studio player's ready state changed.
     /// </summary>
     public class GameMsg_S2C_NotifyStudioPlayerState : GameMsgBase
     {

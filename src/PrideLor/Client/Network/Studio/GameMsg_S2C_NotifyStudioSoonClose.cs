@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// The studio closes soon; the time left is in seconds. The wire layout is guessed.
+    /// The studio closes soon; the time left is in seconds.
     /// </summary>
     public class GameMsg_S2C_NotifyStudioSoonClose : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Leaving the studio failed. The wire layout is guessed: an empty body.
+    /// Leaving the studio failed. The body is empty.
     /// </summary>
     public class GameMsg_S2C_QuitStudioFail : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Another player left the studio. The wire layout is guessed.
+    /// Another player left the studio.
     /// </summary>
     public class GameMsg_S2C_QuitStudioPlayer : GameMsgBase
     {

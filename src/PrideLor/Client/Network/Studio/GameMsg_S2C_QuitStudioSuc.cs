@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// We left the studio: role id 0 by our own choice, else the id of the host who kicked us. The
-    /// wire layout is guessed.
+    /// We left the studio: role id 0 by our own choice, else the id of the host who kicked us.
     /// </summary>
     public class GameMsg_S2C_QuitStudioSuc : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Our ready state change failed; the code is a StudioPlayerChangeStateError. The wire layout
-    /// is guessed.
+    /// Our ready state change failed; the code is a StudioPlayerChangeStateError.
     /// </summary>
     public class GameMsg_S2C_StudioChangePlayerStateFail : GameMsgBase
     {

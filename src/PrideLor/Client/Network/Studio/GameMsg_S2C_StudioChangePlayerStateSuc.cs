@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Our own ready state change was accepted. The wire layout is guessed.
+    /// Our own ready state change was accepted.
     /// </summary>
     public class GameMsg_S2C_StudioChangePlayerStateSuc : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// A studio state change failed; the code is a ChangeStudioStateError. The wire layout is
-    /// guessed.
+    /// A studio state change failed; the code is a ChangeStudioStateError.
     /// </summary>
     public class GameMsg_S2C_StudioChangeStateFail : GameMsgBase
     {

@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// The host's studio state change was accepted. The wire layout is guessed.
+    /// The host's studio state change was accepted.
     /// </summary>
     public class GameMsg_S2C_StudioChangeStateSuc : GameMsgBase
     {

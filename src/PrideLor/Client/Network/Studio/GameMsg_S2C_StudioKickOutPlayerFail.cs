@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// A kick failed; the code is a KickStudioPlayerError. The wire layout is guessed.
+    /// A kick failed; the code is a KickStudioPlayerError.
     /// </summary>
     public class GameMsg_S2C_StudioKickOutPlayerFail : GameMsgBase
     {

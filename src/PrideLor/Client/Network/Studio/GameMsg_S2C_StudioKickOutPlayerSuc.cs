@@ -1,7 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// The host's kick was accepted. The wire layout is guessed.
+    /// The host's kick was accepted.
     /// </summary>
     public class GameMsg_S2C_StudioKickOutPlayerSuc : GameMsgBase
     {

@@ -1,8 +1,7 @@
 namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
-    /// Entering our own studio failed; the code is a TryEnterMyStudioError. The wire layout is
-    /// guessed.
+    /// Entering our own studio failed; the code is a TryEnterMyStudioError.
     /// </summary>
     public class GameMsg_S2C_TryEnterMyStudioFail : GameMsgBase
     {

@@ -4,8 +4,7 @@ namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
     /// The whole studio as the server sends it on entering: its id, name and theme, state,
-    /// backdrop, time left, the group actions already bought and the players inside. The wire
-    /// layout is guessed.
+    /// backdrop, time left, the group actions already bought and the players inside.
     /// </summary>
     public class StudioMsgInfo
     {

@@ -4,7 +4,7 @@ namespace PrideLor.Client.Network.Studio
 {
     /// <summary>
     /// One player of a studio as the server sends it, with the seat, host flag and ready state, and
-    /// the clothes and genes the character is built from. The wire layout is guessed.
+    /// the clothes and genes the character is built from.
     /// </summary>
     public class StudioPlayerMsgInfo
     {
