@@ -425,11 +425,11 @@ namespace PrideLor.Client.Data.MiShu
         {
             switch (m_Diff)
             {
-                case 1:
+                case (ushort)SongLevel.Easy:
                     return CompleteString.Instance.cs_LevelEasy;
-                case 2:
+                case (ushort)SongLevel.Normal:
                     return CompleteString.Instance.cs_LevelNormal;
-                case 3:
+                case (ushort)SongLevel.Hard:
                     return CompleteString.Instance.cs_LevelHard;
                 default:
                     {

@@ -1,3 +1,5 @@
+using PrideLor.Client.Common;
+
 namespace PrideLor.Client.Network.DanceGroup
 {
     /// <summary>
@@ -19,7 +21,7 @@ namespace PrideLor.Client.Network.DanceGroup
             this.m_nState = DataIn.GetByte();
             // Level and best score are present on the wire only when the state is 1; otherwise
             // they keep their previous values.
-            if (this.m_nState == 1)
+            if (this.m_nState == (byte)FairyState.Start)
             {
                 this.m_nCurLevel = DataIn.GetByte();
                 this.m_nCurLevelMaxScore = DataIn.GetUInt();

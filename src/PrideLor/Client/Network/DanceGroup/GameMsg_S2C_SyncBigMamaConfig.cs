@@ -19,7 +19,7 @@ namespace PrideLor.Client.Network.DanceGroup
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_nCurState = DataIn.GetByte();
-            if (m_nCurState == 2)
+            if (m_nCurState == (byte)BigMamaState.Success)
             {
                 m_nBeaterType = DataIn.GetByte();
                 m_strRoleName = DataIn.GetPerfixString();
