@@ -130,7 +130,7 @@ namespace PrideLor.Client.Network.Amusement
             attr.m_strRoleName = m_RoleName;
             // Only a sex value of exactly 1 counts as a boy; any other value, including 0, gives
             // false.
-            attr.m_bIsBoy = (m_RoleSex == 1) ? true : false;
+            attr.m_bIsBoy = (m_RoleSex == (byte)Sex_Type.Male) ? true : false;
             attr.m_nSkinColor = m_RoleSkin;
             attr.m_strDanceGroup = m_DanceGroupName;
             attr.m_nDanceGroupPos = m_DanceGroupPos;

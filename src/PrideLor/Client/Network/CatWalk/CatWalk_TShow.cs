@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PrideLor.Client.Common;
 
 namespace PrideLor.Client.Network.CatWalk
 {
@@ -507,7 +508,7 @@ namespace PrideLor.Client.Network.CatWalk
             m_strLeaderName = DataIn.GetPerfixString();
             // Only the byte 1 means boy; any other value reads as girl. The same rule applies to
             // each member flag below.
-            m_isLeaderBoy = DataIn.GetByte() == 1;
+            m_isLeaderBoy = DataIn.GetByte() == (byte)Sex_Type.Male;
             m_nMemberCount = DataIn.GetUInt();
             m_nBadgeID = DataIn.GetUShort();
             m_nComboWinCount = DataIn.GetShort();
@@ -523,7 +524,7 @@ namespace PrideLor.Client.Network.CatWalk
                 for (int i = 0; i < nCount; ++i)
                 {
                     m_listMemberIDs.Add(DataIn.GetUInt());
-                    m_listIsBoy.Add(DataIn.GetByte() == 1);
+                    m_listIsBoy.Add(DataIn.GetByte() == (byte)Sex_Type.Male);
                 }
             }
         }

@@ -975,7 +975,7 @@ namespace PrideLor.Client.Network.CatWalk
             m_nRoleID = DataIn.GetUInt();
             m_strName = DataIn.GetPerfixString();
             // Only the byte value 1 means boy; any other value reads as girl.
-            m_isBoy = DataIn.GetByte() == 1;
+            m_isBoy = DataIn.GetByte() == (byte)Sex_Type.Male;
             m_nAddition = DataIn.GetShort();
             return true;
         }
@@ -1212,7 +1212,7 @@ namespace PrideLor.Client.Network.CatWalk
         {
             m_nRoleID = DataIn.GetUInt();
             // Same rule as the top list: only 1 counts as boy.
-            m_isBoy = DataIn.GetByte() == 1;
+            m_isBoy = DataIn.GetByte() == (byte)Sex_Type.Male;
             m_strName = DataIn.GetPerfixString();
 
             m_ClothGroup = new TShowClothGroup();

@@ -163,7 +163,7 @@ namespace PrideLor.Client.Network.DanceGroup
 			BriefAttr.m_nRoleID = m_nPlayerID;
 			BriefAttr.m_strRoleName = m_strPlayerName;
 			// Only sex value 1 maps to boy; any other value gives false.
-			BriefAttr.m_bIsBoy = m_nPlayerSex == 1 ? true : false;			
+			BriefAttr.m_bIsBoy = m_nPlayerSex == (byte)Sex_Type.Male ? true : false;			
 			BriefAttr.m_nSkinColor = m_nPlayerSkin;
 			
 			BriefAttr.m_strDanceGroup = m_strDanceGroupName;			

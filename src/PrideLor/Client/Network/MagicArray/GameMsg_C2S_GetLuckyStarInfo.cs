@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using PrideLor.Client.Common;
 
 namespace PrideLor.Client.Network.MagicArray
 {
@@ -24,7 +25,7 @@ namespace PrideLor.Client.Network.MagicArray
             get
             {
                 // Only the value 1 counts as male. Any other value, including 0, reports false.
-                return m_nSex_Type == 1;  
+                return m_nSex_Type == (int)Sex_Type.Male;  
             }
         }
 

@@ -91,7 +91,7 @@ namespace PrideLor.Client.Network.StarShow
         /// Defaults to 2, so an object that has not been decoded reports IsBoy as false. Only the
         /// value 1 counts as a boy.
         /// </summary>
-        private byte m_nSex = 2;
+        private byte m_nSex = (byte)Sex_Type.Female;
         public uint m_nRank;
         public uint m_nScore;
         public uint m_nOfflineTime;
@@ -100,7 +100,7 @@ namespace PrideLor.Client.Network.StarShow
         public int m_nFlower;
         public bool IsBoy
         {
-            get { return 1 == m_nSex; }
+            get { return (byte)Sex_Type.Male == m_nSex; }
         }
         public List<ClothGroupItemInfo> m_ClothList;
 
@@ -153,9 +153,9 @@ namespace PrideLor.Client.Network.StarShow
             info.m_nRoleId = 100;
             info.m_strRoleName = "Rose";
             if (isBoy)
-                info.m_nSex = 1;
+                info.m_nSex = (byte)Sex_Type.Male;
             else
-                info.m_nSex = 2;
+                info.m_nSex = (byte)Sex_Type.Female;
 
             info.m_nRank = 10;
             info.m_nScore = 18000;
@@ -250,7 +250,7 @@ namespace PrideLor.Client.Network.StarShow
         private byte m_nSex;
         public bool IsBoy
         {
-            get { return 1 == m_nSex; }
+            get { return (byte)Sex_Type.Male == m_nSex; }
         }
         public byte m_nType;
         public bool IsSuper

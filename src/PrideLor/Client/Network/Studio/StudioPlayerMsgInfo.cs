@@ -47,7 +47,7 @@ namespace PrideLor.Client.Network.Studio
             BriefAttr attr = new BriefAttr();
             attr.m_nRoleID = m_nRoleID;
             attr.m_strRoleName = m_strRoleName;
-            attr.m_bIsBoy = m_nSex == 1;
+            attr.m_bIsBoy = m_nSex == (byte)Sex_Type.Male;
             attr.m_nSkinColor = m_nSkin;
             return attr;
         }

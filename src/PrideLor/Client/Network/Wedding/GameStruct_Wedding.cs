@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PrideLor.Client.Network.Medal;
+using PrideLor.Client.Common;
 
 namespace PrideLor.Client.Network.Wedding
 {
@@ -195,7 +196,7 @@ namespace PrideLor.Client.Network.Wedding
             info.m_nRoleID = this.m_RoleId;
             info.m_strRoleName = this.m_RoleName;
             // Only sex value 1 counts as a boy; any other byte gives false.
-            info.m_bIsBoy  = (this.m_RoleSex == 1) ? true : false;
+            info.m_bIsBoy  = (this.m_RoleSex == (byte)Sex_Type.Male) ? true : false;
             info.m_nSkinColor = this.m_RoleSkin;
             info.m_strDanceGroup = this.m_DanceGroupName;
             info.m_nDanceGroupPos = this.m_DanceGroupPos;
@@ -364,7 +365,7 @@ namespace PrideLor.Client.Network.Wedding
             m_nSmallRoleId = DataIn.GetUInt();
             // Sex is not sent on the wire; it is always set to 1 here, and the style ID follows
             // the small role ID directly.
-            m_nSmallSex = 1;
+            m_nSmallSex = (byte)Sex_Type.Male;
             m_StyleId = DataIn.GetInt();
         }
     }
