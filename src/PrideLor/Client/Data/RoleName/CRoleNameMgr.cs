@@ -122,15 +122,12 @@ namespace PrideLor.Client.Data.RoleName
 		/// </summary>
 		private bool NeedShowSymbol(float percentage)
 		{
-			int num = 0;
-			num = UnityEngine.Random.Range(1, 100);
-			return num < (int)(percentage * 100f);
+			return UnityEngine.Random.Range(1, 100) < (int)(percentage * 100f);
 		}
 
 		private string GetShowSymbol(float percentage)
 		{
-			bool flag = this.NeedShowSymbol(percentage);
-			if (flag)
+			if (this.NeedShowSymbol(percentage))
 			{
 				return this.GetSymbol();
 			}

@@ -130,8 +130,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bRemeberPwd != value)
 				{
 					PlayerSetting.playersetting.m_bRemeberPwd = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("Login", "RemeberPwd", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("Login", "RemeberPwd", value ? 1 : 0);
 				}
 			}
 		}
@@ -170,8 +169,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bFixedCamera != value)
 				{
 					PlayerSetting.playersetting.m_bFixedCamera = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StageScene", "FixCamera", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StageScene", "FixCamera", value ? 1 : 0);
 				}
 			}
 		}
@@ -187,8 +185,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bEmptyScene != value)
 				{
 					PlayerSetting.playersetting.m_bEmptyScene = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StageScene", "EmptyScene", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StageScene", "EmptyScene", value ? 1 : 0);
 				}
 			}
 		}
@@ -204,8 +201,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bGuideRadio != value)
 				{
 					PlayerSetting.playersetting.m_bGuideRadio = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StageScene", "GuideRadio", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StageScene", "GuideRadio", value ? 1 : 0);
 				}
 			}
 		}
@@ -221,8 +217,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bHideEffect != value)
 				{
 					PlayerSetting.playersetting.m_bHideEffect = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StageScene", "HideEffect", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StageScene", "HideEffect", value ? 1 : 0);
 				}
 			}
 		}
@@ -238,8 +233,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bMoneyFirst != value)
 				{
 					PlayerSetting.playersetting.m_bMoneyFirst = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("Mall", "MoneyFirst", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("Mall", "MoneyFirst", value ? 1 : 0);
 				}
 			}
 		}
@@ -255,8 +249,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bUseVSync != value)
 				{
 					PlayerSetting.playersetting.m_bUseVSync = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("VSync", "UseVSync", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("VSync", "UseVSync", value ? 1 : 0);
 				}
 			}
 		}
@@ -272,8 +265,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bMusicGuide != value)
 				{
 					PlayerSetting.playersetting.m_bMusicGuide = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("NewGuide", "MusicGuide", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("NewGuide", "MusicGuide", value ? 1 : 0);
 				}
 			}
 		}
@@ -329,8 +321,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bChangeModeGuide != value)
 				{
 					PlayerSetting.playersetting.m_bChangeModeGuide = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("NewGuide", "ChangeModeGuide", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("NewGuide", "ChangeModeGuide", value ? 1 : 0);
 				}
 			}
 		}
@@ -346,8 +337,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_ShowFriends != value)
 				{
 					PlayerSetting.playersetting.m_ShowFriends = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("LBS", "ShowFriends", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("LBS", "ShowFriends", value ? 1 : 0);
 				}
 			}
 		}
@@ -363,8 +353,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_ShowStrangers != value)
 				{
 					PlayerSetting.playersetting.m_ShowStrangers = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("LBS", "ShowStrangers", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("LBS", "ShowStrangers", value ? 1 : 0);
 				}
 			}
 		}
@@ -380,8 +369,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_ShowMen != value)
 				{
 					PlayerSetting.playersetting.m_ShowMen = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("LBS", "ShowMen", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("LBS", "ShowMen", value ? 1 : 0);
 				}
 			}
 		}
@@ -397,8 +385,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_ShowWomen != value)
 				{
 					PlayerSetting.playersetting.m_ShowWomen = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("LBS", "ShowWomen", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("LBS", "ShowWomen", value ? 1 : 0);
 				}
 			}
 		}
@@ -414,8 +401,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_ShowWorldMapSpecialEffect != value)
 				{
 					PlayerSetting.playersetting.m_ShowWorldMapSpecialEffect = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("WorldMap", "SpecialEffect", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("WorldMap", "SpecialEffect", value ? 1 : 0);
 				}
 			}
 		}
@@ -447,8 +433,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_OpenWorldMapGyro != value)
 				{
 					PlayerSetting.playersetting.m_OpenWorldMapGyro = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("WorldMap", "Gyro", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("WorldMap", "Gyro", value ? 1 : 0);
 				}
 			}
 		}
@@ -484,8 +469,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.m_bHideLightEffect != value)
 				{
 					PlayerSetting.playersetting.m_bHideLightEffect = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("ClothLightEffect", "LightEffect", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("ClothLightEffect", "LightEffect", value ? 1 : 0);
 				}
 			}
 		}
@@ -501,8 +485,7 @@ namespace PrideLor.Client.Data.Setting
 				if (PlayerSetting.playersetting.mStarShowVoiceSwitch != value)
 				{
 					PlayerSetting.playersetting.mStarShowVoiceSwitch = value;
-					int value2 = value ? 1 : 0;
-					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StarShowVoiceSwitch", "VoiceSwitch", value2);
+					PlayerSetting.s_PlayerSetting.m_PlayerData.SetInt("StarShowVoiceSwitch", "VoiceSwitch", value ? 1 : 0);
 				}
 			}
 		}
