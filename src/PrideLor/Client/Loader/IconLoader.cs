@@ -57,14 +57,14 @@ namespace PrideLor.Client.Loader
         }
         private Texture GetPosterTextureAsset(string textureName)
         {
-            Texture t = (Texture)m_IconLoader.GetMainAsset(textureName);
+            Texture texture = (Texture)m_IconLoader.GetMainAsset(textureName);
             // Only on iOS is the bundle unloaded as soon as its main asset is taken; elsewhere
             // unloading is left to ReleaseTexture.
             if (CommonValue.PhoneOS == Phone_OS.Ios)
             {
                 m_IconLoader.UnloadAssetBundle(textureName);
             }
-            return t;
+            return texture;
         }
 
         private void LoadTextureAssetAsync(string textureName, Callback<string> callBack)

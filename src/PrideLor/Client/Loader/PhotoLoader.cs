@@ -78,12 +78,12 @@ namespace PrideLor.Client.Loader
         /// reaches 100 only when the RESULT header parses as true. A missing RESULT header leaves
         /// progress below 100 and above 0, with no error.
         /// </summary>
-        public IEnumerator UplaodPhoto(uint roleId, PhotoType photoType, string textureMD5, byte[] b, string uploadIP, int uploadPort, string serverId)
+        public IEnumerator UplaodPhoto(uint roleId, PhotoType photoType, string textureMD5, byte[] textureBytes, string uploadIP, int uploadPort, string serverId)
         {
             m_Progress = 10;
             string url = "http://" + uploadIP + ":" + uploadPort + "/AndroidServer/servlet/HttpServlet?roleId=" + roleId + "&textureType=" + (byte)photoType + "&textureMD5=" + textureMD5 + "&serverid=" + serverId;
             WWWForm form = new WWWForm();
-            form.AddBinaryData("textureBytes", b);
+            form.AddBinaryData("textureBytes", textureBytes);
 
             m_Progress = 12;
             using (m_WWW = new WWW(url, form))
@@ -455,10 +455,10 @@ namespace PrideLor.Client.Loader
 
         #region 保存本地照片并添加到活性图片列表
 
-        public void SaveAsLocalTexture(byte[] b, uint roleId, PhotoType photoType)
+        public void SaveAsLocalTexture(byte[] textureBytes, uint roleId, PhotoType photoType)
         {
             string imageName = roleId + "_" + (byte)photoType;
-            DoSaveAsLocalTexture(b, imageName);
+            DoSaveAsLocalTexture(textureBytes, imageName);
         }
 
         /// <summary>
@@ -466,10 +466,10 @@ namespace PrideLor.Client.Loader
         /// overwrites an existing file. Write errors propagate; only Close errors are caught and
         /// logged.
         /// </summary>
-        public void DoSaveAsLocalTexture(byte[] b, string imageName)
+        public void DoSaveAsLocalTexture(byte[] textureBytes, string imageName)
         {
             string filePath = m_AssetDir + imageName + ".lwp";
-            if (b != null && b.Length > 0)
+            if (textureBytes != null && textureBytes.Length > 0)
             {
                
                     if (!Directory.Exists(m_AssetDir))
@@ -477,7 +477,7 @@ namespace PrideLor.Client.Loader
 
                     using (FileStream fs = new FileStream(filePath, FileMode.Create))
                     {
-                        fs.Write(b, 0, b.Length);
+                        fs.Write(textureBytes, 0, textureBytes.Length);
                         try
                         {
                             fs.Close();

@@ -140,8 +140,8 @@ namespace PrideLor.Client.Data.RoleName
 		/// </summary>
 		public string GetRandomName(Sex_Type sexType, string originalName, int maxLength)
 		{
-			string text = string.Empty;
-			text = string.Format("{0}{1}{2}{3}{4}", new object[]
+			string randomName = string.Empty;
+			randomName = string.Format("{0}{1}{2}{3}{4}", new object[]
 			{
 				this.GetShowSymbol(0.7f),
 				this.GetFamilyName(),
@@ -151,11 +151,11 @@ namespace PrideLor.Client.Data.RoleName
 			});
 			// A non-empty repeat of originalName, or a result longer than maxLength, is drawn
 			// again. Any other result is returned as it is.
-			if ((originalName == text && text != string.Empty) || CommonFunc.GetTextCharCount(text) > maxLength)
+			if ((originalName == randomName && randomName != string.Empty) || CommonFunc.GetTextCharCount(randomName) > maxLength)
 			{
-				text = this.GetRandomName(sexType, originalName, maxLength);
+				randomName = this.GetRandomName(sexType, originalName, maxLength);
 			}
-			return text;
+			return randomName;
 		}
 	}
 }

@@ -120,10 +120,10 @@ namespace PrideLor.Client.Data.Setting
 				if (AutoChatSetting.s_AutoChatSetting == null)
 				{
 					AutoChatSetting.s_AutoChatSetting = new AutoChatSetting();
-					string text = AutoChatSetting.s_ConfDir + "AutoChatSetting.ini";
-					if (!File.Exists(text))
+					string strFilePath = AutoChatSetting.s_ConfDir + "AutoChatSetting.ini";
+					if (!File.Exists(strFilePath))
 					{
-						using (StreamWriter streamWriter = new StreamWriter(text, false, CommonFunc.GetCharsetEncoding()))
+						using (StreamWriter streamWriter = new StreamWriter(strFilePath, false, CommonFunc.GetCharsetEncoding()))
 						{
 							streamWriter.WriteLine("[AutoChat]");
 							streamWriter.WriteLine("RoleID=" + 0);
@@ -134,7 +134,7 @@ namespace PrideLor.Client.Data.Setting
 							streamWriter.Close();
 						}
 					}
-					AutoChatSetting.s_AutoChatSetting.m_AutoChatData.LoadIni(text, false, false);
+					AutoChatSetting.s_AutoChatSetting.m_AutoChatData.LoadIni(strFilePath, false, false);
 					AutoChatSetting.s_AutoChatSetting.m_nRoleID = (uint)AutoChatSetting.s_AutoChatSetting.m_AutoChatData.GetInt("AutoChat", "RoleID", 0);
 					AutoChatSetting.s_AutoChatSetting.m_strAutoContent = AutoChatSetting.s_AutoChatSetting.m_AutoChatData.GetString("AutoChat", "ChatContent", null);
 					AutoChatSetting.s_AutoChatSetting.m_nAutoCount = AutoChatSetting.s_AutoChatSetting.m_AutoChatData.GetInt("AutoChat", "ChatCount", 0);

@@ -24,10 +24,10 @@ namespace PrideLor.Client.Data.Setting
 			{
 				// With UseVSync off the count is forced to 0. Reading UseVSync loads
 				// PlayerSetting, so InitPlayerSetting should have run by now.
-				int num = PlayerSetting.UseVSync ? value : 0;
-				if (this.m_nVSyncCount != num)
+				int nCount = PlayerSetting.UseVSync ? value : 0;
+				if (this.m_nVSyncCount != nCount)
 				{
-					this.m_nVSyncCount = num;
+					this.m_nVSyncCount = nCount;
 				}
 				QualitySettings.vSyncCount = this.m_nVSyncCount;
 			}

@@ -163,31 +163,31 @@ namespace PrideLor.Client.Data.StarShow
             {
                 m_RuleTips = new Dictionary<string, string>();
             }
-            char[] charArray = new char[2] { ' ', '\t' };
-            char[] charArray2 =  new char[4] {' ', '\r', '\n', '\t'};
+            char[] cfilterStart = new char[2] { ' ', '\t' };
+            char[] cfilterEnd =  new char[4] {' ', '\r', '\n', '\t'};
 
             using (StreamReader file = new StreamReader(memStream, CommonFunc.GetCharsetEncoding()))
             {
-                string text = null;
+                string lineContent = null;
 
-                while ((text = file.ReadLine()) != null)
+                while ((lineContent = file.ReadLine()) != null)
                 {
                     // Line ends are trimmed of spaces, tabs, CR and LF, and line starts only of
                     // spaces and tabs.
-                    text = text.TrimEnd(charArray2);
-                    text = text.TrimStart(charArray);
-                    if (text.Length > 0)
+                    lineContent = lineContent.TrimEnd(cfilterEnd);
+                    lineContent = lineContent.TrimStart(cfilterStart);
+                    if (lineContent.Length > 0)
                     {
-                        int index = text.IndexOf("=");
+                        int index = lineContent.IndexOf("=");
                         if (index != -1)
                         {
    
-                            string key = text.Substring(0, index);
-                            key = key.TrimEnd(charArray2);
-                            key = key.TrimStart(charArray);
-                            string value = text.Substring(index + 1);
-                            value = value.TrimEnd(charArray2);
-                            value = value.TrimStart(charArray);
+                            string key = lineContent.Substring(0, index);
+                            key = key.TrimEnd(cfilterEnd);
+                            key = key.TrimStart(cfilterStart);
+                            string value = lineContent.Substring(index + 1);
+                            value = value.TrimEnd(cfilterEnd);
+                            value = value.TrimStart(cfilterStart);
                             if (!m_RuleTips.ContainsKey(key))
                             {
                                 // "{#n}" marks a line break, so "a{#n}b" is stored as "a", a

@@ -28,45 +28,45 @@ namespace PrideLor.Client.Data.Studio
                 // reads nothing.
                 for (ushort i = 0; i < count; i += 1)
                 {
-                    CStudioBGInfo info = new CStudioBGInfo();
-                    info.Load(ref file);
-                    this.RegisterStudioBgInfo(info);
+                    CStudioBGInfo bgInfo = new CStudioBGInfo();
+                    bgInfo.Load(ref file);
+                    this.RegisterStudioBgInfo(bgInfo);
                 }
                 count = 0;
                 file.ReadUShort(ref count);
                 this.ClearStudioThemeBgInfo();
                 for (ushort i = 0; i < count; i += 1)
                 {
-                    CStudioThemeBGInfo info2 = new CStudioThemeBGInfo();
-                    info2.Load(ref file);
-                    this.RegisterStudioThemeBgInfo(info2);
+                    CStudioThemeBGInfo themeBgInfo = new CStudioThemeBGInfo();
+                    themeBgInfo.Load(ref file);
+                    this.RegisterStudioThemeBgInfo(themeBgInfo);
                 }
                 count = 0;
                 file.ReadUShort(ref count);
                 this.ClearStudioGroupActionInfo();
                 for (ushort i = 0; i < count; i += 1)
                 {
-                    CStudioGroupActionInfo info3 = new CStudioGroupActionInfo();
-                    info3.Load(ref file);
-                    this.RegisterStudioGroupActionInfo(info3);
+                    CStudioGroupActionInfo groupActionInfo = new CStudioGroupActionInfo();
+                    groupActionInfo.Load(ref file);
+                    this.RegisterStudioGroupActionInfo(groupActionInfo);
                 }
                 count = 0;
                 file.ReadUShort(ref count);
                 this.ClearStudioThemeGroupActionInfo();
                 for (ushort i = 0; i < count; i += 1)
                 {
-                    CStuidoThemeGroupInfo info4 = new CStuidoThemeGroupInfo();
-                    info4.Load(ref file);
-                    this.RegisterStudioThemeGroupActionInfo(info4);
+                    CStuidoThemeGroupInfo themeGroupInfo = new CStuidoThemeGroupInfo();
+                    themeGroupInfo.Load(ref file);
+                    this.RegisterStudioThemeGroupActionInfo(themeGroupInfo);
                 }
                 count = 0;
                 file.ReadUShort(ref count);
                 this.ClearStudioThemeInfo();
                 for (ushort i = 0; i < count; i += 1)
                 {
-                    CStudioThemeInfo info5 = new CStudioThemeInfo();
-                    info5.Load(ref file);
-                    this.RegisterStudioThemeInfo(info5);
+                    CStudioThemeInfo themeInfo = new CStudioThemeInfo();
+                    themeInfo.Load(ref file);
+                    this.RegisterStudioThemeInfo(themeInfo);
                 }
                 file.Close();
                 return true;

@@ -21,24 +21,24 @@ namespace PrideLor.Client.Data.Tips {
 		/// <param name="tipStream"></param>
 		public static void ParseTip(Stream tipStream)
 		{
-            using (StreamReader sw = new StreamReader(tipStream, CommonFunc.GetCharsetEncoding()))
+            using (StreamReader reader = new StreamReader(tipStream, CommonFunc.GetCharsetEncoding()))
 			{
-                char[] cfilter1 = new char[] { ' ', '\t' };
-                char[] cfilter2 = new char[] {' ', '\r', '\n', '\t'};
+                char[] cfilterStart = new char[] { ' ', '\t' };
+                char[] cfilterEnd = new char[] {' ', '\r', '\n', '\t'};
 				string lineContent = null;
-				while( (lineContent = sw.ReadLine()) != null )
+				while( (lineContent = reader.ReadLine()) != null )
 				{
 				    // Trailing spaces, tabs and line breaks are removed, as are leading spaces and
 				    // tabs. A line that is only whitespace ends up empty and is skipped.
-				    lineContent = lineContent.TrimEnd(cfilter2);
-				    lineContent = lineContent.TrimStart(cfilter1);
+				    lineContent = lineContent.TrimEnd(cfilterEnd);
+				    lineContent = lineContent.TrimStart(cfilterStart);
 					if (lineContent.Length > 0)
 					{
                         s_LoadingTipList.Add(lineContent);
 					}
 
 				}
-				sw.Close();
+				reader.Close();
 			}
 		}
 
