@@ -526,11 +526,11 @@ namespace PrideLor.Client.Network.Amusement
         /// </summary>
         public override bool doDecode(NetReadBuffer DataIn)
         {
-            ushort num = DataIn.GetUShort();
+            ushort count = DataIn.GetUShort();
             m_RefreshInfo = new Dictionary<int, bool>();
             int pointid = 0;
             bool refresh = false;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
                 refresh = DataIn.GetBool();
                 pointid = DataIn.GetInt();

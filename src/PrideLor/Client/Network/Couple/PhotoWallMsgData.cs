@@ -116,19 +116,19 @@ namespace PrideLor.Client.Network.Couple
         /// </summary>
         public PhotoWallConfig GetPhotoWallConfigByID(int id)
         {
-            PhotoWallConfig pr = null;
+            PhotoWallConfig config = null;
             if (m_listWallConfig != null)
             {
                 for (int i = 0; i < m_listWallConfig.Count; i++)
                 {
                     if (m_listWallConfig[i].m_nStyleID == id)
                     {
-                        pr = m_listWallConfig[i];
+                        config = m_listWallConfig[i];
                         break;
                     }
                 }
             }
-            return pr;
+            return config;
         }
     }
 

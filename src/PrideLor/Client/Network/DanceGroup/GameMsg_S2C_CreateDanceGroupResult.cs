@@ -111,15 +111,15 @@ namespace PrideLor.Client.Network.DanceGroup
         public override bool doDecode(NetReadBuffer DataIn)
         {
             m_GroupInfo.doDecodeAll(DataIn);
-            ushort size = DataIn.GetUShort();
-            for (int i = 0; i < size; i++)
+            ushort applyCount = DataIn.GetUShort();
+            for (int i = 0; i < applyCount; i++)
             {
                 ApplyMemberInfo i_newData = new ApplyMemberInfo();
                 i_newData.doDecode(DataIn);
                 m_ApplyMemberList.Add(i_newData);
             }
-            ushort size2 = DataIn.GetUShort();
-            for (int i = 0; i < size2; i++)
+            ushort memberCount = DataIn.GetUShort();
+            for (int i = 0; i < memberCount; i++)
             {
                 DanceGroupMember i_newData = new DanceGroupMember();
                 i_newData.doDecode(DataIn);

@@ -25,9 +25,9 @@ namespace PrideLor.Client.Network.DanceGroup
             this.m_RoomInfoList = new List<FairyRoomBrief>();
             for (int i = 0; i < nRoomInfoNum; i++)
             {
-                FairyRoomBrief test = new FairyRoomBrief();
-                test.doDecode(DataIn);
-                this.m_RoomInfoList.Add(test);
+                FairyRoomBrief room = new FairyRoomBrief();
+                room.doDecode(DataIn);
+                this.m_RoomInfoList.Add(room);
             }
 
             return true;

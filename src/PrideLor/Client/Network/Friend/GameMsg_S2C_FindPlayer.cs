@@ -50,15 +50,15 @@ namespace PrideLor.Client.Network.Friend
             // items, keyed by the loop index cast to FindFriendNameType.
             for (int i = 0; i < 4; i++)
             {
-                List<SearchItemInfo> tempvalue = new List<SearchItemInfo>();
+                List<SearchItemInfo> secondLevelItems = new List<SearchItemInfo>();
                 ushort haveSecondCount = DataIn.GetUShort();
                 for (int j = 0; j < haveSecondCount; j++)
                 {
                     SearchItemInfo item = new SearchItemInfo();
                     item.doDecode(DataIn);
-                    tempvalue.Add(item);
+                    secondLevelItems.Add(item);
                 }
-                m_DicSearchSecondLevel.Add((FindFriendNameType)(byte)i, tempvalue);
+                m_DicSearchSecondLevel.Add((FindFriendNameType)(byte)i, secondLevelItems);
             }
             
             return true;

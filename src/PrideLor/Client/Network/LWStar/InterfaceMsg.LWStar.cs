@@ -339,8 +339,8 @@ namespace PrideLor.Client.Network.LWStar
                 m_nSurplusTime = DataIn.GetUInt();
                 m_listPlayerList = new List<LWStarPlayerEntity>();
                 LWStarPlayerEntity player = null;
-                ushort num = DataIn.GetUShort();
-                for (int i = 0; i < num; ++i)
+                ushort count = DataIn.GetUShort();
+                for (int i = 0; i < count; ++i)
                 {
                     player = new LWStarPlayerEntity();
                     player.DoDecode(DataIn);
@@ -461,8 +461,8 @@ namespace PrideLor.Client.Network.LWStar
                 m_nSurplusTime = DataIn.GetUInt();
                 m_listJoinPlayer = new List<LWStarPlayerEntity>();
                 LWStarPlayerEntity player = null;
-                ushort num = DataIn.GetUShort();
-                for (int i = 0; i < num; ++i)
+                ushort count = DataIn.GetUShort();
+                for (int i = 0; i < count; ++i)
                 {
                     player = new LWStarPlayerEntity();
                     player.DoDecode(DataIn);
@@ -658,8 +658,8 @@ namespace PrideLor.Client.Network.LWStar
                 // then the discounted cloth id list.
                 m_IsGainMedal = DataIn.GetBool();
                 m_listHasExchangeId = new List<uint>();
-                ushort num = DataIn.GetUShort();
-                for (int i = 0; i < num; ++i)
+                ushort count = DataIn.GetUShort();
+                for (int i = 0; i < count; ++i)
                 {
                     m_listHasExchangeId.Add(DataIn.GetUInt());
                 }
@@ -668,9 +668,9 @@ namespace PrideLor.Client.Network.LWStar
                 m_nSurplusTime = DataIn.GetInt();
                 // The count variable is reused for the second list, and the loop counts it down to
                 // zero.
-                num = DataIn.GetUShort();
+                count = DataIn.GetUShort();
                 m_listDiscountCloths = new List<uint>();
-                for(; num > 0;num--)
+                for(; count > 0;count--)
                     m_listDiscountCloths.Add(DataIn.GetUInt());
                 return true;
             }
@@ -867,14 +867,14 @@ namespace PrideLor.Client.Network.LWStar
         {
             if (DataIn != null)
             {
-                ushort num = DataIn.GetUShort();
+                ushort count = DataIn.GetUShort();
                 // With a zero count m_listFameRoleInfo stays null, unlike other replies here that
                 // always build a list.
-                if (num > 0)
+                if (count > 0)
                 {
                     m_listFameRoleInfo = new List<FameRoleInfo>();
                     FameRoleInfo roleInfo = null;
-                    for (int i = 0; i < num; ++i)
+                    for (int i = 0; i < count; ++i)
                     {
                         roleInfo = new FameRoleInfo();
                         roleInfo.doDecode(DataIn);

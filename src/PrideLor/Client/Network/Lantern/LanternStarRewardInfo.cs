@@ -22,8 +22,8 @@ namespace PrideLor.Client.Network.Lantern
             m_StarDemanded = DataIn.GetUShort();
             // The item list comes before the money value on the wire, even though money is
             // declared first.
-            ushort temp = DataIn.GetUShort();
-			for (int i = 0; i < temp; i++)
+            ushort count = DataIn.GetUShort();
+			for (int i = 0; i < count; i++)
             {
                 RewardItemElem tempReward = new RewardItemElem();
                 tempReward.doDecode(DataIn);

@@ -45,8 +45,8 @@ namespace PrideLor.Client.Network.Lantern
             m_SongLevel = DataIn.GetByte();
             // A ushort count prefixes the target entries. Each entry is an id followed immediately
             // by its text, so the two lists stay index-aligned.
-            ushort temp = DataIn.GetUShort();
-			for (int i = 0; i < temp; i++)
+            ushort count = DataIn.GetUShort();
+			for (int i = 0; i < count; i++)
             {
                 m_TargetIdList.Add(DataIn.GetUShort());
                 String info = DataIn.GetPerfixString();
@@ -58,16 +58,16 @@ namespace PrideLor.Client.Network.Lantern
 
             // The counter is reused for the reward list's own ushort prefix. A zero count leaves
             // the list empty.
-            temp = DataIn.GetUShort();
-			for (int i = 0; i < temp; i++)
+            count = DataIn.GetUShort();
+			for (int i = 0; i < count; i++)
             {
                 RewardItemElem tempReward = new RewardItemElem();
                 tempReward.doDecode(DataIn);
                 m_RewardList.Add(tempReward);
             }
             // Piece rewards follow the item rewards and use the same count-then-elements layout.
-            temp = DataIn.GetUShort();
-			for (int i = 0; i < temp; i++)
+            count = DataIn.GetUShort();
+			for (int i = 0; i < count; i++)
             {
                 LanternPieceRewardInfo tempReward = new LanternPieceRewardInfo();
                 tempReward.DoDecode(DataIn);

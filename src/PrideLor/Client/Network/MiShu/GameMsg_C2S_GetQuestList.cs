@@ -476,13 +476,13 @@ namespace PrideLor.Client.Network.MiShu
 		{
 			m_PushFuncList = new List<PushFunctionInfo>();
 			
-			PushFunctionInfo pr = null;
+			PushFunctionInfo pushFunc = null;
 			ushort nCount = DataIn.GetUShort();
 			for (int i = 0; i < nCount; i++)
 			{
-				pr = new PushFunctionInfo();
-				pr.doDecode(DataIn);
-				m_PushFuncList.Add(pr);
+				pushFunc = new PushFunctionInfo();
+				pushFunc.doDecode(DataIn);
+				m_PushFuncList.Add(pushFunc);
 			}
 
 			m_PushDescribe = DataIn.GetPerfixString();
@@ -511,13 +511,13 @@ namespace PrideLor.Client.Network.MiShu
             m_IsNewProtect = DataIn.GetBool();
             m_PushFuncList = new List<PushFunctionInfo>();
 
-            PushFunctionInfo pr = null;
+            PushFunctionInfo pushFunc = null;
             ushort nCount = DataIn.GetUShort();
             for (int i = 0; i < nCount; i++)
             {
-                pr = new PushFunctionInfo();
-                pr.doDecode(DataIn);
-                m_PushFuncList.Add(pr);
+                pushFunc = new PushFunctionInfo();
+                pushFunc.doDecode(DataIn);
+                m_PushFuncList.Add(pushFunc);
             }
 
             return true;

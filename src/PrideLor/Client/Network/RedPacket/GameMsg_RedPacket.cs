@@ -53,13 +53,13 @@ namespace PrideLor.Client.Network.RedPacket
 				m_ListNoticeDict[key] = value;
 			}
 
-			string s = null;
+			string command = null;
 			size = DataIn.GetUShort();
 			m_MsgCommond = new List<string>(size);
 			for (int i = 0; i < size; i++)
 			{
-				s = DataIn.GetPerfixString();
-				m_MsgCommond.Add(s);
+				command = DataIn.GetPerfixString();
+				m_MsgCommond.Add(command);
 			}
 
 			// Exactly five type and config pairs follow, with no count on the wire. Adding or

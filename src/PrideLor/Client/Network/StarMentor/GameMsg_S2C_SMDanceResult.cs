@@ -36,18 +36,18 @@ namespace PrideLor.Client.Network.StarMentor
                     m_TargetScore = DataIn.GetInt();
                     // Per-player result count, a ushort.
                     ushort count = DataIn.GetUShort();
-                    CStarMentorDanceResult s = null;
+                    CStarMentorDanceResult result = null;
                     m_Dic = new Dictionary<StarMentorPlayerPos, CStarMentorDanceResult>();
                     for (int i = 0; i < count; i++)
                     {
-                        s = DataIn.GetIDoDecode<CStarMentorDanceResult>();
+                        result = DataIn.GetIDoDecode<CStarMentorDanceResult>();
                         // Null records are skipped. Because the loop still runs count times, the
                         // stream position stays consistent.
-                        if ( s == null )
+                        if ( result == null )
                             continue;
                         // The indexer is used, so a repeated position overwrites the earlier entry
                         // instead of throwing.
-                        m_Dic[s.m_Pos] = s;
+                        m_Dic[result.m_Pos] = result;
                     }
                     return true;
                 }

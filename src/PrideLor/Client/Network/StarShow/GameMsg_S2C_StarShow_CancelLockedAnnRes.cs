@@ -24,23 +24,23 @@ namespace PrideLor.Client.Network.StarShow
             // Read order is result, prefixed id, then count-prefixed pairs of friend id and bool.
             m_Res = (StarShowCancleLockedAnnRes)DataIn.GetByte();
             m_StrId = DataIn.GetPerfixString();
-            uint qq = 0;
+            uint friendId = 0;
             bool hasCount = false;
             m_FriendsHasCountDic = new Dictionary<uint, bool>();
             ushort count = DataIn.GetUShort();
             for (int i = 0; i < count; ++i)
             {
-                qq = DataIn.GetUInt();
+                friendId = DataIn.GetUInt();
                 hasCount = DataIn.GetBool();
                 // On a duplicate id the first value is kept, the later one is logged, and decoding
                 // continues.
-                if (!m_FriendsHasCountDic.ContainsKey(qq))
+                if (!m_FriendsHasCountDic.ContainsKey(friendId))
                 {
-                    m_FriendsHasCountDic.Add(qq, hasCount);
+                    m_FriendsHasCountDic.Add(friendId, hasCount);
                 }
                 else
                 {
-                    UnityEngine.Debug.LogError("GameMsg_S2C_StarShow_CancelLockedAnnRes has exit id:" + qq);
+                    UnityEngine.Debug.LogError("GameMsg_S2C_StarShow_CancelLockedAnnRes has exit id:" + friendId);
                 }
             }
             return true;

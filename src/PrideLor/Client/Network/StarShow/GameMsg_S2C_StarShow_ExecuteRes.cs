@@ -26,22 +26,22 @@ namespace PrideLor.Client.Network.StarShow
             m_ExecuteRes = (StarShowExecuteRes)DataIn.GetByte();
             m_nIndex = DataIn.GetUShort();
             ushort count = DataIn.GetUShort();
-            uint qq = 0;
+            uint friendId = 0;
             bool hasCount = false;
             m_FriendsHasCountDic = new Dictionary<uint, bool>();
             for (ushort i = 0; i < count; ++i)
             {
-                qq = DataIn.GetUInt();
+                friendId = DataIn.GetUInt();
                 hasCount = DataIn.GetBool();
                 // On a duplicate friend id the first value is kept, the later one is logged and
                 // dropped, and decoding continues.
-                if (!m_FriendsHasCountDic.ContainsKey(qq))
+                if (!m_FriendsHasCountDic.ContainsKey(friendId))
                 {
-                    m_FriendsHasCountDic.Add(qq, hasCount);
+                    m_FriendsHasCountDic.Add(friendId, hasCount);
                 }
                 else
                 {
-                    Debug.LogError("GameMsg_S2C_StarShow_ExecuteRes.doDecode m_FriendsHasCountDic contains key:" + qq);
+                    Debug.LogError("GameMsg_S2C_StarShow_ExecuteRes.doDecode m_FriendsHasCountDic contains key:" + friendId);
                 }
             }
             return true;
