@@ -119,8 +119,7 @@ namespace PrideLor.Client.Data.Transform
             {
                 transformID = clothEffectInfo.GetTransformID(isBoy);
             }
-            CTransformInfo info = GetTransformInfo(transformID);
-            return info;
+            return GetTransformInfo(transformID);
         }
         public CClothEffectTransformInfo GetClothEffectTransform(uint clothEffectTransform)
         {
@@ -225,8 +224,7 @@ namespace PrideLor.Client.Data.Transform
 
         public uint GetClothEffectTransformIDByAniID(uint aniID)
         {
-            uint id = 0;
-            return id;
+            return 0;
         }
 
         public bool IsThemeCoupleAni(uint aniID)
