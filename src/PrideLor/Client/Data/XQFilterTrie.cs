@@ -125,9 +125,9 @@ namespace PrideLor.Client.Data
             m_Data = data;
         }
 
-        public XQTrieNode GetChild(char t)
+        public XQTrieNode GetChild(char c)
         {
-            return (null != m_Children) && m_Children.ContainsKey(t) ? m_Children[t] : null;
+            return (null != m_Children) && m_Children.ContainsKey(c) ? m_Children[c] : null;
         }
 
         public XQTrieNode AddChild(char c)
