@@ -575,7 +575,7 @@ namespace PrideLor.Client.Network.Activity
 
             #region 首页信息
             rInfo.m_hasRead = false;
-            rInfo.m_ActivityType = 21;
+            rInfo.m_ActivityType = (byte)EActivityType.OldUserReturn;
             rInfo.m_PictureName = string.Empty;
             rInfo.m_Weight = 0;
             rInfo.m_ActivityOpen = false;
@@ -661,7 +661,7 @@ namespace PrideLor.Client.Network.Activity
 
             #region 首页信息
             rInfo.m_hasRead = false;
-            rInfo.m_ActivityType = 22;
+            rInfo.m_ActivityType = (byte)EActivityType.OldUserInviteShare;
             rInfo.m_PictureName = string.Empty;
             rInfo.m_Weight = 0;
             rInfo.m_ActivityOpen = true;

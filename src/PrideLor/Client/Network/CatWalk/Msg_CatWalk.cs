@@ -929,7 +929,7 @@ namespace PrideLor.Client.Network.CatWalk
                     // since their position is not on the wire.
                     if (m_nLeaderID == pMemberInfo.nRoleID)
                     {
-                        pMemberInfo.m_DanceGroupPos = 4;
+                        pMemberInfo.m_DanceGroupPos = (byte)EDanceGroupPos.DanceGroupPos_Teacher;
                     }
                     m_listMember.Add(pMemberInfo);
                 }

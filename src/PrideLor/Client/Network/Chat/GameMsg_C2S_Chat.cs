@@ -33,7 +33,7 @@ namespace PrideLor.Client.Network.Chat
         {
             // Bit 0 is voice, bit 1 auto-speech, bit 2 large emotion; e.g. voice plus large
             // emotion gives 1 | 4 = 5.
-            byte flag = (byte) (((this.m_bIsVoice ? 1 : 0) | (this.m_bIsAutoSpeech ? 2 : 0)) | (this.m_IsLargeEmotion ? 4 : 0));
+            byte flag = (byte) (((this.m_bIsVoice ? (byte)ChatRequestFlag.VoiceChat : 0) | (this.m_bIsAutoSpeech ? (byte)ChatRequestFlag.AutoChat : 0)) | (this.m_IsLargeEmotion ? (byte)ChatRequestFlag.LargeEmotion : 0));
             return (ChatRequestFlag) flag;
         }
 
