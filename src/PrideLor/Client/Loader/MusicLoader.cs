@@ -23,11 +23,11 @@ namespace PrideLor.Client.Loader
         }
         public AudioClip audioClip 
         {
-            get { return m_ac; }
-            set { m_ac = value; }
+            get { return m_AudioClip; }
+            set { m_AudioClip = value; }
         }
         private string m_strFileName;
-        private AudioClip m_ac;
+        private AudioClip m_AudioClip;
         private string m_extensionFmt;
         private AudioType m_extensionType;
 
@@ -93,7 +93,7 @@ namespace PrideLor.Client.Loader
                     while (!downloadPack.AssetReady)
                         yield return null;
 
-                    m_ac = downloadPack.Audio;
+                    m_AudioClip = downloadPack.Audio;
 
                     m_IsReady = true;
                 }
@@ -115,7 +115,7 @@ namespace PrideLor.Client.Loader
                     // reference, so Realease on either loader destroys it for both.
                     while (ml.m_IsReady == false)
                         yield return null;
-                    m_ac = ml.m_ac;
+                    m_AudioClip = ml.m_AudioClip;
                     m_IsReady = ml.m_IsReady;
                     m_IsReleased = ml.m_IsReleased;
 
@@ -154,7 +154,7 @@ namespace PrideLor.Client.Loader
 
                     if (string.IsNullOrEmpty(www.error))
                     {
-                        m_ac = www.GetAudioClip(threeD, true, m_extensionType);
+                        m_AudioClip = www.GetAudioClip(threeD, true, m_extensionType);
                     }
                     else
                     {
@@ -181,10 +181,10 @@ namespace PrideLor.Client.Loader
             if (mMusicMap.ContainsKey(FileName))
                 mMusicMap.Remove(FileName);
 
-            if (m_ac != null)
+            if (m_AudioClip != null)
             {
-                UnityEngine.Object.Destroy(m_ac);
-                m_ac = null;
+                UnityEngine.Object.Destroy(m_AudioClip);
+                m_AudioClip = null;
             }
             WWWDownLoader.RemoveDownLoad(FileName + m_extensionFmt);
 
