@@ -96,7 +96,7 @@ public class AmusementUI_Invite : MonoBehaviour
 					friend.m_strRoleName = guestPlayer.RoleAttr.RoleName;
 					friend.m_nLev = guestPlayer.RoleAttr.Level;
 					// Sex is encoded as 1 for boy and 2 for girl, matching AmusementUI_InviteItem.
-					friend.m_nSex = guestPlayer.RoleAttr.IsBoy ? (byte)1 : (byte)2;
+					friend.m_nSex = guestPlayer.RoleAttr.IsBoy ? (byte)PrideLor.Client.Common.Sex_Type.Male : (byte)PrideLor.Client.Common.Sex_Type.Female;
 					friend.m_bIsVIP = guestPlayer.RoleAttr.IsVIP;
 					friend.m_nVIPLevel = guestPlayer.RoleAttr.VIPLevel;
 					newInviteList.Add(friend);
@@ -135,7 +135,7 @@ public class AmusementUI_Invite : MonoBehaviour
 						friend.m_nRoleID = guestPlayer.RoleAttr.RoleID;
 						friend.m_strRoleName = guestPlayer.RoleAttr.RoleName;
 						friend.m_nLev = guestPlayer.RoleAttr.Level;
-						friend.m_nSex = guestPlayer.RoleAttr.IsBoy ? (byte)1 : (byte)2;
+						friend.m_nSex = guestPlayer.RoleAttr.IsBoy ? (byte)PrideLor.Client.Common.Sex_Type.Male : (byte)PrideLor.Client.Common.Sex_Type.Female;
 						friend.m_bIsVIP = guestPlayer.RoleAttr.IsVIP;
 						friend.m_nVIPLevel = guestPlayer.RoleAttr.VIPLevel;
 						newInviteList.Add(friend);

@@ -246,7 +246,7 @@ public class DanceGroup_BigMamaStoryCtrl : MonoBehaviour
 				{
 						PlayerBase tempPlayer = null;
 						tempPlayer = PlayerManager.CreateLogic(
-							new BriefAttr() { m_strRoleName = tempNpcInfo.m_strNpcName, m_bIsBoy = (tempNpcInfo.m_nNpcSex == 1) ? true : false }
+							new BriefAttr() { m_strRoleName = tempNpcInfo.m_strNpcName, m_bIsBoy = (tempNpcInfo.m_nNpcSex == (byte)Sex_Type.Male) ? true : false }
 							, true
 							, null
 							, null

@@ -85,7 +85,7 @@ public class FriendUI_ApplyCtrl : UIWnd // 好友申请UI
     public bool FriendIsBoy{
       get{
         // A sex value of 1 counts as male; every other value counts as female.
-        return m_ApplyData.m_bSex==1? true:false;
+        return m_ApplyData.m_bSex==(byte)Sex_Type.Male? true:false;
       }
     }
     /// <summary>

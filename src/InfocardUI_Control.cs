@@ -1371,7 +1371,7 @@ public class InfocardUI_Control : UIMenuWnd
 
         PrideLor.Client.Common.BriefAttr attr = new PrideLor.Client.Common.BriefAttr();
         attr.m_strRoleName = personInfo.m_roleName;
-        attr.m_bIsBoy = personInfo.m_cSex == 1;
+        attr.m_bIsBoy = personInfo.m_cSex == (byte)PrideLor.Client.Common.Sex_Type.Male;
         attr.m_nSkinColor = personInfo.m_cSkin;
         attr.m_nRoleID = personInfo.m_nRoleId;
 

@@ -104,7 +104,7 @@ public class LWStarHallScene : IScenceType
             {
                 m_nRoleID = fameRoleInfo.RoleID,
                 m_strRoleName = fameRoleInfo.RoleName,
-                m_bIsBoy = fameRoleInfo.Sex == 1 ? true : false,
+                m_bIsBoy = fameRoleInfo.Sex == (byte)Sex_Type.Male ? true : false,
                 m_nSkinColor = fameRoleInfo.Skin,
                 m_nTransformId = fameRoleInfo.TransformId,
             }, true, fameRoleInfo.ItemPacket, null);

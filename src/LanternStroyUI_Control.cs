@@ -282,7 +282,7 @@ public class LanternStroyUI_Control : UIWnd
                 BriefAttr attr = new BriefAttr();
                 attr.m_strRoleName = npcInfo.m_NpcName;
                 byte sex = npcInfo.m_NpcSex;
-                attr.m_bIsBoy = sex == 1 ? true : false;
+                attr.m_bIsBoy = sex == (byte)Sex_Type.Male ? true : false;
                 npc = PlayerManager.CreateLogic(attr, true);
                 itor = npc.CreatePhysics(false, PhysicsType.NPCLantern, id);
                 while (itor.MoveNext())

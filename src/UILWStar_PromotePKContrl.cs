@@ -562,7 +562,7 @@ public class UILWStar_PromotePKContrl : UIWnd
         {
             result.m_strRoleName = info.m_strRoleName;
             // Sex is coded as 1 for a boy and 2 otherwise.
-            result.m_nSex = info.m_bIsBoy ? (byte)1 : (byte)2;
+            result.m_nSex = info.m_bIsBoy ? (byte)Sex_Type.Male : (byte)Sex_Type.Female;
         }
 
         return result;
@@ -581,7 +581,7 @@ public class UILWStar_PromotePKContrl : UIWnd
         }
 
         result.m_strRoleName = info.m_strRoleName;
-        result.m_nSex = info.m_bIsBoy ? (byte)1 : (byte)2;
+        result.m_nSex = info.m_bIsBoy ? (byte)Sex_Type.Male : (byte)Sex_Type.Female;
         result.m_listScore = new List<string>();
         // The multi result has only a win count, stored as the single score line that the result
         // view parses back to an int.

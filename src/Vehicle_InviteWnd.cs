@@ -145,7 +145,7 @@ public class Vehicle_InviteWnd : UIWnd
             info.m_strRoleName = player.RoleAttr.RoleName;
             info.m_nLev = player.RoleAttr.Level;
             // Encodes sex as 1 for boy and 2 for girl to match the check in the invite row.
-            info.m_nSex = player.RoleAttr.IsBoy ? (byte)1 : (byte)2;
+            info.m_nSex = player.RoleAttr.IsBoy ? (byte)Sex_Type.Male : (byte)Sex_Type.Female;
             listInfo.Add(info);
         }
 
