@@ -5,7 +5,7 @@ using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 
 /// <summary>
-/// The rest of the handbook detail view: written from _Release, which calls it.
+/// The handbook detail view's removal of the preview avatar's cloth effects, which _Release calls.
 /// </summary>
 public partial class HandbookUI_DetailCtrl
 {

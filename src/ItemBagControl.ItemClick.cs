@@ -5,8 +5,8 @@ using PrideLor.Client.Logic.Tips;
 using PrideLor.Client.Network.Item;
 
 /// <summary>
-/// The rest of the bag screen: what a tap on a bag slot does, and the confirmed use of a child
-/// item. Written from ItemBag_Item and UseItem, which call these.
+/// The bag screen's item click: what a tap on a bag slot does, and the confirmed use of a child
+/// item. ItemBag_Item and UseItem call these.
 /// </summary>
 public partial class ItemBagControl
 {
