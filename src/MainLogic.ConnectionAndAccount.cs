@@ -211,7 +211,7 @@ public partial class MainLogic : NetMonoBehaviour
 		if (ThirdData.CurUserType == UserType.VisitorUser || VisitorRewardData.NeedShowReward)
 		{
 			GameMsg_C2S_GuestSignInfo gameMsg_C2S_GuestSignInfo = new GameMsg_C2S_GuestSignInfo();
-			gameMsg_C2S_GuestSignInfo.m_UserType = 50;
+			gameMsg_C2S_GuestSignInfo.m_UserType = (byte)UserType.VisitorUser;
 			NetworkMgr.SendMsg(gameMsg_C2S_GuestSignInfo);
 		}
 		// These startup requests are sent without waiting for replies. Each reply is handled by

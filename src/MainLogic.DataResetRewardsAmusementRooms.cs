@@ -201,7 +201,7 @@ public partial class MainLogic : NetMonoBehaviour
 		Network.DanceGroup.GameMsg_C2S_RequestMyDanceGroup request = new Network.DanceGroup.GameMsg_C2S_RequestMyDanceGroup();
 		// Marks the request as coming from the cat-walk quick entry, so the reply handler knows
 		// which screen to switch to.
-		request.m_ClickPlace = 4;
+		request.m_ClickPlace = (byte)Network.DanceGroup.MyDanceGroupEnterPlaceType.ROOM;
 		Network.NetworkMgr.SendMsg(request);
 
 		// 等回应再切换

@@ -362,7 +362,7 @@ public partial class MainLogic : NetMonoBehaviour
             LanternData.m_StroyNpcList = mMsg.m_NpcList;
             LanternData.m_StroyLineList = mMsg.m_LineList;
 
-            if (mMsg.m_StoryType == 4)
+            if (mMsg.m_StoryType == (byte)LanternStroyType.StageEnd)
             {
                 LanternStroyWndParam storyParam = new LanternStroyWndParam();
                 storyParam.m_StroyType = mMsg.m_StoryType;
@@ -387,7 +387,7 @@ public partial class MainLogic : NetMonoBehaviour
         {
             PrideLor.Client.Network.Lantern.GameMsg_S2C_RequestLanternStoryFail mMsg = msg as PrideLor.Client.Network.Lantern.GameMsg_S2C_RequestLanternStoryFail;
 
-            if(mMsg.m_StoryType == 4)
+            if(mMsg.m_StoryType == (byte)LanternStroyType.StageEnd)
             {
                 UIMgr.ShowUISync(UIFlag.ui_lanternworld, null);
                 UIMgr.ShowUISync(UIFlag.ui_lanternzone, LanternData.m_TempParam);

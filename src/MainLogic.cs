@@ -349,7 +349,7 @@ public partial class MainLogic : NetMonoBehaviour
         // LBS position reports need three things: the server function switch is on, player setting
         // key 2 exists, and that setting is nonzero. ContainsKey comes first so the indexer never
         // throws on a missing key.
-        if (SystemManager.SysMgr.GetFunctionState(FunctionSwitch.LBS) && PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)2) && PlayerSetting.m_SomePlayerSetting[(byte)2] != 0)
+        if (SystemManager.SysMgr.GetFunctionState(FunctionSwitch.LBS) && PlayerSetting.m_SomePlayerSetting.ContainsKey((byte)PlayerSettingType.ShowTransmit) && PlayerSetting.m_SomePlayerSetting[(byte)PlayerSettingType.ShowTransmit] != 0)
         {
             mUpdateLBSPosInterval += Time.deltaTime;
             // The accumulator resets to 0, not to the overshoot, so reports drift later by up to
