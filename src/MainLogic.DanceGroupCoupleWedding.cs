@@ -284,7 +284,7 @@ public partial class MainLogic : NetMonoBehaviour
         TipInfo tip = (TipInfo)wndData;
         if (null != tip)
         {
-            string[] parm = (string[])((TipInfo)wndData).paramYes;
+            string[] parm = (string[])tip.paramYes;
 
             // An array of any other length shows no box. Choosing No runs an empty callback, so
             // declining sends nothing to the server.
