@@ -362,8 +362,7 @@ public partial class MainLogic : NetMonoBehaviour
             {
                 case (byte)MyDanceGroupEnterPlaceType.CUTE_FAN_RUN_WAY:
                     {
-                        GameMsg_C2S_TShow_Enter sendData = new GameMsg_C2S_TShow_Enter();
-                        NetworkMgr.SendMsg(sendData);
+                        NetworkMgr.SendMsg(new GameMsg_C2S_TShow_Enter());
                     }
                     break;
                 case (byte)MyDanceGroupEnterPlaceType.ROOM:

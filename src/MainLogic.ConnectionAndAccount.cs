@@ -216,32 +216,22 @@ public partial class MainLogic : NetMonoBehaviour
 		}
 		// These startup requests are sent without waiting for replies. Each reply is handled by
 		// its own listener.
-		GameMsg_C2S_GetCheckInfo msg = new GameMsg_C2S_GetCheckInfo();
-		NetworkMgr.SendMsg(msg);
-		GameMsg_C2S_GetAllActivitiesInfo msg2 = new GameMsg_C2S_GetAllActivitiesInfo();
-		NetworkMgr.SendMsg(msg2);
-		GameMsg_C2S_SendFresherQuest msg3 = new GameMsg_C2S_SendFresherQuest();
-		NetworkMgr.SendMsg(msg3);
-		GameMsg_C2S_RequestMonthCard msg4 = new GameMsg_C2S_RequestMonthCard();
-		NetworkMgr.SendMsg(msg4);
-		GameMsg_C2S_GetCDKeyInfo msg5 = new GameMsg_C2S_GetCDKeyInfo();
-		NetworkMgr.SendMsg(msg5);
-		GameMsg_C2S_GetBindActivationInfo msg6 = new GameMsg_C2S_GetBindActivationInfo();
-		NetworkMgr.SendMsg(msg6);
-		GameMsg_C2S_GetLongActingRechargeInfo msg7 = new GameMsg_C2S_GetLongActingRechargeInfo();
-		NetworkMgr.SendMsg(msg7);
-		GameMsg_C2S_ExperienceCardInfo msg8 = new GameMsg_C2S_ExperienceCardInfo();
-		NetworkMgr.SendMsg(msg8);
-		GameMsg_C2S_GroupDanceChatHistory msg9 = new GameMsg_C2S_GroupDanceChatHistory();
-		NetworkMgr.SendMsg(msg9);
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetCheckInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetAllActivitiesInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_SendFresherQuest());
+		NetworkMgr.SendMsg(new GameMsg_C2S_RequestMonthCard());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetCDKeyInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetBindActivationInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetLongActingRechargeInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_ExperienceCardInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GroupDanceChatHistory());
 		MsgSender.SendMsg<GameMsg_C2S_GetLuckyCard>(null, new GameMsgType[0]);
 		MsgSender.SendMsg<GameMsg_C2S_SendFlipCardConfig>(null, new GameMsgType[0]);
 		MsgSender.SendMsg<GameMsg_C2S_CallInfoReq>(null, new GameMsgType[0]);
 		MsgSender.SendMsg<GameMsg_C2S_RequireBuinessCardInfo>(null, new GameMsgType[0]);
 		if (ThirdData.CurUserType == UserType.VisitorUser)
 		{
-			GameMsg_C2S_TouristRewardInfo msg10 = new GameMsg_C2S_TouristRewardInfo();
-			NetworkMgr.SendMsg(msg10);
+			NetworkMgr.SendMsg(new GameMsg_C2S_TouristRewardInfo());
 		}
 		// Only this request names a reply type, MSG_S2C_GetHomeInfoRes. The other requests pass an
 		// empty list.
@@ -401,8 +391,7 @@ public partial class MainLogic : NetMonoBehaviour
 
 	private void OnHeartBeatRequest(GameMsgBase msg)
 	{
-		GameMsg_HeartBeatResponse msg2 = new GameMsg_HeartBeatResponse();
-		NetworkMgr.SendMsg(msg2);
+		NetworkMgr.SendMsg(new GameMsg_HeartBeatResponse());
 	}
 
 	private void OnGetOtherPlayerInfo(GameMsgBase msg)
@@ -619,7 +608,7 @@ public partial class MainLogic : NetMonoBehaviour
 				// Each entry is written as "(id,count,matune)*times". For item 5, count 2, matune
 				// 0 and 3 times, that gives "(5,2,0)*3  ". m_ItemCount must have at least as many
 				// entries as m_ItemList.
-				string text2 = string.Concat(new string[]
+				text += string.Concat(new string[]
 				{
 					"(",
 					rewardItemElem.m_nItemID.ToString(),
@@ -631,7 +620,6 @@ public partial class MainLogic : NetMonoBehaviour
 					gameMsg_S2C_SimulateBoxItem.m_ItemCount[i].ToString(),
 					"  "
 				});
-				text += text2;
 			}
 			TipsBoxMgr.ShowOKTipsBox(text, null);
 		}

@@ -461,8 +461,7 @@ public partial class MainLogic : NetMonoBehaviour
 
     void ShowSeparateNotic(object wndData)
     {
-        string tips = (wndData as TipInfo).tips;
-        TipsBoxMgr.ShowOKTipsBox(tips, null);
+        TipsBoxMgr.ShowOKTipsBox((wndData as TipInfo).tips, null);
     }
 
     void RefreshCoupleIntimacy(GameMsgBase msg)
@@ -529,8 +528,7 @@ public partial class MainLogic : NetMonoBehaviour
 
     void ShowWeddingRemind(object wndData)
     {
-        string tips = (wndData as TipInfo).tips;
-        TipsBoxMgr.ShowOKTipsBox(tips, null);
+        TipsBoxMgr.ShowOKTipsBox((wndData as TipInfo).tips, null);
     }
 
     void StartWedding(GameMsgBase msg)

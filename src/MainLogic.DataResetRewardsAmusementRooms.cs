@@ -438,8 +438,7 @@ public partial class MainLogic : NetMonoBehaviour
 				// The error text is chosen by error code, and the reward kind name is filled into
 				// it, e.g. type 2 with error 1 reads "VipReward_Error_1" with the text of
 				// "VipReward_Type_2".
-				string str = SystemTips.GetTipsContent("VipReward_Error_" + res.m_nErrorType.ToString(), string.Empty, eventType);
-				TipsBoxMgr.ShowOKTipsBox(str);
+				TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("VipReward_Error_" + res.m_nErrorType.ToString(), string.Empty, eventType));
 			}
 		}
 	}

@@ -318,9 +318,7 @@ public partial class MainLogic : NetMonoBehaviour
         {
             PrideLor.Client.Network.Lantern.GameMsg_S2C_AnswerLanternRequestFail mMsg = msg as PrideLor.Client.Network.Lantern.GameMsg_S2C_AnswerLanternRequestFail;
 
-            string str = PrideLor.Client.Data.Tips.SystemTips.GetTipsContent(mMsg.m_strError);
-            
-            TipsBoxMgr.ShowOKTipsBox(str);
+            TipsBoxMgr.ShowOKTipsBox(PrideLor.Client.Data.Tips.SystemTips.GetTipsContent(mMsg.m_strError));
         }
     }
 
@@ -618,8 +616,7 @@ public partial class MainLogic : NetMonoBehaviour
     {
         if( !RoomData.HasInMatch )
         {
-            PrideLor.Client.Network.Room.GameMsg_S2C_PlayerDownloading mMsg = new PrideLor.Client.Network.Room.GameMsg_S2C_PlayerDownloading();
-            OnPlayerDownLoadProgress(mMsg);
+            OnPlayerDownLoadProgress(new PrideLor.Client.Network.Room.GameMsg_S2C_PlayerDownloading());
         }
     }
 

@@ -43,8 +43,7 @@ public partial class MainLogic : NetMonoBehaviour
 					bool firstShareState = ShareData.GetShareState(ShareUIFlag.None);
 					if (firstShareState == true)
 					{
-						GameMsg_C2S_SocialShare msg = new GameMsg_C2S_SocialShare();
-						NetworkMgr.SendMsg(msg);
+						NetworkMgr.SendMsg(new GameMsg_C2S_SocialShare());
 					}
                     
                     //Toast分享成功
@@ -161,8 +160,7 @@ public partial class MainLogic : NetMonoBehaviour
     void ShowFriendWeddingRemind(object wndData)
     {
         TipInfo tipInfo = (TipInfo)wndData;
-        string text = tipInfo.tips;
-        TipsBoxMgr.ShowOKTipsBox(text, null);
+        TipsBoxMgr.ShowOKTipsBox(tipInfo.tips, null);
     }
 
 
@@ -294,14 +292,12 @@ public partial class MainLogic : NetMonoBehaviour
 
 	void ShowAuctionBidNotice(object ob)
 	{
-		string text = ((TipInfo)ob).tips;
-		TipsBoxMgr.ShowOKTipsBox(text);
+		TipsBoxMgr.ShowOKTipsBox(((TipInfo)ob).tips);
 	}
 
     void ShowQuotaExtraReward(object ob)
     {
-      	string text = ((TipInfo)ob).tips;
-		TipsBoxMgr.ShowOKTipsBox(text);
+		TipsBoxMgr.ShowOKTipsBox(((TipInfo)ob).tips);
     }
 
     void OnRefreshQuota(GameMsgBase msg)

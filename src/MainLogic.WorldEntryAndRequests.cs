@@ -442,8 +442,7 @@ public partial class MainLogic : NetMonoBehaviour
         // OK callback instead of here.
         if (VisitorRewardData.NeedShowReward && VisitorRewardData.ResultType != 0)
         {
-            string tempStr = SystemTips.GetTipsContent("VistiorTips_RewardError_" + VisitorRewardData.ResultType.ToString());
-            TipsBoxMgr.ShowOKTipsBox(tempStr, ShowUIWorld);
+            TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("VistiorTips_RewardError_" + VisitorRewardData.ResultType.ToString()), ShowUIWorld);
         }
         else
         {
@@ -462,8 +461,7 @@ public partial class MainLogic : NetMonoBehaviour
         BackToWorldData dataBTW = new BackToWorldData();
         if (VisitorRewardData.NeedShowReward && VisitorRewardData.ResultType != 0)
         {
-            string tempStr = SystemTips.GetTipsContent("VistiorTips_RewardError_" + VisitorRewardData.ResultType.ToString());
-            dataBTW.m_strTips = tempStr;
+            dataBTW.m_strTips = SystemTips.GetTipsContent("VistiorTips_RewardError_" + VisitorRewardData.ResultType.ToString());
         }
         IEnumerator itor = SwitchToGuide(mode, showFlag, dataBTW);
         while (itor.MoveNext())
