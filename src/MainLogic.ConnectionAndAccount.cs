@@ -183,14 +183,14 @@ public partial class MainLogic : NetMonoBehaviour
 			// m_strPayment is split on '_' into an account id and a server id. For "1001_7",
 			// m_AccountId is "1001" and m_ServerId is "7". With fewer than two parts, both values
 			// are left unchanged.
-			string[] array = gameMsg_S2C_CreateRoleSuc.m_strPayment.Split(new char[]
+			string[] paymentParts = gameMsg_S2C_CreateRoleSuc.m_strPayment.Split(new char[]
 			{
 				'_'
 			});
-			if (array.Length >= 2)
+			if (paymentParts.Length >= 2)
 			{
-				ThirdData.m_AccountId = array[0];
-				ThirdData.m_ServerId = array[1];
+				ThirdData.m_AccountId = paymentParts[0];
+				ThirdData.m_ServerId = paymentParts[1];
 			}
 			// This saves m_LastServerId, not the m_ServerId parsed just above.
 			this.SaveLastServer(ThirdData.m_LastServerId);
@@ -632,14 +632,14 @@ public partial class MainLogic : NetMonoBehaviour
 		{
 			MyDanceGroupData.UpdateGroupAllInfo(gameMsg_S2C_SendDanceGroupInfo.m_GroupInfo);
 			List<DanceGroupMember> danceGroupMemberList = gameMsg_S2C_SendDanceGroupInfo.m_DanceGroupMemberList;
-			int count = danceGroupMemberList.Count;
-			for (int i = 0; i < count; i++)
+			int memberCount = danceGroupMemberList.Count;
+			for (int i = 0; i < memberCount; i++)
 			{
 				MyDanceGroupData.UpdateMemberInfo(danceGroupMemberList[i]);
 			}
 			List<ApplyMemberInfo> applyMemberList = gameMsg_S2C_SendDanceGroupInfo.m_ApplyMemberList;
-			int count2 = applyMemberList.Count;
-			for (int j = 0; j < count2; j++)
+			int applyCount = applyMemberList.Count;
+			for (int j = 0; j < applyCount; j++)
 			{
 				MyDanceGroupData.UpdateApplyInfo(applyMemberList[j]);
 			}
@@ -647,9 +647,9 @@ public partial class MainLogic : NetMonoBehaviour
 			// the tips arguments is filled, with the group name.
 			if (MyDanceGroupData.m_MyPosition != 4)
 			{
-				string[] array = new string[2];
-				array[1] = MyDanceGroupData.m_MyGroupInfo.m_strGroupName;
-				string tipsContent = SystemTips.GetTipsContent("DanceGroup_EnterGroup", array);
+				string[] param = new string[2];
+				param[1] = MyDanceGroupData.m_MyGroupInfo.m_strGroupName;
+				string tipsContent = SystemTips.GetTipsContent("DanceGroup_EnterGroup", param);
 				ChatData.AddChatHint(ChatChannel.DanceGroup, tipsContent);
 			}
 			// This is a direct cast, so a main player that is not a NewPlayer throws here instead

@@ -206,13 +206,13 @@ public partial class MainLogic : NetMonoBehaviour
 
                 for(int i = 0; i < stageList.Count; ++i)
                 {
-                    PrideLor.Client.Network.Lantern.LanternZoneStageBriefInfo tmpInfo = stageList[i];
+                    PrideLor.Client.Network.Lantern.LanternZoneStageBriefInfo stageInfo = stageList[i];
 
                     if(LanternData.m_IsChooseMainPlot &&
                         LanternData.m_MyBestZone == mMsg.m_ZoneInfo.m_ZoneIndex &&
-                        tmpInfo.m_IsActived)
+                        stageInfo.m_IsActived)
                     {
-                        LanternData.m_MyBestStage = tmpInfo.m_StageIndex;
+                        LanternData.m_MyBestStage = stageInfo.m_StageIndex;
                     }
                 }
             }

@@ -32,14 +32,14 @@ public partial class MainLogic : NetMonoBehaviour
     void OnShareSuc(string uiFlag)
     {
         int flag = 0;
-        string[] arr = uiFlag.Split(new string[] { "&@&" }, System.StringSplitOptions.RemoveEmptyEntries);
-        if (arr.Length > 2)
+        string[] shareParts = uiFlag.Split(new string[] { "&@&" }, System.StringSplitOptions.RemoveEmptyEntries);
+        if (shareParts.Length > 2)
         {
-            string uiString = arr[2];
-            switch (arr[1])
+            string uiString = shareParts[2];
+            switch (shareParts[1])
             {
                 case "success":	            
-					string[] nameArr = arr[0].Split('&');
+					string[] nameArr = shareParts[0].Split('&');
 					bool firstShareState = ShareData.GetShareState(ShareUIFlag.None);
 					if (firstShareState == true)
 					{
@@ -274,10 +274,10 @@ public partial class MainLogic : NetMonoBehaviour
     }
     #endregion
 
-    void OnItem_BugReport(string str)
+    void OnItem_BugReport(string bugList)
     {
         GameMsg_C2S_Msg_BugReport msg = new GameMsg_C2S_Msg_BugReport();
-        msg.m_BugList = str;
+        msg.m_BugList = bugList;
         NetworkMgr.SendMsg(msg);
     }
 
@@ -323,15 +323,15 @@ public partial class MainLogic : NetMonoBehaviour
     #region 等级
     void OnRefreshLevel(GameMsgBase msg)
     {
-        GameMsg_S2C_RefreshLevel msgGift = msg as GameMsg_S2C_RefreshLevel;
-        if (msgGift != null)
+        GameMsg_S2C_RefreshLevel rec = msg as GameMsg_S2C_RefreshLevel;
+        if (rec != null)
         {
             PlayerBase main = CommonLogicData.MainPlayer;
             if (main != null)
             {
                 if (main.RoleAttr != null)
                 {
-                    if (main.RoleAttr.Level < msgGift.nLevel)
+                    if (main.RoleAttr.Level < rec.nLevel)
                     {
                         DynamicPrefabMgr.Instance.LevelUp.OnLevelUp();
                     }
@@ -383,11 +383,11 @@ public partial class MainLogic : NetMonoBehaviour
 
     void OnSwitchToRoomTimeBegin(GameMsgBase msg)
     {
-        GameMsg_S2C_SwitchToRoomTimeBegin msgGift = msg as GameMsg_S2C_SwitchToRoomTimeBegin;
-        if (msgGift != null)
+        GameMsg_S2C_SwitchToRoomTimeBegin rec = msg as GameMsg_S2C_SwitchToRoomTimeBegin;
+        if (rec != null)
         {
             ThemeRoomSwitchParam param = new ThemeRoomSwitchParam();
-            param.CountdownTime = msgGift.m_CountDownTime;
+            param.CountdownTime = rec.m_CountDownTime;
             param.Tips = SystemTips.GetTipsContent("Amusement_ToRoomCountDownTips");
             UIMgr.ShowUISync(UIFlag.ui_themeroomswitch, param);
         }
@@ -395,10 +395,10 @@ public partial class MainLogic : NetMonoBehaviour
 
 	void OnSwitchToNormalRoomTimeBegin(GameMsgBase msg)
 	{
-		GameMsg_S2C_SwitchToNormalRoomTimeBegin msgGift = msg as GameMsg_S2C_SwitchToNormalRoomTimeBegin;
-		if (msgGift != null) {
+		GameMsg_S2C_SwitchToNormalRoomTimeBegin rec = msg as GameMsg_S2C_SwitchToNormalRoomTimeBegin;
+		if (rec != null) {
 			ThemeRoomSwitchParam param = new ThemeRoomSwitchParam ();
-			param.CountdownTime = msgGift.m_nCountDownTime;
+			param.CountdownTime = rec.m_nCountDownTime;
 			param.Tips = SystemTips.GetTipsContent ("Room_ToOtherCountDownTips");
 			UIMgr.ShowUISync (UIFlag.ui_themeroomswitch, param);
 		}

@@ -505,11 +505,11 @@ public partial class MainLogic : NetMonoBehaviour
                     while (itor.MoveNext())
                         yield return null;
                 }
-                BriefAttr ba = new BriefAttr();
-                ba.m_strRoleName = SystemTips.GetTipsContent("Guide_NpcName");
-                ba.m_bIsBoy = false;
-                ba.m_nSkinColor = 1;
-                CommonLogicData.NpcPlayer = PlayerManager.CreateLogic(ba, true);
+                BriefAttr npcAttr = new BriefAttr();
+                npcAttr.m_strRoleName = SystemTips.GetTipsContent("Guide_NpcName");
+                npcAttr.m_bIsBoy = false;
+                npcAttr.m_nSkinColor = 1;
+                CommonLogicData.NpcPlayer = PlayerManager.CreateLogic(npcAttr, true);
                 itor = CommonLogicData.NpcPlayer.CreatePhysics(true, PhysicsType.NPCGuide);
                 while (itor.MoveNext())
                     yield return null;
