@@ -22,10 +22,10 @@ public partial class HandbookUI_DetailCtrl
         List<uint> clothList = GetListCloth(mHandbookInfo);
         for (int i = 0; i < clothList.Count; i++)
         {
-            CItemInfo temp = ItemDataMgr.GetByID(clothList[i]);
-            if (temp != null)
+            CItemInfo clothInfo = ItemDataMgr.GetByID(clothList[i]);
+            if (clothInfo != null)
             {
-                IEnumerator itor = mPlayer.UnloadClothEffect((ItemCloth_Type)temp.GetClothPos());
+                IEnumerator itor = mPlayer.UnloadClothEffect((ItemCloth_Type)clothInfo.GetClothPos());
                 while (itor.MoveNext())
                 {
                 }

@@ -14,8 +14,8 @@ namespace PrideLor.Client.Logic.Role
         public virtual void SerializeItem(NetReadBuffer DataIn)
         {
             m_Items.Clear();
-            ushort num = DataIn.GetUShort();
-            for (int i = 0; i < num; i++)
+            ushort itemCount = DataIn.GetUShort();
+            for (int i = 0; i < itemCount; i++)
             {
                 ushort column = DataIn.GetUShort();
                 ushort index = DataIn.GetUShort();
