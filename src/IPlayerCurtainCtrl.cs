@@ -82,13 +82,11 @@ public class AllPlayBase
     {
         if (m_player != null)
         {
-            Camera camera = m_player.UIRoleCamera.camera;
-            return camera;
+            return m_player.UIRoleCamera.camera;
         }
         else if (m_PlayerChild != null)
         {
-            Camera camera = m_PlayerChild.UIChildCamera.camera;
-            return camera;
+            return m_PlayerChild.UIChildCamera.camera;
         }
         return null;
     }
@@ -97,13 +95,11 @@ public class AllPlayBase
     {
         if (m_player != null)
         {
-            GameObject roleCamera = m_player.UIRoleCamera;
-            return roleCamera;
+            return m_player.UIRoleCamera;
         }
         else if (m_PlayerChild != null)
         {
-            GameObject childCamera = m_PlayerChild.UIChildCamera;
-            return childCamera;
+            return m_PlayerChild.UIChildCamera;
         }
         
         return null;
