@@ -117,7 +117,7 @@ public class AllPlayBase
     }
 
     //创建仪式，换装界面角色摄像机
-    public void CreateUIRoleCamera(Vector3 topLeft, Vector3 bottomRight, Camera ca, CameraLevel camLevel, GameLayer targetLayer, float fieldOfView)
+    public void CreateUIRoleCamera(Vector3 topLeft, Vector3 bottomRight, Camera uiCamera, CameraLevel camLevel, GameLayer targetLayer, float fieldOfView)
     {
         // The player is used if present, otherwise the child; with neither set no camera is
         // created.
@@ -125,12 +125,12 @@ public class AllPlayBase
         {
             if (m_PlayerChild != null)
             {
-                m_PlayerChild.CreateUIRoleCamera(topLeft, bottomRight, ca, camLevel, targetLayer, fieldOfView);
+                m_PlayerChild.CreateUIRoleCamera(topLeft, bottomRight, uiCamera, camLevel, targetLayer, fieldOfView);
             }
         }
         else
         {
-            m_player.CreateUIRoleCamera(topLeft, bottomRight, ca, camLevel, targetLayer, fieldOfView);
+            m_player.CreateUIRoleCamera(topLeft, bottomRight, uiCamera, camLevel, targetLayer, fieldOfView);
         }
     }
     //销毁仪式，换装界面角色摄像机
