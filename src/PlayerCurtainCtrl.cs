@@ -1,156 +1,59 @@
-using PrideLor.Client.Common;
 using UnityEngine;
+using PrideLor.Client.Logic.Role;
 
-/// <summary>
-/// 玩家暂时处处控制接口
-/// </summary>
-public abstract class IPlayerCurtainCtrl : MonoBehaviour
-{
-    /// <summary>
-    /// 初始化；
-    /// </summary>
-    /// <param name="mgr">角色管理器基础类</param>
-    public abstract void Init(PlayerCurtainMgrBase mgr);
-    /// <summary>
-    /// 设置玩家看的目标
-    /// </summary>
-    /// <param name="target">玩家看的目标位置</param>
-    public abstract void SetLookAtTarget(Transform target);
-}
+public class PlayerCurtainCtrl : IPlayerCurtainCtrl
+{   
+    [SerializeField]
+    XQLookAtForward m_XQLookAtForward;
 
+    [SerializeField]
+    BoxCollider m_Collider;
 
-/// <summary>
-/// 角色预览基础类
-/// 方便在多个角色管理类中调用该基础类中的一致功能（比如得到玩家相机，得到玩家位置，在交互式ui下创建玩家相机等等），而不用单独区分两种场景里面的角色管理类
-/// </summary>
-public class AllPlayBase
-{
-    private PlayerBase m_player;
-    private NewChild m_PlayerChild;
+    PlayerCurtainMgrBase mCurtainMgr;
 
-    public PlayerBase PlayerBase
-    {
-        get { return m_player; }
-    }
-
-    public NewChild NewChildBase
-    {
-        get { return m_PlayerChild; }
-    }
-
-    /// <summary>
-    /// When both references are set the child's transform wins because it is checked last; returns
-    /// null when neither is set.
-    /// </summary>
-    public Transform TargetTransfrom
-    {
-        get
-        {
-            Transform trans = null;
-            if(m_player != null)
-            {
-                trans = m_player.transform;
-            }
-            if (m_PlayerChild != null)
-            {
-                trans = m_PlayerChild.transform;
-            }
-            return trans;
-        }
-    }
-
-    public AllPlayBase(PlayerBase player, NewChild playerChild = null)
-    {
-        m_player = player;
-        m_PlayerChild = playerChild;
-    }
-
-    /// <summary>
-    /// Replaces both references as given, so passing null for one clears it.
-    /// </summary>
-    public void InitPlayer(PlayerBase player, NewChild playerChild)
-    {
-        m_player = player;
-        m_PlayerChild = playerChild;
-    }
-
-    /// <summary>
-    /// Here the player takes precedence over the child, the reverse of TargetTransfrom; null only
-    /// when neither is set.
-    /// </summary>
-    public Camera GetCachedCamera()
-    {
-        if (m_player != null)
-        {
-            Camera camera = m_player.UIRoleCamera.camera;
-            return camera;
-        }
-        else if (m_PlayerChild != null)
-        {
-            Camera camera = m_PlayerChild.UIChildCamera.camera;
-            return camera;
-        }
-        return null;
-    }
-
-    public GameObject GetRoleCameraObj()
-    {
-        if (m_player != null)
-        {
-            GameObject roleCamera = m_player.UIRoleCamera;
-            return roleCamera;
-        }
-        else if (m_PlayerChild != null)
-        {
-            GameObject childCamera = m_PlayerChild.UIChildCamera;
-            return childCamera;
-        }
+    public PlayerCurtainCtrl()
+    { 
         
-        return null;
     }
 
     /// <summary>
-    /// Only sets the player's style; with just a child set this does nothing.
+    /// A null manager is stored as null and leaves the collider state unchanged. Later
+    /// animation-end events are then ignored.
     /// </summary>
-    public void GetCurrentStyle(PlayerStyleType type)
+    public override void Init(PlayerCurtainMgrBase mgr)
     {
-        if (m_player != null)
+        mCurtainMgr = mgr;
+        if (mgr != null)
         {
-            m_player.CurrentStyle = type;
+            EnableCollider(mgr.EnableCollider);    
+        }
+    }
+    
+    public override void SetLookAtTarget(Transform target)
+    {
+        if (m_XQLookAtForward != null)
+        {
+            m_XQLookAtForward.LookTarget = target;
         }
     }
 
-    //创建仪式，换装界面角色摄像机
-    public void CreateUIRoleCamera(Vector3 topLeft, Vector3 bottomRight, Camera ca, CameraLevel camLevel, GameLayer targetLayer, float fieldOfView)
+    /// <summary>
+    /// Invoked by name from an animation event. It does nothing until Init has received a non-null
+    /// manager.
+    /// </summary>
+    void OnAniLoopEnd(AnimationEvent e)
     {
-        // The player is used if present, otherwise the child; with neither set no camera is
-        // created.
-        if (m_player == null)
+        if (mCurtainMgr != null)
         {
-            if (m_PlayerChild != null)
-            {
-                m_PlayerChild.CreateUIRoleCamera(topLeft, bottomRight, ca, camLevel, targetLayer, fieldOfView);
-            }
-        }
-        else
-        {
-            m_player.CreateUIRoleCamera(topLeft, bottomRight, ca, camLevel, targetLayer, fieldOfView);
+            mCurtainMgr.OnAniEnd();
         }
     }
-    //销毁仪式，换装界面角色摄像机
-    public void DestroyUIRoleCamera()
+
+    void EnableCollider(bool enable)
     {
-        // Same precedence as creation, so the call reaches the object that made the camera.
-        if (m_player == null)
+        if (m_Collider != null)
         {
-            if (m_PlayerChild != null)
-            {
-                m_PlayerChild.DestroyUIRoleCamera();
-            }
-        }
-        else
-        {
-            m_player.DestroyUIRoleCamera();
+            m_Collider.enabled = enable;
         }
     }
 }

@@ -284,7 +284,7 @@ public partial class MainLogic : NetMonoBehaviour
         TipInfo tip = (TipInfo)wndData;
         if (null != tip)
         {
-            string[] parm = (string[])((TipInfo)wndData).paramYes;
+            string[] parm = (string[])tip.paramYes;
 
             // An array of any other length shows no box. Choosing No runs an empty callback, so
             // declining sends nothing to the server.
@@ -461,8 +461,7 @@ public partial class MainLogic : NetMonoBehaviour
 
     void ShowSeparateNotic(object wndData)
     {
-        string tips = (wndData as TipInfo).tips;
-        TipsBoxMgr.ShowOKTipsBox(tips, null);
+        TipsBoxMgr.ShowOKTipsBox((wndData as TipInfo).tips, null);
     }
 
     void RefreshCoupleIntimacy(GameMsgBase msg)
@@ -529,8 +528,7 @@ public partial class MainLogic : NetMonoBehaviour
 
     void ShowWeddingRemind(object wndData)
     {
-        string tips = (wndData as TipInfo).tips;
-        TipsBoxMgr.ShowOKTipsBox(tips, null);
+        TipsBoxMgr.ShowOKTipsBox((wndData as TipInfo).tips, null);
     }
 
     void StartWedding(GameMsgBase msg)

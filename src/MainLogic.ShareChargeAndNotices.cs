@@ -32,19 +32,18 @@ public partial class MainLogic : NetMonoBehaviour
     void OnShareSuc(string uiFlag)
     {
         int flag = 0;
-        string[] arr = uiFlag.Split(new string[] { "&@&" }, System.StringSplitOptions.RemoveEmptyEntries);
-        if (arr.Length > 2)
+        string[] shareParts = uiFlag.Split(new string[] { "&@&" }, System.StringSplitOptions.RemoveEmptyEntries);
+        if (shareParts.Length > 2)
         {
-            string uiString = arr[2];
-            switch (arr[1])
+            string uiString = shareParts[2];
+            switch (shareParts[1])
             {
                 case "success":	            
-					string[] nameArr = arr[0].Split('&');
+					string[] nameArr = shareParts[0].Split('&');
 					bool firstShareState = ShareData.GetShareState(ShareUIFlag.None);
 					if (firstShareState == true)
 					{
-						GameMsg_C2S_SocialShare msg = new GameMsg_C2S_SocialShare();
-						NetworkMgr.SendMsg(msg);
+						NetworkMgr.SendMsg(new GameMsg_C2S_SocialShare());
 					}
                     
                     //Toast分享成功
@@ -161,8 +160,7 @@ public partial class MainLogic : NetMonoBehaviour
     void ShowFriendWeddingRemind(object wndData)
     {
         TipInfo tipInfo = (TipInfo)wndData;
-        string text = tipInfo.tips;
-        TipsBoxMgr.ShowOKTipsBox(text, null);
+        TipsBoxMgr.ShowOKTipsBox(tipInfo.tips, null);
     }
 
 
@@ -276,10 +274,10 @@ public partial class MainLogic : NetMonoBehaviour
     }
     #endregion
 
-    void OnItem_BugReport(string str)
+    void OnItem_BugReport(string bugList)
     {
         GameMsg_C2S_Msg_BugReport msg = new GameMsg_C2S_Msg_BugReport();
-        msg.m_BugList = str;
+        msg.m_BugList = bugList;
         NetworkMgr.SendMsg(msg);
     }
 
@@ -294,14 +292,12 @@ public partial class MainLogic : NetMonoBehaviour
 
 	void ShowAuctionBidNotice(object ob)
 	{
-		string text = ((TipInfo)ob).tips;
-		TipsBoxMgr.ShowOKTipsBox(text);
+		TipsBoxMgr.ShowOKTipsBox(((TipInfo)ob).tips);
 	}
 
     void ShowQuotaExtraReward(object ob)
     {
-      	string text = ((TipInfo)ob).tips;
-		TipsBoxMgr.ShowOKTipsBox(text);
+		TipsBoxMgr.ShowOKTipsBox(((TipInfo)ob).tips);
     }
 
     void OnRefreshQuota(GameMsgBase msg)
@@ -327,15 +323,15 @@ public partial class MainLogic : NetMonoBehaviour
     #region 等级
     void OnRefreshLevel(GameMsgBase msg)
     {
-        GameMsg_S2C_RefreshLevel msgGift = msg as GameMsg_S2C_RefreshLevel;
-        if (msgGift != null)
+        GameMsg_S2C_RefreshLevel rec = msg as GameMsg_S2C_RefreshLevel;
+        if (rec != null)
         {
             PlayerBase main = CommonLogicData.MainPlayer;
             if (main != null)
             {
                 if (main.RoleAttr != null)
                 {
-                    if (main.RoleAttr.Level < msgGift.nLevel)
+                    if (main.RoleAttr.Level < rec.nLevel)
                     {
                         DynamicPrefabMgr.Instance.LevelUp.OnLevelUp();
                     }
@@ -387,11 +383,11 @@ public partial class MainLogic : NetMonoBehaviour
 
     void OnSwitchToRoomTimeBegin(GameMsgBase msg)
     {
-        GameMsg_S2C_SwitchToRoomTimeBegin msgGift = msg as GameMsg_S2C_SwitchToRoomTimeBegin;
-        if (msgGift != null)
+        GameMsg_S2C_SwitchToRoomTimeBegin rec = msg as GameMsg_S2C_SwitchToRoomTimeBegin;
+        if (rec != null)
         {
             ThemeRoomSwitchParam param = new ThemeRoomSwitchParam();
-            param.CountdownTime = msgGift.m_CountDownTime;
+            param.CountdownTime = rec.m_CountDownTime;
             param.Tips = SystemTips.GetTipsContent("Amusement_ToRoomCountDownTips");
             UIMgr.ShowUISync(UIFlag.ui_themeroomswitch, param);
         }
@@ -399,10 +395,10 @@ public partial class MainLogic : NetMonoBehaviour
 
 	void OnSwitchToNormalRoomTimeBegin(GameMsgBase msg)
 	{
-		GameMsg_S2C_SwitchToNormalRoomTimeBegin msgGift = msg as GameMsg_S2C_SwitchToNormalRoomTimeBegin;
-		if (msgGift != null) {
+		GameMsg_S2C_SwitchToNormalRoomTimeBegin rec = msg as GameMsg_S2C_SwitchToNormalRoomTimeBegin;
+		if (rec != null) {
 			ThemeRoomSwitchParam param = new ThemeRoomSwitchParam ();
-			param.CountdownTime = msgGift.m_nCountDownTime;
+			param.CountdownTime = rec.m_nCountDownTime;
 			param.Tips = SystemTips.GetTipsContent ("Room_ToOtherCountDownTips");
 			UIMgr.ShowUISync (UIFlag.ui_themeroomswitch, param);
 		}

@@ -5,7 +5,7 @@ using static PrideLor.Client.Data.StaticData;
 using PrideLor.Client.Common;
 
 /// <summary>
-/// The rest of the handbook detail view: written from _Release, which calls it.
+/// The handbook detail view's removal of the preview avatar's cloth effects, which _Release calls.
 /// </summary>
 public partial class HandbookUI_DetailCtrl
 {
@@ -22,10 +22,10 @@ public partial class HandbookUI_DetailCtrl
         List<uint> clothList = GetListCloth(mHandbookInfo);
         for (int i = 0; i < clothList.Count; i++)
         {
-            CItemInfo temp = ItemDataMgr.GetByID(clothList[i]);
-            if (temp != null)
+            CItemInfo clothInfo = ItemDataMgr.GetByID(clothList[i]);
+            if (clothInfo != null)
             {
-                IEnumerator itor = mPlayer.UnloadClothEffect((ItemCloth_Type)temp.GetClothPos());
+                IEnumerator itor = mPlayer.UnloadClothEffect((ItemCloth_Type)clothInfo.GetClothPos());
                 while (itor.MoveNext())
                 {
                 }

@@ -206,13 +206,13 @@ public partial class MainLogic : NetMonoBehaviour
 
                 for(int i = 0; i < stageList.Count; ++i)
                 {
-                    PrideLor.Client.Network.Lantern.LanternZoneStageBriefInfo tmpInfo = stageList[i];
+                    PrideLor.Client.Network.Lantern.LanternZoneStageBriefInfo stageInfo = stageList[i];
 
                     if(LanternData.m_IsChooseMainPlot &&
                         LanternData.m_MyBestZone == mMsg.m_ZoneInfo.m_ZoneIndex &&
-                        tmpInfo.m_IsActived)
+                        stageInfo.m_IsActived)
                     {
-                        LanternData.m_MyBestStage = tmpInfo.m_StageIndex;
+                        LanternData.m_MyBestStage = stageInfo.m_StageIndex;
                     }
                 }
             }
@@ -318,9 +318,7 @@ public partial class MainLogic : NetMonoBehaviour
         {
             PrideLor.Client.Network.Lantern.GameMsg_S2C_AnswerLanternRequestFail mMsg = msg as PrideLor.Client.Network.Lantern.GameMsg_S2C_AnswerLanternRequestFail;
 
-            string str = PrideLor.Client.Data.Tips.SystemTips.GetTipsContent(mMsg.m_strError);
-            
-            TipsBoxMgr.ShowOKTipsBox(str);
+            TipsBoxMgr.ShowOKTipsBox(PrideLor.Client.Data.Tips.SystemTips.GetTipsContent(mMsg.m_strError));
         }
     }
 
@@ -362,7 +360,7 @@ public partial class MainLogic : NetMonoBehaviour
             LanternData.m_StroyNpcList = mMsg.m_NpcList;
             LanternData.m_StroyLineList = mMsg.m_LineList;
 
-            if (mMsg.m_StoryType == 4)
+            if (mMsg.m_StoryType == (byte)LanternStroyType.StageEnd)
             {
                 LanternStroyWndParam storyParam = new LanternStroyWndParam();
                 storyParam.m_StroyType = mMsg.m_StoryType;
@@ -387,7 +385,7 @@ public partial class MainLogic : NetMonoBehaviour
         {
             PrideLor.Client.Network.Lantern.GameMsg_S2C_RequestLanternStoryFail mMsg = msg as PrideLor.Client.Network.Lantern.GameMsg_S2C_RequestLanternStoryFail;
 
-            if(mMsg.m_StoryType == 4)
+            if(mMsg.m_StoryType == (byte)LanternStroyType.StageEnd)
             {
                 UIMgr.ShowUISync(UIFlag.ui_lanternworld, null);
                 UIMgr.ShowUISync(UIFlag.ui_lanternzone, LanternData.m_TempParam);
@@ -618,8 +616,7 @@ public partial class MainLogic : NetMonoBehaviour
     {
         if( !RoomData.HasInMatch )
         {
-            PrideLor.Client.Network.Room.GameMsg_S2C_PlayerDownloading mMsg = new PrideLor.Client.Network.Room.GameMsg_S2C_PlayerDownloading();
-            OnPlayerDownLoadProgress(mMsg);
+            OnPlayerDownLoadProgress(new PrideLor.Client.Network.Room.GameMsg_S2C_PlayerDownloading());
         }
     }
 

@@ -201,7 +201,7 @@ public partial class MainLogic : NetMonoBehaviour
 		Network.DanceGroup.GameMsg_C2S_RequestMyDanceGroup request = new Network.DanceGroup.GameMsg_C2S_RequestMyDanceGroup();
 		// Marks the request as coming from the cat-walk quick entry, so the reply handler knows
 		// which screen to switch to.
-		request.m_ClickPlace = 4;
+		request.m_ClickPlace = (byte)Network.DanceGroup.MyDanceGroupEnterPlaceType.ROOM;
 		Network.NetworkMgr.SendMsg(request);
 
 		// 等回应再切换
@@ -438,8 +438,7 @@ public partial class MainLogic : NetMonoBehaviour
 				// The error text is chosen by error code, and the reward kind name is filled into
 				// it, e.g. type 2 with error 1 reads "VipReward_Error_1" with the text of
 				// "VipReward_Type_2".
-				string str = SystemTips.GetTipsContent("VipReward_Error_" + res.m_nErrorType.ToString(), string.Empty, eventType);
-				TipsBoxMgr.ShowOKTipsBox(str);
+				TipsBoxMgr.ShowOKTipsBox(SystemTips.GetTipsContent("VipReward_Error_" + res.m_nErrorType.ToString(), string.Empty, eventType));
 			}
 		}
 	}

@@ -183,14 +183,14 @@ public partial class MainLogic : NetMonoBehaviour
 			// m_strPayment is split on '_' into an account id and a server id. For "1001_7",
 			// m_AccountId is "1001" and m_ServerId is "7". With fewer than two parts, both values
 			// are left unchanged.
-			string[] array = gameMsg_S2C_CreateRoleSuc.m_strPayment.Split(new char[]
+			string[] paymentParts = gameMsg_S2C_CreateRoleSuc.m_strPayment.Split(new char[]
 			{
 				'_'
 			});
-			if (array.Length >= 2)
+			if (paymentParts.Length >= 2)
 			{
-				ThirdData.m_AccountId = array[0];
-				ThirdData.m_ServerId = array[1];
+				ThirdData.m_AccountId = paymentParts[0];
+				ThirdData.m_ServerId = paymentParts[1];
 			}
 			// This saves m_LastServerId, not the m_ServerId parsed just above.
 			this.SaveLastServer(ThirdData.m_LastServerId);
@@ -211,37 +211,27 @@ public partial class MainLogic : NetMonoBehaviour
 		if (ThirdData.CurUserType == UserType.VisitorUser || VisitorRewardData.NeedShowReward)
 		{
 			GameMsg_C2S_GuestSignInfo gameMsg_C2S_GuestSignInfo = new GameMsg_C2S_GuestSignInfo();
-			gameMsg_C2S_GuestSignInfo.m_UserType = 50;
+			gameMsg_C2S_GuestSignInfo.m_UserType = (byte)UserType.VisitorUser;
 			NetworkMgr.SendMsg(gameMsg_C2S_GuestSignInfo);
 		}
 		// These startup requests are sent without waiting for replies. Each reply is handled by
 		// its own listener.
-		GameMsg_C2S_GetCheckInfo msg = new GameMsg_C2S_GetCheckInfo();
-		NetworkMgr.SendMsg(msg);
-		GameMsg_C2S_GetAllActivitiesInfo msg2 = new GameMsg_C2S_GetAllActivitiesInfo();
-		NetworkMgr.SendMsg(msg2);
-		GameMsg_C2S_SendFresherQuest msg3 = new GameMsg_C2S_SendFresherQuest();
-		NetworkMgr.SendMsg(msg3);
-		GameMsg_C2S_RequestMonthCard msg4 = new GameMsg_C2S_RequestMonthCard();
-		NetworkMgr.SendMsg(msg4);
-		GameMsg_C2S_GetCDKeyInfo msg5 = new GameMsg_C2S_GetCDKeyInfo();
-		NetworkMgr.SendMsg(msg5);
-		GameMsg_C2S_GetBindActivationInfo msg6 = new GameMsg_C2S_GetBindActivationInfo();
-		NetworkMgr.SendMsg(msg6);
-		GameMsg_C2S_GetLongActingRechargeInfo msg7 = new GameMsg_C2S_GetLongActingRechargeInfo();
-		NetworkMgr.SendMsg(msg7);
-		GameMsg_C2S_ExperienceCardInfo msg8 = new GameMsg_C2S_ExperienceCardInfo();
-		NetworkMgr.SendMsg(msg8);
-		GameMsg_C2S_GroupDanceChatHistory msg9 = new GameMsg_C2S_GroupDanceChatHistory();
-		NetworkMgr.SendMsg(msg9);
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetCheckInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetAllActivitiesInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_SendFresherQuest());
+		NetworkMgr.SendMsg(new GameMsg_C2S_RequestMonthCard());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetCDKeyInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetBindActivationInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GetLongActingRechargeInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_ExperienceCardInfo());
+		NetworkMgr.SendMsg(new GameMsg_C2S_GroupDanceChatHistory());
 		MsgSender.SendMsg<GameMsg_C2S_GetLuckyCard>(null, new GameMsgType[0]);
 		MsgSender.SendMsg<GameMsg_C2S_SendFlipCardConfig>(null, new GameMsgType[0]);
 		MsgSender.SendMsg<GameMsg_C2S_CallInfoReq>(null, new GameMsgType[0]);
 		MsgSender.SendMsg<GameMsg_C2S_RequireBuinessCardInfo>(null, new GameMsgType[0]);
 		if (ThirdData.CurUserType == UserType.VisitorUser)
 		{
-			GameMsg_C2S_TouristRewardInfo msg10 = new GameMsg_C2S_TouristRewardInfo();
-			NetworkMgr.SendMsg(msg10);
+			NetworkMgr.SendMsg(new GameMsg_C2S_TouristRewardInfo());
 		}
 		// Only this request names a reply type, MSG_S2C_GetHomeInfoRes. The other requests pass an
 		// empty list.
@@ -401,8 +391,7 @@ public partial class MainLogic : NetMonoBehaviour
 
 	private void OnHeartBeatRequest(GameMsgBase msg)
 	{
-		GameMsg_HeartBeatResponse msg2 = new GameMsg_HeartBeatResponse();
-		NetworkMgr.SendMsg(msg2);
+		NetworkMgr.SendMsg(new GameMsg_HeartBeatResponse());
 	}
 
 	private void OnGetOtherPlayerInfo(GameMsgBase msg)
@@ -619,7 +608,7 @@ public partial class MainLogic : NetMonoBehaviour
 				// Each entry is written as "(id,count,matune)*times". For item 5, count 2, matune
 				// 0 and 3 times, that gives "(5,2,0)*3  ". m_ItemCount must have at least as many
 				// entries as m_ItemList.
-				string text2 = string.Concat(new string[]
+				text += string.Concat(new string[]
 				{
 					"(",
 					rewardItemElem.m_nItemID.ToString(),
@@ -631,7 +620,6 @@ public partial class MainLogic : NetMonoBehaviour
 					gameMsg_S2C_SimulateBoxItem.m_ItemCount[i].ToString(),
 					"  "
 				});
-				text += text2;
 			}
 			TipsBoxMgr.ShowOKTipsBox(text, null);
 		}
@@ -644,14 +632,14 @@ public partial class MainLogic : NetMonoBehaviour
 		{
 			MyDanceGroupData.UpdateGroupAllInfo(gameMsg_S2C_SendDanceGroupInfo.m_GroupInfo);
 			List<DanceGroupMember> danceGroupMemberList = gameMsg_S2C_SendDanceGroupInfo.m_DanceGroupMemberList;
-			int count = danceGroupMemberList.Count;
-			for (int i = 0; i < count; i++)
+			int memberCount = danceGroupMemberList.Count;
+			for (int i = 0; i < memberCount; i++)
 			{
 				MyDanceGroupData.UpdateMemberInfo(danceGroupMemberList[i]);
 			}
 			List<ApplyMemberInfo> applyMemberList = gameMsg_S2C_SendDanceGroupInfo.m_ApplyMemberList;
-			int count2 = applyMemberList.Count;
-			for (int j = 0; j < count2; j++)
+			int applyCount = applyMemberList.Count;
+			for (int j = 0; j < applyCount; j++)
 			{
 				MyDanceGroupData.UpdateApplyInfo(applyMemberList[j]);
 			}
@@ -659,9 +647,9 @@ public partial class MainLogic : NetMonoBehaviour
 			// the tips arguments is filled, with the group name.
 			if (MyDanceGroupData.m_MyPosition != 4)
 			{
-				string[] array = new string[2];
-				array[1] = MyDanceGroupData.m_MyGroupInfo.m_strGroupName;
-				string tipsContent = SystemTips.GetTipsContent("DanceGroup_EnterGroup", array);
+				string[] param = new string[2];
+				param[1] = MyDanceGroupData.m_MyGroupInfo.m_strGroupName;
+				string tipsContent = SystemTips.GetTipsContent("DanceGroup_EnterGroup", param);
 				ChatData.AddChatHint(ChatChannel.DanceGroup, tipsContent);
 			}
 			// This is a direct cast, so a main player that is not a NewPlayer throws here instead
