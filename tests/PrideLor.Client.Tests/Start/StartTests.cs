@@ -33,11 +33,11 @@ namespace PrideLor.Client.Tests.Start
             {
                 List<GameMsgType> registered = Registered(main.NetObserver);
                 DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-                while (!File.Exists(Path.Combine(dir.FullName, "src", "MainLogic.2.cs")))
+                while (!File.Exists(Path.Combine(dir.FullName, "src", "MainLogic.MessageRegistration.cs")))
                 {
                     dir = dir.Parent;
                 }
-                string source = File.ReadAllText(Path.Combine(dir.FullName, "src", "MainLogic.2.cs"));
+                string source = File.ReadAllText(Path.Combine(dir.FullName, "src", "MainLogic.MessageRegistration.cs"));
                 MatchCollection names = Regex.Matches(source, @"GameMsgType\.(\w+), ");
                 Assert.True(names.Count > 150);
                 foreach (System.Text.RegularExpressions.Match name in names)
