@@ -9,7 +9,7 @@ namespace PrideLor.Client.Logic.Role
 {
     /// <summary>
     /// The items a role owns and wears, each in a column at an index: the bag columns hold what it
-    /// owns, the player columns what it wears. Reading them from the server is in PlayerItem.2.cs,
+    /// owns, the player columns what it wears. Reading them from the server is in PlayerItem.SerializeItem.cs,
     /// apart, because it needs the item table (StaticData) and the rest must not wait for it.
     /// </summary>
     public partial class PlayerItem
