@@ -477,7 +477,7 @@ public partial class MainLogic : NetMonoBehaviour
         {
             string title = SystemTips.GetTipsContent("VipReward_Type_2");
             string content = SystemTips.GetTipsContent("RewardWithVip_Content");
-            byte vipRewardType = 2;
+            byte vipRewardType = (byte)RewardWithVipType.SevenSign;
 
             RewardWithVipWndParam param = new RewardWithVipWndParam(title, content, vipRewardType);
 

@@ -6,7 +6,7 @@ namespace PrideLor.Client.Logic.Reward
     /// </summary>
     public enum RewardWithVipType : byte
     {
-        SevenSign = 2,      // the fresher seven-day sign reward (MainLogic.7 gives it as 2)
+        SevenSign = 2,      // the fresher seven-day sign reward (MainLogic.OnFresherAllSignReward)
         Quest = GetRewardFrom.FresherQuest,
     }
 }
