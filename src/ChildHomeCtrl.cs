@@ -269,13 +269,13 @@ public class ChildHomeCtrl : UIWnd
                 // Only layers 9 and 10 are toggled. For example, a mask of 0x7FF becomes 0x1FF
                 // when the mask is on and goes back to 0x7FF when it is off. All other bits keep
                 // their values.
-                cullMask &= ~(1 << 10);
-                cullMask &= ~(1 << 9);
+                cullMask &= ~(1 << (int)GameLayer.Player_UI);
+                cullMask &= ~(1 << (int)GameLayer.Player_Title);
             }
             else
             {
-                cullMask |=  (1 << 10);
-                cullMask |= (1 << 9);
+                cullMask |=  (1 << (int)GameLayer.Player_UI);
+                cullMask |= (1 << (int)GameLayer.Player_Title);
             }
 
             m_BackCamera.cullingMask = cullMask;

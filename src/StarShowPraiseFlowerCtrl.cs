@@ -170,10 +170,10 @@ public class StarShowPraiseFlowerCtrl : NetMonoBehaviour
             mCapsuleCollider.direction = 1;
             // Layer 10 must match the event mask of the UICamera added below, or touches on the
             // model never arrive.
-            colliderGo.layer = 10;
+            colliderGo.layer = (int)GameLayer.Player_UI;
 
             UICamera tempUICamera = mPlayerModel.UIRoleCamera.AddComponent<UICamera>();
-            tempUICamera.eventReceiverMask = 1 << 10;
+            tempUICamera.eventReceiverMask = 1 << (int)GameLayer.Player_UI;
 
             TouchCheck touchCheck = colliderGo.AddComponent<TouchCheck>();
             // TouchCheck forwards clicks to this object, reaching OnClick, and drags to
