@@ -318,7 +318,7 @@ public partial class MainLogic : NetMonoBehaviour
         }
 
         // 解散剩余时间
-        if (MyDanceGroupData.m_MyGroupInfo.m_nLastDismissTime < 604800f)
+        if (MyDanceGroupData.m_MyGroupInfo.m_nLastDismissTime < MyDanceGroupUI_Manage.DISMISS_WAIT_TIME)
         {
             MyDanceGroupData.m_MyGroupInfo.m_nLastDismissTime += Time.deltaTime;
         }
