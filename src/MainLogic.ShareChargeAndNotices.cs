@@ -56,7 +56,7 @@ public partial class MainLogic : NetMonoBehaviour
                         if (flag != 0)
                         {
                             Messenger<ShareUIFlag, string>.Broadcast("ShareSuc", (ShareUIFlag)flag, nameArr[1]);
-                            Messenger<uint>.Broadcast("QuestFunction", 15);
+                            Messenger<uint>.Broadcast("QuestFunction", (uint)PrideLor.Client.Data.Quest.CompleteUseFunction.UF_SharePhoto);
                         }
                     }
                    
