@@ -76,7 +76,7 @@ public class RewardUI_UpLevelControl : MonoBehaviour {
         else
         {
             // 等级改变，播放升级特效（挂载一个ParticleSystem的prefb特效）
-            m_HideObject.SetActive(true);
+            m_HideObject.SetActive(false);
             // Instantiated at the prefab's own pose and then reparented, so the local transform
             // below is what places it under the mount point.
             mCurParticleObject = Object.Instantiate(m_ParticlePrefb, m_ParticlePrefb.transform.position, m_ParticlePrefb.transform.rotation) as GameObject;
@@ -108,7 +108,7 @@ public class RewardUI_UpLevelControl : MonoBehaviour {
             Object.Destroy(mCurParticleObject);
             mCurParticleObject = null;
         }
-        m_HideObject.SetActive(false);
+        m_HideObject.SetActive(true);
         // The reward window opens only after the effect ends, so it never covers the particles.
         if (LevelUpRewardData.IsNeedShowRewardWnd)
         {
