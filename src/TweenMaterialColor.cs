@@ -180,7 +180,7 @@ public class TweenMaterialColor : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Advances every item before reading it, so each call moves the tween one step. Values on the
+	/// Reads every item's current value; Update alone advances them. Values on the
 	/// 0–255 scale are scaled, e.g. 128 becomes about 0.502. Channels without an item stay at 1.
 	/// </summary>
 	Color GetCurrentColor()
@@ -188,7 +188,6 @@ public class TweenMaterialColor : MonoBehaviour
 		Color colorCur = Color.white;
 		for(int i = 0 ; i < m_TweenMatColorItem.Length ; i++)
 		{
-			m_TweenMatColorItem[i].DoUpdate();
 			float nVal = m_TweenMatColorItem[i].CurValue / 255.0f;
 			switch(m_TweenMatColorItem[i].Type)
 			{
