@@ -503,7 +503,7 @@ public class AuditionAnimation : MonoBehaviour
         bool isSuper = false;
         switch (ballType)
         {
-            // Super balls reuse the normal arrow prefab of their direction and take its plain type
+            // Super balls take the opposite arrow's prefab, shown reversed, and their own plain type
             // as the mask, so key matching ignores the super flag.
             case AuditionBallType.SuperUp:
                 index = 1;
