@@ -144,14 +144,14 @@ public class PlayerPickUpStyle : PlayerStyle
             m_LoadingTime = amuseSceneTemp.LoadingTime;
         }
 
-        // The enumerator is built once and reused, so later calls rerun it with the first call's
-        // anim, callback and param; a finished iterator does nothing when started again.
-        if (m_Cor == null)
+        // Each call runs a new enumerator with its own anim, callback and param; one still
+        // running is stopped first.
+        if (m_Cor != null)
         {
-            m_Cor = Process(anim, callback, param);
+            StopCoroutine(m_Cor);
         }
 
-        StopCoroutine(m_Cor);
+        m_Cor = Process(anim, callback, param);
         StartCoroutine(m_Cor);
     }
 
