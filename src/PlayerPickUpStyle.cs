@@ -188,8 +188,7 @@ public class PlayerPickUpStyle : PlayerStyle
 
         ShowPickUpEffectTips(param);
 
-        // Read before the null check below, so a missing AmusementScene throws here.
-        yield return new WaitForSeconds(amuseScene.StayTime);
+        yield return new WaitForSeconds(amuseScene != null ? amuseScene.StayTime : 0f);
 
         if (amuseScene != null)
         {

@@ -23,6 +23,16 @@ namespace PrideLor.Client.Tests.Scene
             Assert.NotSame(ended[0], ended[1]);
         }
 
+        // A pick-up whose scene root holds no park (AmusementScene) still ends, with no stay for the
+        // park's effect: its callback, which puts the player's style back, is called.
+        [Fact]
+        public void APickUpOutsideTheParkStillEnds()
+        {
+            GameObject scene = new GameObject("scene");
+            scene.AddComponent<CSceneBehaviour>();
+            Assert.Single(PickUps(scene, "pickup_test_c"));
+        }
+
         // Each pick-up (its clip 0.5 s long) is played to its end in turn; the params of those
         // whose callback came.
         private static List<SceneBehaviourParam> PickUps(GameObject scene, params string[] anims)
