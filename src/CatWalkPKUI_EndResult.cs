@@ -47,7 +47,7 @@ public class CatWalkPKRoundResultNode
     {
         if (false == string.IsNullOrEmpty(m_strGroupIcon))
         {
-            IconLoader.LoadTextureAsync(m_strGroupIcon, LoadIconFinish);
+            IconLoader.ReleaseTexture(m_strGroupIcon, LoadIconFinish);
             m_strGroupIcon = null;
         }
     }

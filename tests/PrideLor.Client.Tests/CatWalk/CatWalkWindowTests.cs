@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using PrideLor.Client.Common;
+using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.Amusement;
 using PrideLor.Client.Logic.CatWalk;
@@ -179,6 +181,42 @@ namespace PrideLor.Client.Tests.CatWalk
             Assert.True(TestWindows.Part(window, "m_Win").activeSelf);
             Assert.False(TestWindows.Part(window, "m_Lose").activeSelf);
             Assert.Equal(new List<string> { "Ann", "Bob" }, Rows(window));
+        }
+
+        // The names of the icons that the icon loader holds loaded.
+        private static IEnumerable<string> HeldIcons()
+        {
+            object icons = typeof(IconLoader).GetField("s_IconLoader", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            object loader = typeof(IconLoader).GetField("m_IconLoader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(icons);
+            return (IEnumerable<string>)((IDictionary)typeof(AssetLoader).GetField("m_Assets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loader)).Keys;
+        }
+
+        // The end's result, released as the player leaves, gives back both groups' badges.
+        [Fact]
+        public void ReleasingTheEndResultGivesBackItsBadges()
+        {
+            MyDanceGroupData.m_MyGroupId = 501;
+            CatWalkBattleData.InitCatWalkRuntimePK(new GameMsg_S2C_TShow_StartFighting { m_nDanceGroupA = 501, m_nDanceGroupB = 502,
+                m_nGroupABadge = 93, m_nGroupBBadge = 94, m_strDanceGroupNameA = "Stars", m_strDanceGroupNameB = "Moons" });
+            GameObject go = Placeholder.SceneObject("EndResult", typeof(CatWalkPKUI_EndResult));
+            CallbackReturn<Phone_OS> phoneOS = CommonValue.PhoneOSCB;
+            CommonValue.PhoneOSCB = () => default(Phone_OS);
+            try
+            {
+                CatWalkPKUI_EndResult end = go.GetComponent<CatWalkPKUI_EndResult>();
+                end.InitCurRoundResult();
+                Engine.Tick(0.033f);
+                Assert.Contains("t_tuan_93", HeldIcons());
+                end.ReleaseCurRoundResult();
+                Assert.DoesNotContain("t_tuan_93", HeldIcons());
+                Assert.DoesNotContain("t_tuan_94", HeldIcons());
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(go);
+                MyDanceGroupData.m_MyGroupId = 0;
+                CommonValue.PhoneOSCB = phoneOS;
+            }
         }
 
         // Half a second a frame, until it holds (at most 30 s).
