@@ -100,7 +100,7 @@ public class CatWalkPKResultNode
 		// Clears the stored icon name so a second release does nothing.
 		if (!string.IsNullOrEmpty(m_strGroupIcon))
 		{
-			IconLoader.LoadTextureAsync(m_strGroupIcon, LoadIconFinish);
+			IconLoader.ReleaseTexture(m_strGroupIcon, LoadIconFinish);
 			m_strGroupIcon = null;
 		}
 	}
