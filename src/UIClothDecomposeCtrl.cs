@@ -311,13 +311,13 @@ public class UIClothDecomposeCtrl : UIWnd {
     }
 
     /// <summary>
-    /// After a successful decompose, the preview is cleared if its item type appears in the
-    /// decompose data.
+    /// After a successful decompose, the preview is cleared if its item type no longer appears in
+    /// the decompose data.
     /// </summary>
     public void RevretProcDress(GameMsgBase Msg) {
         GameMsg_S2C_DecomposeResult result = Msg as GameMsg_S2C_DecomposeResult;
         if (result != null && result.m_Error == EClothDecomposeError.EClothDecomposeError_Scuess && m_MallPreview != null &&
-            m_MallPreview.LastItemInfo != null && ClothDecomposeData.HasInfoINData(m_MallPreview.LastItemInfo.m_nType)) {
+            m_MallPreview.LastItemInfo != null && !ClothDecomposeData.HasInfoINData(m_MallPreview.LastItemInfo.m_nType)) {
             m_MallPreview.ProcDress(null);
         }
     }

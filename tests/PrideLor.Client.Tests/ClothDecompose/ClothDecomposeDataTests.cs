@@ -1,11 +1,15 @@
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
 using PrideLor.Client.Data.Item;
+using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.ClothDecompose;
 using PrideLor.Client.Logic.Mall;
+using PrideLor.Client.Logic.Role;
 using PrideLor.Client.Network;
 using PrideLor.Client.Network.ClothDecompose;
+using PrideLor.Client.Network.Item;
 using PrideLor.Client.Tests.Support;
+using UnityEngine;
 using Xunit;
 
 namespace PrideLor.Client.Tests.ClothDecompose
@@ -42,6 +46,39 @@ namespace PrideLor.Client.Tests.ClothDecompose
             finally
             {
                 observer.Disable();
+                ClothDecomposeData.ClearData();
+            }
+        }
+
+        // A cloth in the bag that the decompose config covers is in the decompose data by its
+        // type; another type is not.
+        [Fact]
+        public void TheDecomposeDataHasTheTypeOfABagClothAndNotAnother()
+        {
+            NetMsgObserver observer = new NetMsgObserver();
+            ClothDecomposeLogic.CreateLogic(observer).RegistNetMessage();
+            observer.Enable();
+            ClothDecomposeData.ClearData();
+            AddCloth(6331, 0);
+            CItemBase cloth = CItemBase.CreateItem(StaticData.ItemDataMgr.GetByID(6331));
+            cloth.m_nMatune = -1;
+            PlayerBase player = new GameObject("main").AddComponent<PlayerBase>();
+            player.RoleItem = new PlayerItem();
+            player.RoleItem.RefreshItem((ushort)Item_Column.ItemBagColumn_ClothCapsule, 0, cloth);
+            CommonLogicData.MainPlayer = player;
+            try
+            {
+                LogicNet.Deliver(GameMsgType.MSG_S2C_GetClothDecomposeInfoResult, LogicNet.Body(b => b.PutUShort(1), b => b.PutInt(0),
+                    b => b.PutInt((int)ItemCloth_Type.ItemCloth_Type_Body), b => b.PutUShort(0), b => b.PutUShort(0)));
+                Assert.Single(ClothDecomposeData.Decompose.CurrentList);
+                Assert.True(ClothDecomposeData.HasInfoINData(6331));
+                Assert.False(ClothDecomposeData.HasInfoINData(6332));
+            }
+            finally
+            {
+                observer.Disable();
+                CommonLogicData.MainPlayer = null;
+                Object.DestroyImmediate(player.gameObject);
                 ClothDecomposeData.ClearData();
             }
         }

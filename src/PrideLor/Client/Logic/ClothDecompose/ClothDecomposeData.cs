@@ -657,11 +657,11 @@ public class ClothDecomposeData
             {
                 if (cloths[i] != null && cloths[i].m_ItemInfo != null && itemID == cloths[i].m_ItemInfo.m_nType)
                 {
-                    return false;
+                    return true;
                 }
             }
         }
-        return true;
+        return false;
     }
 
     #region Comparer
