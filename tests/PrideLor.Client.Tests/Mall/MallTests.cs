@@ -66,6 +66,25 @@ namespace PrideLor.Client.Tests.Mall
             });
         }
 
+        // With no gender chosen, the mall's MB goods are its MB goods alone: the gold good is left
+        // out.
+        [Fact]
+        public void WithNoGenderChosenTheMBGoodsLeaveOutTheGoldGood()
+        {
+            AddCloth(910011);
+            AddCloth(910012);
+            MallGenderFilter.ClearGenderFilter();
+            MainLogicScope.With(() =>
+            {
+                LogicNet.Deliver(GameMsgType.MSG_S2C_MALL_GETGOODSRESULT, LogicNet.Body(b => b.PutByte(0), b => b.PutUShort(2),
+                    b => b.PutUInt(910011), b => b.PutByte((byte)Pay_Type.MB), LogicNet.Zeros(59),
+                    b => b.PutUInt(910012), b => b.PutByte((byte)Pay_Type.GlodCoin), LogicNet.Zeros(59)));
+                List<uint> ids = MallGoodsData.GetGoodsListByTypeArray(GoodsCategory.All.GoodsTypes, GoodsCoinCategory.MB).ConvertAll(g => g.m_nType);
+                Assert.Contains(910011u, ids);
+                Assert.DoesNotContain(910012u, ids);
+            });
+        }
+
         // A good carted before the goods came, then taken out, stays out of the cart.
         [Fact]
         public void AGoodCartedBeforeTheGoodsCameStaysOutOnceTakenOut()

@@ -124,8 +124,8 @@ namespace PrideLor.Client.Logic.Mall
         }
 
         /// <summary>
-        /// Returns goods of one type. Without a gender filter it returns the stored list itself,
-        /// unfiltered by coin type, so callers must not change it.
+        /// Returns goods of one type. Without a gender filter and with every coin type it returns
+        /// the stored list itself, so callers must not change it.
         /// </summary>
         static private List<MallGood> GetGoodsList(GoodsType type, GoodsCoinCategory coinType)
         {
@@ -135,7 +135,7 @@ namespace PrideLor.Client.Logic.Mall
                 return new List<MallGood>();
             }
 
-            if (MallGenderFilter.GenderFilter != Sex_Type.None)
+            if (MallGenderFilter.GenderFilter != Sex_Type.None || coinType != GoodsCoinCategory.ALL)
             {
 
                 List<MallGood> tempListGoods = new List<MallGood>();
