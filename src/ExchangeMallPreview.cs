@@ -74,6 +74,17 @@ public class ExchangeMallPreview : MonoBehaviour
 
     public void Clear()
     {
+        // The preparation and the dressing are stopped first, as they use the player again after
+        // each wait; the loading sign of a stopped preparation goes with it.
+        if (null != this.m_PrepareCor)
+        {
+            this.m_PrepareCor.StopCoroutine();
+        }
+        if (null != this.m_ProcDressCor)
+        {
+            this.m_ProcDressCor.StopCoroutine();
+        }
+        this.IsShowPlayerLoading(false);
         // Vector3.zero means no slot has been registered, so only a real slot is freed.
         if (m_ObjectPosition != Vector3.zero)
         {
@@ -81,8 +92,8 @@ public class ExchangeMallPreview : MonoBehaviour
         }
         if (null != this.m_Player)
         {
-            // The field is cleared first so running coroutines that check it stop touching the
-            // player being destroyed.
+            // The field is cleared first so a preparation started later makes a new player and a
+            // dressing started later touches none.
             PlayerBase player = this.m_Player;
             this.m_Player = null;
             player.DestroyUIRoleCamera();
