@@ -75,7 +75,12 @@ public class PersonalBoard_WeddingRingControl : MonoBehaviour
 
     void RequestRingInfo(int page, int count)
     {
-        List<WeddingRingInfo> ringInfoList = null;
+        // The rings are the ring table's common rings, each with the intimacy it needs.
+        List<WeddingRingInfo> ringInfoList = new List<WeddingRingInfo>();
+        foreach (WeddingCommonRingBase ringBase in PrideLor.Client.Data.StaticData.WeddingRingMgr.CommonRingInfoDic.Values)
+        {
+            ringInfoList.Add(new WeddingRingInfo { m_nItemID = ringBase.RingID, m_nIntimacy = ringBase.Intimacy });
+        }
         List<WeddingRingInfo> specialRingInfoList = new List<WeddingRingInfo>();
         // Slice for page p with n rings per page is [p*n, p*n+n); with 6 per page, page 1 covers
         // indices 6 to 11, stopping early at the end of the list.
