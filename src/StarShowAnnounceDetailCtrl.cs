@@ -198,15 +198,15 @@ public class StarShowAnnounceDetailCtrl : NetMonoBehaviour
 	{
 		gameObject.SetActive(true);
 
-		// A null choice keeps the previous friends but still reshows the page and runs the guide
-		// check.
+		// A null choice keeps the previous friends but still reshows the page, their photos (hiding
+		// the page released them) and runs the guide check.
 		if (choose != null)
 		{
 			m_FriendList = choose;
 			RefreshExcute();
 			RefreshRate();
-			RefreshFriends();
 		}
+		RefreshFriends();
 
 		StarShowOfficeAnnounceInfo info = m_Info;
 		if (info != null && info.m_IsGuide && m_StarShowGuideMgr != null)
