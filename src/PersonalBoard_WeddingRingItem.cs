@@ -57,10 +57,10 @@ public class PersonalBoard_WeddingRingItem : DragpanelItem
     /// </summary>
     public void SetRingItemInfo(WeddingRingInfo ringInfo)
     {
-        // The icon stays hidden until LoadIconFinish shows it.
-        m_SpriteRingIcon.gameObject.SetActive(false);
         if ((m_RingInfo == null) || (m_nItemID == 0) || (m_nItemID != ringInfo.m_nItemID))
         {
+            // The icon stays hidden until LoadIconFinish shows it.
+            m_SpriteRingIcon.gameObject.SetActive(false);
             CItemInfo item = ItemDataMgr.GetByID(ringInfo.m_nItemID);
             // Ring ids missing from the item data leave the cell as it was.
             if (item != null)

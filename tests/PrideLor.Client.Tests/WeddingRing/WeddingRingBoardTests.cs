@@ -1,4 +1,5 @@
 using PrideLor.Client.Data;
+using PrideLor.Client.Data.Couple;
 using PrideLor.Client.Data.Item;
 using PrideLor.Client.Logic.Ress;
 using PrideLor.Client.Tests.Support;
@@ -7,7 +8,7 @@ using Xunit;
 
 namespace PrideLor.Client.Tests.WeddingRing
 {
-    public class WeddingRingBoardTests : PlaceholderWindowTestBase
+    public class WeddingRingBoardTests : WindowTestBase
     {
         // The personal board's ring list shows the shipped ring table's common ring, 60001, with
         // the intimacy it needs.
@@ -28,6 +29,29 @@ namespace PrideLor.Client.Tests.WeddingRing
             finally
             {
                 Object.DestroyImmediate(rings);
+            }
+        }
+
+        // The ring that a cell shows, set on it again, keeps its icon.
+        [Fact]
+        public void TheSameRingSetAgainKeepsItsIcon()
+        {
+            StaticData.ItemDataMgr.AddItemInfo(new CItemInfo { m_nType = 60001, m_strName = "Ring", m_strIcon = "ring" });
+            GameObject cell = Placeholder.SceneObject("ring", typeof(PersonalBoard_WeddingRingItem));
+            try
+            {
+                PersonalBoard_WeddingRingItem ring = cell.GetComponent<PersonalBoard_WeddingRingItem>();
+                WeddingRingInfo info = new WeddingRingInfo { m_nItemID = 60001, m_nIntimacy = 100 };
+                ring.SetRingItemInfo(info);
+                // The icon's art is not in the tree: it shows as its load would show it.
+                GameObject icon = cell.transform.Find("m_SpriteRingIcon").gameObject;
+                icon.SetActive(true);
+                ring.SetRingItemInfo(info);
+                Assert.True(icon.activeSelf);
+            }
+            finally
+            {
+                Object.DestroyImmediate(cell);
             }
         }
     }
