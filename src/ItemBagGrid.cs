@@ -364,6 +364,13 @@ public class ItemBagGrid : MonoBehaviour
             mHasArrange = false;
         }
 
+        int maxPage = GetPage(itemlist.Count, count);
+        // A page past the end (items gone while the last page showed) becomes the last page.
+        if (page > maxPage)
+        {
+            page = maxPage;
+        }
+
         List<CItemBase> list = new List<CItemBase>();
         // Takes up to count items starting at page*count and stops at the end of the list, so the
         // last page may hold fewer.
@@ -377,13 +384,6 @@ public class ItemBagGrid : MonoBehaviour
             {
                 break;
             }
-        }
-
-        int maxPage = GetPage(itemlist.Count, count);
-        // The clamp comes after the slice, so the items above still come from the unclamped page.
-        if (page > maxPage)
-        {
-            page = maxPage;
         }
 
         // Stops any earlier InitList still waiting, so a later request cannot be overwritten by an
