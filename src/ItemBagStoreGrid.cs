@@ -402,6 +402,13 @@ public class ItemBagStoreGrid : MonoBehaviour {
             page = GetPage(itemList.Count, count);
         }
 
+        int maxPage = GetPage(itemList.Count, count);
+        // A page past the end (items gone while the last page showed) becomes the last page.
+        if (page > maxPage)
+        {
+            page = maxPage;
+        }
+
         List<CItemBase> listItem = new List<CItemBase>();
         for (int i = page * count; i < (page * count + count); i++)
         {
@@ -411,14 +418,6 @@ public class ItemBagStoreGrid : MonoBehaviour {
             }
             else
                 break;
-        }
-
-        int maxPage = GetPage(itemList.Count, count);
-        // This clamp runs after listItem is built, so it changes only the page number passed on,
-        // not which items are shown.
-        if (page > maxPage)
-        {
-            page = maxPage;
         }
 
         StopAllCoroutines();
