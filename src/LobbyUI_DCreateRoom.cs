@@ -59,6 +59,11 @@ public class LobbyUI_DCreateRoom : MonoBehaviour
                 GameMsg_C2S_CreateRoom msg_CreateRoom = new GameMsg_C2S_CreateRoom();
                 msg_CreateRoom.m_strRoomName = m_RoomName.text;
                 msg_CreateRoom.m_strRoomPwd = m_RoomPwd.text;
+                // The theme box shows only to a player who may create theme rooms.
+                if (m_CreateThemeCheck.isChecked)
+                {
+                    roomType = CreateRoomType.Theme;
+                }
                 msg_CreateRoom.m_nRoomType = (byte)roomType; ;
 
                 msg_CreateRoom.m_nPhoneOS = (byte)CommonValue.PhoneOS;

@@ -86,5 +86,31 @@ namespace PrideLor.Client.Tests.Lobby
                 Assert.True(server.Sent(GameMsgType.MSG_C2S_ApplyLanternMatch, 0.033f, 0));
             }
         }
+
+        // The create dialog's theme box, ticked by a player who may create theme rooms, asks for a
+        // theme room rather than a normal one.
+        [Fact]
+        public void ATickedThemeBoxAsksForAThemeRoom()
+        {
+            GameObject dialog = Placeholder.SceneObject("CreateRoom", typeof(LobbyUI_DCreateRoom));
+            try
+            {
+                using (Loopback server = new Loopback())
+                {
+                    dialog.GetComponent<LobbyUI_DCreateRoom>().PrepareCreate(LobbyRoomType.NormalRoom, null);
+                    dialog.transform.Find("m_RoomName").GetComponent<UIInput>().text = "Alice_room";
+                    dialog.transform.Find("m_CreateThemeCheck").GetComponent<UICheckbox>().isChecked = true;
+                    dialog.SendMessage("OnConfirmClick");
+                    NetReadBuffer sent = server.Next(GameMsgType.MSG_C2S_CreateRoom);
+                    Assert.Equal("Alice_room", sent.GetPerfixString());
+                    Assert.Equal("", sent.GetPerfixString());
+                    Assert.Equal((byte)CreateRoomType.Theme, sent.GetByte());
+                }
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(dialog);
+            }
+        }
     }
 }
