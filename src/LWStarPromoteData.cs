@@ -451,6 +451,11 @@ public class LWStarNPC
 			m_nTotalScore = topTotalScore;
 		}
 		
+		public PointInfo Clone()
+		{
+			return (PointInfo)MemberwiseClone();
+		}
+		
 		public void ReSet()
 		{
 			m_nClickState = 0;
@@ -501,9 +506,15 @@ public class LWStarNPC
 			}
 		}
 		
-		// All three references point to one dictionary, so a RepairData call on any of them
-		// changes the same entries.
-		sDicScore1 = sDicScore2 = sDicScore;
+		// Each group reads its own copy of the curve, so a RepairData call on a later group leaves
+		// the earlier groups' entries whole.
+		sDicScore1 = new Dictionary<int, PointInfo>();
+		sDicScore2 = new Dictionary<int, PointInfo>();
+		foreach (KeyValuePair<int, PointInfo> val in sDicScore)
+		{
+			sDicScore1.Add(val.Key, val.Value.Clone());
+			sDicScore2.Add(val.Key, val.Value.Clone());
+		}
 		int baseScore = (int)LWStarPromoteData.BaseScore; 
 		int threadScore1 = sDicScore[sROWCOUNT * sCOLCOUNT - 1].m_nTotalScore;
 		int threadScore2 = sDicScore[(sROWCOUNT - 1) * sCOLCOUNT - 1].m_nTotalScore;

@@ -33,5 +33,31 @@ namespace PrideLor.Client.Tests.LWStar
                 LWStarPromoteData.sCurrentNpc = null;
             }
         }
+
+        // A teacher's target below two groups' full curves (base 300, click 10, combo 5: 270 a
+        // group): the last group's clicks are dropped, and the groups before it keep theirs.
+        [Fact]
+        public void ATeachersLowTargetDropsOnlyTheLastGroupsClicks()
+        {
+            LWStarPromoteData.InitPKConfigData(300, 10, 5);
+            try
+            {
+                LWStarNPC npc = new LWStarNPC(700);
+                int[] firstClicks = new int[3];
+                for (int group = 0; group < 9; group++)
+                {
+                    if (group % 3 == 0)
+                    {
+                        firstClicks[group / 3] = npc.OnGetNPCClickInfo(0).m_nClickScore;
+                    }
+                    npc.OnGetNPCGroupPointInfo(group % 3);
+                }
+                Assert.Equal(new[] { 10, 10, 0 }, firstClicks);
+            }
+            finally
+            {
+                LWStarPromoteData.InitPKConfigData(0, 0, 0);
+            }
+        }
     }
 }
