@@ -85,13 +85,14 @@ public class UILWStar_PVEMatchScore : UIWnd
     }
 
     /// <summary>
-    /// Closing requests the hall-of-fame info, clears this round's promotion data, and restarts
-    /// paused downloads.
+    /// Closing requests the hall-of-fame info, clears this round's promotion data, restarts
+    /// paused downloads and hides the window.
     /// </summary>
     void OnClickCloseBtn()
     {
         LWStarMsgSender.SendGetFameOfHallInfoReq();
         LWStarPromoteData.ReleaseData();
         WWWDownLoader.ReStartAll();
+        UIMgr.HideUI(UIFlag.ui_lwstarscore);
     }
 }

@@ -165,5 +165,16 @@ namespace PrideLor.Client.Tests.LWStar
                 Object.DestroyImmediate(me.gameObject);
             }
         }
+
+        // The close of a trial's score hides the score at once, not only once the hall's answer
+        // has come.
+        [Fact]
+        public void ATrialsScoreCloseHidesTheScore()
+        {
+            UIMgr.ShowUISync(UIFlag.ui_lwstarscore, null);
+            Tap(UIFlag.ui_lwstarscore, "", "OnClickCloseBtn");
+            Request(GameMsgType.MSG_C2S_LWStar_GetFameOfHallInfoReq);
+            Assert.False(UIMgr.IsUIShowing(UIFlag.ui_lwstarscore));
+        }
     }
 }
