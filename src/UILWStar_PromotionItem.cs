@@ -57,7 +57,7 @@ public class UILWStar_PromotionItem : DragpanelItem
         // row is returned to the cache.
         if (mPromotionItemInfo != null && mPromotionItemInfo.NPCData != null && !string.IsNullOrEmpty(mPromotionItemInfo.NPCData.NPCHead))
         {
-            IconLoader.ReleaseTexture(
+            ExtraLoader.ReleaseExtraTexture(
                 mPromotionItemInfo.NPCData.NPCHead,
                 LoadIconFinish);
         }

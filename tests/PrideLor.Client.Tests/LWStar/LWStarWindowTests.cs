@@ -2,6 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using PrideLor.Client.Common;
 using PrideLor.Client.Data;
+using PrideLor.Client.Data.LWStar;
+using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
 using PrideLor.Client.Logic.LWStar;
 using PrideLor.Client.Logic.Ress;
@@ -175,6 +177,28 @@ namespace PrideLor.Client.Tests.LWStar
             Tap(UIFlag.ui_lwstarscore, "", "OnClickCloseBtn");
             Request(GameMsgType.MSG_C2S_LWStar_GetFameOfHallInfoReq);
             Assert.False(UIMgr.IsUIShowing(UIFlag.ui_lwstarscore));
+        }
+
+        // An exam's row loads its teacher's head; hidden and given back to the list, it lets it go.
+        [Fact]
+        public void AnExamRowHiddenLetsItsTeachersHeadGo()
+        {
+            UILWStar_PromotionItem row = new GameObject("row").AddComponent<UILWStar_PromotionItem>();
+            try
+            {
+                row.Init(0, new CPromoteExamInfo { NPCData = new CNPCData { NPCHead = "blesscard1" } }, null);
+                for (int i = 0; i < 30 && ExtraLoader.GetExtraTexture("blesscard1") == null; i++)
+                {
+                    Frame();
+                }
+                Assert.NotNull(ExtraLoader.GetExtraTexture("blesscard1"));
+                row.OnHideItem();
+                Assert.Null(ExtraLoader.GetExtraTexture("blesscard1"));
+            }
+            finally
+            {
+                Object.DestroyImmediate(row.gameObject);
+            }
         }
     }
 }
