@@ -593,6 +593,7 @@ public class SceneBehaviourHandler : MonoBehaviour
         if (!string.IsNullOrEmpty(m_strCoupleEffect))
         {
             EffectLoader.ReleaseEffect(m_strCoupleEffect, CallBackSceneEffect);
+            m_strCoupleEffect = null;
         }
 
         if(CommonLogicData.IsMainPlayer(m_Player.RoleAttr.RoleID))
