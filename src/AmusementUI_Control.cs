@@ -1455,6 +1455,10 @@ public class AmusementUI_Control : UIMenuWnd, ISingleActionHandler, IMarryIntera
                     {
                         m_Invite.InitDeviceInviteAllList();
                     }
+                    else if (item.InviteType == ISceneItemInviteType.INVITE_TYPE_SOLO_SAME_SEX)
+                    {
+                        m_Invite.InitDeviceInviteSameSexList();
+                    }
                     else if (item.InviteType == ISceneItemInviteType.INVITE_TYPE_SOLO_DIFF_SEX)
                     {
                         m_Invite.InitDeviceInviteDiffSexList();

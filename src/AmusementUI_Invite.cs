@@ -154,6 +154,49 @@ public class AmusementUI_Invite : MonoBehaviour
 		}
 	}
 
+	public void InitDeviceInviteSameSexList()
+	{
+		m_InviteType = InviteType.Device;
+		m_State.gameObject.SetActive(false);
+		m_Level.gameObject.SetActive(false);
+		m_RoleIDList.Clear();
+		//玩家本人信息
+		PlayerBase player = CommonLogicData.MainPlayer;
+		if (player != null)
+		{
+			List<FriendInfo> newInviteList = new List<FriendInfo>();
+			List<uint> guestList = AmusementData.ListIDs;
+			for (int i = 0, count = guestList.Count; i < count; i++)
+			{
+				PlayerBase guestPlayer = AmusementData.GetAmusementPlayerById(guestList[i]);
+				if (guestPlayer != null)
+				{
+					// Only guests of the same sex as the main player are offered here.
+					if (!CommonLogicData.IsMainPlayer(guestPlayer.RoleAttr.RoleID) && guestPlayer.RoleAttr.IsBoy == player.RoleAttr.IsBoy)
+					{
+						FriendInfo friend = new FriendInfo();
+						friend.m_nRoleID = guestPlayer.RoleAttr.RoleID;
+						friend.m_strRoleName = guestPlayer.RoleAttr.RoleName;
+						friend.m_nLev = guestPlayer.RoleAttr.Level;
+						friend.m_nSex = guestPlayer.RoleAttr.IsBoy ? (byte)PrideLor.Client.Common.Sex_Type.Male : (byte)PrideLor.Client.Common.Sex_Type.Female;
+						friend.m_bIsVIP = guestPlayer.RoleAttr.IsVIP;
+						friend.m_nVIPLevel = guestPlayer.RoleAttr.VIPLevel;
+						newInviteList.Add(friend);
+					}
+				}
+				else
+				{
+					Debug.LogError("AmusementUI_Invite InitDeviceInviteSameSexList failed.PlayerBase can not be null.");
+				}
+			}
+			m_InviteList.SetInviteList(newInviteList, 1, false);
+		}
+		else
+		{
+			Debug.LogError("AmusementUI_Invite InitDeviceInviteSameSexList, NewPlayer can not be null.");
+		}
+	}
+
 	public void ChooseInvite(uint roleID)
 	{
 		// Duplicates are ignored, so checking the same row twice keeps one entry.

@@ -150,6 +150,46 @@ namespace PrideLor.Client.Tests.Amusement
             }
         }
 
+        // On a same-sex solo item the invite button offers the guests of the player's sex (Nina,
+        // as the girl the player is, not Tom), and the one chosen is sent as a device invite.
+        [Fact]
+        public void TheSameSexItemsInviteOffersTheGuestsOfThePlayersSex()
+        {
+            MainPlayerWithSeal();
+            AmusementRoomInfo room = new AmusementRoomInfo();
+            room.m_PlayerList.Add(new AmusementPlayer { m_RoleId = 2001, m_RoleName = "Nina", m_RoleSex = (byte)Sex_Type.Female });
+            room.m_PlayerList.Add(new AmusementPlayer { m_RoleId = 2002, m_RoleName = "Tom", m_RoleSex = (byte)Sex_Type.Male });
+            AmusementData.SerializeAmusementRoom(room);
+            GameObject scene = new GameObject("scene");
+            try
+            {
+                ShowPark();
+                scene.AddComponent<CSceneBehaviour>();
+                SceneItem swing = new GameObject("swing").AddComponent<SceneItem>();
+                swing.transform.parent = scene.transform;
+                swing.SetIndex(1);
+                swing.InviteType = ISceneItemInviteType.INVITE_TYPE_SOLO_SAME_SEX;
+                AmusementData.m_MeItemIndex = 1;
+                StaticData.AmusementMgr.ChangeToDeviceUI(BehaviourUIType.OnDeviceUI);
+                Tap(UIFlag.ui_amusementroom, "", "OnClickInviteBtn");
+                Frame();
+                AmusementUI_InviteItem[] rows = Part<Transform>(UIFlag.ui_amusementroom, "m_Invite").GetComponentsInChildren<AmusementUI_InviteItem>();
+                Assert.Equal(new uint[] { 2001 }, System.Array.ConvertAll(rows, row => row.m_RoleID));
+
+                rows[0].SendMessage("OnClick", rows[0].gameObject);
+                Tap(UIFlag.ui_amusementroom, "m_Invite", "OnClickConfimInvite");
+                NetReadBuffer invite = Request(GameMsgType.MSG_C2S_DoAmusementAction);
+                Assert.Equal(AmusementAction.Invite, invite.GetByte());
+                Assert.Equal(2001u, invite.GetUInt());
+            }
+            finally
+            {
+                Object.DestroyImmediate(scene);
+                AmusementData.DestroyRoom();
+                CommonLogicData.MainPlayer = null;
+            }
+        }
+
         private static string ShownEmoji(PlayerBase player)
         {
             PlayerEmoji emoji = player.GetComponentInChildren<PlayerEmoji>();
