@@ -429,6 +429,7 @@ public class RoomSceneBehaviourHandler : MonoBehaviour
         if (!string.IsNullOrEmpty(m_strCoupleEffect))
         {
             EffectLoader.ReleaseEffect(m_strCoupleEffect, CallBackSceneEffect);
+            m_strCoupleEffect = null;
         }
 
         if (CommonLogicData.IsMainPlayer(m_Player.RoleAttr.RoleID))
