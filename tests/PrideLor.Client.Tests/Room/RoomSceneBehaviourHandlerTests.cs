@@ -1,5 +1,3 @@
-using System.Collections;
-using System.Reflection;
 using PrideLor.Client.Common;
 using PrideLor.Client.Loader;
 using PrideLor.Client.Logic;
@@ -52,7 +50,7 @@ namespace PrideLor.Client.Tests.Room
                 Use(scene, anna, device2);
                 Leave(scene, anna, device2);
 
-                Assert.True(EffectAssets().Contains(CoupleEffect));
+                Assert.True(HeldEffects.All().Contains(CoupleEffect));
                 EffectLoader.ReleaseEffect(CoupleEffect, null);
             }
             finally
@@ -101,14 +99,6 @@ namespace PrideLor.Client.Tests.Room
         {
             RoomData.RemoveItemUseState(player.RoleAttr.RoleID);
             scene.SendMessage("StopBehaviour", new SceneBehaviourParam { m_Player = player, m_SceneItem = device.GetComponent<SceneItem>() });
-        }
-
-        // The effects that the effect loader holds, by name.
-        private static IDictionary EffectAssets()
-        {
-            object effects = typeof(EffectLoader).GetField("s_EffectLoader", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            object loader = typeof(EffectLoader).GetField("m_EffectLoader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(effects);
-            return (IDictionary)typeof(AssetLoader).GetField("m_Assets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loader);
         }
     }
 }

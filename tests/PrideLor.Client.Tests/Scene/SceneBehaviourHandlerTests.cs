@@ -45,7 +45,7 @@ namespace PrideLor.Client.Tests.Scene
                 Use(scene, anna, device2);
                 Leave(scene, anna, device2);
 
-                Assert.True(EffectAssets().Contains(CoupleEffect));
+                Assert.True(HeldEffects.All().Contains(CoupleEffect));
                 EffectLoader.ReleaseEffect(CoupleEffect, null);
             }
             finally
@@ -109,14 +109,6 @@ namespace PrideLor.Client.Tests.Scene
         private static IDictionary GuestTable()
         {
             return (IDictionary)typeof(AmusementData).GetField("m_dicGuest", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        }
-
-        // The effects that the effect loader holds, by name.
-        private static IDictionary EffectAssets()
-        {
-            object effects = typeof(EffectLoader).GetField("s_EffectLoader", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            object loader = typeof(EffectLoader).GetField("m_EffectLoader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(effects);
-            return (IDictionary)typeof(AssetLoader).GetField("m_Assets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loader);
         }
     }
 }
